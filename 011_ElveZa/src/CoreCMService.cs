@@ -1,0 +1,33 @@
+using System.Web;
+using System.Web.Services;
+using System.Web.Services.Protocols;
+using ElveZa.Controls;
+
+namespace ElveZa
+{
+    public abstract class CoreCMService : InstrWebControl
+    {
+        [WebMethod]
+        [SoapDocumentMethod(OneWay=true)]
+        public void SetValvePosition(string systemname, int columnposition)
+        {
+            ((CoreCMCom)BaseInstrCom).SetValvePosition(systemname, columnposition);
+        }
+
+
+        [WebMethod]
+        [SoapDocumentMethod(OneWay = true)]
+        public void SetColumnTemp(string systemname, float columntempsetpoint)
+        {
+            ((CoreCMCom)BaseInstrCom).SetColumnTemp(systemname, columntempsetpoint);
+        }
+
+        [SoapDocumentMethod(OneWay = true)]
+        [WebMethod]
+        public void ResetInstrument(string systemname)
+        {
+            ((CoreCMCom)BaseInstrCom).ResetInstrument(systemname);
+        }
+
+    }
+}

@@ -1,0 +1,65 @@
+namespace ElveZa.Remote
+{
+  public class ServerLibEnum
+  {
+    /// <summary>
+    /// Values cross the remoting boundary as ints, so existing numbers must not be renumbered.
+    /// </summary>
+    public enum TUVFilterPosition : int
+    {
+      NoFilter    = 0,
+      OrderFilter = 1,
+      ErbiumFilter= 2,
+      FilterClosed= 3,
+      AutoSelect  = 4
+    }
+
+    public enum TUVFlowCellType : int
+    {
+      UNKNOWN_FLOWCELL                    = 0,
+      ANALYTICAL_LG                       = 1,
+      HIGH_SENSITIVITY_LG                 = 2,
+      ANALYTICAL_FUSED_SILICA_LG          = 3,
+      HIGH_SENSITIVITY_FUSED_SILICA_LG    = 4,
+      STAINLESS_STEEL                     = 5,
+      TITANIUM                            = 6,
+      NANO_SCALE_CAPILLARY                = 7,
+      LOW_DISPERSION_MICROBORE_LG         = 8,
+      MICRO_SCALE_CAPILLARY_LG            = 9,
+      LOW_DISPERSION_ANALYTICAL_LG        = 10,
+      STAINLESS_STEEL_2                   = 11,
+      OTHER                               = 12
+    }
+
+    public enum TUVChannel : int
+    {
+      ChA  = 0,
+      ChB  = 1,
+      /// <summary>
+      /// Count of data channels, not a real channel; valid channels are below this value.
+      /// </summary>
+      LastDataChannel = 2
+    }
+
+    /// <summary>
+    /// Numbering starts at 1, so a default zero is not a valid mode.
+    /// </summary>
+    public enum TUVWavelengthMode : int
+    {
+      SingleWavelength  = 1,
+      DualWavelength    = 2
+    }
+
+    public enum TUVSwitches : int
+    {
+      eSw1 = 0,
+      eSW2 = 1,
+      /// <summary>
+      /// Count of event outputs, not a switch; valid switches are below this value.
+      /// </summary>
+      LastEventOutput = 2
+    }
+
+
+  }
+}

@@ -1,0 +1,10 @@
+namespace ElveZa
+{
+    /// <summary>
+    /// Lets a form take its console command-line arguments.
+    /// </summary>
+    public interface IConsoleArguments
+    {
+        string ConsoleArguments { get; set; }
+    }
+}

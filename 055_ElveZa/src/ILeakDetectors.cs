@@ -1,0 +1,7 @@
+namespace ElveZa
+{
+    public interface ILeakDetectors
+    {
+        LeakDetectorUserControl[] LeakDetControls { get; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace ElveZa
+{
+    /// <summary>
+    /// Maintenance details as XML, together with the raw diagnostic data.
+    /// </summary>
+    public interface IMaintenanceReport
+    {
+        string DetailXml { get; }
+
+        object DiagnosticData { get; }
+    }
+}

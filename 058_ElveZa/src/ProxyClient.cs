@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+using Northwoods.Go;
+using ElveZa.Remote;
+
+namespace ElveZa
+{
+}

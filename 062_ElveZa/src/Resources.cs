@@ -1,0 +1,81 @@
+using System;
+using System.Reflection;
+using System.Resources;
+
+namespace ElveZa {
+	class ControlPanelContext : IDisposable {
+		private bool isLocked;
+
+		public ControlPanelContext() {
+			Lock();
+		}
+
+		void Lock() {
+			if (m == null) {
+				m = new MutexSecurity.MutexCreator().CreateMutexNoSecurity("PDAControlPanelContext");
+			}
+			// WaitOne blocks until no other ControlPanelContext on the machine holds the named
+			// mutex, so the constructor can stall indefinitely; IsLocked records whether it was
+			// acquired.
+			this.isLocked = m.WaitOne();
+		}
+
+		public bool IsLocked {
+			get { return this.isLocked; }
+		}
+
+		public void Dispose() {
+			// Release only when this instance acquired the mutex, since releasing one the thread
+			// does not own throws.
+			if (this.isLocked) {
+				m.ReleaseMutex();
+			}
+		}
+
+		static System.Threading.Mutex m;
+	}
+
+	[InitializeResources()]
+	class Resources : DallenorResources {
+		private static ResourceManager rm = null;
+		private static Assembly assy = null;
+		/// <summary>
+		/// Runs during static initialization, before Initialize, so identityInfo is dereferenced
+		/// without its null check when building name.
+		/// </summary>
+		private static IdentityInfo identityInfo = Identity.Info();
+		private static string name = string.Empty;
+
+		static ResourceManager _Initialize(string nm, Assembly a) {
+			DallenorResources.SetCulture();
+			return new ResourceManager(nm, a);
+		}
+
+		public static void Initialize(Assembly a) {
+			// Only the first call has effect; later assemblies are ignored once rm exists.
+			if (rm == null) {
+				assy = a;
+				name = "ElveZa." + Resources.identityInfo.ConsoleAssy;
+				rm = _Initialize(name, assy);
+
+				if ((identityInfo != null) && (identityInfo.IsValid == true)) {
+					AddICSResources(identityInfo.InstrumentType, identityInfo.FilenameRoot,
+						identityInfo.CoreResources, identityInfo.Resources);
+				}
+			}
+		}
+
+		public static string GetString(string resourceName) {
+			// rm is passed by ref so the base class may create or replace it.
+			return DallenorResources.GetString(resourceName, name, assy, ref rm);
+		}
+
+		public static string GetICSEnumeration(string typeName, string id) {
+			if ((identityInfo != null) && (identityInfo.IsValid == true)) {
+				return DallenorResources.GetICSEnumeration(identityInfo.FilenameRoot, typeName, id);
+			}
+
+			return string.Empty;
+		}
+	}
+}

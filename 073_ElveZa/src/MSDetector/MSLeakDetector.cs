@@ -1,0 +1,104 @@
+using System;
+using System.Windows.Forms;
+using System.Text;
+using ElveZa.Remote;
+
+namespace ElveZa.MSDetector
+{
+	/// <summary>
+	/// Leak detection counts as enabled only when both the leak detected and the not connected
+	/// diagnostics are enabled.
+	/// </summary>
+	public class MSLeakDetector : ILeakDetector
+	{
+        string strDisabled;
+        string strEnabled;
+
+        string strInformation;
+
+        IRemoteMS iRemoteMS;
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public MSLeakDetector()
+		{
+            SetupStrings();
+		}
+
+        /// <summary>
+        /// Must be set before State is called; nothing else assigns the interface.
+        /// </summary>
+        public IRemoteMS RemoteInterface
+        {
+            set { iRemoteMS = value; }
+        }
+
+        private void SetupStrings()
+        {
+            strDisabled = Resources.GetString("LeakDetectorDisabledLogMessage");
+            strEnabled = Resources.GetString("LeakDetectorEnabledLogMessage");
+            strInformation = Resources.GetString("LogEntryType_Information");
+        }
+
+        public LeakDetectorState State(int index)
+        {
+            return iRemoteMS.GetLeakDetectorState(index);
+        }
+
+        /// <summary>
+        /// The index is not used; the state comes from the shared diagnostics config, read again on
+        /// every call.
+        /// </summary>
+        public LeakDetectorConfig Config(int index)
+        {
+            if (MSGlobals.diagnosticsConfig != null)
+            {
+                MSGlobals.diagnosticsConfig.Read();
+                if (MSGlobals.diagnosticsConfig.getItem("tLeakDetected").enabled && 
+                    MSGlobals.diagnosticsConfig.getItem("tLeakDetectorNotConnected").enabled)
+                {
+                    return LeakDetectorConfig.LEAK_DETECTOR_ENABLED;
+                }
+            }
+
+            // Disabled is also the answer when there is no diagnostics config.
+            return LeakDetectorConfig.LEAK_DETECTOR_DISABLED;   
+        }
+
+        /// <summary>
+        /// Enable/disable leak detector and log a state change log entry
+        /// </summary>
+        /// <param name="enable"></param>
+        /// <param name="index"></param>
+        public void EnableConfig(Boolean enable, int index)
+        {
+            // Both branches check Config(0), not the given index, and act only on a real change,
+            // so a request that matches the current state is neither logged nor written.
+            if (enable && Config(0) != LeakDetectorConfig.LEAK_DETECTOR_ENABLED)
+            {
+                LogWriter log = new LogWriter(((IInstrumentBase)MSGlobals.RemoteMS).GetContext());
+
+                log.Alarm(strInformation, MSGlobals.RemoteMS.MSName, strEnabled);
+
+                // Read before the writes so that other diagnostics items keep their stored values
+                // when Write saves the file.
+                MSGlobals.diagnosticsConfig.Read();
+                MSGlobals.diagnosticsConfig.setEnable("tLeakDetected", true);
+                MSGlobals.diagnosticsConfig.setEnable("tLeakDetectorNotConnected", true);
+                MSGlobals.diagnosticsConfig.Write();
+            }
+            else if (!enable && Config(0) == LeakDetectorConfig.LEAK_DETECTOR_ENABLED)
+            {
+                LogWriter log = new LogWriter(((IInstrumentBase)MSGlobals.RemoteMS).GetContext());
+
+                log.Alarm(strInformation, MSGlobals.RemoteMS.MSName, strDisabled);
+
+                MSGlobals.diagnosticsConfig.Read();
+                MSGlobals.diagnosticsConfig.setEnable("tLeakDetected", false);
+                MSGlobals.diagnosticsConfig.setEnable("tLeakDetectorNotConnected", false);
+                MSGlobals.diagnosticsConfig.Write();
+            }
+        }
+	}
+}

@@ -1,0 +1,111 @@
+using System;
+using System.Windows.Forms;
+using System.Xml;
+using System.Drawing;
+using System.Globalization;
+using System.ComponentModel;
+
+namespace ElveZa
+{
+	public class OperateSwitchCounterControl : PMIUserControl
+	{
+		public OperateSwitchCounterControl()
+		{
+
+			// This call is required by the Windows.Forms Designer.
+			InitializeComponent();
+		}
+
+		#region PMIUserControl Methods
+
+		/// <summary>
+		/// Values are parsed with the invariant culture. A missing element throws, gets logged, and
+		/// the counter keeps its previous values.
+		/// </summary>
+		public override void UpdateControl()
+		{
+			try
+			{
+
+				// Get the remote status, an internal xml string.
+				string statusString = this.MSGlobals.RemoteMS.MSStatusXml;
+
+				// Filter values from the statusString.
+				XmlDocument XMLDoc = new XmlDocument();
+				XMLDoc.LoadXml(statusString);
+				XmlNode root = XMLDoc.DocumentElement;
+
+				// Update the UI
+				counter.Value = Convert.ToDouble(root["OPERATE_SWITCHES"].InnerText, NumberFormatInfo.InvariantInfo);
+				counter.Threshold = Convert.ToDouble(root["OPERATE_SWITCHES_THRESHOLD"].InnerText, NumberFormatInfo.InvariantInfo);
+
+			}
+			catch (Exception ex)
+			{
+				TraceLog.WriteException(ex);
+			}
+		}
+		#endregion
+
+		private void operateSwitchCounter_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				// Open maintenance level setting dialog box
+				SetMaintenanceLevelForm setMaintLevel = new SetMaintenanceLevelForm(Resources.GetString("OperateSwitchCounterTitle_" + this.MSGlobals.RemoteMS.MSType), counter, MSGlobals.HelpFile(),
+					"/Troubleshooting/Monitoring_counters_to_plan_MS_maintenance.htm");
+				setMaintLevel.Title = Resources.GetString("OperateSwitchCounterTitle_" + this.MSGlobals.RemoteMS.MSType);
+				setMaintLevel.Minimum = 0;
+				// Allow any large number
+				setMaintLevel.Maximum = float.MaxValue;
+				if (setMaintLevel.ShowDialog() == DialogResult.OK)
+				{
+					// The threshold is stored as a plain count of switches with no unit
+					// conversion.
+					this.MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "OPERATE_SWITCHES_THRESHOLD", setMaintLevel.Setting.ToString());
+				}
+			}
+			catch (Exception ex)
+			{
+				TraceLog.WriteException(ex);
+			}
+		}
+
+		#region Windows.Form designer generated code
+
+		private void InitializeComponent()
+		{
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OperateTimeCounterControl));
+			((System.ComponentModel.ISupportInitialize)(this.caption)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.counter)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
+			this.SuspendLayout();
+			// 
+			// Operate Switch Counter
+			// 
+			resources.ApplyResources(this, "$this");
+			this.ForeColor = System.Drawing.Color.Red;
+			this.Name = "OperateSwitchCounterControl";
+			this.Load += new System.EventHandler(this.OperateSwitchCounterControl_Load);
+			((System.ComponentModel.ISupportInitialize)(this.caption)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.counter)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this)).EndInit();
+			this.ResumeLayout(false);
+		}
+		#endregion
+
+
+		private void OperateSwitchCounterControl_Load(object sender, EventArgs e)
+		{
+			// Outside design mode only, since the title and the click handler need MSGlobals and
+			// the remote instrument.
+			if (this.DesignMode == false)
+			{
+				// Initialize UI
+				this.caption.Text = Resources.GetString("OperateSwitchCounterTitle_" + this.MSGlobals.RemoteMS.MSType);
+				this.counter.Units = Resources.GetString("OperateSwitchCounter_Units");
+				this.counter.Click += new System.EventHandler(this.operateSwitchCounter_Click);
+			}
+		}
+	}
+}
