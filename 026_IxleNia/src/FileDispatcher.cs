@@ -56,7 +56,7 @@ namespace IxleNia
             System.Reflection.Assembly exe = System.Reflection.Assembly.GetExecutingAssembly();
             string fileName = exe.Location;
             string directory = Path.GetDirectoryName(fileName);
-            hostFileUpdateFilePath = directory + @"\host_file_update.exe";
+            hostFileUpdateFilePath = Path.Combine(directory, "host_file_update.exe");
         }
 
 
