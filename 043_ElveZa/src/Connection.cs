@@ -387,6 +387,7 @@ namespace ElveZa
 
     }
 
+#if false // CompatSysEquilControl: the newer copy is 055 CompatSysEquilControl.cs (one assembly)
     public class CompatSysEquilControl : System.Windows.Forms.UserControl
     {
         private ConsoleCheckBox lampOnCheckbox;
@@ -495,4 +496,5 @@ namespace ElveZa
 
         #endregion
     }
+#endif
 }

@@ -331,15 +331,15 @@ namespace ElveZa
             {
                 tempToolBar = new ConsoleToolBar(
                     this.Size,
-                    ConsoleToolBar.ToolButton.Print);
+                    new ConsoleToolBar.ToolButton[] { ConsoleToolBar.ToolButton.Print });
             }
             else
             {
                 tempToolBar = new ConsoleToolBar(
                     this.Size,
-                    ConsoleToolBar.ToolButton.Print,
+                    new ConsoleToolBar.ToolButton[] { ConsoleToolBar.ToolButton.Print,
                     ConsoleToolBar.ToolButton.Screenshot,
-                    ConsoleToolBar.ToolButton.Exit);
+                    ConsoleToolBar.ToolButton.Exit });
             }
             tempToolBar.Size = new System.Drawing.Size(tempToolBar.Width, this.Height);
 
@@ -443,7 +443,7 @@ namespace ElveZa
         private void CountersForm_Activated(object sender, System.EventArgs e)
         {
             realtimeThread.EnableUpdates = true;
-            F1HelpFilter.GetHelpID(out filename, out keyword);
+            F1HelpFilter.GetHelpID(ref filename, ref keyword);
             F1HelpFilter.SetContextID(this, "HelpID_CountersForm");
         }
 

@@ -343,7 +343,7 @@ namespace ElveZa
     /// </summary>
     private void InstrumentScan_Activated(object sender, System.EventArgs e)
     {
-      F1HelpFilter.GetHelpID(out filename, out keyword);
+      F1HelpFilter.GetHelpID(ref filename, ref keyword);
       F1HelpFilter.SetContextID(this, HelpTags.Configuration_InstrumentScan);
     }
 

@@ -324,7 +324,7 @@ namespace ElveZa
             // when this form is active, so accommodate change!
             realtimeThread.EnableUpdates = true;
             // Set up Help F1 filter for this form's helpfile and keyword
-            F1HelpFilter.GetHelpID(out filename, out keyword);
+            F1HelpFilter.GetHelpID(ref filename, ref keyword);
             F1HelpFilter.SetHelpID(this, filename, keyword);
         }
 

@@ -8,6 +8,7 @@ using ElveZa;
 using Keys=System.Windows.Forms.Keys;
 using VisualHint.SmartPropertyGrid;
 
+#if false // PropertyBitmapButtonFeel: the newer copy is in 055 SummaryForm.cs (one assembly)
 /// <summary>
 /// This feel shows a PropInPlaceBitmapButton. The editable flag lets a read-only property still get
 /// the button.
@@ -68,6 +69,7 @@ class PropertyBitmapButtonFeel : PropertyFeel
         return base.ShowControl (valueRect, propEnum);
 	}
 }
+#endif
 /// <summary>
 /// A full-width button labelled from resources that can paint the property's bar chart before its
 /// label.

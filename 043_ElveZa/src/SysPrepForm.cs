@@ -393,7 +393,7 @@ namespace ElveZa
 
 		private void SysPrepForm_Activated(object sender, System.EventArgs e)
 		{
-			F1HelpFilter.GetHelpID(out filename, out keyword);
+			F1HelpFilter.GetHelpID(ref filename, ref keyword);
 			F1HelpFilter.SetContextID(this, "HelpID_SysPrepForm");			
 		}
 

@@ -1953,7 +1953,7 @@ namespace ElveZa
         /// <summary>
 		/// Launch AcquityServer after SA module is installed
 		/// </summary>
-		public static void LaunchServer()
+		public static bool LaunchServer()
 		{
 			string path = "";
 			try
@@ -1962,11 +1962,13 @@ namespace ElveZa
 				if (AcquitySettings.IsDevelopmentEnvironment)
 					path = AcquitySettings.DevelopmentAcquityServer;
 				System.Diagnostics.Process process = System.Diagnostics.Process.Start(path);
+				return true;
 			}
 			catch (Exception exc)
 			{
 				TraceLog.Write(System.Diagnostics.TraceLevel.Warning, exc.Message, "Globals");
 			}
+			return false;
 		}
 
 		public static bool MassLynxIsRunning()

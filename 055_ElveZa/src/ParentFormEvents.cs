@@ -1,24 +1,8 @@
+global using SystemTypes = ElveZa.AcquitySettings.SystemTypes;
+
 namespace ElveZa
 {
 	public delegate void ServiceProfileEventHandler(object sender, ServiceProfileEventArgs e);
 
-    public enum SystemTypes
-    {
-        /// <summary>
-        /// Zero is the default, so an unset value reads as Unassigned.
-        /// </summary>
-        Unassigned = 0,
-        Acquity,
-        NanoAcquity,
-        BioAcquity,
-        Trizaic,
-        HPLC,
-        DevelopmentMode,
-        /// <summary>
-        /// Values are positional; HClass follows Other, so adding members in the middle shifts
-        /// stored numbers.
-        /// </summary>
-        Other,
-        HClass
-    };
+	// The system types are AcquitySettings.SystemTypes (051), named SystemTypes here through the alias above.
 }

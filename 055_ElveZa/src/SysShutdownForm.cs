@@ -8,7 +8,7 @@ using ElveZa.Remote;
 
 namespace ElveZa
 {
-  public class SysShutdownForm : System.Windows.Forms.Form
+  public partial class SysShutdownForm : System.Windows.Forms.Form
   {
     private bool isAMTMode = false;
     private ElveZa.Remote.IRemoteAutomation iAutomation = null;
