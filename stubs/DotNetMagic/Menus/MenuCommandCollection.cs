@@ -1,0 +1,46 @@
+// Stand-in for the outside UI library's MenuCommandCollection (no registry serves the library).
+using Crownwood.DotNetMagic.Collections;
+
+namespace Crownwood.DotNetMagic.Menus
+{
+    public class MenuCommandCollection : CollectionWithEvents
+    {
+        public MenuCommand Add(MenuCommand value)
+        {
+            List.Add(value);
+            return value;
+        }
+
+        public void AddRange(MenuCommand[] values)
+        {
+            foreach (MenuCommand value in values)
+                Add(value);
+        }
+
+        public void Insert(int index, MenuCommand value)
+        {
+            List.Insert(index, value);
+        }
+
+        public void Remove(MenuCommand value)
+        {
+            List.Remove(value);
+        }
+
+        public bool Contains(MenuCommand value)
+        {
+            return List.Contains(value);
+        }
+
+        public int IndexOf(MenuCommand value)
+        {
+            return List.IndexOf(value);
+        }
+
+        public MenuCommand this[int index]
+        {
+            get { return (MenuCommand)List[index]; }
+            set { List[index] = value; }
+        }
+    }
+}
