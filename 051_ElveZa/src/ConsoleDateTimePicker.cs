@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Crownwood.DotNetMagic.PropertyGrid;
 using Crownwood.DotNetMagic.Forms;
 
 namespace ElveZa

@@ -8,7 +8,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Globalization;
 using System.Runtime.InteropServices;
-using ElveZa.Properties;
 using BrandResources = Talrelor.Console.BrandResources;
 
 namespace ElveZa
@@ -445,10 +444,10 @@ namespace ElveZa
 			// table exists.
 			try
 			{
-				SetBrandColor( BackgroundStyleType.WindowColor,				BrandResources.CompanyBrand.WindowColor );
-				SetBrandColor( BackgroundStyleType.PanelColor,				BrandResources.CompanyBrand.PanelColor );
-				SetBrandColor( BackgroundStyleType.SchematicContrastColor,	BrandResources.CompanyBrand.SchematicContrastColor );
-				SetBrandColor( BackgroundStyleType.PanelContrastColor,		BrandResources.CompanyBrand.PanelContrastColor );
+				SetBrandColor( BackgroundStyleType.WindowColor,				CompanyBrand.WindowColor );
+				SetBrandColor( BackgroundStyleType.PanelColor,				CompanyBrand.PanelColor );
+				SetBrandColor( BackgroundStyleType.SchematicContrastColor,	CompanyBrand.SchematicContrastColor );
+				SetBrandColor( BackgroundStyleType.PanelContrastColor,		CompanyBrand.PanelContrastColor );
 			}
 			catch ( Exception )
 			{

@@ -267,7 +267,7 @@ namespace ElveZa
                 textBox.IsSimpleText = value;
                 // Keeps the label's format in step: simple text is shown as a string, anything
                 // else as fixed point.
-                label.NumericFormat = value ? ConsoleLabel.NumericFormatEnum.Strings : ConsoleLabel.NumericFormatEnum.FixedPoint;
+                label.NumericFormat = value ? ConsoleLabel.NumericFormatEnum.SimpleText : ConsoleLabel.NumericFormatEnum.FixedPoint;
             }
         }
 

@@ -4,7 +4,6 @@ using System.Drawing.Imaging;
 using System.Data;
 using System.Windows.Forms;
 using System.Globalization;
-using ElveZa.Properties;
 using BrandResources = Talrelor.Console.BrandResources;
 
 namespace ElveZa

@@ -1,0 +1,52 @@
+using System.Diagnostics;
+using System.Windows.Forms;
+
+namespace ElveZa
+{
+	/// <summary>
+	/// The console's message box: a MessageBox whose icon follows the message type. Each message
+	/// shown is also written to the trace log.
+	/// </summary>
+	public class AcquityMessageBox
+	{
+		public enum MessageType
+		{
+			None,
+			Information,
+			Warning,
+			Error,
+			Question,
+			Info = Information,
+			Inform = Information
+		}
+
+		private AcquityMessageBox() { }
+
+		public static DialogResult Show( string text, string caption, MessageBoxButtons buttons, MessageType type )
+		{
+			return Show( 0, text, caption, buttons, type );
+		}
+
+		/// <summary>
+		/// As above; the caller's severity level (1, 2, 3...) goes into the trace entry.
+		/// </summary>
+		public static DialogResult Show( int severity, string text, string caption, MessageBoxButtons buttons, MessageType type )
+		{
+			TraceLog.Write( type == MessageType.Error ? TraceLevel.Error : TraceLevel.Info,
+				string.Format( "Message box ({0}, severity {1}) {2}: {3}", type, severity, caption, text ), "MessageBox" );
+			return MessageBox.Show( text, caption, buttons, GetIcon( type ) );
+		}
+
+		private static MessageBoxIcon GetIcon( MessageType type )
+		{
+			switch ( type )
+			{
+				case MessageType.Information: return MessageBoxIcon.Information;
+				case MessageType.Warning: return MessageBoxIcon.Warning;
+				case MessageType.Error: return MessageBoxIcon.Error;
+				case MessageType.Question: return MessageBoxIcon.Question;
+				default: return MessageBoxIcon.None;
+			}
+		}
+	}
+}

@@ -1,0 +1,16 @@
+namespace ElveZa
+{
+	/// <summary>
+	/// The stack a module image stands in on the system schematic, counted from the left
+	/// (the same values as 012's I145_StackLocation).
+	/// </summary>
+	public enum StackLocation
+	{
+		None = -1,
+		LeftMost,
+		SecondStack,
+		ThirdStack,
+		FourthStack,
+		FifthStack
+	}
+}
