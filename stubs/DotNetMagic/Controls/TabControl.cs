@@ -21,7 +21,7 @@ namespace Crownwood.DotNetMagic.Controls
 
     public class TabControl : System.Windows.Forms.TabControl
     {
-        private readonly TabPageCollection tabPages;
+        private readonly Crownwood.DotNetMagic.Controls.TabPageCollection tabPages;
         private TabPage currentPage;
         private VisualAppearance appearance = VisualAppearance.MultiForm;
         private Color textColor = SystemColors.ControlText;
@@ -33,19 +33,21 @@ namespace Crownwood.DotNetMagic.Controls
         private bool allowDragReorder = true;
         private bool dragOverSelect = true;
         private bool recordFocus = true;
+        private bool shrinkPagesToFit;
+        private BorderStyle borderStyle = BorderStyle.None;
 
         public event SelectTabHandler SelectionChanging;
         public event SelectTabHandler SelectionChanged;
 
         public TabControl()
         {
-            tabPages = new TabPageCollection(this);
+            tabPages = new Crownwood.DotNetMagic.Controls.TabPageCollection(this);
             DrawMode = TabDrawMode.OwnerDrawFixed;
         }
 
         /// <summary>The pages, typed as the library's TabPage.</summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public new TabPageCollection TabPages
+        public new Crownwood.DotNetMagic.Controls.TabPageCollection TabPages
         {
             get { return tabPages; }
         }
@@ -130,6 +132,24 @@ namespace Crownwood.DotNetMagic.Controls
         {
             get { return recordFocus; }
             set { recordFocus = value; }
+        }
+
+        /// <summary>Narrow the tabs so all fit across the control, instead of scrolling them.</summary>
+        public bool ShrinkPagesToFit
+        {
+            get { return shrinkPagesToFit; }
+            set
+            {
+                shrinkPagesToFit = value;
+                SizeMode = value ? TabSizeMode.FillToRight : TabSizeMode.Normal;
+            }
+        }
+
+        /// <summary>Border style asked for by the designer (kept; the tabs draw their own frame).</summary>
+        public BorderStyle BorderStyle
+        {
+            get { return borderStyle; }
+            set { borderStyle = value; }
         }
 
         protected override void OnSelecting(TabControlCancelEventArgs e)
