@@ -13,7 +13,7 @@ namespace ElveZa
         /// </summary>
         public LogWriter2()
         {
-            DallenorSettings.ApplyBrand();
+            AcquitySettings.ApplyBrand();
         }
     }
 }

@@ -87,10 +87,10 @@ namespace ElveZa.RemoteStatus
 				}
 			}
 
-			channelPort = settings.GetConfig("Remoting Port", 336);
+			channelPort = settings.GetConfig("Remoting Port", 1581);
 
 			// Create an instance of the remote object
-			string moniker = string.Format("{0}://{1}:{2}/"+AcquitySettings.ServerProcessName+".StatusServer", protocol, channelUri, channelPort.ToString());
+			string moniker = string.Format("{0}://{1}:{2}/"+CompanyBrand.ServerProcessName+".StatusServer", protocol, channelUri, channelPort.ToString());
 
 			try
 			{

@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Collections;
 using System.IO;
 using System.Text;
-using ElveZa.Utilities;
 
 namespace ElveZa
 {

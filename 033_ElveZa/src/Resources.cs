@@ -1,6 +1,5 @@
 using System.Resources;
 using System.Reflection;
-using ElveZa.Utilities;
 
 namespace ElveZa
 {
@@ -8,7 +7,7 @@ namespace ElveZa
 	/// Accessor for localizable strings
 	/// </summary>
 	[InitializeResources]
-	class Resources : DallenorResources
+	class Resources : AcquityResources
 	{
 		private static ResourceManager rm = null;
 		private static Assembly assy = null;

@@ -102,7 +102,7 @@ namespace ElveZa
 			}
             
             // Create a stream for writing the status file
-			Stream fs = new FileStream(@"c:\temp\saveAllData.status", 
+			Stream fs = new FileStream(Path.Combine(AcquitySettings.LogDirectory, "saveAllData.status"), 
 				FileMode.Create, FileAccess.ReadWrite, FileShare.None);
             
             // Write partial file
@@ -110,7 +110,7 @@ namespace ElveZa
             
             // Load the file so we can just treat it
             // like a buffer
-			using (ChannelBuffer newBuff = new ChannelBuffer(@"c:\temp\saveAllData.status"))
+			using (ChannelBuffer newBuff = new ChannelBuffer(Path.Combine(AcquitySettings.LogDirectory, "saveAllData.status")))
             {
 				// Compare all values from each data structure
 				Assert.IsTrue(m_cb.ChannelCount == newBuff.ChannelCount);
@@ -166,7 +166,7 @@ namespace ElveZa
 			    end = m_cb.GetEndTime(i);
 
                 // Create a stream for writing the status file
-                String filePath = @"c:\temp\saveOneChannel.status";
+                String filePath = Path.Combine(AcquitySettings.LogDirectory, "saveOneChannel.status");
 
 				// FileMode.Create truncates the output left by the previous channel.
 				Stream fs = new FileStream(filePath, 
@@ -221,7 +221,7 @@ namespace ElveZa
 				end = m_cb.GetEndTime(i);
 
                 // Create a stream for writing the status file
-                String filePath = @"c:\temp\saveOneChannel.status";
+                String filePath = Path.Combine(AcquitySettings.LogDirectory, "saveOneChannel.status");
 
 				Stream fs = new FileStream(filePath, 
 					FileMode.Create, FileAccess.ReadWrite, FileShare.None);       
