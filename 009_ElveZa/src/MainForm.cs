@@ -64,10 +64,10 @@ namespace ElveZa
 			try
 			{
 				InitializeComponent();
-				ConsoleStyles.ChangeBackground(this, ConsoleStyles.BackgroundStyleType.TaskStyle);
-				ConsoleStyles.ChangeBackground(mainMenu1, ConsoleStyles.BackgroundStyleType.TaskStyle);
+				ConsoleStyles.ChangeBackground(this, BackgroundStyleType.TaskStyle);
+				ConsoleStyles.ChangeBackground(mainMenu1, BackgroundStyleType.TaskStyle);
 
-				ConsoleStyles.ChangeFont(mainMenu1, ConsoleStyles.FontStyleType.TaskStyle);
+				ConsoleStyles.ChangeFont(mainMenu1, FontStyleType.TaskStyle);
 				m_collator = StatusCollator.TheCollator;
 
 				m_statusPlot1.DataChanged += new StatusPlot.DataChangedEventHandler(m_statusPlot1_DataChanged);

@@ -5,7 +5,6 @@ using System.IO.IsolatedStorage;
 using System.Xml;
 using System.Runtime.InteropServices;
 using ElveZa;
-using ElveZa.iPower;
 
 namespace ElveZa.TalriLia
 {

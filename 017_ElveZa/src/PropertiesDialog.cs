@@ -11,8 +11,6 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using ElveZa;
 using ElveZa.TalriLia;
-using ElveZa.Utilities.Diagnostics;
-using ElveZa.Utilities;
 using ElveZa.Remote;
 using Crownwood.DotNetMagic.Controls;
 

@@ -12,9 +12,7 @@ using System.Collections.Specialized;
 
 
 using ElveZa.TalriLia;
-using Talrelor.ApplicationInterface;
 using ElveZa.Remote;
-using Talrelor.Threading;
 
 namespace ElveZa
 {

@@ -11,9 +11,6 @@ using System.IO ;
 
 using ElveZa ;
 using ElveZa.TalriLia ;
-using ElveZa.Console;
-using ElveZa.ComponentFramework;
-using ElveZa.Collator ;
 using ElveZa.Remote ;
 
 namespace ElveZa

@@ -11,29 +11,29 @@ namespace ElveZa
 	/// the traces to save. The caller reads Start, End, Filename and Channels after it closes with
 	/// OK.
 	/// </summary>
-	public class SaveAsForm : ConsoleUtilities.ConsoleForm
+	public class SaveAsForm : ConsoleForm
 	{
 	    private System.Windows.Forms.TrackBar m_trackBarEnd;
-	    private ConsoleUtilities.ConsoleDateTimePicker m_endDateTimePicker;
+	    private ConsoleDateTimePicker m_endDateTimePicker;
 	    private System.Windows.Forms.TrackBar m_trackBarStart;
-	    private ConsoleUtilities.ConsoleButton okButton;
-	    private ConsoleUtilities.ConsoleButton cancelButton;
-	    private ConsoleUtilities.ConsoleLabel label3;
-	    private ConsoleUtilities.ConsoleDateTimePicker m_startDateTimePicker;
-	    private ConsoleUtilities.ConsoleLabel label2;
-	    private ConsoleUtilities.ConsoleTextBox filenameTextBox;
-	    private ConsoleUtilities.ConsoleLabel label1;
-	    private ConsoleUtilities.ConsoleButton browseButton;
-	    private ConsoleUtilities.ConsoleCheckedListBox _channelListBox;
-	    private ACQUITY.TalriLia.Grobs _grobs;
+	    private ConsoleButton okButton;
+	    private ConsoleButton cancelButton;
+	    private ConsoleLabel label3;
+	    private ConsoleDateTimePicker m_startDateTimePicker;
+	    private ConsoleLabel label2;
+	    private ConsoleTextBox filenameTextBox;
+	    private ConsoleLabel label1;
+	    private ConsoleButton browseButton;
+	    private ConsoleCheckedListBox _channelListBox;
+	    private ElveZa.TalriLia.Grobs _grobs;
         
 	    private DateTime m_start;
 	    private DateTime m_end;
 	    private DateTime m_earliest;
 	    private DateTime m_latest;
 	    private System.Windows.Forms.SaveFileDialog saveFileDialog1;
-	    private ConsoleUtilities.ConsoleGroupBox groupBox1;
-	    private ConsoleUtilities.ConsoleLabel label4;
+	    private ConsoleGroupBox groupBox1;
+	    private ConsoleLabel label4;
         private System.Windows.Forms.Button clearButton;
         private System.Windows.Forms.Button toggleButton;
 
@@ -57,7 +57,7 @@ namespace ElveZa
 		    }
 	    }
         
-	    public SaveAsForm(ACQUITY.TalriLia.Grobs grobs, DateTime startTime, DateTime endTime
+	    public SaveAsForm(ElveZa.TalriLia.Grobs grobs, DateTime startTime, DateTime endTime
 		    , DateTime earliest, DateTime latest) 
         {
 		    m_start = startTime;
@@ -136,21 +136,21 @@ namespace ElveZa
 	    private void InitializeComponent()
 	    {
 		    System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( SaveAsForm ) );
-		    this._channelListBox = new ConsoleUtilities.ConsoleCheckedListBox();
+		    this._channelListBox = new ConsoleCheckedListBox();
 		    this.m_trackBarEnd = new System.Windows.Forms.TrackBar();
-		    this.m_endDateTimePicker = new ConsoleUtilities.ConsoleDateTimePicker();
+		    this.m_endDateTimePicker = new ConsoleDateTimePicker();
 		    this.m_trackBarStart = new System.Windows.Forms.TrackBar();
-		    this.okButton = new ConsoleUtilities.ConsoleButton();
-		    this.cancelButton = new ConsoleUtilities.ConsoleButton();
-		    this.label3 = new ConsoleUtilities.ConsoleLabel();
-		    this.m_startDateTimePicker = new ConsoleUtilities.ConsoleDateTimePicker();
-		    this.label2 = new ConsoleUtilities.ConsoleLabel();
-		    this.filenameTextBox = new ConsoleUtilities.ConsoleTextBox();
-		    this.label1 = new ConsoleUtilities.ConsoleLabel();
-		    this.browseButton = new ConsoleUtilities.ConsoleButton();
+		    this.okButton = new ConsoleButton();
+		    this.cancelButton = new ConsoleButton();
+		    this.label3 = new ConsoleLabel();
+		    this.m_startDateTimePicker = new ConsoleDateTimePicker();
+		    this.label2 = new ConsoleLabel();
+		    this.filenameTextBox = new ConsoleTextBox();
+		    this.label1 = new ConsoleLabel();
+		    this.browseButton = new ConsoleButton();
 		    this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
-		    this.groupBox1 = new ConsoleUtilities.ConsoleGroupBox();
-		    this.label4 = new ConsoleUtilities.ConsoleLabel();
+		    this.groupBox1 = new ConsoleGroupBox();
+		    this.label4 = new ConsoleLabel();
 		    this.clearButton = new System.Windows.Forms.Button();
 		    this.toggleButton = new System.Windows.Forms.Button();
 		    ((System.ComponentModel.ISupportInitialize)(this._channelListBox)).BeginInit();
@@ -176,8 +176,8 @@ namespace ElveZa
 		    resources.ApplyResources( this._channelListBox, "_channelListBox" );
 		    this._channelListBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
 		    this._channelListBox.CheckOnClick = true;
-		    this._channelListBox.ConsoleBackStyle = ConsoleUtilities.BackgroundStyleType.LIST_BOX;
-		    this._channelListBox.ConsoleFontStyle = ConsoleUtilities.FontStyleType.DEFAULTTEXT;
+		    this._channelListBox.ConsoleBackStyle = BackgroundStyleType.LIST_BOX;
+		    this._channelListBox.ConsoleFontStyle = FontStyleType.DEFAULTTEXT;
 		    this._channelListBox.Exclusive = false;
 		    this._channelListBox.ForeColor = System.Drawing.Color.Navy;
 		    this._channelListBox.Name = "_channelListBox";
@@ -195,8 +195,8 @@ namespace ElveZa
 		    // 
 		    resources.ApplyResources( this.m_endDateTimePicker, "m_endDateTimePicker" );
 		    this.m_endDateTimePicker.BackColor = System.Drawing.Color.White;
-		    this.m_endDateTimePicker.ConsoleBackStyle = ConsoleUtilities.BackgroundStyleType.SINGLELINE_EDITABLE_TEXT;
-		    this.m_endDateTimePicker.ConsoleFontStyle = ConsoleUtilities.FontStyleType.DEFAULTTEXT;
+		    this.m_endDateTimePicker.ConsoleBackStyle = BackgroundStyleType.SINGLELINE_EDITABLE_TEXT;
+		    this.m_endDateTimePicker.ConsoleFontStyle = FontStyleType.DEFAULTTEXT;
 		    this.m_endDateTimePicker.Exclusive = false;
 		    this.m_endDateTimePicker.ForeColor = System.Drawing.Color.Navy;
 		    this.m_endDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
@@ -219,8 +219,8 @@ namespace ElveZa
 		    // 
 		    resources.ApplyResources( this.okButton, "okButton" );
 		    this.okButton.BackColor = System.Drawing.Color.GreenYellow;
-		    this.okButton.ConsoleBackStyle = ConsoleUtilities.BackgroundStyleType.DEFAULT;
-		    this.okButton.ConsoleFontStyle = ConsoleUtilities.FontStyleType.BLACKTEXT;
+		    this.okButton.ConsoleBackStyle = BackgroundStyleType.DEFAULT;
+		    this.okButton.ConsoleFontStyle = FontStyleType.BLACKTEXT;
 		    this.okButton.Exclusive = false;
 		    this.okButton.ForeColor = System.Drawing.Color.Black;
 		    this.okButton.HasError = false;
@@ -234,8 +234,8 @@ namespace ElveZa
 		    // 
 		    resources.ApplyResources( this.cancelButton, "cancelButton" );
 		    this.cancelButton.BackColor = System.Drawing.Color.GreenYellow;
-		    this.cancelButton.ConsoleBackStyle = ConsoleUtilities.BackgroundStyleType.DEFAULT;
-		    this.cancelButton.ConsoleFontStyle = ConsoleUtilities.FontStyleType.BLACKTEXT;
+		    this.cancelButton.ConsoleBackStyle = BackgroundStyleType.DEFAULT;
+		    this.cancelButton.ConsoleFontStyle = FontStyleType.BLACKTEXT;
 		    this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 		    this.cancelButton.Exclusive = false;
 		    this.cancelButton.ForeColor = System.Drawing.Color.Black;
@@ -249,13 +249,13 @@ namespace ElveZa
 		    // 
 		    resources.ApplyResources( this.label3, "label3" );
 		    this.label3.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-		    this.label3.ConsoleBackStyle = ConsoleUtilities.BackgroundStyleType.LIST_BOX;
-		    this.label3.ConsoleFontStyle = ConsoleUtilities.FontStyleType.DEFAULTBULLET;
+		    this.label3.ConsoleBackStyle = BackgroundStyleType.LIST_BOX;
+		    this.label3.ConsoleFontStyle = FontStyleType.DEFAULTBULLET;
 		    this.label3.DecimalPlaces = -1;
 		    this.label3.Exclusive = false;
 		    this.label3.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(80)), ((System.Byte)(95)), ((System.Byte)(110)));
 		    this.label3.Name = "label3";
-		    this.label3.NumericFormat = ConsoleUtilities.ConsoleLabel.NumericFormatEnum.STRING_FIELD;
+		    this.label3.NumericFormat = ConsoleLabel.NumericFormatEnum.STRING_FIELD;
 		    this.label3.Offline = false;
 		    this.label3.WordWrap = false;
 		    // 
@@ -263,8 +263,8 @@ namespace ElveZa
 		    // 
 		    resources.ApplyResources( this.m_startDateTimePicker, "m_startDateTimePicker" );
 		    this.m_startDateTimePicker.BackColor = System.Drawing.Color.White;
-		    this.m_startDateTimePicker.ConsoleBackStyle = ConsoleUtilities.BackgroundStyleType.SINGLELINE_EDITABLE_TEXT;
-		    this.m_startDateTimePicker.ConsoleFontStyle = ConsoleUtilities.FontStyleType.DEFAULTTEXT;
+		    this.m_startDateTimePicker.ConsoleBackStyle = BackgroundStyleType.SINGLELINE_EDITABLE_TEXT;
+		    this.m_startDateTimePicker.ConsoleFontStyle = FontStyleType.DEFAULTTEXT;
 		    this.m_startDateTimePicker.Exclusive = false;
 		    this.m_startDateTimePicker.ForeColor = System.Drawing.Color.Navy;
 		    this.m_startDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
@@ -280,13 +280,13 @@ namespace ElveZa
 		    // 
 		    resources.ApplyResources( this.label2, "label2" );
 		    this.label2.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-		    this.label2.ConsoleBackStyle = ConsoleUtilities.BackgroundStyleType.LIST_BOX;
-		    this.label2.ConsoleFontStyle = ConsoleUtilities.FontStyleType.DEFAULTBULLET;
+		    this.label2.ConsoleBackStyle = BackgroundStyleType.LIST_BOX;
+		    this.label2.ConsoleFontStyle = FontStyleType.DEFAULTBULLET;
 		    this.label2.DecimalPlaces = -1;
 		    this.label2.Exclusive = false;
 		    this.label2.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(80)), ((System.Byte)(95)), ((System.Byte)(110)));
 		    this.label2.Name = "label2";
-		    this.label2.NumericFormat = ConsoleUtilities.ConsoleLabel.NumericFormatEnum.STRING_FIELD;
+		    this.label2.NumericFormat = ConsoleLabel.NumericFormatEnum.STRING_FIELD;
 		    this.label2.Offline = false;
 		    this.label2.WordWrap = false;
 		    // 
@@ -295,12 +295,12 @@ namespace ElveZa
 		    resources.ApplyResources( this.filenameTextBox, "filenameTextBox" );
 		    this.filenameTextBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
 		    this.filenameTextBox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-		    this.filenameTextBox.ConsoleBackStyle = ConsoleUtilities.BackgroundStyleType.LIST_BOX;
-		    this.filenameTextBox.ConsoleFontStyle = ConsoleUtilities.FontStyleType.DEFAULTTEXT;
+		    this.filenameTextBox.ConsoleBackStyle = BackgroundStyleType.LIST_BOX;
+		    this.filenameTextBox.ConsoleFontStyle = FontStyleType.DEFAULTTEXT;
 		    this.filenameTextBox.Exclusive = false;
 		    this.filenameTextBox.ForeColor = System.Drawing.Color.Navy;
 		    this.filenameTextBox.HasError = false;
-		    this.filenameTextBox.InitializationType = ConsoleUtilities.ConsoleTextBox.InitializationTypeEnum.STRING;
+		    this.filenameTextBox.InitializationType = ConsoleTextBox.InitializationTypeEnum.STRING;
 		    this.filenameTextBox.InvariantText = "";
 		    this.filenameTextBox.IsSimpleText = true;
 		    this.filenameTextBox.Name = "filenameTextBox";
@@ -317,13 +317,13 @@ namespace ElveZa
 		    // 
 		    resources.ApplyResources( this.label1, "label1" );
 		    this.label1.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-		    this.label1.ConsoleBackStyle = ConsoleUtilities.BackgroundStyleType.LIST_BOX;
-		    this.label1.ConsoleFontStyle = ConsoleUtilities.FontStyleType.DEFAULTBULLET;
+		    this.label1.ConsoleBackStyle = BackgroundStyleType.LIST_BOX;
+		    this.label1.ConsoleFontStyle = FontStyleType.DEFAULTBULLET;
 		    this.label1.DecimalPlaces = -1;
 		    this.label1.Exclusive = false;
 		    this.label1.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(80)), ((System.Byte)(95)), ((System.Byte)(110)));
 		    this.label1.Name = "label1";
-		    this.label1.NumericFormat = ConsoleUtilities.ConsoleLabel.NumericFormatEnum.STRING_FIELD;
+		    this.label1.NumericFormat = ConsoleLabel.NumericFormatEnum.STRING_FIELD;
 		    this.label1.Offline = false;
 		    this.label1.WordWrap = false;
 		    // 
@@ -331,8 +331,8 @@ namespace ElveZa
 		    // 
 		    resources.ApplyResources( this.browseButton, "browseButton" );
 		    this.browseButton.BackColor = System.Drawing.Color.GreenYellow;
-		    this.browseButton.ConsoleBackStyle = ConsoleUtilities.BackgroundStyleType.DEFAULT;
-		    this.browseButton.ConsoleFontStyle = ConsoleUtilities.FontStyleType.BLACKTEXT;
+		    this.browseButton.ConsoleBackStyle = BackgroundStyleType.DEFAULT;
+		    this.browseButton.ConsoleFontStyle = FontStyleType.BLACKTEXT;
 		    this.browseButton.Exclusive = false;
 		    this.browseButton.ForeColor = System.Drawing.Color.Black;
 		    this.browseButton.HasError = false;
@@ -350,8 +350,8 @@ namespace ElveZa
 		    // 
 		    resources.ApplyResources( this.groupBox1, "groupBox1" );
 		    this.groupBox1.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-		    this.groupBox1.ConsoleBackStyle = ConsoleUtilities.BackgroundStyleType.LIST_BOX;
-		    this.groupBox1.ConsoleFontStyle = ConsoleUtilities.FontStyleType.DEFAULTBULLET;
+		    this.groupBox1.ConsoleBackStyle = BackgroundStyleType.LIST_BOX;
+		    this.groupBox1.ConsoleFontStyle = FontStyleType.DEFAULTBULLET;
 		    this.groupBox1.Controls.Add(this.m_startDateTimePicker);
 		    this.groupBox1.Controls.Add(this.label2);
 		    this.groupBox1.Controls.Add(this.m_endDateTimePicker);
@@ -368,14 +368,14 @@ namespace ElveZa
 		    // label4
 		    // 
 		    this.label4.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-		    this.label4.ConsoleBackStyle = ConsoleUtilities.BackgroundStyleType.LIST_BOX;
-		    this.label4.ConsoleFontStyle = ConsoleUtilities.FontStyleType.DEFAULTBULLET;
+		    this.label4.ConsoleBackStyle = BackgroundStyleType.LIST_BOX;
+		    this.label4.ConsoleFontStyle = FontStyleType.DEFAULTBULLET;
 		    this.label4.DecimalPlaces = -1;
 		    this.label4.Exclusive = false;
 		    resources.ApplyResources( this.label4, "label4" );
 		    this.label4.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(80)), ((System.Byte)(95)), ((System.Byte)(110)));
 		    this.label4.Name = "label4";
-		    this.label4.NumericFormat = ConsoleUtilities.ConsoleLabel.NumericFormatEnum.STRING_FIELD;
+		    this.label4.NumericFormat = ConsoleLabel.NumericFormatEnum.STRING_FIELD;
 		    this.label4.Offline = false;
 		    this.label4.WordWrap = false;
             // 
