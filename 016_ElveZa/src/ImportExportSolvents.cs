@@ -14,28 +14,28 @@ namespace ElveZa
 	/// <summary>
 	/// Summary description for ImportExportSolvents.
 	/// </summary>
-	public class ImportExportSolvents : ElveZa.Utilities.ConsoleForm
+	public class ImportExportSolvents : ElveZa.ConsoleForm
 	{
 		#region data members
 
-		private ElveZa.Utilities.ConsoleButton cancelButton;
-		private ElveZa.Utilities.ConsoleListView solventList;
+		private ElveZa.ConsoleButton cancelButton;
+		private ElveZa.ConsoleListView solventList;
 
 		private System.Windows.Forms.ColumnHeader name;
 		private System.Windows.Forms.ColumnHeader type;
 		private System.Windows.Forms.ColumnHeader info;
 		private System.Windows.Forms.ColumnHeader comment;
-		private ElveZa.Utilities.ConsoleLabel filePath;
-		private ElveZa.Utilities.ConsoleButton goButton;
-		private ElveZa.Utilities.ConsoleLabel exportLink;
-		private ElveZa.Utilities.ConsoleLabel importLink;
-		private ElveZa.Utilities.ConsoleButton helpButton;
+		private ElveZa.ConsoleLabel filePath;
+		private ElveZa.ConsoleButton goButton;
+		private ElveZa.ConsoleLabel exportLink;
+		private ElveZa.ConsoleLabel importLink;
+		private ElveZa.ConsoleButton helpButton;
 
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		private ElveZa.Utilities.ConsoleListView sourceList = null; 
+		private ElveZa.ConsoleListView sourceList = null; 
 		private string importXml = null;
 		private Hashtable solventTypes = null;
 		private SolventManager solventManager = null;
@@ -54,7 +54,7 @@ namespace ElveZa
 		/// <summary>
 		/// Basic constructor.
 		/// </summary>
-		public ImportExportSolvents(ElveZa.Utilities.ConsoleListView source, SolventManager solMgr)
+		public ImportExportSolvents(ElveZa.ConsoleListView source, SolventManager solMgr)
 		{
 			sourceList = source;
 			solventManager = solMgr;
@@ -602,17 +602,17 @@ namespace ElveZa
 		private void InitializeComponent()
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ImportExportSolvents));
-            this.cancelButton = new ElveZa.Utilities.ConsoleButton();
-            this.solventList = new ElveZa.Utilities.ConsoleListView();
+            this.cancelButton = new ElveZa.ConsoleButton();
+            this.solventList = new ElveZa.ConsoleListView();
             this.name = new System.Windows.Forms.ColumnHeader();
             this.type = new System.Windows.Forms.ColumnHeader();
             this.info = new System.Windows.Forms.ColumnHeader();
             this.comment = new System.Windows.Forms.ColumnHeader();
-            this.filePath = new ElveZa.Utilities.ConsoleLabel();
-            this.goButton = new ElveZa.Utilities.ConsoleButton();
-            this.exportLink = new ElveZa.Utilities.ConsoleLabel();
-            this.importLink = new ElveZa.Utilities.ConsoleLabel();
-            this.helpButton = new ElveZa.Utilities.ConsoleButton();
+            this.filePath = new ElveZa.ConsoleLabel();
+            this.goButton = new ElveZa.ConsoleButton();
+            this.exportLink = new ElveZa.ConsoleLabel();
+            this.importLink = new ElveZa.ConsoleLabel();
+            this.helpButton = new ElveZa.ConsoleButton();
             ((System.ComponentModel.ISupportInitialize)(this.cancelButton)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.solventList)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.filePath)).BeginInit();
@@ -627,8 +627,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.cancelButton, "cancelButton");
             this.cancelButton.BackColor = System.Drawing.Color.White;
-            this.cancelButton.ConsoleBackStyle = ElveZa.Utilities.BackgroundStyleType.Ternary;
-            this.cancelButton.ConsoleFontStyle = ElveZa.Utilities.FontStyleType.PeptideA;
+            this.cancelButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ternary;
+            this.cancelButton.ConsoleFontStyle = ElveZa.FontStyleType.PeptideA;
             this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.cancelButton.Exclusive = false;
             this.cancelButton.ForeColor = System.Drawing.Color.Black;
@@ -648,8 +648,8 @@ namespace ElveZa
             this.type,
             this.info,
             this.comment});
-            this.solventList.ConsoleBackStyle = ElveZa.Utilities.BackgroundStyleType.Ternary;
-            this.solventList.ConsoleFontStyle = ElveZa.Utilities.FontStyleType.PeptideC;
+            this.solventList.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ternary;
+            this.solventList.ConsoleFontStyle = ElveZa.FontStyleType.PeptideC;
             this.solventList.DefaultCustomDraw = false;
             this.solventList.Exclusive = false;
             this.solventList.ForeColor = System.Drawing.Color.Navy;
@@ -684,13 +684,13 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.filePath, "filePath");
             this.filePath.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.filePath.ConsoleBackStyle = ElveZa.Utilities.BackgroundStyleType.Standard;
-            this.filePath.ConsoleFontStyle = ElveZa.Utilities.FontStyleType.PeptideCLabels;
+            this.filePath.ConsoleBackStyle = ElveZa.BackgroundStyleType.Standard;
+            this.filePath.ConsoleFontStyle = ElveZa.FontStyleType.PeptideCLabels;
             this.filePath.DecimalPlaces = -1;
             this.filePath.Exclusive = false;
             this.filePath.ForeColor = System.Drawing.Color.Navy;
             this.filePath.Name = "filePath";
-            this.filePath.NumericFormat = ElveZa.Utilities.ConsoleLabel.NumericFormatEnum.Exponential;
+            this.filePath.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Exponential;
             this.filePath.Offline = false;
             this.filePath.WordWrap = false;
             // 
@@ -698,8 +698,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.goButton, "goButton");
             this.goButton.BackColor = System.Drawing.Color.White;
-            this.goButton.ConsoleBackStyle = ElveZa.Utilities.BackgroundStyleType.Ternary;
-            this.goButton.ConsoleFontStyle = ElveZa.Utilities.FontStyleType.PeptideA;
+            this.goButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ternary;
+            this.goButton.ConsoleFontStyle = ElveZa.FontStyleType.PeptideA;
             this.goButton.Exclusive = false;
             this.goButton.ForeColor = System.Drawing.Color.Black;
             this.goButton.HasError = false;
@@ -712,15 +712,15 @@ namespace ElveZa
             // exportLink
             // 
             this.exportLink.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.exportLink.ConsoleBackStyle = ElveZa.Utilities.BackgroundStyleType.Standard;
-            this.exportLink.ConsoleFontStyle = ElveZa.Utilities.FontStyleType.LinkPeptideBC;
+            this.exportLink.ConsoleBackStyle = ElveZa.BackgroundStyleType.Standard;
+            this.exportLink.ConsoleFontStyle = ElveZa.FontStyleType.LinkPeptideBC;
             this.exportLink.Cursor = System.Windows.Forms.Cursors.Hand;
             this.exportLink.DecimalPlaces = -1;
             this.exportLink.Exclusive = false;
             resources.ApplyResources(this.exportLink, "exportLink");
             this.exportLink.ForeColor = System.Drawing.Color.Blue;
             this.exportLink.Name = "exportLink";
-            this.exportLink.NumericFormat = ElveZa.Utilities.ConsoleLabel.NumericFormatEnum.Exponential;
+            this.exportLink.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Exponential;
             this.exportLink.Offline = false;
             this.exportLink.WordWrap = false;
             this.exportLink.Click += new System.EventHandler(this.exportLink_Click);
@@ -728,15 +728,15 @@ namespace ElveZa
             // importLink
             // 
             this.importLink.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.importLink.ConsoleBackStyle = ElveZa.Utilities.BackgroundStyleType.Standard;
-            this.importLink.ConsoleFontStyle = ElveZa.Utilities.FontStyleType.LinkPeptideBC;
+            this.importLink.ConsoleBackStyle = ElveZa.BackgroundStyleType.Standard;
+            this.importLink.ConsoleFontStyle = ElveZa.FontStyleType.LinkPeptideBC;
             this.importLink.Cursor = System.Windows.Forms.Cursors.Hand;
             this.importLink.DecimalPlaces = -1;
             this.importLink.Exclusive = false;
             resources.ApplyResources(this.importLink, "importLink");
             this.importLink.ForeColor = System.Drawing.Color.Blue;
             this.importLink.Name = "importLink";
-            this.importLink.NumericFormat = ElveZa.Utilities.ConsoleLabel.NumericFormatEnum.Exponential;
+            this.importLink.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Exponential;
             this.importLink.Offline = false;
             this.importLink.WordWrap = false;
             this.importLink.Click += new System.EventHandler(this.importLink_Click);
@@ -745,8 +745,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.helpButton, "helpButton");
             this.helpButton.BackColor = System.Drawing.Color.White;
-            this.helpButton.ConsoleBackStyle = ElveZa.Utilities.BackgroundStyleType.Ternary;
-            this.helpButton.ConsoleFontStyle = ElveZa.Utilities.FontStyleType.PeptideA;
+            this.helpButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ternary;
+            this.helpButton.ConsoleFontStyle = ElveZa.FontStyleType.PeptideA;
             this.helpButton.DialogResult = System.Windows.Forms.DialogResult.None;
             this.helpButton.Exclusive = false;
             this.helpButton.ForeColor = System.Drawing.Color.Black;

@@ -189,11 +189,11 @@ namespace ElveZa
 		private void Initialize(string option)
 		{
 			initialOption = option;
-			string settingString = DallenorSettings.LoadPersistentSetting(this.Name, "HideDisabledLibraryEntries");
+			string settingString = AcquitySettings.LoadPersistentSetting(this.Name, "HideDisabledLibraryEntries");
 			// Any value other than exactly "false", including a missing setting, hides disabled
 			// entries.
 			hideDisabledEntries = (settingString != "false");
-            string windowLocation = DallenorSettings.LoadPersistentSetting(this.Name, "Window");
+            string windowLocation = AcquitySettings.LoadPersistentSetting(this.Name, "Window");
             if (!string.IsNullOrEmpty(windowLocation))
             {
                 // Expects "x,y,width,height" as written by okButton_Click. Any other field count
@@ -720,9 +720,9 @@ namespace ElveZa
             // While checkboxes are shown, their states are written back before closing.
             if (!hideDisabledEntries)
                 SaveEnabledStates();
-            DallenorSettings.StorePersistentSetting(this.Name, "HideDisabledLibraryEntries",
+            AcquitySettings.StorePersistentSetting(this.Name, "HideDisabledLibraryEntries",
                 (hideDisabledEntries ? "true" : "false"));
-            DallenorSettings.StorePersistentSetting(this.Name, "Window",
+            AcquitySettings.StorePersistentSetting(this.Name, "Window",
                 string.Format("{0},{1},{2},{3}", this.Location.X, this.Location.Y, this.Size.Width, this.Size.Height));
         }
 

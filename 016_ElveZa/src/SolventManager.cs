@@ -67,7 +67,7 @@ namespace ElveZa
 		/// <summary>
 		/// Solvent database XML file path.
 		/// </summary>
-		protected string solventDatabaseXmlFilePath = String.Format( @"{0}\SolventLibrary.xml", DallenorSettings.SettingsDirectory );
+		protected string solventDatabaseXmlFilePath = String.Format( @"{0}\SolventLibrary.xml", AcquitySettings.SettingsDirectory );
 
 		/// <summary>
 		/// Write time of the file at the last successful load. The default value differs from any

@@ -10,7 +10,7 @@ namespace Talrelor
     /// Provides the initialize method for acquiring the localized resources.
     /// </summary>
     [InitializeResources]
-    internal class Resources : DallenorResources
+    internal class Resources : AcquityResources
     {
         /// <summary>
         /// The resource manager for the localized resources.

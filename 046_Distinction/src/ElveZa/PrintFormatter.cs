@@ -224,7 +224,7 @@ namespace ElveZa
 
         private Bitmap LoadBitmap(string imageName)
         {
-            Assembly assemblyCommonForms = DallenorSettings.LoadWithPartialName(CompanyBrand.AssemblyPrefix + "CommonForms");
+            Assembly assemblyCommonForms = AcquitySettings.LoadWithPartialName(CompanyBrand.AssemblyPrefix + "CommonForms");
             if (assemblyCommonForms == null)
             {
                 Assembly assembly = Assembly.GetEntryAssembly();
