@@ -10,8 +10,6 @@ using System.Xml.Serialization;
 
 using ElveZa;
 using ElveZa.Sol;
-using ElveZa.Utilities;
-using ElveZa.Printing;
 
 namespace ElveZa
 {

@@ -6,9 +6,6 @@ using System.Drawing;
 using Microsoft.Win32;
 using ElveZa;
 using ElveZa.Sol;
-using ElveZa.Properties;
-using ElveZa.Configuration;
-using ElveZa.ConsoleManager;
 
 namespace ElveZa
 {

@@ -9,7 +9,6 @@ using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Menus;
 using Crownwood.DotNetMagic.Common;
 using System.Collections.Generic;
-using ElveZa.Services.Printing;
 using System.Runtime.InteropServices;
 using System.Xml;
 using ElveZa.Sol;

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Xml;
 using ElveZa.Remote;
-using Talrelor.Console.Utilities;
 using System.Windows.Forms;
 
 namespace ElveZa

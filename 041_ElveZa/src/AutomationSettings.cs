@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Windows.Forms;
 using ElveZa.Remote;
-using Talrelor.Console.Utilities;
 
 namespace ElveZa
 {

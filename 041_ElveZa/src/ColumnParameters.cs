@@ -1,7 +1,6 @@
 using System.Text;
 using System.Runtime.Remoting.Lifetime;
 
-using Talrelor.Console.Utilities;
 using ElveZa;
 
 namespace ElveZa

@@ -6,7 +6,6 @@ using System.Globalization;
 using System.Xml;
 using Northwoods.Go;
 using Northwoods.Go.Xml;
-using ElveZa.BaseInstruments;
 using System.Windows.Forms;
 namespace ElveZa {
 	// A node with ports on each side.

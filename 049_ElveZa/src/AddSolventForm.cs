@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using ElveZa;
-using ElveZa.Properties;
 
 namespace ElveZa
 {

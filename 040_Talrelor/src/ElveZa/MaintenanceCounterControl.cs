@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ElveZa.Diagnostics;
 using Talrelor.Controls;
-using Talrelor.Controls.Localization;
 
 namespace ElveZa {
 	/// <summary>
