@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Drawing;
 using System.Xml;
-using ElveZa.Utilities;
 
-using ElveZa.Printing;
 
 namespace ElveZa
 {
