@@ -2,6 +2,7 @@ using System ;
 using System.ComponentModel ;
 using System.Drawing ;
 using System.Collections ;
+using System.Collections.Generic ;
 using System.Windows.Forms ;
 
 namespace ElveZa
