@@ -13,12 +13,11 @@ namespace ElveZa
 	using Xceed.Zip;
     using Xceed.FileSystem;
     using ElveZa.Remote;
-    using Talrelor.Data;
 
 	/// <summary>
 	/// Summary description for ComprehensiveReportStatus.
 	/// </summary>
-	public class ComprehensiveReportStatus : Talrelor.Controls.ConsoleForm
+	public class ComprehensiveReportStatus : ElveZa.ConsoleForm
 	{
 		#region Controls
 

@@ -16,7 +16,6 @@ namespace ElveZa
     using System.Threading;
     using System.Windows.Forms;
 
-    using ACQUITY;
     using Crownwood.DotNetMagic.Common;
     using Crownwood.DotNetMagic.Docking;
     using Crownwood.DotNetMagic.Menus;

@@ -9,7 +9,6 @@ namespace ElveZa
     using System.Resources;
     using System.Windows.Forms;
     using Resources = AcquityResources;
-    using ACQUITY;
     using Crownwood.DotNetMagic.Common;
     using Crownwood.DotNetMagic.Docking;
     using Crownwood.DotNetMagic.Menus;

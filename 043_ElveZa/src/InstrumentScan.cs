@@ -5,14 +5,13 @@ using System.Xml;
 using System.Collections.Generic;
 using Microsoft.Win32;
 using ElveZa.Remote;
-using Talrelor.Console.CommonForms;
 
 namespace ElveZa
 {
-  public class InstrumentScan : Talrelor.Console.CommonForms.ConsoleForm
+  public class InstrumentScan : ElveZa.ConsoleForm
   {
-    private Talrelor.Console.CommonForms.ConsoleListView instrumentListView;
-    private Talrelor.Console.CommonForms.ConsoleButton closeButton;
+    private ElveZa.ConsoleListView instrumentListView;
+    private ElveZa.ConsoleButton closeButton;
     private System.Windows.Forms.ColumnHeader columnHeader1;
     private System.Windows.Forms.ColumnHeader columnHeader2;
     private System.Windows.Forms.ColumnHeader columnHeader3;
@@ -38,13 +37,13 @@ namespace ElveZa
       this.components = new System.ComponentModel.Container();
       System.ComponentModel.ComponentResourceManager resources =
         new System.ComponentModel.ComponentResourceManager(typeof(InstrumentScan));
-      this.instrumentListView = new Talrelor.Console.CommonForms.ConsoleListView();
+      this.instrumentListView = new ElveZa.ConsoleListView();
       this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
       this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
       this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
       this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
       this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
-      this.closeButton = new Talrelor.Console.CommonForms.ConsoleButton();
+      this.closeButton = new ElveZa.ConsoleButton();
       this.contextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
       this.visibleIDItem = new System.Windows.Forms.ToolStripMenuItem();
       ((System.ComponentModel.ISupportInitialize)(this.instrumentListView)).BeginInit();
@@ -63,8 +62,8 @@ namespace ElveZa
         this.columnHeader3,
         this.columnHeader4,
         this.columnHeader5});
-      this.instrumentListView.ConsoleBackStyle = Talrelor.Console.CommonForms.BackgroundStyleType.LightBackground;
-      this.instrumentListView.ConsoleFontStyle = Talrelor.Console.CommonForms.FontStyleType.ListText;
+      this.instrumentListView.ConsoleBackStyle = ElveZa.BackgroundStyleType.LightBackground;
+      this.instrumentListView.ConsoleFontStyle = ElveZa.FontStyleType.ListText;
       this.instrumentListView.DefaultCustomDraw = false;
       this.instrumentListView.Exclusive = false;
       this.instrumentListView.ForeColor = System.Drawing.Color.Navy;
@@ -114,8 +113,8 @@ namespace ElveZa
       //
       resources.ApplyResources(this.closeButton, "closeButton");
       this.closeButton.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-      this.closeButton.ConsoleBackStyle = Talrelor.Console.CommonForms.BackgroundStyleType.LightBackground;
-      this.closeButton.ConsoleFontStyle = Talrelor.Console.CommonForms.FontStyleType.ButtonText;
+      this.closeButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.LightBackground;
+      this.closeButton.ConsoleFontStyle = ElveZa.FontStyleType.ButtonText;
       this.closeButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
       this.closeButton.Exclusive = false;
       this.closeButton.ForeColor = System.Drawing.Color.Black;
@@ -299,8 +298,8 @@ namespace ElveZa
     {
       e.Graphics.FillRectangle(
         new System.Drawing.SolidBrush(
-        Talrelor.Console.CommonForms.ConsoleStyles.GetColor(
-        Talrelor.Console.CommonForms.BackgroundStyleType.DarkBackground)),
+        ElveZa.ConsoleStyles.GetColor(
+        ElveZa.BackgroundStyleType.DarkBackground)),
         e.Bounds);
       e.Graphics.DrawLine(
         new System.Drawing.Pen(
@@ -308,8 +307,8 @@ namespace ElveZa
         new System.Drawing.Point(e.Bounds.Right - 2, e.Bounds.Top + 2),
         new System.Drawing.Point(e.Bounds.Right - 2, e.Bounds.Bottom - 3));
 
-      Font f = Talrelor.Console.CommonForms.ConsoleStyles.GetFont(
-        Talrelor.Console.CommonForms.FontStyleType.PlainText);
+      Font f = ElveZa.ConsoleStyles.GetFont(
+        ElveZa.FontStyleType.PlainText);
       // Centres the text vertically. With a 24 px header and 16 px font, y_pos is 4 and the text
       // box is 16 px high. A font taller than the header is clamped to 0.
       int y_pos = (e.Bounds.Height - f.Height) / 2;
@@ -320,8 +319,8 @@ namespace ElveZa
         e.Bounds.Width, e.Bounds.Height - 2 * y_pos);
 
       e.Graphics.DrawString(e.Header.Text,f,
-        new SolidBrush(Talrelor.Console.CommonForms.ConsoleStyles.Fonts[
-        (int)Talrelor.Console.CommonForms.FontStyleType.PlainText].color),
+        new SolidBrush(ElveZa.ConsoleStyles.Fonts[
+        (int)ElveZa.FontStyleType.PlainText].color),
         r);
     }
 

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ElveZa.LogWriter;
 
 namespace ElveZa
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using Microsoft.Samples;
 using ElveZa.Remote;
-using Talrelor.Console.Utilities;
 
 namespace ElveZa
 {
@@ -371,7 +370,7 @@ namespace ElveZa
             instrumentName.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             instrumentName.Margin = new System.Windows.Forms.Padding(10, 2, 3, 0);
             instrumentName.Name = "instrumentName";
-            instrumentName.NumericFormat = Talrelor.Console.Utilities.ConsoleLabel.NumericFormatEnum.CurrentInstrumentCulture;
+            instrumentName.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.CurrentInstrumentCulture;
             instrumentName.Offline = false;
             instrumentName.TabIndex = 137;
             instrumentName.WordWrap = false;
@@ -506,28 +505,28 @@ namespace ElveZa
 			addLogEntryForm.ShowDialog();
 		}
 
-		public Talrelor.Console.Utilities.ConsoleToolBar AddToolbar()
+		public ElveZa.ConsoleToolBar AddToolbar()
 		{
-			Talrelor.Console.Utilities.ConsoleToolBar consoleToolbar;
+			ElveZa.ConsoleToolBar consoleToolbar;
 
 			// On the console only Print is offered. Otherwise Setup and Help are added too.
 			if (SystemParameters.ToBool("IsTalrelorConsole"))
-				consoleToolbar = new Talrelor.Console.Utilities.ConsoleToolBar(this.Size,
-					Talrelor.Console.Utilities.ConsoleToolBar.ToolButton.Print);
+				consoleToolbar = new ElveZa.ConsoleToolBar(this.Size,
+					ElveZa.ConsoleToolBar.ToolButton.Print);
 			else
-				consoleToolbar = new Talrelor.Console.Utilities.ConsoleToolBar(this.Size, 
-					Talrelor.Console.Utilities.ConsoleToolBar.ToolButton.Print,
-					Talrelor.Console.Utilities.ConsoleToolBar.ToolButton.Setup,
-					Talrelor.Console.Utilities.ConsoleToolBar.ToolButton.Help);
+				consoleToolbar = new ElveZa.ConsoleToolBar(this.Size, 
+					ElveZa.ConsoleToolBar.ToolButton.Print,
+					ElveZa.ConsoleToolBar.ToolButton.Setup,
+					ElveZa.ConsoleToolBar.ToolButton.Help);
 
 			// Keeps the toolbar's own width and stretches it to the full form height.
 			consoleToolbar.Size = new Size(consoleToolbar.Width, this.Height);
 			this.Controls.Add(consoleToolbar);
-			consoleToolbar.SetButtonDelegate(Talrelor.Console.Utilities.ConsoleToolBar.ToolButton.Help,
-				new Talrelor.Console.Utilities.ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+			consoleToolbar.SetButtonDelegate(ElveZa.ConsoleToolBar.ToolButton.Help,
+				new ElveZa.ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
 
-            consoleToolbar.SetButtonDelegate(Talrelor.Console.Utilities.ConsoleToolBar.ToolButton.Print,
-                new Talrelor.Console.Utilities.ConsoleToolBar.ToolButtonDelegate(this.print_Click));
+            consoleToolbar.SetButtonDelegate(ElveZa.ConsoleToolBar.ToolButton.Print,
+                new ElveZa.ConsoleToolBar.ToolButtonDelegate(this.print_Click));
 
 			return consoleToolbar;
 		}
@@ -545,7 +544,7 @@ namespace ElveZa
 
         private void print_Click(object sender, EventArgs e)
         {
-            DallenorPrintDocument printDoc = new DallenorPrintDocument(Resources.GetString("Counters_PrintTitle"));
+            AcquityPrintDocument printDoc = new AcquityPrintDocument(Resources.GetString("Counters_PrintTitle"));
             Font headingFont = CreatePrinterFont(Resources.GetString("FontFamily"),
                 Resources.GetString("LogViewer_DescFontSize"),
                 Resources.GetString("FontStyle"));
@@ -573,13 +572,13 @@ namespace ElveZa
 
                         // Add counter data
                         string counterValue = counter.CounterValue.ToString(
-                            counterFormat, DallenorResources.NumericFormat);
+                            counterFormat, AcquityResources.NumericFormat);
                         string counterString = string.Format(counterValue + " {0} ", counter.Units);
                         // A threshold of zero or less turns off the warning. Otherwise only values
                         // strictly above the threshold print in the warning font.
                         if (counter.Threshold > 0 && counter.CounterValue > counter.Threshold)
                         {
-                            string threshString = counter.Threshold.ToString(counterFormat, DallenorResources.NumericFormat);
+                            string threshString = counter.Threshold.ToString(counterFormat, AcquityResources.NumericFormat);
                             // Puts a "{0:F2}"-style placeholder into the resource text.
                             // threshString is already formatted and a string ignores the format
                             // part, so it is inserted as is.
@@ -614,7 +613,7 @@ namespace ElveZa
         /// </summary>
         private void ResetButton_Click(object sender, EventArgs e)
         {
-            if (DallenorMessageBox.Show(Resources.GetString("ResetAll_SolventVolume"), Resources.GetString("ModuleInfo_WarningCaption"),
+            if (AcquityMessageBox.Show(Resources.GetString("ResetAll_SolventVolume"), Resources.GetString("ModuleInfo_WarningCaption"),
                   MessageBoxButtons.OKCancel )== System.Windows.Forms.DialogResult.OK)
             {
                 for (int i = 0; i < iParentForm.InstrumentFormList.Keys.Count; i++)

@@ -10,11 +10,9 @@ using VisualHint.SmartPropertyGrid;
 using Xceed.FileSystem;
 using Xceed.Zip;
 
-using Talrelor.Console.Utilities;
 
 using ElveZa.Remote;
 
-using Talrelor.Console.CounterControl;
 
 namespace ElveZa
 {

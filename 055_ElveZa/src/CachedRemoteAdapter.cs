@@ -1334,7 +1334,7 @@ namespace ElveZa
 		}
 
 		[RegularUpdate]
-		public DALLENOR.Remote.SystemRole Role
+		public ElveZa.Remote.SystemRole Role
 		{
 			get
 			{

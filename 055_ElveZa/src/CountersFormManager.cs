@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Common;
 using ElveZa.Remote;
-using ElveZa.Utilities;
 
 namespace ElveZa
 {

@@ -12,8 +12,6 @@ using System.Text;
 
 using Crownwood.DotNetMagic.Common;
 using ElveZa;
-using ElveZa.Controls;
-using ElveZa.Controls.Printing;
 using ElveZa.Remote;
 using Talrelor.Controls;
 

@@ -428,8 +428,8 @@ namespace ElveZa
         // In insight mode any blank field only raises a warning; answering Yes continues and
         // builds the data string with the empty values.
         if (nameEdit.Text == "" || phoneEdit.Text == "" || emailEdit.Text == "" || descEdit.Text == "")
-          if (DallenorMessageBox.Show(2, msg, Resources.GetString("Insight_BlankFieldCaption"),
-            MessageBoxButtons.YesNo, DallenorMessageBox.MessageType.Warning) == DialogResult.No)
+          if (AcquityMessageBox.Show(2, msg, Resources.GetString("Insight_BlankFieldCaption"),
+            MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Warning) == DialogResult.No)
           {
             // The OK button carries DialogResult.OK, so without resetting to None the dialog would
             // close even though the user chose to go back and fill in the blank fields.
@@ -446,8 +446,8 @@ namespace ElveZa
         // closing.
         if (descEdit.Text == "")
         {
-          DallenorMessageBox.Show(2, msg, Resources.GetString("Insight_BlankFieldCaption"),
-            MessageBoxButtons.OK, DallenorMessageBox.MessageType.Warning);
+          AcquityMessageBox.Show(2, msg, Resources.GetString("Insight_BlankFieldCaption"),
+            MessageBoxButtons.OK, AcquityMessageBox.MessageType.Warning);
           DialogResult = DialogResult.None;
           return;
         }

@@ -3,7 +3,6 @@ namespace ElveZa
 	using System;
 	using System.Windows.Forms;
 	using ElveZa.AMTUtilities;
-	using ElveZa.ConfigClasses;
 
 	/// <summary>
 	/// Dialog for switching a maintenance counter's threshold on or off and entering its value.

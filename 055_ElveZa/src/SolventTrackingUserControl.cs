@@ -9,9 +9,7 @@ namespace ElveZa
     using System.Windows.Forms;
     using System.Xml;
     using ElveZa.CounterControl;
-    using ElveZa.LogWriter;
     using ElveZa.Remote;
-    using ElveZa.Utilities;
     using Talrelor.Controls;
 
     public class SolventTrackingUserControl : UserControl, IConsoleControl, ISupportInitialize

@@ -196,8 +196,8 @@ namespace ElveZa
       // Near full panel width, so the flow layout puts each box on its own row.
       OptionBox.Width = generalOptions.Width - generalOptions.Margin.Horizontal;
       OptionBox.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-      OptionBox.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Soft;
-      OptionBox.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Button;
+      OptionBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Soft;
+      OptionBox.ConsoleFontStyle = ElveZa.FontStyleType.Button;
       OptionBox.Exclusive = false;
       OptionBox.ForeColor = System.Drawing.Color.Navy;
       OptionBox.HasError = false;

@@ -67,8 +67,8 @@ namespace ElveZa
       this.consoleTabControl1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
       this.consoleTabControl1.ButtonActiveColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
       this.consoleTabControl1.ButtonInactiveColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-      this.consoleTabControl1.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Soft;
-      this.consoleTabControl1.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Button;
+      this.consoleTabControl1.ConsoleBackStyle = ElveZa.BackgroundStyleType.Soft;
+      this.consoleTabControl1.ConsoleFontStyle = ElveZa.FontStyleType.Button;
       this.consoleTabControl1.Exclusive = false;
       this.consoleTabControl1.ForeColor = System.Drawing.Color.Navy;
       this.consoleTabControl1.Name = "consoleTabControl1";
@@ -97,8 +97,8 @@ namespace ElveZa
       // generalOptions
       // 
       this.generalOptions.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-      this.generalOptions.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Soft;
-      this.generalOptions.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Button;
+      this.generalOptions.ConsoleBackStyle = ElveZa.BackgroundStyleType.Soft;
+      this.generalOptions.ConsoleFontStyle = ElveZa.FontStyleType.Button;
       resources.ApplyResources(this.generalOptions, "generalOptions");
       this.generalOptions.Exclusive = false;
       this.generalOptions.ForeColor = System.Drawing.Color.Navy;
@@ -110,8 +110,8 @@ namespace ElveZa
       // 
       resources.ApplyResources(this.amtPanel, "amtPanel");
       this.amtPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-      this.amtPanel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.UserDrawn;
-      this.amtPanel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Dialog;
+      this.amtPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.UserDrawn;
+      this.amtPanel.ConsoleFontStyle = ElveZa.FontStyleType.Dialog;
       this.amtPanel.Controls.Add(this.shutdownStoreNone);
       this.amtPanel.Controls.Add(this.shutdownStoreAll);
       this.amtPanel.Controls.Add(this.shutdownStoreCurrent);
@@ -125,8 +125,8 @@ namespace ElveZa
       // 
       resources.ApplyResources(this.shutdownStoreNone, "shutdownStoreNone");
       this.shutdownStoreNone.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-      this.shutdownStoreNone.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.UserDrawn;
-      this.shutdownStoreNone.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Label;
+      this.shutdownStoreNone.ConsoleBackStyle = ElveZa.BackgroundStyleType.UserDrawn;
+      this.shutdownStoreNone.ConsoleFontStyle = ElveZa.FontStyleType.Label;
       this.shutdownStoreNone.Exclusive = false;
       this.shutdownStoreNone.ForeColor = System.Drawing.Color.Navy;
       this.shutdownStoreNone.HasError = false;
@@ -140,8 +140,8 @@ namespace ElveZa
       // 
       resources.ApplyResources(this.shutdownStoreAll, "shutdownStoreAll");
       this.shutdownStoreAll.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-      this.shutdownStoreAll.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.UserDrawn;
-      this.shutdownStoreAll.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Label;
+      this.shutdownStoreAll.ConsoleBackStyle = ElveZa.BackgroundStyleType.UserDrawn;
+      this.shutdownStoreAll.ConsoleFontStyle = ElveZa.FontStyleType.Label;
       this.shutdownStoreAll.Exclusive = false;
       this.shutdownStoreAll.ForeColor = System.Drawing.Color.Navy;
       this.shutdownStoreAll.HasError = false;
@@ -155,8 +155,8 @@ namespace ElveZa
       // 
       resources.ApplyResources(this.shutdownStoreCurrent, "shutdownStoreCurrent");
       this.shutdownStoreCurrent.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-      this.shutdownStoreCurrent.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.UserDrawn;
-      this.shutdownStoreCurrent.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Label;
+      this.shutdownStoreCurrent.ConsoleBackStyle = ElveZa.BackgroundStyleType.UserDrawn;
+      this.shutdownStoreCurrent.ConsoleFontStyle = ElveZa.FontStyleType.Label;
       this.shutdownStoreCurrent.Exclusive = false;
       this.shutdownStoreCurrent.ForeColor = System.Drawing.Color.Navy;
       this.shutdownStoreCurrent.HasError = false;
@@ -170,8 +170,8 @@ namespace ElveZa
       // 
       resources.ApplyResources(this.setDefaultsButton, "setDefaultsButton");
       this.setDefaultsButton.BackColor = System.Drawing.Color.White;
-      this.setDefaultsButton.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Standard;
-      this.setDefaultsButton.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.ButtonBold;
+      this.setDefaultsButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Standard;
+      this.setDefaultsButton.ConsoleFontStyle = ElveZa.FontStyleType.ButtonBold;
       this.setDefaultsButton.Exclusive = false;
       this.setDefaultsButton.ForeColor = System.Drawing.Color.Black;
       this.setDefaultsButton.HasError = false;
@@ -184,8 +184,8 @@ namespace ElveZa
       // 
       resources.ApplyResources(this.cancelButton, "cancelButton");
       this.cancelButton.BackColor = System.Drawing.Color.White;
-      this.cancelButton.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Standard;
-      this.cancelButton.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.ButtonBold;
+      this.cancelButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Standard;
+      this.cancelButton.ConsoleFontStyle = ElveZa.FontStyleType.ButtonBold;
       this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
       this.cancelButton.Exclusive = false;
       this.cancelButton.ForeColor = System.Drawing.Color.Black;
@@ -199,8 +199,8 @@ namespace ElveZa
       // 
       resources.ApplyResources(this.startButton, "startButton");
       this.startButton.BackColor = System.Drawing.Color.White;
-      this.startButton.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Standard;
-      this.startButton.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.ButtonBold;
+      this.startButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Standard;
+      this.startButton.ConsoleFontStyle = ElveZa.FontStyleType.ButtonBold;
       this.startButton.Exclusive = false;
       this.startButton.ForeColor = System.Drawing.Color.Black;
       this.startButton.HasError = false;
@@ -214,8 +214,8 @@ namespace ElveZa
       // 
       resources.ApplyResources(this.message, "message");
       this.message.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-      this.message.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Soft;
-      this.message.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LoggingInformation;
+      this.message.ConsoleBackStyle = ElveZa.BackgroundStyleType.Soft;
+      this.message.ConsoleFontStyle = ElveZa.FontStyleType.LoggingInformation;
       this.message.DecimalPlaces = -1;
       this.message.Exclusive = false;
       this.message.ForeColor = System.Drawing.Color.Navy;
@@ -228,8 +228,8 @@ namespace ElveZa
       // 
       resources.ApplyResources(this.helpButton, "helpButton");
       this.helpButton.BackColor = System.Drawing.Color.GreenYellow;
-      this.helpButton.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Default;
-      this.helpButton.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.ButtonBold;
+      this.helpButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Default;
+      this.helpButton.ConsoleFontStyle = ElveZa.FontStyleType.ButtonBold;
       this.helpButton.Exclusive = false;
       this.helpButton.ForeColor = System.Drawing.Color.Black;
       this.helpButton.HasError = false;

@@ -8,9 +8,7 @@ using Crownwood.DotNetMagic.Controls.Command;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Menus;
 using Crownwood.DotNetMagic.Common;
-using SmartPropertyGrid;
 
-using ElveZa.LogWriter;
 using ElveZa.Remote;
 
 namespace ElveZa
