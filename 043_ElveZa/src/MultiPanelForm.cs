@@ -5,7 +5,6 @@ namespace ElveZa
 	using System.Windows.Forms;
 	using System;
 	using ElveZa.Remote;
-	using ElveZa.AMTUtilities;
 	using Crownwood.DotNetMagic.Controls;
 	using TabPage = Crownwood.DotNetMagic.Controls.TabPage;
 

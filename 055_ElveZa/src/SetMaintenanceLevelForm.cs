@@ -2,7 +2,6 @@ namespace ElveZa
 {
 	using System;
 	using System.Windows.Forms;
-	using ElveZa.AMTUtilities;
 
 	/// <summary>
 	/// Dialog for switching a maintenance counter's threshold on or off and entering its value.
