@@ -8,7 +8,6 @@ namespace ElveZa
     using System.Drawing.Drawing2D;
     using System.Resources;
     using System.Windows.Forms;
-    using Resources = AcquityResources;
     using Crownwood.DotNetMagic.Common;
     using Crownwood.DotNetMagic.Docking;
     using Crownwood.DotNetMagic.Menus;

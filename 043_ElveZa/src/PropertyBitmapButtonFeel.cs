@@ -106,7 +106,7 @@ class PropInPlaceBitmapButton : PropInPlaceButton
         // The chart and label are painted only when the button is not read-only.
         if (!this.ReadOnly)
         {
-            PropertyGrid parentGrid = mOwnerPropertyEnum.Property.ParentGrid;
+            VisualHint.SmartPropertyGrid.PropertyGrid parentGrid = mOwnerPropertyEnum.Property.ParentGrid;
 
             StringFormat sf = (StringFormat)StringFormat.GenericDefault.Clone();
             sf.Alignment = StringAlignment.Near;

@@ -265,7 +265,7 @@ namespace ElveZa
       }
       else if (this.password.InvariantText == "01757")
       {
-          ElveZa.MethodDevelopment.AMTFlowModule.AMTDevelopmentMode = true;
+          ElveZa.AMTFlowModule.AMTDevelopmentMode = true;
         this.DialogResult = DialogResult.OK;
         this.Close();
         

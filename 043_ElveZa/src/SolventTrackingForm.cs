@@ -512,12 +512,12 @@ namespace ElveZa
 			// On the console only Print is offered. Otherwise Setup and Help are added too.
 			if (SystemParameters.ToBool("IsTalrelorConsole"))
 				consoleToolbar = new ElveZa.ConsoleToolBar(this.Size,
-					ElveZa.ConsoleToolBar.ToolButton.Print);
+					new ElveZa.ConsoleToolBar.ToolButton[] { ElveZa.ConsoleToolBar.ToolButton.Print });
 			else
 				consoleToolbar = new ElveZa.ConsoleToolBar(this.Size, 
-					ElveZa.ConsoleToolBar.ToolButton.Print,
+					new ElveZa.ConsoleToolBar.ToolButton[] { ElveZa.ConsoleToolBar.ToolButton.Print,
 					ElveZa.ConsoleToolBar.ToolButton.Setup,
-					ElveZa.ConsoleToolBar.ToolButton.Help);
+					ElveZa.ConsoleToolBar.ToolButton.Help });
 
 			// Keeps the toolbar's own width and stretches it to the full form height.
 			consoleToolbar.Size = new Size(consoleToolbar.Width, this.Height);

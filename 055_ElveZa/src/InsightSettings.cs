@@ -21,7 +21,7 @@ namespace ElveZa
 		public InsightSettings(ArrayList settings)
 		{
 			InitializeComponent();
-			ConsoleStyles.ChangeBackground(this, BackgroundStyleType.BackgroundStyleUI.BackgroundUI);
+			ConsoleStyles.ChangeBackground(this, BackgroundStyleType.PanelColor);
 			bool all = settings == null || settings.Count < 3;
 			instrumentInfo.Checked = all || (bool)settings[0];
 			computerInfo.Checked = all || (bool)settings[1];

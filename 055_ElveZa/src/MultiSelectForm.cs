@@ -22,7 +22,7 @@ namespace ElveZa
 		public MultiSelectForm(Hashtable items)
 		{
 			InitializeComponent();
-			ConsoleStyles.ChangeBackground(this, BackgroundStyleType.BackgroundStyleUI.BackgroundUI);
+			ConsoleStyles.ChangeBackground(this, BackgroundStyleType.PanelColor);
 
 			for (int i = 0; i < items.Count; i++)
 			{

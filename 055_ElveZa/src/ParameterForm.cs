@@ -178,7 +178,7 @@ namespace ElveZa
 			// prompt
 			// 
 			this.prompt.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.prompt.ConsoleBackStyle = ((BackgroundStyleType.BackgroundStyleUI)(BackgroundStyleType.BackgroundStyleUI.BackgroundUI));
+			this.prompt.ConsoleBackStyle = BackgroundStyleType.BackgroundUI;
 			this.prompt.ConsoleFontStyle = FontStyleType.FontSentence12;
 			this.prompt.DecimalPlaces = -1;
 			this.prompt.Exclusive = false;
@@ -193,8 +193,8 @@ namespace ElveZa
 			// 
 			this.setting.BackColor = System.Drawing.Color.White;
 			this.setting.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.setting.ConsoleBackStyle = ((ElveZa.BackgroundStyleType.BackgroundStyleUI)(((ElveZa.BackgroundStyleType.BackgroundStyleUI.BackgroundUIChild) 
-				| ElveZa.BackgroundStyleType.BackgroundStyleUI.BackgroundQualitative)));
+			this.setting.ConsoleBackStyle = ElveZa.BackgroundStyleType.BackgroundUIChild 
+				| ElveZa.BackgroundStyleType.BackgroundQualitative;
 			this.setting.ConsoleFontStyle = FontStyleType.FontCaptionBold8;
 			this.setting.Exclusive = false;
 			resources.ApplyResources(this.setting, "setting");
@@ -214,7 +214,7 @@ namespace ElveZa
 			// units
 			// 
 			this.units.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.units.ConsoleBackStyle = ((BackgroundStyleType.BackgroundStyleUI)(BackgroundStyleType.BackgroundStyleUI.BackgroundUI));
+			this.units.ConsoleBackStyle = BackgroundStyleType.BackgroundUI;
 			this.units.ConsoleFontStyle = FontStyleType.FontCaptionBold8;
 			this.units.DecimalPlaces = -1;
 			this.units.Exclusive = false;
@@ -461,7 +461,7 @@ namespace ElveZa
 
 		private void SetFormBackgroundAndLocation()
 		{
-			ConsoleStyles.ChangeBackground(this, BackgroundStyleType.BackgroundStyleUI.BackgroundUI);
+			ConsoleStyles.ChangeBackground(this, BackgroundStyleType.BackgroundUI);
 
 			// Centres the dialog horizontally on the mouse and places it 16 pixels below it.
 			int xLocation = System.Windows.Forms.Control.MousePosition.X - (this.Width / 2);
@@ -578,7 +578,7 @@ namespace ElveZa
 		public void EndInit()
 		{
 			// The console background is applied once designer initialisation finishes.
-			ConsoleStyles.ChangeBackground(this, BackgroundStyleType.BackgroundStyleUI.BackgroundUI);
+			ConsoleStyles.ChangeBackground(this, BackgroundStyleType.BackgroundUI);
 		}
 
 		//

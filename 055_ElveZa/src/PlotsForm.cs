@@ -79,8 +79,8 @@ namespace ElveZa
 				toolbar = AddToolbar(this);
 
 				Size = new Size(ConsoleStyles.Width_DefaultScreen, ConsoleStyles.Height_DefaultScreen);
-				ConsoleStyles.ChangeBackground(this, BackgroundStyleType.BackgroundStyleUI.BackgroundUI);
-				ConsoleStyles.ChangeBackground(topMenu, BackgroundStyleType.BackgroundStyleUI.BackgroundUI);
+				ConsoleStyles.ChangeBackground(this, BackgroundStyleType.BackgroundUI);
+				ConsoleStyles.ChangeBackground(topMenu, BackgroundStyleType.BackgroundUI);
 
 				ConsoleStyles.ChangeFont(topMenu, FontStyleType.FontSentence8);
 				ConsoleStyles.ChangeFont(plotsFormPlot, FontStyleType.FontSentence8);

@@ -25,7 +25,7 @@ namespace ElveZa
 			try
 			{
 				InitializeComponent();
-				ConsoleStyles.ChangeBackground(this, BackgroundStyleType.BackgroundStyleUI.BackgroundUI);
+				ConsoleStyles.ChangeBackground(this, BackgroundStyleType.PanelColor);
 				F1HelpFilter.GetHelpID(ref prefilename, ref prekeyword, ref prechmfilename);
 				if (keyword.Length > 0)
 				{
@@ -45,7 +45,7 @@ namespace ElveZa
 			try
 			{
 				InitializeComponent();
-				ConsoleStyles.ChangeBackground(this, BackgroundStyleType.BackgroundStyleUI.BackgroundUI);
+				ConsoleStyles.ChangeBackground(this, BackgroundStyleType.PanelColor);
 				F1HelpFilter.GetHelpID(ref prefilename, ref prekeyword, ref prechmfilename);
 				if (identInfo != null && identInfo.IsValid && identInfo.HelpKeyword(helpTopicIdentifier).Length > 0)
 				{
