@@ -2,8 +2,24 @@ using System.Collections;
 
 namespace ElveZa.Remote
 {
-    public enum LeakDetectorConfig { Disabled, Enabled }
-    public enum LeakDetectorState { LeakDetected, NoLeak, NotPresent, HWNotSupported };
+    public enum LeakDetectorConfig
+    {
+        Disabled, Enabled,
+        // Other names the parts use for the same values.
+        Disable = Disabled, DISABLED = Disabled, lcDisabled = Disabled, LeakDetectorConfigDisabled = Disabled, LEAK_DETECTOR_DISABLED = Disabled,
+        Enable = Enabled, ENABLED = Enabled, lcEnabled = Enabled, LeakDetectorConfigEnabled = Enabled, LEAK_DETECTOR_ENABLED = Enabled, Installed = Enabled,
+    }
+    public enum LeakDetectorState
+    {
+        LeakDetected, NoLeak, NotPresent, HWNotSupported,
+        LeakDetectorStateNotInitialized, ShutDown,
+        // Other names the parts use for the same values.
+        Leak = LeakDetected, LEAK = LeakDetected, LeakDetectorStateDetected = LeakDetected,
+        NO_LEAK = NoLeak, LeakDetectorStateNone = NoLeak,
+        NOT_PRESENT = NotPresent, LeakDetectorStateNotPresent = NotPresent, LeakDetector_NotPresent = NotPresent,
+        NotSupported = HWNotSupported, NoHWSupport = HWNotSupported, HardwareNotSupported = HWNotSupported,
+        LeakDetector_HWNotSupported = HWNotSupported, HW_EDIT_REQUIRED = HWNotSupported,
+    };
 
     public interface ILeakDetector
     {
@@ -16,17 +32,40 @@ namespace ElveZa.Remote
     /// Automation moves between off, applying a method, and idle.
     /// </summary>
     public enum AutomationState { AMT_Off, AMT_SettingMethod, AMT_Idle }
-    public enum AutomationFunction { Idle, Error, FlushSSV, WashColumn, StoreColumn, Equilibrate, Batch }
+    public enum AutomationFunction
+    {
+        Idle, Error, FlushSSV, WashColumn, StoreColumn, Equilibrate, Batch,
+        Setup, Prepare, Standby, SetPressureLimit, Sample, Running, Priming, Purging, Blending,
+        Hold, Steady, Apply,
+        // Other names the parts use for the same functions; the server and the console compare
+        // functions by value and by ToString("g") of a value, so these stay equal.
+        None = Idle, CMNone = Idle,
+        CMError = Error, Offline = Error, StateAlarm = Error, Exception = Error, Busy = Error, ErrorPause = Error,
+        Prime = FlushSSV, Flush = FlushSSV, afFlushSSV = FlushSSV, SolventSelectValve = FlushSSV, SelectSolvents = FlushSSV,
+        SmartSolventValves = FlushSSV, CommandSsv = FlushSSV,
+        Wash = WashColumn, afWashColumn = WashColumn, CMWashColumn = WashColumn, CommandWashColumn = WashColumn,
+        Store = StoreColumn, afStoreColumn = StoreColumn, CMStoreColumn = StoreColumn, CommandStoreColumn = StoreColumn,
+        Equilibration = Equilibrate, EquilibrateColumn = Equilibrate, afEquilibrateColumn = Equilibrate,
+        InitializeSystem = Equilibrate, CommandEquilColumnFlow = Equilibrate,
+    }
     public enum AutomationActivity
     {
         Idle,                       // not doing anything (not running a method)
         SettingTemperature,         // waiting for temperature to be set
         EquilibratingTemperature,   // waiting for temperature to be equilibrated
         RampingFlow,                // ramping flow up / down
+        Calibrating,
         /// <summary>
         /// Sentinel marking the count of activities; not an actual activity.
         /// </summary>
-        LastActivity
+        LastActivity,
+
+        // Other names the parts use for the same activities.
+        None = Idle,
+        WaitingForTemp = SettingTemperature,
+        WaitingForTempEquil = EquilibratingTemperature,
+        WaitingFlowstate = RampingFlow,
+        NumActivities = LastActivity,
     }
     
     public enum AutomationRole { PrimaryPump, SecondaryPump, Autosampler, ColumnSelector };

@@ -46,5 +46,5 @@ namespace ElveZa.Remote
     /// <summary>
     /// An exclusive operation goes from armed to running.
     /// </summary>
-    public enum ExclusiveOperationState { Idle, Armed, Running };
+    public enum ExclusiveOperationState { Idle, Armed, Running, None, Pending, Executing, ExclusiveWindowsConnection, TransientWindowsConnection };
 }

@@ -57,7 +57,7 @@ namespace ElveZa.Remote
         string ServerVersion { get; }
         string ServerDiagnostics { get; }
         string MachineConfigRedirection { get; }
-        string DallenorComponents { get; }
+        string AcquityComponents { get; }
         string GACAssemblies { get; }
         /// <summary>
         /// Reads the file in chunks; offset and byteCount are passed by reference so the caller can
@@ -98,7 +98,12 @@ namespace ElveZa.Remote
     {
         Idle = 0,
         Running,
-        Waiting
+        Waiting,
+        // States the startup participants of the parts report.
+        Null, Stopped, Ready, Priming, Active, Starting, Paused, OffLine, Offline, WaitingForAdvanceStartup,
+        NotRunning, Equilibrating, Configured, AutoPriming, AdvanceReady, SettledIn, IdleNotReady, Done,
+        Complete, CommandingInstrument, Busy, Aborted, PA,
+        ssIdle, ssBusy, ssPaused, stIdle, stPriming, stConnectVerify,
     }
 
     /// <summary>
@@ -107,7 +112,16 @@ namespace ElveZa.Remote
     [Serializable]
     public delegate void JournalChangedEventHandler(object sender, EventArgs e);
 
-    public enum SystemRole { Autosampler, Pump, Detector, Column, FractionCollector, Other };
+    public enum SystemRole
+    {
+        Autosampler, Pump, Detector, Column, FractionCollector, Other,
+        System, Standalone, Source, Primary, NONE, LampController, Hybrid, DiagnosticsOnly,
+        // Other names the parts use for the same roles (SimilarModules compares by value).
+        SampleManager = Autosampler,
+        Solvent = Pump,
+        UV = Detector, TUV = Detector, PDA = Detector,
+        ColumnManager = Column, ColumnInstrument = Column, Oven = Column, ColorCell = Column, SR_COLUMN = Column,
+    };
 
     [Serializable]
     public enum InstrumentAttribute { SerialNumber, Use };
