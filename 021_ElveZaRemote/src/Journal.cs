@@ -38,9 +38,9 @@ namespace ElveZa.Remote
         /// Builds the Detail element of a journal entry:
         /// &lt;Detail&gt;&lt;Params&gt;&lt;Param&gt;..&lt;/Param&gt;&lt;/Params&gt;&lt;Subs&gt;&lt;Sub&gt;..&lt;/Sub&gt;&lt;/Subs&gt;&lt;/Detail&gt;.
         /// The params fill the {0}, {1}, ... of the entry's message; the subs are shown as lines
-        /// below it. A null array leaves its block out.
+        /// below it (one sub may be passed as a plain string). A null array leaves its block out.
         /// </summary>
-        public static string Detail(string[] parameters, string[] subs)
+        public static string Detail(string[] parameters, params string[] subs)
         {
             XmlDocument doc = new XmlDocument();
             XmlElement detail = doc.CreateElement("Detail");
