@@ -96,6 +96,9 @@ namespace ElveZa
             for (int i = 0; i < trace.FrameCount; i++)
             {
                 StackFrame frame = trace.GetFrame(i);
+                // Mono gives native wrapper frames no method.
+                if (frame.GetMethod() == null)
+                    continue;
 
                 // Frames are indented by their index. " ".PadLeft(i) keeps at least one space, so
                 // frames 0 and 1 both get one space and frame 3 gets three.

@@ -46,7 +46,15 @@ namespace MutexSecurity
 			sa.nLength = Marshal.SizeOf(typeof(SECURITY_ATT));
 			// If the name already exists, Win32 returns a handle to that mutex instead of failing.
 			// bInitialOwner false leaves the mutex unowned.
-			this.Handle = CreateMutexW(ref sa, false, mutexName);
+			try
+			{
+				this.Handle = CreateMutexW(ref sa, false, mutexName);
+			}
+			catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException)
+			{
+				// No Win32 CreateMutexW (Mono): a named mutex of the runtime, null ACL or not.
+				return new Mutex(false, mutexName);
+			}
 			Mutex mtx = null;
 			if (Handle == IntPtr.Zero)
 				throw new Exception("Unable to create mutex named: " + mutexName);

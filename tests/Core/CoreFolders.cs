@@ -1,0 +1,40 @@
+using System.IO;
+using Microsoft.Win32;
+using NUnit.Framework;
+
+namespace ElveZa.CoreTests
+{
+	/// <summary>
+	/// Points the instruments folders at this machine through the setting AcquitySettings reads
+	/// (HKLM\SOFTWARE\Talrelor\Instruments "HTMLDirectory"; Bin, Settings and Log sit beside it) before
+	/// these tests touch AcquitySettings, and gives the console an exe.config in Bin that traces at Info.
+	/// A value that names an existing folder is kept.
+	/// </summary>
+	[SetUpFixture]
+	public class CoreFolders
+	{
+		public static string Root;
+
+		[OneTimeSetUp]
+		public void PointInstrumentsFolderHere()
+		{
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Instruments"))
+			{
+				string html = key.GetValue("HTMLDirectory") as string;
+				if (html == null || !Directory.Exists(html))
+				{
+					html = Path.Combine(Path.GetTempPath(), "ElveZaTests", "Instruments", "HTML");
+					Directory.CreateDirectory(html);
+					key.SetValue("HTMLDirectory", html);
+				}
+				Root = Path.GetDirectoryName(html.TrimEnd('/'));
+			}
+			string bin = Directory.CreateDirectory(Path.Combine(Root, "Bin")).FullName;
+			File.WriteAllText(Path.Combine(bin, "AcquityConsole.exe.config"),
+				"<configuration><appSettings>" +
+				"<add key=\"Level Switch\" value=\"3\" /><add key=\"Remoting Port\" value=\"1581\" />" +
+				"<add key=\"Simulate\" value=\"true\" /><add key=\"Timeout.Seconds\" value=\"30\" />" +
+				"</appSettings></configuration>");
+		}
+	}
+}
