@@ -24,7 +24,7 @@ namespace ElveZa
 			}
 		}
 
-		public new static String GetString( string resourceName )
+		public static String GetString( string resourceName )
 		{
 			Resources.Initialize( typeof( Resources ).Assembly );
 			return AcquityResources.GetString( resourceName, name, assy, ref rm );
