@@ -254,16 +254,6 @@ namespace Crownwood.DotNetMagic.Controls
                 Pages.Add(page);
         }
 
-        public void Insert(int index, TabPage page)
-        {
-            Pages.Insert(index, page);
-        }
-
-        public void Remove(TabPage page)
-        {
-            Pages.Remove(page);
-        }
-
         public void RemoveAt(int index)
         {
             Pages.RemoveAt(index);
@@ -272,16 +262,6 @@ namespace Crownwood.DotNetMagic.Controls
         public void Clear()
         {
             Pages.Clear();
-        }
-
-        public bool Contains(TabPage page)
-        {
-            return Pages.Contains(page);
-        }
-
-        public int IndexOf(TabPage page)
-        {
-            return Pages.IndexOf(page);
         }
 
         public IEnumerator GetEnumerator()

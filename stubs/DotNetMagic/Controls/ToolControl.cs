@@ -91,8 +91,6 @@ namespace Crownwood.DotNetMagic.Controls
             {
                 switch (textEdge)
                 {
-                    case TextEdge.Top: return TextImageRelation.TextAboveImage;
-                    case TextEdge.Left: return TextImageRelation.TextBeforeImage;
                     case TextEdge.Bottom: return TextImageRelation.ImageAboveText;
                     default: return TextImageRelation.ImageBeforeText;
                 }
@@ -142,7 +140,6 @@ namespace Crownwood.DotNetMagic.Controls
         private static void Apply(ToolStripItem item, CommandBase command)
         {
             item.Enabled = command.Enabled;
-            item.Visible = command.Visible;
             ButtonCommand button = command as ButtonCommand;
             if (button != null)
             {

@@ -1,9 +1,8 @@
 // Stand-in for the outside UI library's MenuCommand (no registry serves the library).
 // One entry of a menu bar or popup menu; "-" as text makes a separator. Raises Update before it is shown
-// (handlers set Enabled/Visible/Checked there), PopupStart/PopupEnd around showing its sub-menu, and Click.
+// (handlers set Enabled/Visible/Checked there), PopupStart before showing its sub-menu, and Click.
 using System;
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace Crownwood.DotNetMagic.Menus
@@ -21,14 +20,12 @@ namespace Crownwood.DotNetMagic.Menus
         private bool visible = true;
         private bool isChecked;
         private Shortcut shortcut = Shortcut.None;
-        private Image image;
         private object tag;
         private readonly MenuCommandCollection menuCommands = new MenuCommandCollection();
 
         public event EventHandler Click;
         public event EventHandler Update;
         public event CommandHandler PopupStart;
-        public event CommandHandler PopupEnd;
 
         /// <summary>Raised when a shown property changes, so a menu on screen can follow it.</summary>
         internal event EventHandler Changed;
@@ -89,18 +86,6 @@ namespace Crownwood.DotNetMagic.Menus
             set { isChecked = value; OnChanged(); }
         }
 
-        public Shortcut Shortcut
-        {
-            get { return shortcut; }
-            set { shortcut = value; OnChanged(); }
-        }
-
-        public Image Image
-        {
-            get { return image; }
-            set { image = value; OnChanged(); }
-        }
-
         [Browsable(false)]
         public object Tag
         {
@@ -109,8 +94,12 @@ namespace Crownwood.DotNetMagic.Menus
         }
 
         /// <summary>True for the "-" entry that draws a separator line.</summary>
-        [Browsable(false)]
-        public bool IsSeparator
+        internal Shortcut Shortcut
+        {
+            get { return shortcut; }
+        }
+
+        internal bool IsSeparator
         {
             get { return text == "-"; }
         }
@@ -122,28 +111,22 @@ namespace Crownwood.DotNetMagic.Menus
             get { return menuCommands; }
         }
 
-        public virtual void OnClick(EventArgs e)
+        internal void OnClick(EventArgs e)
         {
             if (Click != null)
                 Click(this, e);
         }
 
-        public virtual void OnUpdate(EventArgs e)
+        internal void OnUpdate(EventArgs e)
         {
             if (Update != null)
                 Update(this, e);
         }
 
-        public virtual void OnPopupStart()
+        internal void OnPopupStart()
         {
             if (PopupStart != null)
                 PopupStart(this);
-        }
-
-        public virtual void OnPopupEnd()
-        {
-            if (PopupEnd != null)
-                PopupEnd(this);
         }
 
         private void OnChanged()

@@ -22,25 +22,9 @@ namespace Crownwood.DotNetMagic.Menus
             List.Insert(index, value);
         }
 
-        public void Remove(MenuCommand value)
-        {
-            List.Remove(value);
-        }
-
-        public bool Contains(MenuCommand value)
-        {
-            return List.Contains(value);
-        }
-
-        public int IndexOf(MenuCommand value)
-        {
-            return List.IndexOf(value);
-        }
-
         public MenuCommand this[int index]
         {
             get { return (MenuCommand)List[index]; }
-            set { List[index] = value; }
         }
     }
 }

@@ -43,7 +43,6 @@ namespace Crownwood.DotNetMagic.Menus
                     command.OnPopupStart();
                     Fill(item.DropDownItems, command.MenuCommands, chosen, selected, deselected);
                 };
-                item.DropDownClosed += delegate { command.OnPopupEnd(); };
             }
             else
             {
@@ -69,7 +68,6 @@ namespace Crownwood.DotNetMagic.Menus
                 return;
             item.Text = command.Text;
             item.Enabled = command.Enabled;
-            item.Image = command.Image;
             ToolStripMenuItem menuItem = item as ToolStripMenuItem;
             if (menuItem != null)
             {

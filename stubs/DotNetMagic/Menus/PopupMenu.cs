@@ -72,13 +72,13 @@ namespace Crownwood.DotNetMagic.Menus
                 strip.Close();
         }
 
-        protected virtual void OnSelected(MenuCommand item)
+        private void OnSelected(MenuCommand item)
         {
             if (Selected != null)
                 Selected(item);
         }
 
-        protected virtual void OnDeselected(MenuCommand item)
+        private void OnDeselected(MenuCommand item)
         {
             if (Deselected != null)
                 Deselected(item);

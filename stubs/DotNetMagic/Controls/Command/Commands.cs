@@ -10,8 +10,6 @@ namespace Crownwood.DotNetMagic.Controls.Command
     /// <summary>Side of the image on which a tool button shows its text.</summary>
     public enum TextEdge
     {
-        Top,
-        Left,
         Right,
         Bottom
     }
@@ -20,7 +18,6 @@ namespace Crownwood.DotNetMagic.Controls.Command
     public abstract class CommandBase
     {
         private bool enabled = true;
-        private bool visible = true;
         private object tag;
 
         /// <summary>Raised when a shown property changes, so the tool bar can follow it.</summary>
@@ -30,12 +27,6 @@ namespace Crownwood.DotNetMagic.Controls.Command
         {
             get { return enabled; }
             set { enabled = value; OnChanged(); }
-        }
-
-        public bool Visible
-        {
-            get { return visible; }
-            set { visible = value; OnChanged(); }
         }
 
         public object Tag
@@ -65,10 +56,6 @@ namespace Crownwood.DotNetMagic.Controls.Command
 
         public event EventHandler Click;
 
-        public ButtonCommand()
-        {
-        }
-
         public ButtonCommand(Image image, string text, string tooltip, EventHandler clickHandler)
         {
             this.image = image;
@@ -96,7 +83,7 @@ namespace Crownwood.DotNetMagic.Controls.Command
             set { tooltip = value; OnChanged(); }
         }
 
-        public virtual void OnClick(EventArgs e)
+        internal void OnClick(EventArgs e)
         {
             if (Click != null)
                 Click(this, e);
@@ -110,21 +97,6 @@ namespace Crownwood.DotNetMagic.Controls.Command
         {
             List.Add(value);
             return value;
-        }
-
-        public void Insert(int index, CommandBase value)
-        {
-            List.Insert(index, value);
-        }
-
-        public void Remove(CommandBase value)
-        {
-            List.Remove(value);
-        }
-
-        public CommandBase this[int index]
-        {
-            get { return (CommandBase)List[index]; }
         }
     }
 }
