@@ -58,7 +58,7 @@ namespace Northwoods.Go
         }
 
         /// <summary>The top-most object of this layer whose visible part holds the point.</summary>
-        public GoObject PickObject(PointF p)
+        internal GoObject PickObject(PointF p)
         {
             for (int i = objects.Count - 1; i >= 0; i--)
             {
@@ -75,7 +75,7 @@ namespace Northwoods.Go
             return null;
         }
 
-        public void Paint(Graphics g, GoView view)
+        internal void Paint(Graphics g, GoView view)
         {
             if (!allowView) return;
             foreach (GoObject o in objects.ToArray())
@@ -119,28 +119,12 @@ namespace Northwoods.Go
             return l;
         }
 
-        /// <summary>A new layer right below dest; below all layers when dest is null.</summary>
-        public GoLayer CreateNewLayerBefore(GoLayer dest)
-        {
-            GoLayer l = new GoLayer(document);
-            int i = dest == null ? -1 : layers.IndexOf(dest);
-            layers.Insert(i < 0 ? 0 : i, l);
-            return l;
-        }
-
         /// <summary>The first layer whose Identifier equals id; null when none.</summary>
         public GoLayer Find(object id)
         {
             foreach (GoLayer l in layers)
                 if (Equals(l.Identifier, id)) return l;
             return null;
-        }
-
-        public void Remove(GoLayer layer)
-        {
-            if (layer == null || layer == defaultLayer) return;
-            foreach (GoObject o in layer) layer.Remove(o);
-            layers.Remove(layer);
         }
 
         public IEnumerator<GoLayer> GetEnumerator() { return ((IEnumerable<GoLayer>)layers.ToArray()).GetEnumerator(); }
@@ -158,9 +142,6 @@ namespace Northwoods.Go
         private bool skipsUndoManager;
         private int transactionLevel;
         private bool repaintPending;
-
-        [field: NonSerialized]
-        public event EventHandler<GoChangedEventArgs> Changed;
 
         public GoDocument()
         {
@@ -244,7 +225,7 @@ namespace Northwoods.Go
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
         /// <summary>The top-most object at the point in a visible layer.</summary>
-        public GoObject PickObject(PointF p, bool selectableOnly)
+        internal GoObject PickObject(PointF p, bool selectableOnly)
         {
             GoLayer[] all = new List<GoLayer>(layers).ToArray();
             for (int i = all.Length - 1; i >= 0; i--)
@@ -275,10 +256,6 @@ namespace Northwoods.Go
             return true;
         }
 
-        public virtual bool AbortTransaction()
-        {
-            return FinishTransaction(null);
-        }
         #endregion
 
         #region Views and changes
@@ -295,14 +272,7 @@ namespace Northwoods.Go
 
         internal void RaiseChanged(GoChangedEventArgs e)
         {
-            OnChanged(e);
             Invalidate();
-        }
-
-        protected virtual void OnChanged(GoChangedEventArgs e)
-        {
-            EventHandler<GoChangedEventArgs> h = Changed;
-            if (h != null) h(this, e);
         }
 
         internal void OnObjectAdded(GoObject obj)

@@ -161,7 +161,7 @@ namespace Northwoods.Go
         }
 
         /// <summary>The visible child at the point, looking at the top-most first.</summary>
-        public virtual GoObject PickObject(PointF p)
+        internal GoObject PickObject(PointF p)
         {
             for (int i = children.Count - 1; i >= 0; i--)
             {
@@ -220,24 +220,15 @@ namespace Northwoods.Go
             Resizable = false;
         }
 
-        /// <summary>The ports among the node's children.</summary>
-        public IEnumerable<GoPort> Ports
+        /// <summary>The ports among the node's children, in child order.</summary>
+        public GoNodePortCollection Ports
         {
             get
             {
+                List<IGoPort> ports = new List<IGoPort>();
                 foreach (GoObject o in this)
-                    if (o is GoPort) yield return (GoPort)o;
-            }
-        }
-
-        /// <summary>The links connected to any of the node's ports.</summary>
-        public IEnumerable<IGoLink> Links
-        {
-            get
-            {
-                foreach (GoPort p in Ports)
-                    foreach (IGoLink l in p.Links)
-                        yield return l;
+                    if (o is IGoPort) ports.Add((IGoPort)o);
+                return new GoNodePortCollection(ports);
             }
         }
 
@@ -246,6 +237,21 @@ namespace Northwoods.Go
             get { return string.Empty; }
             set { }
         }
+    }
+
+    /// <summary>The ports of a node.</summary>
+    public class GoNodePortCollection : IEnumerable<IGoPort>
+    {
+        private readonly List<IGoPort> ports;
+
+        internal GoNodePortCollection(List<IGoPort> ports) { this.ports = ports; }
+
+        public int Count { get { return ports.Count; } }
+        public IGoPort First { get { return ports.Count == 0 ? null : ports[0]; } }
+        public IGoPort Last { get { return ports.Count == 0 ? null : ports[ports.Count - 1]; } }
+
+        public IEnumerator<IGoPort> GetEnumerator() { return ports.GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
     /// <summary>A node made of an icon, a text label under it and a port.</summary>
@@ -396,8 +402,6 @@ namespace Northwoods.Go
 
         public GoText Label { get { return label; } }
 
-        public GoObject Background { get { return background; } }
-
         public override string Text
         {
             get { return label.Text; }
@@ -416,12 +420,6 @@ namespace Northwoods.Go
         {
             get { GoShape s = background as GoShape; return s == null ? null : s.Pen; }
             set { GoShape s = background as GoShape; if (s != null) s.Pen = value; }
-        }
-
-        public Brush Brush
-        {
-            get { GoShape s = background as GoShape; return s == null ? null : s.Brush; }
-            set { GoShape s = background as GoShape; if (s != null) s.Brush = value; }
         }
 
         public GoPort TopPort { get { return topPort; } set { SetPort(ref topPort, value, MiddleTop); } }
@@ -530,8 +528,6 @@ namespace Northwoods.Go
         }
 
         public GoText Label { get { return label; } }
-        public GoObject Background { get { return background; } }
-
         public string Text
         {
             get { return label.Text; }

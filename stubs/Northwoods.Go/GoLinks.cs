@@ -59,16 +59,6 @@ namespace Northwoods.Go
             PointsChanged(old);
         }
 
-        public virtual int AddPoint(PointF p)
-        {
-            PointF[] old = points.ToArray();
-            points.Add(p);
-            PointsChanged(old);
-            return points.Count - 1;
-        }
-
-        public int AddPoint(float x, float y) { return AddPoint(new PointF(x, y)); }
-
         public virtual void InsertPoint(int i, PointF p)
         {
             PointF[] old = points.ToArray();
@@ -80,13 +70,6 @@ namespace Northwoods.Go
         {
             PointF[] old = points.ToArray();
             points.RemoveAt(i);
-            PointsChanged(old);
-        }
-
-        public virtual void ClearPoints()
-        {
-            PointF[] old = points.ToArray();
-            points.Clear();
             PointsChanged(old);
         }
 
@@ -318,9 +301,6 @@ namespace Northwoods.Go
             }
         }
 
-        public GoNode FromNode { get { GoPort p = fromPort as GoPort; return p == null ? null : p.Node; } }
-        public GoNode ToNode { get { GoPort p = toPort as GoPort; return p == null ? null : p.Node; } }
-
         public bool Orthogonal { get { return orthogonal; } set { orthogonal = value; } }
         public bool AvoidsNodes { get { return avoidsNodes; } set { avoidsNodes = value; } }
         public bool Relinkable { get { return relinkable; } set { relinkable = value; } }
@@ -329,15 +309,6 @@ namespace Northwoods.Go
         {
             get { return adjustingStyle; }
             set { adjustingStyle = value; }
-        }
-
-        /// <summary>Disconnects the link from both ports and removes it from its document.</summary>
-        public virtual void Unlink()
-        {
-            FromPort = null;
-            ToPort = null;
-            GoObject o = GoObject;
-            o.Remove();
         }
 
         /// <summary>A port moved or was set: route the link again, or only its ends (AdjustingStyle End).</summary>
@@ -439,18 +410,12 @@ namespace Northwoods.Go
     public class GoLabeledLink : GoGroup, IGoLink
     {
         private readonly GoLink realLink;
-        private GoObject midLabel;
 
         public GoLabeledLink()
         {
-            realLink = CreateRealLink();
+            realLink = new GoLink();
             realLink.Selectable = false;
             Add(realLink);
-        }
-
-        protected virtual GoLink CreateRealLink()
-        {
-            return new GoLink();
         }
 
         public GoObject GoObject { get { return this; } }
@@ -459,18 +424,6 @@ namespace Northwoods.Go
 
         public IGoPort FromPort { get { return realLink.FromPort; } set { realLink.FromPort = value; } }
         public IGoPort ToPort { get { return realLink.ToPort; } set { realLink.ToPort = value; } }
-
-        public GoObject MidLabel
-        {
-            get { return midLabel; }
-            set
-            {
-                GoObject old = midLabel;
-                midLabel = value;
-                Replace(old, value);
-                LayoutChildren(null);
-            }
-        }
 
         public bool Orthogonal { get { return realLink.Orthogonal; } set { realLink.Orthogonal = value; } }
         public GoStrokeStyle Style { get { return realLink.Style; } set { realLink.Style = value; } }
@@ -486,27 +439,6 @@ namespace Northwoods.Go
         public float HighlightPenWidth { get { return realLink.HighlightPenWidth; } set { realLink.HighlightPenWidth = value; } }
 
         public virtual void CalculateStroke() { realLink.CalculateStroke(); }
-
-        public virtual void Unlink()
-        {
-            realLink.FromPort = null;
-            realLink.ToPort = null;
-            Remove();
-        }
-
-        /// <summary>Puts the middle label at the middle of the line.</summary>
-        public override void LayoutChildren(GoObject childchanged)
-        {
-            if (midLabel == null || childchanged == midLabel || realLink.PointsCount < 2) return;
-            int n = realLink.PointsCount;
-            PointF a = realLink.GetPoint((n - 1) / 2), b = realLink.GetPoint(n / 2);
-            midLabel.Center = new PointF((a.X + b.X) / 2, (a.Y + b.Y) / 2);
-        }
-
-        public override bool ContainsPoint(PointF p)
-        {
-            return base.ContainsPoint(p);
-        }
 
         internal override PointF[] GetHandlePoints()
         {

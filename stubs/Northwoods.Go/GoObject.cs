@@ -39,6 +39,7 @@ namespace Northwoods.Go
         internal GoLayer layer;
         private bool visible = true;
         private bool selectable = true;
+        private bool dragsNode;
         private bool movable = true;
         private bool copyable = true;
         private bool deletable = true;
@@ -209,13 +210,6 @@ namespace Northwoods.Go
             }
         }
 
-        public bool IsChildOf(GoObject obj)
-        {
-            for (GoObject p = parent; p != null; p = p.parent)
-                if (p == obj) return true;
-            return false;
-        }
-
         /// <summary>Removes the object from its group or layer.</summary>
         public void Remove()
         {
@@ -266,6 +260,9 @@ namespace Northwoods.Go
         }
 
         public bool Selectable { get { return selectable; } set { selectable = value; } }
+
+        /// <summary>When true, the user drags (and selects) the node this object belongs to instead of the object.</summary>
+        public bool DragsNode { get { return dragsNode; } set { dragsNode = value; } }
         public bool Movable { get { return movable; } set { movable = value; } }
         public bool Copyable { get { return copyable; } set { copyable = value; } }
         public bool Deletable { get { return deletable; } set { deletable = value; } }
@@ -315,11 +312,6 @@ namespace Northwoods.Go
         public static RectangleF MakeRect(SizeF s)
         {
             return new RectangleF(0, 0, s.Width, s.Height);
-        }
-
-        public static RectangleF MakeRect(PointF p)
-        {
-            return new RectangleF(p.X, p.Y, 0, 0);
         }
 
         public static RectangleF MakeRect(float f)

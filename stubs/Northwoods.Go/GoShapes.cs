@@ -113,7 +113,7 @@ namespace Northwoods.Go
         private string text = string.Empty;
         [NonSerialized] private Font font = new Font("Microsoft Sans Serif", 8.25f);
         private Color textColor = Color.Black;
-        private Color backgroundColor = Color.White;
+        private readonly Color backgroundColor = Color.White;
         private bool transparentBackground = true;
         private bool bordered;
         private bool multiline;
@@ -164,18 +164,6 @@ namespace Northwoods.Go
             set { Font = new Font(font.FontFamily, value, font.Style); }
         }
 
-        public string FamilyName
-        {
-            get { return font.FontFamily.Name; }
-            set { Font = new Font(value, font.Size, font.Style); }
-        }
-
-        public bool Bold
-        {
-            get { return font.Bold; }
-            set { Font = new Font(font, value ? font.Style | FontStyle.Bold : font.Style & ~FontStyle.Bold); }
-        }
-
         public Color TextColor
         {
             get { return textColor; }
@@ -186,12 +174,6 @@ namespace Northwoods.Go
                 textColor = value;
                 Changed(ChangedTextColor, 0, old, NullRect, 0, value, NullRect);
             }
-        }
-
-        public Color BackgroundColor
-        {
-            get { return backgroundColor; }
-            set { backgroundColor = value; Changed(ChangedTextColor, 0, null, NullRect, 0, null, NullRect); }
         }
 
         public bool TransparentBackground
@@ -355,7 +337,6 @@ namespace Northwoods.Go
     {
         GoObject GoObject { get; }
         IEnumerable<IGoLink> Links { get; }
-        int LinksCount { get; }
         void AddLink(IGoLink link);
         void RemoveLink(IGoLink link);
         bool IsValidFrom { get; }
@@ -381,17 +362,6 @@ namespace Northwoods.Go
 
         public GoObject GoObject { get { return this; } }
 
-        /// <summary>The node the port belongs to.</summary>
-        public GoNode Node
-        {
-            get
-            {
-                for (GoGroup g = Parent; g != null; g = g.Parent)
-                    if (g is GoNode) return (GoNode)g;
-                return null;
-            }
-        }
-
         /// <summary>Where links leave the port; NoSpot: its centre.</summary>
         public int FromSpot { get { return fromSpot; } set { fromSpot = value; UpdateLinks(); } }
 
@@ -402,7 +372,6 @@ namespace Northwoods.Go
         public bool IsValidTo { get { return isValidTo; } set { isValidTo = value; } }
 
         public IEnumerable<IGoLink> Links { get { return links.ToArray(); } }
-        public int LinksCount { get { return links.Count; } }
 
         public void AddLink(IGoLink link)
         {

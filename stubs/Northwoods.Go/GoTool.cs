@@ -133,7 +133,6 @@ namespace Northwoods.Go
             if (fromEnd) link.FromPort = port; else link.ToPort = port;
             link.CalculateStroke();
             View.FinishTransaction("relinked");
-            View.RaiseLinkRelinked((GoObject)link.AbstractLink);
         }
 
         public override void Stop()

@@ -106,7 +106,6 @@ namespace Northwoods.Go
 
         public GoView View { get { return view; } }
         public int Count { get { return items.Count; } }
-        public bool IsEmpty { get { return items.Count == 0; } }
         public GoObject Primary { get { return items.Count == 0 ? null : items[0]; } }
         public GoObject First { get { return Primary; } }
 
@@ -170,15 +169,11 @@ namespace Northwoods.Go
         private Color secondarySelectionColor = Color.Cyan;
 
         public event GoSelectionEventHandler ObjectGotSelection;
-        public event GoSelectionEventHandler ObjectLostSelection;
         public event GoSelectionEventHandler LinkCreated;
-        public event GoSelectionEventHandler LinkRelinked;
         public event EventHandler SelectionFinished;
         public event CancelEventHandler SelectionDeleting;
         public event EventHandler SelectionDeleted;
         public event GoObjectEventHandler ObjectSingleClicked;
-        public event GoObjectEventHandler ObjectDoubleClicked;
-        public event GoInputEventHandler BackgroundSingleClicked;
         public event GoObjectEnterLeaveEventHandler ObjectEnterLeave;
 
         public GoView()
@@ -220,7 +215,7 @@ namespace Northwoods.Go
         public bool FinishTransaction(string name) { return document.FinishTransaction(name); }
 
         /// <summary>Deletes the deletable selected objects, unless a SelectionDeleting handler cancels.</summary>
-        public virtual void DeleteSelection()
+        internal void DeleteSelection()
         {
             if (selection.Count == 0) return;
             CancelEventArgs ce = new CancelEventArgs();
@@ -276,12 +271,6 @@ namespace Northwoods.Go
         /// <summary>The input at the last mouse button press.</summary>
         public GoInputEventArgs FirstInput { get { return firstInput; } }
 
-        /// <summary>The tools tried in turn when a mouse button goes down.</summary>
-        public IList<GoTool> MouseDownTools { get { return mouseDownTools; } }
-
-        /// <summary>The tool running now, if any.</summary>
-        public GoTool Tool { get { return tool; } }
-
         /// <summary>Puts newTool in the place of the mouse-down tool of type oldType; returns the old tool.</summary>
         public GoTool ReplaceMouseTool(Type oldType, GoTool newTool)
         {
@@ -312,12 +301,17 @@ namespace Northwoods.Go
         }
 
         /// <summary>The object under the point: the innermost selectable object above the one hit, else the one hit.</summary>
-        public GoObject PickObject(PointF docPt, bool selectableOnly)
+        internal GoObject PickObject(PointF docPt, bool selectableOnly)
         {
             GoObject hit = document.PickObject(docPt, selectableOnly);
             if (hit == null || !selectableOnly) return hit;
+            bool toNode = false;
             for (GoObject o = hit; o != null; o = o.Parent)
+            {
+                if (o.DragsNode) { toNode = true; continue; }
+                if (toNode && !(o is GoNode)) continue;
                 if (o.Selectable) return o;
+            }
             return null;
         }
 
@@ -377,8 +371,6 @@ namespace Northwoods.Go
             GoObject obj = PickDeepest(lastInput.DocPoint);
             for (GoObject o = obj; o != null; o = o.Parent)
                 if (o.OnDoubleClick(lastInput, this)) return;
-            GoObject target = PickObject(lastInput.DocPoint, true);
-            if (target != null && ObjectDoubleClicked != null) ObjectDoubleClicked(this, new GoObjectEventArgs(target, lastInput));
         }
 
         protected override void OnMouseLeave(EventArgs e)
@@ -456,7 +448,6 @@ namespace Northwoods.Go
                     selection.Clear();
                     RaiseSelectionFinished();
                 }
-                if (BackgroundSingleClicked != null) BackgroundSingleClicked(this, input);
             }
         }
 
@@ -469,7 +460,6 @@ namespace Northwoods.Go
         internal void RaiseObjectLostSelection(GoObject obj)
         {
             Invalidate();
-            if (ObjectLostSelection != null) ObjectLostSelection(this, new GoSelectionEventArgs(obj));
         }
 
         internal void RaiseSelectionFinished()
@@ -480,11 +470,6 @@ namespace Northwoods.Go
         internal void RaiseLinkCreated(GoObject link)
         {
             if (LinkCreated != null) LinkCreated(this, new GoSelectionEventArgs(link));
-        }
-
-        internal void RaiseLinkRelinked(GoObject link)
-        {
-            if (LinkRelinked != null) LinkRelinked(this, new GoSelectionEventArgs(link));
         }
 
         /// <summary>Moves the movable selected objects by the offset.</summary>
@@ -601,8 +586,6 @@ namespace Northwoods.Go
         }
         #endregion
     }
-
-    public delegate void GoInputEventHandler(object sender, GoInputEventArgs e);
 
     /// <summary>A context menu that knows the view it was shown in.</summary>
     public class GoContextMenu : ContextMenu

@@ -48,12 +48,8 @@ namespace Northwoods.Go.Xml
 
         public void WriteAttrVal(string name, int val) { WriteAttrVal(name, val.ToString(Inv)); }
         public void WriteAttrVal(string name, float val) { WriteAttrVal(name, val.ToString("R", Inv)); }
-        public void WriteAttrVal(string name, double val) { WriteAttrVal(name, val.ToString("R", Inv)); }
-        public void WriteAttrVal(string name, bool val) { WriteAttrVal(name, val ? "true" : "false"); }
         public void WriteAttrVal(string name, PointF val) { WriteAttrVal(name, Floats(val.X, val.Y)); }
         public void WriteAttrVal(string name, SizeF val) { WriteAttrVal(name, Floats(val.Width, val.Height)); }
-        public void WriteAttrVal(string name, RectangleF val) { WriteAttrVal(name, Floats(val.X, val.Y, val.Width, val.Height)); }
-        public void WriteAttrVal(string name, Color val) { WriteAttrVal(name, "#" + val.ToArgb().ToString("X8", Inv)); }
 
         public void WriteAttrVal(string name, PointF[] val)
         {
@@ -133,21 +129,6 @@ namespace Northwoods.Go.Xml
             return s != null && float.TryParse(s, NumberStyles.Float, Inv, out v) ? v : def;
         }
 
-        public double DoubleAttr(string name, double def)
-        {
-            double v;
-            string s = StringAttr(name, null);
-            return s != null && double.TryParse(s, NumberStyles.Float, Inv, out v) ? v : def;
-        }
-
-        public bool BooleanAttr(string name, bool def)
-        {
-            string s = StringAttr(name, null);
-            if (s == "true") return true;
-            if (s == "false") return false;
-            return def;
-        }
-
         public PointF PointFAttr(string name, PointF def)
         {
             float[] f = FloatsAttr(name);
@@ -158,21 +139,6 @@ namespace Northwoods.Go.Xml
         {
             float[] f = FloatsAttr(name);
             return f != null && f.Length == 2 ? new SizeF(f[0], f[1]) : def;
-        }
-
-        public RectangleF RectangleFAttr(string name, RectangleF def)
-        {
-            float[] f = FloatsAttr(name);
-            return f != null && f.Length == 4 ? new RectangleF(f[0], f[1], f[2], f[3]) : def;
-        }
-
-        public Color ColorAttr(string name, Color def)
-        {
-            int v;
-            string s = StringAttr(name, null);
-            if (s != null && s.StartsWith("#") && int.TryParse(s.Substring(1), NumberStyles.HexNumber, Inv, out v))
-                return Color.FromArgb(v);
-            return def;
         }
 
         public PointF[] PointFArrayAttr(string name, PointF[] def)
