@@ -65,7 +65,7 @@ namespace Talrelor.Controls
 		private int m_counterY;
 		private Orientation m_orientation = Orientation.Horizontal;
 
-		private FontStyleType m_consoleFontStyle = FontStyleType.None;
+		private FontStyleType m_consoleFontStyle = FontStyleType.FontNotSet;
 		private BackgroundStyleType m_consoleBackStyle = BackgroundStyleType.Active;
 		private bool m_offline;
 		private bool m_exclusive;
@@ -357,7 +357,7 @@ namespace Talrelor.Controls
 
 		private void SetupFont()
 		{
-			if (m_consoleFontStyle == FontStyleType.None)
+			if (m_consoleFontStyle == FontStyleType.FontNotSet || m_consoleFontStyle == FontStyleType.CustomFont)
 				return;
 			ConsoleStyles.ChangeFont(this, m_consoleFontStyle);
 		}
