@@ -5,19 +5,19 @@ namespace ElveZa {
 	/// shows that state.
 	/// </summary>
 	public enum FontStyleTypeDialog : int {
-		Counter_offline = FontStyleType.ReadbackParameterOffline,
-		Counter_exclusive = FontStyleType.WritableParameterExclusive,
-		ConsoleStatus_09_offline = FontStyleType.StatusMessageOffline,
-		ConsoleStatus_09_exclusive = FontStyleType.WritableParameterExclusive,
-		Theme_2_ConsolePrompt_12_offline = FontStyleType.StateTextOffline,
-		Theme_2_ConsolePrompt_12_exclusive = FontStyleType.Writable2Exclusive,
-		ToggleImageBox_07_Theme2_offline = FontStyleType.StateTextOffline,
-		ToggleImageBox_07_Theme2_exclusive = FontStyleType.Writable2Exclusive,
-		Interactive_Label_offline = FontStyleType.WritableParameterOffline,
-		Toggle_Image_Box_offline = FontStyleType.StateTextOffline,
-		Toggle_Text_offline = FontStyleType.StateTextOffline,
-		ConsolePrompt_offline = FontStyleType.StateTextOffline,
-		Theme2_InteractiveLabel_04_offline = FontStyleType.WritableParameterOffline,
+		Counter_offline = (int)FontStyleType.ReadbackParameterOffline,
+		Counter_exclusive = (int)FontStyleType.WritableParameterExclusive,
+		ConsoleStatus_09_offline = (int)FontStyleType.StatusMessageOffline,
+		ConsoleStatus_09_exclusive = (int)FontStyleType.WritableParameterExclusive,
+		Theme_2_ConsolePrompt_12_offline = (int)FontStyleType.StateTextOffline,
+		Theme_2_ConsolePrompt_12_exclusive = (int)FontStyleType.Writable2Exclusive,
+		ToggleImageBox_07_Theme2_offline = (int)FontStyleType.StateTextOffline,
+		ToggleImageBox_07_Theme2_exclusive = (int)FontStyleType.Writable2Exclusive,
+		Interactive_Label_offline = (int)FontStyleType.WritableParameterOffline,
+		Toggle_Image_Box_offline = (int)FontStyleType.StateTextOffline,
+		Toggle_Text_offline = (int)FontStyleType.StateTextOffline,
+		ConsolePrompt_offline = (int)FontStyleType.StateTextOffline,
+		Theme2_InteractiveLabel_04_offline = (int)FontStyleType.WritableParameterOffline,
 	}
 
 	/// <summary>
@@ -25,10 +25,10 @@ namespace ElveZa {
 	/// ConsoleStyles.Fonts.
 	/// </summary>
 	public enum FontStyleTypeDialogRedesign : int {
-		Dialog_GradientBar_02_offline = FontStyleType.StatusMessageOffline,
-		Dialog_FCConsoleHeader_18_offline = FontStyleType.ReadbackParameterOffline,
-		Dialog_FCConsoleHeader_18_exclusive = FontStyleType.WritableParameterExclusive,
-		Dialog_InteractiveLabel04_offline = FontStyleType.WritableParameterOffline,
-		Dialog_Text_13_offline = FontStyleType.ReadbackEnumOffline,
+		Dialog_GradientBar_02_offline = (int)FontStyleType.StatusMessageOffline,
+		Dialog_FCConsoleHeader_18_offline = (int)FontStyleType.ReadbackParameterOffline,
+		Dialog_FCConsoleHeader_18_exclusive = (int)FontStyleType.WritableParameterExclusive,
+		Dialog_InteractiveLabel04_offline = (int)FontStyleType.WritableParameterOffline,
+		Dialog_Text_13_offline = (int)FontStyleType.ReadbackEnumOffline,
 	}
 }
