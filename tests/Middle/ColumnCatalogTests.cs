@@ -1,0 +1,41 @@
+using System.IO;
+using ElveZa;
+using NUnit.Framework;
+
+namespace Tests.Middle
+{
+    /// <summary>
+    /// The column library of the automation screens and server: ColumnLibrary.xml in the settings
+    /// folder, read by id, part number, name and type, and written back on each change.
+    /// </summary>
+    [TestFixture]
+    public class ColumnCatalogTests
+    {
+        private const string Library =
+            "<ColumnLibrary><Columns>" +
+            "<Column version=\"1\" permanent=\"false\"><ID>{c1}</ID><HasEcord>false</HasEcord><Name>C18 Column</Name><Type>Normal</Type>" +
+            "<Enabled>true</Enabled><Vendor>Other</Vendor><PartNumber>ABC123</PartNumber><Comment /></Column>" +
+            "<Column version=\"1\" permanent=\"false\"><ID>{c2}</ID><HasEcord>false</HasEcord><Name>Old Column</Name><Type>Normal</Type>" +
+            "<Enabled>false</Enabled><Vendor>Other</Vendor><PartNumber>OLD1</PartNumber><Comment /></Column>" +
+            "</Columns></ColumnLibrary>";
+
+        [Test]
+        public void UserLibraryIsReadAndWrittenBack()
+        {
+            File.WriteAllText(string.Format("{0}\\ColumnLibrary.xml", AcquitySettings.SettingsDirectory), Library);
+
+            ColumnCatalog catalog = new ColumnCatalog();
+            Assert.AreEqual("C18 Column", catalog.GetColumnById("{c1}").Name);
+            Assert.AreEqual(1, catalog.GetColumnsByPartNumber("abc123").Count);
+            Assert.AreEqual("{c1}", catalog.GetColumnByName("c18 column", false).ID);
+            Assert.AreEqual(new[] { "C18 Column" }, catalog.GetColumnNamesByType("Normal"));
+
+            string id = catalog.AddColumn("O'Brien C8", "XYZ9", "Normal");
+            Assert.IsNull(catalog.AddColumn("o'brien c8", "XYZ9", "Normal"));
+
+            ColumnCatalog reloaded = new ColumnCatalog();
+            Assert.AreEqual("O'Brien C8", reloaded.GetColumnById(id).Name);
+            Assert.AreEqual(id, reloaded.GetColumnByName("O'Brien C8", true).ID);
+        }
+    }
+}

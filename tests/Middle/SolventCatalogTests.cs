@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using ElveZa;
+using NUnit.Framework;
+
+namespace Tests.Middle
+{
+    /// <summary>
+    /// The solvent library as the automation server and the AMT forms read it (SolventCatalog) and
+    /// as the library forms keep it (SolventManager), both backed by SolventLibrary.xml in the
+    /// settings folder and restored from the factory copy in the assembly.
+    /// </summary>
+    [TestFixture]
+    public class SolventCatalogTests
+    {
+        [Test]
+        public void FactoryCatalogFindsSolventsByIdNameAndType()
+        {
+            SolventCatalog catalog = new SolventCatalog();
+            catalog.Load(true);
+
+            SolventType water = catalog.GetSolventByName("WATER", false);
+            Assert.IsNotNull(water);
+            Assert.IsNull(catalog.GetSolventByName("WATER", true));
+            Assert.AreEqual("Water", catalog.GetSolventById(water.ID.ToUpper()).Name);
+            Assert.IsTrue(water.Permanent);
+            Assert.AreEqual(new[] { "Water" }, catalog.GetSolventNamesByType("Aqueous"));
+        }
+
+        [Test]
+        public void ManagerKeepsAddedSolventAndTopsUpPermanentOnes()
+        {
+            SolventManager manager = new SolventManager();
+            Assert.IsTrue(manager.RestoreSolventDatabaseToDefaults());
+            int factory = manager.GetSolvents().Count;
+            Solvent water = manager.GetSolventByName("Water");
+            Assert.IsTrue(manager.RemoveSolvent("Water"));
+
+            Solvent added = new Solvent();
+            added.Name = "Test Acid";
+            added.Type = SolventCatalog.SolventType_Acid;
+            Assert.IsTrue(manager.AddSolvent(added, false));
+            Assert.IsFalse(manager.AddSolvent(added, false));
+
+            // A new manager (as each form makes) reads the file back and restores the missing
+            // permanent solvent under its own id.
+            SolventManager again = new SolventManager();
+            List<Solvent> solvents = again.GetSolvents();
+            Assert.AreEqual(factory + 1, solvents.Count);
+            Assert.AreEqual(water.Id, again.GetSolventByName("Water").Id);
+            Assert.AreEqual(SolventCatalog.SolventType_Acid, again.GetSolventByName("Test Acid").Type);
+        }
+    }
+}
