@@ -13,6 +13,14 @@ namespace ElveZa
 		public string automationStatusXml;
 		public Form flowModuleHost;
 
+		/// <summary>
+		/// Names of the module's nodes (the MultiPortNode names the instruments give them).
+		/// </summary>
+		public static class NodeNames
+		{
+			public const string Instrument = "instrument";
+		}
+
 		public AMTFlowModule(IAMTInstrument i, string s)
 		{
 			UserObject = new AMTUserInfo(i, s);

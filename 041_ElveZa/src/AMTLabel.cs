@@ -32,7 +32,6 @@ namespace ElveZa
 		{
             name = id;
 			parent = p;
-			// The assigned style has no setter, so the label keeps its initial background value.
 			ConsoleBackStyle = BackgroundStyleType.Clear;
 			ConsoleFontStyle = FontStyleType.ColumnPosition;
 			AutoResizes = false;
@@ -96,6 +95,7 @@ namespace ElveZa
 		public BackgroundStyleType ConsoleBackStyle
 		{
 			get { return consoleBackStyle; }
+			set { consoleBackStyle = value; }
 		}
 		/// <summary>
 		/// Chooses the display font from the style, with offline checked before exclusive; offline

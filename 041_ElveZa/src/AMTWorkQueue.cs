@@ -147,9 +147,9 @@ namespace ElveZa
 					Hashtable instruments = method.Instruments;
 					foreach (string instrumentId in instruments.Keys)
 					{
-						ACQUITY.Remote.IAutomationBase iAB =
+						ElveZa.Remote.IAutomationBase iAB =
 							instruments[instrumentId] 
-							as ACQUITY.Remote.IAutomationBase;
+							as ElveZa.Remote.IAutomationBase;
 						SetupMethodParameters parameters =
 							method.MethodParams(instrumentId);
 						if (parameters != null && iAB != null)
@@ -192,9 +192,9 @@ namespace ElveZa
 					Hashtable instruments = method.Instruments;
 					foreach (string instrumentId in instruments.Keys)
 					{
-						ACQUITY.Remote.IAutomationBase iAB =
+						ElveZa.Remote.IAutomationBase iAB =
 							instruments[instrumentId] 
-							as ACQUITY.Remote.IAutomationBase;
+							as ElveZa.Remote.IAutomationBase;
 						SetupMethodParameters parameters =
 							method.MethodParams(instrumentId);
 						if (parameters != null && iAB != null)

@@ -260,6 +260,15 @@ namespace ElveZa
 			}
 		}
 
+		/// <summary>
+		/// Switches between the list and the detail (columns) view, keeping the selected column in sight.
+		/// </summary>
+		public void ChangeViewMode(View mode)
+		{
+			View = mode ;
+			if (SelectedItems.Count > 0) SelectedItems[0].EnsureVisible() ;
+		}
+
 		public void Initialize()
 		{
 			FillColumnList(false, null) ;
