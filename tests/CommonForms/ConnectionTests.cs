@@ -38,7 +38,7 @@ namespace ElveZa.CommonFormsTests
 			IDictionary props = new Hashtable();
 			props["name"] = "CommonFormsTestServer";
 			props["port"] = port;
-			TcpChannel server = new TcpChannel(props, null, new BinaryServerFormatterSinkProvider());
+			TcpChannel server = new TcpChannel(props, null, new BinaryServerFormatterSinkProvider { TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full });
 			ChannelServices.RegisterChannel(server, false);
 			try
 			{
