@@ -368,6 +368,13 @@ namespace Northwoods.Go
         }
 
         public override GoObject SelectionObject { get { return icon ?? this; } }
+
+        /// <summary>Keeps the node's own port at the centre of the icon.</summary>
+        public override void LayoutChildren(GoObject childchanged)
+        {
+            if (port != null && icon != null && (childchanged == null || childchanged == icon))
+                port.Center = icon.Center;
+        }
     }
 
     /// <summary>A node showing a text label on a background, with a port on each side.</summary>
@@ -471,25 +478,24 @@ namespace Northwoods.Go
             UpdateBounds();
         }
 
+        /// <summary>The node is as big as its background; the ports may stick out.</summary>
+        protected override RectangleF ComputeBounds()
+        {
+            return background != null ? background.Bounds : base.ComputeBounds();
+        }
+
+        /// <summary>The background takes the new bounds (the text is centred in it when the node fits its text).</summary>
         protected override void RescaleChildren(RectangleF old)
         {
-            // The background takes the new size; the text and ports follow it.
-            if (background != null && old.Width > 0 && old.Height > 0)
-            {
-                RectangleF now = Bounds;
-                RectangleF b = background.Bounds;
-                float sx = now.Width / old.Width, sy = now.Height / old.Height;
-                background.Bounds = new RectangleF(now.X + (b.X - old.X) * sx, now.Y + (b.Y - old.Y) * sy, b.Width * sx, b.Height * sy);
-                if (autoResizes)
-                    label.Center = background.Center;
-            }
-            else base.RescaleChildren(old);
+            if (background == null) { base.RescaleChildren(old); return; }
+            background.Bounds = Bounds;
+            if (autoResizes) label.Center = background.Center;
         }
 
         protected override void OnBoundsChanged(RectangleF old)
         {
             base.OnBoundsChanged(old);
-            if (!autoResizes && (old.Width != Width || old.Height != Height)) LayoutChildren(null);
+            LayoutChildren(null);
         }
     }
 
