@@ -854,7 +854,7 @@ namespace ElveZa
             if (startTime < halfStartTime)
             {
                 long differenceInTimes = halfStartTime - startTime;
-                i1 = (int)Math.Ceiling((double)differenceInTimes / period);
+                i1 = (int)Math.Min(count, Math.Ceiling((double)differenceInTimes / period));
                 differenceInTimes = i1 * period;
                 currentTime += differenceInTimes;
             }
@@ -890,7 +890,7 @@ namespace ElveZa
                     double avg = sum / count2;
                     switch (compression)
                     {
-                        case StatusCollator.CompressionType.Average:
+                        case StatusCollator.CompressionType.Averaged:
                             results[i] = (float)avg;
                             break;
                         case StatusCollator.CompressionType.Extreme:
@@ -925,7 +925,7 @@ namespace ElveZa
                             }
                             break;
                         default:
-                        case StatusCollator.CompressionType.MinMax:
+                        case StatusCollator.CompressionType.Bipolar:
                             {
                                 double maxVal = double.MinValue;
                                 double minVal = double.MaxValue;
@@ -1469,7 +1469,7 @@ namespace ElveZa
                 long delta = startTime - m_channelHeaders[chIndex].startTime;
                 // Rounds startTime down to a sample boundary of the channel; example: start 1000,
                 // res 100, requested 1250 gives 1200.
-                int idx = (int)(delta / res);
+                long idx = delta / res;
                 delta = idx * res;
 
                 startTime = m_channelHeaders[chIndex].startTime + delta;
@@ -1587,7 +1587,7 @@ namespace ElveZa
                         }
 
                         // max time to read to
-                        long bufferDelta = (int)(actualMaxTime - timeToRead);
+                        long bufferDelta = actualMaxTime - timeToRead;
                         // Example: from 1000 to 1500 at res 100 wants ceil(500/100)+1 = 6 samples,
                         // inclusive of both ends.
                         long wanted = (long)Math.Ceiling((double)bufferDelta / (double)iResolution) + 1;
@@ -1661,8 +1661,8 @@ namespace ElveZa
                 float[] points = GetData(chIndex, realTime, 2, maxTime);
 
                 // If one neighbour is missing the other is returned as is; if both are missing the
-                // result stays NaN.
-                if (float.IsNaN(points[0]))
+                // result stays NaN. At a sample's own time a missing sample stays missing.
+                if (float.IsNaN(points[0]) && resultTime != realTime)
                 {
                     return points[1];
                 }
@@ -2323,6 +2323,11 @@ namespace ElveZa
         /// </summary>
         private void CreateFile()
         {
+            // The open file is let go first: it is held with FileShare.None.
+            if (m_stream != null)
+            {
+                m_stream.Close();
+            }
             Stream stream = new FileStream(m_filename, FileMode.Create, FileAccess.ReadWrite, System.IO.FileShare.None);
             CreateStream(stream);
         }

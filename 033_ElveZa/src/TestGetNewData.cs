@@ -125,13 +125,13 @@ namespace ElveZa
 
 					if (iData2.Length != 0)
 					{
-						// Ignore zeros in first range
+						// Ignore missing (NaN) samples in first range
 						int k = 0;
 						// Only the first read can cover slots before the first write, so leading
-						// zeros are skipped only there.
+						// missing samples are skipped only there.
 						if (j == 0)
 						{
-							while (k < iData2.Length && iData2[k] == 0.0f)
+							while (k < iData2.Length && float.IsNaN(iData2[k]))
 							{
 								k++;
 							}
@@ -227,11 +227,11 @@ namespace ElveZa
 
 					if (iData2.Length != 0)
 					{
-						// Ignore zeros in first range
+						// Ignore missing (NaN) samples in first range
 						int k = 0;
 						if (j == 0)
 						{
-							while (k < iData2.Length && iData2[k] == 0.0f)
+							while (k < iData2.Length && float.IsNaN(iData2[k]))
 							{
 								k++;
 							}

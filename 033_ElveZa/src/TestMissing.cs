@@ -181,7 +181,7 @@ namespace ElveZa
 			for(int i=0; i < readData.Length; i++)
 			{
 				// Slots 0 to 9 hold the first block and slots 30 onward the second; the 20 slots
-				// in between are expected to read as zero.
+				// in between are expected to read as missing (NaN).
 				if ((i < samples) || (i>=(samples*3)))
 				{
 					floatData += dataIncr;
@@ -189,7 +189,7 @@ namespace ElveZa
 				}
 				else
 				{
-					Assert.IsTrue(readData[i] == 0.0f);
+					Assert.IsTrue(float.IsNaN(readData[i]));
 				}
 			}
 		}

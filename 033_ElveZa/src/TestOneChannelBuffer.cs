@@ -114,7 +114,7 @@ namespace ElveZa
 
         /// <summary>
         /// A request that falls wholly before the recorded range returns the requested number of
-        /// points, all zero, rather than fewer points or an error.
+        /// points, all missing (NaN), rather than fewer points or an error.
         /// </summary>
         [Test] public void TestRequestBeforeData() 
         {
@@ -128,7 +128,7 @@ namespace ElveZa
             Assert.IsTrue (data.Length == m_samples);
             for (int i = 0; i < data.Length; i++) 
             {
-                Assert.IsTrue (data [i] == 0.0f);
+                Assert.IsTrue (float.IsNaN(data [i]));
             }        
         }
 
@@ -149,7 +149,7 @@ namespace ElveZa
             Assert.IsTrue (data.Length == m_samples);
             for (int i = 0; i < data.Length; i++) 
             {
-                Assert.IsTrue (data [i] == 0.0f);
+                Assert.IsTrue (float.IsNaN(data [i]));
             }        
         }
 
@@ -157,7 +157,7 @@ namespace ElveZa
 
         /// <summary>
         /// The request starts 10100 ms (101 samples) before the data and asks for 202 points. The
-        /// first 101 should be zero, and the next 101 should equal the stored values in order.
+        /// first 101 should be missing (NaN), and the next 101 should equal the stored values in order.
         /// </summary>
         [Test] public void TestStartBeforeEndDuring() 
         {
@@ -172,7 +172,7 @@ namespace ElveZa
             {
                 if (i < m_samples)
                 {
-                    Assert.IsTrue(eq.ApproxEquals(data[i],0.0f));
+                    Assert.IsTrue(float.IsNaN(data[i]));
                 } 
                 else
                 {
@@ -184,7 +184,7 @@ namespace ElveZa
 
         /// <summary>
         /// The request is padded by 101 samples on each side and asks for 303 points. It should
-        /// give zeros, then the data, then zeros.
+        /// give missing (NaN) values, then the data, then missing values.
         /// </summary>
         [Test] public void TestStartBeforeEndAfter() 
         {
@@ -199,7 +199,7 @@ namespace ElveZa
             {
                 if (i < m_samples || i >= 2*m_samples)
                 {
-                    Assert.IsTrue(eq.ApproxEquals(data[i],0.0f));
+                    Assert.IsTrue(float.IsNaN(data[i]));
                 } 
                 else
                 {
