@@ -585,7 +585,7 @@ namespace ElveZa
             curve.yAxisIndividualScalingMaxY = (float)properties.manualMaxScale;
             curve.yAxisIndividualScaling = 
                 properties.autoscale ? 
-                GrCurve.ScalingType.autoscale : GrCurve.ScalingType.manual;
+                GrCurve.ScalingType.AutoScaled : GrCurve.ScalingType.ManualScaled;
         }
 
         public void ClearData(string grobId)

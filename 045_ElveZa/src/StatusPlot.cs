@@ -718,8 +718,8 @@ namespace ElveZa
             // 
             this.currentTimeLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.currentTimeLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.currentTimeLabel.ConsoleBackStyle = ElveZa.Console.BackgroundStyleType.CollageUserFillColor;
-            this.currentTimeLabel.ConsoleFontStyle = ElveZa.Console.FontStyleType.CollageConsoleTitleServer;
+            this.currentTimeLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.CollageUserFillColor;
+            this.currentTimeLabel.ConsoleFontStyle = ElveZa.FontStyleType.CollageConsoleTitleServer;
             this.currentTimeLabel.Cursor = System.Windows.Forms.Cursors.Default;
             this.currentTimeLabel.DecimalPlaces = -1;
             this.currentTimeLabel.Exclusive = false;
@@ -727,7 +727,7 @@ namespace ElveZa
             this.currentTimeLabel.ForeColor = System.Drawing.Color.Navy;
             this.currentTimeLabel.Location = new System.Drawing.Point(705, 467);
             this.currentTimeLabel.Name = "currentTimeLabel";
-            this.currentTimeLabel.NumericFormat = ElveZa.Console.ConsoleLabel.NumericFormatEnum.NUMBER;
+            this.currentTimeLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.NUMBER;
             this.currentTimeLabel.Offline = false;
             this.currentTimeLabel.Size = new System.Drawing.Size(118, 14);
             this.currentTimeLabel.TabIndex = 4;
@@ -1116,7 +1116,7 @@ namespace ElveZa
             }
             curve.yAxisIndividualScalingMinY = properties.manualMinScale ;
             curve.yAxisIndividualScalingMaxY = properties.manualMaxScale ;
-            curve.yAxisIndividualScaling = properties.autoscale ? GrCurve.ScalingType.Auto : GrCurve.ScalingType.Manual;
+            curve.yAxisIndividualScaling = properties.autoscale ? GrCurve.ScalingType.AutoScaled : GrCurve.ScalingType.ManualScaled;
         }
 
         /// <summary>
