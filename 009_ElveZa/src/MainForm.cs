@@ -538,13 +538,13 @@ namespace ElveZa
 				{
 					m_startDateTimePicker.Value = m_startDateTimePicker.MinDate;
 				}
-				if(e.End <= m_startDateTimePicker.MaxDate)
+				if(e.End <= m_endDateTimePicker.MaxDate)
 				{
 					m_endDateTimePicker.Value = e.End;
 				}
 				else
 				{
-					m_endDateTimePicker.Value = m_startDateTimePicker.MaxDate;
+					m_endDateTimePicker.Value = m_endDateTimePicker.MaxDate;
 				}
 			}
 			finally
