@@ -425,6 +425,14 @@ namespace ElveZa
         private System.Collections.Hashtable _table = new System.Collections.Hashtable(100);
 
         /// <summary>
+        /// Loads the company brand (Brand.xml), for COM-created classes that run before anything else reads it.
+        /// </summary>
+        public static void ApplyBrand()
+        {
+            CompanyBrand.GetSingleton();
+        }
+
+        /// <summary>
         /// Reads the appSettings add/key/value pairs from the client or server exe.config in the
         /// bin folder into _table. If the file is missing, the table stays empty and every
         /// GetConfig returns its default.
