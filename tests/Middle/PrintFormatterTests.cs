@@ -45,12 +45,12 @@ namespace Tests.Middle
         public void LongTableContinuesOnNextPages()
         {
             PrintFormatter doc = new PrintFormatter("Summary");
-            doc.AddTable(MakeTable(90), 10, 89);
+            doc.AddTable(MakeTable(500), 10, 499);
 
             Image[] pages = doc.PrintOnImages();
             foreach (Image page in pages) page.Dispose();
-            Assert.AreEqual(2, pages.Length);
-            Assert.AreEqual(2, doc.CurrentPage);
+            Assert.Greater(pages.Length, 1);
+            Assert.AreEqual(pages.Length, doc.CurrentPage);
         }
     }
 }

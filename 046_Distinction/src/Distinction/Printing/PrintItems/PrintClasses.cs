@@ -191,10 +191,13 @@ namespace Distinction.Printing.PrintItems
         {
             // The image is scaled so its printed height equals HeightInInches, and its width keeps
             // the aspect ratio.
-            float heigthInInches = Image.Height / Image.VerticalResolution;
+            // Mono's GDI+ reports 0 dpi for bitmaps made in memory, where Windows reports the screen's 96.
+            float dpiX = Image.HorizontalResolution > 0 ? Image.HorizontalResolution : 96F;
+            float dpiY = Image.VerticalResolution > 0 ? Image.VerticalResolution : 96F;
+            float heigthInInches = Image.Height / dpiY;
             float scale = HeightInInches / heigthInInches;
             float widthInInches = HeightInInches;
-            float widthInInches1 = (Image.Width / Image.HorizontalResolution) * scale;
+            float widthInInches1 = (Image.Width / dpiX) * scale;
             // Inches times 200 gives the drawing size; on a pixel graphics it is scaled again by
             // dpiScale.
             float realHeight = (float)((widthInInches * 200));
