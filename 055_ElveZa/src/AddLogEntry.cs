@@ -15,14 +15,14 @@ namespace ElveZa
 	/// </summary>
     public class AddLogEntry : ElveZa.UtilityDeviceInterfaces.ConsoleForm
 	{
-        private ElveZa.CounterControl.ConsoleLabel label1;
-        private ElveZa.CounterControl.ConsoleLabel label2;
-        private ElveZa.CounterControl.ConsoleLabel label3;
-        private ElveZa.CounterControl.ConsoleButton okButton;
-        private ElveZa.CounterControl.ConsoleButton cancelButton;
-		private ElveZa.CounterControl.ConsoleDropdown category;
-        private ElveZa.CounterControl.ConsoleTextBox userName;
-        private ElveZa.CounterControl.ConsoleTextBox comment;
+        private ElveZa.ConsoleLabel label1;
+        private ElveZa.ConsoleLabel label2;
+        private ElveZa.ConsoleLabel label3;
+        private ElveZa.ConsoleButton okButton;
+        private ElveZa.ConsoleButton cancelButton;
+		private ElveZa.ConsoleDropdown category;
+        private ElveZa.ConsoleTextBox userName;
+        private ElveZa.ConsoleTextBox comment;
 		private System.String systemString = Resources.GetString("AddLogEntry_System");
 		private System.ComponentModel.Container components = null;
 		private IInstrumentBase[] iInstrumentBases;
@@ -31,7 +31,7 @@ namespace ElveZa
 		private String chmfilename = null;
 
 		private Microsoft.Samples.LocalizationFilter localizationFilter1;
-        private ElveZa.CounterControl.ConsoleButton helpButton;
+        private ElveZa.ConsoleButton helpButton;
 
 		public AddLogEntry()
 		{
@@ -87,16 +87,16 @@ namespace ElveZa
 		private void InitializeComponent()
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AddLogEntry));
-            this.category = new ElveZa.CounterControl.ConsoleDropdown();
-            this.label1 = new ElveZa.CounterControl.ConsoleLabel();
-            this.label2 = new ElveZa.CounterControl.ConsoleLabel();
-            this.userName = new ElveZa.CounterControl.ConsoleTextBox();
-            this.label3 = new ElveZa.CounterControl.ConsoleLabel();
-            this.comment = new ElveZa.CounterControl.ConsoleTextBox();
-            this.okButton = new ElveZa.CounterControl.ConsoleButton();
-            this.cancelButton = new ElveZa.CounterControl.ConsoleButton();
+            this.category = new ElveZa.ConsoleDropdown();
+            this.label1 = new ElveZa.ConsoleLabel();
+            this.label2 = new ElveZa.ConsoleLabel();
+            this.userName = new ElveZa.ConsoleTextBox();
+            this.label3 = new ElveZa.ConsoleLabel();
+            this.comment = new ElveZa.ConsoleTextBox();
+            this.okButton = new ElveZa.ConsoleButton();
+            this.cancelButton = new ElveZa.ConsoleButton();
             this.localizationFilter1 = new Microsoft.Samples.LocalizationFilter();
-            this.helpButton = new ElveZa.CounterControl.ConsoleButton();
+            this.helpButton = new ElveZa.ConsoleButton();
             ((System.ComponentModel.ISupportInitialize)(this.category)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.label1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.label2)).BeginInit();
@@ -112,8 +112,8 @@ namespace ElveZa
             // category
             // 
             this.category.BackColor = System.Drawing.Color.White;
-            this.category.ConsoleBackStyle = ElveZa.CounterControl.BackgroundStyleType.Window;
-            this.category.ConsoleFontStyle = ElveZa.CounterControl.FontStyleType.Normal;
+            this.category.ConsoleBackStyle = ElveZa.BackgroundStyleType.Window;
+            this.category.ConsoleFontStyle = ElveZa.FontStyleType.Normal;
             this.category.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.category.Exclusive = false;
             this.category.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -130,8 +130,8 @@ namespace ElveZa
             // label1
             // 
             this.label1.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-            this.label1.ConsoleBackStyle = ElveZa.CounterControl.BackgroundStyleType.Transparent;
-            this.label1.ConsoleFontStyle = ElveZa.CounterControl.FontStyleType.Bold;
+            this.label1.ConsoleBackStyle = ElveZa.BackgroundStyleType.Transparent;
+            this.label1.ConsoleFontStyle = ElveZa.FontStyleType.Bold;
             this.label1.DecimalPlaces = -1;
             this.label1.Exclusive = false;
             this.label1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -139,7 +139,7 @@ namespace ElveZa
             this.label1.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.label1, "label1");
             this.label1.Name = "label1";
-            this.label1.NumericFormat = ElveZa.CounterControl.ConsoleLabel.NumericFormatEnum.None;
+            this.label1.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.None;
             this.label1.Offline = false;
             this.label1.TabIndex = 1;
             this.label1.WordWrap = false;
@@ -147,8 +147,8 @@ namespace ElveZa
             // label2
             // 
             this.label2.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-            this.label2.ConsoleBackStyle = ElveZa.CounterControl.BackgroundStyleType.Transparent;
-            this.label2.ConsoleFontStyle = ElveZa.CounterControl.FontStyleType.Bold;
+            this.label2.ConsoleBackStyle = ElveZa.BackgroundStyleType.Transparent;
+            this.label2.ConsoleFontStyle = ElveZa.FontStyleType.Bold;
             this.label2.DecimalPlaces = -1;
             this.label2.Exclusive = false;
             this.label2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -156,7 +156,7 @@ namespace ElveZa
             this.label2.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.label2, "label2");
             this.label2.Name = "label2";
-            this.label2.NumericFormat = ElveZa.CounterControl.ConsoleLabel.NumericFormatEnum.None;
+            this.label2.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.None;
             this.label2.Offline = false;
             this.label2.TabIndex = 2;
             this.label2.WordWrap = false;
@@ -165,13 +165,13 @@ namespace ElveZa
             // 
             this.userName.BackColor = System.Drawing.Color.White;
             this.userName.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.userName.ConsoleBackStyle = ElveZa.CounterControl.BackgroundStyleType.Window;
-            this.userName.ConsoleFontStyle = ElveZa.CounterControl.FontStyleType.Normal;
+            this.userName.ConsoleBackStyle = ElveZa.BackgroundStyleType.Window;
+            this.userName.ConsoleFontStyle = ElveZa.FontStyleType.Normal;
             this.userName.Exclusive = false;
             this.userName.Font = new System.Drawing.Font("Tahoma", 8.25F);
             this.userName.ForeColor = System.Drawing.Color.Navy;
             this.userName.HasError = false;
-            this.userName.InitializationType = ElveZa.CounterControl.ConsoleTextBox.InitializationTypeEnum.Value;
+            this.userName.InitializationType = ElveZa.ConsoleTextBox.InitializationTypeEnum.Value;
             this.userName.InvariantText = "";
             this.userName.IsSimpleText = true;
             resources.ApplyResources(this.userName, "userName");
@@ -188,8 +188,8 @@ namespace ElveZa
             // label3
             // 
             this.label3.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-            this.label3.ConsoleBackStyle = ElveZa.CounterControl.BackgroundStyleType.Transparent;
-            this.label3.ConsoleFontStyle = ElveZa.CounterControl.FontStyleType.Bold;
+            this.label3.ConsoleBackStyle = ElveZa.BackgroundStyleType.Transparent;
+            this.label3.ConsoleFontStyle = ElveZa.FontStyleType.Bold;
             this.label3.DecimalPlaces = -1;
             this.label3.Exclusive = false;
             this.label3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -197,7 +197,7 @@ namespace ElveZa
             this.label3.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.label3, "label3");
             this.label3.Name = "label3";
-            this.label3.NumericFormat = ElveZa.CounterControl.ConsoleLabel.NumericFormatEnum.None;
+            this.label3.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.None;
             this.label3.Offline = false;
             this.label3.TabIndex = 4;
             this.label3.WordWrap = false;
@@ -206,13 +206,13 @@ namespace ElveZa
             // 
             this.comment.BackColor = System.Drawing.Color.White;
             this.comment.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.comment.ConsoleBackStyle = ElveZa.CounterControl.BackgroundStyleType.Window;
-            this.comment.ConsoleFontStyle = ElveZa.CounterControl.FontStyleType.Normal;
+            this.comment.ConsoleBackStyle = ElveZa.BackgroundStyleType.Window;
+            this.comment.ConsoleFontStyle = ElveZa.FontStyleType.Normal;
             this.comment.Exclusive = false;
             this.comment.Font = new System.Drawing.Font("Tahoma", 8.25F);
             this.comment.ForeColor = System.Drawing.Color.Navy;
             this.comment.HasError = false;
-            this.comment.InitializationType = ElveZa.CounterControl.ConsoleTextBox.InitializationTypeEnum.Value;
+            this.comment.InitializationType = ElveZa.ConsoleTextBox.InitializationTypeEnum.Value;
             this.comment.InvariantText = "";
             this.comment.IsSimpleText = true;
             resources.ApplyResources(this.comment, "comment");
@@ -230,8 +230,8 @@ namespace ElveZa
             // okButton
             // 
             this.okButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.okButton.ConsoleBackStyle = ElveZa.CounterControl.BackgroundStyleType.Pattern;
-            this.okButton.ConsoleFontStyle = (ElveZa.CounterControl.FontStyleType)(ElveZa.CounterControl.FontStyleType.Normal | ElveZa.CounterControl.FontStyleType.Italic | ElveZa.CounterControl.FontStyleType.Bold);
+            this.okButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Pattern;
+            this.okButton.ConsoleFontStyle = (ElveZa.FontStyleType)(ElveZa.FontStyleType.Normal | ElveZa.FontStyleType.Italic | ElveZa.FontStyleType.Bold);
             this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.Exclusive = false;
             this.okButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -250,8 +250,8 @@ namespace ElveZa
             // cancelButton
             // 
             this.cancelButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.cancelButton.ConsoleBackStyle = ElveZa.CounterControl.BackgroundStyleType.Pattern;
-            this.cancelButton.ConsoleFontStyle = (ElveZa.CounterControl.FontStyleType)(ElveZa.CounterControl.FontStyleType.Normal | ElveZa.CounterControl.FontStyleType.Italic | ElveZa.CounterControl.FontStyleType.Bold);
+            this.cancelButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Pattern;
+            this.cancelButton.ConsoleFontStyle = (ElveZa.FontStyleType)(ElveZa.FontStyleType.Normal | ElveZa.FontStyleType.Italic | ElveZa.FontStyleType.Bold);
             this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.cancelButton.Exclusive = false;
             this.cancelButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -270,8 +270,8 @@ namespace ElveZa
             // 
             this.helpButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.helpButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.helpButton.ConsoleBackStyle = ElveZa.CounterControl.BackgroundStyleType.Pattern;
-            this.helpButton.ConsoleFontStyle = (ElveZa.CounterControl.FontStyleType)(ElveZa.CounterControl.FontStyleType.Normal | ElveZa.CounterControl.FontStyleType.Italic | ElveZa.CounterControl.FontStyleType.Bold);
+            this.helpButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Pattern;
+            this.helpButton.ConsoleFontStyle = (ElveZa.FontStyleType)(ElveZa.FontStyleType.Normal | ElveZa.FontStyleType.Italic | ElveZa.FontStyleType.Bold);
             this.helpButton.Exclusive = false;
             this.helpButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.helpButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);

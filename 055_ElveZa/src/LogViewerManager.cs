@@ -120,7 +120,7 @@ namespace ElveZa
 
         public UserControl StatusControl { get { return null; } }
 
-        public ElveZa.CounterControl.ICounterControl[] CounterControls
+        public ElveZa.ICounterControl[] CounterControls
         {
             get { return null; }
         }

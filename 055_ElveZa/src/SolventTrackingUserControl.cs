@@ -8,7 +8,6 @@ namespace ElveZa
     using System.Security;
     using System.Windows.Forms;
     using System.Xml;
-    using ElveZa.CounterControl;
     using ElveZa.LogWriter;
     using ElveZa.Remote;
     using ElveZa.Utilities;

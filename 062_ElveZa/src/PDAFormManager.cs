@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ElveZa;
-using ElveZa.CounterControl;
 using ElveZa.Remote;
 using ElveZa.LogWriter;
 

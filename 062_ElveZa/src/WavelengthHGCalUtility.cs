@@ -9,7 +9,6 @@ using ElveZa.Utilities;
 using ElveZa.Utilities.TracerWrapper;
 using ElveZa.Remote;
 using ElveZa.CommonForms;
-using ElveZa.CounterControl;
 
 namespace ElveZa
 {

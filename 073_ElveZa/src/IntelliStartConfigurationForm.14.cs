@@ -7,8 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using ElveZa;
-using ElveZa.CounterControl;
-using ElveZa.CounterControl.CounterControlTypes;
 using ElveZa.MSDetector;
 using ElveZa.MSDetector.PlotControler;
 using ElveZa.MSDetector.Remoting;

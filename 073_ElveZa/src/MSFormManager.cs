@@ -13,7 +13,6 @@ using Crownwood.DotNetMagic.Menus;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Controls;
-using ElveZa.CounterControl;
 
 namespace ElveZa
 {

@@ -8,7 +8,6 @@ using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Docking;
 using ElveZa.PlotControl;
 using instrumentifci = INSTRUMENTIFCLib;
-using ElveZa.CounterControl;
 using ElveZa.CommonForms;
 using ElveZa.Utilities;
 using ElveZa.LogWriter;
@@ -254,28 +253,28 @@ namespace ElveZa
 			// label2
 			// 
 			this.label2.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.label2.ConsoleBackStyle = ElveZa.CounterControl.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.label2.ConsoleFontStyle = ElveZa.CounterControl.ConsoleLabel.FontStyleType.SmallPrompt;
+			this.label2.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
+			this.label2.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.SmallPrompt;
 			this.label2.DecimalPlaces = -1;
 			this.label2.Exclusive = false;
 			this.label2.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(80)), ((System.Byte)(95)), ((System.Byte)(110)));
 			resources.ApplyResources(this.label2, "label2");
 			this.label2.Name = "label2";
-			this.label2.NumericFormat = ElveZa.CounterControl.ConsoleLabel.NumericFormatEnum.FormatText;
+			this.label2.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FormatText;
 			this.label2.Offline = false;
 			this.label2.WordWrap = false;
 			// 
 			// refractiveIndex
 			// 
 			this.refractiveIndex.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.refractiveIndex.ConsoleBackStyle = ElveZa.CounterControl.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.refractiveIndex.ConsoleFontStyle = ElveZa.CounterControl.ConsoleLabel.FontStyleType.ProgramData;
+			this.refractiveIndex.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
+			this.refractiveIndex.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.ProgramData;
 			this.refractiveIndex.DecimalPlaces = 3;
 			this.refractiveIndex.Exclusive = false;
 			this.refractiveIndex.ForeColor = System.Drawing.Color.Silver;
 			resources.ApplyResources(this.refractiveIndex, "refractiveIndex");
 			this.refractiveIndex.Name = "refractiveIndex";
-			this.refractiveIndex.NumericFormat = ElveZa.CounterControl.ConsoleLabel.NumericFormatEnum.FormatText;
+			this.refractiveIndex.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FormatText;
 			this.refractiveIndex.Offline = true;
 			this.refractiveIndex.Tag = "RI";
 			this.refractiveIndex.WordWrap = false;
@@ -283,15 +282,15 @@ namespace ElveZa
 			// labelRIUnits
 			// 
 			this.labelRIUnits.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.labelRIUnits.ConsoleBackStyle = ElveZa.CounterControl.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.labelRIUnits.ConsoleFontStyle = ElveZa.CounterControl.ConsoleLabel.FontStyleType.SmallBold;
+			this.labelRIUnits.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
+			this.labelRIUnits.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.SmallBold;
 			this.labelRIUnits.Cursor = System.Windows.Forms.Cursors.Default;
 			this.labelRIUnits.DecimalPlaces = -1;
 			this.labelRIUnits.Exclusive = false;
 			this.labelRIUnits.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(80)), ((System.Byte)(95)), ((System.Byte)(110)));
 			resources.ApplyResources(this.labelRIUnits, "labelRIUnits");
 			this.labelRIUnits.Name = "labelRIUnits";
-			this.labelRIUnits.NumericFormat = ElveZa.CounterControl.ConsoleLabel.NumericFormatEnum.FormatText;
+			this.labelRIUnits.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FormatText;
 			this.labelRIUnits.Offline = false;
 			this.labelRIUnits.WordWrap = false;
 			// 
@@ -304,73 +303,73 @@ namespace ElveZa
 			// recycleValveBox
 			// 
 			this.recycleValveBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.recycleValveBox.ConsoleBackStyle = ElveZa.CounterControl.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.recycleValveBox.ConsoleFontStyle = ElveZa.CounterControl.ConsoleLabel.FontStyleType.SmallRegular;
+			this.recycleValveBox.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
+			this.recycleValveBox.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.SmallRegular;
 			this.recycleValveBox.Cursor = System.Windows.Forms.Cursors.Arrow;
 			this.recycleValveBox.DecimalPlaces = -1;
 			this.recycleValveBox.Exclusive = false;
 			this.recycleValveBox.ForeColor = System.Drawing.Color.Silver;
 			resources.ApplyResources(this.recycleValveBox, "recycleValveBox");
 			this.recycleValveBox.Name = "recycleValveBox";
-			this.recycleValveBox.NumericFormat = ElveZa.CounterControl.ConsoleLabel.NumericFormatEnum.FormatText;
+			this.recycleValveBox.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FormatText;
 			this.recycleValveBox.Offline = true;
 			this.recycleValveBox.WordWrap = false;
 			// 
 			// purgeValveBox
 			// 
 			this.purgeValveBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.purgeValveBox.ConsoleBackStyle = ElveZa.CounterControl.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.purgeValveBox.ConsoleFontStyle = ElveZa.CounterControl.ConsoleLabel.FontStyleType.SmallRegular;
+			this.purgeValveBox.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
+			this.purgeValveBox.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.SmallRegular;
 			this.purgeValveBox.Cursor = System.Windows.Forms.Cursors.Arrow;
 			this.purgeValveBox.DecimalPlaces = -1;
 			this.purgeValveBox.Exclusive = false;
 			this.purgeValveBox.ForeColor = System.Drawing.Color.Silver;
 			resources.ApplyResources(this.purgeValveBox, "purgeValveBox");
 			this.purgeValveBox.Name = "purgeValveBox";
-			this.purgeValveBox.NumericFormat = ElveZa.CounterControl.ConsoleLabel.NumericFormatEnum.FormatText;
+			this.purgeValveBox.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FormatText;
 			this.purgeValveBox.Offline = true;
 			this.purgeValveBox.WordWrap = false;
 			// 
 			// recycleValveLabel
 			// 
 			this.recycleValveLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.recycleValveLabel.ConsoleBackStyle = ElveZa.CounterControl.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.recycleValveLabel.ConsoleFontStyle = ElveZa.CounterControl.ConsoleLabel.FontStyleType.SmallPromptBold;
+			this.recycleValveLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
+			this.recycleValveLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.SmallPromptBold;
 			this.recycleValveLabel.DecimalPlaces = -1;
 			this.recycleValveLabel.Exclusive = false;
 			this.recycleValveLabel.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(80)), ((System.Byte)(95)), ((System.Byte)(110)));
 			resources.ApplyResources(this.recycleValveLabel, "recycleValveLabel");
 			this.recycleValveLabel.Name = "recycleValveLabel";
-			this.recycleValveLabel.NumericFormat = ElveZa.CounterControl.ConsoleLabel.NumericFormatEnum.FormatText;
+			this.recycleValveLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FormatText;
 			this.recycleValveLabel.Offline = false;
 			this.recycleValveLabel.WordWrap = false;
 			// 
 			// purgeValveLabel
 			// 
 			this.purgeValveLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.purgeValveLabel.ConsoleBackStyle = ElveZa.CounterControl.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.purgeValveLabel.ConsoleFontStyle = ElveZa.CounterControl.ConsoleLabel.FontStyleType.SmallPromptBold;
+			this.purgeValveLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
+			this.purgeValveLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.SmallPromptBold;
 			this.purgeValveLabel.DecimalPlaces = -1;
 			this.purgeValveLabel.Exclusive = false;
 			this.purgeValveLabel.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(80)), ((System.Byte)(95)), ((System.Byte)(110)));
 			resources.ApplyResources(this.purgeValveLabel, "purgeValveLabel");
 			this.purgeValveLabel.Name = "purgeValveLabel";
-			this.purgeValveLabel.NumericFormat = ElveZa.CounterControl.ConsoleLabel.NumericFormatEnum.FormatText;
+			this.purgeValveLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FormatText;
 			this.purgeValveLabel.Offline = false;
 			this.purgeValveLabel.WordWrap = false;
 			// 
 			// polarityBox
 			// 
 			this.polarityBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.polarityBox.ConsoleBackStyle = ElveZa.CounterControl.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.polarityBox.ConsoleFontStyle = ElveZa.CounterControl.ConsoleLabel.FontStyleType.GraphAxisLabel;
+			this.polarityBox.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
+			this.polarityBox.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.GraphAxisLabel;
 			this.polarityBox.Cursor = System.Windows.Forms.Cursors.Arrow;
 			this.polarityBox.DecimalPlaces = -1;
 			this.polarityBox.Exclusive = false;
 			this.polarityBox.ForeColor = System.Drawing.Color.Silver;
 			resources.ApplyResources(this.polarityBox, "polarityBox");
 			this.polarityBox.Name = "polarityBox";
-			this.polarityBox.NumericFormat = ElveZa.CounterControl.ConsoleLabel.NumericFormatEnum.FormatText;
+			this.polarityBox.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FormatText;
 			this.polarityBox.Offline = true;
 			this.polarityBox.WordWrap = false;
 			polarityBox.Click += new EventHandler(OnPolarity_Click);

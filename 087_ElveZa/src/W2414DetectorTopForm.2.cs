@@ -8,7 +8,6 @@ namespace ElveZa
     using System.Windows.Forms;
     using System.Xml;
     using ElveZa.TalriLia;
-    using ElveZa.CounterControl;
     using ElveZa.Remote;
     using ElveZa.LogWriter;
     using Crownwood.DotNetMagic.Common;

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Menus;
 using ElveZa.Remote;
-using ElveZa.CounterControl;
 
 namespace ElveZa
 {

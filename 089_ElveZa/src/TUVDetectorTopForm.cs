@@ -9,7 +9,6 @@ using Crownwood.DotNetMagic.Menus;
 using System.Drawing; 
 using System.ComponentModel;
 using ElveZa;
-using ElveZa.CounterControl;
 using ElveZa.Remote;
 
 
@@ -190,7 +189,7 @@ namespace ElveZa
          this.label27 = new ConsoleLabel();
          this.consolePanel1 = new ConsolePanel();
          this.consoleLabel2 = new ConsoleLabel();
-         this.lampCounter = new ElveZa.CounterControl.TUVLampCounterControl();
+         this.lampCounter = new ElveZa.TUVLampCounterControl();
          this.alarmText = new ConsoleLabel();
          this.stateText = new ConsoleLabel();
          this.tuvPlot = new ElveZa.StatusPlot();

@@ -15,7 +15,6 @@ using ElveZa.PlotControl;
 using ElveZa.Console;
 using ElveZa.CommonForms;
 using Talrelor.W2489.IRemote;
-using ElveZa.CounterControl;
 
 namespace ElveZa
 {

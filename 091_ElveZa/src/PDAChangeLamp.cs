@@ -10,7 +10,6 @@ using System.Xml;
 using ElveZa;
 using ElveZa.Remote;
 using ElveZa.LogWriter;
-using ElveZa.CounterControl;
 using ElveZa.PlotControl;
 using LogEventID = ElveZa.LogWriter.LogWriter.LogEventID;
 

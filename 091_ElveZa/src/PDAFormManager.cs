@@ -12,7 +12,6 @@ using ElveZa;
 using ElveZa.Remote;
 using ElveZa.CommonForms;
 using ElveZa.PlotControl;
-using ElveZa.CounterControl;
 using ServerLibEnum = ElveZa.Remote.ServerLibEnum;
 
 namespace ElveZa

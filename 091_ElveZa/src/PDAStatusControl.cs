@@ -9,7 +9,6 @@ using ElveZa;
 using ElveZa.Remote;
 using ElveZa.LogWriter;
 using ElveZa.CommonForms;
-using ElveZa.CounterControl;
 using ElveZa.Utilities;
 
 
