@@ -123,9 +123,8 @@ namespace ElveZa
     {
       if ( !isLoaded ) Load(false);
 
-      // The Solvent node is removed from the //Solvents node, so the two paths must name the same
-      // element.
-      XmlNode library = xml.SelectSingleNode("//Solvents");
+      // The Solvent node is removed from its parent, the //SolventLibrary node.
+      XmlNode library = xml.SelectSingleNode("//SolventLibrary");
       // An exact, case-sensitive name match deletes the whole solvent; if none matches, only a
       // matching alias is removed below.
       XmlNode node = xml.SelectSingleNode( "//SolventLibrary/Solvent[Name=" + MakeQuotable(name) + "]" );
@@ -334,7 +333,7 @@ namespace ElveZa
           }
 
           // Adding a new solvent
-          XmlElement container = xml.SelectSingleNode("//Solvents") as XmlElement;
+          XmlElement container = xml.SelectSingleNode("//SolventLibrary") as XmlElement;
           if ( container != null )
           {
             XmlDocumentFragment fragment = xml.CreateDocumentFragment();

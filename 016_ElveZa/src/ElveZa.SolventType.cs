@@ -56,7 +56,7 @@ namespace ElveZa
       string id = g.ToString();
       el["Id"].InnerText = id;
 
-      XmlNode solventsNode = cat.Xml.SelectSingleNode("//Solvents");
+      XmlNode solventsNode = cat.Xml.SelectSingleNode("//SolventLibrary");
       // Inserted before the first Solvent in the document; a null reference node makes
       // InsertBefore append at the end.
       XmlNode noneNode = el.SelectSingleNode("(//SolventLibrary/Solvent)[1]");

@@ -24,6 +24,12 @@ namespace Tests.Middle
             Assert.AreEqual("Water", catalog.GetSolventById(water.ID.ToUpper()).Name);
             Assert.IsTrue(water.Permanent);
             Assert.AreEqual(new[] { "Water" }, catalog.GetSolventNamesByType("Aqueous"));
+
+            string id = catalog.AddSolvent("Test Base", SolventCatalog.SolventType_Base);
+            Assert.IsNotNull(id);
+            Assert.AreEqual(id, catalog.GetSolventByName("test base", false).ID);
+            Assert.IsTrue(catalog.RemoveSolvent("Test Base"));
+            Assert.IsNull(catalog.GetSolventByName("Test Base", false));
         }
 
         [Test]
