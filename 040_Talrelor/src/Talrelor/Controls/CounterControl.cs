@@ -66,7 +66,7 @@ namespace Talrelor.Controls
 		private Orientation m_orientation = Orientation.Horizontal;
 
 		private FontStyleType m_consoleFontStyle = FontStyleType.FontNotSet;
-		private BackgroundStyleType m_consoleBackStyle = BackgroundStyleType.Active;
+		private BackgroundStyleType m_consoleBackStyle = BackgroundStyleType.ColorNotSet;
 		private bool m_offline;
 		private bool m_exclusive;
 		private bool m_initializing;
