@@ -337,8 +337,8 @@ namespace ElveZa
           if ( container != null )
           {
             XmlDocumentFragment fragment = xml.CreateDocumentFragment();
-            // Then we load the fragment with the XML string object you want to insert
-            fragment.InnerXml = doc.DocumentElement.InnerXml;
+            // Then we load the fragment with the solvent element you want to insert
+            fragment.InnerXml = doc.DocumentElement.OuterXml;
             // Finally we insert the fragment as a child of the target node we want
             container.AppendChild(fragment);
             Save();

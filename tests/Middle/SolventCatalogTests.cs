@@ -30,6 +30,10 @@ namespace Tests.Middle
             Assert.AreEqual(id, catalog.GetSolventByName("test base", false).ID);
             Assert.IsTrue(catalog.RemoveSolvent("Test Base"));
             Assert.IsNull(catalog.GetSolventByName("Test Base", false));
+
+            // A solvent given as XML under an unknown id is added whole.
+            catalog.SetSolventXMLById(null, catalog.GetSolventXMLById(water.ID).Replace(water.ID, "new-id").Replace(">Water<", ">Pure Water<"));
+            Assert.AreEqual("Pure Water", catalog.GetSolventById("new-id").Name);
         }
 
         [Test]
