@@ -26,6 +26,7 @@ namespace ElveZa
             Exponential = 0,
             FixedPoint = 1,
             SimpleText = 2,
+            NUMBER, STRING_FIELD, Decimal, Float, Integer, NoFormat, default_value, f_format, integer_format, nfInvariantStandard,
         }
 
         private System.Windows.Forms.ToolTip toolTip1;

@@ -33,5 +33,6 @@ namespace ElveZa
 		/// CodeName = 'THETA_MATE'.
 		/// </summary>
         Module,
+        Dynamics2,
 	}
 }

@@ -258,12 +258,12 @@ namespace ElveZa
 
 		public static void ChangeBackground( Form f, BackgroundStyleType s )
 		{
-			f.BackColor = Colors[ ( int )ConsoleFontDef.Facade, ( int )s ];
+			f.BackColor = GetColor( s );
 		}
 
 		public static void ChangeBackground( Control c, BackgroundStyleType s )
 		{
-			c.BackColor = Colors[ ( int )ConsoleFontDef.Facade, ( int )s ];
+			c.BackColor = GetColor( s );
 		}
 
 		public static void ChangeFont( Control c, FontStyleType s )

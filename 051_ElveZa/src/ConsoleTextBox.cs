@@ -107,7 +107,7 @@ namespace ElveZa
         {
             LastValue,
             Fixed,
-            FromHardware
+            FromHardware, STRING, Default, None, Text
         }
         InitializationTypeEnum initializationType = InitializationTypeEnum.LastValue;
 

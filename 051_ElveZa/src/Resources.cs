@@ -21,6 +21,9 @@ namespace ElveZa
 				assy = a;
 				name = assy.GetName().Name;
 				rm = AcquityResources.Initialize( name, assy );
+				// Style names that differ only in case (Label, LABEL) share one set of resource strings.
+				if ( rm != null )
+					rm.IgnoreCase = true;
 			}
 		}
 

@@ -119,6 +119,7 @@ namespace ElveZa
             RedFlashing,
             RedGreenFlashing,
             Last,
+            Automationkey, MimicAutomationActive, MimicAutomationError, MimicAutomationOffline, MimicAutomationOnline, MimicAutomationStandby,
         }
 
         private System.ComponentModel.IContainer components = null;
