@@ -2,6 +2,7 @@ using System ;
 using System.ComponentModel ;
 using System.Drawing ;
 using System.Collections ;
+using System.Collections.Generic ;
 using System.Windows.Forms ;
 
 namespace ElveZa
@@ -257,6 +258,15 @@ namespace ElveZa
 			{
 				return catalog ;
 			}
+		}
+
+		/// <summary>
+		/// Switches between the list and the detail (columns) view, keeping the selected column in sight.
+		/// </summary>
+		public void ChangeViewMode(View mode)
+		{
+			View = mode ;
+			if (SelectedItems.Count > 0) SelectedItems[0].EnsureVisible() ;
 		}
 
 		public void Initialize()
