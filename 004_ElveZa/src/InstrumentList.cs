@@ -4,7 +4,7 @@ using System.Text;
 using System.Collections;
 using System.Xml;
 using System.Windows.Forms;
-using ILoader;
+using Talrelor;
 using System.Collections.Specialized;
 using Microsoft.Win32;
 
