@@ -1,10 +1,11 @@
 // Stand-in for an instrument's Ethernet firmware interface (the device side of 095's FirmwareLoader.dll).
 // It keeps its own firmware header, serial number and loaded image, and answers CPU2000 command frames
 // (command u16, total length u16, data, 16-bit byte sum) sent with HTTP PUT /Upload; a command that answers
-// leaves its reply frame for the next GET /Respond.
+// leaves its reply frame for the next GET /Respond. It serves one HTTP request per connection.
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 
@@ -23,12 +24,15 @@ namespace EthernetInstrument
         /// <summary>Product ID in the low byte.</summary>
         public uint ProductIdExt = 5;
 
+        /// <summary>Milliseconds the instrument takes to write one record to its flash.</summary>
+        public int RecordWriteTime = 0;
+
         public bool InBootLoader { get; private set; }
         public int IdentifySeconds { get; private set; }
         /// <summary>The image of the last completed load.</summary>
         public byte[] Image { get; private set; }
 
-        private readonly HttpListener listener = new HttpListener();
+        private readonly TcpListener listener;
         private readonly object sync = new object();
         private byte[] pending;
         private byte[] bootHeader;
@@ -36,7 +40,7 @@ namespace EthernetInstrument
 
         public EthernetInstrument(string address, int port)
         {
-            listener.Prefixes.Add(string.Format("http://{0}:{1}/", address, port));
+            listener = new TcpListener(IPAddress.Parse(address), port);
             listener.Start();
             Thread thread = new Thread(Serve);
             thread.IsBackground = true;
@@ -56,47 +60,65 @@ namespace EthernetInstrument
 
         public void Dispose()
         {
-            listener.Close();
+            listener.Stop();
         }
 
         private void Serve()
         {
-            while (listener.IsListening)
+            while (true)
             {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
+                TcpClient client;
+                try { client = listener.AcceptTcpClient(); }
                 catch { return; }
-                try { Handle(context); }
-                catch (Exception e) { if (Log) Console.WriteLine(e.Message); }
-                finally { context.Response.Close(); }
+                using (client)
+                {
+                    try { Handle(client.GetStream()); }
+                    catch (Exception e) { if (Log) Console.WriteLine(e.Message); }
+                }
             }
         }
 
-        private void Handle(HttpListenerContext context)
+        /// <summary>One HTTP request per connection: the request line, headers up to the blank line, Content-Length bytes of body.</summary>
+        private void Handle(NetworkStream stream)
         {
-            string path = context.Request.Url.AbsolutePath;
-            if (context.Request.HttpMethod == "PUT" && path == "/Upload")
+            stream.ReadTimeout = 10000;
+            StringBuilder head = new StringBuilder();
+            while (!head.ToString().EndsWith("\r\n\r\n"))
             {
-                MemoryStream body = new MemoryStream();
-                context.Request.InputStream.CopyTo(body);
-                byte[] frame = body.ToArray();
-                lock (sync)
+                int c = stream.ReadByte();
+                if (c < 0) return;
+                head.Append((char)c);
+            }
+            string[] lines = head.ToString().Split(new[] { "\r\n" }, StringSplitOptions.None);
+            string[] request = lines[0].Split(' ');
+            int length = 0;
+            foreach (string line in lines)
+                if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
+                    length = int.Parse(line.Substring(15).Trim());
+            byte[] body = new byte[length];
+            for (int got = 0, n; got < length; got += n)
+                if ((n = stream.Read(body, got, length - got)) <= 0) return;
+
+            string status = "200 OK";
+            byte[] reply = new byte[0];
+            string method = request[0], path = request.Length > 1 ? request[1] : "";
+            lock (sync)
+            {
+                if (method == "PUT" && path == "/Upload")
                 {
-                    if (!Execute(frame))
-                        context.Response.StatusCode = 400;
+                    if (!Execute(body)) status = "400 Bad Request";
                 }
-            }
-            else if (context.Request.HttpMethod == "GET" && path == "/Respond")
-            {
-                byte[] reply;
-                lock (sync) { reply = pending; pending = null; }
-                if (reply == null)
-                    context.Response.StatusCode = 404;
+                else if (method == "GET" && path == "/Respond" && pending != null)
+                {
+                    reply = pending;
+                    pending = null;
+                }
                 else
-                    context.Response.OutputStream.Write(reply, 0, reply.Length);
+                    status = "404 Not Found";
             }
-            else
-                context.Response.StatusCode = 404;
+            byte[] answer = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0}\r\nContent-Length: {1}\r\nConnection: close\r\n\r\n", status, reply.Length));
+            stream.Write(answer, 0, answer.Length);
+            stream.Write(reply, 0, reply.Length);
         }
 
         private bool Execute(byte[] frame)
@@ -131,6 +153,7 @@ namespace EthernetInstrument
                 case 0x21:      // one record of the image
                     if (!InBootLoader || bootHeader == null) return false;
                     records.Write(data, 0, data.Length);
+                    Thread.Sleep(RecordWriteTime);
                     return true;
                 case 0x24:      // load complete: run the new image
                     if (!InBootLoader || bootHeader == null) return false;

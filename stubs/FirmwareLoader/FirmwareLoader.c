@@ -15,6 +15,7 @@
 #include <arpa/inet.h>
 #include <errno.h>
 #include <netinet/in.h>
+#include <poll.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -186,6 +187,30 @@ static int parse_address(const char *address, struct sockaddr_in *sa)
     return inet_pton(AF_INET, host, &sa->sin_addr) == 1;
 }
 
+/* The runtime's signals interrupt socket calls (a timeout keeps them from restarting): each call is repeated. */
+static int connect_fd(int fd, const struct sockaddr_in *sa)
+{
+    if (connect(fd, (const struct sockaddr *)sa, sizeof *sa) == 0) return 1;
+    if (errno != EINTR && errno != EINPROGRESS) return 0;
+    struct pollfd p = { fd, POLLOUT, 0 };
+    int r, err = 0;
+    socklen_t len = sizeof err;
+    while ((r = poll(&p, 1, 10000)) < 0 && errno == EINTR) ;
+    return r == 1 && getsockopt(fd, SOL_SOCKET, SO_ERROR, &err, &len) == 0 && err == 0;
+}
+
+static int send_all(int fd, const void *data, int size)
+{
+    const char *p = data;
+    while (size > 0) {
+        ssize_t n = send(fd, p, size, MSG_NOSIGNAL);
+        if (n < 0 && errno == EINTR) continue;
+        if (n <= 0) return 0;
+        p += n; size -= (int)n;
+    }
+    return 1;
+}
+
 /* One request on its own connection; returns the body length, or -1 when the exchange fails or the status is not 2xx. */
 static int http(const char *address, const char *method, const char *path, const char *extra,
                 const unsigned char *body, int body_len, unsigned char *reply, int reply_size)
@@ -197,19 +222,20 @@ static int http(const char *address, const char *method, const char *path, const
     struct timeval tv = { 10, 0 };
     setsockopt(fd, SOL_SOCKET, SO_RCVTIMEO, &tv, sizeof tv);
     setsockopt(fd, SOL_SOCKET, SO_SNDTIMEO, &tv, sizeof tv);
-    if (connect(fd, (struct sockaddr *)&sa, sizeof sa) != 0) { close(fd); return -1; }
+    if (!connect_fd(fd, &sa)) { close(fd); return -1; }
 
     char head[512];
     int n = snprintf(head, sizeof head, "%s %s HTTP/1.0\r\nHost: %s\r\nContent-Length: %d\r\n%sConnection: close\r\n\r\n",
                      method, path, address, body_len, extra ? extra : "");
-    if (send(fd, head, n, MSG_NOSIGNAL) != n || (body_len > 0 && send(fd, body, body_len, MSG_NOSIGNAL) != body_len)) {
+    if (!send_all(fd, head, n) || !send_all(fd, body, body_len)) {
         close(fd); return -1;
     }
 
     static const int MAX = 65536;
     char *buf = malloc(MAX);
     int got = 0, r;
-    while (got < MAX - 1 && (r = (int)recv(fd, buf + got, MAX - 1 - got, 0)) > 0) got += r;
+    while (got < MAX - 1 && ((r = (int)recv(fd, buf + got, MAX - 1 - got, 0)) > 0 || (r < 0 && errno == EINTR)))
+        if (r > 0) got += r;
     close(fd);
     buf[got] = 0;
     int status = 0, result = -1;
