@@ -129,6 +129,12 @@ namespace ElveZa
         /// <param name="task">The task that needs to be done in the background</param>
         /// <param name="workItem">The state of the task.</param>
         /// <returns>A newly created BackgroundUpdate object</returns>
+        public static BackgroundUpdate CreateBackgroundUpdate(Action<object> task)
+        {
+            // A task with no work item of its own gets null.
+            return CreateBackgroundUpdate<object>(task, null);
+        }
+
         public static BackgroundUpdate CreateBackgroundUpdate<T>(Action<object> task, T workItem)
         {
             // The work item is stored as object, so value types are boxed. The task gets it back

@@ -22,6 +22,11 @@ namespace ElveZa
 
 		private AcquityMessageBox() { }
 
+		public static DialogResult Show( string text, string caption, MessageBoxButtons buttons )
+		{
+			return Show( 0, text, caption, buttons, MessageType.None );
+		}
+
 		public static DialogResult Show( string text, string caption, MessageBoxButtons buttons, MessageType type )
 		{
 			return Show( 0, text, caption, buttons, type );

@@ -103,6 +103,7 @@ namespace ElveZa
 		UserDrawn, Value, VeryLarge, View, WaveStyle2, White, white, WhiteBackStyle, WhiteBoxWithOutline,
 		WhiteInputRangeCheck, WhiteLight, WhiteMedium, Whole, Window, WindowsBackground, WindowStyle, WizardBack, WorkArea,
 		Workspace, Workspace_Subtle, WorkspaceVisual, WorkstationBackground, Zero,
+		BackgroundQualitative, BackgroundUI, BackgroundUIChild, Each,
 		CustomColor //point to the Color set in the User Custom color dialog.
 	}
 }

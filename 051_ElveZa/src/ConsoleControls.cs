@@ -27,6 +27,18 @@ namespace ElveZa
             FixedPoint = 1,
             SimpleText = 2,
             NUMBER, STRING_FIELD, Decimal, Float, Integer, NoFormat, default_value, f_format, integer_format, nfInvariantStandard,
+            Additive, AlphaNumeric, Auto, Automatic, ClosedFormat, Commas, ConsoleNumLog10, ConstantText, Currency,
+            CurrentInstrumentCulture, Currents, Custom, DecimalOrExp, DecimalPlaces, DecimalString, Default,
+            DefaultActual, Device, DigitsAfterDecimal, Double, Dynamic, EUS, ExponentialWithEngineeringPower, f, F,
+            FIXED, Fixed, Fixed2, Fixed_point, FixedFormatNumeric, FixedPointFormat, Floating, FloatingPoint,
+            FloatNumber, FormatF, FormatGeneral, FormatNone, FormatSelect, FormatSignificantFigures, FormattedAsIs,
+            FormatText, General, GeneralNumber, Generic, Group, HandleNA, IcsNumericFormat, INTEGER, IntegerOnly,
+            Invariant, Invisible, ioNumeric, lfNone, LimitToRange, Locale, Localized, NarrowNegativeOverflow, Native,
+            Natural, nfNumeric, NoConversion, NoLocalization, None, Normal, NumberString, Numeric,
+            NumericAcquityResources, Numerical, NumericFormatText, OperationalText, OptimalFormat, Pad0d2f, Plain,
+            RawFormat, Real, RightJustified, ShowNoDigits, ShowNumberGroupSeperator, SI, Signed, Simple,
+            Small_Decimal_3_Places_Navy, Standard, String, StringFormat, Strings, SystemDefault, TemperatureFormat,
+            Text, toStringConversion, TrimTrailingZeros, US, Values, W2414,
         }
 
         private System.Windows.Forms.ToolTip toolTip1;

@@ -34,5 +34,6 @@ namespace ElveZa
 		/// </summary>
         Module,
         Dynamics2,
+        Alpha, Beta, Classic, Facade3100, Flat, Modern, NewRig, PTI, Standard, Tahoma, TwoPointSeven, Xevo,
 	}
 }

@@ -107,7 +107,12 @@ namespace ElveZa
         {
             LastValue,
             Fixed,
-            FromHardware, STRING, Default, None, Text
+            FromHardware, STRING, Default, None, Text,
+            Blank, Display, Double, EditValueFromDb, empty, Empty, EventBased, Float, FormNavy, FromConfig, Initialize,
+            InitializeFromValue, InitializeOnActivate, InitializeOnEdit, IntegerOrFloat, Invariant, InvariantText,
+            IsNull, Local, ManuallySet, Minimum, ModelValue, NONE, Normal, NormalBox, NotInitialized, NullString,
+            Numeric, Off, Offline, OffValue, Parameter, RAMP, Sample, SimpleText, String, tag, UserModifiableValue,
+            UseZeroIfNoValidNumber, Value,
         }
         InitializationTypeEnum initializationType = InitializationTypeEnum.LastValue;
 

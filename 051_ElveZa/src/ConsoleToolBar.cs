@@ -40,7 +40,23 @@ namespace ElveZa
             /// overloads must only be given types below NumToolButtonTypes.
             /// </summary>
             Separator,          // not added to button type bitmaps in bm array
-            UserDefined         // bitmaps added in SetButtonImage
+            UserDefined,        // bitmaps added in SetButtonImage
+            Abort, Activate, ActivateAlt, Airflow, AUTO_ZERO, Autozero, AutoZeroButton, Back, Background, Blank, BLANK,
+            btnFlowSetStop, btnFlowStop, Button3, ButtonAbout, ButtonActivateMtrxxRI, ButtonAutoZero, ButtonFullView,
+            ButtonPrint, ButtonRealtimeStart, ButtonReturnHome, ButtonSeparator, ButtonStopFlow, ButtonZoomOut,
+            CloseFlow, ColumnManagerActivateSchematic, ColumnManagerFindBaseline, ColumnManagerReturnToHome,
+            ColumnManagerSetLamp, ColumnManagerSingleDual, Control, DLSCalibrateHome, DLSCalibrateWavelength,
+            DLSFullView, DLSLamp, DLSPlot, DLSZoomOut, Empty, Exclusive, ExclusiveAccess, Exit, Export,
+            FA_TB_ASSOCIATIONS, FA_TB_FILLSPACE, FA_TB_HELP, FA_TB_PUMPFLOWSTOP, FA_TB_REALTIME_UPDATE,
+            FA_TB_RETURNHOME, FA_TB_ZOOM_FULL_VIEW, FA_TB_ZOOM_OUT, Flow, FlowButton, FlowOn2, FULL_VIEW, FullView,
+            Help, HelpMode, Home, Info, Journal, Lamp, LampControl, LampToggle, Line1, Manual, MaxAndRestore,
+            ModuleLamp, None, ON, OpenFlow, Option0, Option1, Option2, Own, PDALamp, PDAWavelengthMode, Play,
+            PlotUpdate, PlotUpdateEnabled, PlotZoomFullView, print, ProcessView, PumpFlow, Ready, Realtime, RealTime,
+            REALTIME_UPDATE, RealtimeUpdate, REFRESH, Reload, Reset, RETURN_HOME, Runhold, Scan, Screenshot,
+            SetDefaultZoomParameters, SetFlow, Setup, SolventConfig, SolventWellSwitch, Spacer, Standby1, Start,
+            StartStopFlow, Stop, Stop2, STOP_FLOW, TBB_AUTOZERO, TBB_LAMP, TBB_WAVELENGTH, tbFullView, tbRealtime,
+            tbReset, tbSep, tbStop, tbZoomOut, ToggleDown, ToggleSelect, ToggleUp, UnZoom, Valve, View, Wavelength,
+            WavelengthMode, Zoom, ZOOM_OUT, ZoomFull, ZoomOut,
         }
         /// <summary>
         /// Item stored for each tool button added.

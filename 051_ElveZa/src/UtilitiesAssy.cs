@@ -120,6 +120,8 @@ namespace ElveZa
             RedGreenFlashing,
             Last,
             Automationkey, MimicAutomationActive, MimicAutomationError, MimicAutomationOffline, MimicAutomationOnline, MimicAutomationStandby,
+            AutomationEnabled, AutomationRunning, Blue, Error, GreenLed, GreenLedDim, GreenLedFlash, GreenLedFlashDim,
+            Orange, RedLed, SimulationMode, SimulationRunning, StateAlarm, YellowGreen,
         }
 
         private System.ComponentModel.IContainer components = null;
