@@ -52,8 +52,8 @@ namespace ElveZa.Remote
     public interface IAutomationServer2 : IAutomationServer
     {
         IStartupEngine StartupEngine { get; }
-        bool IsSystemStartupRunning { get; }
-        bool IsShutdownCompleted { get; }
+        bool IsSystemStartupRunning { get; set; }
+        bool IsShutdownCompleted { get; set; }
         bool IsShutdownStoreAllThreadRunning { get; }
         bool IsSetupRunning { get; }
         bool IsAcquisitionRunning { get; }

@@ -18,7 +18,11 @@ namespace ElveZa
             Function,
             Busy,
             Waiting,
-            Error
+            Error,
+            Idle,
+            Start,
+            Work,
+            Reset
         };
 
         #endregion

@@ -17,7 +17,8 @@ namespace ElveZa
 			StoreColumn,
 			WashColumn,
 			Setup,
-			Equilibrate
+			Equilibrate,
+			Startup
 		}
 
 		public enum WorkSource
@@ -26,7 +27,10 @@ namespace ElveZa
 			Startup,
 			Shutdown,
 			Function,
-			NotSet
+			NotSet,
+			Idle,
+			StoreAll,
+			Manual
 		}
 
 		public enum WorkState
