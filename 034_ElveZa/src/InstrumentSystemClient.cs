@@ -5,7 +5,6 @@ using System.Text;
 using System.Runtime.InteropServices;
 
 using ElveZa;
-using Utils = ElveZa.Utilities.Utilities;
 using ElveZa.Remote;
 
 namespace ElveZa
@@ -355,7 +354,7 @@ namespace ElveZa
             catch (Exception ex)
             {
                 // This is the only member that logs the exception it absorbs.
-                Utils.TraceLog.WriteException(ex, "LaunchConsole");
+                TraceLog.WriteException(ex, "LaunchConsole");
             }
         }
 

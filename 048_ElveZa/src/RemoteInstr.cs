@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using Microsoft.Win32;
 using System.Xml;
+using System.Xml.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Runtime.Remoting;
@@ -478,8 +479,69 @@ namespace ElveZa
 		{
 			get
 			{
-				return systemXml;
+				return BuildSystemXml();
 			}
+		}
+
+		/// <summary>
+		/// The system XML with the infrastructure version and, per instrument that has a driver, its
+		/// identity, roles and configuration (from 002).
+		/// </summary>
+		private string BuildSystemXml()
+		{
+			XElement root=XElement.Parse(systemXml);
+			Version version=Assembly.GetExecutingAssembly().GetName().Version;
+			try
+			{
+				root.Add(new XAttribute("laceInfrastructureVersion",version.ToString()));
+				foreach (XElement item in root.Elements("Instrument"))
+				{
+					try
+					{
+						XElement id=item.Element("ID");
+						if (id!=null)
+						{
+							Remote.IInstrumentBase instrument=GetRemoteInterface(id.Value);
+							if (instrument!=null)
+							{
+								Remote.IInstrumentBase2 instrumentBase2=instrument as Remote.IInstrumentBase2;
+								item.Add(new XAttribute("id",id.Value));
+								item.Add(new XAttribute("name",instrument.Name));
+								item.Add(new XAttribute("role",instrument.Role));
+								item.Add(new XAttribute("serialNumber",instrument.SerialNumber));
+								item.Add(new XAttribute("type",instrument.InstrumentType));
+								item.Add(new XAttribute("rank",instrument.Rank));
+								item.Add(new XAttribute("softwareVersion",instrument.SoftwareVersion));
+								if (instrumentBase2!=null)
+								{
+									item.Add(new XAttribute("roleCount",instrumentBase2.RoleCount));
+									item.Add(new XAttribute("roleID",instrumentBase2.RoleID));
+									item.Add(new XAttribute("roleRoot",instrumentBase2.RoleRoot));
+									item.Add(new XAttribute("roleName",instrumentBase2.RoleName));
+									item.Add(new XAttribute("roleIndex",instrumentBase2.RoleIndex));
+								}
+								string configurationXml=instrument.ConfigurationXml.Replace("\0",string.Empty).Trim();
+								XElement child=new XElement("configuration");
+								if (!string.IsNullOrEmpty(configurationXml))
+									child.Add(XElement.Parse(configurationXml));
+								item.Add(child);
+							}
+						}
+					}
+					catch (Exception exInstrument)
+					{
+						// Swallow instrument get failure and continue.
+						TraceLog.Write(TraceLevel.Error,
+							string.Format("An error occured, {0} getting instrument configuration for: {1}",exInstrument.Message,item.ToString()),
+							"ACQUITY Server");
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				TraceLog.Write(TraceLevel.Error,ex.ToString(),"RemoteInstr");
+			}
+			return root.ToString();
 		}
 		public Remote.IInstrumentBase[] SimilarModules(Remote.SystemRole role)
 		{
