@@ -131,7 +131,7 @@ namespace ElveZa
                 {
                     switch (jm.criterion)
                     {
-                        case JournalMaintenance.Criterion.Duration:
+                        case JournalMaintenance.Criterion.Days:
                             TrimByDays(jm.maxDays, jm.margin, jm.backup);
                             break;
 
@@ -139,11 +139,11 @@ namespace ElveZa
                             TrimByLines(jm.maxLines, jm.margin, jm.backup);
                             break;
 
-                        case JournalMaintenance.Criterion.Size:
+                        case JournalMaintenance.Criterion.MBytes:
                             TrimBySize(jm.maxMB, jm.margin, jm.backup);
                             break;
 
-                        case JournalMaintenance.Criterion.Infinite:
+                        case JournalMaintenance.Criterion.None:
                             break;
                     }
                 }

@@ -9,9 +9,7 @@ using System.Text;
 using System.Threading;
 using System.Xml;
 using INSTRUMENTIFCLib;
-using Talrelor.Console.AMTUtilities;
 using ElveZa.Remote;
-using Talrelor.Console.Utilities;
 
 namespace ElveZa
 {

@@ -109,7 +109,7 @@ namespace ElveZa
 
                     // The thread is handed to iRemote and also kept in startupThread, which
                     // Dispose aborts.
-                    iRemote.KeepThread(startupThread);
+                    ((IRemoteAutomation)iRemote).KeepThread(startupThread);
                 }
             }
         }
@@ -558,7 +558,7 @@ namespace ElveZa
                     startupThread.Name = "ShutdownThread";
                     startupThread.Start(mode);
 
-                    iRemote.KeepThread(startupThread);
+                    ((IRemoteAutomation)iRemote).KeepThread(startupThread);
                 }
             }
         }
