@@ -1,0 +1,61 @@
+using System.IO;
+using Microsoft.Win32;
+using NUnit.Framework;
+
+namespace ElveZa.ServerTests
+{
+	/// <summary>
+	/// Points the instruments folders at this machine through the setting AcquitySettings reads
+	/// (HKLM\SOFTWARE\Talrelor\Instruments "HTMLDirectory"; Bin, Settings and Log sit beside it; a value
+	/// naming an existing folder is kept), and gives the configuration manager the registry keys it
+	/// reads (InstrumentNames, Setup). Each test writes the data files it needs.
+	/// </summary>
+	[SetUpFixture]
+	public class ServerFolders
+	{
+		[OneTimeSetUp]
+		public void PointInstrumentsFolderHere()
+		{
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Instruments"))
+			{
+				string html = key.GetValue("HTMLDirectory") as string;
+				if (html == null || !Directory.Exists(html))
+				{
+					html = Path.Combine(Path.GetTempPath(), "ElveZaTests", "Instruments", "HTML");
+					Directory.CreateDirectory(html);
+					key.SetValue("HTMLDirectory", html);
+				}
+				Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(html.TrimEnd('/')), "Bin"));
+				key.CreateSubKey("InstrumentNames").Close();
+				key.CreateSubKey("Setup").Close();
+			}
+		}
+
+		/// <summary>Writes ConsoleComponents.xml into the Bin folder with these InstrumentConfig entries.</summary>
+		public static void WriteComponents(string instrumentConfig)
+		{
+			File.WriteAllText(AcquitySettings.AcquityComponentsFile,
+				"<AcquityComponents><InstrumentConfig>" + instrumentConfig + "</InstrumentConfig></AcquityComponents>");
+		}
+
+		/// <summary>An InstrumentConfig entry whose server driver is a class of this test assembly.</summary>
+		public static string Driver(string type, string className, string version)
+		{
+			return string.Format("<{0}><Server><Module>Tests</Module><Class>ElveZa.ServerTests.{1}</Class><Version>{2}</Version>" +
+				"<PublicKeyToken>null</PublicKeyToken></Server></{0}>", type, className, version);
+		}
+	}
+
+	/// <summary>
+	/// Drivers as the server creates them (constructor (object, string id)); each notes its creation.
+	/// </summary>
+	public class TestPump
+	{
+		public static System.Collections.Generic.List<string> Created = new System.Collections.Generic.List<string>();
+		public TestPump(object temp, string id) { Created.Add(GetType().Name + " " + id); }
+	}
+	public class TestPumpAMT : TestPump { public TestPumpAMT(object temp, string id) : base(temp, id) { } }
+	public class TestDetector : TestPump { public TestDetector(object temp, string id) : base(temp, id) { } }
+	public class TestDetectorAMT : TestPump { public TestDetectorAMT(object temp, string id) : base(temp, id) { } }
+	public class TestColumnManager : TestPump { public TestColumnManager(object temp, string id) : base(temp, id) { } }
+}

@@ -1,0 +1,102 @@
+using System.IO;
+using System.Xml;
+using NUnit.Framework;
+
+namespace ElveZa.ServerTests
+{
+	[TestFixture]
+	public class ServerTests
+	{
+		const string TwoInstruments = "<TalrelorInstruments><Instrument><ID>ACQ-BSM#B08UPB001M</ID></Instrument>" +
+			"<Instrument><ID>ACQ-TUV#F08UPT002M</ID></Instrument></TalrelorInstruments>";
+
+		[SetUp]
+		public void ClearDrivers()
+		{
+			TestPump.Created.Clear();
+		}
+
+		static void WriteInstrumentConfig(string entries)
+		{
+			File.WriteAllText(Path.Combine(AcquitySettings.SettingsDirectory, "AcquityInstrumentConfig.Xml"),
+				"<InstrumentConfiguration Standalone=\"Yes\">" + entries + "</InstrumentConfiguration>");
+		}
+
+		[Test]
+		public void BrokerServesSystemFromConfigurationFileWithItsStatus()
+		{
+			ServerFolders.WriteComponents(ServerFolders.Driver("ACQ-BSM", "TestPump", "1.40") + ServerFolders.Driver("ACQ-TUV", "TestDetector", "1.40"));
+			WriteInstrumentConfig("<ACQ-BSM SerialNumber=\"B08UPB001M\" Use=\"True\" ReadOnly=\"false\" />" +
+				"<ACQ-TUV SerialNumber=\"F08UPT002M\" Use=\"True\" ReadOnly=\"false\" />");
+
+			Remote.IRemote system = new Broker().CreateRemoteSystem("System1", "");
+			system.RemoteSystem.InitializeSystem();
+
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(system.RemoteSystem.SystemConfigXml);
+			Assert.That(doc.SelectNodes("/TalrelorInstruments/Instrument/ID/text()").Count, Is.EqualTo(2));
+			Assert.That(doc.SelectSingleNode("/TalrelorInstruments/Instrument[2]/ID").InnerText, Is.EqualTo("ACQ-TUV#F08UPT002M"));
+			Assert.That(TestPump.Created, Is.EquivalentTo(new[] { "TestPump ACQ-BSM#B08UPB001M", "TestDetector ACQ-TUV#F08UPT002M" }));
+
+			RemoteStatus.IRemoteBuffer buffer = new RemoteStatusServer().GetBuffer("ACQ-TUV#F08UPT002M", false,
+				new[] { "Absorbance" }, new[] { "A" }, new[] { 100 }, new[] { "AU" });
+			buffer.OnSingleChannelStatusData(0, new float[] { 0.25f, 0.5f });
+			// The collator's writer thread stores the data shortly after.
+			Assert.That(() => system.RemoteStatusCollator.ReadLastValue("ACQ-TUV#F08UPT002M", "Absorbance"), Is.EqualTo(0.5f).After(5000, 50));
+		}
+
+		[Test]
+		public void ComponentsLookupTakesAMTClassFromVersion150AndSkipsUnknownTypes()
+		{
+			ServerFolders.WriteComponents(ServerFolders.Driver("ACQ-BSM", "TestPump", "1.50") +
+				ServerFolders.Driver("ACQ-TUV", "TestDetector", "1.40") + ServerFolders.Driver("ACQ-CM", "TestColumnManager", "1.60"));
+
+			new InstrumentCollection("RulesSystem").Initialize("<TalrelorInstruments>" +
+				"<Instrument><ID>ACQ-BSM#1</ID></Instrument><Instrument><ID>ACQ-TUV#2</ID></Instrument>" +
+				"<Instrument><ID>ACQ-CM#3</ID></Instrument><Instrument><ID>OTHER-PUMP#4</ID></Instrument></TalrelorInstruments>", null);
+
+			Assert.That(TestPump.Created, Is.EqualTo(new[] { "TestPumpAMT ACQ-BSM#1", "TestDetector ACQ-TUV#2", "TestColumnManager ACQ-CM#3" }));
+		}
+
+		[Test]
+		public void ConfigurationManagerTakesScannedSerialAndListsOnlyUsedInstruments()
+		{
+			ServerFolders.WriteComponents("");
+			WriteInstrumentConfig("<ACQ-BSM SerialNumber=\"OLD\" Use=\"False\" ReadOnly=\"false\" />" +
+				"<ACQ-CM SerialNumber=\"C01\" Use=\"False\" ReadOnly=\"false\" />");
+
+			Broker broker = new Broker();
+			Remote.IRemote system = broker.CreateRemoteSystem("System1", "");
+
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(system.RemoteSystem.SystemConfigXml);
+			Assert.That(doc.SelectNodes("//ID").Count, Is.EqualTo(1));
+			Assert.That(doc.SelectSingleNode("//ID").InnerText, Is.EqualTo("ACQ-BSM#B08UPB001M"));
+			XmlDocument saved = new XmlDocument();
+			saved.Load(Path.Combine(AcquitySettings.SettingsDirectory, "AcquityInstrumentConfig.Xml"));
+			Assert.That(saved.SelectSingleNode("//ACQ-BSM/@SerialNumber").Value, Is.EqualTo("B08UPB001M"));
+			Assert.That(saved.SelectSingleNode("//ACQ-CM/@Use").Value, Is.EqualTo("False"));
+		}
+
+		[Test]
+		public void JournalSeparatesManualAndNewMethodEntriesAndSkipsSuppressed()
+		{
+			File.Delete(AMT.JournalFilePath);
+			AMTJournal journal = new AMTJournal(null);
+			journal.JournalAdd("Journal_ReceivedMethod");
+			journal.JournalAdd("Journal_ReceivedMethod");
+			journal.JournalAdd("Journal_ManualWash", Remote.Journal.Group.Action);
+			journal.Suppress("Journal_Idle", true);
+			journal.JournalAdd("Journal_Idle");
+			journal.JournalAdd("Journal_ReceivedMethod");
+
+			XmlDocument doc = new XmlDocument();
+			doc.Load(AMT.JournalFilePath);
+			string[] messages = new string[doc.SelectNodes("/AutomationJournal/Entry/Message").Count];
+			for (int i = 0; i < messages.Length; i++)
+				messages[i] = doc.SelectNodes("/AutomationJournal/Entry/Message")[i].InnerText;
+			Assert.That(messages, Is.EqualTo(new[] { "Journal_ReceivedMethod", "Journal_ReceivedMethod", "::::::::::::::::",
+				"Journal_ManualWash", "::::::::::::::::", "Journal_ReceivedMethod" }));
+		}
+	}
+}
