@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using Microsoft.Win32;
 using NUnit.Framework;
@@ -8,7 +9,8 @@ namespace ElveZa.ServerTests
 	/// Points the instruments folders at this machine through the setting AcquitySettings reads
 	/// (HKLM\SOFTWARE\Talrelor\Instruments "HTMLDirectory"; Bin, Settings and Log sit beside it; a value
 	/// naming an existing folder is kept), and gives the configuration manager the registry keys it
-	/// reads (InstrumentNames, Setup). Each test writes the data files it needs.
+	/// reads (InstrumentNames, Setup). Each test writes the data files it needs; the files found there
+	/// before (components, instrument configuration, journal) are put back afterwards.
 	/// </summary>
 	[SetUpFixture]
 	public class ServerFolders
@@ -29,6 +31,27 @@ namespace ElveZa.ServerTests
 				key.CreateSubKey("InstrumentNames").Close();
 				key.CreateSubKey("Setup").Close();
 			}
+			foreach (string file in new[] { AcquitySettings.AcquityComponentsFile, InstrumentConfigFile, AMT.JournalFilePath })
+				saved[file] = File.Exists(file) ? File.ReadAllBytes(file) : null;
+		}
+
+		[OneTimeTearDown]
+		public void PutFilesBack()
+		{
+			foreach (KeyValuePair<string, byte[]> file in saved)
+			{
+				if (file.Value == null)
+					File.Delete(file.Key);
+				else
+					File.WriteAllBytes(file.Key, file.Value);
+			}
+		}
+
+		readonly Dictionary<string, byte[]> saved = new Dictionary<string, byte[]>();
+
+		public static string InstrumentConfigFile
+		{
+			get { return Path.Combine(AcquitySettings.SettingsDirectory, "AcquityInstrumentConfig.Xml"); }
 		}
 
 		/// <summary>Writes ConsoleComponents.xml into the Bin folder with these InstrumentConfig entries.</summary>

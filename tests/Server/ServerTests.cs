@@ -18,7 +18,7 @@ namespace ElveZa.ServerTests
 
 		static void WriteInstrumentConfig(string entries)
 		{
-			File.WriteAllText(Path.Combine(AcquitySettings.SettingsDirectory, "AcquityInstrumentConfig.Xml"),
+			File.WriteAllText(ServerFolders.InstrumentConfigFile,
 				"<InstrumentConfiguration Standalone=\"Yes\">" + entries + "</InstrumentConfiguration>");
 		}
 
@@ -73,7 +73,7 @@ namespace ElveZa.ServerTests
 			Assert.That(doc.SelectNodes("//ID").Count, Is.EqualTo(1));
 			Assert.That(doc.SelectSingleNode("//ID").InnerText, Is.EqualTo("ACQ-BSM#B08UPB001M"));
 			XmlDocument saved = new XmlDocument();
-			saved.Load(Path.Combine(AcquitySettings.SettingsDirectory, "AcquityInstrumentConfig.Xml"));
+			saved.Load(ServerFolders.InstrumentConfigFile);
 			Assert.That(saved.SelectSingleNode("//ACQ-BSM/@SerialNumber").Value, Is.EqualTo("B08UPB001M"));
 			Assert.That(saved.SelectSingleNode("//ACQ-CM/@Use").Value, Is.EqualTo("False"));
 		}
