@@ -98,5 +98,21 @@ namespace ElveZa.ServerTests
 			Assert.That(messages, Is.EqualTo(new[] { "Journal_ReceivedMethod", "Journal_ReceivedMethod", "::::::::::::::::",
 				"Journal_ManualWash", "::::::::::::::::", "Journal_ReceivedMethod" }));
 		}
+
+		[Test]
+		public void GetFileHandsOutAFileInPieces()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "ServerGetFile.txt");
+			File.WriteAllText(path, "0123456789");
+			RemoteInstr system = new RemoteInstr("GetFileSystem", TwoInstruments);
+
+			int offset = 0, count = 6;
+			byte[] first = system.GetFile(null, path, ref offset, ref count);
+			Assert.That(System.Text.Encoding.ASCII.GetString(first, 0, count), Is.EqualTo("012345"));
+			count = 6;
+			byte[] second = system.GetFile(null, path, ref offset, ref count);
+			Assert.That(System.Text.Encoding.ASCII.GetString(second, 0, count), Is.EqualTo("6789"));
+			Assert.That(offset, Is.EqualTo(10));
+		}
 	}
 }
