@@ -24,6 +24,16 @@ namespace Tests.Middle
             Assert.AreEqual("Water", catalog.GetSolventById(water.ID.ToUpper()).Name);
             Assert.IsTrue(water.Permanent);
             Assert.AreEqual(new[] { "Water" }, catalog.GetSolventNamesByType("Aqueous"));
+
+            string id = catalog.AddSolvent("Test Base", SolventCatalog.SolventType_Base);
+            Assert.IsNotNull(id);
+            Assert.AreEqual(id, catalog.GetSolventByName("test base", false).ID);
+            Assert.IsTrue(catalog.RemoveSolvent("Test Base"));
+            Assert.IsNull(catalog.GetSolventByName("Test Base", false));
+
+            // A solvent given as XML under an unknown id is added whole.
+            catalog.SetSolventXMLById(null, catalog.GetSolventXMLById(water.ID).Replace(water.ID, "new-id").Replace(">Water<", ">Pure Water<"));
+            Assert.AreEqual("Pure Water", catalog.GetSolventById("new-id").Name);
         }
 
         [Test]
