@@ -43,6 +43,8 @@ namespace ElveZa.PlotTests
 			return last;
 		}
 
+		// The collator is one per process: instruments other tests left open are closed first.
+		[SetUp]
 		[TearDown]
 		public void CloseFiles()
 		{
