@@ -33,5 +33,7 @@ namespace ElveZa
 		/// CodeName = 'THETA_MATE'.
 		/// </summary>
         Module,
+        Dynamics2,
+        Alpha, Beta, Classic, Facade3100, Flat, Modern, NewRig, PTI, Standard, Tahoma, TwoPointSeven, Xevo,
 	}
 }

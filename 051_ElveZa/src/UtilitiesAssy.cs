@@ -119,6 +119,9 @@ namespace ElveZa
             RedFlashing,
             RedGreenFlashing,
             Last,
+            Automationkey, MimicAutomationActive, MimicAutomationError, MimicAutomationOffline, MimicAutomationOnline, MimicAutomationStandby,
+            AutomationEnabled, AutomationRunning, Blue, Error, GreenLed, GreenLedDim, GreenLedFlash, GreenLedFlashDim,
+            Orange, RedLed, SimulationMode, SimulationRunning, StateAlarm, YellowGreen,
         }
 
         private System.ComponentModel.IContainer components = null;
