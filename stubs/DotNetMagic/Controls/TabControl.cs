@@ -56,7 +56,8 @@ namespace Crownwood.DotNetMagic.Controls
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public new TabPage SelectedTab
         {
-            get { return base.SelectedTab as TabPage; }
+            // A selection made before its page is added (designer order) names no page yet.
+            get { int index = SelectedIndex; return index >= 0 && index < base.TabPages.Count ? base.TabPages[index] as TabPage : null; }
             set { base.SelectedTab = value; }
         }
 
