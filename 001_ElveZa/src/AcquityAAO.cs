@@ -132,6 +132,8 @@ namespace ElveZa
                     break;
 
                 case SvcCmd.LOGOFF:
+                    Logoff(AAORegManager.Domain, AAORegManager.UserName);
+                    setStatus();
                     break;
 
                 default:

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
 using System.Xml;
-using ElveZa.Utilities;
 using AAOBatchLib;
 using AAOLib;
 using RegistryUtils;
@@ -96,6 +95,69 @@ SciexAnalystDetailedStatus.xsd""><version_1><Category><Title>For ACQUITY UPLC Sy
         /// of that sample can hand the primary role to its owner.
         /// </summary>
         private static Dictionary<int, string> batchOwners = new Dictionary<int, string>();
+
+        #endregion
+
+        #region Constructor
+
+        /// <summary>
+        /// Prepares the logged-on signal, the status timer's callback and lock, connects the instrument
+        /// system and its printer once for the process, and subscribes to the access object's events.
+        /// A system that cannot be connected is logged and left null; the status timer skips it then.
+        /// </summary>
+        public AcquityAAOConnection()
+        {
+            this.loggedOnEvent = new ManualResetEvent(false);
+            this.statusMutex = new Mutex(false);
+            this.timerDelegate = new TimerCallback(this.statusTimer_Callback);
+
+            if (AcquityAAOConnection.SystemLock.WaitOne(5000))
+            {
+                try
+                {
+                    if (AcquityAAOConnection.system == null)
+                    {
+                        InstrumentSystemClient client = new InstrumentSystemClient();
+                        client.Initialize(options);
+                        AcquityAAOConnection.system = client;
+                    }
+                    if (AcquityAAOConnection.printer == null)
+                    {
+                        InstrumentSystemClient client = new InstrumentSystemClient();
+                        client.Initialize(printOptions);
+                        AcquityAAOConnection.printer = client;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    TraceLog.WriteException(ex, "Could not connect the instrument system");
+                }
+                finally
+                {
+                    AcquityAAOConnection.SystemLock.ReleaseMutex();
+                }
+            }
+
+            if (AcquityAAOConnection.AAOLock.WaitOne(5000))
+            {
+                try
+                {
+                    AnalystAccessObjectClass aaoObject = AcquityAAOConnection.AAOObject;
+                    aaoObject.AAOEventDriverSyncMsg += new AAOEventDriverSyncMsgEventHandler(this.AAO_AAOEventDriverSyncMsg);
+                    aaoObject.AAOEventMethodInfo2 += new AAOEventMethodInfo2EventHandler(this.AAO_AAOEventMethodInfo2);
+                    aaoObject.AAOEventDriverSampleInfo2 += new AAOEventDriverSampleInfo2EventHandler(this.AAO_AAOEventDriverSampleInfo2);
+                    aaoObject.AAOEventSampleChangeStatus += new AAOEventObjectEventHandler(this.AAO_AAOEventSampleChangeStatus);
+                    aaoObject.AAOEventSampleStartTime += new AAOEventObjectEventHandler(this.AAO_AAOEventSampleStartTime);
+                    aaoObject.AAOEventInsertBatch += new AAOEventObjectEventHandler(this.AAO_AAOEventInsertBatch);
+                    aaoObject.AAOEventQueueSnapshot += new AAOEventObjectEventHandler(this.AAO_AAOEventQueueSnapshot);
+                    aaoObject.AAOEventProjectChange += new AAOEventProjectChangeEventHandler(this.AAO_AAOEventProjectChange);
+                }
+                finally
+                {
+                    AcquityAAOConnection.AAOLock.ReleaseMutex();
+                }
+            }
+        }
 
         #endregion
 

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using ElveZa;
-using ElveZa.Utilities;
 
 namespace AcquityAAOLogin
 {
@@ -56,7 +55,7 @@ namespace AcquityAAOLogin
                 TraceLog.Write(System.Diagnostics.TraceLevel.Error, "Not integrated mode", "Login");
                 // forceDisplay has no effect here. The form is skipped only if the command
                 // succeeds within the 60 timeout and LoggedOn is then true.
-                if (AAOServiceControl.SendCommand(SvcCmd.DAISSTATE, 60) && AAORegManager.LoggedOn)
+                if (AAOServiceControl.SendCommand(SvcCmd.LOGON, 60) && AAORegManager.LoggedOn)
                     startApp = false;
             }
             else if (!forceDisplay && AAORegManager.LoggedOnAsCurrentWindowsUser)
@@ -72,12 +71,12 @@ namespace AcquityAAOLogin
 
                 // The second attempt, with a 60 timeout, runs only if the first fails or LoggedOn
                 // is still false.
-                if (AAOServiceControl.SendCommand(SvcCmd.DAISSTATE, 30) && AAORegManager.LoggedOn)
+                if (AAOServiceControl.SendCommand(SvcCmd.LOGON, 30) && AAORegManager.LoggedOn)
                 {
                     TraceLog.Write(System.Diagnostics.TraceLevel.Error, "1st SendCommand", "Login");
                     startApp = false;
                 }
-                else if (AAOServiceControl.SendCommand(SvcCmd.DAISSTATE, 60) && AAORegManager.LoggedOn)
+                else if (AAOServiceControl.SendCommand(SvcCmd.LOGON, 60) && AAORegManager.LoggedOn)
                 {
                     TraceLog.Write(System.Diagnostics.TraceLevel.Error, "2nd SendCommand", "Login");
                     startApp = false;
@@ -94,12 +93,12 @@ namespace AcquityAAOLogin
                 AAOServiceControl.GetIsResponding(); //there seems to be some race condition when both AAO and this module try to enumerate NetUser things like the first time when creating the AAO directory... 
                 //So make sure AAO has already created the dir
 
-                if (AAOServiceControl.SendCommand(SvcCmd.DAISSTATE, 30) && AAORegManager.LoggedOn)
+                if (AAOServiceControl.SendCommand(SvcCmd.LOGON, 30) && AAORegManager.LoggedOn)
                 {
                     TraceLog.Write(System.Diagnostics.TraceLevel.Error, "1st SendCommand", "Login");
                     startApp = false;
                 }
-                else if (AAOServiceControl.SendCommand(SvcCmd.DAISSTATE, 60) && AAORegManager.LoggedOn)
+                else if (AAOServiceControl.SendCommand(SvcCmd.LOGON, 60) && AAORegManager.LoggedOn)
                 {
                     TraceLog.Write(System.Diagnostics.TraceLevel.Error, "2nd SendCommand", "Login");
                     startApp = false;

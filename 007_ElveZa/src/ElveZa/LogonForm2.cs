@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Threading;
-using ElveZa.Utilities;
 using System.Diagnostics;
 
 namespace ElveZa
@@ -74,7 +73,7 @@ namespace ElveZa
             for(int i=0;i<2;i++)    //Try the logon 2 times.  Second time give it some time to reboot the instrument if necessary...
             {
                 TraceLog.Write(TraceLevel.Error, string.Format("AAOServiceControl.SendCommand(SvcCmd.LOGON) i={0}", i), "Logon");
-                if (AAOServiceControl.SendCommand(SvcCmd.DAISSTATE, 30 * (i + 1)))
+                if (AAOServiceControl.SendCommand(SvcCmd.LOGON, 30 * (i + 1)))
                 {
                     TraceLog.Write(TraceLevel.Error, "AAOServiceControl.SendCommand returning true", "Logon");
                     if (AAORegManager.IsError)
@@ -126,7 +125,7 @@ namespace ElveZa
         {
             // Credentials are not deleted here. Any result other than an error or a remaining
             // logon is treated as success.
-            if (AAOServiceControl.SendCommand(SvcCmd.DAISOPTIONS, 30))
+            if (AAOServiceControl.SendCommand(SvcCmd.LOGOFF, 30))
             {
                 if (AAORegManager.IsError)
                 {
