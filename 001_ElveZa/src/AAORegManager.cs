@@ -79,12 +79,14 @@ namespace ElveZa
                     if (regKey == null)
                         return null;
 
+                    // Values are read through this key: under Mono, closing a second handle to the same key
+                    // (as GetStringValue does) closes this one too.
                     string[] matchedKeysForDomain = getMatchedKeys(DNUM, regKey.GetValueNames());
 
                     foreach (string storedKeyForDomain in matchedKeysForDomain)
                     {
                         int randomKeyForDomain = int.Parse(storedKeyForDomain) / DNUM;
-                        string decryptedValueForDomain = EncDec.Decrypt(GetStringValue("SerializedObjects\\" + storedKeyForDomain), randomKeyForDomain.ToString());
+                        string decryptedValueForDomain = EncDec.Decrypt((string)regKey.GetValue(storedKeyForDomain, string.Empty), randomKeyForDomain.ToString());
 
                         if (decryptedValueForDomain.EndsWith("___" + domain))
                         {
@@ -93,7 +95,7 @@ namespace ElveZa
                             if (int.TryParse(seed, out seedInt))
                             {
                                 string storedKeyForUsername = getMatchedKey(UNUM, seedInt, regKey.GetValueNames());
-                                string decryptedValueForUsername = EncDec.Decrypt(GetStringValue("SerializedObjects\\" + storedKeyForUsername), seed);
+                                string decryptedValueForUsername = EncDec.Decrypt((string)regKey.GetValue(storedKeyForUsername, string.Empty), seed);
                                 if (decryptedValueForUsername.EndsWith("___" + username))
                                 {
                                       string seed2 = decryptedValueForUsername.Substring(0, decryptedValueForUsername.IndexOf("___"));
@@ -102,7 +104,7 @@ namespace ElveZa
                                       {
                                         //we got the seed2 for the decryption of password.
                                         string storedKeyForPassword = getMatchedKey(PNUM, seed2Int, regKey.GetValueNames());
-                                        string decryptedValueForPassword = EncDec.Decrypt(GetStringValue("SerializedObjects\\" + storedKeyForPassword), seed2);
+                                        string decryptedValueForPassword = EncDec.Decrypt((string)regKey.GetValue(storedKeyForPassword, string.Empty), seed2);
                                         return decryptedValueForPassword.Substring(decryptedValueForPassword.IndexOf("___")+3);
                                       }
                                 }
@@ -126,12 +128,14 @@ namespace ElveZa
                     if (regKey == null)
                         return;
 
+                    // Values are read through this key: under Mono, closing a second handle to the same key
+                    // (as GetStringValue does) closes this one too.
                     string[] matchedKeysForDomain = getMatchedKeys(DNUM, regKey.GetValueNames());
 
                     foreach (string storedKeyForDomain in matchedKeysForDomain)
                     {
                         int randomKeyForDomain = int.Parse(storedKeyForDomain) / DNUM;
-                        string decryptedValueForDomain = EncDec.Decrypt(GetStringValue("SerializedObjects\\" + storedKeyForDomain), randomKeyForDomain.ToString());
+                        string decryptedValueForDomain = EncDec.Decrypt((string)regKey.GetValue(storedKeyForDomain, string.Empty), randomKeyForDomain.ToString());
 
                         if (decryptedValueForDomain.EndsWith("___" + domain))
                         {
@@ -140,7 +144,7 @@ namespace ElveZa
                             if (int.TryParse(seed, out seedInt))
                             {
                                 string storedKeyForUsername = getMatchedKey(UNUM, seedInt, regKey.GetValueNames());
-                                string decryptedValueForUsername = EncDec.Decrypt(GetStringValue("SerializedObjects\\" + storedKeyForUsername), seed);
+                                string decryptedValueForUsername = EncDec.Decrypt((string)regKey.GetValue(storedKeyForUsername, string.Empty), seed);
                                 if (decryptedValueForUsername.EndsWith("___" + username))
                                 {
                                     string seed2 = decryptedValueForUsername.Substring(0, decryptedValueForUsername.IndexOf("___"));

@@ -80,7 +80,7 @@ namespace AAOLib
         /// <summary>Every call made on any access object of this process, in order.</summary>
         public static readonly List<string> Calls = new List<string>();
 
-        static int handleCount;
+        int handleCount;
         readonly Dictionary<string, string> handles = new Dictionary<string, string>();
         Timer eventPoll;
 

@@ -1,0 +1,244 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using AAOLib;
+using NUnit.Framework;
+
+namespace ElveZa.AAOTests
+{
+	/// <summary>
+	/// The AAO service's jobs as the service manager and the access object drive them: start, the LOGON and
+	/// LOGOFF commands, and the access object's run events, with the access-object stand-in in this process.
+	/// </summary>
+	[TestFixture, NonParallelizable]
+	public class ServiceTests
+	{
+		const string Method = "<Method><RunTime>1</RunTime></Method>";
+		static int userCount;
+		FakeInstrumentSystem system;
+		TestService service;
+		string user;
+
+		[SetUp]
+		public void FreshService()
+		{
+			// A fresh access object per test; connections of earlier tests stay with the old one.
+			typeof(AcquityAAOConnection).GetField("aao", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			lock (AnalystAccessObjectClass.Calls)
+				AnalystAccessObjectClass.Calls.Clear();
+			TestService.ClearConnections();
+			AcquityAAOConnection.IsRunning = false;
+			AcquityAAOConnection.CurrentPrimaryUserKey = string.Empty;
+			system = new FakeInstrumentSystem();
+			system.Install();
+			user = "aaouser" + (++userCount);
+			AAORegManager.Domain = "LAB";
+			AAORegManager.UserName = user;
+			service = new TestService();
+		}
+
+		static string[] AccessObjectCalls()
+		{
+			lock (AnalystAccessObjectClass.Calls)
+				return AnalystAccessObjectClass.Calls.ToArray();
+		}
+
+		void LogOn()
+		{
+			AAORegManager.AddCred("LAB", user, "secret");
+			service.Command(SvcCmd.LOGON);
+			Assert.That(AAORegManager.IsError, Is.False, AAORegManager.ErrorText);
+		}
+
+		[Test]
+		public void StartResetsLoggedOnUsersAndCachesDomains()
+		{
+			AAORegManager.UsersLoggedOn = new List<string> { "OLD__user" };
+
+			service.onDebug();
+
+			Assert.That(AAORegManager.UsersLoggedOn, Is.Empty);
+			Assert.That(AAORegManager.DomainCache.Last(), Is.EqualTo(Environment.MachineName));
+		}
+
+		[Test]
+		public void LogonCommandLogsOnWithTheStoredCredentials()
+		{
+			AAORegManager.AddCred("LAB", user, "secret");
+			AAORegManager.SetSendCmdKey();
+
+			service.Command(SvcCmd.LOGON);
+
+			Assert.That(AAORegManager.CmdKeysSynced, Is.True);
+			Assert.That(AAORegManager.LoggedOn, Is.True);
+			Assert.That(AAORegManager.IsUserLoggedOn("LAB", user), Is.True);
+			Assert.That(AccessObjectCalls(), Does.Contain(string.Format("Logon({0}, {1}, LAB, {2})", Environment.MachineName, user, AcquityAAOConnection.DriverGUID)));
+		}
+
+		[Test]
+		public void LogonWithAnEmptyPasswordFailsAndDropsTheCredentials()
+		{
+			AAORegManager.AddCred("LAB", user, string.Empty);
+
+			service.Command(SvcCmd.LOGON);
+
+			Assert.That(AAORegManager.IsError, Is.True);
+			Assert.That(AAORegManager.ErrorText, Does.StartWith("Unable to logon"));
+			Assert.That(AAORegManager.GetPass("LAB", user), Is.Null);
+			Assert.That(AccessObjectCalls().Where(c => c.StartsWith("Logon(")), Is.Empty);
+		}
+
+		[Test]
+		public void StatusCommandAnswersThroughTheRegistryHandshake()
+		{
+			AAORegManager.LoggedOn = true;
+			AAORegManager.SetSendCmdKey();
+			Assert.That(AAORegManager.CmdKeysSynced, Is.False);
+
+			service.Command(SvcCmd.SET_STATUS);
+
+			Assert.That(AAORegManager.CmdKeysSynced, Is.True);
+			Assert.That(AAORegManager.LoggedOn, Is.False, "no connection for this user");
+		}
+
+		[Test]
+		public void PrerunSetsUpTheMethodAndAnswersEquilibrate()
+		{
+			LogOn();
+			AcquityAAOConnection.AAOObject.Raise("METHODXML " + Method);
+
+			AcquityAAOConnection.AAOObject.Raise("SYNC PRERUN");
+
+			Assert.That(system.Calls, Does.Contain("SetupMethod " + Method));
+			Assert.That(AccessObjectCalls(), Does.Contain("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_EQUILIBRATE, 0)"));
+			Assert.That(AcquityAAOConnection.IsRunning, Is.True);
+		}
+
+		[Test]
+		public void InjectRunsTheSampleAndSendsTheCollectedData()
+		{
+			string plates = Path.Combine(AcquitySettings.InstrumentsDirectory, "Plates");
+			Directory.CreateDirectory(plates);
+			File.WriteAllText(Path.Combine(plates, "PLATE1.plate"), "<Plate><Position>0</Position><PlateDef><Name>PLATE1</Name></PlateDef></Plate>");
+			system.Channels = "<Channels>" +
+				Channel("A", "InstrData_2D_Uniform", 2, "") +
+				Channel("B", "InstrData_3D_Uniform", 1, "<ZStart>190</ZStart><ZEnd>193</ZEnd>") + "</Channels>";
+			system.Data["A"] = Concat(Header2D(), Floats(0, 1.5f, 2.5f, 3.5f));
+			system.Data["B"] = Concat(Header3D(190, 191, 192, 193), Floats(0, 1, 2, 3, 4));
+			LogOn();
+			AcquityAAOConnection.AAOObject.Raise("METHODXML " + Method);
+			AcquityAAOConnection.AAOObject.Raise("BATCH BEGIN Batch1 A1,10,PLATE1,2");
+
+			AcquityAAOConnection.AAOObject.Raise("SYNC INJECT");
+
+			Assert.That(() => AccessObjectCalls(), Has.Some.StartsWith("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_READY").After(10000, 100));
+			Assert.That(system.PlateSetup, Does.Contain("<Position>2</Position><PlateDef><Name>PLATE1</Name>"));
+			Assert.That(system.Calls, Does.Contain("StartSampleList Batch1 " + user + " Analyst"));
+			Assert.That(system.Calls, Does.Contain("Run <RunInformation><Injection><Volume>10.0</Volume><Location>2:A1</Location></Injection></RunInformation>"));
+			Assert.That(system.Calls.Last(), Is.EqualTo("EndSampleList"));
+			string[] calls = AccessObjectCalls();
+			Assert.That(calls, Does.Contain("LogExtAppInfo(AAO1, ,Injection Volume:10.0 uL,,Run Time,1.00,Flow,0.500)"));
+			Assert.That(calls, Does.Contain("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_INJECT, 0)"));
+			// The 2D channel's first block (interval 2) and the 3D channel's spectrum on whole wavelengths.
+			Assert.That(calls, Does.Contain("LogExtADCData(AAO1, 1, 2, A channel, 2, 2 values: 1.5 2.5)"));
+			Assert.That(calls, Does.Contain("LogExtDADData(AAO1, 190, 193, 1, 1, 0, 1, 4 values: 1 2 3 4)"));
+		}
+
+		[Test]
+		public void AbortEndsTheSampleListAndStopsTheSystem()
+		{
+			LogOn();
+
+			AcquityAAOConnection.AAOObject.Raise("SYNC ABORT");
+
+			Assert.That(system.Calls, Is.EqualTo(new[] { "EndSampleList", "Stop" }));
+			Assert.That(AccessObjectCalls(), Does.Contain("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_READY, 0)"));
+		}
+
+		[Test]
+		public void ShutdownTurnsFlowAndLampOff()
+		{
+			LogOn();
+
+			AcquityAAOConnection.AAOObject.Raise("SYNC SHUTDOWN");
+
+			Assert.That(system.Calls, Is.EqualTo(new[] { "FlowRate False", "SetLamp False" }));
+		}
+
+		[Test]
+		public void LogoffCommandLogsTheUserOff()
+		{
+			LogOn();
+			AAORegManager.SetSendCmdKey();
+
+			service.Command(SvcCmd.LOGOFF);
+
+			Assert.That(AAORegManager.CmdKeysSynced, Is.True);
+			Assert.That(AAORegManager.LoggedOn, Is.False);
+			Assert.That(AAORegManager.IsUserLoggedOn("LAB", user), Is.False);
+		}
+
+		[Test]
+		public void EncDecRoundTripsAndAnotherKeyDoesNot()
+		{
+			string stored = EncDec.Encrypt("4711___pässword", "1234");
+
+			Assert.That(stored, Does.Not.Contain("word"));
+			Assert.That(EncDec.Decrypt(stored, "1234"), Is.EqualTo("4711___pässword"));
+			Assert.That(() => EncDec.Decrypt(stored, "1235"), Throws.Exception);
+		}
+
+		[Test]
+		public void LinearFillsTheWholeWavelengthGrid()
+		{
+			float[] output = null;
+
+			Linear.LineariseDatasetNoFluxPreserve(new float[] { 190, 192, 194 }, new float[] { 10, 20, 40 }, 3, 1, ref output);
+
+			Assert.That(output, Is.EqualTo(new float[] { 10, 15, 20, 30, 40 }));
+		}
+
+		static string Channel(string id, string type, int interval, string z)
+		{
+			return string.Format("<Channel><ChannelID>{0}</ChannelID><XSamplingInterval>{2}</XSamplingInterval><DisplayName>{0}</DisplayName>" +
+				"<Description>{0} channel</Description><XUnits>min</XUnits><YUnits>AU</YUnits><DataType>{1}</DataType>{3}</Channel>", id, type, interval, z);
+		}
+
+		/// <summary>Header of 2D uniform data: length, type 1, version, interval flag, 4 bytes, x start/end, x and y units.</summary>
+		static byte[] Header2D()
+		{
+			return Header(1, new byte[] { 1, 0, 0, 0, 0 }, Floats(0, 1), Text("min"), Text("AU"));
+		}
+
+		/// <summary>Header of 3D uniform data with the actual z values following.</summary>
+		static byte[] Header3D(params float[] z)
+		{
+			return Header(3, Floats(0, 1), Text("min"), Text("AU"), new byte[] { 1, 0 }, Floats(1, z[0], z[z.Length - 1]), Text("nm"),
+				BitConverter.GetBytes((ushort)z.Length), Floats(z));
+		}
+
+		static byte[] Header(byte type, params byte[][] fields)
+		{
+			byte[] body = Concat(new byte[] { type, 1 }, Concat(fields));
+			return Concat(BitConverter.GetBytes((ushort)(body.Length + 2)), body);
+		}
+
+		static byte[] Text(string s)
+		{
+			return Encoding.Unicode.GetBytes(s + "\0");
+		}
+
+		static byte[] Floats(params float[] values)
+		{
+			return values.SelectMany(BitConverter.GetBytes).ToArray();
+		}
+
+		static byte[] Concat(params byte[][] parts)
+		{
+			return parts.SelectMany(p => p).ToArray();
+		}
+	}
+}
