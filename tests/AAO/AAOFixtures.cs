@@ -9,8 +9,7 @@ using NUnit.Framework;
 namespace ElveZa.AAOTests
 {
 	/// <summary>
-	/// Points the instruments folders at this machine (HKLM\SOFTWARE\Talrelor\Instruments "HTMLDirectory",
-	/// kept when it names an existing folder) and gives the access-object stand-in a folder of its own
+	/// Gives the access-object stand-in a folder of its own
 	/// with security mode 2 (the user's credentials go to the access object).
 	/// </summary>
 	[SetUpFixture]
@@ -19,16 +18,6 @@ namespace ElveZa.AAOTests
 		[OneTimeSetUp]
 		public void PointFoldersHere()
 		{
-			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Instruments"))
-			{
-				string html = key.GetValue("HTMLDirectory") as string;
-				if (html == null || !Directory.Exists(html))
-				{
-					html = Path.Combine(Path.GetTempPath(), "ElveZaTests", "Instruments", "HTML");
-					Directory.CreateDirectory(html);
-					key.SetValue("HTMLDirectory", html);
-				}
-			}
 			AnalystAccessObjectClass.Folder = Path.Combine(Path.GetTempPath(), "ElveZaTests", "AAOStandIn");
 			if (Directory.Exists(AnalystAccessObjectClass.Folder))
 				Directory.Delete(AnalystAccessObjectClass.Folder, true);

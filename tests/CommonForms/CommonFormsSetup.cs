@@ -5,9 +5,7 @@ using NUnit.Framework;
 namespace ElveZa.CommonFormsTests
 {
 	/// <summary>
-	/// Points the instruments folders at this machine through the registry value AcquitySettings reads
-	/// (HKLM\SOFTWARE\Talrelor\Instruments "HTMLDirectory"; Bin, Settings and Log sit beside it); a value
-	/// naming an existing folder is kept. The key itself is what Globals.IsAMTSupported opens.
+	/// The Bin folder of the instruments folders (InstrumentsFolderSetUp's) and the test system.
 	/// </summary>
 	[SetUpFixture]
 	public class CommonFormsSetup
@@ -18,19 +16,7 @@ namespace ElveZa.CommonFormsTests
 		[OneTimeSetUp]
 		public void PointInstrumentsFolderHere()
 		{
-			string root;
-			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Instruments"))
-			{
-				string html = key.GetValue("HTMLDirectory") as string;
-				if (html == null || !Directory.Exists(html))
-				{
-					html = Path.Combine(Path.GetTempPath(), "ElveZaTests", "Instruments", "HTML");
-					Directory.CreateDirectory(html);
-					key.SetValue("HTMLDirectory", html);
-				}
-				root = Path.GetDirectoryName(html.TrimEnd('/'));
-			}
-			Bin = Directory.CreateDirectory(Path.Combine(root, "Bin")).FullName;
+			Bin = Directory.CreateDirectory(Path.Combine(InstrumentsFolderSetUp.Root, "Bin")).FullName;
 
 			// The system: two instruments of the log viewer's type (whose console plug-in is the console
 			// itself) and one of a type the components file doesn't know.

@@ -49,6 +49,8 @@ namespace ElveZa.CommonFormsTests
 
 				grid.DataSource = null;
 				filter.SelectedIndex = 1; // user log entries
+				Assert.IsTrue(FormTesting.PumpUntil(() => grid.DataSource is DataTable));
+				grid.DataSource = null; // one query at a time: their answers may come back in any order
 				source.SelectedItem = pump;
 				Assert.IsTrue(FormTesting.PumpUntil(() => grid.DataSource is DataTable && ((DataTable)grid.DataSource).Rows.Count == 1
 					&& "seals changed".Equals(((DataTable)grid.DataSource).Rows[0]["DATA"])), "the user log entry under the other class");

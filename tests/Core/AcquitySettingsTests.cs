@@ -11,9 +11,9 @@ namespace ElveZa.CoreTests
 		[Test]
 		public void FoldersSitBesideTheHtmlFolderNamedInTheRegistry()
 		{
-			Assert.AreEqual(CoreFolders.Root, AcquitySettings.InstrumentsDirectory);
-			Assert.AreEqual(Path.Combine(CoreFolders.Root, "Settings"), AcquitySettings.SettingsDirectory);
-			Assert.AreEqual(Path.Combine(CoreFolders.Root, "Log"), AcquitySettings.LogDirectory);
+			Assert.AreEqual(InstrumentsFolderSetUp.Root, AcquitySettings.InstrumentsDirectory);
+			Assert.AreEqual(Path.Combine(InstrumentsFolderSetUp.Root, "Settings"), AcquitySettings.SettingsDirectory);
+			Assert.AreEqual(Path.Combine(InstrumentsFolderSetUp.Root, "Log"), AcquitySettings.LogDirectory);
 			Assert.IsTrue(Directory.Exists(AcquitySettings.LogDirectory));
 			Assert.IsTrue(Directory.Exists(AcquitySettings.BinDirectory));
 			StringAssert.EndsWith("ConsoleComponents.xml", AcquitySettings.AcquityComponentsFile);

@@ -1,36 +1,19 @@
 using System.Collections.Generic;
 using System.IO;
-using Microsoft.Win32;
 using NUnit.Framework;
 
 namespace ElveZa.ServerTests
 {
 	/// <summary>
-	/// Points the instruments folders at this machine through the setting AcquitySettings reads
-	/// (HKLM\SOFTWARE\Talrelor\Instruments "HTMLDirectory"; Bin, Settings and Log sit beside it; a value
-	/// naming an existing folder is kept), and gives the configuration manager the registry keys it
-	/// reads (InstrumentNames, Setup). Each test writes the data files it needs; the files found there
-	/// before (components, instrument configuration, journal) are put back afterwards.
+	/// Each test writes the data files it needs (the folders are InstrumentsFolderSetUp's); the files found
+	/// there before (components, instrument configuration, journal) are put back afterwards.
 	/// </summary>
 	[SetUpFixture]
 	public class ServerFolders
 	{
 		[OneTimeSetUp]
-		public void PointInstrumentsFolderHere()
+		public void SaveFiles()
 		{
-			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Instruments"))
-			{
-				string html = key.GetValue("HTMLDirectory") as string;
-				if (html == null || !Directory.Exists(html))
-				{
-					html = Path.Combine(Path.GetTempPath(), "ElveZaTests", "Instruments", "HTML");
-					Directory.CreateDirectory(html);
-					key.SetValue("HTMLDirectory", html);
-				}
-				Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(html.TrimEnd('/')), "Bin"));
-				key.CreateSubKey("InstrumentNames").Close();
-				key.CreateSubKey("Setup").Close();
-			}
 			foreach (string file in new[] { AcquitySettings.AcquityComponentsFile, InstrumentConfigFile, AMT.JournalFilePath })
 				saved[file] = File.Exists(file) ? File.ReadAllBytes(file) : null;
 		}

@@ -4,12 +4,15 @@ using NUnit.Framework;
 
 /// <summary>
 /// Points the instruments folders at this machine through the setting AcquitySettings reads
-/// (HKLM\SOFTWARE\Talrelor\Instruments "HTMLDirectory"; Log and Settings sit beside it), before any test
-/// touches AcquitySettings. A value that names an existing folder is kept.
+/// (HKLM\SOFTWARE\Talrelor\Instruments "HTMLDirectory"; Bin, Settings and Log sit beside it) before any test
+/// touches AcquitySettings, gives the configuration manager the registry keys it reads (InstrumentNames, Setup)
+/// and the console an exe.config in Bin that traces at Info. A value that names an existing folder is kept.
 /// </summary>
 [SetUpFixture]
 public class InstrumentsFolderSetUp
 {
+	public static string Root;
+
 	[OneTimeSetUp]
 	public void PointInstrumentsFolderHere()
 	{
@@ -22,6 +25,15 @@ public class InstrumentsFolderSetUp
 				Directory.CreateDirectory(html);
 				key.SetValue("HTMLDirectory", html);
 			}
+			Root = Path.GetDirectoryName(html.TrimEnd('/'));
+			key.CreateSubKey("InstrumentNames").Close();
+			key.CreateSubKey("Setup").Close();
 		}
+		string bin = Directory.CreateDirectory(Path.Combine(Root, "Bin")).FullName;
+		File.WriteAllText(Path.Combine(bin, "AcquityConsole.exe.config"),
+			"<configuration><appSettings>" +
+			"<add key=\"Level Switch\" value=\"3\" /><add key=\"Remoting Port\" value=\"1581\" />" +
+			"<add key=\"Simulate\" value=\"true\" /><add key=\"Timeout.Seconds\" value=\"30\" />" +
+			"</appSettings></configuration>");
 	}
 }
