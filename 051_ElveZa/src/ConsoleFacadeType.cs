@@ -33,7 +33,20 @@ namespace ElveZa
 		/// CodeName = 'THETA_MATE'.
 		/// </summary>
         Module,
-        Dynamics2,
-        Alpha, Beta, Classic, Facade3100, Flat, Modern, NewRig, PTI, Standard, Tahoma, TwoPointSeven, Xevo,
+
+        // Facade names the parts' control panels set: they take the UPLC facade's fonts and colours.
+        Dynamics2 = UPLC,
+        Alpha = UPLC,
+        Beta = UPLC,
+        Classic = UPLC,
+        Facade3100 = UPLC,
+        Flat = UPLC,
+        Modern = UPLC,
+        NewRig = UPLC,
+        PTI = UPLC,
+        Standard = UPLC,
+        Tahoma = UPLC,
+        TwoPointSeven = UPLC,
+        Xevo = UPLC,
 	}
 }
