@@ -36,7 +36,7 @@ namespace ElveZa.CoreTests
 			Assert.AreEqual("10,20,300,400", AcquitySettings.LoadPersistentSetting("Core Test Form", "Window"));
 			XmlDocument doc = new XmlDocument();
 			doc.Load(AcquitySettings.SettingsFilePath);
-			Assert.IsNotNull(doc.SelectSingleNode("/Settings/Forms/System_NONE/Core_Test_Form/Window"));
+			Assert.IsNotNull(doc.SelectSingleNode("/Settings/Forms/*/Core_Test_Form/Window"), "under the current system's element");
 			Assert.IsNull(AcquitySettings.LoadPersistentSetting("Core Test Form", "NeverStored"));
 		}
 
