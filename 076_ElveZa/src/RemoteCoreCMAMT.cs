@@ -6,7 +6,6 @@ using System.Threading;
 using System.Xml;
 
 using ElveZa.Remote;
-using ElveZa.CM;
 
 namespace ElveZa
 {
@@ -60,6 +59,16 @@ namespace ElveZa
         { 
             get { return currentFunction; } 
             set { currentFunction = value; }
+        }
+
+        public AutomationRole AutoRole
+        {
+            get { return AutomationRole.ColumnSelector; }
+        }
+
+        public string AutoStatus
+        {
+            get { return AutomationStatusXml; }
         }
 
         public string AutoError 

@@ -5,10 +5,6 @@ using System.IO;
 using System.Threading;
 using Microsoft.Win32;
 using System.Globalization;
-using Talrelor.Instruments;
-using Talrelor.Instruments.StatusCollator;
-using Talrelor.Instruments.AMT;
-using ElveZa.Resources;
 using ElveZa.Remote;
 
 namespace ElveZa

@@ -1,5 +1,4 @@
 using System.Text;
-using ElveZa.CommonForms;
 using System.Reflection;
 
 namespace ElveZa
