@@ -282,7 +282,7 @@ namespace ElveZa
             if (columnIndex >= 0 && columnIndex < NumColumns)
             {
                 ColumnType columnType = GetColumnType(columnIndex); 
-                ColumnParameters columnParameters = new ColumnParameters(ColumnParameters.ColumnParameterType.Wash, columnType, columnIndex + 1);
+                ColumnParameters columnParameters = new ColumnParameters(ColumnParameters.ColumnParameterType.Flush, columnType, columnIndex + 1);
                 if (columnParameters != null && columnParameters.Enabled)
                 {
                     // Four solvent lines are assumed unless the first pump exposes IPumpBase3.
@@ -339,7 +339,7 @@ namespace ElveZa
                             // per loop pass, so the wash length depends on the worker's loop
                             // interval.
                             AutomationWorkerThread th = new AutomationWorkerThread("CMWashColumn", new ContinueWorkingDelegate(ColumnContinue));
-                            Globals.Remote.KeepThread(th.Worker);
+                            ((IRemoteAutomation)Globals.Remote).KeepThread(th.Worker);
                             th.MaxRetries = 0;  // don't retry
                             th.LoopWorker = new WorkerLoopDelegate(DecrementSecondsRemaining);
                             // Start blocks. AutoFunction stays WashColumn until the worker
@@ -439,7 +439,7 @@ namespace ElveZa
                             AutoFunction = AutomationFunction.StoreColumn;
                             automationSecondsRemaining = duration;
                             AutomationWorkerThread th = new AutomationWorkerThread("CMStoreColumn", new ContinueWorkingDelegate(ColumnContinue));
-                            Globals.Remote.KeepThread(th.Worker);
+                            ((IRemoteAutomation)Globals.Remote).KeepThread(th.Worker);
                             th.MaxRetries = 0;  // don't retry
                             th.LoopWorker = new WorkerLoopDelegate(DecrementSecondsRemaining);
                             th.Start();  // wait till operation completes
@@ -469,7 +469,7 @@ namespace ElveZa
             float duration = 0.0f;
             int seconds = 0;
 
-            if (fp.Mode == FlowRateType.Volumes)
+            if (fp.Mode == (int)FlowParameters.VolumeMode.ByColumnVolumes)
             {
                 if (fp.InitialFlowRate > 0.0f)
                 {
@@ -477,7 +477,7 @@ namespace ElveZa
                     durationString = string.Format(Resources.GetString("Detail_Duration_Volumes"), fp.Amount, fp.InitialFlowRate, duration);
                 }
             }
-            else if (fp.Mode == FlowRateType.Volume)
+            else if (fp.Mode == (int)FlowParameters.VolumeMode.ByVolume)
             {
                 if (fp.InitialFlowRate > 0.0f)
                 {
@@ -721,7 +721,7 @@ namespace ElveZa
 
                 // SetColumnContinue compares ColumnPosition (1-based) with the 0-based column + 1.
                 AutomationWorkerThread th = new AutomationWorkerThread("CMSetColumn", new ContinueWorkingDelegate(SetColumnContinue), column);
-                Globals.Remote.KeepThread(th.Worker);
+                ((IRemoteAutomation)Globals.Remote).KeepThread(th.Worker);
                 th.Start();  // wait till setting column completes
                 if (th.TimedOut)
                     AutomationJournal.JournalAdd(this, "Journal_ColumnSelectionFailed", Journal.Group.Fault, null);
@@ -1165,7 +1165,7 @@ namespace ElveZa
                 ColumnType columnType = GetColumnType(nextIndex);
                 if (columnType != null)
                 {
-                    ColumnParameters columnParameters = new ColumnParameters(ColumnParameters.ColumnParameterType.Wash, columnType, nextIndex + 1);
+                    ColumnParameters columnParameters = new ColumnParameters(ColumnParameters.ColumnParameterType.Flush, columnType, nextIndex + 1);
 
                     FlowParameters flow = columnParameters.Flow;
                     flowXml = "<SetFlowParameters>" +

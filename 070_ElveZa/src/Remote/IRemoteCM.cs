@@ -17,7 +17,15 @@ namespace ElveZa.Remote
 			CMA,
 			CMS,
 			CH30AM,
-			CM30A
+			CM30A,
+
+			// The names the driver gives the same types, read from the configuration's ColumnManagerType_0..4
+			// (original CM, 1.0 CM with CM-A, 2.0 CM, eCord CM, 1116 CM) in the order above.
+			ColumnManagerType_00 = CM,
+			ColumnManagerType_1020 = CMA,
+			ColumnManagerType_20 = CMS,
+			ColumnManagerType_Ecord = CH30AM,
+			ColumnManagerType_1116 = CM30A
 		}
 		/// <summary>
 		/// bis.0061286 : Use generic terms for commands
@@ -83,7 +91,8 @@ namespace ElveZa.Remote
             /// explicitly to -1, so it does not shift that count.
             /// </summary>
             NUM_ECORDS,
-            INVALID_ECORD = -1
+            INVALID_ECORD = -1,
+            None = INVALID_ECORD
         }
     };
 
