@@ -497,13 +497,13 @@ namespace AcquityCMServerLib
         }
 
         /// <summary>
-        /// One status tick: the compartment moves up to 2 degC toward its target (the set point,
+        /// One status tick: the compartment moves up to 5 degC toward its target (the set point,
         /// or the ambient with the heater off).
         /// </summary>
         void Tick()
         {
             float target = heaterOn ? setPoint : ambient;
-            float step = Math.Min(2.0f, Math.Abs(target - temperature));
+            float step = Math.Min(5.0f, Math.Abs(target - temperature));
             temperature += Math.Sign(target - temperature) * step;
             bool waiting = heaterOn && Math.Abs(setPoint - temperature) > 0.5f;
             if (state == StateIdle || state == StateGettingReady)

@@ -1,0 +1,222 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Xml;
+using ElveZa.Remote;
+using Microsoft.Win32;
+using NUnit.Framework;
+
+namespace ElveZa.ColumnManagerTests
+{
+	/// <summary>
+	/// The column manager driver (RemoteCMAMT, as the server creates it from ConsoleComponents.xml)
+	/// against the device stand-in, whose status reaches the driver through the status collator.
+	/// The CM's ICS enumeration file is put where an installation has it ({HTMLDirectory}/ACQ-CM/en) and
+	/// the driver's resources are initialized as the server does on loading it.
+	/// </summary>
+	[TestFixture]
+	public class RemoteCMTests
+	{
+		static int next;
+
+		[OneTimeSetUp]
+		public void InstallIcsResources()
+		{
+			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Instruments\ACQ-CM").Close();
+			string en = Path.Combine(AcquitySettings.ReadHTMLDirectory(), "ACQ-CM", "en");
+			Directory.CreateDirectory(en);
+			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "HTML", "ACQ-CM", "en", "AcquityCM-Resource-r100.xml"),
+				Path.Combine(en, "AcquityCM-Resource-r100.xml"), true);
+			// As the server does when it loads a driver assembly (AcquityServer_AssemblyLoad).
+			foreach (Type t in typeof(RemoteCMAMT).Assembly.GetTypes())
+				if (t.IsDefined(typeof(InitializeResourcesAttribute), false))
+					t.InvokeMember("Initialize", System.Reflection.BindingFlags.InvokeMethod, null, null, new object[] { t.Assembly });
+		}
+
+		/// <summary>
+		/// A driver for a new instrument id; its stand-in hardware comes from the registry values given.
+		/// </summary>
+		static RemoteCMAMT Driver(string type = null, int columns = 0)
+		{
+			string id = string.Format("ACQ-CM#T{0}CM{1}", DateTime.Now.Ticks % 100000, Interlocked.Increment(ref next));
+			if (type != null)
+			{
+				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\Talrelor\Instruments\ACQ-CM\Configurations\" + id))
+				{
+					key.SetValue("ColumnManagerType", type);
+					key.SetValue("NumColumns", columns);
+				}
+			}
+			return new RemoteCMAMT(null, id);
+		}
+
+		static string Status(RemoteCoreCM cm, string element)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(cm.ColumnManagerStatusXml);
+			return doc.DocumentElement[element].InnerText;
+		}
+
+		/// <summary>
+		/// Waits (up to 10 s) for the status the device sends to show the value.
+		/// </summary>
+		static void WaitForStatus(RemoteCoreCM cm, string element, string value)
+		{
+			for (int i = 0; i < 100 && Status(cm, element) != value; i++)
+				Thread.Sleep(100);
+			Assert.AreEqual(value, Status(cm, element), element);
+		}
+
+		[Test]
+		public void SetTemperatureReachesTheDeviceAndComesBackInTheStatus()
+		{
+			RemoteCMAMT cm = Driver();
+			cm.SetTemperature("40.5");
+			WaitForStatus(cm, "ColumnTemperatureSetPoint", "40.5");
+			WaitForStatus(cm, "ColumnTemperature", "40.5");
+		}
+
+		[Test]
+		public void TheHeaterOffTextTurnsTheHeaterOff()
+		{
+			RemoteCMAMT cm = Driver();
+			cm.SetTemperature("35");
+			WaitForStatus(cm, "ColumnTemperatureSetPoint", "35.0");
+			cm.SetTemperature("OFF");
+			WaitForStatus(cm, "ColumnTemperatureSetPoint", "Off");
+		}
+
+		[Test]
+		public void SelectingAColumnMovesTheValve()
+		{
+			RemoteCMAMT cm = Driver();
+			cm.SetValvePosition(3, 3);
+			WaitForStatus(cm, "ValveCurrentPosition", "Column 3");
+			Assert.AreEqual(3, cm.ColumnPosition, "the active column is read back from the ICS valve texts");
+		}
+
+		[Test]
+		public void TheConfigurationIsUnpackedAndDescribesTheDevice()
+		{
+			RemoteCMAMT cm = Driver();
+			StringAssert.EndsWith("CM" + next, cm.SerialNumber);
+			Assert.AreEqual("1.60", new Func<string>(() => { XmlDocument d = new XmlDocument(); d.LoadXml(cm.ConfigurationXml); return d.DocumentElement["IcsVersion"].InnerText; })());
+			Assert.AreEqual(ServerLibEnum.ColumnManagerTypes.ColumnManagerType_Ecord, cm.ColumnManagerType);
+			Assert.IsTrue(cm.HasValves, "an eCord CM reports its valves as ValvesDetected");
+			Assert.AreEqual(4, cm.NumColumns);
+			Assert.AreEqual(4.0f, cm.MinColumnManagerTemp);
+			Assert.AreEqual(90.0f, cm.MaxColumnManagerTemp);
+		}
+
+		[Test]
+		public void StatusStatesAreReadThroughTheIcsTexts()
+		{
+			RemoteCMAMT cm = Driver();
+			sbyte granted;
+			cm.RequestExclusive(out granted);
+			Assert.AreEqual(1, granted);
+			for (int i = 0; i < 100 && !cm.IsExclusive; i++)
+				Thread.Sleep(100);
+			Assert.IsTrue(cm.IsExclusive);
+			Assert.IsTrue(cm.IsIdle, "State Idle is SystemStateIdle_1");
+			Assert.IsTrue(cm.IsOnLine);
+			Assert.IsFalse(cm.IsAvailable, "held exclusively");
+			Assert.AreEqual(LeakDetectorState.NoLeak, cm.State(0));
+			Assert.AreEqual(LeakDetectorConfig.Enabled, cm.Config(0));
+		}
+
+		[Test]
+		public void BypassIsSetAsAPropertyAndReadFromTheStatus()
+		{
+			RemoteCMAMT cm = Driver();
+			Assert.IsTrue(cm.IsBypassSupported);
+			cm.IsBypassEnabled = true;
+			WaitForStatus(cm, "UseBypass", "true");
+			Assert.IsTrue(cm.IsBypassEnabled);
+		}
+
+		[Test]
+		public void ECordCommentAndManufacturingData()
+		{
+			RemoteCMAMT cm = Driver();
+			cm.SelectedColumn = 1;
+			cm.SetSmartColumnUserComment("washed");
+			string comment;
+			cm.GetSmartColumnUserComment(out comment);
+			Assert.AreEqual("washed", comment);
+			StringAssert.Contains("<ColumnName>Column 1</ColumnName>", cm.SmartColumnManufacturingData(0));
+			byte[] zip = cm.ReadSmartColumnManufacturingDataFile();
+			Assert.AreEqual((byte)'P', zip[0], "the eCord's files come as a zip");
+		}
+
+		[Test]
+		public void DoCommandTakesOnlyATemperatureSetPoint()
+		{
+			RemoteCMAMT cm = Driver();
+			Assert.IsFalse(cm.DoCommand("<ValvePosition>2</ValvePosition>"));
+			Assert.IsTrue(cm.DoCommand("<ColumnTemperatureSetPoint>45</ColumnTemperatureSetPoint>"));
+			WaitForStatus(cm, "ColumnTemperatureSetPoint", "45.0");
+		}
+
+		[Test]
+		public void ATemperatureOutOfRangeIsRefusedByTheDevice()
+		{
+			RemoteCMAMT cm = Driver();
+			cm.SetTemperature("120");
+			Thread.Sleep(1500);
+			Assert.AreEqual("Off", Status(cm, "ColumnTemperatureSetPoint"));
+		}
+
+		[Test]
+		public void SelectedColumnOutsideTheECordsIsNone()
+		{
+			RemoteCMAMT cm = Driver();
+			cm.SelectedColumn = 8;
+			Assert.AreEqual((int)ServerLibEnum.ECordNumber.None, cm.SelectedColumn);
+		}
+
+		[Test]
+		public void TheOriginalCMIsTakenFromTheConfiguration()
+		{
+			RemoteCMAMT cm = Driver("ColumnManagerType_0", 1);
+			Assert.AreEqual(ServerLibEnum.ColumnManagerTypes.ColumnManagerType_00, cm.ColumnManagerType);
+			Assert.IsTrue(cm.IsOriginalCM);
+			Assert.IsTrue(cm.IsBypassEnabled, "the original CM always bypasses");
+			Assert.IsFalse(cm.IsNoneSupported);
+		}
+
+		[Test]
+		public void TheCMAColumnMapGivesTheLogicalToPhysicalMap()
+		{
+			RemoteCMAMT cm = Driver("ColumnManagerType_1", 2);
+			Assert.AreEqual(ServerLibEnum.ColumnManagerTypes.ColumnManagerType_1020, cm.ColumnManagerType);
+			CollectionAssert.AreEqual(new int[] { 0, 1 }, cm.LogicalToPhysicalMap);
+			cm.SetColumnsMap(new int[] { 0, 0, 2, 0, 1, 0, 0, 0 });
+			Assert.IsNotNull(cm.ConfigurationXml);
+			CollectionAssert.AreEqual(new int[] { 1, 0 }, cm.LogicalToPhysicalMap, "logical column 1 sits in the second slot");
+		}
+
+		[Test]
+		public void RoleIdsCountFromTwo()
+		{
+			RemoteCMAMT cm = Driver();
+			Assert.AreEqual("CM", cm.RoleID);
+			cm.ApplyRole(3);
+			Assert.AreEqual("CM-3", cm.RoleID);
+			Assert.AreEqual(2, cm.RoleIndex);
+		}
+
+		[Test]
+		public void StartupParametersRoundTripThroughTheirXml()
+		{
+			CMStartupParameters p = new CMStartupParameters();
+			p.temperature = 35.25f;
+			p.valvePosition = 3;
+			CMStartupParameters back = new CMStartupParameters(p.ToString());
+			Assert.AreEqual(35.3f, back.temperature, 0.001f, "written with one decimal");
+			Assert.AreEqual(3, back.valvePosition);
+			back.Set("<Startup><Temperature>x</Temperature></Startup>");
+			Assert.AreEqual(35.3f, back.temperature, 0.001f, "a bad value keeps the old one");
+		}
+	}
+}
