@@ -5,7 +5,6 @@ namespace ElveZa
     using System.Drawing;
     using System.Windows.Forms;
     using ElveZa.Remote;
-    using ElveZa.Utilities;
 
     /// <summary>
     /// Dialog for the column manager's preheaters, one row per column position. Rows 1 to 8 map to

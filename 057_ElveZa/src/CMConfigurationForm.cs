@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Xml;
 using ElveZa.Remote;
-using ElveZa.CommonForms;
 using ServerLibEnum = ElveZa.Remote.ServerLibEnum;
 
 namespace ElveZa

@@ -9,9 +9,8 @@ using Crownwood.DotNetMagic.Menus;
 
 using Microsoft.Win32;
 
-using ElveZa.InstrumentIFLib;
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
+using static ElveZa.Remote.ServerLibEnum;
 
 namespace ElveZa
  {

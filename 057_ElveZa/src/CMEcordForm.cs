@@ -17,7 +17,6 @@ using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Menus;
 using Crownwood.DotNetMagic.Forms;
 using ElveZa.Remote;
-using ElveZa.CommonForms;
 using ElveZa;
 
 namespace ElveZa

@@ -4,12 +4,11 @@ using System.Collections;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Xml;
-using ElveZa.Common;
 using ElveZa.Remote;
+using static ElveZa.Remote.ServerLibEnum;
 using Microsoft.Win32;
 using System.Reflection;
 using System.Resources;
-using ElveZa.Zones;
 
 namespace ElveZa
 {

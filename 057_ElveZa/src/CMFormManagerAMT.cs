@@ -8,12 +8,10 @@ using System.Xml;
 using System.Linq;
 
 using System.Windows.Forms;
-using DotNetMagic.Forms;
 
 using Northwoods.Go;
 
 using ElveZa.Remote;
-using ElveZa.UI.PlotControl;
 
 namespace ElveZa {
     /// <summary>

@@ -4,9 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using System.Resources;
-using ElveZa.Utilities;
 using ElveZa.Remote;
-using ElveZa.GUIHelpers;
 
 namespace ElveZa
 {

@@ -25,7 +25,7 @@ namespace ElveZa
 		public ColumnInjectionCountCounterControl()
 		{
             // The culture is set before any resource lookup so the units text is localized.
-            DallenorResources.SetCulture();
+            AcquityResources.SetCulture();
             //
             // Build the form
             //

@@ -8,7 +8,7 @@ namespace ElveZa
     /// Class to handle resource file lookup.
     /// </summary>
     [InitializeResources]
-    internal class Resources : DallenorResources
+    internal class Resources : AcquityResources
     {
         #region Private Member Variables
         /// <summary>
@@ -47,10 +47,10 @@ namespace ElveZa
                 // The resource base name is fixed and does not come from the assembly name.
                 name = "ElveZa.ConsoleCM";
 
-                rm = DallenorResources.Initialize(name, assy);
+                rm = AcquityResources.Initialize(name, assy);
                 // Instrument-specific resources are added for the identity read when this class
                 // was first used.
-                DallenorResources.AddICSResources(identityInfo.InstrumentType, identityInfo.FilenameRoot,
+                AcquityResources.AddICSResources(identityInfo.InstrumentType, identityInfo.FilenameRoot,
                     identityInfo.Resources);
             }
         }
@@ -64,7 +64,7 @@ namespace ElveZa
         /// <returns>The string or an empty string, never a null.</returns>
         public static string GetString(string resourceName)
         {
-            return DallenorResources.GetString(resourceName, name, assy, ref rm);
+            return AcquityResources.GetString(resourceName, name, assy, ref rm);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace ElveZa
         {
             // The lookup is keyed by the identity's FilenameRoot, not by the assembly passed to
             // Initialize.
-            return DallenorResources.GetICSEnumeration(identityInfo.FilenameRoot, typeName, id);
+            return AcquityResources.GetICSEnumeration(identityInfo.FilenameRoot, typeName, id);
         }
         #endregion
     }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml;
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.Utilities;
 using System.Runtime.InteropServices;
 
 namespace ElveZa

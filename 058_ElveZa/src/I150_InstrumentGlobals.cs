@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using ElveZa.Remote;
-using ElveZa.IRemoteCM150;
 
 
 namespace ElveZa
