@@ -64,10 +64,10 @@ namespace ElveZa
 			try
 			{
 				InitializeComponent();
-				ConsoleStyles.ChangeBackground(this, ConsoleStyles.BackgroundStyleType.TaskStyle);
-				ConsoleStyles.ChangeBackground(mainMenu1, ConsoleStyles.BackgroundStyleType.TaskStyle);
+				ConsoleStyles.ChangeBackground(this, BackgroundStyleType.TaskStyle);
+				ConsoleStyles.ChangeBackground(mainMenu1, BackgroundStyleType.TaskStyle);
 
-				ConsoleStyles.ChangeFont(mainMenu1, ConsoleStyles.FontStyleType.TaskStyle);
+				ConsoleStyles.ChangeFont(mainMenu1, FontStyleType.TaskStyle);
 				m_collator = StatusCollator.TheCollator;
 
 				m_statusPlot1.DataChanged += new StatusPlot.DataChangedEventHandler(m_statusPlot1_DataChanged);
@@ -538,13 +538,13 @@ namespace ElveZa
 				{
 					m_startDateTimePicker.Value = m_startDateTimePicker.MinDate;
 				}
-				if(e.End <= m_startDateTimePicker.MaxDate)
+				if(e.End <= m_endDateTimePicker.MaxDate)
 				{
 					m_endDateTimePicker.Value = e.End;
 				}
 				else
 				{
-					m_endDateTimePicker.Value = m_startDateTimePicker.MaxDate;
+					m_endDateTimePicker.Value = m_endDateTimePicker.MaxDate;
 				}
 			}
 			finally
