@@ -109,6 +109,7 @@ namespace AcquityCMServerLib
         bool upperEnabled = true, lowerEnabled = true, advancedMode, methodTempToAll, eCordRequired, leakDetector = true;
         bool bypass, waste, linked;
         string methodXml = "";
+        string[] systemComponents = new string[0];
         readonly int[] injectionThresholds = new int[maxEcords];
         readonly string[] comments = new string[maxEcords];
         readonly Dictionary<int, int[]> valveTypes = new Dictionary<int, int[]>();
@@ -259,6 +260,79 @@ namespace AcquityCMServerLib
                 }
             }
             SendStatus();
+        }
+
+        /// <summary>
+        /// Arms a run of the given length; with an external trigger the column manager waits for TriggerMethod.
+        /// </summary>
+        public void EnableRun(sbyte waitForExternalTrigger, float runTime)
+        {
+            lock (sync)
+            {
+                function = FunctionRun;
+                if (waitForExternalTrigger == 0)
+                    state = StateRunning;
+            }
+            SendStatus();
+        }
+
+        public void TriggerMethod()
+        {
+            lock (sync)
+            {
+                function = FunctionRun;
+                state = StateRunning;
+            }
+            SendStatus();
+        }
+
+        public void GetStatus(out _InstrStatus status, out sbyte isExclusive)
+        {
+            lock (sync)
+            {
+                status = state == StateError ? _InstrStatus.InstrStatus_Error : _InstrStatus.InstrStatus_Ready;
+                isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
+            }
+        }
+
+        public void SetSystemComponents(string systemName, string machineName, int count, string[] instruments)
+        {
+            lock (sync)
+                systemComponents = instruments ?? new string[0];
+        }
+
+        /// <summary>At method conditions: the heater is off or the compartment is within 0.5 degC of the set point.</summary>
+        public void AtMethodConditions(out sbyte atConditions)
+        {
+            lock (sync)
+                atConditions = (sbyte)(!heaterOn || Math.Abs(setPoint - temperature) <= 0.5f ? 1 : 0);
+        }
+
+        /// <summary>The column manager keeps no error list: none is reported.</summary>
+        public void GetErrorInfo(out int count, out IntPtr errorInfo)
+        {
+            count = 0;
+            errorInfo = IntPtr.Zero;
+        }
+
+        /// <summary>
+        /// The method's column temperature and valve position (as XML or as text lines).
+        /// </summary>
+        public string PrintMethod(string methodXml, string parametersXml, _InstrPrintType printType)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.LoadXml(methodXml);
+            if (printType == _InstrPrintType.InstrPrint_xml)
+                return doc.OuterXml;
+            StringBuilder sb = new StringBuilder();
+            foreach (string name in new string[] { "SetColumnTemperature", "Temperature", "ValvePosition" })
+            {
+                XmlNode n = doc.SelectSingleNode("//" + name);
+                if (n != null)
+                    sb.Append(name).Append(": ").Append(n.InnerText).Append(printType == _InstrPrintType.InstrPrint_html ? "<br/>" : "\r\n");
+            }
+            return sb.ToString();
         }
 
         #endregion
