@@ -13,7 +13,12 @@ namespace ElveZa.Remote
 	{
 		CalibrationTypeUnknown	 		= 0,
 		CalibrationTypeMercury			= 1,
-		CalibrationTypeErbium			= 2
+		CalibrationTypeErbium			= 2,
+
+		// The calibration sources the UPLC driver (081) names.
+		Holmium						= 3,
+		Deuterium					= 4,
+		Tungsten					= 5
 	};
 
 	public enum PDAType : int
@@ -37,7 +42,13 @@ namespace ElveZa.Remote
 		ShutterPosOpen				= 0,
 		ShutterPosClosed			= 1,
 		ShutterPosErbium			= 2,
-		ShutterPosProtein			= 3
+		ShutterPosProtein			= 3,
+
+		// The names the UPLC driver (081) gives the same positions (None: no filter in the light path).
+		None						= ShutterPosOpen,
+		Shutter						= ShutterPosClosed,
+		Erbium						= ShutterPosErbium,
+		Order						= ShutterPosProtein
 	};
 
 	public enum PDASwitches : int
@@ -61,7 +72,14 @@ namespace ElveZa.Remote
 			UPLC_LG_500NM		= 0,
 			HPLC_2998_800NM		= 1,
 			UPLC_EWPDA_800NM	= 2,
-			Type_Unknown		= 3
+			Type_Unknown		= 3,
+
+			// The names the UPLC driver (081) gives the types, read from the configuration's
+			// DetectorType_0..2 (a 500 nm, a dual 800 nm and a full 800 nm detector).
+			TUV					= UPLC_LG_500NM,
+			DUV					= HPLC_2998_800NM,
+			PDA					= UPLC_EWPDA_800NM,
+			Unknown				= Type_Unknown
 		};
 
         public enum PDACalType : int
@@ -69,6 +87,11 @@ namespace ElveZa.Remote
             Unknown = 0,
             Mercury = 1,
             Erbium  = 2,
+
+            // The calibration sources the UPLC driver (081) names.
+            Holmium = 3,
+            Deuterium = 4,
+            Tungsten = 5,
         }
 
         public enum PDAShutterPosition : int
@@ -80,7 +103,13 @@ namespace ElveZa.Remote
             ERBIUM = 0,
             SHUTTER,   
 			OPEN,
-			PROTEIN
+			PROTEIN,
+
+            // The names the UPLC driver (081) gives the same positions (None: no filter in the light path).
+            None = OPEN,
+            Shutter = SHUTTER,
+            Erbium = ERBIUM,
+            Order = PROTEIN
         }
 
 		public enum PDAFlowCellType : int
