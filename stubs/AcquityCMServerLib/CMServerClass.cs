@@ -178,6 +178,26 @@ namespace AcquityCMServerLib
             }
         }
 
+        // PDA: the members IInstrument gained for the detectors; the column manager takes no runs.
+        public void EnableRun(sbyte waitForExternalTrigger, float runTime)
+        {
+            throw new NotSupportedException("EnableRun");
+        }
+
+        public void TriggerMethod()
+        {
+            throw new NotSupportedException("TriggerMethod");
+        }
+
+        public void GetStatus(out _InstrStatus status, out sbyte isExclusive)
+        {
+            lock (sync)
+            {
+                status = state == StateError ? _InstrStatus.InstrStatus_Error : _InstrStatus.InstrStatus_Ready;
+                isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
+            }
+        }
+
         public void Stop(_InstrStopType stopType)
         {
             lock (sync)

@@ -20,6 +20,13 @@ namespace INSTRUMENTIFCLib
         void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml);
         void RetrieveMethod(out string methodXml);
         void RunFunctions(string functionsXml);
+        // PDA
+        /// <summary>
+        /// Arms the instrument for a run of the given length (minutes), waiting for an external trigger when asked.
+        /// </summary>
+        void EnableRun(sbyte waitForExternalTrigger, float runTime);
+        void TriggerMethod();
+        void GetStatus(out _InstrStatus status, out sbyte isExclusive);
     }
 
     public interface IInstrument2 : IInstrument
@@ -37,6 +44,16 @@ namespace INSTRUMENTIFCLib
     public interface IDetector
     {
         void SetLamp(bool on);
+        // PDA
+        /// <summary>
+        /// The number of data channels the method XML gives (null: the method set up last).
+        /// </summary>
+        void GetChannels(string methodXml, out int count, out System.IntPtr channels);
+        /// <summary>
+        /// Copies up to numberOfBytes bytes of the channel's data into data; numberOfBytes becomes the count copied.
+        /// </summary>
+        void GetData(uint channel, ref int numberOfBytes, byte[] data);
+        void SpecifyChannels(int count, ref _InstrChannelEnableRange range);
     }
 
     public interface IAutoSampler
