@@ -1,0 +1,758 @@
+// Stand-in for the PDA detector's COM server library (AcquityPDAServerLib): one photodiode-array
+// detector (deuterium lamp, 512 diodes, filter wheel, leak detector), written from the calls the PDA
+// driver (081) makes. It keeps its state and answers from it: the configuration XML (packed two
+// ASCII bytes per UTF-16 char, IcsVersion 1.60), the status detail XML, energies, scans, calibration
+// constants and the lamp history. Like the real server it sends its status to the instrument
+// server's status collator once it is identified (it runs inside the server process, where the driver
+// creates it, so it writes to the collator's channel buffer directly).
+// Filter positions are numbered as the family's ServerLibEnum.PDAShutterPosition: 0 erbium, 1 shutter,
+// 2 open (no filter), 3 order filter.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using System.Threading;
+using INSTRUMENTIFCLib;
+
+namespace AcquityPDAServerLib
+{
+    /// <summary>
+    /// The PDA detector's own commands.
+    /// </summary>
+    public interface IPDADiagnostics
+    {
+        void SetLamp(sbyte on);
+        void Autozero();
+        void CancelAutoZero(int channel);
+        void PerformCalibration();
+        void PerformVerifyCalibration();
+        void GetCalibrationResults(out string resultsXml);
+        void GetVerifyCalibrationResults(out string resultsXml);
+        void SetLampHoursThreshold(float threshold);
+        void PerformNoiseAndDriftDiagnostic();
+        void PerformZeroScan(float startWavelength, float endWavelength, float scanRate);
+        void PerformSampleScan(float startWavelength, float endWavelength, float scanRate);
+        void GetSampleScanResults(out string resultsXml);
+        void GetScanData(out Array wavelength, out Array absorbance);
+        void EnablePdaLeakDetector(sbyte enable);
+        void CalibratePdaLeakDetector();
+        void GetPdaLeakDetectorCalibResults(out string resultsXml);
+        void SetLeakDetectConfig(sbyte enable, int index);
+        void ResetNVRam();
+        void ResetAllDiagnostics();
+        void ResetInstrument();
+        void MinimizeInitialization();
+        void GetFullWavelenList(out Array wavelengths);
+        void SetCalibrationConstants(float lambda1, float lambda512, int calType);
+        void GetCalibrationConstants(out float lambda1, out float lambda512, out int calType);
+        void GetLampHistory(out string lampState, out string goodIgnitions, out string totalIgnitions, out Array history);
+        void ChangeLamp(ref string serialNumber, float month, float day, float year);
+        void GetDiagnosticData(out string resultsXml);
+        void SetSwitchState(int sw, sbyte on);
+        void SetTemperatureControllerSetting(int setting);
+        void GetTemperatureControllerSetting(out int setting);
+        void SetLampMemDevRequired(sbyte required);
+        void GetLampMemDevRequired(out sbyte required);
+        void SetFlowCellMemDevRequired(sbyte required);
+        void GetFlowCellMemDevRequired(out sbyte required);
+        void ReadEnergy(out Array energy, float exposureTime, int shutterPosition);
+        void SetShutterPosition(int position);
+        string GetContext();
+        void SetSerialNumber(string serialNumber);
+        void VisualID(int seconds);
+        void SetClockTime(uint time);
+        void SetFlowCellData(int type, string description, string partNumber, string serialNumber, float pathLength, float volume);
+    }
+
+    /// <summary>
+    /// The PDA server object.
+    /// </summary>
+    public class PDAServerClass : IInstrument3, IDetector, IPDADiagnostics
+    {
+        /// <summary>The ICS enumeration texts the status carries (the same as the ICS resource file's).</summary>
+        public const string StateInitializing = "Initializing", StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
+        public const string FunctionNone = "None", FunctionCalibrate = "Calibrate", FunctionChromatogram = "LC Chromatogram";
+        public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
+        public static readonly string[] FilterTexts = { "Erbium", "Shutter", "None", "Order" };
+
+        const int diodes = 512;
+
+        readonly object sync = new object();
+        string id = "";
+        string exclusiveOwner = null;
+        string state = StateIdle;
+        string function = FunctionNone;
+        string serialNumber = "";
+        string detectorType = "DetectorType_2";
+        string context = "";
+        bool lampOn = true;
+        int goodIgnitions = 1, totalIgnitions = 1;
+        float lampHours, lampHoursThreshold = 2000;
+        readonly List<string> lampHistory = new List<string>();
+        int filterPosition = 2;
+        float lambda1 = 190.0f, lambda512 = 800.0f;
+        int calType = 1;
+        string calibrationResults = "", verifyResults = "";
+        float[] zeroScan, scanWavelength, scanAbsorbance;
+        bool autozeroed;
+        float autozeroEnergy;
+        bool leakEnabled = true;
+        bool leakCalibrated;
+        int tempController;
+        bool lampMemDevRequired, flowCellMemDevRequired;
+        readonly bool[] switches = new bool[3];
+        uint clockTime;
+        string flowCell = "";
+        float runTime;
+        int channels;
+        float[] runData = new float[0];
+
+        object buffer;
+        Timer statusTimer;
+
+        #region IInstrument
+
+        public void Identify(string instrumentId, int timeout)
+        {
+            lock (sync)
+            {
+                id = instrumentId;
+                int hash = instrumentId.IndexOf('#');
+                serialNumber = hash >= 0 ? instrumentId.Substring(hash + 1) : instrumentId;
+            }
+            statusTimer = new Timer(delegate { SendStatus(); }, null, 0, 1000);
+        }
+
+        public void RequestExclusive(string client, out sbyte granted)
+        {
+            lock (sync)
+            {
+                granted = (sbyte)(exclusiveOwner == null || exclusiveOwner == client ? 1 : 0);
+                if (granted != 0)
+                    exclusiveOwner = client;
+            }
+            SendStatus();
+        }
+
+        public void ReleaseExclusive()
+        {
+            lock (sync)
+                exclusiveOwner = null;
+            SendStatus();
+        }
+
+        public void GetConfiguration(out string configuration)
+        {
+            configuration = Pack(ConfigurationXml());
+        }
+
+        public void GetStatusDetail(out _InstrStatus status, out sbyte activity, out string statusXml)
+        {
+            lock (sync)
+            {
+                status = IcsStatus();
+                activity = (sbyte)(state == StateRunning ? 1 : 0);
+                statusXml = StatusXml();
+            }
+        }
+
+        public void GetStatus(out _InstrStatus status, out sbyte isExclusive)
+        {
+            lock (sync)
+            {
+                status = IcsStatus();
+                isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
+            }
+        }
+
+        public void Stop(_InstrStopType stopType)
+        {
+            lock (sync)
+            {
+                state = StateIdle;
+                function = FunctionNone;
+            }
+            SendStatus();
+        }
+
+        public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
+        {
+            lock (sync)
+                channels = methodXml == null ? 0 : CountOf(methodXml, "<Channel");
+        }
+
+        public void RetrieveMethod(out string methodXml)
+        {
+            methodXml = "";
+        }
+
+        public void RunFunctions(string functionsXml)
+        {
+        }
+
+        public void SetProperty(string propertyXml)
+        {
+        }
+
+        /// <summary>
+        /// Arms a run; with an external trigger the detector waits (exclusive to the system) until TriggerMethod.
+        /// </summary>
+        public void EnableRun(sbyte waitForExternalTrigger, float runTime)
+        {
+            lock (sync)
+            {
+                this.runTime = runTime;
+                if (waitForExternalTrigger != 0)
+                    exclusiveOwner = exclusiveOwner ?? "System";
+                else
+                    StartRun();
+            }
+            SendStatus();
+        }
+
+        public void TriggerMethod()
+        {
+            lock (sync)
+                StartRun();
+            SendStatus();
+        }
+
+        #endregion
+
+        #region IDetector
+
+        void IDetector.SetLamp(bool on)
+        {
+            SetLamp((sbyte)(on ? 1 : 0));
+        }
+
+        public void GetChannels(string methodXml, out int count, out IntPtr channelList)
+        {
+            lock (sync)
+                count = methodXml == null ? channels : CountOf(methodXml, "<Channel");
+            channelList = IntPtr.Zero;
+        }
+
+        public void GetData(uint channel, ref int numberOfBytes, byte[] data)
+        {
+            lock (sync)
+            {
+                int n = Math.Min(Math.Min(numberOfBytes, data.Length), runData.Length * 4);
+                Buffer.BlockCopy(runData, 0, data, 0, n);
+                numberOfBytes = n;
+            }
+        }
+
+        public void SpecifyChannels(int count, ref _InstrChannelEnableRange range)
+        {
+            lock (sync)
+            {
+                channels = count;
+                runTime = range.dataEnd - range.dataStart;
+            }
+        }
+
+        #endregion
+
+        #region IPDADiagnostics
+
+        public void SetLamp(sbyte on)
+        {
+            lock (sync)
+            {
+                if (on != 0 && !lampOn)
+                {
+                    totalIgnitions++;
+                    goodIgnitions++;
+                }
+                lampOn = on != 0;
+                autozeroed = false;
+            }
+            SendStatus();
+        }
+
+        /// <summary>
+        /// Takes the present energy as the zero (needs the lamp on).
+        /// </summary>
+        public void Autozero()
+        {
+            lock (sync)
+            {
+                autozeroed = lampOn;
+                autozeroEnergy = lampOn ? Energy(250.0f, 1.0f) : 0;
+            }
+            SendStatus();
+        }
+
+        public void CancelAutoZero(int channel)
+        {
+            lock (sync)
+                autozeroed = false;
+            SendStatus();
+        }
+
+        /// <summary>
+        /// Calibrates against the lines of the source the filter gives (erbium filter: erbium, else deuterium);
+        /// the wavelength scale is set so its lines fall where they are.
+        /// </summary>
+        public void PerformCalibration()
+        {
+            lock (sync)
+            {
+                if (!lampOn)
+                {
+                    calibrationResults = "<CalibrationResults><Result>Failed</Result><Reason>Lamp off</Reason></CalibrationResults>";
+                    return;
+                }
+                lambda1 = 190.0f;
+                lambda512 = 800.0f;
+                calType = filterPosition == 0 ? 2 : 1;
+                calibrationResults = string.Format(CultureInfo.InvariantCulture,
+                    "<CalibrationResults><Result>Passed</Result><Lambda1>{0:F2}</Lambda1><Lambda512>{1:F2}</Lambda512></CalibrationResults>", lambda1, lambda512);
+            }
+            SendStatus();
+        }
+
+        public void PerformVerifyCalibration()
+        {
+            lock (sync)
+            {
+                // The deuterium line at 656.1 nm falls on the diode the constants give.
+                float step = (lambda512 - lambda1) / (diodes - 1);
+                float found = lambda1 + (float)Math.Round((656.1f - lambda1) / step) * step;
+                float error = Math.Abs(found - 656.1f);
+                verifyResults = string.Format(CultureInfo.InvariantCulture,
+                    "<VerifyCalibrationResults><Result>{0}</Result><Wavelength>656.1</Wavelength><Error>{1:F2}</Error></VerifyCalibrationResults>",
+                    lampOn && error <= 1.0f ? "Passed" : "Failed", error);
+            }
+        }
+
+        public void GetCalibrationResults(out string resultsXml)
+        {
+            lock (sync)
+                resultsXml = calibrationResults;
+        }
+
+        public void GetVerifyCalibrationResults(out string resultsXml)
+        {
+            lock (sync)
+                resultsXml = verifyResults;
+        }
+
+        public void SetLampHoursThreshold(float threshold)
+        {
+            lock (sync)
+                lampHoursThreshold = threshold;
+        }
+
+        public void PerformNoiseAndDriftDiagnostic()
+        {
+            lock (sync)
+                context = "NoiseAndDrift";
+        }
+
+        public void PerformZeroScan(float startWavelength, float endWavelength, float scanRate)
+        {
+            lock (sync)
+                zeroScan = Spectrum(startWavelength, endWavelength, scanRate, out scanWavelength);
+        }
+
+        /// <summary>
+        /// Absorbance of the cell against the zero scan over the same range.
+        /// </summary>
+        public void PerformSampleScan(float startWavelength, float endWavelength, float scanRate)
+        {
+            lock (sync)
+            {
+                float[] wl;
+                float[] sample = Spectrum(startWavelength, endWavelength, scanRate, out wl);
+                scanAbsorbance = new float[sample.Length];
+                for (int i = 0; i < sample.Length; i++)
+                {
+                    float zero = zeroScan != null && i < zeroScan.Length ? zeroScan[i] : sample[i];
+                    scanAbsorbance[i] = sample[i] > 0 && zero > 0 ? (float)Math.Log10(zero / sample[i]) : 0;
+                }
+                scanWavelength = wl;
+            }
+        }
+
+        public void GetSampleScanResults(out string resultsXml)
+        {
+            lock (sync)
+                resultsXml = string.Format("<SampleScanResults><Points>{0}</Points></SampleScanResults>", scanAbsorbance == null ? 0 : scanAbsorbance.Length);
+        }
+
+        public void GetScanData(out Array wavelength, out Array absorbance)
+        {
+            lock (sync)
+            {
+                wavelength = scanWavelength ?? new float[0];
+                absorbance = scanAbsorbance ?? zeroScan ?? new float[0];
+            }
+        }
+
+        public void EnablePdaLeakDetector(sbyte enable)
+        {
+            lock (sync)
+                leakEnabled = enable != 0;
+            SendStatus();
+        }
+
+        public void CalibratePdaLeakDetector()
+        {
+            lock (sync)
+                leakCalibrated = leakEnabled;
+        }
+
+        public void GetPdaLeakDetectorCalibResults(out string resultsXml)
+        {
+            lock (sync)
+                resultsXml = "<LeakDetectorCalibration><Result>" + (leakCalibrated ? "Passed" : "Failed") + "</Result></LeakDetectorCalibration>";
+        }
+
+        public void SetLeakDetectConfig(sbyte enable, int index)
+        {
+            EnablePdaLeakDetector(enable);
+        }
+
+        public void ResetNVRam()
+        {
+            lock (sync)
+            {
+                lampHoursThreshold = 2000;
+                tempController = 0;
+                lampMemDevRequired = flowCellMemDevRequired = false;
+            }
+        }
+
+        public void ResetAllDiagnostics()
+        {
+            lock (sync)
+            {
+                calibrationResults = verifyResults = "";
+                zeroScan = scanWavelength = scanAbsorbance = null;
+            }
+        }
+
+        public void ResetInstrument()
+        {
+            lock (sync)
+            {
+                state = StateIdle;
+                function = FunctionNone;
+                exclusiveOwner = null;
+            }
+            SendStatus();
+        }
+
+        public void MinimizeInitialization()
+        {
+        }
+
+        public void GetFullWavelenList(out Array wavelengths)
+        {
+            lock (sync)
+            {
+                float[] w = new float[diodes];
+                for (int i = 0; i < diodes; i++)
+                    w[i] = lambda1 + (lambda512 - lambda1) * i / (diodes - 1);
+                wavelengths = w;
+            }
+        }
+
+        public void SetCalibrationConstants(float lambda1, float lambda512, int calType)
+        {
+            lock (sync)
+            {
+                this.lambda1 = lambda1;
+                this.lambda512 = lambda512;
+                this.calType = calType;
+            }
+        }
+
+        public void GetCalibrationConstants(out float lambda1, out float lambda512, out int calType)
+        {
+            lock (sync)
+            {
+                lambda1 = this.lambda1;
+                lambda512 = this.lambda512;
+                calType = this.calType;
+            }
+        }
+
+        public void GetLampHistory(out string lampState, out string goodIgnitions, out string totalIgnitions, out Array history)
+        {
+            lock (sync)
+            {
+                lampState = lampOn ? "On" : "Off";
+                goodIgnitions = this.goodIgnitions.ToString(CultureInfo.InvariantCulture);
+                totalIgnitions = this.totalIgnitions.ToString(CultureInfo.InvariantCulture);
+                history = lampHistory.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// A new lamp: its serial number and date go into the history, the counters start again.
+        /// </summary>
+        public void ChangeLamp(ref string serialNumber, float month, float day, float year)
+        {
+            lock (sync)
+            {
+                lampHistory.Add(string.Format(CultureInfo.InvariantCulture, "{0} {1:00}/{2:00}/{3:0000} {4:F1} h", serialNumber, month, day, year, lampHours));
+                lampHours = 0;
+                goodIgnitions = totalIgnitions = lampOn ? 1 : 0;
+            }
+        }
+
+        public void GetDiagnosticData(out string resultsXml)
+        {
+            lock (sync)
+                resultsXml = string.Format(CultureInfo.InvariantCulture,
+                    "<DiagnosticData><LampOn>{0}</LampOn><LampHours>{1:F1}</LampHours><LampHoursThreshold>{2:F0}</LampHoursThreshold><ReferenceEnergy>{3:F0}</ReferenceEnergy><ClockTime>{4}</ClockTime></DiagnosticData>",
+                    lampOn ? "true" : "false", lampHours, lampHoursThreshold, lampOn ? Energy(254.0f, 1.0f) : 0, clockTime);
+        }
+
+        public void SetSwitchState(int sw, sbyte on)
+        {
+            lock (sync)
+                switches[sw] = on != 0;
+            SendStatus();
+        }
+
+        public void SetTemperatureControllerSetting(int setting)
+        {
+            lock (sync)
+                tempController = setting;
+        }
+
+        public void GetTemperatureControllerSetting(out int setting)
+        {
+            lock (sync)
+                setting = tempController;
+        }
+
+        public void SetLampMemDevRequired(sbyte required)
+        {
+            lock (sync)
+                lampMemDevRequired = required != 0;
+        }
+
+        public void GetLampMemDevRequired(out sbyte required)
+        {
+            lock (sync)
+                required = (sbyte)(lampMemDevRequired ? 1 : 0);
+        }
+
+        public void SetFlowCellMemDevRequired(sbyte required)
+        {
+            lock (sync)
+                flowCellMemDevRequired = required != 0;
+        }
+
+        public void GetFlowCellMemDevRequired(out sbyte required)
+        {
+            lock (sync)
+                required = (sbyte)(flowCellMemDevRequired ? 1 : 0);
+        }
+
+        /// <summary>
+        /// The energy on each of the 512 diodes for the exposure (ms), with the filter at the position given.
+        /// </summary>
+        public void ReadEnergy(out Array energy, float exposureTime, int shutterPosition)
+        {
+            lock (sync)
+            {
+                float[] e = new float[diodes];
+                for (int i = 0; i < diodes; i++)
+                {
+                    float wl = lambda1 + (lambda512 - lambda1) * i / (diodes - 1);
+                    e[i] = lampOn && shutterPosition != 1 ? Energy(wl, exposureTime) * (shutterPosition == 0 ? 0.5f : 1.0f) : 0;
+                }
+                energy = e;
+            }
+        }
+
+        public void SetShutterPosition(int position)
+        {
+            if (position < 0 || position >= FilterTexts.Length)
+                throw new ArgumentOutOfRangeException("position");
+            lock (sync)
+                filterPosition = position;
+            SendStatus();
+        }
+
+        public string GetContext()
+        {
+            lock (sync)
+                return context;
+        }
+
+        public void SetSerialNumber(string serialNumber)
+        {
+            lock (sync)
+                this.serialNumber = serialNumber;
+        }
+
+        public void VisualID(int seconds)
+        {
+        }
+
+        public void SetClockTime(uint time)
+        {
+            lock (sync)
+                clockTime = time;
+        }
+
+        public void SetFlowCellData(int type, string description, string partNumber, string serialNumber, float pathLength, float volume)
+        {
+            lock (sync)
+                flowCell = string.Format(CultureInfo.InvariantCulture,
+                    "<FlowCellType>{0}</FlowCellType><FlowCellDescription>{1}</FlowCellDescription><FlowCellPartNumber>{2}</FlowCellPartNumber><FlowCellSerialNumber>{3}</FlowCellSerialNumber><FlowCellPathLength>{4}</FlowCellPathLength><FlowCellVolume>{5}</FlowCellVolume>",
+                    type, Escape(description), Escape(partNumber), Escape(serialNumber), pathLength, volume);
+        }
+
+        #endregion
+
+        #region State
+
+        _InstrStatus IcsStatus()
+        {
+            return state == StateError ? _InstrStatus.InstrStatus_Error : _InstrStatus.InstrStatus_Ready;
+        }
+
+        void StartRun()
+        {
+            state = StateRunning;
+            function = FunctionChromatogram;
+            int points = (int)Math.Max(0, runTime * 60);
+            runData = new float[points];
+            for (int i = 0; i < points; i++)
+                runData[i] = lampOn ? (float)Math.Exp(-Math.Pow((i - points / 2.0) / (points / 10.0 + 1), 2)) : 0;
+        }
+
+        /// <summary>
+        /// The deuterium lamp's energy (counts) at a wavelength for an exposure (ms).
+        /// </summary>
+        static float Energy(float wavelength, float exposureTime)
+        {
+            double shape = Math.Exp(-Math.Pow((wavelength - 250.0) / 180.0, 2));
+            double line = Math.Exp(-Math.Pow((wavelength - 656.1) / 2.0, 2)) * 0.8;
+            return (float)(60000.0 * Math.Min(1.0, exposureTime / 50.0) * (shape + line + 0.05));
+        }
+
+        float[] Spectrum(float start, float end, float rate, out float[] wavelengths)
+        {
+            int n = Math.Max(1, (int)Math.Abs(end - start) + 1);
+            wavelengths = new float[n];
+            float[] e = new float[n];
+            for (int i = 0; i < n; i++)
+            {
+                wavelengths[i] = start + Math.Sign(end - start) * i;
+                e[i] = lampOn ? Energy(wavelengths[i], 25.0f) : 0;
+            }
+            return e;
+        }
+
+        static int CountOf(string text, string what)
+        {
+            int count = 0;
+            for (int i = text.IndexOf(what, StringComparison.Ordinal); i >= 0; i = text.IndexOf(what, i + 1, StringComparison.Ordinal))
+                count++;
+            return count;
+        }
+
+        string StatusXml()
+        {
+            StringBuilder sb = new StringBuilder("<PDAStatus>");
+            Element(sb, "State", state);
+            Element(sb, "Function", function);
+            Element(sb, "IsExclusive", exclusiveOwner != null ? "true" : "false");
+            Element(sb, "LampOn", lampOn ? "true" : "false");
+            Element(sb, "Autozeroed", autozeroed ? "true" : "false");
+            Element(sb, "AutozeroEnergy", autozeroEnergy.ToString("F0", CultureInfo.InvariantCulture));
+            Element(sb, "FilterPosition", FilterTexts[filterPosition]);
+            Element(sb, "LeakDetectorState", leakEnabled ? LeakNone : LeakDisabled);
+            Element(sb, "LeakDetectorConfig", leakEnabled ? LeakEnabled : LeakDisabled);
+            Element(sb, "Switch1", switches[1] ? "true" : "false");
+            Element(sb, "Switch2", switches[2] ? "true" : "false");
+            Element(sb, "LampHours", lampHours.ToString("F1", CultureInfo.InvariantCulture));
+            sb.Append("</PDAStatus>");
+            return sb.ToString();
+        }
+
+        string ConfigurationXml()
+        {
+            StringBuilder sb = new StringBuilder("<PDAConfiguration>");
+            lock (sync)
+            {
+                Element(sb, "IcsVersion", "1.60");
+                Element(sb, "SerialNumber", serialNumber);
+                Element(sb, "FirmwareVersion", "1.60");
+                Element(sb, "DetectorType", detectorType);
+                Element(sb, "ShutterIdleEnabled", "true");
+                Element(sb, "SupportsReducedIO", "false");
+                Element(sb, "SupportsTempControl", "true");
+                Element(sb, "SupportsLampMemDevice", "true");
+                Element(sb, "SupportsFlowCellMemDevice", "true");
+                Element(sb, "SupportsCoolerHardware", "false");
+                sb.Append(flowCell);
+            }
+            sb.Append("</PDAConfiguration>");
+            return sb.ToString();
+        }
+
+        static void Element(StringBuilder sb, string name, string value)
+        {
+            sb.Append('<').Append(name).Append('>').Append(Escape(value)).Append("</").Append(name).Append('>');
+        }
+
+        static string Escape(string s)
+        {
+            return System.Security.SecurityElement.Escape(s ?? "");
+        }
+
+        /// <summary>
+        /// Packs ASCII text two bytes per UTF-16 char (an odd length is padded with a space).
+        /// </summary>
+        static string Pack(string xml)
+        {
+            if (xml.Length % 2 != 0)
+                xml += " ";
+            return Encoding.Unicode.GetString(Encoding.ASCII.GetBytes(xml));
+        }
+
+        /// <summary>
+        /// Sends the status detail to the status collator's buffer for this instrument.
+        /// </summary>
+        void SendStatus()
+        {
+            string xml;
+            string current;
+            lock (sync)
+            {
+                if (id == "")
+                    return;
+                xml = StatusXml();
+                current = IcsStatus().ToString();
+            }
+            try
+            {
+                ElveZa.ChannelBuffer b = buffer as ElveZa.ChannelBuffer;
+                if (b == null)
+                {
+                    b = ElveZa.StatusCollator.TheCollator.CreateChannelBuffer(id, false,
+                        new string[] { "Lamp Energy" }, new string[] { "LampEnergy" }, new int[] { 1000 }, new string[] { "counts" });
+                    buffer = b;
+                }
+                b.OnStatusDetail(current, xml);
+                b.OnChannelStatusData(new object[] { new float[] { lampOn ? Energy(254.0f, 1.0f) : 0 } });
+            }
+            catch (Exception)
+            {
+                buffer = null;
+            }
+        }
+
+        #endregion
+    }
+}
