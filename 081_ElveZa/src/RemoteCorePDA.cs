@@ -5,7 +5,7 @@ using System.Diagnostics;
 using INSTRUMENTIFCLib;
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
+using static ElveZa.Remote.ServerLibEnum;
 
 
 namespace ElveZa
@@ -84,12 +84,12 @@ namespace ElveZa
                         icsName = identityInfo.FilenameRoot;
                         if (identityInfo.HasLeakDetector)
                         {
-                            leakDetectorLeak = DallenorResources.GetICSEnumeration(icsName, "tLeakDetectorState", "LeakDetectorState_1");
-                            leakDetectorNoLeak = DallenorResources.GetICSEnumeration(icsName, "tLeakDetectorState", "LeakDetectorState_2");
-                            leakDetectorNotPresent = DallenorResources.GetICSEnumeration(icsName, "tLeakDetectorState", "LeakDetectorState_3");
-                            leakDetectorHWNotSupported = DallenorResources.GetICSEnumeration(icsName, "tLeakDetectorState", "LeakDetectorState_4");
-                            leakDetectorDisabled = DallenorResources.GetICSEnumeration(icsName, "tLeakDetectorConfig", "LeakDetectorConfig_1");
-                            leakDetectorEnabled = DallenorResources.GetICSEnumeration(icsName, "tLeakDetectorConfig", "LeakDetectorConfig_2");
+                            leakDetectorLeak = AcquityResources.GetICSEnumeration(icsName, "tLeakDetectorState", "LeakDetectorState_1");
+                            leakDetectorNoLeak = AcquityResources.GetICSEnumeration(icsName, "tLeakDetectorState", "LeakDetectorState_2");
+                            leakDetectorNotPresent = AcquityResources.GetICSEnumeration(icsName, "tLeakDetectorState", "LeakDetectorState_3");
+                            leakDetectorHWNotSupported = AcquityResources.GetICSEnumeration(icsName, "tLeakDetectorState", "LeakDetectorState_4");
+                            leakDetectorDisabled = AcquityResources.GetICSEnumeration(icsName, "tLeakDetectorConfig", "LeakDetectorConfig_1");
+                            leakDetectorEnabled = AcquityResources.GetICSEnumeration(icsName, "tLeakDetectorConfig", "LeakDetectorConfig_2");
                         }
                     }
                 }
@@ -534,20 +534,20 @@ namespace ElveZa
                     // cannot be made, so the busy flags keep their last values.
                     if (identityInfo != null && identityInfo.IsValid)
                     {
-                        isIdle = (pdaRootNode["State"].InnerText == DallenorResources.GetICSEnumeration(icsName, "tSystemState", "SystemStateIdle_1"));
+                        isIdle = (pdaRootNode["State"].InnerText == AcquityResources.GetICSEnumeration(icsName, "tSystemState", "SystemStateIdle_1"));
 
                         // A running calibration counts as initializing, which makes IsAvailable
                         // false while it lasts.
-                        isInitializing = (pdaRootNode["State"].InnerText == DallenorResources.GetICSEnumeration(icsName, "tSystemState", "SystemStateInitializing_0") ||
-                                          pdaRootNode["Function"].InnerText == DallenorResources.GetICSEnumeration(icsName, "tFunction", "Fid_Calibrate_1004"));
+                        isInitializing = (pdaRootNode["State"].InnerText == AcquityResources.GetICSEnumeration(icsName, "tSystemState", "SystemStateInitializing_0") ||
+                                          pdaRootNode["Function"].InnerText == AcquityResources.GetICSEnumeration(icsName, "tFunction", "Fid_Calibrate_1004"));
 
                         isExclusive = (pdaRootNode["IsExclusive"].InnerText == "true");
 
                         // An injection counts as running only when the state is Running and the
                         // function is the chromatogram acquisition. Running any other function
                         // does not count.
-                        isInjectionRunning = (pdaRootNode["State"].InnerText == DallenorResources.GetICSEnumeration(icsName, "tSystemState", "SystemStateRunning_4")) &&
-                                              (pdaRootNode["Function"].InnerText == DallenorResources.GetICSEnumeration(icsName, "tFunction", "Fid_LcChromatogram_1001"));
+                        isInjectionRunning = (pdaRootNode["State"].InnerText == AcquityResources.GetICSEnumeration(icsName, "tSystemState", "SystemStateRunning_4")) &&
+                                              (pdaRootNode["Function"].InnerText == AcquityResources.GetICSEnumeration(icsName, "tFunction", "Fid_LcChromatogram_1001"));
                     }
 
                 }
@@ -1808,13 +1808,13 @@ namespace ElveZa
             {
                 string position = this.ShutterPositionStatusText;
                 ServerLibEnum.PDAShutterPosition pos = ServerLibEnum.PDAShutterPosition.None;
-                if (position == DallenorResources.GetICSEnumeration(icsName, "tFilterPosition", "FilterPositionNone_0"))
+                if (position == AcquityResources.GetICSEnumeration(icsName, "tFilterPosition", "FilterPositionNone_0"))
                     pos = ServerLibEnum.PDAShutterPosition.None;
-                else if (position == DallenorResources.GetICSEnumeration(icsName, "tFilterPosition", "FilterPositionOrder_1"))
+                else if (position == AcquityResources.GetICSEnumeration(icsName, "tFilterPosition", "FilterPositionOrder_1"))
                     pos = ServerLibEnum.PDAShutterPosition.Order;
-                else if (position == DallenorResources.GetICSEnumeration(icsName, "tFilterPosition", "FilterPositionErbium_2"))
+                else if (position == AcquityResources.GetICSEnumeration(icsName, "tFilterPosition", "FilterPositionErbium_2"))
                     pos = ServerLibEnum.PDAShutterPosition.Erbium;
-                else if (position == DallenorResources.GetICSEnumeration(icsName, "tFilterPosition", "FilterPositionShutter_3"))
+                else if (position == AcquityResources.GetICSEnumeration(icsName, "tFilterPosition", "FilterPositionShutter_3"))
                     pos = ServerLibEnum.PDAShutterPosition.Shutter;
                 return pos;
             }
@@ -1884,15 +1884,15 @@ namespace ElveZa
 
                 if (identityInfo != null && identityInfo.IsValid)
                 {
-                    isIdle = (pdaRoot["State"].InnerText == DallenorResources.GetICSEnumeration(icsName, "tSystemState", "SystemStateIdle_1"));
+                    isIdle = (pdaRoot["State"].InnerText == AcquityResources.GetICSEnumeration(icsName, "tSystemState", "SystemStateIdle_1"));
 
-                    isInitializing = (pdaRoot["State"].InnerText == DallenorResources.GetICSEnumeration(icsName, "tSystemState", "SystemStateInitializing_0")
-                                     || pdaRoot["Function"].InnerText == DallenorResources.GetICSEnumeration(icsName, "tFunction", "Fid_Calibrate_1004"));
+                    isInitializing = (pdaRoot["State"].InnerText == AcquityResources.GetICSEnumeration(icsName, "tSystemState", "SystemStateInitializing_0")
+                                     || pdaRoot["Function"].InnerText == AcquityResources.GetICSEnumeration(icsName, "tFunction", "Fid_Calibrate_1004"));
 
                     isExclusive = (pdaRoot["IsExclusive"].InnerText == "true");
 
-                    isInjectionRunning = (pdaRoot["State"].InnerText == DallenorResources.GetICSEnumeration(icsName, "tSystemState", "SystemStateRunning_4")) &&
-                                          (pdaRoot["Function"].InnerText == DallenorResources.GetICSEnumeration(icsName, "tFunction", "Fid_LcChromatogram_1001"));
+                    isInjectionRunning = (pdaRoot["State"].InnerText == AcquityResources.GetICSEnumeration(icsName, "tSystemState", "SystemStateRunning_4")) &&
+                                          (pdaRoot["Function"].InnerText == AcquityResources.GetICSEnumeration(icsName, "tFunction", "Fid_LcChromatogram_1001"));
                 }
             }
             catch (Exception e)

@@ -671,7 +671,7 @@ namespace AcquityPDAServerLib
             Element(sb, "Autozeroed", autozeroed ? "true" : "false");
             Element(sb, "AutozeroEnergy", autozeroEnergy.ToString("F0", CultureInfo.InvariantCulture));
             Element(sb, "FilterPosition", FilterTexts[filterPosition]);
-            Element(sb, "LeakDetectorState", leakEnabled ? LeakNone : LeakDisabled);
+            Element(sb, "LeakDetectorState", LeakNone);
             Element(sb, "LeakDetectorConfig", leakEnabled ? LeakEnabled : LeakDisabled);
             Element(sb, "Switch1", switches[1] ? "true" : "false");
             Element(sb, "Switch2", switches[2] ? "true" : "false");
