@@ -31,6 +31,10 @@ namespace INSTRUMENTIFCLib
 
     public interface IInstrument2 : IInstrument
     {
+        void SetSystemComponents(string systemName, string machineName, int count, string[] instruments);
+        void AtMethodConditions(out sbyte atConditions);
+        void GetErrorInfo(out int count, out System.IntPtr errorInfo);
+        string PrintMethod(string methodXml, string parametersXml, _InstrPrintType printType);
     }
 
     public interface IInstrument3 : IInstrument2
@@ -60,6 +64,7 @@ namespace INSTRUMENTIFCLib
     {
         void GetBedLayout(out string bedLayoutXml);
         void SetBedLayout(string bedLayoutXml);
+        void DrawSample(_InstrSampleInjection source, int flags, _InstrSampleInjection destination);
     }
 
     public interface IConsoleSupport
