@@ -189,6 +189,26 @@ namespace AcquityCMServerLib
             throw new NotSupportedException("TriggerMethod");
         }
 
+        // IInstrument2 (what compiling needs; the column manager keeps no system components, errors or method print)
+        public void SetSystemComponents(string systemName, string machineName, int count, string[] instruments)
+        {
+        }
+
+        public void AtMethodConditions(out sbyte atConditions)
+        {
+            throw new NotSupportedException("AtMethodConditions");
+        }
+
+        public void GetErrorInfo(out int count, out IntPtr errorInfo)
+        {
+            throw new NotSupportedException("GetErrorInfo");
+        }
+
+        public string PrintMethod(string methodXml, string parametersXml, _InstrPrintType printType)
+        {
+            throw new NotSupportedException("PrintMethod");
+        }
+
         public void GetStatus(out _InstrStatus status, out sbyte isExclusive)
         {
             lock (sync)

@@ -85,6 +85,7 @@ namespace AcquityPDAServerLib
         string serialNumber = "";
         string detectorType = "DetectorType_2";
         string context = "";
+        string system = "";
         bool lampOn = true;
         int goodIgnitions = 1, totalIgnitions = 1;
         float lampHours, lampHoursThreshold = 2000;
@@ -215,6 +216,38 @@ namespace AcquityPDAServerLib
             lock (sync)
                 StartRun();
             SendStatus();
+        }
+
+        public void SetSystemComponents(string systemName, string machineName, int count, string[] instruments)
+        {
+            lock (sync)
+                system = systemName;
+        }
+
+        /// <summary>
+        /// At method conditions: the lamp is on and the detector neither runs nor is in error.
+        /// </summary>
+        public void AtMethodConditions(out sbyte atConditions)
+        {
+            lock (sync)
+                atConditions = (sbyte)(lampOn && state == StateIdle ? 1 : 0);
+        }
+
+        public void GetErrorInfo(out int count, out IntPtr errorInfo)
+        {
+            lock (sync)
+                if (state == StateError)
+                    throw new NotSupportedException("GetErrorInfo");
+            count = 0;
+            errorInfo = IntPtr.Zero;
+        }
+
+        public string PrintMethod(string methodXml, string parametersXml, _InstrPrintType printType)
+        {
+            if (printType == _InstrPrintType.InstrPrint_xml)
+                return methodXml;
+            string text = "PDA Detector: " + CountOf(methodXml ?? "", "<Channel") + " channel(s)";
+            return printType == _InstrPrintType.InstrPrint_html ? "<p>" + Escape(text) + "</p>" : text;
         }
 
         #endregion

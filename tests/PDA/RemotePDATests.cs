@@ -1,3 +1,4 @@
+extern alias PDA;
 using System;
 using System.IO;
 using System.Threading;
@@ -5,6 +6,8 @@ using System.Xml;
 using ElveZa.Remote;
 using Microsoft.Win32;
 using NUnit.Framework;
+using PDA::ElveZa.Remote;
+using ServerLibEnum = PDA::ElveZa.Remote.ServerLibEnum;
 
 namespace ElveZa.PDATests
 {
