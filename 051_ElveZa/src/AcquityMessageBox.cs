@@ -17,7 +17,12 @@ namespace ElveZa
 			Error,
 			Question,
 			Info = Information,
-			Inform = Information
+			Inform = Information,
+			Informational = Information,
+			Notification = Information,
+			AcquityWarning = Warning,
+			Confirm = Question,
+			Confirmation = Question
 		}
 
 		private AcquityMessageBox() { }
@@ -40,6 +45,25 @@ namespace ElveZa
 			TraceLog.Write( type == MessageType.Error ? TraceLevel.Error : TraceLevel.Info,
 				string.Format( "Message box ({0}, severity {1}) {2}: {3}", type, severity, caption, text ), "MessageBox" );
 			return MessageBox.Show( text, caption, buttons, GetIcon( type ) );
+		}
+
+		/// <summary>
+		/// As above, the box owned by the given window.
+		/// </summary>
+		public static DialogResult Show( IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageType type )
+		{
+			TraceLog.Write( type == MessageType.Error ? TraceLevel.Error : TraceLevel.Info,
+				string.Format( "Message box ({0}) {1}: {2}", type, caption, text ), "MessageBox" );
+			return owner == null ? MessageBox.Show( text, caption, buttons, GetIcon( type ) ) : MessageBox.Show( owner, text, caption, buttons, GetIcon( type ) );
+		}
+
+		/// <summary>
+		/// As above; the help file and topic the message belongs to go into the trace entry.
+		/// </summary>
+		public static DialogResult Show( string text, string caption, MessageBoxButtons buttons, MessageType type, string helpFile, string helpTopic )
+		{
+			TraceLog.Write( TraceLevel.Verbose, "Message box help: " + helpFile + " " + helpTopic, "MessageBox" );
+			return Show( 0, text, caption, buttons, type );
 		}
 
 		private static MessageBoxIcon GetIcon( MessageType type )

@@ -546,6 +546,10 @@ namespace ElveZa
             DevelopmentMode,
             Other,
             HClass,
+            // Named by the PDA console (062, 091): a classic system, G1 and Xe systems.
+            TalrelorClassic,
+            G1,
+            Xe,
         }
 
         private static string _systemName = null;

@@ -176,7 +176,7 @@ namespace ElveZa
 
                 // The LED control is clipped to a region built from the LED-off bitmap, so every
                 // LED mode draws inside the same shape.
-                maskBmp = statusLEDResource.LEDBitmap(LED.Mode.LedOff);
+                maskBmp = statusLEDResource.LEDBitmap(LED.Mode.Off);
                 maskLEDRegion = ConsoleStyles.GetRegion(maskBmp, Color.Black, true);
                 statusLed.Region = maskLEDRegion;
 
@@ -439,7 +439,7 @@ namespace ElveZa
                 {
                     // Without status XML the panel is treated as offline whatever IsOnline
                     // reported.
-                    statusLed.Mode = LED.Mode.LedOffline;
+                    statusLed.Mode = LED.Mode.Off;
                     isOffline = true;
                     stateText.TruncatedText = State_NotConnected;
                 }
@@ -519,7 +519,7 @@ namespace ElveZa
             // statusLed
             // 
             resources.ApplyResources(this.statusLed, "statusLed");
-            this.statusLed.Mode = ElveZa.LED.Mode.LedStandBy;
+            this.statusLed.Mode = ElveZa.LED.Mode.Off;
             this.statusLed.Name = "statusLed";
             this.statusLed.TabStop = false;
             this.statusLed.MouseUp += new System.Windows.Forms.MouseEventHandler(this.consoleLabel1_MouseUp);
@@ -681,7 +681,7 @@ namespace ElveZa
                         string systemConfig = Globals.SystemConfigXml;
                         var pump = remote.RemoteSystem.Pump(0);
                         if (pump != null && pump.DoCommand("<IsNanoPump/>")) // discovered
-                            Globals.systemStyle.Type = ElveZa.AcquitySettings.SystemTypes.TalrelorNano;
+                            Globals.systemStyle.Type = ElveZa.AcquitySettings.SystemTypes.NanoAcquity;
 
                         if (Globals.MassLynxIsRunning())
                             systemConfig = remote.RemoteSystem.InstrumentList;

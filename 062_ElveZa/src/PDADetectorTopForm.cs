@@ -10,8 +10,6 @@ using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Menus;
 using Crownwood.DotNetMagic.Common;
 
-using Talrelor.Shared;
-using ElveZa.PlotControl;
 
 namespace ElveZa
 {
@@ -982,7 +980,7 @@ namespace ElveZa
 
       // The G1 system style leaves out the ReturnHome button and its separator. SetButtonDelegate
       // for ReturnHome below is still called on both layouts.
-      if (Globals.systemStyle.Type == SystemTypes.G1)
+      if (Globals.systemStyle.Type == AcquitySettings.SystemTypes.G1)
       {
         toolB = new ConsoleToolBar (Size, new ConsoleToolBar.ToolButton[]  
         {                
@@ -1471,7 +1469,7 @@ namespace ElveZa
               XmlNode root = pumpDoc.DocumentElement;
               // The power LED reflects only the form's online state. The lamp LED is driven by the
               // instrument's LedState text.
-              power.Mode = f.Offline ? LED.Mode.Off : LED.Mode.Normal;
+              power.Mode = f.Offline ? LED.Mode.Off : LED.Mode.Green;
               lamp.Mode = statusLEDResource.StringToMode(root["LedState"].InnerText);
           }
       }

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.LogWriter;
 
-using MessageLog = ElveZa.LogWriter.Log;
 using ServerLibEnum = ElveZa.Remote.ServerLibEnum;
 
 namespace ElveZa {

@@ -371,7 +371,7 @@ namespace ElveZa
                 //
                 // Write the updated calibration value to the diagnostic log
                 //
-                LogWriter logWriter = new LogWriter((ElveZa.Remote.IContext)Globals.s_IRemote.RemoteSystem.GetContext());
+                LogWriter logWriter = new LogWriter(Globals.s_IRemote.RemoteSystem.GetContext());
 
                 // get the product name
                 IPDAFormManagerCompatibility compat = PDAGlobals.Compat(iRemotePDA.Name);

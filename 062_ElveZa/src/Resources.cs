@@ -36,7 +36,7 @@ namespace ElveZa {
 	}
 
 	[InitializeResources()]
-	class Resources : DallenorResources {
+	class Resources : AcquityResources {
 		private static ResourceManager rm = null;
 		private static Assembly assy = null;
 		/// <summary>
@@ -47,7 +47,7 @@ namespace ElveZa {
 		private static string name = string.Empty;
 
 		static ResourceManager _Initialize(string nm, Assembly a) {
-			DallenorResources.SetCulture();
+			AcquityResources.SetCulture();
 			return new ResourceManager(nm, a);
 		}
 
@@ -67,12 +67,12 @@ namespace ElveZa {
 
 		public static string GetString(string resourceName) {
 			// rm is passed by ref so the base class may create or replace it.
-			return DallenorResources.GetString(resourceName, name, assy, ref rm);
+			return AcquityResources.GetString(resourceName, name, assy, ref rm);
 		}
 
 		public static string GetICSEnumeration(string typeName, string id) {
 			if ((identityInfo != null) && (identityInfo.IsValid == true)) {
-				return DallenorResources.GetICSEnumeration(identityInfo.FilenameRoot, typeName, id);
+				return AcquityResources.GetICSEnumeration(identityInfo.FilenameRoot, typeName, id);
 			}
 
 			return string.Empty;

@@ -2,13 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.Threading;
 using System.Resources;
-using MagicLibrary;
-using PdaComponents;
 using PdaDataTypes;
-using ElveZa.Utilities;
-using ElveZa.Utilities.TracerWrapper;
 using ElveZa.Remote;
-using ElveZa.CommonForms;
 
 namespace ElveZa
 {
@@ -346,13 +341,13 @@ namespace ElveZa
 			if (!rapidAcquisition)
 			{
 				// Locations
-				refTransportData.locationArray[0] = PeakFinderPoly( (double )lineData[0].Pixel,  (double)lineData[0].Width, ref gstemp,  WavelengthCalUtility.POLYFITSIZE.THREEPOINT,100);
+				refTransportData.locationArray[0] = PeakFinderPoly( lineData[0].Pixel,  lineData[0].Width, ref gstemp,  WavelengthCalUtility.POLYFITSIZE.THREEPOINT,100);
 				// The first line (253.6517 nm) is located on the short exposure and the rest on
 				// the long exposure. Keep this split in step with the width loop below, which uses
 				// the same arrays.
 				for (int iLine = 1; iLine < numCalibrationLines; iLine++)
 				{
-					refTransportData.locationArray[iLine] = PeakFinderPoly((double)lineData[iLine].Pixel,(double)lineData[iLine].Width,  ref gltemp,  WavelengthCalUtility.POLYFITSIZE.THREEPOINT,100);
+					refTransportData.locationArray[iLine] = PeakFinderPoly(lineData[iLine].Pixel,lineData[iLine].Width,  ref gltemp,  WavelengthCalUtility.POLYFITSIZE.THREEPOINT,100);
 				}
 
 				// Widths
@@ -368,7 +363,7 @@ namespace ElveZa
 				for (int iLine = 0; iLine < numCalibrationLines; iLine++)
 				{
 					// Rapid acquisition uses the rapid array with a peak finder limit of 100
-					refTransportData.locationArray[iLine] = PeakFinderPoly((double)lineData[iLine].Pixel, (double)lineData[iLine].Width, ref grtemp, WavelengthCalUtility.POLYFITSIZE.THREEPOINT,100);
+					refTransportData.locationArray[iLine] = PeakFinderPoly(lineData[iLine].Pixel, lineData[iLine].Width, ref grtemp, WavelengthCalUtility.POLYFITSIZE.THREEPOINT,100);
 				}
 				// Widths
 				for (int iLine = 0; iLine < numCalibrationLines; iLine++)

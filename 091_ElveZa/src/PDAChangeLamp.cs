@@ -9,9 +9,6 @@ using System.Text;
 using System.Xml;
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.LogWriter;
-using ElveZa.PlotControl;
-using LogEventID = ElveZa.LogWriter.LogWriter.LogEventID;
 
 
 

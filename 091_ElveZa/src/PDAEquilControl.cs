@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
-using DotNetMagic.Controls;
-using ElveZa.CommonForms;
 
 namespace ElveZa
 {

@@ -8,7 +8,7 @@ using System.Xml;
 using System.IO;
 using System.Runtime.InteropServices;
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
+using static ElveZa.Remote.ServerLibEnum;
 using ElveZa.TalriLia;
 
 namespace ElveZa

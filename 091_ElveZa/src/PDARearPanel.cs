@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.LogWriter;
 using System.Xml;
 using System.Threading;
 

@@ -510,13 +510,13 @@ namespace ElveZa
 			// powerLed
 			// 
 			resources.ApplyResources(this.powerLed, "powerLed");
-			this.powerLed.Mode = ElveZa.LED.Mode.State1;
+			this.powerLed.Mode = ElveZa.LED.Mode.Off;
 			this.powerLed.Name = "powerLed";
 			// 
 			// lampLed
 			// 
 			resources.ApplyResources(this.lampLed, "lampLed");
-			this.lampLed.Mode = ElveZa.LED.Mode.State1;
+			this.lampLed.Mode = ElveZa.LED.Mode.Off;
 			this.lampLed.Name = "lampLed";
 			// 
 			// consoleLabel1
@@ -996,7 +996,7 @@ namespace ElveZa
 			ConsoleToolBar t;
 			// Xe systems get no Home button. Home still receives a delegate below, presumably a
 			// no-op when the button is absent.
-			if (Globals.systemStyle.Type == SystemTypes.Xe)
+			if (Globals.systemStyle.Type == AcquitySettings.SystemTypes.Xe)
 			{
 				t = new ConsoleToolBar(this.Size, new ConsoleToolBar.ToolButton[]{ 
 																					  ConsoleToolBar.ToolButton.StopFlow,  

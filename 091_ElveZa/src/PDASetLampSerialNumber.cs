@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-using ElveZa.LogWriter;
-using ElveZa.CommonForms;
 
 namespace ElveZa
 {

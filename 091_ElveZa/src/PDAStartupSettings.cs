@@ -1,6 +1,5 @@
 using System.Xml;
 
-using ElveZa.LogWriter;
 
 namespace ElveZa
 {
@@ -10,6 +9,8 @@ namespace ElveZa
 	internal class PDAStartupSettings : SysStartupSettings2
 	{
 		public const string lampOnName = "LampOn";
+		// The texts the startup XML writes for a flag.
+		const string TrueStr = "true", FalseStr = "false";
 
 		public PDAStartupParameters parameters =	new PDAStartupParameters();
 		/// <summary>

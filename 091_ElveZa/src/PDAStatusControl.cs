@@ -7,9 +7,6 @@ using System.Globalization;
 
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.LogWriter;
-using ElveZa.CommonForms;
-using ElveZa.Utilities;
 
 
 namespace ElveZa
@@ -19,6 +16,8 @@ namespace ElveZa
 	/// </summary>
 	public class PDAStatusControl : StatusControl, IStatusControl
 	{
+		// The text the status XML gives a set flag (IsExclusive).
+		const string TrueStr = "true";
 		private	RealtimeThread						realtimeThread;
 		private ConsoleLabel consoleLabel1;
 		private ConsoleLabel consoleLabel2;

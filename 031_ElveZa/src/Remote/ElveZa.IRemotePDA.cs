@@ -79,7 +79,27 @@ namespace ElveZa.Remote
 			TUV					= UPLC_LG_500NM,
 			DUV					= HPLC_2998_800NM,
 			PDA					= UPLC_EWPDA_800NM,
-			Unknown				= Type_Unknown
+			Unknown				= Type_Unknown,
+
+			// The names the console plug-ins (062, 063, 091) give the same types: 500 nm detectors that read
+			// all diodes, dual 800 nm and full (selective-access) 800 nm detectors.
+			pDA500				= UPLC_LG_500NM,
+			pDA990				= HPLC_2998_800NM,
+			pDASelectiveAccess	= UPLC_EWPDA_800NM,
+			PATLC				= UPLC_LG_500NM,
+			PDA8				= HPLC_2998_800NM,
+			PAMU				= UPLC_EWPDA_800NM,
+			dgt500nm			= UPLC_LG_500NM,
+			dgt800nm			= HPLC_2998_800NM,
+			dgt800nm_sa			= UPLC_EWPDA_800NM,
+			PDA1DMikroMasterArch	= UPLC_LG_500NM,
+			PDA1DClassicArch	= HPLC_2998_800NM,
+			PDA2DReadSelectedRows	= UPLC_EWPDA_800NM,
+			Aurora				= UPLC_LG_500NM,
+			Continuum			= HPLC_2998_800NM,
+			Magellan			= UPLC_EWPDA_800NM,
+			Undefined			= Type_Unknown,
+			pdaUndetected		= Type_Unknown
 		};
 
         public enum PDACalType : int
@@ -92,6 +112,12 @@ namespace ElveZa.Remote
             Holmium = 3,
             Deuterium = 4,
             Tungsten = 5,
+
+            // The names the console plug-ins give them; a calibration entered by hand is its own type.
+            pdaUvCoef = Unknown,
+            MercurylampCal = Mercury,
+            ErbiumCal = Erbium,
+            ctManual = 6,
         }
 
         public enum PDAShutterPosition : int
@@ -109,7 +135,19 @@ namespace ElveZa.Remote
             None = OPEN,
             Shutter = SHUTTER,
             Erbium = ERBIUM,
-            Order = PROTEIN
+            Order = PROTEIN,
+
+            // The names the console plug-ins give them (the light path open to the deuterium lamp, or
+            // blocked: dark).
+            PDAErbium = ERBIUM,
+            pdaShutterA = ERBIUM,
+            PDABlocked = SHUTTER,
+            LP_Closed = SHUTTER,
+            Dark = SHUTTER,
+            PDAOpen = OPEN,
+            LP_Open = OPEN,
+            Deuterium = OPEN,
+            PDAProtein = PROTEIN
         }
 
 		public enum PDAFlowCellType : int

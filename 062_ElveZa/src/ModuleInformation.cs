@@ -1,0 +1,45 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ElveZa
+{
+	/// <summary>
+	/// The PDA's module information: serial number, firmware revision, checksum and the client and server
+	/// versions. The serial number can be edited; NewSerialNumber holds it after OK.
+	/// </summary>
+	internal class ModuleInformation : Form
+	{
+		private readonly TextBox serialNumber = new TextBox();
+
+		public ModuleInformation(string serialNumber, string revision, string checksum, string clientVersion, string serverVersion)
+		{
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			MaximizeBox = MinimizeBox = false;
+			StartPosition = FormStartPosition.CenterParent;
+			ClientSize = new Size(360, 200);
+			this.serialNumber.Text = serialNumber;
+			string[] names = { "ModuleInfo_SerialNumber", "ModuleInfo_Firmware", "ModuleInfo_Checksum", "ModuleInfo_Client", "ModuleInfo_Server" };
+			string[] values = { null, revision, checksum, clientVersion, serverVersion };
+			for (int i = 0; i < names.Length; i++)
+			{
+				Controls.Add(new Label { Text = Resources.GetString(names[i]), Location = new Point(10, 12 + i * 28), AutoSize = true });
+				Control value = values[i] == null ? (Control)this.serialNumber : new Label { Text = values[i], AutoSize = true };
+				value.Location = new Point(150, 10 + i * 28);
+				value.Width = 190;
+				Controls.Add(value);
+			}
+			Button ok = new Button { Text = Resources.GetString("OK"), DialogResult = DialogResult.OK, Location = new Point(180, 160) };
+			Button cancel = new Button { Text = Resources.GetString("Cancel"), DialogResult = DialogResult.Cancel, Location = new Point(270, 160) };
+			Controls.Add(ok);
+			Controls.Add(cancel);
+			AcceptButton = ok;
+			CancelButton = cancel;
+		}
+
+		public string NewSerialNumber
+		{
+			get { return serialNumber.Text.Trim(); }
+		}
+	}
+}
