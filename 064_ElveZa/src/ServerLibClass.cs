@@ -1,6 +1,5 @@
 using System;
 using INSTRUMENTIFCLib;
-using ElveZa.Utilities;
 using AcquityPDAServerLib;
 
 namespace ElveZa
