@@ -717,8 +717,8 @@ namespace ElveZa
         toolbar.SetOffline ("PDA", offline);
         // Image index 1 marks plot updates as enabled and index 0 as paused. The index is
         // refreshed on every tick because the toolbar button toggles EnableUpdates directly.
-        toolbar.SetButtonImage (ConsoleToolBar.ToolButton.PlotUpdate, this.PDAPlot.EnableUpdates ? 1 : 0);
-        toolbar.EnableButton (ConsoleToolBar.ToolButton.PlotUpdate, !offline);
+        toolbar.SetButtonImage (ConsoleToolBar.ToolButton.PlotRealtimeUpdate, this.PDAPlot.EnableUpdates ? 1 : 0);
+        toolbar.EnableButton (ConsoleToolBar.ToolButton.PlotRealtimeUpdate, !offline);
 
         // A null status object means the worker fetch failed or returned nothing. In that case
         // both LEDs are switched off and every other label keeps its last value.
@@ -986,9 +986,9 @@ namespace ElveZa
         {                
           ConsoleToolBar.ToolButton.StopFlow, // LED on stop BN
           ConsoleToolBar.ToolButton.Separator,       
-          ConsoleToolBar.ToolButton.ModuleLamp,
+          ConsoleToolBar.ToolButton.SetLamp,
           ConsoleToolBar.ToolButton.Separator,
-          ConsoleToolBar.ToolButton.PlotUpdate,
+          ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
           ConsoleToolBar.ToolButton.PlotFullView,
           ConsoleToolBar.ToolButton.PlotZoomOut
         });
@@ -999,11 +999,11 @@ namespace ElveZa
         {
           ConsoleToolBar.ToolButton.StopFlow, // LED on stop BN
           ConsoleToolBar.ToolButton.Separator,
-          ConsoleToolBar.ToolButton.ModuleLamp,
+          ConsoleToolBar.ToolButton.SetLamp,
           ConsoleToolBar.ToolButton.Separator,
           ConsoleToolBar.ToolButton.ReturnHome,
           ConsoleToolBar.ToolButton.Separator,
-          ConsoleToolBar.ToolButton.PlotUpdate,         
+          ConsoleToolBar.ToolButton.PlotRealtimeUpdate,         
           ConsoleToolBar.ToolButton.PlotFullView,
           ConsoleToolBar.ToolButton.PlotZoomOut
         });
@@ -1013,17 +1013,17 @@ namespace ElveZa
       toolB.Size = new Size(toolB.Width, Height);
       f.Controls.Add (toolB);
 
-      toolB.SetButtonTag (ConsoleToolBar.ToolButton.ModuleLamp, "PDA_SetLamp");
-      toolB.SetButtonTooltip (ConsoleToolBar.ToolButton.ModuleLamp, Resources.GetString ("PDASystemLampButton"));
+      toolB.SetButtonTag (ConsoleToolBar.ToolButton.SetLamp, "PDA_SetLamp");
+      toolB.SetButtonTooltip (ConsoleToolBar.ToolButton.SetLamp, Resources.GetString ("PDASystemLampButton"));
 
       toolB.SetButtonDelegate (ConsoleToolBar.ToolButton.StopFlow, Globals.StopFlow_click);
       toolB.SetButtonDelegate (ConsoleToolBar.ToolButton.ReturnHome, Globals.ReturnHome_Click);
-      toolB.SetButtonDelegate (ConsoleToolBar.ToolButton.PlotUpdate, this.realtimeUpdate_Click);
+      toolB.SetButtonDelegate (ConsoleToolBar.ToolButton.PlotRealtimeUpdate, this.realtimeUpdate_Click);
       toolB.SetButtonDelegate (ConsoleToolBar.ToolButton.PlotFullView, this.fullView_Click);
       toolB.SetButtonDelegate (ConsoleToolBar.ToolButton.PlotZoomOut, this.zoomOut_Click);
-      toolB.SetButtonDelegate (ConsoleToolBar.ToolButton.ModuleLamp, this.OnSetLamp);
+      toolB.SetButtonDelegate (ConsoleToolBar.ToolButton.SetLamp, this.OnSetLamp);
 
-      toolB.SetButtonImage (ConsoleToolBar.ToolButton.Play, 0);
+      toolB.SetButtonImage (ConsoleToolBar.ToolButton.PlotRealtimeUpdate, 0);
 
       return toolB;
     }

@@ -160,8 +160,8 @@ namespace ElveZa {
                 string instrumentName = iRemotePDA.Name;
                 string buttonName = instrumentName + Resources.GetString("COLUMN") +
                             Resources.GetString("PDASystemLampButton");
-                toolBar.AddButton(ConsoleToolBar.ToolButton.Own, buttonName, "PDA_SetLamp");
-                toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.Own,
+                toolBar.AddButton(ConsoleToolBar.ToolButton.SetLamp, buttonName, "PDA_SetLamp");
+                toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.SetLamp,
                         new ConsoleToolBar.ToolButtonDelegate(OnSetLamp), instrumentName); 
             }
             // The toolbar is stored even when it is null, and UpdateSystemGui later passes it on

@@ -123,9 +123,9 @@ namespace ElveZa
                 if (null != toolBar)
                 {
                     // Image 1 is shown when DataMode is the dual value, 0 otherwise.
-                    toolBar.SetButtonImage(ConsoleToolBar.ToolButton.PDAWavelengthMode, (lampIsOn) ? 1 : 0, instID); //Set wavelength mode
+                    toolBar.SetButtonImage(ConsoleToolBar.ToolButton.ChangeWavelengthMode, (lampIsOn) ? 1 : 0, instID); //Set wavelength mode
                     bool isLampEnabled = !isOffLine && !isExc;
-                    toolBar.EnableButton(ConsoleToolBar.ToolButton.PDAWavelengthMode, isLampEnabled, instID);
+                    toolBar.EnableButton(ConsoleToolBar.ToolButton.ChangeWavelengthMode, isLampEnabled, instID);
                 }
             }
             catch (Exception ex)
@@ -142,7 +142,7 @@ namespace ElveZa
                 {
                     bool isExc = XmlStatusRoot["IsExclusive"].InnerText == "true";
                     bool isAutozeroEnabled = !isOffLine && !isExc;
-                    toolBar.EnableButton(ConsoleToolBar.ToolButton.Autozero, isAutozeroEnabled, instID);
+                    toolBar.EnableButton(ConsoleToolBar.ToolButton.AutoZero, isAutozeroEnabled, instID);
                 }
             }
             catch (Exception ex)

@@ -846,12 +846,12 @@ namespace ElveZa
 					if (useExcl)
 					{
 						Exclusive = !InstrumentGlobals<IRemotePDA>.IsExclusive(InstrumentID); 
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.Activate, !initializing && InstrumentGlobals<IRemotePDA>.IsExclusive(InstrumentID)); 
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !initializing && InstrumentGlobals<IRemotePDA>.IsExclusive(InstrumentID)); 
 					}
 					else
 					{
 						Exclusive =  true;  // All other with Exclusive true won't be able to take the Activate button.
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.Activate, !initializing ); 
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !initializing ); 
 					}
 
 					pdaTopForm.SetPDALeds(this, xmlDoc, powerLed, lampLed);
@@ -863,7 +863,7 @@ namespace ElveZa
 					
 
 					// Image index 1 shows the held state and 0 the released one.
-					toolbar.SetButtonImage(ConsoleToolBar.ToolButton.Activate, InstrumentGlobals<IRemotePDA>.IsExclusive(InstrumentID) ? 1 : 0 ); 
+					toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ActivateSchematic, InstrumentGlobals<IRemotePDA>.IsExclusive(InstrumentID) ? 1 : 0 ); 
 
 					// This repeats the exclusive check above, comparing against the ICS boolean
 					// string instead of the literal "true", and also requires the screen to be
@@ -873,12 +873,12 @@ namespace ElveZa
 					if (PDARoot["IsExclusive"].InnerText == BOOLEAN_TRUE)
 					{
 						Exclusive = !InstrumentGlobals<IRemotePDA>.IsExclusive(InstrumentID); 
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.Activate, !Offline && !initializing && InstrumentGlobals<IRemotePDA>.IsExclusive(InstrumentID)); 
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !Offline && !initializing && InstrumentGlobals<IRemotePDA>.IsExclusive(InstrumentID)); 
 					}
 					else
 					{
 						Exclusive = true;
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.Activate, !Offline && !initializing ); 
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !Offline && !initializing ); 
 					}
 
 					lampSerialNumber.Text = Resources.GetString("PDASchematic_SerialNumber") + PDARoot["LampSerialNumber"].InnerText ; 
@@ -1011,7 +1011,7 @@ namespace ElveZa
 																					 ConsoleToolBar.ToolButton.Separator,  
 																					 ConsoleToolBar.ToolButton.SetLamp,  
 																					 ConsoleToolBar.ToolButton.Separator,  
-																					 ConsoleToolBar.ToolButton.Home
+																					 ConsoleToolBar.ToolButton.ReturnHome
 																				 } );					
 			}
 
@@ -1024,13 +1024,13 @@ namespace ElveZa
 
 
 			t.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));  
-			t.SetButtonDelegate(ConsoleToolBar.ToolButton.Home, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));  
+			t.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));  
 
 			t.SetButtonDelegate(ConsoleToolBar.ToolButton.SetLamp, new ConsoleToolBar.ToolButtonDelegate(OnSetLamp));  
 
 			// Activate is not in either button list but still gets a delegate, since
 			// DisplayStatusData enables and images it.
-			t.SetButtonDelegate(ConsoleToolBar.ToolButton.Activate, new ConsoleToolBar.ToolButtonDelegate(ActivateSchematic_Click));
+			t.SetButtonDelegate(ConsoleToolBar.ToolButton.ActivateSchematic, new ConsoleToolBar.ToolButtonDelegate(ActivateSchematic_Click));
 						 
 			return t;
 		}		

@@ -1,0 +1,102 @@
+extern alias PDA;
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using NUnit.Framework;
+
+// Under ServerFolders (namespace ElveZa.ServerTests): the server's data files and folders point at this machine.
+namespace ElveZa.ServerTests.PDA
+{
+	/// <summary>
+	/// The PDA console plug-in as the console loads it: the server in this process creates the PDA driver over the
+	/// device stand-in from ConsoleComponents.xml and the instrument configuration, the console's loader
+	/// (Globals.GetFormManager) loads ElveZa.ConsolePDA from the same file and initializes its form manager.
+	/// </summary>
+	[TestFixture, Apartment(ApartmentState.STA)]
+	public class ConsolePDATests
+	{
+		const string Type = "ACQ-PDA", Id = "ACQ-PDA#F08UPD003M";
+		ConsoleWindow mdiParent;
+
+		[OneTimeSetUp]
+		public void StartServer()
+		{
+			new ElveZa.PDATests.RemotePDATests().InstallIcsResources();
+			ServerFolders.WriteComponents("<ACQ-PDA><Server><Module>ElveZa.RemotePDA</Module><Class>ElveZa.RemotePDA</Class>" +
+				"<Version>0.0.0.0</Version><PublicKeyToken>null</PublicKeyToken></Server><Client><Module>ElveZa.ConsolePDA</Module>" +
+				"<FormManager>ElveZa.PDAFormManager</FormManager><TreeOrder>3</TreeOrder><Version>0.0.0.0</Version>" +
+				"<PublicKeyToken>null</PublicKeyToken></Client></ACQ-PDA>");
+			File.WriteAllText(ServerFolders.InstrumentConfigFile, "<InstrumentConfiguration Standalone=\"Yes\">" +
+				"<ACQ-PDA SerialNumber=\"F08UPD003M\" Use=\"True\" ReadOnly=\"false\" /></InstrumentConfiguration>");
+			Remote.IRemote system = new Broker().CreateRemoteSystem("PDASystem", "");
+			system.RemoteSystem.InitializeSystem();
+			Globals.s_IRemote = system;
+			Globals.instrumentFormList = null;
+			// The console's main window, which the loader gives the form managers.
+			mdiParent = new ConsoleWindow { IsMdiContainer = true };
+			Globals.theParentForm = mdiParent;
+		}
+
+		[OneTimeTearDown]
+		public void StopConsole()
+		{
+			Globals.instrumentFormList = null;
+			Globals.s_IRemote = null;
+			Globals.theParentForm = null;
+			mdiParent.Dispose();
+		}
+
+		[Test]
+		public void ConsoleLoadsThePluginWhoseNodeAndScreensOpen()
+		{
+			PDAFormManager manager = Globals.GetFormManager(Type) as PDAFormManager;
+			Assert.That(manager, Is.Not.Null);
+			TreeNode node = manager.GetSubSystemNavigatorNode(null);
+			Assert.That(node.Nodes.Count, Is.EqualTo(1));
+			manager.LoadForms();
+			// The detector's top form and its schematic, children of the console's main window.
+			Assert.That(mdiParent.MdiChildren.Length, Is.EqualTo(2));
+			Assert.That(manager.StatusControl, Is.InstanceOf<PDAStatusControl>());
+		}
+
+		[Test]
+		public void CalibrationConstantsEnteredInTheConsoleReachTheDetector()
+		{
+			IPDAFormManagerCompatibility compat = PDAGlobals.Compat(Id);
+			// The stand-in's configuration gives IcsVersion 1.60: every version-gated call goes through.
+			Assert.That(compat.IsServer160(true), Is.True);
+			Assert.That(compat.SetCalibrationConstants(191.5f, 799.25f, PDA::ElveZa.Remote.ServerLibEnum.PDACalType.ctManual), Is.True);
+			float lambda1, lambda512;
+			PDA::ElveZa.Remote.ServerLibEnum.PDACalType calType;
+			Assert.That(compat.GetCalibrationConstants(out lambda1, out lambda512, out calType), Is.True);
+			Assert.That(new[] { lambda1, lambda512 }, Is.EqualTo(new[] { 191.5f, 799.25f }));
+			Assert.That(calType, Is.EqualTo(PDA::ElveZa.Remote.ServerLibEnum.PDACalType.ctManual));
+		}
+	}
+
+	/// <summary>The console's main window as the form managers use it (the navigator, the status bar).</summary>
+	class ConsoleWindow : ConsoleForm, IParentForm
+	{
+		public void SetFormCaption(string caption) { Text = caption; }
+		public bool FreezePainting { get; set; }
+		public void SetSchematicSize() { }
+		public SortedList InstrumentFormList { get { return Globals.instrumentFormList; } }
+		public PictureBox SystemLed { get; } = new PictureBox();
+		public ToolTip ToolTipOnParentForm { get; } = new ToolTip();
+		public ConsoleLabel SubStatus { get; } = new ConsoleLabel();
+		public Talrelor.Controls.CounterControl RuntimeCounter { get { return null; } }
+		public ConsoleLabel InjectionsRemainingValue { get; } = new ConsoleLabel();
+		public ConsoleLabel InjectionsRemainingText { get; } = new ConsoleLabel();
+		public void SetRuntimeCounter(double currentRuntime, double maxRuntime) { }
+		public Bitmap GetLed(string ledState, out int rank) { rank = 0; return null; }
+		public ConsoleTreeView NavigatorTree { get; } = new ConsoleTreeView();
+		public string SystemDesciption { get { return "PDASystem"; } }
+		public void ShowPage(object sender, EventArgs e) { }
+		public void ShowSystem(object sender, EventArgs e) { }
+		public void PopulateNavigator() { }
+		public void SetStatusBarText(string s) { SubStatus.Text = s; }
+	}
+}
