@@ -12,7 +12,7 @@ using INSTRUMENTIFCLib;
 
 namespace ElveZa
 {
-	public class RemotePDA : MarshalByRefObject, 
+	public partial class RemotePDA : MarshalByRefObject, 
 		IRemotePDA, IInstrumentBase, IInstrumentInterfaces, IEditorManager, IDetectorBase, ILeakDetector
 	{
 		private int PDAHardware = -1;
@@ -983,7 +983,7 @@ namespace ElveZa
 			try
 			{
 				sbyte on = Convert.ToSByte(bOn);
-				iW2998Diag.SetSwitchState(sw,on);
+				iW2998Diag.SetSwitchState((int)sw,on);
 			}
 			catch( Exception e )
 			{

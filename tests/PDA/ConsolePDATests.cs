@@ -12,7 +12,7 @@ namespace ElveZa.ServerTests.PDA
 {
 	/// <summary>
 	/// The PDA console plug-in as the console loads it: the server in this process creates the PDA driver over the
-	/// device stand-in from ConsoleComponents.xml and the instrument configuration, the console's loader
+	/// device stand-in from ConsoleComponents.xml for its system of one PDA, the console's loader
 	/// (Globals.GetFormManager) loads ElveZa.ConsolePDA from the same file and initializes its form manager.
 	/// </summary>
 	[TestFixture, Apartment(ApartmentState.STA)]
@@ -29,9 +29,8 @@ namespace ElveZa.ServerTests.PDA
 				"<Version>0.0.0.0</Version><PublicKeyToken>null</PublicKeyToken></Server><Client><Module>ElveZa.ConsolePDA</Module>" +
 				"<FormManager>ElveZa.PDAFormManager</FormManager><TreeOrder>3</TreeOrder><Version>0.0.0.0</Version>" +
 				"<PublicKeyToken>null</PublicKeyToken></Client></ACQ-PDA>");
-			File.WriteAllText(ServerFolders.InstrumentConfigFile, "<InstrumentConfiguration Standalone=\"Yes\">" +
-				"<ACQ-PDA SerialNumber=\"F08UPD003M\" Use=\"True\" ReadOnly=\"false\" /></InstrumentConfiguration>");
-			Remote.IRemote system = new Broker().CreateRemoteSystem("PDASystem", "");
+			// The server's system of one PDA detector.
+			Remote.IRemote system = new RemoteInstr("PDASystem", "<TalrelorInstruments><Instrument><ID>" + Id + "</ID></Instrument></TalrelorInstruments>");
 			system.RemoteSystem.InitializeSystem();
 			Globals.s_IRemote = system;
 			Globals.instrumentFormList = null;
@@ -54,6 +53,7 @@ namespace ElveZa.ServerTests.PDA
 		{
 			PDAFormManager manager = Globals.GetFormManager(Type) as PDAFormManager;
 			Assert.That(manager, Is.Not.Null);
+			Assert.That(manager.Instrument, Is.Not.Null);
 			TreeNode node = manager.GetSubSystemNavigatorNode(null);
 			Assert.That(node.Nodes.Count, Is.EqualTo(1));
 			manager.LoadForms();

@@ -18,7 +18,12 @@ namespace ElveZa.Remote
 		// The calibration sources the UPLC driver (081) names.
 		Holmium						= 3,
 		Deuterium					= 4,
-		Tungsten					= 5
+		Tungsten					= 5,
+
+		// The W2998 driver's (092) names: no constants, the factory's, others.
+		CalConsEmpty				= CalibrationTypeUnknown,
+		CalConsInitial				= 6,
+		CalConsUnknown				= 7
 	};
 
 	public enum PDAType : int
@@ -31,6 +36,10 @@ namespace ElveZa.Remote
 		PDATypeHPLC800				= 1,
 		PDATypeUnknown				= 2,
 		PDATypeUPLC800				= 3,
+
+		// The W2998 driver's (092) names: a W2998 detector, or a detector of the data system.
+		W2998PDA					= PDATypeHPLC800,
+		EmpowerPDA					= PDATypeUnknown,
 	};
 
 	public enum ShutterPosition : int
@@ -48,7 +57,13 @@ namespace ElveZa.Remote
 		None						= ShutterPosOpen,
 		Shutter						= ShutterPosClosed,
 		Erbium						= ShutterPosErbium,
-		Order						= ShutterPosProtein
+		Order						= ShutterPosProtein,
+
+		// The W2998 driver's (092) names: the light through the solvent (open), the source's erbium
+		// filter, the position left unknown (closed).
+		PositionSolvent				= ShutterPosOpen,
+		PositionSource				= ShutterPosErbium,
+		PositionUnknown				= ShutterPosClosed
 	};
 
 	public enum PDASwitches : int
