@@ -13,7 +13,17 @@ namespace ElveZa.Remote
 	{
 		CalibrationTypeUnknown	 		= 0,
 		CalibrationTypeMercury			= 1,
-		CalibrationTypeErbium			= 2
+		CalibrationTypeErbium			= 2,
+
+		// The calibration sources the UPLC driver (081) names.
+		Holmium						= 3,
+		Deuterium					= 4,
+		Tungsten					= 5,
+
+		// The W2998 driver's (092) names: no constants, the factory's, others.
+		CalConsEmpty				= CalibrationTypeUnknown,
+		CalConsInitial				= 6,
+		CalConsUnknown				= 7
 	};
 
 	public enum PDAType : int
@@ -26,6 +36,10 @@ namespace ElveZa.Remote
 		PDATypeHPLC800				= 1,
 		PDATypeUnknown				= 2,
 		PDATypeUPLC800				= 3,
+
+		// The W2998 driver's (092) names: a W2998 detector, or a detector of the data system.
+		W2998PDA					= PDATypeHPLC800,
+		EmpowerPDA					= PDATypeUnknown,
 	};
 
 	public enum ShutterPosition : int
@@ -37,7 +51,19 @@ namespace ElveZa.Remote
 		ShutterPosOpen				= 0,
 		ShutterPosClosed			= 1,
 		ShutterPosErbium			= 2,
-		ShutterPosProtein			= 3
+		ShutterPosProtein			= 3,
+
+		// The names the UPLC driver (081) gives the same positions (None: no filter in the light path).
+		None						= ShutterPosOpen,
+		Shutter						= ShutterPosClosed,
+		Erbium						= ShutterPosErbium,
+		Order						= ShutterPosProtein,
+
+		// The W2998 driver's (092) names: the light through the solvent (open), the source's erbium
+		// filter, the position left unknown (closed).
+		PositionSolvent				= ShutterPosOpen,
+		PositionSource				= ShutterPosErbium,
+		PositionUnknown				= ShutterPosClosed
 	};
 
 	public enum PDASwitches : int
@@ -61,7 +87,34 @@ namespace ElveZa.Remote
 			UPLC_LG_500NM		= 0,
 			HPLC_2998_800NM		= 1,
 			UPLC_EWPDA_800NM	= 2,
-			Type_Unknown		= 3
+			Type_Unknown		= 3,
+
+			// The names the UPLC driver (081) gives the types, read from the configuration's
+			// DetectorType_0..2 (a 500 nm, a dual 800 nm and a full 800 nm detector).
+			TUV					= UPLC_LG_500NM,
+			DUV					= HPLC_2998_800NM,
+			PDA					= UPLC_EWPDA_800NM,
+			Unknown				= Type_Unknown,
+
+			// The names the console plug-ins (062, 063, 091) give the same types: 500 nm detectors that read
+			// all diodes, dual 800 nm and full (selective-access) 800 nm detectors.
+			pDA500				= UPLC_LG_500NM,
+			pDA990				= HPLC_2998_800NM,
+			pDASelectiveAccess	= UPLC_EWPDA_800NM,
+			PATLC				= UPLC_LG_500NM,
+			PDA8				= HPLC_2998_800NM,
+			PAMU				= UPLC_EWPDA_800NM,
+			dgt500nm			= UPLC_LG_500NM,
+			dgt800nm			= HPLC_2998_800NM,
+			dgt800nm_sa			= UPLC_EWPDA_800NM,
+			PDA1DMikroMasterArch	= UPLC_LG_500NM,
+			PDA1DClassicArch	= HPLC_2998_800NM,
+			PDA2DReadSelectedRows	= UPLC_EWPDA_800NM,
+			Aurora				= UPLC_LG_500NM,
+			Continuum			= HPLC_2998_800NM,
+			Magellan			= UPLC_EWPDA_800NM,
+			Undefined			= Type_Unknown,
+			pdaUndetected		= Type_Unknown
 		};
 
         public enum PDACalType : int
@@ -69,6 +122,17 @@ namespace ElveZa.Remote
             Unknown = 0,
             Mercury = 1,
             Erbium  = 2,
+
+            // The calibration sources the UPLC driver (081) names.
+            Holmium = 3,
+            Deuterium = 4,
+            Tungsten = 5,
+
+            // The names the console plug-ins give them; a calibration entered by hand is its own type.
+            pdaUvCoef = Unknown,
+            MercurylampCal = Mercury,
+            ErbiumCal = Erbium,
+            ctManual = 6,
         }
 
         public enum PDAShutterPosition : int
@@ -80,7 +144,25 @@ namespace ElveZa.Remote
             ERBIUM = 0,
             SHUTTER,   
 			OPEN,
-			PROTEIN
+			PROTEIN,
+
+            // The names the UPLC driver (081) gives the same positions (None: no filter in the light path).
+            None = OPEN,
+            Shutter = SHUTTER,
+            Erbium = ERBIUM,
+            Order = PROTEIN,
+
+            // The names the console plug-ins give them (the light path open to the deuterium lamp, or
+            // blocked: dark).
+            PDAErbium = ERBIUM,
+            pdaShutterA = ERBIUM,
+            PDABlocked = SHUTTER,
+            LP_Closed = SHUTTER,
+            Dark = SHUTTER,
+            PDAOpen = OPEN,
+            LP_Open = OPEN,
+            Deuterium = OPEN,
+            PDAProtein = PROTEIN
         }
 
 		public enum PDAFlowCellType : int
