@@ -8,9 +8,7 @@ namespace ElveZa
     using System.Security;
     using System.Windows.Forms;
     using System.Xml;
-    using ElveZa.LogWriter;
     using ElveZa.Remote;
-    using ElveZa.Utilities;
     using Talrelor.Controls;
 
     public class SolventTrackingUserControl : UserControl, IConsoleControl, ISupportInitialize
