@@ -11,7 +11,15 @@ namespace ElveZa.Remote
       OrderFilter = 1,
       ErbiumFilter= 2,
       FilterClosed= 3,
-      AutoSelect  = 4
+      AutoSelect  = 4,
+
+      // The names the W2489 driver and console give the same positions (ICS FilterPositionNone_0,
+      // FilterPositionOrder_1, FilterPositionErbium_2, FilterPositionShutter_3).
+      NONE                 = NoFilter,
+      FILTER_ORDER_1_VALUE = OrderFilter,
+      FILTER_ORDER_2_VALUE = ErbiumFilter,
+      SHUTTER_POSITION     = FilterClosed,
+      Filter1              = OrderFilter
     }
 
     public enum TUVFlowCellType : int
@@ -38,7 +46,12 @@ namespace ElveZa.Remote
       /// <summary>
       /// Count of data channels, not a real channel; valid channels are below this value.
       /// </summary>
-      LastDataChannel = 2
+      LastDataChannel = 2,
+
+      // The names the W2489 driver and console give the channels; channel A is the sample channel.
+      TUV_CHANNEL_A = ChA,
+      TUV_CHANNEL_B = ChB,
+      SAMPLE_CH     = ChA
     }
 
     /// <summary>
@@ -47,7 +60,11 @@ namespace ElveZa.Remote
     public enum TUVWavelengthMode : int
     {
       SingleWavelength  = 1,
-      DualWavelength    = 2
+      DualWavelength    = 2,
+
+      // The names the W2489 console gives the modes.
+      SingleMode        = SingleWavelength,
+      DualMode          = DualWavelength
     }
 
     public enum TUVSwitches : int
