@@ -5,8 +5,6 @@ using ElveZa.Remote;
 using System.Diagnostics;
 using INSTRUMENTIFCLib;
 using System.Xml;
-using ElveZa.Utilities.Identification;
-using ElveZa.StatusCollator;
 namespace ElveZa
 {
     /// <summary>
