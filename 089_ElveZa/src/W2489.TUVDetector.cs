@@ -10,7 +10,7 @@ using Microsoft.Win32;
 using ElveZa;
 using ElveZa.CommonForms;
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
+using static ElveZa.Remote.ServerLibEnum;
 
 namespace ElveZa
 {
