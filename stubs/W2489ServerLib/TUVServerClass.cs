@@ -121,6 +121,12 @@ namespace W2489ServerLib
         float[] zeroScan, sampleScan;
         float scanStart;
 
+        bool armed;
+        float runTime, runElapsed;
+        int channelCount;
+        readonly List<float>[] runData = { new List<float>(), new List<float>() };
+        List<string> systemComponents = new List<string>();
+
         object buffer;
         Timer statusTimer;
 
@@ -134,7 +140,7 @@ namespace W2489ServerLib
                 int hash = instrumentId.IndexOf('#');
                 serialNumber = hash >= 0 ? instrumentId.Substring(hash + 1) : instrumentId;
             }
-            statusTimer = new Timer(delegate { lock (sync) { if (lampOn) lampHours += 1.0f / 3600; } SendStatus(); }, null, 0, 1000);
+            statusTimer = new Timer(delegate { lock (sync) { if (lampOn) lampHours += 1.0f / 3600; Acquire(1.0f / 60); } SendStatus(); }, null, 0, 1000);
         }
 
         public void RequestExclusive(string client, out sbyte granted)
@@ -179,6 +185,7 @@ namespace W2489ServerLib
         {
             lock (sync)
             {
+                armed = false;
                 state = StateIdle;
                 function = FunctionNone;
             }
@@ -209,6 +216,122 @@ namespace W2489ServerLib
         public void SetLamp(bool on)
         {
             SetLamp((sbyte)(on ? 1 : 0));
+        }
+
+        /// <summary>Arms a run of runTime minutes; without an external trigger it starts at once.</summary>
+        public void EnableRun(sbyte waitForExternalTrigger, float runTime)
+        {
+            lock (sync)
+            {
+                CheckLamp();
+                this.runTime = runTime;
+                runData[0].Clear();
+                runData[1].Clear();
+                armed = true;
+                if (waitForExternalTrigger == 0)
+                    StartRun();
+            }
+            SendStatus();
+        }
+
+        public void TriggerMethod()
+        {
+            lock (sync)
+            {
+                if (!armed)
+                    throw new InvalidOperationException("No run is armed.");
+                StartRun();
+            }
+            SendStatus();
+        }
+
+        public void GetStatus(out _InstrStatus status, out sbyte isExclusive)
+        {
+            lock (sync)
+            {
+                status = state == StateError ? _InstrStatus.InstrStatus_Error
+                    : state == StateRunning ? _InstrStatus.InstrStatus_Acquiring
+                    : armed ? _InstrStatus.InstrStatus_READYTOTRIGGER : _InstrStatus.InstrStatus_Ready;
+                isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
+            }
+        }
+
+        public void SetSystemComponents(string systemName, string machineName, int count, string[] instruments)
+        {
+            lock (sync)
+                systemComponents = new List<string>(instruments ?? new string[0]).GetRange(0, Math.Min(count, instruments == null ? 0 : instruments.Length));
+        }
+
+        /// <summary>At conditions: the lamp is on and the method set up last asks for the wavelengths the channels have.</summary>
+        public void AtMethodConditions(out sbyte atConditions)
+        {
+            lock (sync)
+            {
+                bool at = lampOn;
+                for (int ch = 0; ch < 2 && at; ch++)
+                {
+                    string wl = MethodValue(ch == 0 ? "ChannelA" : "ChannelB", "Wavelength");
+                    float value;
+                    if (wl != null && float.TryParse(wl, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                        at = value == wavelength[ch];
+                }
+                atConditions = (sbyte)(at ? 1 : 0);
+            }
+        }
+
+        /// <summary>The TUV keeps no error list: no errors.</summary>
+        public void GetErrorInfo(out int count, out IntPtr errorInfo)
+        {
+            count = 0;
+            errorInfo = IntPtr.Zero;
+        }
+
+        public string PrintMethod(string methodXml, string parametersXml, _InstrPrintType printType)
+        {
+            if (printType == _InstrPrintType.InstrPrint_xml)
+                return methodXml;
+            StringBuilder sb = new StringBuilder();
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(methodXml);
+            foreach (XmlNode node in doc.DocumentElement.SelectNodes("//*[not(*)]"))
+                sb.AppendFormat(printType == _InstrPrintType.InstrPrint_html ? "<tr><td>{0}</td><td>{1}</td></tr>" : "{0}: {1}\r\n", Escape(node.Name), Escape(node.InnerText));
+            return printType == _InstrPrintType.InstrPrint_html ? "<table>" + sb + "</table>" : sb.ToString();
+        }
+
+        #endregion
+
+        #region IDetector
+
+        /// <summary>One data channel in single wavelength mode, two in dual.</summary>
+        public void GetChannels(string methodXml, out int count, out IntPtr channels)
+        {
+            lock (sync)
+                count = channelCount > 0 ? channelCount : mode;
+            channels = IntPtr.Zero;
+        }
+
+        /// <summary>Copies the absorbances (floats) the run has collected on the channel, and drops them.</summary>
+        public void GetData(uint channel, ref int numberOfBytes, byte[] data)
+        {
+            if (channel > 1)
+                throw new ArgumentOutOfRangeException("channel", channel, "No such channel.");
+            lock (sync)
+            {
+                List<float> points = runData[channel];
+                int n = Math.Min(Math.Min(numberOfBytes, data.Length) / 4, points.Count);
+                Buffer.BlockCopy(points.ToArray(), 0, data, 0, n * 4);
+                points.RemoveRange(0, n);
+                numberOfBytes = n * 4;
+            }
+        }
+
+        public void SpecifyChannels(int count, ref _InstrChannelEnableRange range)
+        {
+            lock (sync)
+            {
+                channelCount = count;
+                runTime = range.dataEnd - range.dataStart;
+            }
         }
 
         #endregion
@@ -506,6 +629,35 @@ namespace W2489ServerLib
         #endregion
 
         #region state
+
+        void StartRun()
+        {
+            armed = false;
+            runElapsed = 0;
+            state = StateRunning;
+        }
+
+        /// <summary>A run collects one absorbance per channel each step (minutes) until its run time is over.</summary>
+        void Acquire(float minutes)
+        {
+            if (state != StateRunning)
+                return;
+            for (int ch = 0; ch < 2; ch++)
+                runData[ch].Add(Absorbance(ch));
+            runElapsed += minutes;
+            if (runElapsed >= runTime)
+                state = StateIdle;
+        }
+
+        string MethodValue(string parent, string name)
+        {
+            if (string.IsNullOrEmpty(methodXml))
+                return null;
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(methodXml);
+            XmlNode node = doc.SelectSingleNode("//" + parent + "/" + name);
+            return node == null ? null : node.InnerText;
+        }
 
         void CheckLamp()
         {

@@ -1,3 +1,4 @@
+extern alias TUV;
 using System;
 using System.IO;
 using System.Threading;
@@ -5,6 +6,7 @@ using System.Xml;
 using ElveZa.Remote;
 using Microsoft.Win32;
 using NUnit.Framework;
+using ServerLibEnum = TUV::ElveZa.Remote.ServerLibEnum;
 
 namespace ElveZa.TUVTests
 {
