@@ -12,6 +12,7 @@ using System.Runtime.InteropServices;
 using System.Xml;
 
 using ElveZa.Remote;
+using SystemTypes = ElveZa.AcquitySettings.SystemTypes;
 
 using Crownwood.DotNetMagic.Menus;
 using Crownwood.DotNetMagic.Common;
@@ -159,9 +160,9 @@ namespace ElveZa
                 this.consoleLabel1.Text = Resources.GetString("TUVName");
 
                 // Get style from registry
-                SystemTypes systemType = this.validIdentity ? identityInfo.DefaultSystemType : SystemTypes.Event;
+                SystemTypes systemType = this.validIdentity ? identityInfo.DefaultSystemType : SystemTypes.Acquity;
                 Globals.systemStyle.Type = systemType;
-                ConsoleFontDef.Facade = (systemType == SystemTypes.H_Class) ? ConsoleFacadeType.NewRig : ConsoleFacadeType.Tahoma;
+                ConsoleFontDef.Facade = (systemType == SystemTypes.HClass) ? ConsoleFacadeType.NewRig : ConsoleFacadeType.Tahoma;
                 Color backColor = ConsoleStyles.GetColor(BackgroundStyleType.Deemphasis);
                 ConsoleStyles.ChangeBackground(this, BackgroundStyleType.Deemphasis);
 
@@ -215,7 +216,7 @@ namespace ElveZa
 
                 // The LED bitmap for the maintenance or error mode becomes a clip region that
                 // drops its black pixels. This gives the status LED a non-rectangular outline.
-                maskBmp = this.statusLEDResource.LEDBitmap(LED.Mode.MaintModeOrError);
+                maskBmp = this.statusLEDResource.LEDBitmap(LED.Mode.Mask);
                 maskLEDRegion = ConsoleStyles.GetRegion(maskBmp, Color.Black, true);
                 this.statusLed.Region = this.maskLEDRegion;
 
@@ -629,7 +630,7 @@ namespace ElveZa
                 {
                     // This branch also runs when a remote exists but no status XML arrived, for
                     // example after a failed fetch.
-                    this.statusLed.Mode = LED.Mode.Shutdown;
+                    this.statusLed.Mode = LED.Mode.Off;
                     isOffline = true;
                     stateText.TruncatedText = notConnectedText;
                 }
@@ -1039,7 +1040,7 @@ namespace ElveZa
                         // is applied below.
                         IInstrumentBase pumpB = remote.RemoteSystem.Pump(0);
                         if (pumpB != null && pumpB.DoCommand("<IsNanoPump/>"))
-                            Globals.systemStyle.Type = SystemTypes.ACQUITY_I_Class;
+                            Globals.systemStyle.Type = SystemTypes.NanoAcquity;
 
                         // When MassLynx is running, the instrument list from the remote system is
                         // used as the configuration instead of SystemConfigXml.
@@ -1183,8 +1184,7 @@ namespace ElveZa
 
                     if (AcquityMessageBox.Show(
                         string.Format(Resources.GetString("TUVControlPanel_SetLampCaption"), lampOn ? Resources.GetString("TUVControlPanel_SetLampOn") : Resources.GetString("TUVControlPanel_SetLampOff")),
-                        Resources.GetString("TUVControlPanel_SetLampPrompt"), MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Question, null,
-                        @"Preparing_the_System/Working_with_Instrument_Methods/turning_on_or_off_the_lamp.htm") == DialogResult.Yes)
+                        Resources.GetString("TUVControlPanel_SetLampPrompt"), MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Question) == DialogResult.Yes)
                     {
                         // The lamp is switched only after the user answers Yes. The returned true
                         // means the dialog ran, not that the lamp changed.

@@ -1607,7 +1607,7 @@ namespace ElveZa
 			{
 				XmlNode node = pumpDoc.DocumentElement;
 
-				power.Mode = f.Offline ? LED.Mode.Off : LED.Mode.On;
+				power.Mode = f.Offline ? LED.Mode.Off : LED.Mode.Green;
 				lamp.Mode = statusLEDResource.StringToMode(node["LedState"].InnerText);
 			}
 		}

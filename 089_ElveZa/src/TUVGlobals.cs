@@ -105,11 +105,10 @@ namespace ElveZa
 			string capContextHelpFile = string.Empty;
 			string capHelpPath = string.Empty;
 			F1HelpFilter.GetHelpID(ref capHelpID, ref capContextHelpFile, ref capHelpPath);
-            if (DialogResult.Yes == DallenorMessageBox.Show(string.Format(Resources.GetString("TUVControlPanel_SetLampCaption"),
+            if (DialogResult.Yes == AcquityMessageBox.Show(string.Format(Resources.GetString("TUVControlPanel_SetLampCaption"),
                         doTurnOff ? Resources.GetString("TUVControlPanel_SetLampOn") : Resources.GetString("TUVControlPanel_SetLampOff")),
                     Resources.GetString("TUVControlPanel_SetLampPrompt"),
-                    MessageBoxButtons.YesNo, DallenorMessageBox.MessageType.Question, Identity.Info(),
-                    "HelpID_SetLamp"))
+                    MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Question))
                 try
                 {
                     // The flag is inverted because SetLamp takes true for on. A remote failure is
@@ -244,12 +243,11 @@ namespace ElveZa
 			F1HelpFilter.GetHelpID(ref capHelpID, ref capContextHelpFile, ref capHelpPath);
             // isDualMode is taken as the current mode: true offers and sends single mode, false
             // dual, matching the Option1 image set from DataMode.
-            if (DialogResult.Yes == DallenorMessageBox.Show(string.Format(
+            if (DialogResult.Yes == AcquityMessageBox.Show(string.Format(
                     Resources.GetString("ConfirmWavelengthMode"),
                     isDualMode ? Resources.GetString("SingleWavelengthMode") : Resources.GetString("DualWavelengthMode")),
                     Resources.GetString("WavelengthModeCaption"),
-                    MessageBoxButtons.YesNo, DallenorMessageBox.MessageType.Question,
-                    identInfo, "HelpID_WavelengthMode"))
+                    MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Question))
                 try
                 {
                     // If Compat returns null this throws; that is logged like any failure from

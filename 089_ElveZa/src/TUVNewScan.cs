@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
 using System.Globalization;
 using ElveZa.TalriLia;
 using ElveZa.Remote;
-using ElveZa.Utilities;
+using static ElveZa.Utilities;
 
 namespace ElveZa
 {

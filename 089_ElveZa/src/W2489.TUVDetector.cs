@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 using ElveZa;
-using ElveZa.CommonForms;
 using ElveZa.Remote;
 using static ElveZa.Remote.ServerLibEnum;
 

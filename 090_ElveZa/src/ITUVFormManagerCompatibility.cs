@@ -1,7 +1,6 @@
 using ElveZa.Remote;
 using W2489ServerLib;
 using INSTRUMENTIFCLib;
-using ServerLibEnum = W2489ServerLib.EnumsConstants;
 
 namespace ElveZa
 {

@@ -1,0 +1,20 @@
+// Written for the TUV plug-in from its caller (TUVFormManager.GetSubSystemNavigatorNode tags its top node with it).
+using ElveZa.Remote;
+
+namespace ElveZa
+{
+	/// <summary>
+	/// What a navigator node stands for: the instrument, and whether the node is the instrument's own (top) node.
+	/// </summary>
+	internal class NavigatorTag
+	{
+		public NavigatorTag(IInstrumentBase2 instrument, bool isInstrumentNode)
+		{
+			Instrument = instrument;
+			IsInstrumentNode = isInstrumentNode;
+		}
+
+		public IInstrumentBase2 Instrument { get; private set; }
+		public bool IsInstrumentNode { get; private set; }
+	}
+}
