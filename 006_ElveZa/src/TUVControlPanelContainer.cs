@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Microsoft.Win32;
 using ElveZa;
-using ElveZa.Environmental;
 using ElveZa.Remote;
 
 
@@ -112,7 +111,7 @@ namespace ElveZa
 				}
 				else
 				{
-					controlAssemblyName = "Talrelor.W2489.TUVDetector";
+					controlAssemblyName = "ElveZa.ConsoleTUV";
 					controlName = "ElveZa.TUVControlPanel";
 				}
 
