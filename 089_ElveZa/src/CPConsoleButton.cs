@@ -214,6 +214,8 @@ namespace ElveZa
             // imageList1
             // 
             this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            // The list's pictures are not in the tree: blank placeholders.
+            while (this.imageList1.Images.Count < 3) this.imageList1.Images.Add(new System.Drawing.Bitmap(16, 16));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "ConsoleLaunch.png");
             this.imageList1.Images.SetKeyName(1, "Warning.png");

@@ -813,8 +813,8 @@ namespace ElveZa
 
             // The button image tracks whether the plot is currently updating, which the
             // RealtimeUpdate button toggles.
-            toolbar.SetButtonImage(ConsoleToolBar.ToolButton.RealtimeUpdate, tuvPlot.EnableUpdates ? 1 : 0);
-            toolbar.EnableButton(ConsoleToolBar.ToolButton.RealtimeUpdate, !offline);  
+            toolbar.SetButtonImage(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, tuvPlot.EnableUpdates ? 1 : 0);
+            toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, !offline);  
 
             if (oStatusXml != null)
             {
@@ -919,7 +919,7 @@ namespace ElveZa
                // Channel B fields are only written in dual mode; in single mode they keep their
                // last text but SetChannelBVisibility hides them.
                isDualMode =  root["DataMode"].InnerText == Resources.GetICSEnumeration("tDataStatus", "DataDual_4");
-               toolbar.SetButtonImage(ConsoleToolBar.ToolButton.WavelengthMode, isDualMode ? 1 : 0);
+               toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ChangeWavelengthMode, isDualMode ? 1 : 0);
                
                if (isDualMode)
                {
@@ -1138,16 +1138,16 @@ namespace ElveZa
 		{
 			ConsoleToolBar toolbar = new ConsoleToolBar(base.Size, new ConsoleToolBar.ToolButton[]{
             ConsoleToolBar.ToolButton.StopFlow,
-            ConsoleToolBar.ToolButton.Spacer,
+            ConsoleToolBar.ToolButton.Separator,
             ConsoleToolBar.ToolButton.SetLamp,
             ConsoleToolBar.ToolButton.AutoZero,
-            ConsoleToolBar.ToolButton.WavelengthMode,
-            ConsoleToolBar.ToolButton.Spacer,
+            ConsoleToolBar.ToolButton.ChangeWavelengthMode,
+            ConsoleToolBar.ToolButton.Separator,
             ConsoleToolBar.ToolButton.ReturnHome,
-            ConsoleToolBar.ToolButton.Spacer,
-            ConsoleToolBar.ToolButton.RealtimeUpdate,
-            ConsoleToolBar.ToolButton.FullView,
-            ConsoleToolBar.ToolButton.ZoomOut
+            ConsoleToolBar.ToolButton.Separator,
+            ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
+            ConsoleToolBar.ToolButton.PlotFullView,
+            ConsoleToolBar.ToolButton.PlotZoomOut
          });
 			toolbar.Size = new System.Drawing.Size(toolbar.Width, base.Height);
 
@@ -1156,17 +1156,17 @@ namespace ElveZa
 
 			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
 
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.RealtimeUpdate, new ConsoleToolBar.ToolButtonDelegate(realtimeUpdate_Click));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, new ConsoleToolBar.ToolButtonDelegate(realtimeUpdate_Click));
 
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.FullView, new ConsoleToolBar.ToolButtonDelegate(fullView_Click));
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ZoomOut, new ConsoleToolBar.ToolButtonDelegate(zoomOut_Click));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotFullView, new ConsoleToolBar.ToolButtonDelegate(fullView_Click));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotZoomOut, new ConsoleToolBar.ToolButtonDelegate(zoomOut_Click));
 
 			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.SetLamp, new ConsoleToolBar.ToolButtonDelegate(OnSetLamp));
 			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.AutoZero, new ConsoleToolBar.ToolButtonDelegate(OnAutoZero));
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.WavelengthMode, new ConsoleToolBar.ToolButtonDelegate(OnWavelengthMode));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ChangeWavelengthMode, new ConsoleToolBar.ToolButtonDelegate(OnWavelengthMode));
 
 			// Starts as single-wavelength; the status refresh sets the real mode.
-			toolbar.SetButtonImage(ConsoleToolBar.ToolButton.WavelengthMode, 0);
+			toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ChangeWavelengthMode, 0);
 
 			return toolbar;
 		}
@@ -1588,8 +1588,8 @@ namespace ElveZa
 		/// </summary>
 		private void tuvPlot_ZoomChanged(object sender, EventArgs e)
 		{
-			toolbar.EnableButton(ConsoleToolBar.ToolButton.FullView, tuvPlot.ZoomDepth > 0);
-			toolbar.EnableButton(ConsoleToolBar.ToolButton.ZoomOut, tuvPlot.ZoomDepth > 0);
+			toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotFullView, tuvPlot.ZoomDepth > 0);
+			toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotZoomOut, tuvPlot.ZoomDepth > 0);
 		}
 
 		/// <summary>

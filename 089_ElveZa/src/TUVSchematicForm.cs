@@ -75,11 +75,11 @@ namespace ElveZa
 		{
 			ConsoleToolBar t = new ConsoleToolBar(this.Size, new ConsoleToolBar.ToolButton[]{
 				ConsoleToolBar.ToolButton.StopFlow,
-				ConsoleToolBar.ToolButton.Spacer,
+				ConsoleToolBar.ToolButton.Separator,
 				ConsoleToolBar.ToolButton.SetLamp,
 				ConsoleToolBar.ToolButton.AutoZero,
-				ConsoleToolBar.ToolButton.WavelengthMode,
-				ConsoleToolBar.ToolButton.Spacer,
+				ConsoleToolBar.ToolButton.ChangeWavelengthMode,
+				ConsoleToolBar.ToolButton.Separator,
 				ConsoleToolBar.ToolButton.ReturnHome
 			});
 			t.Size = new Size(t.Width, this.Height);
@@ -88,8 +88,8 @@ namespace ElveZa
 			t.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
 			t.SetButtonDelegate(ConsoleToolBar.ToolButton.SetLamp, new ConsoleToolBar.ToolButtonDelegate(tuvTopForm.OnSetLamp));
 			t.SetButtonDelegate(ConsoleToolBar.ToolButton.AutoZero, new ConsoleToolBar.ToolButtonDelegate(tuvTopForm.OnAutoZero));
-			t.SetButtonDelegate(ConsoleToolBar.ToolButton.WavelengthMode, new ConsoleToolBar.ToolButtonDelegate(tuvTopForm.OnWavelengthMode));
-			t.SetButtonImage(ConsoleToolBar.ToolButton.WavelengthMode, 0);
+			t.SetButtonDelegate(ConsoleToolBar.ToolButton.ChangeWavelengthMode, new ConsoleToolBar.ToolButtonDelegate(tuvTopForm.OnWavelengthMode));
+			t.SetButtonImage(ConsoleToolBar.ToolButton.ChangeWavelengthMode, 0);
 			return t;
 		}
 
@@ -132,7 +132,7 @@ namespace ElveZa
 				string filter = root["FilterPosition"].InnerText;
 				onShutter = filter == Resources.GetICSEnumeration("tFilterPosition", "FilterPositionShutter_3");
 				isDualMode = root["DataMode"].InnerText == Resources.GetICSEnumeration("tDataStatus", "DataDual_4");
-				toolbar.SetButtonImage(ConsoleToolBar.ToolButton.WavelengthMode, isDualMode ? 1 : 0);
+				toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ChangeWavelengthMode, isDualMode ? 1 : 0);
 
 				lampLabel.Text = lampState;
 				filterLabel.Text = filter;

@@ -11,16 +11,12 @@ using ServerLibEnum = TUV::ElveZa.Remote.ServerLibEnum;
 namespace ElveZa.TUVTests
 {
 	/// <summary>
-	/// The W2489 TUV driver (RemoteTUV, as the server creates it from ConsoleComponents.xml) against the
-	/// device stand-in, whose status reaches the driver through the status collator. The TUV's ICS
-	/// enumeration file is put where an installation has it ({HTMLDirectory}/W2489/en) and the driver's
-	/// resources are initialized as the server does on loading it.
+	/// The TUV's ICS enumeration file is put where an installation has it ({HTMLDirectory}/W2489/en) and the
+	/// driver's resources are initialized as the server does on loading it.
 	/// </summary>
-	[TestFixture]
-	public class RemoteTUVTests
+	[SetUpFixture]
+	public class TUVSetUp
 	{
-		static int next;
-
 		[OneTimeSetUp]
 		public void InstallIcsResources()
 		{
@@ -34,8 +30,18 @@ namespace ElveZa.TUVTests
 				if (t.IsDefined(typeof(InitializeResourcesAttribute), false))
 					t.InvokeMember("Initialize", System.Reflection.BindingFlags.InvokeMethod, null, null, new object[] { t.Assembly });
 		}
+	}
 
-		static RemoteTUV Driver()
+	/// <summary>
+	/// The W2489 TUV driver (RemoteTUV, as the server creates it from ConsoleComponents.xml) against the
+	/// device stand-in, whose status reaches the driver through the status collator.
+	/// </summary>
+	[TestFixture]
+	public class RemoteTUVTests
+	{
+		static int next;
+
+		internal static RemoteTUV Driver()
 		{
 			return new RemoteTUV(null, string.Format("W2489#T{0}UV{1}", DateTime.Now.Ticks % 100000, Interlocked.Increment(ref next)));
 		}
@@ -50,7 +56,7 @@ namespace ElveZa.TUVTests
 		/// <summary>
 		/// Waits (up to 10 s) for the status the device sends to show the value.
 		/// </summary>
-		static void WaitFor(Func<string> read, string value)
+		internal static void WaitFor(Func<string> read, string value)
 		{
 			for (int i = 0; i < 100 && read() != value; i++)
 				Thread.Sleep(100);
