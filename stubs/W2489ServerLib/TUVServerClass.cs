@@ -84,6 +84,10 @@ namespace W2489ServerLib
         /// <summary>The ICS enumeration texts the status carries (the same as the ICS resource file's).</summary>
         public const string StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
         public const string FunctionNone = "None", FunctionDiagnostic = "Diagnostic", FunctionCalibrate = "Calibrate";
+        /// <summary>The function texts of the detector's tests and scans while they run (as the console's dialogs name them).</summary>
+        public const string FunctionNoiseTest = "Noise Test", FunctionDriftTest = "Drift Test", FunctionZeroScan = "Zero Scan", FunctionSampleScan = "Sample Scan";
+        /// <summary>How long a test, scan or calibration runs (ms).</summary>
+        public const int DiagnosticMilliseconds = 2000;
         public const string NotActive = "Not Active";
         public const string LampOff = "Off", LampOn = "On";
         public const string DataSingle = "Single", DataDual = "Dual";
@@ -121,6 +125,7 @@ namespace W2489ServerLib
         float[] zeroScan, sampleScan;
         float scanStart;
 
+        DateTime diagnosticEnds;
         bool armed;
         float runTime, runElapsed;
         int channelCount;
@@ -140,7 +145,7 @@ namespace W2489ServerLib
                 int hash = instrumentId.IndexOf('#');
                 serialNumber = hash >= 0 ? instrumentId.Substring(hash + 1) : instrumentId;
             }
-            statusTimer = new Timer(delegate { lock (sync) { if (lampOn) lampHours += 1.0f / 3600; Acquire(1.0f / 60); } SendStatus(); }, null, 0, 1000);
+            statusTimer = new Timer(delegate { lock (sync) { if (lampOn) lampHours += 1.0f / 3600; Acquire(1.0f / 60); EndDiagnostic(); } SendStatus(); }, null, 0, 1000);
         }
 
         public void RequestExclusive(string client, out sbyte granted)
@@ -447,7 +452,9 @@ namespace W2489ServerLib
             {
                 CheckLamp();
                 calibrated = true;
+                StartDiagnostic(FunctionCalibrate);
             }
+            SendStatus();
         }
 
         public void GetCalibrationResults(out string resultsXml)
@@ -462,25 +469,25 @@ namespace W2489ServerLib
             }
         }
 
-        public void PerformNoiseTest() { lock (sync) { CheckLamp(); noiseDone = true; } }
+        public void PerformNoiseTest() { lock (sync) { CheckLamp(); noiseDone = true; StartDiagnostic(FunctionNoiseTest); } SendStatus(); }
 
         public void GetNoiseTestResults(out string resultsXml)
         {
             lock (sync)
             {
                 CheckDone(noiseDone, "noise test");
-                resultsXml = string.Format(CultureInfo.InvariantCulture, "<NoiseTestResults><Wavelength>{0:F0}</Wavelength><SegPeakNoise>0.00000500</SegPeakNoise></NoiseTestResults>", wavelength[0]);
+                resultsXml = string.Format(CultureInfo.InvariantCulture, "<NoiseTestResults><Wavelength>{0:F0}</Wavelength><SegPeakNoise>0.00000500</SegPeakNoise><Drift>0.000100</Drift></NoiseTestResults>", wavelength[0]);
             }
         }
 
-        public void PerformDriftTest() { lock (sync) { CheckLamp(); driftDone = true; } }
+        public void PerformDriftTest() { lock (sync) { CheckLamp(); driftDone = true; StartDiagnostic(FunctionDriftTest); } SendStatus(); }
 
         public void GetDriftTestResults(out string resultsXml)
         {
             lock (sync)
             {
                 CheckDone(driftDone, "drift test");
-                resultsXml = string.Format(CultureInfo.InvariantCulture, "<DriftTestResults><Wavelength>{0:F0}</Wavelength><Drift>0.000100</Drift></DriftTestResults>", wavelength[0]);
+                resultsXml = string.Format(CultureInfo.InvariantCulture, "<DriftTestResults><Wavelength>{0:F0}</Wavelength><SegPeakNoise>0.00000500</SegPeakNoise><Drift>0.000100</Drift></DriftTestResults>", wavelength[0]);
             }
         }
 
@@ -492,7 +499,9 @@ namespace W2489ServerLib
                 zeroScan = Scan(startWavelength, endWavelength);
                 scanStart = startWavelength;
                 sampleScan = null;
+                StartDiagnostic(FunctionZeroScan);
             }
+            SendStatus();
         }
 
         public void PerformSampleScan(float startWavelength, float endWavelength, float scanRate)
@@ -510,7 +519,9 @@ namespace W2489ServerLib
                     scan[i] += 0.5f * (float)Math.Exp(-(wl - 260.0f) * (wl - 260.0f) / 200.0f);
                 }
                 sampleScan = scan;
+                StartDiagnostic(FunctionSampleScan);
             }
+            SendStatus();
         }
 
         public void GetSampleScanResults(out string resultsXml)
@@ -548,8 +559,9 @@ namespace W2489ServerLib
             lock (sync)
                 resultsXml = string.Format(CultureInfo.InvariantCulture,
                     "<DiagnosticData><Item name=\"LampHours\">{0:F1}</Item><Item name=\"LampIgnitions\">{1}</Item>" +
-                    "<Item name=\"ChannelAWavelength\">{2:F0}</Item><Item name=\"ChannelBWavelength\">{3:F0}</Item><Item name=\"ClockTime\">{4}</Item></DiagnosticData>",
-                    lampHours, totalIgnitions, wavelength[0], wavelength[1], clockTime);
+                    "<Item name=\"ChannelAWavelength\">{2:F0}</Item><Item name=\"ChannelBWavelength\">{3:F0}</Item><Item name=\"ClockTime\">{4}</Item>" +
+                    "<Item name=\"ChannelAOffset\">{5:F4}</Item><Item name=\"ChannelBOffset\">{6:F4}</Item></DiagnosticData>",
+                    lampHours, totalIgnitions, wavelength[0], wavelength[1], clockTime, zero[0], zero[1]);
         }
 
         public void EnableTuvLeakDetector(sbyte enable) { lock (sync) leakDetector = enable != 0; SendStatus(); }
@@ -629,6 +641,23 @@ namespace W2489ServerLib
         #endregion
 
         #region state
+
+        /// <summary>A test, scan or calibration runs for a while under its function text.</summary>
+        void StartDiagnostic(string functionText)
+        {
+            state = StateRunning;
+            function = functionText;
+            diagnosticEnds = DateTime.Now.AddMilliseconds(DiagnosticMilliseconds);
+        }
+
+        void EndDiagnostic()
+        {
+            if (state == StateRunning && function != FunctionNone && DateTime.Now >= diagnosticEnds)
+            {
+                state = StateIdle;
+                function = FunctionNone;
+            }
+        }
 
         void StartRun()
         {
@@ -746,6 +775,7 @@ namespace W2489ServerLib
                 Element(sb, "IcsVersion", "1.60");
                 Element(sb, "SerialNumber", serialNumber);
                 Element(sb, "FirmwareVersion", "1.60.0");
+                Element(sb, "Checksum", Checksum(serialNumber + "1.60.0"));
                 Element(sb, "ShutterIdleEnabled", shutterIdleEnabled ? "true" : "false");
                 Element(sb, "SupportsReducedIO", "false");
                 Element(sb, "SupportsTempControl", "false");
@@ -762,6 +792,15 @@ namespace W2489ServerLib
                 sb.Append("</TUVConfiguration>");
             }
             return sb.ToString();
+        }
+
+        /// <summary>The firmware's checksum as the module information shows it (a 16-bit sum over its identification).</summary>
+        static string Checksum(string text)
+        {
+            int sum = 0;
+            foreach (char c in text)
+                sum = (sum + c) & 0xFFFF;
+            return "0x" + sum.ToString("X4", CultureInfo.InvariantCulture);
         }
 
         static void Element(StringBuilder sb, string name, string value)
