@@ -221,3 +221,56 @@ namespace ElveZa.TUVTests
 		}
 	}
 }
+
+namespace ElveZa.TUVTests
+{
+	/// <summary>
+	/// The COM-visible containers (006 for the W2489, 068 for the ACQ-TUV) as a host program uses them: late bound,
+	/// ConnectToServer loads the TUV plug-in from the Bin folder by name and hosts its control panel.
+	/// </summary>
+	[TestFixture]
+	public class TUVContainerTests
+	{
+		[Test]
+		public void ContainersConnectAndHostTheTUVControlPanel()
+		{
+			RemoteTUV driver = RemoteTUVTests.Driver();
+			IRemote savedRemote = Globals.Remote;
+			ConsoleFacadeType facade = ConsoleFontDef.Facade;
+			string plugIn = System.IO.Path.Combine(AcquitySettings.BinDirectory, "ElveZa.ConsoleTUV.dll");
+			// As installed: the plug-in in the Bin folder (put there for the test when the folder lacks it).
+			bool copied = !System.IO.File.Exists(plugIn);
+			System.IO.Directory.CreateDirectory(AcquitySettings.BinDirectory);
+			if (copied)
+				System.IO.File.Copy(typeof(TUVControlPanel).Assembly.Location, plugIn);
+			try
+			{
+				Globals.Remote = new TUVSystem(driver);
+				foreach (string type in new[] { "W2489", "ACQ-TUV" })
+					using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Instruments\" + type))
+					{
+						key.SetValue("PanelWidth", 300);
+						key.SetValue("PanelHeight", 140);
+					}
+				foreach (string assembly in new[] { "ElveZa.W2489ControlPanelContainer", "ElveZa.TUVControlPanelContainer" })
+				{
+					Type t = System.Reflection.Assembly.Load(assembly).GetType("ElveZa.TUVControlPanelContainer");
+					using (UserControl container = (UserControl)Activator.CreateInstance(t))
+					{
+						Assert.IsTrue((bool)t.InvokeMember("ConnectToServer", System.Reflection.BindingFlags.InvokeMethod, null, container, new object[] { "" }), assembly);
+						UserControl panel = (UserControl)t.GetProperty("InnerControl").GetValue(container, null);
+						Assert.AreEqual("ElveZa.TUVControlPanel", panel.GetType().FullName);
+						Assert.AreEqual(new Size(320, 160), container.Size, "the panel size of the registry and a margin");
+					}
+				}
+			}
+			finally
+			{
+				Globals.Remote = savedRemote;
+				ConsoleFontDef.Facade = facade;
+				if (copied)
+					System.IO.File.Delete(plugIn);
+			}
+		}
+	}
+}
