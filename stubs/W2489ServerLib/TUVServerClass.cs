@@ -476,7 +476,7 @@ namespace W2489ServerLib
             lock (sync)
             {
                 CheckDone(noiseDone, "noise test");
-                resultsXml = string.Format(CultureInfo.InvariantCulture, "<NoiseTestResults><Wavelength>{0:F0}</Wavelength><SegPeakNoise>0.00000500</SegPeakNoise><Drift>0.000100</Drift></NoiseTestResults>", wavelength[0]);
+                resultsXml = string.Format(CultureInfo.InvariantCulture, "<NoiseDriftTestResults><Test>Noise</Test><Wavelength>{0:F0}</Wavelength><SegPeakNoise>0.00000500</SegPeakNoise><Drift>0.000100</Drift></NoiseDriftTestResults>", wavelength[0]);
             }
         }
 
@@ -487,7 +487,7 @@ namespace W2489ServerLib
             lock (sync)
             {
                 CheckDone(driftDone, "drift test");
-                resultsXml = string.Format(CultureInfo.InvariantCulture, "<DriftTestResults><Wavelength>{0:F0}</Wavelength><SegPeakNoise>0.00000500</SegPeakNoise><Drift>0.000100</Drift></DriftTestResults>", wavelength[0]);
+                resultsXml = string.Format(CultureInfo.InvariantCulture, "<NoiseDriftTestResults><Test>Drift</Test><Wavelength>{0:F0}</Wavelength><SegPeakNoise>0.00000500</SegPeakNoise><Drift>0.000100</Drift></NoiseDriftTestResults>", wavelength[0]);
             }
         }
 

@@ -212,12 +212,20 @@ namespace ElveZa.TUVTests
 		}
 
 		[Test]
-		public void CalibrationResultsReadAsText()
+		public void ResultsReadAsTextByTheirKind()
 		{
-			string text = TUVCalibrateWavelength.XmlToText("<CalibrationResults><Error>0</Error><NumberOfPeaks>2</NumberOfPeaks>" +
-				"<Peak1Wavelen>486.0</Peak1Wavelen><Peak1Absorb>0.1</Peak1Absorb><Peak2Wavelen>656.1</Peak2Wavelen><Peak2Absorb>0.2</Peak2Absorb></CalibrationResults>");
-			StringAssert.Contains("656.1", text);
-			Assert.AreEqual("not xml", TUVCalibrateWavelength.XmlToText("not xml"), "text that is no XML stays as it is");
+			TUVFormManager fm = Manager();
+			driver.SetLamp(true);
+			string noise, calibration, text;
+			Assert.IsTrue(driver.PerformNoiseTest());
+			Assert.IsTrue(driver.GetNoiseTestResults(out noise));
+			Assert.IsTrue(fm.XmlToText(noise, out text));
+			StringAssert.Contains("Noise: 0.00000500", text, "noise and drift results");
+			Assert.IsTrue(driver.PerformCalibration());
+			Assert.IsTrue(driver.GetCalibrationResults(out calibration));
+			Assert.IsTrue(fm.XmlToText(calibration, out text));
+			StringAssert.Contains("Peak 2: 656.1 nm", text, "calibration results");
+			Assert.IsFalse(fm.XmlToText("<Other />", out text), "other XML is no result the TUV knows");
 		}
 	}
 }
