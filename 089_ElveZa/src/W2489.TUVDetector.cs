@@ -8,9 +8,8 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 using ElveZa;
-using ElveZa.CommonForms;
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
+using static ElveZa.Remote.ServerLibEnum;
 
 namespace ElveZa
 {
