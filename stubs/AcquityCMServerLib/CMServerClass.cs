@@ -179,46 +179,6 @@ namespace AcquityCMServerLib
             }
         }
 
-        // PDA: the members IInstrument gained for the detectors; the column manager takes no runs.
-        public void EnableRun(sbyte waitForExternalTrigger, float runTime)
-        {
-            throw new NotSupportedException("EnableRun");
-        }
-
-        public void TriggerMethod()
-        {
-            throw new NotSupportedException("TriggerMethod");
-        }
-
-        // IInstrument2 (what compiling needs; the column manager keeps no system components, errors or method print)
-        public void SetSystemComponents(string systemName, string machineName, int count, string[] instruments)
-        {
-        }
-
-        public void AtMethodConditions(out sbyte atConditions)
-        {
-            throw new NotSupportedException("AtMethodConditions");
-        }
-
-        public void GetErrorInfo(out int count, out IntPtr errorInfo)
-        {
-            throw new NotSupportedException("GetErrorInfo");
-        }
-
-        public string PrintMethod(string methodXml, string parametersXml, _InstrPrintType printType)
-        {
-            throw new NotSupportedException("PrintMethod");
-        }
-
-        public void GetStatus(out _InstrStatus status, out sbyte isExclusive)
-        {
-            lock (sync)
-            {
-                status = state == StateError ? _InstrStatus.InstrStatus_Error : _InstrStatus.InstrStatus_Ready;
-                isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
-            }
-        }
-
         public void Stop(_InstrStopType stopType)
         {
             lock (sync)
