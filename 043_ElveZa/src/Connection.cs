@@ -16,7 +16,6 @@ namespace ElveZa
     using System.Threading;
     using System.Windows.Forms;
 
-    using ACQUITY;
     using Crownwood.DotNetMagic.Common;
     using Crownwood.DotNetMagic.Docking;
     using Crownwood.DotNetMagic.Menus;
@@ -387,6 +386,7 @@ namespace ElveZa
 
     }
 
+#if false // CompatSysEquilControl: the newer copy is 055 CompatSysEquilControl.cs (one assembly)
     public class CompatSysEquilControl : System.Windows.Forms.UserControl
     {
         private ConsoleCheckBox lampOnCheckbox;
@@ -495,4 +495,5 @@ namespace ElveZa
 
         #endregion
     }
+#endif
 }

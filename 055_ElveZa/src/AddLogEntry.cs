@@ -3,17 +3,15 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Globalization;
 using System.Resources;
 using ElveZa.Remote;
-using ElveZa.LogWriter;
 
 namespace ElveZa
 {
 	/// <summary>
 	/// Dialog for adding a user entry to the system log.
 	/// </summary>
-    public class AddLogEntry : ElveZa.UtilityDeviceInterfaces.ConsoleForm
+    public class AddLogEntry : ElveZa.ConsoleForm
 	{
         private ElveZa.ConsoleLabel label1;
         private ElveZa.ConsoleLabel label2;
