@@ -140,7 +140,7 @@ namespace ElveZa.V140
 		public XmlDocument	IdentityXML{		get {	return _identityDoc;		}		}
 		#endregion
 
-		public DallenorSettings.SystemTypes DefaultSystemType {		get {		return GetIdentitySystemType("DefaultSystemType");	}		}
+		public AcquitySettings.SystemTypes DefaultSystemType {		get {		return GetIdentitySystemType("DefaultSystemType");	}		}
 		public string 	InstrumentName {			get {			return GetIdentityString("InstrumentName");	}		}
 		public string 	InstrumentType {			get {			return GetIdentityString("InstrumentType");	}		}
 		public bool 	HasLeakDetector {			get {			return GetIdentityBool("HasLeakDetector");	}		}
@@ -310,17 +310,17 @@ namespace ElveZa.V140
 		}
 
 		#region generic access
-		private DallenorSettings.SystemTypes GetIdentitySystemType(string sysTypeDescriptor)
+		private AcquitySettings.SystemTypes GetIdentitySystemType(string sysTypeDescriptor)
 		{
-			DallenorSettings.SystemTypes sysType = default(DallenorSettings.SystemTypes);
+			AcquitySettings.SystemTypes sysType = default(AcquitySettings.SystemTypes);
 			if (_identityRoot != null)
 			{
 				// A missing Identity section or element throws a NullReferenceException here. Only
 				// a present but unknown name falls back to the enum default.
 				string sysTypeString = _identityRoot[IdentitySectionDescriptor][sysTypeDescriptor].InnerText;
-				if (Enum.IsDefined(typeof(DallenorSettings.SystemTypes),sysTypeString)) //just in case
+				if (Enum.IsDefined(typeof(AcquitySettings.SystemTypes),sysTypeString)) //just in case
 				{
-					sysType = (DallenorSettings.SystemTypes) Enum.Parse(typeof(DallenorSettings.SystemTypes),sysTypeString, false);
+					sysType = (AcquitySettings.SystemTypes) Enum.Parse(typeof(AcquitySettings.SystemTypes),sysTypeString, false);
 				}
 			}
 			return sysType;
@@ -649,7 +649,7 @@ namespace ElveZa.V140
 			// literal "HTML\" text. A root ending in one of those letters is cut as well.
 			HTMLDir = HTMLDir.Trim(rm.ToCharArray());	//remove the trailing "\HTML\" to get back to root directory
 
-			string helpFile = string.Format("{0}\\{1}\\{2}\\{3}", HTMLDir, "Help", DallenorResources.NeutralCulture, chmHelpName);
+			string helpFile = string.Format("{0}\\{1}\\{2}\\{3}", HTMLDir, "Help", AcquityResources.NeutralCulture, chmHelpName);
 
 			Control control = null;
 
