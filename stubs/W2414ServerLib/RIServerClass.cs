@@ -1,0 +1,530 @@
+// Stand-in for the RI detector's COM server library (W2414ServerLib; compiled as AcquityRIServerLib too,
+// with ACQUITY_RI defined), written from the calls the RI drivers (083, 086) make. It keeps the state of
+// one refractive index detector (signal and autozero offset, polarity, purge and recycle valves, flow cell
+// and external column temperatures, lamp optics pot, leak detector) and answers from it: the configuration
+// XML (packed two ASCII bytes per UTF-16 char, IcsVersion 1.60), the status detail XML and the results of
+// its tests. Once identified it sends its status and signal to the instrument server's status collator
+// each second, as the real server does (it runs inside the server process, where the driver creates it).
+using System;
+using System.Globalization;
+using System.Text;
+using System.Threading;
+using INSTRUMENTIFCLib;
+
+#if ACQUITY_RI
+namespace AcquityRIServerLib
+#else
+namespace W2414ServerLib
+#endif
+{
+    /// <summary>
+    /// The RI detector's own commands.
+    /// </summary>
+    public interface IRIDiagnostics
+    {
+        void Autozero();
+        void CancelAutoZero();
+        void SetSwitchState(sbyte on);
+        void SetSerialNumber(string serialNumber);
+        void VisualID(int seconds);
+        string GetContext();
+        void SetClockTime(uint time);
+        void EnableLeakDetector(sbyte enable);
+        void SetLeakDetectConfig(sbyte enable, int index);
+        void ResetInstrument();
+        void ResetNVRam();
+        void GetDiagnosticData(out string resultsXml);
+        void GetDriftTestResults(out string resultsXml);
+        void GetNoiseTestResults(out string resultsXml);
+        void GetOptimizeLampResults(out string resultsXml);
+        void GetScanData(out Array wavelength, out Array absorbance);
+        void PerformNoiseTest();
+        void PerformDriftTest();
+        void OptimizeLamp();
+        void GetOptimizeLampParameters(out int lampType, out float energy);
+        void GetLampOpticsAdjustPotPosition(out float potPosition);
+        void SetLampOpticsAdjustPotPosition(float potPosition);
+        void SetFlowCellTemp(sbyte on, float temp);
+#if !ACQUITY_RI
+        void SetExtColumnTemp(sbyte on, float temp);
+#endif
+        void SetPolarity(sbyte positive);
+        void SetPurgeValve(sbyte on);
+        void SetRecycleValve(sbyte on);
+        void StartPurge(float duration);
+        void StopPurge();
+    }
+
+#if ACQUITY_RI
+    /// <summary>The coclass interface the RI driver holds the server by.</summary>
+    public interface RIServer : IInstrument3, IDetector, IRIDiagnostics
+    {
+    }
+
+    public class RIServerClass : RIServer
+#else
+    public class RIServerClass : IInstrument3, IDetector, IRIDiagnostics
+#endif
+    {
+        /// <summary>The ICS enumeration texts the status carries (the same as the ICS resource file's).</summary>
+        public const string StateInitializing = "Initializing", StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
+        public const string FunctionNone = "None", FunctionOptimizeLamp = "Optimize Lamp", FunctionPurge = "Purge", FunctionRun = "Run";
+        public const string Positive = "Positive", Negative = "Negative";
+        public const string PurgeClosed = "Closed", PurgeOpen = "Open";
+        public const string RecycleWaste = "Waste", RecycleOn = "Recycle";
+        public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
+        public const string HeaterNotPresent = "Not Present", HeaterPresent = "Present";
+        public const float MinFlowCellTemp = 30f, MaxFlowCellTemp = 55f, MinColumnTemp = 30f, MaxColumnTemp = 150f;
+        const float ambient = 25f;
+
+        readonly object sync = new object();
+        readonly Random noise = new Random(2414);
+        string id = "";
+        string exclusiveOwner;
+        string serialNumber = "";
+        string state = StateIdle;
+        string function = FunctionNone;
+        bool positive = true, purgeValve, recycleValve, leakDetector = true, led = true;
+        bool flowCellOn, extColumnOn;
+        float flowCellSet = MinFlowCellTemp, flowCellTemp = ambient, extColumnSet = MinColumnTemp, extColumnTemp = ambient;
+        float raw = 1250f, offset, previousOffset, potPosition = 50f, energy = 0.82f;
+        DateTime purgeEnd;
+        uint clock;
+        string noiseResults = "", driftResults = "", lampResults = "";
+        string methodXml = "";
+        object buffer;
+        Timer statusTimer;
+
+        #region IInstrument
+
+        public void Identify(string instrumentId, int timeout)
+        {
+            lock (sync)
+            {
+                id = instrumentId;
+                int hash = instrumentId.IndexOf('#');
+                serialNumber = hash >= 0 ? instrumentId.Substring(hash + 1) : instrumentId;
+            }
+            if (statusTimer == null)
+                statusTimer = new Timer(delegate { lock (sync) Tick(); SendStatus(); }, null, 0, 1000);
+        }
+
+        public void RequestExclusive(string client, out sbyte granted)
+        {
+            lock (sync)
+            {
+                granted = (sbyte)(exclusiveOwner == null || exclusiveOwner == client ? 1 : 0);
+                if (granted != 0)
+                    exclusiveOwner = client;
+            }
+            SendStatus();
+        }
+
+        public void ReleaseExclusive()
+        {
+            lock (sync)
+                exclusiveOwner = null;
+            SendStatus();
+        }
+
+        public void GetConfiguration(out string configuration)
+        {
+            configuration = Pack(ConfigurationXml());
+        }
+
+        public void GetStatusDetail(out _InstrStatus status, out sbyte activity, out string statusXml)
+        {
+            lock (sync)
+            {
+                Tick();
+                status = state == StateError ? _InstrStatus.InstrStatus_Error : _InstrStatus.InstrStatus_Ready;
+                activity = (sbyte)(state == StateRunning ? 1 : 0);
+                statusXml = StatusXml();
+            }
+        }
+
+        /// <summary>Stops whatever runs (a purge ends with the purge valve closed).</summary>
+        public void Stop(_InstrStopType stopType)
+        {
+            lock (sync)
+                EndRun();
+            SendStatus();
+        }
+
+        public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
+        {
+            lock (sync)
+                this.methodXml = methodXml;
+        }
+
+        public void RetrieveMethod(out string methodXml)
+        {
+            lock (sync)
+                methodXml = this.methodXml;
+        }
+
+        public void RunFunctions(string functionsXml)
+        {
+        }
+
+        public void SetProperty(string propertyXml)
+        {
+        }
+
+        public void SetLamp(bool on)
+        {
+            lock (sync)
+                led = on;
+        }
+
+        #endregion
+
+        #region IRIDiagnostics
+
+        /// <summary>The signal the detector shows from now on reads zero.</summary>
+        public void Autozero()
+        {
+            lock (sync)
+            {
+                previousOffset = offset;
+                offset = raw;
+            }
+            SendStatus();
+        }
+
+        /// <summary>Goes back to the offset in force before the last autozero.</summary>
+        public void CancelAutoZero()
+        {
+            lock (sync)
+                offset = previousOffset;
+            SendStatus();
+        }
+
+        public void SetSwitchState(sbyte on) { lock (sync) led = on != 0; }
+        public void SetSerialNumber(string serialNumber) { lock (sync) this.serialNumber = serialNumber ?? ""; }
+        public void VisualID(int seconds) { }
+        public void SetClockTime(uint time) { lock (sync) clock = time; }
+        public void EnableLeakDetector(sbyte enable) { lock (sync) leakDetector = enable != 0; SendStatus(); }
+        public void SetLeakDetectConfig(sbyte enable, int index) { EnableLeakDetector(enable); }
+
+        public string GetContext()
+        {
+            lock (sync)
+                return string.Format("<Context><ID>{0}</ID><State>{1}</State><Function>{2}</Function></Context>", Escape(id), state, function);
+        }
+
+        public void ResetInstrument()
+        {
+            lock (sync)
+            {
+                EndRun();
+                state = StateIdle;
+            }
+            SendStatus();
+        }
+
+        /// <summary>Back to the factory settings (offset, polarity, valves, temperatures, lamp optics).</summary>
+        public void ResetNVRam()
+        {
+            lock (sync)
+            {
+                EndRun();
+                offset = previousOffset = 0;
+                positive = true;
+                purgeValve = recycleValve = flowCellOn = extColumnOn = false;
+                potPosition = 50f;
+                leakDetector = true;
+            }
+            SendStatus();
+        }
+
+        public void GetDiagnosticData(out string resultsXml)
+        {
+            lock (sync)
+                resultsXml = string.Format(CultureInfo.InvariantCulture,
+                    "<DiagnosticData><RawSignal>{0:F2}</RawSignal><AutoZeroOffset>{1:F2}</AutoZeroOffset><PreviousOffset>{2:F2}</PreviousOffset>" +
+                    "<LampCurrent>{3:F3}</LampCurrent><FlowCellTemperature>{4:F1}</FlowCellTemperature><ExtColumnTemperature>{5:F1}</ExtColumnTemperature>" +
+                    "<ClockTime>{6}</ClockTime></DiagnosticData>",
+                    raw, offset, previousOffset, energy, flowCellTemp, extColumnTemp, clock);
+        }
+
+        /// <summary>Samples the signal 60 times and reports its peak-to-peak noise.</summary>
+        public void PerformNoiseTest()
+        {
+            lock (sync)
+            {
+                float min = float.MaxValue, max = float.MinValue;
+                for (int i = 0; i < 60; i++)
+                {
+                    float s = Sample();
+                    min = Math.Min(min, s);
+                    max = Math.Max(max, s);
+                }
+                noiseResults = string.Format(CultureInfo.InvariantCulture,
+                    "<NoiseTestResults><Noise>{0:F3}</Noise><TestFinished>true</TestFinished></NoiseTestResults>", max - min);
+            }
+        }
+
+        /// <summary>Samples the signal over the flow cell's approach to its set point and reports the drift per hour.</summary>
+        public void PerformDriftTest()
+        {
+            lock (sync)
+            {
+                float first = Sample();
+                float target = flowCellOn ? flowCellSet : ambient;
+                float drift = (target - flowCellTemp) * 0.5f;
+                float last = first + drift;
+                driftResults = string.Format(CultureInfo.InvariantCulture,
+                    "<DriftTestResults><Drift>{0:F3}</Drift><TestFinished>true</TestFinished></DriftTestResults>", (last - first) * 60f);
+            }
+        }
+
+        public void GetNoiseTestResults(out string resultsXml) { lock (sync) resultsXml = noiseResults; }
+        public void GetDriftTestResults(out string resultsXml) { lock (sync) resultsXml = driftResults; }
+        public void GetOptimizeLampResults(out string resultsXml) { lock (sync) resultsXml = lampResults; }
+
+        /// <summary>Balances the two diodes: the lamp energy rises as the pot comes to the middle.</summary>
+        public void OptimizeLamp()
+        {
+            lock (sync)
+            {
+                potPosition = 50f;
+                energy = 0.95f;
+                float a = energy * 1000f, b = energy * 1000f;
+                lampResults = string.Format(CultureInfo.InvariantCulture,
+                    "<OptimizeLampResults><DiodeA>{0:F1}</DiodeA><DiodeB>{1:F1}</DiodeB><APlusB>{2:F1}</APlusB><AMinusB>{3:F1}</AMinusB>" +
+                    "<LampCurrent>{4:F3}</LampCurrent><TestFinished>true</TestFinished></OptimizeLampResults>", a, b, a + b, a - b, energy);
+            }
+            SendStatus();
+        }
+
+        public void GetOptimizeLampParameters(out int lampType, out float energy)
+        {
+            lock (sync)
+            {
+                lampType = 1;
+                energy = this.energy;
+            }
+        }
+
+        public void GetLampOpticsAdjustPotPosition(out float potPosition) { lock (sync) potPosition = this.potPosition; }
+
+        /// <summary>0..100 %; the lamp energy falls off away from the middle.</summary>
+        public void SetLampOpticsAdjustPotPosition(float potPosition)
+        {
+            if (potPosition < 0 || potPosition > 100)
+                throw new ArgumentOutOfRangeException("potPosition");
+            lock (sync)
+            {
+                this.potPosition = potPosition;
+                energy = 0.95f - Math.Abs(potPosition - 50f) / 100f;
+            }
+        }
+
+        public void GetScanData(out Array wavelength, out Array absorbance)
+        {
+            float[] w = new float[60], s = new float[60];
+            lock (sync)
+                for (int i = 0; i < w.Length; i++)
+                {
+                    w[i] = i;
+                    s[i] = Sample();
+                }
+            wavelength = w;
+            absorbance = s;
+        }
+
+        /// <summary>Flow cell heater on at the set point (30..55 degC) or off.</summary>
+        public void SetFlowCellTemp(sbyte on, float temp)
+        {
+            if (on != 0 && (temp < MinFlowCellTemp || temp > MaxFlowCellTemp))
+                throw new ArgumentOutOfRangeException("temp");
+            lock (sync)
+            {
+                flowCellOn = on != 0;
+                if (flowCellOn)
+                    flowCellSet = temp;
+            }
+            SendStatus();
+        }
+
+#if !ACQUITY_RI
+        /// <summary>External column heater on at the set point (30..150 degC) or off.</summary>
+        public void SetExtColumnTemp(sbyte on, float temp)
+        {
+            if (on != 0 && (temp < MinColumnTemp || temp > MaxColumnTemp))
+                throw new ArgumentOutOfRangeException("temp");
+            lock (sync)
+            {
+                extColumnOn = on != 0;
+                if (extColumnOn)
+                    extColumnSet = temp;
+            }
+            SendStatus();
+        }
+#endif
+
+        public void SetPolarity(sbyte positive) { lock (sync) this.positive = positive != 0; SendStatus(); }
+        public void SetPurgeValve(sbyte on) { lock (sync) purgeValve = on != 0; SendStatus(); }
+        public void SetRecycleValve(sbyte on) { lock (sync) recycleValve = on != 0; SendStatus(); }
+
+        /// <summary>Opens the purge valve for the given minutes; the detector runs the purge function meanwhile.</summary>
+        public void StartPurge(float duration)
+        {
+            if (duration <= 0)
+                throw new ArgumentOutOfRangeException("duration");
+            lock (sync)
+            {
+                purgeValve = true;
+                state = StateRunning;
+                function = FunctionPurge;
+                purgeEnd = DateTime.Now.AddMinutes(duration);
+            }
+            SendStatus();
+        }
+
+        public void StopPurge()
+        {
+            lock (sync)
+                if (function == FunctionPurge)
+                    EndRun();
+            SendStatus();
+        }
+
+        #endregion
+
+        #region state, status and configuration
+
+        void EndRun()
+        {
+            if (function == FunctionPurge)
+                purgeValve = false;
+            state = StateIdle;
+            function = FunctionNone;
+        }
+
+        /// <summary>One second of the detector: temperatures move to their set points, a purge times out.</summary>
+        void Tick()
+        {
+            flowCellTemp = Approach(flowCellTemp, flowCellOn ? flowCellSet : ambient);
+            extColumnTemp = Approach(extColumnTemp, extColumnOn ? extColumnSet : ambient);
+            raw = 1250f + (flowCellTemp - ambient) * 2f + (float)(noise.NextDouble() - 0.5) * 0.05f;
+            if (function == FunctionPurge && DateTime.Now >= purgeEnd)
+                EndRun();
+        }
+
+        static float Approach(float value, float target)
+        {
+            float step = 2.5f;
+            return Math.Abs(target - value) <= step ? target : value + Math.Sign(target - value) * step;
+        }
+
+        float Sample()
+        {
+            return raw + (float)(noise.NextDouble() - 0.5) * 0.05f - offset;
+        }
+
+        /// <summary>The signal in RIU, signed by the polarity.</summary>
+        float Signal()
+        {
+            return (positive ? 1 : -1) * (raw - offset);
+        }
+
+        string StatusXml()
+        {
+            StringBuilder sb = new StringBuilder("<RIStatus>");
+            Element(sb, "State", state);
+            Element(sb, "Function", function);
+            Element(sb, "FunctionTextID", function == FunctionNone ? "Not Active" : function);
+            Element(sb, "IsExclusive", exclusiveOwner != null ? "true" : "false");
+            Element(sb, "LedState", led ? "On" : "Off");
+            Element(sb, "RIUSignal", Signal().ToString("F3", CultureInfo.InvariantCulture));
+            Element(sb, "AutoZeroOffset", offset.ToString("F3", CultureInfo.InvariantCulture));
+            Element(sb, "Polarity", positive ? Positive : Negative);
+            Element(sb, "PurgeValveState", purgeValve ? PurgeOpen : PurgeClosed);
+            Element(sb, "RecycleValveState", recycleValve ? RecycleOn : RecycleWaste);
+            Element(sb, "FlowCellTempEnable", flowCellOn ? "true" : "false");
+            Element(sb, "FlowCellTempSetpoint", flowCellSet.ToString("F1", CultureInfo.InvariantCulture));
+            Element(sb, "FlowCellTempCurrent", flowCellTemp.ToString("F1", CultureInfo.InvariantCulture));
+#if !ACQUITY_RI
+            Element(sb, "HasExternalColumnHeater", HeaterPresent);
+            Element(sb, "ExtColumnTempEnable", extColumnOn ? "true" : "false");
+            Element(sb, "ExtColumnTempSetpoint", extColumnSet.ToString("F1", CultureInfo.InvariantCulture));
+            Element(sb, "ExtColumnTempCurrent", extColumnTemp.ToString("F1", CultureInfo.InvariantCulture));
+#endif
+            Element(sb, "LeakDetectorState", leakDetector ? LeakNone : "Not Present");
+            Element(sb, "LeakDetectorConfig", leakDetector ? LeakEnabled : LeakDisabled);
+            sb.Append("</RIStatus>");
+            return sb.ToString();
+        }
+
+        string ConfigurationXml()
+        {
+            StringBuilder sb = new StringBuilder("<RIConfiguration>");
+            lock (sync)
+            {
+                Element(sb, "IcsVersion", "1.60");
+                Element(sb, "SerialNumber", serialNumber);
+                Element(sb, "FirmwareVersion", "1.60.0");
+                Element(sb, "Checksum", "0x2414");
+            }
+            sb.Append("</RIConfiguration>");
+            return sb.ToString();
+        }
+
+        static void Element(StringBuilder sb, string name, string value)
+        {
+            sb.Append('<').Append(name).Append('>').Append(Escape(value)).Append("</").Append(name).Append('>');
+        }
+
+        static string Escape(string s)
+        {
+            return System.Security.SecurityElement.Escape(s ?? "");
+        }
+
+        /// <summary>Packs ASCII text two bytes per UTF-16 char (an odd length is padded with a space).</summary>
+        static string Pack(string xml)
+        {
+            if (xml.Length % 2 != 0)
+                xml += " ";
+            return Encoding.Unicode.GetString(Encoding.ASCII.GetBytes(xml));
+        }
+
+        /// <summary>Sends the status detail and the signal to the status collator's buffer for this instrument.</summary>
+        void SendStatus()
+        {
+            string xml, current;
+            float signal, cellTemp;
+            lock (sync)
+            {
+                if (id == "")
+                    return;
+                xml = StatusXml();
+                current = state == StateError ? _InstrStatus.InstrStatus_Error.ToString() : _InstrStatus.InstrStatus_Ready.ToString();
+                signal = Signal();
+                cellTemp = flowCellTemp;
+            }
+            try
+            {
+                ElveZa.ChannelBuffer b = buffer as ElveZa.ChannelBuffer;
+                if (b == null)
+                {
+                    b = ElveZa.StatusCollator.TheCollator.CreateChannelBuffer(id, false,
+                        new string[] { "RI Signal", "Flow Cell Temperature" },
+                        new string[] { "RIUSignalCh", "FlowCellTemperatureCh" },
+                        new int[] { 1000, 1000 },
+                        new string[] { "nRIU", "\u00b0C" });
+                    buffer = b;
+                }
+                b.OnStatusDetail(current, xml);
+                b.OnChannelStatusData(new object[] { new float[] { signal }, new float[] { cellTemp } });
+            }
+            catch (Exception)
+            {
+                buffer = null;
+            }
+        }
+
+        #endregion
+    }
+}
