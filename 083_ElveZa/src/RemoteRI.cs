@@ -40,7 +40,7 @@ namespace ElveZa
     private int roleIndex;
     private int roleCount;
     private int rank;
-    private IdentityInfo identityInfo = Identity.Info();
+    private V140.IdentityInfo identityInfo = Identity.Info();
     private string leakDetectorLeak;
     private string leakDetectorNoLeak;
     private string leakDetectorNotPresent;
@@ -66,7 +66,7 @@ namespace ElveZa
         // Is this id specified -- if not, make do with the default...                
         if (riID != "" && !isRIInitialized)
         {
-          serverLib = new RIServerClass();
+          serverLib = new AcquityRIServerLib.RIServerClass();
           iRIInstr = (INSTRUMENTIFCLib.IInstrument)serverLib;
           iRIDetector = (INSTRUMENTIFCLib.IDetector)serverLib;
           iRIDiag = (AcquityRIServerLib.IRIDiagnostics)serverLib;

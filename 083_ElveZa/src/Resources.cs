@@ -51,6 +51,6 @@ namespace ElveZa
     /// <summary>
     /// This static field is initialized before any static method runs, so Initialize can read it.
     /// </summary>
-    static IdentityInfo identityInfo = Identity.Info();
+    static V140.IdentityInfo identityInfo = Identity.Info();
   }
 }

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using ElveZa;
-using ElveZa.Utilities;
 using System.Xml;
-using ElveZa.CommonForms;
 using W2414ServerLib;
 using System.Diagnostics;
 
