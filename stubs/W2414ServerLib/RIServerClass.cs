@@ -6,8 +6,10 @@
 // its tests. Once identified it sends its status and signal to the instrument server's status collator
 // each second, as the real server does (it runs inside the server process, where the driver creates it).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+using System.Xml;
 using System.Threading;
 using INSTRUMENTIFCLib;
 
@@ -94,6 +96,11 @@ namespace W2414ServerLib
         string methodXml = "";
         object buffer;
         Timer statusTimer;
+        string[] systemComponents = new string[0];
+        float runMinutes;
+        DateTime runStart;
+        readonly List<float> runData = new List<float>();
+        _InstrChannelEnableRange dataRange;
 
         #region IInstrument
 
@@ -175,6 +182,101 @@ namespace W2414ServerLib
         {
             lock (sync)
                 led = on;
+        }
+
+        /// <summary>
+        /// Arms a run of the given length (minutes); with an external trigger the detector waits for TriggerMethod.
+        /// </summary>
+        public void EnableRun(sbyte waitForExternalTrigger, float runTime)
+        {
+            lock (sync)
+            {
+                runMinutes = runTime;
+                function = FunctionRun;
+                if (waitForExternalTrigger == 0)
+                    StartRun();
+            }
+            SendStatus();
+        }
+
+        public void TriggerMethod()
+        {
+            lock (sync)
+                StartRun();
+            SendStatus();
+        }
+
+        public void GetStatus(out _InstrStatus status, out sbyte isExclusive)
+        {
+            lock (sync)
+            {
+                status = state == StateError ? _InstrStatus.InstrStatus_Error : _InstrStatus.InstrStatus_Ready;
+                isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
+            }
+        }
+
+        public void SetSystemComponents(string systemName, string machineName, int count, string[] instruments)
+        {
+            lock (sync)
+                systemComponents = instruments ?? new string[0];
+        }
+
+        /// <summary>At method conditions: no purge runs and the flow cell heater is off or within 0.5 degC of its set point.</summary>
+        public void AtMethodConditions(out sbyte atConditions)
+        {
+            lock (sync)
+                atConditions = (sbyte)(function != FunctionPurge && (!flowCellOn || Math.Abs(flowCellSet - flowCellTemp) <= 0.5f) ? 1 : 0);
+        }
+
+        /// <summary>The detector keeps no error list: none is reported.</summary>
+        public void GetErrorInfo(out int count, out IntPtr errorInfo)
+        {
+            count = 0;
+            errorInfo = IntPtr.Zero;
+        }
+
+        /// <summary>The method's detector settings (as XML or as text lines).</summary>
+        public string PrintMethod(string methodXml, string parametersXml, _InstrPrintType printType)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.LoadXml(methodXml);
+            if (printType == _InstrPrintType.InstrPrint_xml)
+                return doc.OuterXml;
+            StringBuilder sb = new StringBuilder();
+            foreach (XmlNode n in doc.DocumentElement.ChildNodes)
+                if (n is XmlElement)
+                    sb.Append(n.Name).Append(": ").Append(n.InnerText).Append(printType == _InstrPrintType.InstrPrint_html ? "<br/>" : "\r\n");
+            return sb.ToString();
+        }
+
+        #endregion
+
+        #region IDetector
+
+        /// <summary>One data channel: the RI signal.</summary>
+        public void GetChannels(string methodXml, out int count, out IntPtr channels)
+        {
+            count = 1;
+            channels = IntPtr.Zero;
+        }
+
+        /// <summary>The RI signal sampled during the run (one float per second).</summary>
+        public void GetData(uint channel, ref int numberOfBytes, byte[] data)
+        {
+            lock (sync)
+            {
+                float[] samples = runData.ToArray();
+                int n = Math.Min(Math.Min(numberOfBytes, data.Length), samples.Length * 4);
+                Buffer.BlockCopy(samples, 0, data, 0, n);
+                numberOfBytes = n;
+            }
+        }
+
+        public void SpecifyChannels(int count, ref _InstrChannelEnableRange range)
+        {
+            lock (sync)
+                dataRange = range;
         }
 
         #endregion
@@ -395,6 +497,14 @@ namespace W2414ServerLib
 
         #region state, status and configuration
 
+        void StartRun()
+        {
+            state = StateRunning;
+            function = FunctionRun;
+            runStart = DateTime.Now;
+            runData.Clear();
+        }
+
         void EndRun()
         {
             if (function == FunctionPurge)
@@ -411,6 +521,12 @@ namespace W2414ServerLib
             raw = 1250f + (flowCellTemp - ambient) * 2f + (float)(noise.NextDouble() - 0.5) * 0.05f;
             if (function == FunctionPurge && DateTime.Now >= purgeEnd)
                 EndRun();
+            if (function == FunctionRun && state == StateRunning)
+            {
+                runData.Add(Signal());
+                if ((DateTime.Now - runStart).TotalMinutes >= runMinutes)
+                    EndRun();
+            }
         }
 
         static float Approach(float value, float target)

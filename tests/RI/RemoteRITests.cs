@@ -1,3 +1,4 @@
+extern alias RI;
 using System;
 using System.IO;
 using System.Threading;
@@ -5,6 +6,7 @@ using System.Xml;
 using ElveZa.Remote;
 using Microsoft.Win32;
 using NUnit.Framework;
+using IRemoteRI = RI::ElveZa.Remote.IRemoteRI;
 
 namespace ElveZa.RITests
 {
