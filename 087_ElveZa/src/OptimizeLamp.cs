@@ -11,9 +11,7 @@ using System.Runtime.InteropServices;
 using Microsoft.Win32;
 
 using ElveZa.Remote;
-using ElveZa.Utilities;
 using ElveZa;						// Needed by AcquityResources
-using ElveZa.Preferences;
 
 namespace ElveZa
 {
@@ -24,27 +22,27 @@ namespace ElveZa
 		private string FAILED;
 
 		private ElveZa.Remote.IRemoteRI iRemoteRI	= null;
-		private Talrelor.Controls.ConsoleButton startStopButton;
-		private Talrelor.Controls.ConsoleButton closeButton;
+		private ElveZa.ConsoleButton startStopButton;
+		private ElveZa.ConsoleButton closeButton;
 		private Talrelor.Controls.CounterControl runtimeCounter;
-		private Talrelor.Controls.ConsoleLabel label15;
-		private Talrelor.Controls.ConsoleLabel functionState;
-		private Talrelor.Controls.ConsolePanel resultsPanel;
-		private Talrelor.Controls.ConsoleLabel ABox;
-		private Talrelor.Controls.ConsoleLabel BBox;
-		private Talrelor.Controls.ConsoleLabel BLabel;
-		private Talrelor.Controls.ConsoleLabel ALabel;
-		private Talrelor.Controls.ConsoleLabel currentLabel;
-		private Talrelor.Controls.ConsoleLabel currentBox;
-		private Talrelor.Controls.ConsoleLabel currentUnits;
-		private Talrelor.Controls.ConsoleLabel gainUnits;
-		private Talrelor.Controls.ConsoleLabel gainLabel;
-		private Talrelor.Controls.ConsoleLabel gainBox;
-		private Talrelor.Controls.ConsoleLabel testResultsLabel;
-		private Talrelor.Controls.ConsoleLabel passFailLabel;
-		private Talrelor.Controls.ConsoleLabel passFailBox;
-		private Talrelor.Controls.ConsoleButton printButton;
-		private Talrelor.Controls.ConsoleButton resultsButton;
+		private ElveZa.ConsoleLabel label15;
+		private ElveZa.ConsoleLabel functionState;
+		private ElveZa.ConsolePanel resultsPanel;
+		private ElveZa.ConsoleLabel ABox;
+		private ElveZa.ConsoleLabel BBox;
+		private ElveZa.ConsoleLabel BLabel;
+		private ElveZa.ConsoleLabel ALabel;
+		private ElveZa.ConsoleLabel currentLabel;
+		private ElveZa.ConsoleLabel currentBox;
+		private ElveZa.ConsoleLabel currentUnits;
+		private ElveZa.ConsoleLabel gainUnits;
+		private ElveZa.ConsoleLabel gainLabel;
+		private ElveZa.ConsoleLabel gainBox;
+		private ElveZa.ConsoleLabel testResultsLabel;
+		private ElveZa.ConsoleLabel passFailLabel;
+		private ElveZa.ConsoleLabel passFailBox;
+		private ElveZa.ConsoleButton printButton;
+		private ElveZa.ConsoleButton resultsButton;
 		private Microsoft.Samples.LocalizationFilter localizationFilter1;
 
 		/// <summary>
@@ -115,27 +113,27 @@ namespace ElveZa
     /// </summary>
     private void InitializeComponent() {
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OptimizeLamp));
-      this.startStopButton = new Talrelor.Controls.ConsoleButton();
-      this.closeButton = new Talrelor.Controls.ConsoleButton();
+      this.startStopButton = new ElveZa.ConsoleButton();
+      this.closeButton = new ElveZa.ConsoleButton();
       this.runtimeCounter = new Talrelor.Controls.CounterControl();
-      this.label15 = new Talrelor.Controls.ConsoleLabel();
-      this.resultsPanel = new Talrelor.Controls.ConsolePanel();
-      this.BBox = new Talrelor.Controls.ConsoleLabel();
-      this.BLabel = new Talrelor.Controls.ConsoleLabel();
-      this.passFailLabel = new Talrelor.Controls.ConsoleLabel();
-      this.passFailBox = new Talrelor.Controls.ConsoleLabel();
-      this.gainUnits = new Talrelor.Controls.ConsoleLabel();
-      this.currentBox = new Talrelor.Controls.ConsoleLabel();
-      this.ABox = new Talrelor.Controls.ConsoleLabel();
-      this.gainBox = new Talrelor.Controls.ConsoleLabel();
-      this.currentLabel = new Talrelor.Controls.ConsoleLabel();
-      this.ALabel = new Talrelor.Controls.ConsoleLabel();
-      this.gainLabel = new Talrelor.Controls.ConsoleLabel();
-      this.currentUnits = new Talrelor.Controls.ConsoleLabel();
-      this.testResultsLabel = new Talrelor.Controls.ConsoleLabel();
-      this.printButton = new Talrelor.Controls.ConsoleButton();
-      this.functionState = new Talrelor.Controls.ConsoleLabel();
-      this.resultsButton = new Talrelor.Controls.ConsoleButton();
+      this.label15 = new ElveZa.ConsoleLabel();
+      this.resultsPanel = new ElveZa.ConsolePanel();
+      this.BBox = new ElveZa.ConsoleLabel();
+      this.BLabel = new ElveZa.ConsoleLabel();
+      this.passFailLabel = new ElveZa.ConsoleLabel();
+      this.passFailBox = new ElveZa.ConsoleLabel();
+      this.gainUnits = new ElveZa.ConsoleLabel();
+      this.currentBox = new ElveZa.ConsoleLabel();
+      this.ABox = new ElveZa.ConsoleLabel();
+      this.gainBox = new ElveZa.ConsoleLabel();
+      this.currentLabel = new ElveZa.ConsoleLabel();
+      this.ALabel = new ElveZa.ConsoleLabel();
+      this.gainLabel = new ElveZa.ConsoleLabel();
+      this.currentUnits = new ElveZa.ConsoleLabel();
+      this.testResultsLabel = new ElveZa.ConsoleLabel();
+      this.printButton = new ElveZa.ConsoleButton();
+      this.functionState = new ElveZa.ConsoleLabel();
+      this.resultsButton = new ElveZa.ConsoleButton();
       this.localizationFilter1 = new Microsoft.Samples.LocalizationFilter();
       ((System.ComponentModel.ISupportInitialize)(this.startStopButton)).BeginInit();
       ((System.ComponentModel.ISupportInitialize)(this.closeButton)).BeginInit();
@@ -165,8 +163,8 @@ namespace ElveZa
       // startStopButton
       // 
       this.startStopButton.BackColor = System.Drawing.Color.GreenYellow;
-      this.startStopButton.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveStyle;
-      this.startStopButton.ConsoleFontStyle = Talrelor.Controls.FontStyleType.NotSet;
+      this.startStopButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveStyle;
+      this.startStopButton.ConsoleFontStyle = ElveZa.FontStyleType.NotSet;
       this.startStopButton.Exclusive = false;
       this.startStopButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
       this.startStopButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -183,8 +181,8 @@ namespace ElveZa
       // closeButton
       // 
       this.closeButton.BackColor = System.Drawing.Color.GreenYellow;
-      this.closeButton.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveStyle;
-      this.closeButton.ConsoleFontStyle = Talrelor.Controls.FontStyleType.NotSet;
+      this.closeButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveStyle;
+      this.closeButton.ConsoleFontStyle = ElveZa.FontStyleType.NotSet;
       this.closeButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
       this.closeButton.Exclusive = false;
       this.closeButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -206,8 +204,8 @@ namespace ElveZa
       this.runtimeCounter.BackColor = System.Drawing.Color.FromArgb(((byte)(213)), ((byte)(223)), ((byte)(238)));
       this.runtimeCounter.BackFillColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
       this.runtimeCounter.BelowSetFillColor = System.Drawing.Color.Green;
-      this.runtimeCounter.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveLine;
-      this.runtimeCounter.ConsoleFontStyle = Talrelor.Controls.FontStyleType.DefaultWithUnderline;
+      this.runtimeCounter.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveLine;
+      this.runtimeCounter.ConsoleFontStyle = ElveZa.FontStyleType.DefaultWithUnderline;
       this.runtimeCounter.CounterHeight = 20;
       this.runtimeCounter.CounterY = 1;
       this.runtimeCounter.DecimalPlaces = 1;
@@ -237,8 +235,8 @@ namespace ElveZa
       // label15
       // 
       this.label15.BackColor = System.Drawing.Color.FromArgb(((byte)(213)), ((byte)(223)), ((byte)(238)));
-      this.label15.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveLine;
-      this.label15.ConsoleFontStyle = Talrelor.Controls.FontStyleType.DefaultStyle;
+      this.label15.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveLine;
+      this.label15.ConsoleFontStyle = ElveZa.FontStyleType.DefaultStyle;
       this.label15.DecimalPlaces = -1;
       this.label15.Exclusive = false;
       this.label15.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -246,7 +244,7 @@ namespace ElveZa
       this.label15.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.label15, "label15");
       this.label15.Name = "label15";
-      this.label15.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.HandleNA;
+      this.label15.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.HandleNA;
       this.label15.Offline = false;
       this.label15.TabIndex = 6;
       this.label15.WordWrap = false;
@@ -254,8 +252,8 @@ namespace ElveZa
       // resultsPanel
       // 
       this.resultsPanel.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.resultsPanel.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.resultsPanel.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Default;
+      this.resultsPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.resultsPanel.ConsoleFontStyle = ElveZa.FontStyleType.Default;
       this.resultsPanel.Controls.Add(this.BBox);
       this.resultsPanel.Controls.Add(this.BLabel);
       this.resultsPanel.Controls.Add(this.passFailLabel);
@@ -282,8 +280,8 @@ namespace ElveZa
       // BBox
       // 
       this.BBox.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.BBox.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.BBox.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Bold;
+      this.BBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.BBox.ConsoleFontStyle = ElveZa.FontStyleType.Bold;
       this.BBox.DecimalPlaces = 0;
       this.BBox.Exclusive = false;
       this.BBox.Font = new System.Drawing.Font("Trebuchet MS", 12.75F);
@@ -291,7 +289,7 @@ namespace ElveZa
       this.BBox.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.BBox, "BBox");
       this.BBox.Name = "BBox";
-      this.BBox.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.US;
+      this.BBox.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.US;
       this.BBox.Offline = false;
       this.BBox.TabIndex = 52;
       this.BBox.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -300,8 +298,8 @@ namespace ElveZa
       // BLabel
       // 
       this.BLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.BLabel.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.BLabel.ConsoleFontStyle = Talrelor.Controls.FontStyleType.DefaultStyle;
+      this.BLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.BLabel.ConsoleFontStyle = ElveZa.FontStyleType.DefaultStyle;
       this.BLabel.DecimalPlaces = -1;
       this.BLabel.Exclusive = false;
       this.BLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -309,7 +307,7 @@ namespace ElveZa
       this.BLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.BLabel, "BLabel");
       this.BLabel.Name = "BLabel";
-      this.BLabel.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.HandleNA;
+      this.BLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.HandleNA;
       this.BLabel.Offline = false;
       this.BLabel.TabIndex = 51;
       this.BLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -318,8 +316,8 @@ namespace ElveZa
       // passFailLabel
       // 
       this.passFailLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.passFailLabel.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.passFailLabel.ConsoleFontStyle = Talrelor.Controls.FontStyleType.DefaultStyle;
+      this.passFailLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.passFailLabel.ConsoleFontStyle = ElveZa.FontStyleType.DefaultStyle;
       this.passFailLabel.DecimalPlaces = -1;
       this.passFailLabel.Exclusive = false;
       this.passFailLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -327,7 +325,7 @@ namespace ElveZa
       this.passFailLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.passFailLabel, "passFailLabel");
       this.passFailLabel.Name = "passFailLabel";
-      this.passFailLabel.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.HandleNA;
+      this.passFailLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.HandleNA;
       this.passFailLabel.Offline = false;
       this.passFailLabel.TabIndex = 50;
       this.passFailLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -336,8 +334,8 @@ namespace ElveZa
       // passFailBox
       // 
       this.passFailBox.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.passFailBox.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.passFailBox.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Bold;
+      this.passFailBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.passFailBox.ConsoleFontStyle = ElveZa.FontStyleType.Bold;
       this.passFailBox.DecimalPlaces = -1;
       this.passFailBox.Exclusive = false;
       this.passFailBox.Font = new System.Drawing.Font("Trebuchet MS", 12.75F);
@@ -345,7 +343,7 @@ namespace ElveZa
       this.passFailBox.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.passFailBox, "passFailBox");
       this.passFailBox.Name = "passFailBox";
-      this.passFailBox.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.HandleNA;
+      this.passFailBox.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.HandleNA;
       this.passFailBox.Offline = false;
       this.passFailBox.TabIndex = 49;
       this.passFailBox.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -354,8 +352,8 @@ namespace ElveZa
       // gainUnits
       // 
       this.gainUnits.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.gainUnits.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.gainUnits.ConsoleFontStyle = Talrelor.Controls.FontStyleType.DefaultStyle;
+      this.gainUnits.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.gainUnits.ConsoleFontStyle = ElveZa.FontStyleType.DefaultStyle;
       this.gainUnits.DecimalPlaces = -1;
       this.gainUnits.Exclusive = false;
       this.gainUnits.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -363,7 +361,7 @@ namespace ElveZa
       this.gainUnits.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.gainUnits, "gainUnits");
       this.gainUnits.Name = "gainUnits";
-      this.gainUnits.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.HandleNA;
+      this.gainUnits.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.HandleNA;
       this.gainUnits.Offline = false;
       this.gainUnits.TabIndex = 45;
       this.gainUnits.TextAlign = System.Drawing.ContentAlignment.BottomLeft;
@@ -373,8 +371,8 @@ namespace ElveZa
       // currentBox
       // 
       this.currentBox.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.currentBox.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.currentBox.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Bold;
+      this.currentBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.currentBox.ConsoleFontStyle = ElveZa.FontStyleType.Bold;
       this.currentBox.DecimalPlaces = 1;
       this.currentBox.Exclusive = false;
       this.currentBox.Font = new System.Drawing.Font("Trebuchet MS", 12.75F);
@@ -382,7 +380,7 @@ namespace ElveZa
       this.currentBox.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.currentBox, "currentBox");
       this.currentBox.Name = "currentBox";
-      this.currentBox.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.HandleNA;
+      this.currentBox.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.HandleNA;
       this.currentBox.Offline = false;
       this.currentBox.TabIndex = 32;
       this.currentBox.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -391,8 +389,8 @@ namespace ElveZa
       // ABox
       // 
       this.ABox.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.ABox.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.ABox.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Bold;
+      this.ABox.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.ABox.ConsoleFontStyle = ElveZa.FontStyleType.Bold;
       this.ABox.DecimalPlaces = 0;
       this.ABox.Exclusive = false;
       this.ABox.Font = new System.Drawing.Font("Trebuchet MS", 12.75F);
@@ -400,7 +398,7 @@ namespace ElveZa
       this.ABox.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.ABox, "ABox");
       this.ABox.Name = "ABox";
-      this.ABox.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.US;
+      this.ABox.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.US;
       this.ABox.Offline = false;
       this.ABox.TabIndex = 31;
       this.ABox.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -409,8 +407,8 @@ namespace ElveZa
       // gainBox
       // 
       this.gainBox.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.gainBox.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.gainBox.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Bold;
+      this.gainBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.gainBox.ConsoleFontStyle = ElveZa.FontStyleType.Bold;
       this.gainBox.DecimalPlaces = 0;
       this.gainBox.Exclusive = false;
       this.gainBox.Font = new System.Drawing.Font("Trebuchet MS", 12.75F);
@@ -418,7 +416,7 @@ namespace ElveZa
       this.gainBox.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.gainBox, "gainBox");
       this.gainBox.Name = "gainBox";
-      this.gainBox.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.HandleNA;
+      this.gainBox.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.HandleNA;
       this.gainBox.Offline = false;
       this.gainBox.TabIndex = 30;
       this.gainBox.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -427,8 +425,8 @@ namespace ElveZa
       // currentLabel
       // 
       this.currentLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.currentLabel.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.currentLabel.ConsoleFontStyle = Talrelor.Controls.FontStyleType.DefaultStyle;
+      this.currentLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.currentLabel.ConsoleFontStyle = ElveZa.FontStyleType.DefaultStyle;
       this.currentLabel.DecimalPlaces = -1;
       this.currentLabel.Exclusive = false;
       this.currentLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -436,7 +434,7 @@ namespace ElveZa
       this.currentLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.currentLabel, "currentLabel");
       this.currentLabel.Name = "currentLabel";
-      this.currentLabel.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.HandleNA;
+      this.currentLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.HandleNA;
       this.currentLabel.Offline = false;
       this.currentLabel.TabIndex = 20;
       this.currentLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -445,8 +443,8 @@ namespace ElveZa
       // ALabel
       // 
       this.ALabel.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.ALabel.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.ALabel.ConsoleFontStyle = Talrelor.Controls.FontStyleType.DefaultStyle;
+      this.ALabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.ALabel.ConsoleFontStyle = ElveZa.FontStyleType.DefaultStyle;
       this.ALabel.DecimalPlaces = -1;
       this.ALabel.Exclusive = false;
       this.ALabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -454,7 +452,7 @@ namespace ElveZa
       this.ALabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.ALabel, "ALabel");
       this.ALabel.Name = "ALabel";
-      this.ALabel.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.HandleNA;
+      this.ALabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.HandleNA;
       this.ALabel.Offline = false;
       this.ALabel.TabIndex = 19;
       this.ALabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -463,8 +461,8 @@ namespace ElveZa
       // gainLabel
       // 
       this.gainLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.gainLabel.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.gainLabel.ConsoleFontStyle = Talrelor.Controls.FontStyleType.DefaultStyle;
+      this.gainLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.gainLabel.ConsoleFontStyle = ElveZa.FontStyleType.DefaultStyle;
       this.gainLabel.DecimalPlaces = -1;
       this.gainLabel.Exclusive = false;
       this.gainLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -472,7 +470,7 @@ namespace ElveZa
       this.gainLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.gainLabel, "gainLabel");
       this.gainLabel.Name = "gainLabel";
-      this.gainLabel.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.HandleNA;
+      this.gainLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.HandleNA;
       this.gainLabel.Offline = false;
       this.gainLabel.TabIndex = 11;
       this.gainLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -481,8 +479,8 @@ namespace ElveZa
       // currentUnits
       // 
       this.currentUnits.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.currentUnits.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.currentUnits.ConsoleFontStyle = Talrelor.Controls.FontStyleType.DefaultStyle;
+      this.currentUnits.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.currentUnits.ConsoleFontStyle = ElveZa.FontStyleType.DefaultStyle;
       this.currentUnits.DecimalPlaces = -1;
       this.currentUnits.Exclusive = false;
       this.currentUnits.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -490,7 +488,7 @@ namespace ElveZa
       this.currentUnits.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.currentUnits, "currentUnits");
       this.currentUnits.Name = "currentUnits";
-      this.currentUnits.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.HandleNA;
+      this.currentUnits.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.HandleNA;
       this.currentUnits.Offline = false;
       this.currentUnits.TabIndex = 17;
       this.currentUnits.TextAlign = System.Drawing.ContentAlignment.BottomLeft;
@@ -500,8 +498,8 @@ namespace ElveZa
       // testResultsLabel
       // 
       this.testResultsLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(226)), ((byte)(234)), ((byte)(243)));
-      this.testResultsLabel.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveTransparent;
-      this.testResultsLabel.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Underline;
+      this.testResultsLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveTransparent;
+      this.testResultsLabel.ConsoleFontStyle = ElveZa.FontStyleType.Underline;
       this.testResultsLabel.DecimalPlaces = -1;
       this.testResultsLabel.Exclusive = false;
       this.testResultsLabel.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
@@ -509,7 +507,7 @@ namespace ElveZa
       this.testResultsLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.testResultsLabel, "testResultsLabel");
       this.testResultsLabel.Name = "testResultsLabel";
-      this.testResultsLabel.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.HandleNA;
+      this.testResultsLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.HandleNA;
       this.testResultsLabel.Offline = false;
       this.testResultsLabel.TabIndex = 0;
       this.testResultsLabel.WordWrap = false;
@@ -517,8 +515,8 @@ namespace ElveZa
       // printButton
       // 
       this.printButton.BackColor = System.Drawing.Color.GreenYellow;
-      this.printButton.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveStyle;
-      this.printButton.ConsoleFontStyle = Talrelor.Controls.FontStyleType.NotSet;
+      this.printButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveStyle;
+      this.printButton.ConsoleFontStyle = ElveZa.FontStyleType.NotSet;
       this.printButton.Enabled = false;
       this.printButton.Exclusive = false;
       this.printButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -537,8 +535,8 @@ namespace ElveZa
       // functionState
       // 
       this.functionState.BackColor = System.Drawing.Color.FromArgb(((byte)(213)), ((byte)(223)), ((byte)(238)));
-      this.functionState.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveLine;
-      this.functionState.ConsoleFontStyle = Talrelor.Controls.FontStyleType.UnderlineAndBold;
+      this.functionState.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveLine;
+      this.functionState.ConsoleFontStyle = ElveZa.FontStyleType.UnderlineAndBold;
       this.functionState.DecimalPlaces = -1;
       this.functionState.Exclusive = false;
       this.functionState.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold);
@@ -546,7 +544,7 @@ namespace ElveZa
       this.functionState.ImeMode = System.Windows.Forms.ImeMode.NoControl;
       resources.ApplyResources(this.functionState, "functionState");
       this.functionState.Name = "functionState";
-      this.functionState.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.HandleNA;
+      this.functionState.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.HandleNA;
       this.functionState.Offline = false;
       this.functionState.TabIndex = 23;
       this.functionState.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -555,8 +553,8 @@ namespace ElveZa
       // resultsButton
       // 
       this.resultsButton.BackColor = System.Drawing.Color.GreenYellow;
-      this.resultsButton.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.ExclusiveStyle;
-      this.resultsButton.ConsoleFontStyle = Talrelor.Controls.FontStyleType.NotSet;
+      this.resultsButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.ExclusiveStyle;
+      this.resultsButton.ConsoleFontStyle = ElveZa.FontStyleType.NotSet;
       this.resultsButton.Exclusive = false;
       this.resultsButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
       this.resultsButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using ElveZa.Remote;
 
-using ComponentControls;
+
 
 namespace ElveZa
 {

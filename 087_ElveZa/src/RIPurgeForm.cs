@@ -116,8 +116,8 @@ namespace ElveZa
 			// startStopButton
 			// 
 			this.startStopButton.BackColor = System.Drawing.Color.GreenYellow;
-			this.startStopButton.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Plain;
-			this.startStopButton.ConsoleFontStyle = Talrelor.Controls.FontStyleType.BoldTrebuchet;
+			this.startStopButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Plain;
+			this.startStopButton.ConsoleFontStyle = ElveZa.FontStyleType.BoldTrebuchet;
 			this.startStopButton.Exclusive = false;
 			this.startStopButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.startStopButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -134,8 +134,8 @@ namespace ElveZa
 			// closeButton
 			// 
 			this.closeButton.BackColor = System.Drawing.Color.GreenYellow;
-			this.closeButton.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Plain;
-			this.closeButton.ConsoleFontStyle = Talrelor.Controls.FontStyleType.BoldTrebuchet;
+			this.closeButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Plain;
+			this.closeButton.ConsoleFontStyle = ElveZa.FontStyleType.BoldTrebuchet;
 			this.closeButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.closeButton.Exclusive = false;
 			this.closeButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -157,8 +157,8 @@ namespace ElveZa
 			this.runtimeCounter.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
 			this.runtimeCounter.BackFillColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
 			this.runtimeCounter.BelowSetFillColor = System.Drawing.Color.Green;
-			this.runtimeCounter.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Gradient;
-			this.runtimeCounter.ConsoleFontStyle = Talrelor.Controls.FontStyleType.BoldTrebuchet;
+			this.runtimeCounter.ConsoleBackStyle = ElveZa.BackgroundStyleType.Gradient;
+			this.runtimeCounter.ConsoleFontStyle = ElveZa.FontStyleType.BoldTrebuchet;
 			this.runtimeCounter.CounterHeight = 20;
 			this.runtimeCounter.CounterY = 1;
 			this.runtimeCounter.DecimalPlaces = 1;
@@ -188,8 +188,8 @@ namespace ElveZa
 			// runtimeLabel
 			// 
 			this.runtimeLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.runtimeLabel.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Gradient;
-			this.runtimeLabel.ConsoleFontStyle = Talrelor.Controls.FontStyleType.BoldTahoma;
+			this.runtimeLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Gradient;
+			this.runtimeLabel.ConsoleFontStyle = ElveZa.FontStyleType.BoldTahoma;
 			this.runtimeLabel.DecimalPlaces = -1;
 			this.runtimeLabel.Exclusive = false;
 			this.runtimeLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -197,7 +197,7 @@ namespace ElveZa
 			this.runtimeLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
 			resources.ApplyResources(this.runtimeLabel, "runtimeLabel");
 			this.runtimeLabel.Name = "runtimeLabel";
-			this.runtimeLabel.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.None;
+			this.runtimeLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.None;
 			this.runtimeLabel.Offline = false;
 			this.runtimeLabel.TabIndex = 6;
 			this.runtimeLabel.WordWrap = false;
@@ -205,8 +205,8 @@ namespace ElveZa
 			// functionState
 			// 
 			this.functionState.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.functionState.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Gradient;
-			this.functionState.ConsoleFontStyle = Talrelor.Controls.FontStyleType.BoldArial;
+			this.functionState.ConsoleBackStyle = ElveZa.BackgroundStyleType.Gradient;
+			this.functionState.ConsoleFontStyle = ElveZa.FontStyleType.BoldArial;
 			this.functionState.DecimalPlaces = -1;
 			this.functionState.Exclusive = false;
 			this.functionState.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold);
@@ -214,7 +214,7 @@ namespace ElveZa
 			this.functionState.ImeMode = System.Windows.Forms.ImeMode.NoControl;
 			resources.ApplyResources(this.functionState, "functionState");
 			this.functionState.Name = "functionState";
-			this.functionState.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.None;
+			this.functionState.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.None;
 			this.functionState.Offline = false;
 			this.functionState.TabIndex = 23;
 			this.functionState.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -223,8 +223,8 @@ namespace ElveZa
 			// durationUnits
 			// 
 			this.durationUnits.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.durationUnits.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Gradient;
-			this.durationUnits.ConsoleFontStyle = Talrelor.Controls.FontStyleType.BoldTahoma;
+			this.durationUnits.ConsoleBackStyle = ElveZa.BackgroundStyleType.Gradient;
+			this.durationUnits.ConsoleFontStyle = ElveZa.FontStyleType.BoldTahoma;
 			this.durationUnits.DecimalPlaces = -1;
 			this.durationUnits.Exclusive = false;
 			this.durationUnits.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -232,7 +232,7 @@ namespace ElveZa
 			this.durationUnits.ImeMode = System.Windows.Forms.ImeMode.NoControl;
 			resources.ApplyResources(this.durationUnits, "durationUnits");
 			this.durationUnits.Name = "durationUnits";
-			this.durationUnits.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.None;
+			this.durationUnits.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.None;
 			this.durationUnits.Offline = false;
 			this.durationUnits.TabIndex = 29;
 			this.durationUnits.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -242,14 +242,14 @@ namespace ElveZa
 			// 
 			this.time.BackColor = System.Drawing.Color.White;
 			this.time.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.time.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Sunken;
-			this.time.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Arial;
+			this.time.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+			this.time.ConsoleFontStyle = ElveZa.FontStyleType.Arial;
 			this.time.DecimalPlaces = 0;
 			this.time.Exclusive = false;
 			this.time.Font = new System.Drawing.Font("Tahoma", 8.25F);
 			this.time.ForeColor = System.Drawing.Color.Navy;
 			this.time.HasError = false;
-			this.time.InitializationType = Talrelor.Controls.ConsoleTextBox.InitializationTypeEnum.UserModifiableValue;
+			this.time.InitializationType = ElveZa.ConsoleTextBox.InitializationTypeEnum.UserModifiableValue;
 			this.time.InvariantText = "5";
 			resources.ApplyResources(this.time, "time");
 			this.time.Maximum = 1000F;
@@ -267,8 +267,8 @@ namespace ElveZa
 			// durationLabel
 			// 
 			this.durationLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.durationLabel.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Gradient;
-			this.durationLabel.ConsoleFontStyle = Talrelor.Controls.FontStyleType.BoldTahoma;
+			this.durationLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Gradient;
+			this.durationLabel.ConsoleFontStyle = ElveZa.FontStyleType.BoldTahoma;
 			this.durationLabel.DecimalPlaces = -1;
 			this.durationLabel.Exclusive = false;
 			this.durationLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -276,7 +276,7 @@ namespace ElveZa
 			this.durationLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
 			resources.ApplyResources(this.durationLabel, "durationLabel");
 			this.durationLabel.Name = "durationLabel";
-			this.durationLabel.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.None;
+			this.durationLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.None;
 			this.durationLabel.Offline = false;
 			this.durationLabel.TabIndex = 27;
 			this.durationLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -285,8 +285,8 @@ namespace ElveZa
 			// hiddenButton
 			// 
 			this.hiddenButton.BackColor = System.Drawing.Color.GreenYellow;
-			this.hiddenButton.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Plain;
-			this.hiddenButton.ConsoleFontStyle = Talrelor.Controls.FontStyleType.BoldTrebuchet;
+			this.hiddenButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Plain;
+			this.hiddenButton.ConsoleFontStyle = ElveZa.FontStyleType.BoldTrebuchet;
 			this.hiddenButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.hiddenButton.Exclusive = false;
 			this.hiddenButton.FlatStyle = System.Windows.Forms.FlatStyle.System;

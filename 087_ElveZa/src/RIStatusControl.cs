@@ -6,11 +6,7 @@ using System.Windows.Forms;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Docking;
-using ElveZa.PlotControl;
 using instrumentifci = INSTRUMENTIFCLib;
-using ElveZa.CommonForms;
-using ElveZa.Utilities;
-using ElveZa.LogWriter;
 using ElveZa.Remote;
 
 namespace ElveZa
@@ -185,7 +181,7 @@ namespace ElveZa
 
 				SetChannelAVisibility(initialized);
 				   
-				refractiveIndex.ConsoleFontStyle = ConsoleLabel.FontStyleType.ProgramData;
+				refractiveIndex.ConsoleFontStyle = FontStyleType.ProgramData;
 				refractiveIndex.Text = riRoot["RIUSignal"].InnerText;
 				polarityBox.Text = riRoot["Polarity"].InnerText;
 				purgeValveBox.Text = riRoot["PurgeValveState"].InnerText;
@@ -253,8 +249,8 @@ namespace ElveZa
 			// label2
 			// 
 			this.label2.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.label2.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.label2.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.SmallPrompt;
+			this.label2.ConsoleBackStyle = ElveZa.BackgroundStyleType.Transparent;
+			this.label2.ConsoleFontStyle = ElveZa.FontStyleType.SmallPrompt;
 			this.label2.DecimalPlaces = -1;
 			this.label2.Exclusive = false;
 			this.label2.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(80)), ((System.Byte)(95)), ((System.Byte)(110)));
@@ -267,8 +263,8 @@ namespace ElveZa
 			// refractiveIndex
 			// 
 			this.refractiveIndex.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.refractiveIndex.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.refractiveIndex.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.ProgramData;
+			this.refractiveIndex.ConsoleBackStyle = ElveZa.BackgroundStyleType.Transparent;
+			this.refractiveIndex.ConsoleFontStyle = ElveZa.FontStyleType.ProgramData;
 			this.refractiveIndex.DecimalPlaces = 3;
 			this.refractiveIndex.Exclusive = false;
 			this.refractiveIndex.ForeColor = System.Drawing.Color.Silver;
@@ -282,8 +278,8 @@ namespace ElveZa
 			// labelRIUnits
 			// 
 			this.labelRIUnits.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.labelRIUnits.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.labelRIUnits.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.SmallBold;
+			this.labelRIUnits.ConsoleBackStyle = ElveZa.BackgroundStyleType.Transparent;
+			this.labelRIUnits.ConsoleFontStyle = ElveZa.FontStyleType.SmallBold;
 			this.labelRIUnits.Cursor = System.Windows.Forms.Cursors.Default;
 			this.labelRIUnits.DecimalPlaces = -1;
 			this.labelRIUnits.Exclusive = false;
@@ -303,8 +299,8 @@ namespace ElveZa
 			// recycleValveBox
 			// 
 			this.recycleValveBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.recycleValveBox.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.recycleValveBox.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.SmallRegular;
+			this.recycleValveBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Transparent;
+			this.recycleValveBox.ConsoleFontStyle = ElveZa.FontStyleType.SmallRegular;
 			this.recycleValveBox.Cursor = System.Windows.Forms.Cursors.Arrow;
 			this.recycleValveBox.DecimalPlaces = -1;
 			this.recycleValveBox.Exclusive = false;
@@ -318,8 +314,8 @@ namespace ElveZa
 			// purgeValveBox
 			// 
 			this.purgeValveBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.purgeValveBox.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.purgeValveBox.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.SmallRegular;
+			this.purgeValveBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Transparent;
+			this.purgeValveBox.ConsoleFontStyle = ElveZa.FontStyleType.SmallRegular;
 			this.purgeValveBox.Cursor = System.Windows.Forms.Cursors.Arrow;
 			this.purgeValveBox.DecimalPlaces = -1;
 			this.purgeValveBox.Exclusive = false;
@@ -333,8 +329,8 @@ namespace ElveZa
 			// recycleValveLabel
 			// 
 			this.recycleValveLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.recycleValveLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.recycleValveLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.SmallPromptBold;
+			this.recycleValveLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Transparent;
+			this.recycleValveLabel.ConsoleFontStyle = ElveZa.FontStyleType.SmallPromptBold;
 			this.recycleValveLabel.DecimalPlaces = -1;
 			this.recycleValveLabel.Exclusive = false;
 			this.recycleValveLabel.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(80)), ((System.Byte)(95)), ((System.Byte)(110)));
@@ -347,8 +343,8 @@ namespace ElveZa
 			// purgeValveLabel
 			// 
 			this.purgeValveLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.purgeValveLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.purgeValveLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.SmallPromptBold;
+			this.purgeValveLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Transparent;
+			this.purgeValveLabel.ConsoleFontStyle = ElveZa.FontStyleType.SmallPromptBold;
 			this.purgeValveLabel.DecimalPlaces = -1;
 			this.purgeValveLabel.Exclusive = false;
 			this.purgeValveLabel.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(80)), ((System.Byte)(95)), ((System.Byte)(110)));
@@ -361,8 +357,8 @@ namespace ElveZa
 			// polarityBox
 			// 
 			this.polarityBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-			this.polarityBox.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.Transparent;
-			this.polarityBox.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.GraphAxisLabel;
+			this.polarityBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Transparent;
+			this.polarityBox.ConsoleFontStyle = ElveZa.FontStyleType.GraphAxisLabel;
 			this.polarityBox.Cursor = System.Windows.Forms.Cursors.Arrow;
 			this.polarityBox.DecimalPlaces = -1;
 			this.polarityBox.Exclusive = false;

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-using ElveZa.Collections.Generic;
+using System.Collections.Generic;
 
 namespace ElveZa
 {

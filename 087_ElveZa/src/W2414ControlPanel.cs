@@ -161,7 +161,7 @@ namespace ElveZa
 
                 // The LED's clip region is cut from the red-lit bitmap with black treated as the
                 // masked-out colour, giving the LED its non-rectangular shape.
-                maskBmp = statusLEDResource.LEDBitmap(LED.Mode.RedLit);
+                maskBmp = statusLEDResource.LEDBitmap(LED.Mode.Red);
                 maskLEDRegion = ConsoleStyles.GetRegion(maskBmp, Color.Black, true);
                 this.statusLed.Region = maskLEDRegion;
 
@@ -476,7 +476,7 @@ namespace ElveZa
                 {
                     // A missing interface or status string shows the LED as uncommunicative and
                     // forces offline.
-                    statusLed.Mode = LED.Mode.Uncommunicative;
+                    statusLed.Mode = LED.Mode.Off;
                     isOffline = true;
                     stateText.TruncatedText = sRIControlPanelNotConnected;
                 }
@@ -606,7 +606,7 @@ namespace ElveZa
             // statusLed
             // 
             resources.ApplyResources(this.statusLed, "statusLed");
-            this.statusLed.Mode = ElveZa.LED.Mode.Unknown;
+            this.statusLed.Mode = ElveZa.LED.Mode.Off;
             this.statusLed.Name = "statusLed";
             this.statusLed.TabStop = false;
             this.statusLed.MouseUp += new System.Windows.Forms.MouseEventHandler(this.consoleLabel1_MouseUp);

@@ -9,10 +9,8 @@ namespace ElveZa
     using System.Xml;
     using ElveZa.TalriLia;
     using ElveZa.Remote;
-    using ElveZa.LogWriter;
     using Crownwood.DotNetMagic.Common;
     using System.Runtime.InteropServices;
-    using ElveZa.PlotControl;
     
 
     [ComVisible(false)]
@@ -333,13 +331,13 @@ namespace ElveZa
             // powerLed
             // 
             resources.ApplyResources(this.powerLed, "powerLed");
-            this.powerLed.Mode = LED.Mode.OFF;
+            this.powerLed.Mode = LED.Mode.Off;
             this.powerLed.Name = "powerLed";
             // 
             // runLed
             // 
             resources.ApplyResources(this.runLed, "runLed");
-            this.runLed.Mode = LED.Mode.OFF;
+            this.runLed.Mode = LED.Mode.Off;
             this.runLed.Name = "runLed";
             // 
             // panelTemperature
@@ -1608,8 +1606,8 @@ namespace ElveZa
         {
             if (pumpDoc == null)
             {
-                power.Mode = LED.Mode.OFF;
-                lamp.Mode = LED.Mode.OFF;
+                power.Mode = LED.Mode.Off;
+                lamp.Mode = LED.Mode.Off;
             }
             else
             {
@@ -1618,7 +1616,7 @@ namespace ElveZa
 
                 // f.Offline has just been set from the last poll in DisplayStatusData, so this
                 // reflects the current link state.
-                power.Mode = f.Offline ? LED.Mode.OFF : LED.Mode.AQUA;
+                power.Mode = f.Offline ? LED.Mode.Off : LED.Mode.Green;
                 lamp.Mode = this.statusLEDResource.StringToMode(rootNode["LedState"].InnerText);
 
             }

@@ -700,6 +700,22 @@ namespace ElveZa
       ((W2414EquilControl)EquilControl).Apply(w2414StartupSettings.Parameters);
     }
 
+    /// <summary>
+    /// The RI startup has no stage that waits for the host to advance it.
+    /// </summary>
+    public bool AdvanceStartup()
+    {
+      return false;
+    }
+
+    /// <summary>
+    /// The RI detector has no nano settings: its defaults are the nano defaults.
+    /// </summary>
+    public void DefaultNanoSettings()
+    {
+      DefaultSettings();
+    }
+
     public void InterruptStartup()
     {
       // Resets the instrument, then marks startup idle and the stage Null, which ends

@@ -3,7 +3,6 @@ namespace ElveZa
     using System;
     using System.Windows.Forms;
     using ElveZa.Remote;
-	using ElveZa.CommonForms;
 
     /// <summary>
     /// Global variables for the W2414 RI Detector.

@@ -303,13 +303,13 @@ namespace ElveZa
 			// powerLed
 			// 
 			resources.ApplyResources(this.powerLed, "powerLed");
-			this.powerLed.Mode = ElveZa.LED.Mode.Multicolor;
+			this.powerLed.Mode = ElveZa.LED.Mode.Off;
 			this.powerLed.Name = "powerLed";
 			// 
 			// runLED
 			// 
 			resources.ApplyResources(this.runLED, "runLED");
-			this.runLED.Mode = ElveZa.LED.Mode.Multicolor;
+			this.runLED.Mode = ElveZa.LED.Mode.Off;
 			this.runLED.Name = "runLED";
 			// 
 			// recycleValveState
