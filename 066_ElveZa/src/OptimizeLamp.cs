@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.Threading;
 using System.Xml;
-using WComponents = ElveZa.CommonForms.Common.Components;
 using Talrelor.Controls;
 using ElveZa.Remote;
 
@@ -171,8 +170,8 @@ namespace ElveZa
             // startStopButton
             // 
             this.startStopButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.startStopButton.ConsoleBackStyle = WComponents.BackgroundStyleType.NotDefined;
-            this.startStopButton.ConsoleFontStyle = WComponents.FontStyleType.BoldDialogText;
+            this.startStopButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.NotDefined;
+            this.startStopButton.ConsoleFontStyle = ElveZa.FontStyleType.BoldDialogText;
             this.startStopButton.Exclusive = false;
             this.startStopButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.startStopButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -189,8 +188,8 @@ namespace ElveZa
             // closeButton
             // 
             this.closeButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.closeButton.ConsoleBackStyle = WComponents.BackgroundStyleType.NotDefined;
-            this.closeButton.ConsoleFontStyle = WComponents.FontStyleType.BoldDialogText;
+            this.closeButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.NotDefined;
+            this.closeButton.ConsoleFontStyle = ElveZa.FontStyleType.BoldDialogText;
             this.closeButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.closeButton.Exclusive = false;
             this.closeButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -212,8 +211,8 @@ namespace ElveZa
             this.runtimeCounter.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
             this.runtimeCounter.BackFillColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
             this.runtimeCounter.BelowSetFillColor = System.Drawing.Color.Green;
-            this.runtimeCounter.ConsoleBackStyle = WComponents.BackgroundStyleType.Window;
-            this.runtimeCounter.ConsoleFontStyle = WComponents.FontStyleType.DialogText;
+            this.runtimeCounter.ConsoleBackStyle = ElveZa.BackgroundStyleType.Window;
+            this.runtimeCounter.ConsoleFontStyle = ElveZa.FontStyleType.DialogText;
             this.runtimeCounter.CounterHeight = 20;
             this.runtimeCounter.CounterY = 1;
             this.runtimeCounter.DecimalPlaces = 1;
@@ -243,8 +242,8 @@ namespace ElveZa
             // label15
             // 
             this.label15.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.label15.ConsoleBackStyle = WComponents.BackgroundStyleType.Window;
-            this.label15.ConsoleFontStyle = WComponents.FontStyleType.LabellingTextSmallDisabled;
+            this.label15.ConsoleBackStyle = ElveZa.BackgroundStyleType.Window;
+            this.label15.ConsoleFontStyle = ElveZa.FontStyleType.LabellingTextSmallDisabled;
             this.label15.DecimalPlaces = -1;
             this.label15.Exclusive = false;
             this.label15.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -260,8 +259,8 @@ namespace ElveZa
             // resultsPanel
             // 
             this.resultsPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.resultsPanel.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.resultsPanel.ConsoleFontStyle = WComponents.FontStyleType.NotDefined;
+            this.resultsPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.resultsPanel.ConsoleFontStyle = ElveZa.FontStyleType.NotDefined;
             this.resultsPanel.Controls.Add(this.BBox);
             this.resultsPanel.Controls.Add(this.BLabel);
             this.resultsPanel.Controls.Add(this.passFailLabel);
@@ -288,8 +287,8 @@ namespace ElveZa
             // BBox
             // 
             this.BBox.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.BBox.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.BBox.ConsoleFontStyle = WComponents.FontStyleType.ReadOnlyNumericData;
+            this.BBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.BBox.ConsoleFontStyle = ElveZa.FontStyleType.ReadOnlyNumericData;
             this.BBox.DecimalPlaces = 0;
             this.BBox.Exclusive = false;
             this.BBox.Font = new System.Drawing.Font("Trebuchet MS", 12.75F);
@@ -306,8 +305,8 @@ namespace ElveZa
             // BLabel
             // 
             this.BLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.BLabel.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.BLabel.ConsoleFontStyle = WComponents.FontStyleType.LabellingTextSmallDisabled;
+            this.BLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.BLabel.ConsoleFontStyle = ElveZa.FontStyleType.LabellingTextSmallDisabled;
             this.BLabel.DecimalPlaces = -1;
             this.BLabel.Exclusive = false;
             this.BLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -324,8 +323,8 @@ namespace ElveZa
             // passFailLabel
             // 
             this.passFailLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.passFailLabel.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.passFailLabel.ConsoleFontStyle = WComponents.FontStyleType.LabellingTextSmallDisabled;
+            this.passFailLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.passFailLabel.ConsoleFontStyle = ElveZa.FontStyleType.LabellingTextSmallDisabled;
             this.passFailLabel.DecimalPlaces = -1;
             this.passFailLabel.Exclusive = false;
             this.passFailLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -342,8 +341,8 @@ namespace ElveZa
             // passFailBox
             // 
             this.passFailBox.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.passFailBox.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.passFailBox.ConsoleFontStyle = WComponents.FontStyleType.ReadOnlyNumericData;
+            this.passFailBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.passFailBox.ConsoleFontStyle = ElveZa.FontStyleType.ReadOnlyNumericData;
             this.passFailBox.DecimalPlaces = -1;
             this.passFailBox.Exclusive = false;
             this.passFailBox.Font = new System.Drawing.Font("Trebuchet MS", 12.75F);
@@ -360,8 +359,8 @@ namespace ElveZa
             // gainUnits
             // 
             this.gainUnits.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.gainUnits.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.gainUnits.ConsoleFontStyle = WComponents.FontStyleType.LabellingTextSmallDisabled;
+            this.gainUnits.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.gainUnits.ConsoleFontStyle = ElveZa.FontStyleType.LabellingTextSmallDisabled;
             this.gainUnits.DecimalPlaces = -1;
             this.gainUnits.Exclusive = false;
             this.gainUnits.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -379,8 +378,8 @@ namespace ElveZa
             // currentBox
             // 
             this.currentBox.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.currentBox.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.currentBox.ConsoleFontStyle = WComponents.FontStyleType.ReadOnlyNumericData;
+            this.currentBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.currentBox.ConsoleFontStyle = ElveZa.FontStyleType.ReadOnlyNumericData;
             this.currentBox.DecimalPlaces = 1;
             this.currentBox.Exclusive = false;
             this.currentBox.Font = new System.Drawing.Font("Trebuchet MS", 12.75F);
@@ -397,8 +396,8 @@ namespace ElveZa
             // ABox
             // 
             this.ABox.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.ABox.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.ABox.ConsoleFontStyle = WComponents.FontStyleType.ReadOnlyNumericData;
+            this.ABox.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.ABox.ConsoleFontStyle = ElveZa.FontStyleType.ReadOnlyNumericData;
             this.ABox.DecimalPlaces = 0;
             this.ABox.Exclusive = false;
             this.ABox.Font = new System.Drawing.Font("Trebuchet MS", 12.75F);
@@ -415,8 +414,8 @@ namespace ElveZa
             // gainBox
             // 
             this.gainBox.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.gainBox.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.gainBox.ConsoleFontStyle = WComponents.FontStyleType.ReadOnlyNumericData;
+            this.gainBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.gainBox.ConsoleFontStyle = ElveZa.FontStyleType.ReadOnlyNumericData;
             this.gainBox.DecimalPlaces = 0;
             this.gainBox.Exclusive = false;
             this.gainBox.Font = new System.Drawing.Font("Trebuchet MS", 12.75F);
@@ -433,8 +432,8 @@ namespace ElveZa
             // currentLabel
             // 
             this.currentLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.currentLabel.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.currentLabel.ConsoleFontStyle = WComponents.FontStyleType.LabellingTextSmallDisabled;
+            this.currentLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.currentLabel.ConsoleFontStyle = ElveZa.FontStyleType.LabellingTextSmallDisabled;
             this.currentLabel.DecimalPlaces = -1;
             this.currentLabel.Exclusive = false;
             this.currentLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -451,8 +450,8 @@ namespace ElveZa
             // ALabel
             // 
             this.ALabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.ALabel.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.ALabel.ConsoleFontStyle = WComponents.FontStyleType.LabellingTextSmallDisabled;
+            this.ALabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.ALabel.ConsoleFontStyle = ElveZa.FontStyleType.LabellingTextSmallDisabled;
             this.ALabel.DecimalPlaces = -1;
             this.ALabel.Exclusive = false;
             this.ALabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -469,8 +468,8 @@ namespace ElveZa
             // gainLabel
             // 
             this.gainLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.gainLabel.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.gainLabel.ConsoleFontStyle = WComponents.FontStyleType.LabellingTextSmallDisabled;
+            this.gainLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.gainLabel.ConsoleFontStyle = ElveZa.FontStyleType.LabellingTextSmallDisabled;
             this.gainLabel.DecimalPlaces = -1;
             this.gainLabel.Exclusive = false;
             this.gainLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -487,8 +486,8 @@ namespace ElveZa
             // currentUnits
             // 
             this.currentUnits.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.currentUnits.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.currentUnits.ConsoleFontStyle = WComponents.FontStyleType.LabellingTextSmallDisabled;
+            this.currentUnits.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.currentUnits.ConsoleFontStyle = ElveZa.FontStyleType.LabellingTextSmallDisabled;
             this.currentUnits.DecimalPlaces = -1;
             this.currentUnits.Exclusive = false;
             this.currentUnits.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -506,8 +505,8 @@ namespace ElveZa
             // testResultsLabel
             // 
             this.testResultsLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.testResultsLabel.ConsoleBackStyle = WComponents.BackgroundStyleType.LowLight;
-            this.testResultsLabel.ConsoleFontStyle = WComponents.FontStyleType.BoldLabellingText;
+            this.testResultsLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LowLight;
+            this.testResultsLabel.ConsoleFontStyle = ElveZa.FontStyleType.BoldLabellingText;
             this.testResultsLabel.DecimalPlaces = -1;
             this.testResultsLabel.Exclusive = false;
             this.testResultsLabel.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
@@ -523,8 +522,8 @@ namespace ElveZa
             // printButton
             // 
             this.printButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.printButton.ConsoleBackStyle = WComponents.BackgroundStyleType.NotDefined;
-            this.printButton.ConsoleFontStyle = WComponents.FontStyleType.BoldDialogText;
+            this.printButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.NotDefined;
+            this.printButton.ConsoleFontStyle = ElveZa.FontStyleType.BoldDialogText;
             this.printButton.Enabled = false;
             this.printButton.Exclusive = false;
             this.printButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -544,8 +543,8 @@ namespace ElveZa
             // functionState
             // 
             this.functionState.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.functionState.ConsoleBackStyle = WComponents.BackgroundStyleType.Window;
-            this.functionState.ConsoleFontStyle = WComponents.FontStyleType.ReadOnlyButtonText;
+            this.functionState.ConsoleBackStyle = ElveZa.BackgroundStyleType.Window;
+            this.functionState.ConsoleFontStyle = ElveZa.FontStyleType.ReadOnlyButtonText;
             this.functionState.DecimalPlaces = -1;
             this.functionState.Exclusive = false;
             this.functionState.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold);
@@ -562,8 +561,8 @@ namespace ElveZa
             // resultsButton
             // 
             this.resultsButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.resultsButton.ConsoleBackStyle = WComponents.BackgroundStyleType.NotDefined;
-            this.resultsButton.ConsoleFontStyle = WComponents.FontStyleType.BoldDialogText;
+            this.resultsButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.NotDefined;
+            this.resultsButton.ConsoleFontStyle = ElveZa.FontStyleType.BoldDialogText;
             this.resultsButton.Exclusive = false;
             this.resultsButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.resultsButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);

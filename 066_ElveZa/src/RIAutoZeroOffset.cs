@@ -43,7 +43,7 @@ namespace ElveZa
 		/// entry.
 		/// </summary>
 		private bool hasBeenReset = false;
-		IdentityInfo identityInfo = Identity.Info();
+		V140.IdentityInfo identityInfo = Identity.Info();
 
 		/// <summary>
 		/// Required designer variable.

@@ -25,11 +25,11 @@ namespace ElveZa
 		private bool Exclusive;										
 
 		// Embedded UI icontrols
-		private ACQUITY.ConsoleLabel channelRIUAAULabel;
-		private ACQUITY.ConsoleLabel channelRefractiveIndex;
-		private ACQUITY.ConsoleLabel consoleLabel1;
-		private ACQUITY.ConsoleStatusLED statusLed;	
-		private ACQUITY.ConsoleLabel stateText;
+		private ElveZa.ConsoleLabel channelRIUAAULabel;
+		private ElveZa.ConsoleLabel channelRefractiveIndex;
+		private ElveZa.ConsoleLabel consoleLabel1;
+		private ElveZa.ConsoleStatusLED statusLed;	
+		private ElveZa.ConsoleLabel stateText;
 		private IRemoteRI iRemoteRI = null;						// Runtime server connection
 		private RealtimeThread realtimeThread	= null;			// Realtime status update thread object
 		private ElveZa.V140.IdentityInfo identityInfo = ElveZa.V140.Identity.Info(); // Instrument identity information
@@ -39,7 +39,7 @@ namespace ElveZa
 		private Crownwood.DotNetMagic.Controls.ButtonWithStyle recycleButton;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.ToolTip toolTip1;
-		private ACQUITY.ConsoleStatusLED statusLEDResource = null;
+		private ElveZa.ConsoleStatusLED statusLEDResource = null;
 
 		private bool useLongName = false;
 		private bool roundedCorners = false;
@@ -131,12 +131,12 @@ namespace ElveZa
 				consoleLabel1.Text = Resources.GetString("RIName");
 
 				// save off system style type, which must be set prior to alloc and caching
-				AcquitySettings.SystemTypes type = validIdentity ? identityInfo.DefaultSystemType : AcquitySettings.SystemTypes.FormerDefault;
+				AcquitySettings.SystemTypes type = validIdentity ? identityInfo.DefaultSystemType : AcquitySettings.SystemTypes.Acquity;
 				// The system style type must be set before ConsoleStyles is first used below,
 				// because the styles read it when they build and cache their colors.
 				Globals.systemStyle.Type = type;
 				// Set the console font facade based on the system type
-				ConsoleFontDef.Facade = (AcquitySettings.SystemTypes.Xevo == type) ? ConsoleFacadeType.Xevo : ConsoleFacadeType.PTI;
+				ConsoleFontDef.Facade = (AcquitySettings.SystemTypes.HClass == type) ? ConsoleFacadeType.Xevo : ConsoleFacadeType.PTI;
 				// Now do the static initialization.
 				ConsoleStyles.GetColor(BackgroundStyleType.SystemWindow);
 
@@ -173,7 +173,7 @@ namespace ElveZa
 				TraceLog.Initialize("AcquityConsoleLog.txt", true);
 				
 				// Init the Status LED mask and region
-				maskBmp			= statusLEDResource.LEDBitmap(LED.Mode.TransparentMask);
+				maskBmp			= statusLEDResource.LEDBitmap(LED.Mode.Mask);
 				// Only the non-black pixels of the LED mask stay in the region, so the LED control
 				// is clipped to the LED shape.
 				maskLEDRegion	= ConsoleStyles.GetRegion(maskBmp, Color.Black, true);
@@ -463,7 +463,7 @@ namespace ElveZa
 				else
 				{
 					// if server is down, show off-line message
-					statusLed.Mode = LED.Mode.Offline;
+					statusLed.Mode = LED.Mode.Off;
 					// Covers both a missing server interface and a null status from a failed
 					// fetch.
 					isOffline = true;
@@ -792,7 +792,7 @@ namespace ElveZa
 				// final say from the system configuration.
 				if ((null != pump) && pump.DoCommand( "<IsNanoPump/>"))
 				{
-					Globals.systemStyle.Type = AcquitySettings.SystemTypes.Nano;
+					Globals.systemStyle.Type = AcquitySettings.SystemTypes.NanoAcquity;
 				}
 				
 				// With MassLynx running, the style type comes from the instrument list instead of

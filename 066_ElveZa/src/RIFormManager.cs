@@ -31,7 +31,7 @@ namespace ElveZa
 		private ConsoleToolBar systemToolBar;
 		private InstrumentImage instrumentImage;
 		private string consoleArgs = string.Empty;
-		private IdentityInfo identityInfo = Identity.Info();
+		private V140.IdentityInfo identityInfo = Identity.Info();
 
 		private enum Stage
 		{

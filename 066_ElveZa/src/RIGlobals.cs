@@ -13,7 +13,7 @@ namespace ElveZa
   public class RIGlobals
   {
     static string helpFile;
-    static IdentityInfo identityInfo = Identity.Info();
+    static V140.IdentityInfo identityInfo = Identity.Info();
     static bool validIdentity = (identityInfo != null && identityInfo.IsValid);
 
     private RIGlobals()

@@ -417,13 +417,13 @@ namespace ElveZa
             // powerLed
             // 
             resources.ApplyResources(this.powerLed, "powerLed");
-            this.powerLed.Mode = ElveZa.LED.Mode.SolidGreen;
+            this.powerLed.Mode = ElveZa.LED.Mode.Green;
             this.powerLed.Name = "powerLed";
             // 
             // runLED
             // 
             resources.ApplyResources(this.runLED, "runLED");
-            this.runLED.Mode = ElveZa.LED.Mode.SolidGreen;
+            this.runLED.Mode = ElveZa.LED.Mode.Green;
             this.runLED.Name = "runLED";
             // 
             // recycleValveState
@@ -1051,7 +1051,7 @@ namespace ElveZa
 			{
                 Globals.s_IRemote.RemoteSystem.ReleaseInteractive();
                 iRemoteRI.ResetRI();
-                AcquityMessageBox.Show(Resources.GetString("RISchematic_ExitPrompt"), Resources.GetString("RISchematic_ExitCaption"), MessageBoxButtons.OK, AcquityMessageBox.MessageType.Default);
+                AcquityMessageBox.Show(Resources.GetString("RISchematic_ExitPrompt"), Resources.GetString("RISchematic_ExitCaption"), MessageBoxButtons.OK, AcquityMessageBox.MessageType.None);
 			}
 		}
 

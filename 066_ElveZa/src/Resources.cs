@@ -2,7 +2,6 @@ namespace ElveZa
 {
     using System.Reflection;
     using System.Resources;
-    using IdentityInfo = ElveZa.V140.IdentityInfo;
     using Identity = ElveZa.V140.Identity;
 
     /// <summary>ACQUITY Resources</summary>
@@ -70,7 +69,7 @@ namespace ElveZa
         /// <summary>
         /// Read once when the type is first used, before Initialize runs.
         /// </summary>
-        private static IdentityInfo identityInfo = Identity.Info();
+        private static ElveZa.V140.IdentityInfo identityInfo = Identity.Info();
         private static string name = string.Empty;
     }
 }

@@ -1,4 +1,4 @@
-using DallenorRIServerLib;
+using AcquityRIServerLib;
 using INSTRUMENTIFCLib;
 
 namespace ElveZa

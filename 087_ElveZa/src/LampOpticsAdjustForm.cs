@@ -33,7 +33,11 @@ namespace ElveZa
 		/// <summary>
 		/// Model/instrument information about the product
 		/// </summary>
+#if CONSOLE_RI
+		private ElveZa.V140.IdentityInfo identityInfo = ElveZa.V140.Identity.Info();
+#else
 		private IdentityInfo identityInfo = Identity.Info();
+#endif
 		private bool initialized = false;
 
 		/// <summary>

@@ -39,7 +39,11 @@ namespace ElveZa
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 		private IRemoteRI iRemoteRI = null;
+#if CONSOLE_RI
+		ElveZa.V140.IdentityInfo identityInfo = ElveZa.V140.Identity.Info();
+#else
 		IdentityInfo identityInfo = Identity.Info();
+#endif
 
 		public RIPurgeForm()
 		{

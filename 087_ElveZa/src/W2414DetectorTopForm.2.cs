@@ -11,6 +11,11 @@ namespace ElveZa
     using ElveZa.Remote;
     using Crownwood.DotNetMagic.Common;
     using System.Runtime.InteropServices;
+#if CONSOLE_RI
+    // Compiled into the RI console too (066's RIDetectorTopForm): the RI detector has no external column heater.
+    using IRemoteW2414 = ElveZa.Remote.IRemoteRI;
+    using Identity = ElveZa.V140.Identity;
+#endif
     
 
     [ComVisible(false)]
@@ -60,7 +65,11 @@ namespace ElveZa
         private bool initialized = false;
         public ConsoleToolBar toolbar = null;
         private bool isInitializing = false;
+#if CONSOLE_RI
+        private ElveZa.V140.IdentityInfo identityInfo = Identity.Info();
+#else
         private IdentityInfo identityInfo = Identity.Info();
+#endif
         private bool validIdentity = false;
         private int alarmID = -1;
         private string helpKeyword = null;
@@ -862,7 +871,9 @@ namespace ElveZa
 
                     isOffline = !this.iRemoteRI.IsOnLine;
                     isExclusive = this.iRemoteRI.IsExclusive;
+#if !CONSOLE_RI
                     hasExternalColumnHeater = this.iRemoteRI.HasExternalColumnHeater;
+#endif
                 }
                 else
                 {
@@ -1808,8 +1819,10 @@ namespace ElveZa
 
         private void extColumnTempSetpointBox_Click(object sender, EventArgs e)
         {
+#if !CONSOLE_RI
             W2414Globals.ShowSetExtColumnTemp(iRemoteRI,
                     this.extColumnTempSetpointBox.Text);
+#endif
         }
 
         /// <summary>

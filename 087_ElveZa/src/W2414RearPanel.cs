@@ -1286,7 +1286,11 @@ AutoScaleMode = AutoScaleMode.Font;
 			// The current help topic is saved before it is replaced so Deactivate can restore it;
 			// the two handlers must stay paired.
 			F1HelpFilter.GetHelpID( ref filename, ref keyword );
+#if CONSOLE_RI
+			F1HelpFilter.SetHelpID(this, null, ElveZa.V140.Identity.Info().HelpKeyword("rear_panel") );
+#else
 			F1HelpFilter.SetHelpID(this, null, Identity.Info().HelpKeyword("rear_panel") );
+#endif
 		}
 #endregion
 
