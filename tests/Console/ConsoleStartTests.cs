@@ -21,6 +21,9 @@ namespace ElveZa.ConsoleTests
 		[OneTimeSetUp]
 		public void StartConsole()
 		{
+			// As in a fresh console process: no system yet (an in-process server sets Globals.Remote itself).
+			Globals.Remote = null;
+			Globals.instrumentFormList = null;
 			parentForm = new ParentForm();
 			connected = parentForm.Connect(AcquityConsole.ConsoleArgs(new string[] { "System=Console Test", "1=Plots#1", "2=Counters#1" }));
 			parentForm.Show();
