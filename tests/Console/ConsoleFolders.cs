@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -16,6 +17,7 @@ namespace ElveZa.ConsoleTests
 	/// HKLM\SOFTWARE\Talrelor\Instruments "HTMLDirectory"; Bin, Settings and Log beside it), the
 	/// console's exe.config naming the port of an instrument server that runs in this process (the
 	/// server's Broker published over remoting as the server publishes it), and the components file.
+	/// The files found in Bin before are put back afterwards.
 	/// </summary>
 	[SetUpFixture]
 	public class ConsoleFolders
@@ -57,10 +59,12 @@ namespace ElveZa.ConsoleTests
 			free.Start();
 			Port = ((IPEndPoint)free.LocalEndpoint).Port;
 			free.Stop();
-			File.WriteAllText(Path.Combine(Bin, CompanyBrand.ClientProcessName + ".exe.config"),
+			foreach (string file in new string[] { ConfigFile, ComponentsFile })
+				saved[file] = File.Exists(file) ? File.ReadAllBytes(file) : null;
+			File.WriteAllText(ConfigFile,
 				"<configuration><appSettings><add key=\"Remoting Port\" value=\"" + Port + "\" />" +
 				"<add key=\"Remoting Protocol\" value=\"Tcp\" /></appSettings></configuration>");
-			File.WriteAllText(Path.Combine(Bin, "ConsoleComponents.xml"), Components);
+			File.WriteAllText(ComponentsFile, Components);
 
 			IDictionary properties = new Hashtable();
 			properties["name"] = "ConsoleTestsServer";
@@ -77,6 +81,25 @@ namespace ElveZa.ConsoleTests
 		public void StopServer()
 		{
 			ChannelServices.UnregisterChannel(serverChannel);
+			foreach (KeyValuePair<string, byte[]> file in saved)
+			{
+				if (file.Value == null)
+					File.Delete(file.Key);
+				else
+					File.WriteAllBytes(file.Key, file.Value);
+			}
+		}
+
+		readonly Dictionary<string, byte[]> saved = new Dictionary<string, byte[]>();
+
+		static string ConfigFile
+		{
+			get { return Path.Combine(Bin, CompanyBrand.ClientProcessName + ".exe.config"); }
+		}
+
+		static string ComponentsFile
+		{
+			get { return Path.Combine(Bin, "ConsoleComponents.xml"); }
 		}
 	}
 }
