@@ -164,6 +164,7 @@ namespace ElveZa
 		{
 			runtimeCounter.Maximum = maxRuntime;
 			runtimeCounter.Value = currentRuntime;
+			runtimeCounter.Visible = true;
 		}
 
 		public Bitmap GetLed(string ledState, out int rank)
@@ -401,6 +402,7 @@ namespace ElveZa
 			this.runtimeCounter.Dock = DockStyle.Right;
 			this.runtimeCounter.Name = "runtimeCounter";
 			this.runtimeCounter.Width = 150;
+			this.runtimeCounter.Visible = false;
 			//
 			// injectionsRemainingText
 			//
