@@ -64,7 +64,7 @@ namespace ElveZa
 		private static void AcquityConsole_AssemblyLoad(Object sender, AssemblyLoadEventArgs args)
 		{
 			Assembly asm = args.LoadedAssembly;
-			if (!asm.FullName.StartsWith(CompanyBrand.AssemblyPrefix))
+			if (!asm.FullName.Contains(CompanyBrand.AssemblyPrefix))
 				return;
 
 			try
