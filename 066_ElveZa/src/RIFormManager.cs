@@ -184,8 +184,8 @@ namespace ElveZa
 			string label = RIColumn + Resources.GetString("RISystemAutozeroButton");
 			// The toolbar gets Button3, which fires OnAutoZero. The product name is passed as the
 			// delegate argument.
-			toolBar.AddButton(ConsoleToolBar.ToolButton.Button3, label, "RI_AutoZero");
-			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.Button3, new ConsoleToolBar.ToolButtonDelegate(this.OnAutoZero), product);
+			toolBar.AddButton(ConsoleToolBar.ToolButton.AutoZero, label, "RI_AutoZero");
+			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.AutoZero, new ConsoleToolBar.ToolButtonDelegate(this.OnAutoZero), product);
 			systemToolBar = toolBar;
 		}
 

@@ -41,7 +41,7 @@ namespace ElveZa
         // exception logged.
         Boolean isBusy = (XmlStatusRoot["IsExclusive"].InnerText == "true");
         Boolean enableAutozero = (!isOffLine && !isBusy);
-        toolBar.EnableButton(ConsoleToolBar.ToolButton.Autozero,
+        toolBar.EnableButton(ConsoleToolBar.ToolButton.AutoZero,
                              enableAutozero, instID);
       }
       catch (Exception e)

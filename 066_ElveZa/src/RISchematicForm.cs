@@ -876,7 +876,7 @@ namespace ElveZa
                     try
                     {
                         gotSystemFlow = Globals.HasSystemFlow;
-                        toolbar.EnableButton(ConsoleToolBar.ToolButton.ButtonStopFlow, gotSystemFlow);
+                        toolbar.EnableButton(ConsoleToolBar.ToolButton.StopFlow, gotSystemFlow);
                     }
                     catch
                     {}
@@ -887,12 +887,12 @@ namespace ElveZa
 						// In service mode the form is exclusive only while the system is not.
 						Exclusive = Globals.s_IRemote.RemoteSystem.IsExclusive == true ? false : true;
 						
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.ButtonActivateMtrxxRI, !stateInitializing && Globals.s_IRemote.RemoteSystem.IsExclusive ? true : false);
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !stateInitializing && Globals.s_IRemote.RemoteSystem.IsExclusive ? true : false);
 					}
 					else
 					{
 						Exclusive = true;
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.ButtonActivateMtrxxRI, !stateInitializing);
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !stateInitializing);
 					}
 
 					riTopForm.SetRILeds(this, xmlDoc, powerLed, runLED);
@@ -910,20 +910,20 @@ namespace ElveZa
 					// Auto-zero is enabled only while online, and in service mode only while
 					// interactive control is held.
 					bool enablePanel = !isOnline && (Globals.s_IRemote.RemoteSystem.IsInteractive || !isService)? true: false;
-                    toolbar.EnableButton(ConsoleToolBar.ToolButton.ButtonAutoZero, enablePanel);
-                    toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ButtonActivateMtrxxRI, Globals.s_IRemote.RemoteSystem.IsExclusive ? 1 : 0);
+                    toolbar.EnableButton(ConsoleToolBar.ToolButton.AutoZero, enablePanel);
+                    toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ActivateSchematic, Globals.s_IRemote.RemoteSystem.IsExclusive ? 1 : 0);
 					// This second pass runs after the first one and decides the final
 					// ActivateMtrxxRI state. It also requires the form to be online.
 					if (isService)
 					{
 						Exclusive = Globals.s_IRemote.RemoteSystem.IsExclusive == true ? false : true;
 						
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.ButtonActivateMtrxxRI, !Offline && !stateInitializing && Globals.s_IRemote.RemoteSystem.IsExclusive ? true: false);
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !Offline && !stateInitializing && Globals.s_IRemote.RemoteSystem.IsExclusive ? true: false);
 					}
 					else
 					{
 						Exclusive = true;
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.ButtonActivateMtrxxRI, !Offline && !stateInitializing);
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !Offline && !stateInitializing);
 					}
 			
 					String snString = Resources.GetString("RISchematic_SerialNumber");
@@ -1020,25 +1020,25 @@ namespace ElveZa
 			ConsoleToolBar toolbar = new ConsoleToolBar(Size,
 				new ConsoleToolBar.ToolButton[]
 				{
-					ConsoleToolBar.ToolButton.ButtonStopFlow,
-					ConsoleToolBar.ToolButton.ButtonSeparator, 
-					ConsoleToolBar.ToolButton.ButtonAutoZero,
-					ConsoleToolBar.ToolButton.ButtonSeparator,
-					ConsoleToolBar.ToolButton.ButtonActivateMtrxxRI,
-					ConsoleToolBar.ToolButton.ButtonReturnHome});
+					ConsoleToolBar.ToolButton.StopFlow,
+					ConsoleToolBar.ToolButton.Separator, 
+					ConsoleToolBar.ToolButton.AutoZero,
+					ConsoleToolBar.ToolButton.Separator,
+					ConsoleToolBar.ToolButton.ActivateSchematic,
+					ConsoleToolBar.ToolButton.ReturnHome});
 
 			// The toolbar keeps its own width but takes the full form height.
 			toolbar.Size = new Size(toolbar.Width, Height);
 			
 			f.Controls.Add(toolbar);
 
-            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ButtonStopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ButtonReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
 
-            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ButtonAutoZero, new ConsoleToolBar.ToolButtonDelegate(this.OnAutoZero));
+            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.AutoZero, new ConsoleToolBar.ToolButtonDelegate(this.OnAutoZero));
 
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ButtonActivateMtrxxRI, new ConsoleToolBar.ToolButtonDelegate(this.ActivateSchematic_Click));
-			toolbar.SetButtonTooltip (ConsoleToolBar.ToolButton.ButtonAutoZero, Resources.GetString("ToolBar_AutoZeroTooltip"));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ActivateSchematic, new ConsoleToolBar.ToolButtonDelegate(this.ActivateSchematic_Click));
+			toolbar.SetButtonTooltip (ConsoleToolBar.ToolButton.AutoZero, Resources.GetString("ToolBar_AutoZeroTooltip"));
 
 			return toolbar;
 		}

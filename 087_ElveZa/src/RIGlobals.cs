@@ -56,7 +56,7 @@ namespace ElveZa
                 // The button is enabled only when the instrument is online and not exclusively
                 // held, e.g. online but exclusive gives false.
                 bool isEnabled = !(isOffLine || isExclusive);
-                toolBar.EnableButton(ConsoleToolBar.ToolButton.AutoZeroButton, isEnabled, instID);
+                toolBar.EnableButton(ConsoleToolBar.ToolButton.AutoZero, isEnabled, instID);
             }
             catch (Exception e)
             {

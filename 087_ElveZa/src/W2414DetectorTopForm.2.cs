@@ -924,10 +924,10 @@ namespace ElveZa
                 // Image 1 while the plot is updating, 0 while paused; the button is disabled while
                 // offline.
                 toolbar.SetButtonImage(
-                    ConsoleToolBar.ToolButton.REALTIME_UPDATE,
+                    ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
                     ((this.riPlot.EnableUpdates) ? 1 : 0));
                 toolbar.EnableButton(
-                    ConsoleToolBar.ToolButton.REALTIME_UPDATE,
+                    ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
                     (!base.Offline));
 
                 // Add check so that flow does not remain higlighted
@@ -940,7 +940,7 @@ namespace ElveZa
                     // be read; a failure here must not stop the rest of the update.
                     bool haveSystemFlow = Globals.HasSystemFlow;
                     toolbar.EnableButton(
-                        ConsoleToolBar.ToolButton.STOP_FLOW,
+                        ConsoleToolBar.ToolButton.StopFlow,
                         haveSystemFlow);
                 }
                 catch
@@ -1208,45 +1208,45 @@ namespace ElveZa
             Size formsize = new Size(this.Size.Width, this.Size.Height);
 
             ConsoleToolBar tb = new ConsoleToolBar(formsize, new ConsoleToolBar.ToolButton[] {
-                    ConsoleToolBar.ToolButton.STOP_FLOW,
-                    ConsoleToolBar.ToolButton.BLANK,
-                    ConsoleToolBar.ToolButton.AUTO_ZERO,
-                    ConsoleToolBar.ToolButton.BLANK,
-                    ConsoleToolBar.ToolButton.RETURN_HOME,                    
-                    ConsoleToolBar.ToolButton.BLANK,
-                    ConsoleToolBar.ToolButton.REALTIME_UPDATE,
-                    ConsoleToolBar.ToolButton.FULL_VIEW,    
-                    ConsoleToolBar.ToolButton.ZOOM_OUT,
+                    ConsoleToolBar.ToolButton.StopFlow,
+                    ConsoleToolBar.ToolButton.Separator,
+                    ConsoleToolBar.ToolButton.AutoZero,
+                    ConsoleToolBar.ToolButton.Separator,
+                    ConsoleToolBar.ToolButton.ReturnHome,                    
+                    ConsoleToolBar.ToolButton.Separator,
+                    ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
+                    ConsoleToolBar.ToolButton.PlotFullView,    
+                    ConsoleToolBar.ToolButton.PlotZoomOut,
             });
 
             tb.Size = new Size(tb.Width, this.Height);
             f.Controls.Add(tb);
 
             tb.SetButtonDelegate(
-                ConsoleToolBar.ToolButton.STOP_FLOW,
+                ConsoleToolBar.ToolButton.StopFlow,
                 new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
 
             tb.SetButtonDelegate(
-                ConsoleToolBar.ToolButton.RETURN_HOME,
+                ConsoleToolBar.ToolButton.ReturnHome,
                 new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
 
 
             tb.SetButtonDelegate(
-                ConsoleToolBar.ToolButton.REALTIME_UPDATE,
+                ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
                 new ConsoleToolBar.ToolButtonDelegate(
                     this.realtimeUpdate_Click));
             tb.SetButtonDelegate(
-                ConsoleToolBar.ToolButton.FULL_VIEW,
+                ConsoleToolBar.ToolButton.PlotFullView,
                 new ConsoleToolBar.ToolButtonDelegate(this.fullView_Click));
             tb.SetButtonDelegate(
-                ConsoleToolBar.ToolButton.ZOOM_OUT,
+                ConsoleToolBar.ToolButton.PlotZoomOut,
                 new ConsoleToolBar.ToolButtonDelegate(this.zoomOut_Click));
 
             tb.SetButtonDelegate(
-                ConsoleToolBar.ToolButton.AUTO_ZERO, new
+                ConsoleToolBar.ToolButton.AutoZero, new
                 ConsoleToolBar.ToolButtonDelegate(this.OnAutoZero));
             tb.SetButtonTooltip(
-                ConsoleToolBar.ToolButton.AUTO_ZERO,
+                ConsoleToolBar.ToolButton.AutoZero,
                 Resources.GetString("ToolBar_AutoZeroTooltip"));
 
             return tb;
@@ -1600,9 +1600,9 @@ namespace ElveZa
         /// </summary>
         private void riPlot_ZoomChanged(object sender, EventArgs e)
         {
-            this.toolbar.EnableButton(ConsoleToolBar.ToolButton.FULL_VIEW,
+            this.toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotFullView,
                 (this.riPlot.ZoomDepth > 0));
-            this.toolbar.EnableButton(ConsoleToolBar.ToolButton.ZOOM_OUT,
+            this.toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotZoomOut,
                 (this.riPlot.ZoomDepth > 0));
         }
 

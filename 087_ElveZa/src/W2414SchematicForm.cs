@@ -751,12 +751,12 @@ namespace ElveZa
                     if (isExclusive)
                     {
                         Exclusive = !(Globals.s_IRemote.RemoteSystem.IsExclusive);
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.ExclusiveAccess, !initializing && Globals.s_IRemote.RemoteSystem.IsExclusive);
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !initializing && Globals.s_IRemote.RemoteSystem.IsExclusive);
 					}
 					else
 					{
                         Exclusive = true;
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.ExclusiveAccess, !initializing);
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !initializing);
 					}
 
 					// update the LEDs
@@ -773,19 +773,19 @@ namespace ElveZa
 
 				    toolbar.EnableButton(ConsoleToolBar.ToolButton.AutoZero, realtimeConnected);
 
-					toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ExclusiveAccess, (Globals.s_IRemote.RemoteSystem.IsExclusive ? (int)ExclusiveAccessButton.locked : (int)ExclusiveAccessButton.unlocked));
+					toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ActivateSchematic, (Globals.s_IRemote.RemoteSystem.IsExclusive ? (int)ExclusiveAccessButton.locked : (int)ExclusiveAccessButton.unlocked));
 
 					// Repeats the exclusive-access logic above with the Offline check added. These
 					// assignments are the ones the form and button end with.
 					if (isExclusive)
 					{
 						Exclusive = !Globals.s_IRemote.RemoteSystem.IsExclusive;
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.ExclusiveAccess, !Offline && !initializing && Globals.s_IRemote.RemoteSystem.IsExclusive);
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !Offline && !initializing && Globals.s_IRemote.RemoteSystem.IsExclusive);
 					}
 					else
 					{
                         Exclusive = true;
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.ExclusiveAccess, !Offline && !initializing);
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !Offline && !initializing);
 					}
 					String serialNumber = Resources.GetString("RISchematic_SerialNumber");
 					uRIUSignal.TruncatedText = riRoot.SelectSingleNode("RIUSignal").InnerText;
@@ -845,7 +845,7 @@ namespace ElveZa
 														ConsoleToolBar.ToolButton.Separator, 
 														ConsoleToolBar.ToolButton.AutoZero,
 														ConsoleToolBar.ToolButton.Separator,
-														ConsoleToolBar.ToolButton.ExclusiveAccess, 
+														ConsoleToolBar.ToolButton.ActivateSchematic, 
 														ConsoleToolBar.ToolButton.ReturnHome};
 			toolbar = new ConsoleToolBar(Size, buttons);
 			// The toolbar spans the full height of the form.
@@ -855,7 +855,7 @@ namespace ElveZa
 			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
 			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
 			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.AutoZero, new ConsoleToolBar.ToolButtonDelegate(OnAutoZero));
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ExclusiveAccess, new ConsoleToolBar.ToolButtonDelegate(ActivateSchematic_Click));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ActivateSchematic, new ConsoleToolBar.ToolButtonDelegate(ActivateSchematic_Click));
 			toolbar.SetButtonTooltip(ConsoleToolBar.ToolButton.AutoZero, Resources.GetString("ToolBar_AutoZeroTooltip"));
 
 			return toolbar;

@@ -1,0 +1,46 @@
+using System.IO;
+using ElveZa.RITests;
+using NUnit.Framework;
+
+namespace ElveZa.ConsoleTests
+{
+	/// <summary>
+	/// The RI plug-ins in the console: the server creates the RI drivers from the installation's
+	/// ConsoleComponents.xml, the console loads ElveZa.ConsoleRI and ElveZa.ConsoleW2414 for them,
+	/// lists them in its navigator and shows their pages.
+	/// </summary>
+	[TestFixture]
+	public class RIConsoleTests
+	{
+		ConsoleProcess console;
+		bool connected;
+		string components;
+
+		[OneTimeSetUp]
+		public void StartConsole()
+		{
+			new RemoteRITests().InstallIcsResources();
+			components = Path.Combine(ConsoleFolders.Bin, "ConsoleComponents.xml");
+			string before = File.ReadAllText(components);
+			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
+			console = ConsoleProcess.Create();
+			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=RI Test", "1=ACQ-RI#R08UPR004M", "2=W2414#W14U005M" });
+			File.WriteAllText(components, before);
+		}
+
+		[OneTimeTearDown]
+		public void CloseConsole()
+		{
+			console.Close();
+		}
+
+		[Test]
+		public void BothRIDetectorsAreListedAndShowTheirPages()
+		{
+			Assert.IsTrue(connected);
+			CollectionAssert.AreEqual(new string[] { "RI Test", "RI Detector", "2414 RI Detector" }, console.Navigator());
+			CollectionAssert.Contains(console.Choose(0), "RIDetectorTopForm");
+			CollectionAssert.Contains(console.Choose(1), "W2414DetectorTopForm");
+		}
+	}
+}
