@@ -70,7 +70,9 @@ namespace W2414ServerLib
     {
         /// <summary>The ICS enumeration texts the status carries (the same as the ICS resource file's).</summary>
         public const string StateInitializing = "Initializing", StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
-        public const string FunctionNone = "None", FunctionOptimizeLamp = "Optimize Lamp", FunctionPurge = "Purge", FunctionRun = "Run";
+        public const string FunctionNone = "None", FunctionOptimizeLamp = "Optimize Lamp", FunctionNoiseDrift = "Noise and Drift", FunctionPurge = "Purge", FunctionRun = "Run";
+        /// <summary>How long the noise, drift and optimize lamp tests run.</summary>
+        public static readonly TimeSpan TestTime = TimeSpan.FromSeconds(3);
         public const string Positive = "Positive", Negative = "Negative";
         public const string PurgeClosed = "Closed", PurgeOpen = "Open";
         public const string RecycleWaste = "Waste", RecycleOn = "Recycle";
@@ -90,7 +92,9 @@ namespace W2414ServerLib
         bool flowCellOn, extColumnOn;
         float flowCellSet = MinFlowCellTemp, flowCellTemp = ambient, extColumnSet = MinColumnTemp, extColumnTemp = ambient;
         float raw = 1250f, offset, previousOffset, potPosition = 50f, energy = 0.82f;
-        DateTime purgeEnd;
+        DateTime purgeEnd, testEnd, functionStart;
+        float functionMinutes;
+        bool noisePending, driftPending;
         uint clock;
         string noiseResults = "", driftResults = "", lampResults = "";
         string methodXml = "";
@@ -350,55 +354,89 @@ namespace W2414ServerLib
                     raw, offset, previousOffset, energy, flowCellTemp, extColumnTemp, clock);
         }
 
-        /// <summary>Samples the signal 60 times and reports its peak-to-peak noise.</summary>
+        /// <summary>Runs the noise test (the noise and drift function); its result is the signal's peak-to-peak noise over 60 samples.</summary>
         public void PerformNoiseTest()
         {
             lock (sync)
             {
-                float min = float.MaxValue, max = float.MinValue;
-                for (int i = 0; i < 60; i++)
-                {
-                    float s = Sample();
-                    min = Math.Min(min, s);
-                    max = Math.Max(max, s);
-                }
-                noiseResults = string.Format(CultureInfo.InvariantCulture,
-                    "<NoiseTestResults><Noise>{0:F3}</Noise><TestFinished>true</TestFinished></NoiseTestResults>", max - min);
+                noisePending = true;
+                StartTest(FunctionNoiseDrift);
             }
+            SendStatus();
         }
 
-        /// <summary>Samples the signal over the flow cell's approach to its set point and reports the drift per hour.</summary>
+        /// <summary>Runs the drift test (the noise and drift function); its result is the drift per hour as the flow cell approaches its set point.</summary>
         public void PerformDriftTest()
         {
             lock (sync)
             {
-                float first = Sample();
-                float target = flowCellOn ? flowCellSet : ambient;
-                float drift = (target - flowCellTemp) * 0.5f;
-                float last = first + drift;
-                driftResults = string.Format(CultureInfo.InvariantCulture,
-                    "<DriftTestResults><Drift>{0:F3}</Drift><TestFinished>true</TestFinished></DriftTestResults>", (last - first) * 60f);
+                driftPending = true;
+                StartTest(FunctionNoiseDrift);
             }
+            SendStatus();
+        }
+
+        void StartTest(string testFunction)
+        {
+            StartFunction(testFunction, (float)TestTime.TotalMinutes);
+            testEnd = DateTime.Now + TestTime;
+        }
+
+        /// <summary>The detector runs the function for the given minutes (the status's RunTime and TotalRunTime).</summary>
+        void StartFunction(string newFunction, float minutes)
+        {
+            state = StateRunning;
+            function = newFunction;
+            functionStart = DateTime.Now;
+            functionMinutes = minutes;
+        }
+
+        void NoiseResults()
+        {
+            float min = float.MaxValue, max = float.MinValue;
+            for (int i = 0; i < 60; i++)
+            {
+                float s = Sample();
+                min = Math.Min(min, s);
+                max = Math.Max(max, s);
+            }
+            noiseResults = string.Format(CultureInfo.InvariantCulture,
+                "<NoiseTestResults><Noise>{0:F3}</Noise><TestFinished>true</TestFinished></NoiseTestResults>", max - min);
+        }
+
+        void DriftResults()
+        {
+            float target = flowCellOn ? flowCellSet : ambient;
+            float drift = (target - flowCellTemp) * 0.5f;
+            driftResults = string.Format(CultureInfo.InvariantCulture,
+                "<DriftTestResults><Drift>{0:F3}</Drift><TestFinished>true</TestFinished></DriftTestResults>", drift * 60f);
         }
 
         public void GetNoiseTestResults(out string resultsXml) { lock (sync) resultsXml = noiseResults; }
         public void GetDriftTestResults(out string resultsXml) { lock (sync) resultsXml = driftResults; }
         public void GetOptimizeLampResults(out string resultsXml) { lock (sync) resultsXml = lampResults; }
 
-        /// <summary>Balances the two diodes: the lamp energy rises as the pot comes to the middle.</summary>
+        /// <summary>Runs the optimize lamp function: it balances the two diodes (pot to the middle), which brings the lamp energy up.</summary>
         public void OptimizeLamp()
         {
             lock (sync)
-            {
-                potPosition = 50f;
-                energy = 0.95f;
-                float a = energy * 1000f, b = energy * 1000f;
-                lampResults = string.Format(CultureInfo.InvariantCulture,
-                    "<OptimizeLampResults><DiodeA>{0:F1}</DiodeA><DiodeB>{1:F1}</DiodeB><APlusB>{2:F1}</APlusB><AMinusB>{3:F1}</AMinusB>" +
-                    "<LampCurrent>{4:F3}</LampCurrent><TestFinished>true</TestFinished></OptimizeLampResults>", a, b, a + b, a - b, energy);
-            }
+                StartTest(FunctionOptimizeLamp);
             SendStatus();
         }
+
+        void OptimizeLampResults()
+        {
+            potPosition = 50f;
+            energy = 0.95f;
+            lampResults = string.Format(CultureInfo.InvariantCulture,
+                "<OptimizeLampResult><TestFinished>true</TestFinished><Gain>{0}</Gain><A>{1}</A><B>{2}</B><Current>{3:F1}</Current></OptimizeLampResult>",
+                1, DiodeA(), DiodeB(), LampCurrent());
+        }
+
+        /// <summary>The diodes' counts: the lamp energy split by the optics pot (balanced at 50 %).</summary>
+        int DiodeA() { return (int)(energy * 10000f * (1f + (potPosition - 50f) / 100f)); }
+        int DiodeB() { return (int)(energy * 10000f * (1f - (potPosition - 50f) / 100f)); }
+        float LampCurrent() { return energy * 100f; }
 
         public void GetOptimizeLampParameters(out int lampType, out float energy)
         {
@@ -478,8 +516,7 @@ namespace W2414ServerLib
             lock (sync)
             {
                 purgeValve = true;
-                state = StateRunning;
-                function = FunctionPurge;
+                StartFunction(FunctionPurge, duration);
                 purgeEnd = DateTime.Now.AddMinutes(duration);
             }
             SendStatus();
@@ -499,8 +536,7 @@ namespace W2414ServerLib
 
         void StartRun()
         {
-            state = StateRunning;
-            function = FunctionRun;
+            StartFunction(FunctionRun, runMinutes);
             runStart = DateTime.Now;
             runData.Clear();
         }
@@ -521,6 +557,17 @@ namespace W2414ServerLib
             raw = 1250f + (flowCellTemp - ambient) * 2f + (float)(noise.NextDouble() - 0.5) * 0.05f;
             if (function == FunctionPurge && DateTime.Now >= purgeEnd)
                 EndRun();
+            if ((function == FunctionNoiseDrift || function == FunctionOptimizeLamp) && DateTime.Now >= testEnd)
+            {
+                if (function == FunctionOptimizeLamp)
+                    OptimizeLampResults();
+                if (noisePending)
+                    NoiseResults();
+                if (driftPending)
+                    DriftResults();
+                noisePending = driftPending = false;
+                EndRun();
+            }
             if (function == FunctionRun && state == StateRunning)
             {
                 runData.Add(Signal());
@@ -552,10 +599,16 @@ namespace W2414ServerLib
             Element(sb, "State", state);
             Element(sb, "Function", function);
             Element(sb, "FunctionTextID", function == FunctionNone ? "Not Active" : function);
+            Element(sb, "RunTime", (state == StateRunning ? (DateTime.Now - functionStart).TotalMinutes : 0).ToString("F3", CultureInfo.InvariantCulture));
+            Element(sb, "TotalRunTime", (state == StateRunning ? functionMinutes : 0).ToString("F3", CultureInfo.InvariantCulture));
             Element(sb, "IsExclusive", exclusiveOwner != null ? "true" : "false");
             Element(sb, "LedState", led ? "On" : "Off");
             Element(sb, "RIUSignal", Signal().ToString("F3", CultureInfo.InvariantCulture));
             Element(sb, "AutoZeroOffset", offset.ToString("F3", CultureInfo.InvariantCulture));
+            Element(sb, "PreviousOffset", previousOffset.ToString("F3", CultureInfo.InvariantCulture));
+            Element(sb, "DiodeA", DiodeA().ToString(CultureInfo.InvariantCulture));
+            Element(sb, "DiodeB", DiodeB().ToString(CultureInfo.InvariantCulture));
+            Element(sb, "LampCurrent", LampCurrent().ToString("F1", CultureInfo.InvariantCulture));
             Element(sb, "Polarity", positive ? Positive : Negative);
             Element(sb, "PurgeValveState", purgeValve ? PurgeOpen : PurgeClosed);
             Element(sb, "RecycleValveState", recycleValve ? RecycleOn : RecycleWaste);

@@ -14,24 +14,24 @@ namespace ElveZa.ConsoleTests
 	{
 		ConsoleProcess console;
 		bool connected;
-		string components;
+		string components, before;
 
 		[OneTimeSetUp]
 		public void StartConsole()
 		{
 			new RemoteRITests().InstallIcsResources();
 			components = Path.Combine(ConsoleFolders.Bin, "ConsoleComponents.xml");
-			string before = File.ReadAllText(components);
+			before = File.ReadAllText(components);
 			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
 			console = ConsoleProcess.Create();
 			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=RI Test", "1=ACQ-RI#R08UPR004M", "2=W2414#W14U005M" });
-			File.WriteAllText(components, before);
 		}
 
 		[OneTimeTearDown]
 		public void CloseConsole()
 		{
 			console.Close();
+			File.WriteAllText(components, before);
 		}
 
 		[Test]

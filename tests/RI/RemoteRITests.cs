@@ -132,6 +132,8 @@ namespace ElveZa.RITests
 			ri.GetLampOpticsAdjustPotPosition(out pot);
 			Assert.AreEqual(80f, pot);
 			Assert.IsTrue(ri.OptimizeLamp());
+			WaitForStatus(ri, "Function", "Optimize Lamp");
+			WaitForStatus(ri, "Function", "None");
 			string results;
 			Assert.IsTrue(ri.GetOptimizeLampResults(out results));
 			StringAssert.Contains("<TestFinished>true</TestFinished>", results);
@@ -147,9 +149,11 @@ namespace ElveZa.RITests
 			RemoteRI ri = new RemoteRI(null, NewId("ACQ-RI"));
 			string noise, drift, diag;
 			Assert.IsTrue(ri.PerformNoiseTest());
+			Assert.IsTrue(ri.PerformDriftTest());
+			WaitForStatus(ri, "Function", "Noise and Drift");
+			WaitForStatus(ri, "Function", "None");
 			Assert.IsTrue(ri.GetNoiseTestResults(out noise));
 			StringAssert.Contains("<Noise>", noise);
-			Assert.IsTrue(ri.PerformDriftTest());
 			Assert.IsTrue(ri.GetDriftTestResults(out drift));
 			StringAssert.Contains("<Drift>", drift);
 			Assert.IsTrue(ri.GetDiagnosticXmlData(out diag));

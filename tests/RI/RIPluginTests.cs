@@ -1,0 +1,117 @@
+extern alias RI;
+extern alias ConsoleRI;
+extern alias ConsoleW2414;
+using System;
+using System.Windows.Forms;
+using ElveZa.CommonFormsTests;
+using NUnit.Framework;
+using IRemoteRI = RI::ElveZa.Remote.IRemoteRI;
+using OptimizeLamp = ConsoleW2414::ElveZa.OptimizeLamp;
+using RIFormManager = ConsoleRI::ElveZa.RIFormManager;
+using RIPurgeForm = ConsoleRI::ElveZa.RIPurgeForm;
+using W2414FormManager = ConsoleW2414::ElveZa.W2414FormManager;
+
+namespace ElveZa.RITests
+{
+	/// <summary>
+	/// The RI console plug-ins' screens against the drivers and their device stand-ins: the form
+	/// manager creates its pages for the instrument the console's remote system holds; the test and
+	/// purge dialogs send their commands and show what comes back in the status.
+	/// </summary>
+	[TestFixture]
+	public class RIPluginTests
+	{
+		TestRemote remote = new TestRemote();
+		ElveZa.Remote.IRemote before;
+
+		[OneTimeSetUp]
+		public void InitializePlugins()
+		{
+			new RemoteRITests().InstallIcsResources();
+			foreach (Type plugin in new Type[] { typeof(RIFormManager), typeof(W2414FormManager) })
+				foreach (Type t in plugin.Assembly.GetTypes())
+					if (t.IsDefined(typeof(InitializeResourcesAttribute), false))
+						t.InvokeMember("Initialize", System.Reflection.BindingFlags.InvokeMethod, null, null, new object[] { t.Assembly });
+			before = Globals.s_IRemote;
+			Globals.Remote = remote;
+		}
+
+		[OneTimeTearDown]
+		public void PutRemoteBack()
+		{
+			Globals.Remote = before;
+		}
+
+		static bool Pump(Func<bool> condition)
+		{
+			return FormTesting.PumpUntil(condition, 15000);
+		}
+
+		[Test]
+		public void W2414FormManagerCreatesItsTopFormAndSchematic()
+		{
+			RemoteW2414 driver = new RemoteW2414(null, "W2414#P1");
+			remote.Instruments.Add(driver);
+			using (ParentForm parent = new ParentForm())
+			{
+				W2414FormManager manager = new W2414FormManager();
+				manager.Initialize(driver.Name, parent, null, null);
+				manager.LoadForms();
+				CollectionAssert.AreEquivalent(new string[] { "W2414DetectorTopForm", "W2414SchematicForm" },
+					Array.ConvertAll(parent.MdiChildren, f => f.GetType().Name));
+				Assert.AreEqual("2414 RI Detector", manager.TopFormNodeName);
+			}
+		}
+
+		[Test]
+		public void RIFormManagerCreatesItsTopFormAndSchematic()
+		{
+			RemoteRI driver = new RemoteRI(null, "ACQ-RI#P2");
+			remote.Instruments.Add(driver);
+			using (ParentForm parent = new ParentForm())
+			{
+				RIFormManager manager = new RIFormManager();
+				manager.Initialize(driver.Name, parent, null, null);
+				manager.LoadForms();
+				CollectionAssert.AreEquivalent(new string[] { "RIDetectorTopForm", "RISchematicForm" },
+					Array.ConvertAll(parent.MdiChildren, f => f.GetType().Name));
+			}
+		}
+
+		[Test]
+		public void OptimizeLampDialogRunsTheTestAndShowsItsResult()
+		{
+			RemoteW2414 driver = new RemoteW2414(null, "W2414#P3");
+			driver.SetLampOpticsAdjustPotPosition(80f);
+			using (OptimizeLamp dialog = new OptimizeLamp((IRemoteRI)driver))
+			{
+				dialog.Show();
+				Button start = FormTesting.Field<ConsoleButton>(dialog, "startStopButton");
+				Assert.IsTrue(Pump(() => start.Enabled), "the dialog waits for the detector's first status");
+				start.PerformClick();
+				ConsoleLabel verdict = FormTesting.Field<ConsoleLabel>(dialog, "passFailBox");
+				Assert.IsTrue(Pump(() => verdict.Text.StartsWith("Passed")), verdict.Text);
+				float pot;
+				driver.GetLampOpticsAdjustPotPosition(out pot);
+				Assert.AreEqual(50f, pot, "the lamp optics were balanced");
+			}
+		}
+
+		[Test]
+		public void PurgeDialogStartsAndStopsThePurge()
+		{
+			RemoteRI driver = new RemoteRI(null, "ACQ-RI#P4");
+			using (RIPurgeForm dialog = new RIPurgeForm(driver))
+			{
+				dialog.Show();
+				Button start = FormTesting.Field<ConsoleButton>(dialog, "startStopButton");
+				Assert.IsTrue(Pump(() => start.Enabled));
+				start.PerformClick();
+				Assert.IsTrue(Pump(() => driver.IsPurging), "the purge runs");
+				Assert.IsTrue(Pump(() => start.Enabled), "the start button became the stop button");
+				start.PerformClick();
+				Assert.IsTrue(Pump(() => !driver.IsPurging), "the purge stops");
+			}
+		}
+	}
+}
