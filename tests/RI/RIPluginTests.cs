@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ElveZa.CommonFormsTests;
 using NUnit.Framework;
 using IRemoteRI = RI::ElveZa.Remote.IRemoteRI;
+using LampOpticsAdjustForm = ConsoleW2414::ElveZa.LampOpticsAdjustForm;
 using OptimizeLamp = ConsoleW2414::ElveZa.OptimizeLamp;
 using RIFormManager = ConsoleRI::ElveZa.RIFormManager;
 using RIPurgeForm = ConsoleRI::ElveZa.RIPurgeForm;
@@ -94,6 +95,31 @@ namespace ElveZa.RITests
 				float pot;
 				driver.GetLampOpticsAdjustPotPosition(out pot);
 				Assert.AreEqual(50f, pot, "the lamp optics were balanced");
+			}
+		}
+
+		[Test]
+		public void LampOpticsFormSetsThePotAndShowsTheDiodesImbalance()
+		{
+			RemoteW2414 driver = new RemoteW2414(null, "W2414#P5");
+			using (LampOpticsAdjustForm form = new LampOpticsAdjustForm((IRemoteRI)driver))
+			{
+				form.Show();
+				// The form polls the status while it is the active window (Xvfb has no window manager to activate it).
+				typeof(Form).GetMethod("OnActivated", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
+				NumericUpDown gain = FormTesting.Field<NumericUpDown>(form, "gainSpinner");
+				Assert.AreEqual(50m, gain.Value, "the pot position read from the detector");
+				gain.Value = 60m;
+				float pot;
+				driver.GetLampOpticsAdjustPotPosition(out pot);
+				Assert.AreEqual(60f, pot);
+				ConsoleLabel aMinusB = FormTesting.Field<ConsoleLabel>(form, "AMinusBValue");
+				System.Xml.XmlDocument status = new System.Xml.XmlDocument();
+				status.LoadXml(driver.RIStatusXml);
+				int imbalance = int.Parse(status.DocumentElement["DiodeA"].InnerText) - int.Parse(status.DocumentElement["DiodeB"].InnerText);
+				Assert.Greater(imbalance, 0, "the pot off the middle unbalances the diodes");
+				// Shown with the culture's group separator.
+				Assert.IsTrue(Pump(() => System.Text.RegularExpressions.Regex.Replace(aMinusB.Text, "[^0-9-]", "") == imbalance.ToString()), aMinusB.Text);
 			}
 		}
 
