@@ -61,6 +61,8 @@ namespace ElveZa.RITests
 				CollectionAssert.AreEquivalent(new string[] { "W2414DetectorTopForm", "W2414SchematicForm" },
 					Array.ConvertAll(parent.MdiChildren, f => f.GetType().Name));
 				Assert.AreEqual("2414 RI Detector", manager.TopFormNodeName);
+				Assert.AreEqual("RiInstrumentImage", manager.Image.GetType().Name, "the system view's image");
+				Assert.AreEqual("RIStatusControl", manager.StatusControl.GetType().Name, "the system view's status");
 			}
 		}
 
