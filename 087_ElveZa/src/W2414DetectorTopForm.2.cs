@@ -9,10 +9,13 @@ namespace ElveZa
     using System.Xml;
     using ElveZa.TalriLia;
     using ElveZa.Remote;
-    using ElveZa.LogWriter;
     using Crownwood.DotNetMagic.Common;
     using System.Runtime.InteropServices;
-    using ElveZa.PlotControl;
+#if CONSOLE_RI
+    // Compiled into the RI console too (066's RIDetectorTopForm): the RI detector has no external column heater.
+    using IRemoteW2414 = ElveZa.Remote.IRemoteRI;
+    using Identity = ElveZa.V140.Identity;
+#endif
     
 
     [ComVisible(false)]
@@ -62,7 +65,11 @@ namespace ElveZa
         private bool initialized = false;
         public ConsoleToolBar toolbar = null;
         private bool isInitializing = false;
+#if CONSOLE_RI
+        private ElveZa.V140.IdentityInfo identityInfo = Identity.Info();
+#else
         private IdentityInfo identityInfo = Identity.Info();
+#endif
         private bool validIdentity = false;
         private int alarmID = -1;
         private string helpKeyword = null;
@@ -333,13 +340,13 @@ namespace ElveZa
             // powerLed
             // 
             resources.ApplyResources(this.powerLed, "powerLed");
-            this.powerLed.Mode = LED.Mode.OFF;
+            this.powerLed.Mode = LED.Mode.Off;
             this.powerLed.Name = "powerLed";
             // 
             // runLed
             // 
             resources.ApplyResources(this.runLed, "runLed");
-            this.runLed.Mode = LED.Mode.OFF;
+            this.runLed.Mode = LED.Mode.Off;
             this.runLed.Name = "runLed";
             // 
             // panelTemperature
@@ -864,7 +871,9 @@ namespace ElveZa
 
                     isOffline = !this.iRemoteRI.IsOnLine;
                     isExclusive = this.iRemoteRI.IsExclusive;
+#if !CONSOLE_RI
                     hasExternalColumnHeater = this.iRemoteRI.HasExternalColumnHeater;
+#endif
                 }
                 else
                 {
@@ -915,10 +924,10 @@ namespace ElveZa
                 // Image 1 while the plot is updating, 0 while paused; the button is disabled while
                 // offline.
                 toolbar.SetButtonImage(
-                    ConsoleToolBar.ToolButton.REALTIME_UPDATE,
+                    ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
                     ((this.riPlot.EnableUpdates) ? 1 : 0));
                 toolbar.EnableButton(
-                    ConsoleToolBar.ToolButton.REALTIME_UPDATE,
+                    ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
                     (!base.Offline));
 
                 // Add check so that flow does not remain higlighted
@@ -931,7 +940,7 @@ namespace ElveZa
                     // be read; a failure here must not stop the rest of the update.
                     bool haveSystemFlow = Globals.HasSystemFlow;
                     toolbar.EnableButton(
-                        ConsoleToolBar.ToolButton.STOP_FLOW,
+                        ConsoleToolBar.ToolButton.StopFlow,
                         haveSystemFlow);
                 }
                 catch
@@ -1199,45 +1208,45 @@ namespace ElveZa
             Size formsize = new Size(this.Size.Width, this.Size.Height);
 
             ConsoleToolBar tb = new ConsoleToolBar(formsize, new ConsoleToolBar.ToolButton[] {
-                    ConsoleToolBar.ToolButton.STOP_FLOW,
-                    ConsoleToolBar.ToolButton.BLANK,
-                    ConsoleToolBar.ToolButton.AUTO_ZERO,
-                    ConsoleToolBar.ToolButton.BLANK,
-                    ConsoleToolBar.ToolButton.RETURN_HOME,                    
-                    ConsoleToolBar.ToolButton.BLANK,
-                    ConsoleToolBar.ToolButton.REALTIME_UPDATE,
-                    ConsoleToolBar.ToolButton.FULL_VIEW,    
-                    ConsoleToolBar.ToolButton.ZOOM_OUT,
+                    ConsoleToolBar.ToolButton.StopFlow,
+                    ConsoleToolBar.ToolButton.Separator,
+                    ConsoleToolBar.ToolButton.AutoZero,
+                    ConsoleToolBar.ToolButton.Separator,
+                    ConsoleToolBar.ToolButton.ReturnHome,                    
+                    ConsoleToolBar.ToolButton.Separator,
+                    ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
+                    ConsoleToolBar.ToolButton.PlotFullView,    
+                    ConsoleToolBar.ToolButton.PlotZoomOut,
             });
 
             tb.Size = new Size(tb.Width, this.Height);
             f.Controls.Add(tb);
 
             tb.SetButtonDelegate(
-                ConsoleToolBar.ToolButton.STOP_FLOW,
+                ConsoleToolBar.ToolButton.StopFlow,
                 new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
 
             tb.SetButtonDelegate(
-                ConsoleToolBar.ToolButton.RETURN_HOME,
+                ConsoleToolBar.ToolButton.ReturnHome,
                 new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
 
 
             tb.SetButtonDelegate(
-                ConsoleToolBar.ToolButton.REALTIME_UPDATE,
+                ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
                 new ConsoleToolBar.ToolButtonDelegate(
                     this.realtimeUpdate_Click));
             tb.SetButtonDelegate(
-                ConsoleToolBar.ToolButton.FULL_VIEW,
+                ConsoleToolBar.ToolButton.PlotFullView,
                 new ConsoleToolBar.ToolButtonDelegate(this.fullView_Click));
             tb.SetButtonDelegate(
-                ConsoleToolBar.ToolButton.ZOOM_OUT,
+                ConsoleToolBar.ToolButton.PlotZoomOut,
                 new ConsoleToolBar.ToolButtonDelegate(this.zoomOut_Click));
 
             tb.SetButtonDelegate(
-                ConsoleToolBar.ToolButton.AUTO_ZERO, new
+                ConsoleToolBar.ToolButton.AutoZero, new
                 ConsoleToolBar.ToolButtonDelegate(this.OnAutoZero));
             tb.SetButtonTooltip(
-                ConsoleToolBar.ToolButton.AUTO_ZERO,
+                ConsoleToolBar.ToolButton.AutoZero,
                 Resources.GetString("ToolBar_AutoZeroTooltip"));
 
             return tb;
@@ -1591,9 +1600,9 @@ namespace ElveZa
         /// </summary>
         private void riPlot_ZoomChanged(object sender, EventArgs e)
         {
-            this.toolbar.EnableButton(ConsoleToolBar.ToolButton.FULL_VIEW,
+            this.toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotFullView,
                 (this.riPlot.ZoomDepth > 0));
-            this.toolbar.EnableButton(ConsoleToolBar.ToolButton.ZOOM_OUT,
+            this.toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotZoomOut,
                 (this.riPlot.ZoomDepth > 0));
         }
 
@@ -1608,8 +1617,8 @@ namespace ElveZa
         {
             if (pumpDoc == null)
             {
-                power.Mode = LED.Mode.OFF;
-                lamp.Mode = LED.Mode.OFF;
+                power.Mode = LED.Mode.Off;
+                lamp.Mode = LED.Mode.Off;
             }
             else
             {
@@ -1618,7 +1627,7 @@ namespace ElveZa
 
                 // f.Offline has just been set from the last poll in DisplayStatusData, so this
                 // reflects the current link state.
-                power.Mode = f.Offline ? LED.Mode.OFF : LED.Mode.AQUA;
+                power.Mode = f.Offline ? LED.Mode.Off : LED.Mode.Green;
                 lamp.Mode = this.statusLEDResource.StringToMode(rootNode["LedState"].InnerText);
 
             }
@@ -1810,8 +1819,10 @@ namespace ElveZa
 
         private void extColumnTempSetpointBox_Click(object sender, EventArgs e)
         {
+#if !CONSOLE_RI
             W2414Globals.ShowSetExtColumnTemp(iRemoteRI,
                     this.extColumnTempSetpointBox.Text);
+#endif
         }
 
         /// <summary>
