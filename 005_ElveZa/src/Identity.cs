@@ -1,5 +1,4 @@
 using System.Reflection;
-using ElveZa.Utilities;
 
 namespace ElveZa
 {

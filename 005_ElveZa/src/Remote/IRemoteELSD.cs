@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Remoting.Messaging;
 using ElveZa;
-using ElveZa.InstrumentDataAccess;
 
 namespace ElveZa.Remote
 {

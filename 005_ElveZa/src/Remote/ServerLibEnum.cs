@@ -1,8 +1,5 @@
 using ElveZa;
-using ElveZa.InstrumentDataAccess;
 using ElveZa.Remote;
-using ElveZa.Utilities;
-using ElveZa.Utilities.InstrumentStreaming;
 
 namespace ElveZa.Remote
 {
