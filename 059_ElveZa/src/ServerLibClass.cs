@@ -3,7 +3,6 @@ namespace ElveZa
 	using PL = AcquityELSDServerLib;
 	using IPL = AcquityELSDServerLib.IELSDDiagnostics;
 	
-	using Instrument  = INSTRUMENTIFCLib.InstrumentIFC;
 	using IInstrument = INSTRUMENTIFCLib.IInstrument;
 	using IInstrument3 = INSTRUMENTIFCLib.IInstrument3;	
 	using IDetector_ = INSTRUMENTIFCLib.IDetector;
