@@ -29,6 +29,11 @@ namespace ElveZa
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
+		/// <summary>
+		/// The images of imageList1, in their SetKeyName order.
+		/// </summary>
+		private enum Images { Launch, Warning, WarningStandalone }
+
 		private bool allowLaunch = true;
 		private string theConsoleArgs = null;
         private string defaultTooltip = string.Empty;

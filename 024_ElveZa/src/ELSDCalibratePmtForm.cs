@@ -1,4 +1,3 @@
-using ElveZa.PlotControl;
 using System;
 using System.Collections;
 using System.Collections.Generic; 
@@ -8,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using Talrelor.Controls;
-using ElveZaPlot;
 using ElveZa.Remote;
 
 namespace ElveZa
@@ -294,8 +292,8 @@ namespace ElveZa
             this.runtimeCounter.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
             this.runtimeCounter.BackFillColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
             this.runtimeCounter.BelowSetFillColor = System.Drawing.Color.Green;
-            this.runtimeCounter.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.runtimeCounter.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GSB18;
+            this.runtimeCounter.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.runtimeCounter.ConsoleFontStyle = ElveZa.FontStyleType.GSB18;
             this.runtimeCounter.CounterHeight = 20;
             this.runtimeCounter.CounterY = 1;
             this.runtimeCounter.DecimalPlaces = 1;
@@ -322,8 +320,8 @@ namespace ElveZa
             // runtimeLabel
             // 
             this.runtimeLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.runtimeLabel.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Solid;
-            this.runtimeLabel.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.runtimeLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Solid;
+            this.runtimeLabel.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.runtimeLabel.DecimalPlaces = -1;
             this.runtimeLabel.Exclusive = false;
             resources.ApplyResources(this.runtimeLabel, "runtimeLabel");
@@ -367,8 +365,8 @@ namespace ElveZa
             // consoleLabel15
             // 
             this.consoleLabel15.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel15.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel15.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel15.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel15.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel15.DecimalPlaces = -1;
             this.consoleLabel15.Exclusive = false;
             resources.ApplyResources(this.consoleLabel15, "consoleLabel15");
@@ -381,8 +379,8 @@ namespace ElveZa
             // inputCorrelationCoefficient
             // 
             this.inputCorrelationCoefficient.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.inputCorrelationCoefficient.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.inputCorrelationCoefficient.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LM;
+            this.inputCorrelationCoefficient.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.inputCorrelationCoefficient.ConsoleFontStyle = ElveZa.FontStyleType.LM;
             this.inputCorrelationCoefficient.DecimalPlaces = -1;
             this.inputCorrelationCoefficient.Exclusive = false;
             resources.ApplyResources(this.inputCorrelationCoefficient, "inputCorrelationCoefficient");
@@ -395,8 +393,8 @@ namespace ElveZa
             // consoleLabel14
             // 
             this.consoleLabel14.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel14.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel14.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel14.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel14.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel14.DecimalPlaces = -1;
             this.consoleLabel14.Exclusive = false;
             resources.ApplyResources(this.consoleLabel14, "consoleLabel14");
@@ -409,8 +407,8 @@ namespace ElveZa
             // outputCorrelationCoefficient
             // 
             this.outputCorrelationCoefficient.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.outputCorrelationCoefficient.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.outputCorrelationCoefficient.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LM;
+            this.outputCorrelationCoefficient.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.outputCorrelationCoefficient.ConsoleFontStyle = ElveZa.FontStyleType.LM;
             this.outputCorrelationCoefficient.DecimalPlaces = -1;
             this.outputCorrelationCoefficient.Exclusive = false;
             resources.ApplyResources(this.outputCorrelationCoefficient, "outputCorrelationCoefficient");
@@ -423,8 +421,8 @@ namespace ElveZa
             // consoleLabel13
             // 
             this.consoleLabel13.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel13.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel13.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel13.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel13.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel13.DecimalPlaces = -1;
             this.consoleLabel13.Exclusive = false;
             resources.ApplyResources(this.consoleLabel13, "consoleLabel13");
@@ -437,8 +435,8 @@ namespace ElveZa
             // phi
             // 
             this.phi.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.phi.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.phi.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LM;
+            this.phi.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.phi.ConsoleFontStyle = ElveZa.FontStyleType.LM;
             this.phi.DecimalPlaces = -1;
             this.phi.Exclusive = false;
             resources.ApplyResources(this.phi, "phi");
@@ -451,8 +449,8 @@ namespace ElveZa
             // consoleLabel12
             // 
             this.consoleLabel12.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel12.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel12.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel12.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel12.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel12.DecimalPlaces = -1;
             this.consoleLabel12.Exclusive = false;
             resources.ApplyResources(this.consoleLabel12, "consoleLabel12");
@@ -465,8 +463,8 @@ namespace ElveZa
             // theta
             // 
             this.theta.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.theta.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.theta.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LM;
+            this.theta.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.theta.ConsoleFontStyle = ElveZa.FontStyleType.LM;
             this.theta.DecimalPlaces = -1;
             this.theta.Exclusive = false;
             resources.ApplyResources(this.theta, "theta");
@@ -479,8 +477,8 @@ namespace ElveZa
             // consoleLabel8
             // 
             this.consoleLabel8.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel8.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel8.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel8.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel8.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel8.DecimalPlaces = -1;
             this.consoleLabel8.Exclusive = false;
             resources.ApplyResources(this.consoleLabel8, "consoleLabel8");
@@ -493,8 +491,8 @@ namespace ElveZa
             // gamma
             // 
             this.gamma.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.gamma.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.gamma.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LM;
+            this.gamma.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.gamma.ConsoleFontStyle = ElveZa.FontStyleType.LM;
             this.gamma.DecimalPlaces = -1;
             this.gamma.Exclusive = false;
             resources.ApplyResources(this.gamma, "gamma");
@@ -507,8 +505,8 @@ namespace ElveZa
             // consoleLabel6
             // 
             this.consoleLabel6.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel6.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel6.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel6.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel6.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel6.DecimalPlaces = -1;
             this.consoleLabel6.Exclusive = false;
             resources.ApplyResources(this.consoleLabel6, "consoleLabel6");
@@ -521,8 +519,8 @@ namespace ElveZa
             // beta
             // 
             this.beta.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.beta.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.beta.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LM;
+            this.beta.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.beta.ConsoleFontStyle = ElveZa.FontStyleType.LM;
             this.beta.DecimalPlaces = -1;
             this.beta.Exclusive = false;
             resources.ApplyResources(this.beta, "beta");
@@ -535,8 +533,8 @@ namespace ElveZa
             // consoleLabel2
             // 
             this.consoleLabel2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel2.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel2.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel2.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel2.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel2.DecimalPlaces = -1;
             this.consoleLabel2.Exclusive = false;
             resources.ApplyResources(this.consoleLabel2, "consoleLabel2");
@@ -549,8 +547,8 @@ namespace ElveZa
             // alpha
             // 
             this.alpha.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.alpha.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.alpha.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LM;
+            this.alpha.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.alpha.ConsoleFontStyle = ElveZa.FontStyleType.LM;
             this.alpha.DecimalPlaces = -1;
             this.alpha.Exclusive = false;
             resources.ApplyResources(this.alpha, "alpha");
@@ -564,8 +562,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.consoleLabel11, "consoleLabel11");
             this.consoleLabel11.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel11.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel11.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel11.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel11.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel11.DecimalPlaces = -1;
             this.consoleLabel11.Exclusive = false;
             this.consoleLabel11.ForeColor = System.Drawing.Color.SlateGray;
@@ -578,8 +576,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.consoleLabel7, "consoleLabel7");
             this.consoleLabel7.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel7.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel7.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel7.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel7.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel7.DecimalPlaces = -1;
             this.consoleLabel7.Exclusive = false;
             this.consoleLabel7.ForeColor = System.Drawing.Color.SlateGray;
@@ -592,8 +590,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.consoleLabel5, "consoleLabel5");
             this.consoleLabel5.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel5.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel5.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel5.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel5.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel5.DecimalPlaces = -1;
             this.consoleLabel5.Exclusive = false;
             this.consoleLabel5.ForeColor = System.Drawing.Color.SlateGray;
@@ -606,8 +604,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.consoleLabel4, "consoleLabel4");
             this.consoleLabel4.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel4.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel4.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel4.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel4.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel4.DecimalPlaces = -1;
             this.consoleLabel4.Exclusive = false;
             this.consoleLabel4.ForeColor = System.Drawing.Color.SlateGray;
@@ -620,8 +618,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.consoleLabel3, "consoleLabel3");
             this.consoleLabel3.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel3.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel3.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel3.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel3.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel3.DecimalPlaces = -1;
             this.consoleLabel3.Exclusive = false;
             this.consoleLabel3.ForeColor = System.Drawing.Color.SlateGray;
@@ -634,8 +632,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.consoleLabel1, "consoleLabel1");
             this.consoleLabel1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel1.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel1.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel1.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel1.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel1.DecimalPlaces = -1;
             this.consoleLabel1.Exclusive = false;
             this.consoleLabel1.ForeColor = System.Drawing.Color.SlateGray;
@@ -647,8 +645,8 @@ namespace ElveZa
             // consoleLabel9
             // 
             this.consoleLabel9.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel9.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel9.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LB18;
+            this.consoleLabel9.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel9.ConsoleFontStyle = ElveZa.FontStyleType.LB18;
             this.consoleLabel9.DecimalPlaces = -1;
             this.consoleLabel9.Exclusive = false;
             resources.ApplyResources(this.consoleLabel9, "consoleLabel9");
@@ -661,8 +659,8 @@ namespace ElveZa
             // consoleLabel10
             // 
             this.consoleLabel10.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel10.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.consoleLabel10.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GB18;
+            this.consoleLabel10.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.consoleLabel10.ConsoleFontStyle = ElveZa.FontStyleType.GB18;
             this.consoleLabel10.DecimalPlaces = -1;
             this.consoleLabel10.Exclusive = false;
             resources.ApplyResources(this.consoleLabel10, "consoleLabel10");
@@ -675,8 +673,8 @@ namespace ElveZa
             // resultPassed
             // 
             this.resultPassed.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.resultPassed.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Reverse;
-            this.resultPassed.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LM;
+            this.resultPassed.ConsoleBackStyle = ElveZa.BackgroundStyleType.Reverse;
+            this.resultPassed.ConsoleFontStyle = ElveZa.FontStyleType.LM;
             this.resultPassed.DecimalPlaces = -1;
             this.resultPassed.Exclusive = false;
             resources.ApplyResources(this.resultPassed, "resultPassed");
@@ -700,8 +698,8 @@ namespace ElveZa
             // functionState
             // 
             this.functionState.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.functionState.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Solid;
-            this.functionState.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GSB16;
+            this.functionState.ConsoleBackStyle = ElveZa.BackgroundStyleType.Solid;
+            this.functionState.ConsoleFontStyle = ElveZa.FontStyleType.GSB16;
             this.functionState.DecimalPlaces = -1;
             this.functionState.Exclusive = false;
             resources.ApplyResources(this.functionState, "functionState");
@@ -714,8 +712,8 @@ namespace ElveZa
             // errorMessage
             // 
             this.errorMessage.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.errorMessage.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Solid;
-            this.errorMessage.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GBU16;
+            this.errorMessage.ConsoleBackStyle = ElveZa.BackgroundStyleType.Solid;
+            this.errorMessage.ConsoleFontStyle = ElveZa.FontStyleType.GBU16;
             this.errorMessage.DecimalPlaces = -1;
             this.errorMessage.Exclusive = false;
             resources.ApplyResources(this.errorMessage, "errorMessage");

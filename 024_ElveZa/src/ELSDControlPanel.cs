@@ -14,10 +14,7 @@ using Crownwood.DotNetMagic.Menus;
 using Crownwood.DotNetMagic.Docking;
 
 using ElveZa;
-using ElveZa.CommonForms;
-using ElveZa.Utilities;
 using ElveZa.Remote;
-using ElveZa.VALVOTEC;
 
 namespace ElveZa
 {
@@ -395,10 +392,10 @@ namespace ElveZa
           {
             case "Off": statusLed2.Image = statusLEDResource.LEDBitmap(LED.Mode.Off); break;
             case "Green": statusLed2.Image = statusLEDResource.LEDBitmap(LED.Mode.Green); break;
-            case "Green Flashing": statusLed2.Image = statusLEDResource.LEDBitmap(LED.Mode.GreenFlashing); break;
+            case "Green Flashing": statusLed2.Image = statusLEDResource.LEDBitmap(LED.Mode.FlashingGreen); break;
             case "Red": statusLed2.Image = statusLEDResource.LEDBitmap(LED.Mode.Red); break;
-            case "Red Flashing": statusLed2.Image = statusLEDResource.LEDBitmap(LED.Mode.RedFlashing); break;
-            case "Visual Identify": statusLed2.Image = statusLEDResource.LEDBitmap(LED.Mode.VisualIdentify); break;
+            case "Red Flashing": statusLed2.Image = statusLEDResource.LEDBitmap(LED.Mode.FlashingRed); break;
+            case "Visual Identify": statusLed2.Image = statusLEDResource.LEDBitmap(LED.Mode.VisualID); break;
             default: break;
           }
           // display warning if hours exceeded
@@ -1251,14 +1248,14 @@ namespace ElveZa
         string slist=instrumentsystem.RemoteSystem.SystemConfigXml;
 
         // Resets to Standard first so a nano type from an earlier connection does not persist.
-        Globals.systemStyle.Type = SystemTypes.Standard;
+        Globals.systemStyle.Type = AcquitySettings.SystemTypes.Acquity;
         bool isNano = false;
         IInstrumentBase pump = instrumentsystem.RemoteSystem.Pump(0);
         if( pump != null )
         {
           isNano = pump.DoCommand( "<IsNanoPump/>" );
           if( isNano )
-            Globals.systemStyle.Type = SystemTypes.NanoAcquity;
+            Globals.systemStyle.Type = AcquitySettings.SystemTypes.NanoAcquity;
         }
 
         // While MassLynx is running, the instrument list instead of the system config XML decides

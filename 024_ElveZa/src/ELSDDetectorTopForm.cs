@@ -5,52 +5,51 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Menus;
 using ElveZa.Remote;
-using ElveZa.CommonForms;
 using Xml = System.Xml;
 using System.Globalization;
-using TalrelorForms = ElveZa.ConsoleForms;
+using TalrelorForms = ElveZa;
 
 namespace ElveZa {
 	[ComVisible(false)]
 	public class ELSDDetectorTopForm : ConsoleForm
 	{
-		private DotNetMagic.Controls.ConsoleLabel label1;
-		private DotNetMagic.Controls.ConsoleLabel LeakDetectedLabel;
+		private ElveZa.ConsoleLabel label1;
+		private ElveZa.ConsoleLabel LeakDetectedLabel;
 		private RealtimeThread realtimeThread;
 		private ElveZa.Remote.IRemoteELSD iRemoteELSD = null;
 		private bool initialized = false;
 		public ConsoleToolBar toolbar = null;
-		private DotNetMagic.Controls.ConsolePanel ledPanel;
-		private DotNetMagic.Controls.ConsoleLabel power;
+		private ElveZa.ConsolePanel ledPanel;
+		private ElveZa.ConsoleLabel power;
 		private MenuControl topMenu;
-		private DotNetMagic.Controls.ConsoleLabel alarmText;
-		private DotNetMagic.Controls.ConsoleLabel stateText;
-		private DotNetMagic.Controls.ConsoleLabel lampState;
+		private ElveZa.ConsoleLabel alarmText;
+		private ElveZa.ConsoleLabel stateText;
+		private ElveZa.ConsoleLabel lampState;
 		private StatusPlot ELSDPlot;
 		internal TalrelorForms.ConsoleStatusLED powerLed;
-		private DotNetMagic.Controls.ConsoleLabel signal;
-		private DotNetMagic.Controls.ConsoleLabel driftTempSetPoint;
-		private DotNetMagic.Controls.ConsoleLabel driftTemp;
-		private DotNetMagic.Controls.ConsoleLabel nebulizerTempSetPoint;
-		private DotNetMagic.Controls.ConsoleLabel nebulizerTemp;
-		private DotNetMagic.Controls.ConsoleLabel signalLSU;
-		private DotNetMagic.Controls.ConsoleLabel gain;
-		private DotNetMagic.Controls.ConsoleLabel columnTempSetPoint;
-		private DotNetMagic.Controls.ConsoleLabel columnTemp;
-		private DotNetMagic.Controls.ConsolePanel conditionsPanel;
-		private DotNetMagic.Controls.ConsoleLabel columnLabel;
-		private DotNetMagic.Controls.ConsoleLabel gainLabel;
-		private DotNetMagic.Controls.ConsoleLabel conditionsPanelLabel;
-		private DotNetMagic.Controls.ConsoleLabel driftTubeLabel;
-		private DotNetMagic.Controls.ConsoleLabel driftTubeUnits;
-		private DotNetMagic.Controls.ConsoleLabel nebulizerLabel;
-		private DotNetMagic.Controls.ConsoleLabel nebulizerTempLabel;
-		private DotNetMagic.Controls.ConsoleLabel nebulizerSetPointLabel;
-		private DotNetMagic.Controls.ConsoleLabel columnTempUnits;
-		private DotNetMagic.Controls.ConsolePanel performancePanel;
-		private DotNetMagic.Controls.ConsoleLabel performancePanelLabel;
-		private DotNetMagic.Controls.ConsolePanel temperaturesPanel;
-		private DotNetMagic.Controls.ConsoleLabel consoleLabel4;
+		private ElveZa.ConsoleLabel signal;
+		private ElveZa.ConsoleLabel driftTempSetPoint;
+		private ElveZa.ConsoleLabel driftTemp;
+		private ElveZa.ConsoleLabel nebulizerTempSetPoint;
+		private ElveZa.ConsoleLabel nebulizerTemp;
+		private ElveZa.ConsoleLabel signalLSU;
+		private ElveZa.ConsoleLabel gain;
+		private ElveZa.ConsoleLabel columnTempSetPoint;
+		private ElveZa.ConsoleLabel columnTemp;
+		private ElveZa.ConsolePanel conditionsPanel;
+		private ElveZa.ConsoleLabel columnLabel;
+		private ElveZa.ConsoleLabel gainLabel;
+		private ElveZa.ConsoleLabel conditionsPanelLabel;
+		private ElveZa.ConsoleLabel driftTubeLabel;
+		private ElveZa.ConsoleLabel driftTubeUnits;
+		private ElveZa.ConsoleLabel nebulizerLabel;
+		private ElveZa.ConsoleLabel nebulizerTempLabel;
+		private ElveZa.ConsoleLabel nebulizerSetPointLabel;
+		private ElveZa.ConsoleLabel columnTempUnits;
+		private ElveZa.ConsolePanel performancePanel;
+		private ElveZa.ConsoleLabel performancePanelLabel;
+		private ElveZa.ConsolePanel temperaturesPanel;
+		private ElveZa.ConsoleLabel consoleLabel4;
 		internal TalrelorForms.ConsoleStatusLED lampLed;
 		private ELSDLampCounterControl elsdLampCounterControl;
 
@@ -58,10 +57,10 @@ namespace ElveZa {
 		private string keyword;
 
 		private static IdentityInfo identityInfo = Identity.Info();
-        private DotNetMagic.Controls.ConsoleLabel gasPressureUnits;
-        private DotNetMagic.Controls.ConsoleLabel gasPressure;
-        private DotNetMagic.Controls.ConsoleLabel gasPressureLabel;
-        private DotNetMagic.Controls.ConsoleLabel gasPressureSetPoint;
+        private ElveZa.ConsoleLabel gasPressureUnits;
+        private ElveZa.ConsoleLabel gasPressure;
+        private ElveZa.ConsoleLabel gasPressureLabel;
+        private ElveZa.ConsoleLabel gasPressureSetPoint;
         private System.Windows.Forms.PictureBox alarmHelp;
 		private bool isLampOn = false;
 		private string lampStateText = string.Empty;
@@ -99,7 +98,7 @@ namespace ElveZa {
 
 				InitializeComponent();
 
-				elsdLampCounterControl.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
+				elsdLampCounterControl.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
 				elsdLampCounterControl.RemoteELSD = iRemoteELSD;
 
 				realtimeThread = new RealtimeThread(this);
@@ -110,11 +109,11 @@ namespace ElveZa {
 				toolbar = AddToolbar(this);
 
 				// Color up the background.
-				ConsoleStyles.ChangeBackground(topMenu, DotNetMagic.Controls.BackgroundStyleType.Panel);
-				ConsoleStyles.ChangeFont(topMenu, DotNetMagic.Controls.FontStyleType.Menu);
-				ConsoleStyles.ChangeBackground(ELSDPlot, DotNetMagic.Controls.BackgroundStyleType.Panel2);
-				ConsoleStyles.ChangeBackground(this, DotNetMagic.Controls.BackgroundStyleType.Panel);
-				ConsoleStyles.ChangeFont(this, DotNetMagic.Controls.FontStyleType.Menu);
+				ConsoleStyles.ChangeBackground(topMenu, ElveZa.BackgroundStyleType.Panel);
+				ConsoleStyles.ChangeFont(topMenu, ElveZa.FontStyleType.Menu);
+				ConsoleStyles.ChangeBackground(ELSDPlot, ElveZa.BackgroundStyleType.Panel2);
+				ConsoleStyles.ChangeBackground(this, ElveZa.BackgroundStyleType.Panel);
+				ConsoleStyles.ChangeFont(this, ElveZa.FontStyleType.Menu);
 			}
 			catch (Exception) { }
 		}
@@ -159,43 +158,43 @@ namespace ElveZa {
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ELSDDetectorTopForm));
-			this.label1 = new DotNetMagic.Controls.ConsoleLabel();
-			this.LeakDetectedLabel = new DotNetMagic.Controls.ConsoleLabel();
-			this.ledPanel = new DotNetMagic.Controls.ConsolePanel();
-			this.lampState = new DotNetMagic.Controls.ConsoleLabel();
-			this.power = new DotNetMagic.Controls.ConsoleLabel();
-			this.powerLed = new ElveZa.ConsoleForms.ConsoleStatusLED();
-			this.lampLed = new ElveZa.ConsoleForms.ConsoleStatusLED();
-			this.conditionsPanel = new DotNetMagic.Controls.ConsolePanel();
-			this.gasPressureSetPoint = new DotNetMagic.Controls.ConsoleLabel();
-			this.gain = new DotNetMagic.Controls.ConsoleLabel();
-			this.gainLabel = new DotNetMagic.Controls.ConsoleLabel();
-			this.conditionsPanelLabel = new DotNetMagic.Controls.ConsoleLabel();
-			this.gasPressureUnits = new DotNetMagic.Controls.ConsoleLabel();
-			this.signalLSU = new DotNetMagic.Controls.ConsoleLabel();
-			this.signal = new DotNetMagic.Controls.ConsoleLabel();
-			this.gasPressure = new DotNetMagic.Controls.ConsoleLabel();
-			this.gasPressureLabel = new DotNetMagic.Controls.ConsoleLabel();
-			this.columnLabel = new DotNetMagic.Controls.ConsoleLabel();
-			this.driftTubeLabel = new DotNetMagic.Controls.ConsoleLabel();
-			this.driftTempSetPoint = new DotNetMagic.Controls.ConsoleLabel();
-			this.driftTemp = new DotNetMagic.Controls.ConsoleLabel();
-			this.driftTubeUnits = new DotNetMagic.Controls.ConsoleLabel();
-			this.nebulizerLabel = new DotNetMagic.Controls.ConsoleLabel();
-			this.nebulizerTempLabel = new DotNetMagic.Controls.ConsoleLabel();
-			this.nebulizerTempSetPoint = new DotNetMagic.Controls.ConsoleLabel();
-			this.nebulizerTemp = new DotNetMagic.Controls.ConsoleLabel();
-			this.nebulizerSetPointLabel = new DotNetMagic.Controls.ConsoleLabel();
-			this.columnTempUnits = new DotNetMagic.Controls.ConsoleLabel();
-			this.columnTempSetPoint = new DotNetMagic.Controls.ConsoleLabel();
-			this.columnTemp = new DotNetMagic.Controls.ConsoleLabel();
-			this.performancePanel = new DotNetMagic.Controls.ConsolePanel();
-			this.performancePanelLabel = new DotNetMagic.Controls.ConsoleLabel();
-			this.alarmText = new DotNetMagic.Controls.ConsoleLabel();
-			this.stateText = new DotNetMagic.Controls.ConsoleLabel();
+			this.label1 = new ElveZa.ConsoleLabel();
+			this.LeakDetectedLabel = new ElveZa.ConsoleLabel();
+			this.ledPanel = new ElveZa.ConsolePanel();
+			this.lampState = new ElveZa.ConsoleLabel();
+			this.power = new ElveZa.ConsoleLabel();
+			this.powerLed = new ElveZa.ConsoleStatusLED();
+			this.lampLed = new ElveZa.ConsoleStatusLED();
+			this.conditionsPanel = new ElveZa.ConsolePanel();
+			this.gasPressureSetPoint = new ElveZa.ConsoleLabel();
+			this.gain = new ElveZa.ConsoleLabel();
+			this.gainLabel = new ElveZa.ConsoleLabel();
+			this.conditionsPanelLabel = new ElveZa.ConsoleLabel();
+			this.gasPressureUnits = new ElveZa.ConsoleLabel();
+			this.signalLSU = new ElveZa.ConsoleLabel();
+			this.signal = new ElveZa.ConsoleLabel();
+			this.gasPressure = new ElveZa.ConsoleLabel();
+			this.gasPressureLabel = new ElveZa.ConsoleLabel();
+			this.columnLabel = new ElveZa.ConsoleLabel();
+			this.driftTubeLabel = new ElveZa.ConsoleLabel();
+			this.driftTempSetPoint = new ElveZa.ConsoleLabel();
+			this.driftTemp = new ElveZa.ConsoleLabel();
+			this.driftTubeUnits = new ElveZa.ConsoleLabel();
+			this.nebulizerLabel = new ElveZa.ConsoleLabel();
+			this.nebulizerTempLabel = new ElveZa.ConsoleLabel();
+			this.nebulizerTempSetPoint = new ElveZa.ConsoleLabel();
+			this.nebulizerTemp = new ElveZa.ConsoleLabel();
+			this.nebulizerSetPointLabel = new ElveZa.ConsoleLabel();
+			this.columnTempUnits = new ElveZa.ConsoleLabel();
+			this.columnTempSetPoint = new ElveZa.ConsoleLabel();
+			this.columnTemp = new ElveZa.ConsoleLabel();
+			this.performancePanel = new ElveZa.ConsolePanel();
+			this.performancePanelLabel = new ElveZa.ConsoleLabel();
+			this.alarmText = new ElveZa.ConsoleLabel();
+			this.stateText = new ElveZa.ConsoleLabel();
 			this.ELSDPlot = new StatusPlot();
-			this.temperaturesPanel = new DotNetMagic.Controls.ConsolePanel();
-			this.consoleLabel4 = new DotNetMagic.Controls.ConsoleLabel();
+			this.temperaturesPanel = new ElveZa.ConsolePanel();
+			this.consoleLabel4 = new ElveZa.ConsoleLabel();
 			this.alarmHelp = new System.Windows.Forms.PictureBox();
 			this.elsdLampCounterControl = new ELSDLampCounterControl();
 			((System.ComponentModel.ISupportInitialize)(this.label1)).BeginInit();
@@ -246,28 +245,28 @@ namespace ElveZa {
 			// label1
 			// 
 			this.label1.BackColor = System.Drawing.Color.GreenYellow;
-			this.label1.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Plain;
-			this.label1.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Control;
+			this.label1.ConsoleBackStyle = ElveZa.BackgroundStyleType.Plain;
+			this.label1.ConsoleFontStyle = ElveZa.FontStyleType.Control;
 			this.label1.DecimalPlaces = -1;
 			this.label1.Exclusive = false;
 			resources.ApplyResources(this.label1, "label1");
 			this.label1.ForeColor = System.Drawing.Color.Red;
 			this.label1.Name = "label1";
-			this.label1.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.label1.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.label1.Offline = false;
 			this.label1.WordWrap = false;
 			// 
 			// LeakDetectedLabel
 			// 
 			this.LeakDetectedLabel.BackColor = System.Drawing.Color.GreenYellow;
-			this.LeakDetectedLabel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Plain;
-			this.LeakDetectedLabel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Control;
+			this.LeakDetectedLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Plain;
+			this.LeakDetectedLabel.ConsoleFontStyle = ElveZa.FontStyleType.Control;
 			this.LeakDetectedLabel.DecimalPlaces = -1;
 			this.LeakDetectedLabel.Exclusive = false;
 			resources.ApplyResources(this.LeakDetectedLabel, "LeakDetectedLabel");
 			this.LeakDetectedLabel.ForeColor = System.Drawing.Color.Red;
 			this.LeakDetectedLabel.Name = "LeakDetectedLabel";
-			this.LeakDetectedLabel.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.LeakDetectedLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.LeakDetectedLabel.Offline = false;
 			this.LeakDetectedLabel.WordWrap = false;
 			// 
@@ -275,8 +274,8 @@ namespace ElveZa {
 			// 
 			resources.ApplyResources(this.ledPanel, "ledPanel");
 			this.ledPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-			this.ledPanel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel;
-			this.ledPanel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Control;
+			this.ledPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel;
+			this.ledPanel.ConsoleFontStyle = ElveZa.FontStyleType.Control;
 			this.ledPanel.Controls.AddRange(new System.Windows.Forms.Control[] {
 																				   this.lampState,
 																				   this.power,
@@ -291,28 +290,28 @@ namespace ElveZa {
 			// lampState
 			// 
 			this.lampState.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-			this.lampState.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel;
-			this.lampState.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.TinyBold;
+			this.lampState.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel;
+			this.lampState.ConsoleFontStyle = ElveZa.FontStyleType.TinyBold;
 			this.lampState.DecimalPlaces = -1;
 			this.lampState.Exclusive = false;
 			resources.ApplyResources(this.lampState, "lampState");
 			this.lampState.ForeColor = System.Drawing.Color.Navy;
 			this.lampState.Name = "lampState";
-			this.lampState.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.lampState.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.lampState.Offline = false;
 			this.lampState.WordWrap = false;
 			// 
 			// power
 			// 
 			this.power.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-			this.power.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel;
-			this.power.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.TinyBold;
+			this.power.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel;
+			this.power.ConsoleFontStyle = ElveZa.FontStyleType.TinyBold;
 			this.power.DecimalPlaces = -1;
 			this.power.Exclusive = false;
 			resources.ApplyResources(this.power, "power");
 			this.power.ForeColor = System.Drawing.Color.Navy;
 			this.power.Name = "power";
-			this.power.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.power.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.power.Offline = false;
 			this.power.WordWrap = false;
 			// 
@@ -331,8 +330,8 @@ namespace ElveZa {
 			// conditionsPanel
 			// 
 			this.conditionsPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.conditionsPanel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.conditionsPanel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Control;
+			this.conditionsPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.conditionsPanel.ConsoleFontStyle = ElveZa.FontStyleType.Control;
 			this.conditionsPanel.Controls.AddRange(new System.Windows.Forms.Control[] {
 																						 this.gasPressureSetPoint,
 																						 this.gain,
@@ -353,15 +352,15 @@ namespace ElveZa {
 			// gasPressureSetPoint
 			// 
 			this.gasPressureSetPoint.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.gasPressureSetPoint.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.gasPressureSetPoint.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Small;
+			this.gasPressureSetPoint.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.gasPressureSetPoint.ConsoleFontStyle = ElveZa.FontStyleType.Small;
 			this.gasPressureSetPoint.Cursor = System.Windows.Forms.Cursors.Arrow;
 			this.gasPressureSetPoint.DecimalPlaces = 0;
 			this.gasPressureSetPoint.Exclusive = false;
 			resources.ApplyResources(this.gasPressureSetPoint, "gasPressureSetPoint");
 			this.gasPressureSetPoint.ForeColor = System.Drawing.Color.Silver;
 			this.gasPressureSetPoint.Name = "gasPressureSetPoint";
-			this.gasPressureSetPoint.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.gasPressureSetPoint.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.gasPressureSetPoint.Offline = true;
 			this.gasPressureSetPoint.WordWrap = false;
 			this.gasPressureSetPoint.Click += new System.EventHandler(this.gasPressureSetPoint_Click);
@@ -369,15 +368,15 @@ namespace ElveZa {
 			// gain
 			// 
 			this.gain.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.gain.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.gain.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Small;
+			this.gain.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.gain.ConsoleFontStyle = ElveZa.FontStyleType.Small;
 			this.gain.Cursor = System.Windows.Forms.Cursors.Arrow;
 			this.gain.DecimalPlaces = 0;
 			this.gain.Exclusive = false;
 			resources.ApplyResources(this.gain, "gain");
 			this.gain.ForeColor = System.Drawing.Color.Silver;
 			this.gain.Name = "gain";
-			this.gain.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.gain.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.gain.Offline = true;
 			this.gain.WordWrap = false;
 			this.gain.Click += new System.EventHandler(this.gain_Click);
@@ -385,142 +384,142 @@ namespace ElveZa {
 			// gainLabel
 			// 
 			this.gainLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.gainLabel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.gainLabel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.SmallBold;
+			this.gainLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.gainLabel.ConsoleFontStyle = ElveZa.FontStyleType.SmallBold;
 			this.gainLabel.DecimalPlaces = -1;
 			this.gainLabel.Exclusive = false;
 			resources.ApplyResources(this.gainLabel, "gainLabel");
 			this.gainLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.gainLabel.Name = "gainLabel";
-			this.gainLabel.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.gainLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.gainLabel.Offline = false;
 			this.gainLabel.WordWrap = false;
 			// 
 			// conditionsPanelLabel
 			// 
 			this.conditionsPanelLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.conditionsPanelLabel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.conditionsPanelLabel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.SmallItalic;
+			this.conditionsPanelLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.conditionsPanelLabel.ConsoleFontStyle = ElveZa.FontStyleType.SmallItalic;
 			this.conditionsPanelLabel.DecimalPlaces = -1;
 			this.conditionsPanelLabel.Exclusive = false;
 			resources.ApplyResources(this.conditionsPanelLabel, "conditionsPanelLabel");
 			this.conditionsPanelLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.conditionsPanelLabel.Name = "conditionsPanelLabel";
-			this.conditionsPanelLabel.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.conditionsPanelLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.conditionsPanelLabel.Offline = false;
 			this.conditionsPanelLabel.WordWrap = false;
 			// 
 			// gasPressureUnits
 			// 
 			this.gasPressureUnits.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.gasPressureUnits.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.gasPressureUnits.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Tiny;
+			this.gasPressureUnits.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.gasPressureUnits.ConsoleFontStyle = ElveZa.FontStyleType.Tiny;
 			this.gasPressureUnits.DecimalPlaces = -1;
 			this.gasPressureUnits.Exclusive = false;
 			resources.ApplyResources(this.gasPressureUnits, "gasPressureUnits");
 			this.gasPressureUnits.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.gasPressureUnits.Name = "gasPressureUnits";
-			this.gasPressureUnits.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.gasPressureUnits.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.gasPressureUnits.Offline = false;
 			this.gasPressureUnits.WordWrap = false;
 			// 
 			// signalLSU
 			// 
 			this.signalLSU.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.signalLSU.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.signalLSU.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Tiny;
+			this.signalLSU.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.signalLSU.ConsoleFontStyle = ElveZa.FontStyleType.Tiny;
 			this.signalLSU.DecimalPlaces = -1;
 			this.signalLSU.Exclusive = false;
 			resources.ApplyResources(this.signalLSU, "signalLSU");
 			this.signalLSU.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.signalLSU.Name = "signalLSU";
-			this.signalLSU.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.signalLSU.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.signalLSU.Offline = false;
 			this.signalLSU.WordWrap = false;
 			// 
 			// signal
 			// 
 			this.signal.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.signal.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.signal.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.ControlBold;
+			this.signal.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.signal.ConsoleFontStyle = ElveZa.FontStyleType.ControlBold;
 			this.signal.DecimalPlaces = 4;
 			this.signal.Exclusive = false;
 			resources.ApplyResources(this.signal, "signal");
 			this.signal.ForeColor = System.Drawing.Color.Silver;
 			this.signal.Name = "signal";
-			this.signal.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.signal.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.signal.Offline = true;
 			this.signal.WordWrap = false;
 			// 
 			// gasPressure
 			// 
 			this.gasPressure.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.gasPressure.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.gasPressure.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.ControlBold;
+			this.gasPressure.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.gasPressure.ConsoleFontStyle = ElveZa.FontStyleType.ControlBold;
 			this.gasPressure.Cursor = System.Windows.Forms.Cursors.Arrow;
 			this.gasPressure.DecimalPlaces = 0;
 			this.gasPressure.Exclusive = false;
 			resources.ApplyResources(this.gasPressure, "gasPressure");
 			this.gasPressure.ForeColor = System.Drawing.Color.Silver;
 			this.gasPressure.Name = "gasPressure";
-			this.gasPressure.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.gasPressure.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.gasPressure.Offline = true;
 			this.gasPressure.WordWrap = false;
 			// 
 			// gasPressureLabel
 			// 
 			this.gasPressureLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.gasPressureLabel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.gasPressureLabel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.SmallBold;
+			this.gasPressureLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.gasPressureLabel.ConsoleFontStyle = ElveZa.FontStyleType.SmallBold;
 			this.gasPressureLabel.DecimalPlaces = -1;
 			this.gasPressureLabel.Exclusive = false;
 			resources.ApplyResources(this.gasPressureLabel, "gasPressureLabel");
 			this.gasPressureLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.gasPressureLabel.Name = "gasPressureLabel";
-			this.gasPressureLabel.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.gasPressureLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.gasPressureLabel.Offline = false;
 			this.gasPressureLabel.WordWrap = false;
 			// 
 			// columnLabel
 			// 
 			this.columnLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.columnLabel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.columnLabel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.SmallBold;
+			this.columnLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.columnLabel.ConsoleFontStyle = ElveZa.FontStyleType.SmallBold;
 			this.columnLabel.DecimalPlaces = -1;
 			this.columnLabel.Exclusive = false;
 			resources.ApplyResources(this.columnLabel, "columnLabel");
 			this.columnLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.columnLabel.Name = "columnLabel";
-			this.columnLabel.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.columnLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.columnLabel.Offline = false;
 			this.columnLabel.WordWrap = false;
 			// 
 			// driftTubeLabel
 			// 
 			this.driftTubeLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.driftTubeLabel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.driftTubeLabel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.SmallBold;
+			this.driftTubeLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.driftTubeLabel.ConsoleFontStyle = ElveZa.FontStyleType.SmallBold;
 			this.driftTubeLabel.DecimalPlaces = -1;
 			this.driftTubeLabel.Exclusive = false;
 			resources.ApplyResources(this.driftTubeLabel, "driftTubeLabel");
 			this.driftTubeLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.driftTubeLabel.Name = "driftTubeLabel";
-			this.driftTubeLabel.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.driftTubeLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.driftTubeLabel.Offline = false;
 			this.driftTubeLabel.WordWrap = false;
 			// 
 			// driftTempSetPoint
 			// 
 			this.driftTempSetPoint.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.driftTempSetPoint.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.driftTempSetPoint.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Small;
+			this.driftTempSetPoint.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.driftTempSetPoint.ConsoleFontStyle = ElveZa.FontStyleType.Small;
 			this.driftTempSetPoint.Cursor = System.Windows.Forms.Cursors.Arrow;
 			this.driftTempSetPoint.DecimalPlaces = 1;
 			this.driftTempSetPoint.Exclusive = false;
 			resources.ApplyResources(this.driftTempSetPoint, "driftTempSetPoint");
 			this.driftTempSetPoint.ForeColor = System.Drawing.Color.Silver;
 			this.driftTempSetPoint.Name = "driftTempSetPoint";
-			this.driftTempSetPoint.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.driftTempSetPoint.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.driftTempSetPoint.Offline = true;
 			this.driftTempSetPoint.WordWrap = false;
 			this.driftTempSetPoint.Click += new System.EventHandler(this.driftTempSetPoint_Click);
@@ -528,71 +527,71 @@ namespace ElveZa {
 			// driftTemp
 			// 
 			this.driftTemp.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.driftTemp.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.driftTemp.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.ControlBold;
+			this.driftTemp.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.driftTemp.ConsoleFontStyle = ElveZa.FontStyleType.ControlBold;
 			this.driftTemp.DecimalPlaces = 1;
 			this.driftTemp.Exclusive = false;
 			resources.ApplyResources(this.driftTemp, "driftTemp");
 			this.driftTemp.ForeColor = System.Drawing.Color.Silver;
 			this.driftTemp.Name = "driftTemp";
-			this.driftTemp.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.driftTemp.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.driftTemp.Offline = true;
 			this.driftTemp.WordWrap = false;
 			// 
 			// driftTubeUnits
 			// 
 			this.driftTubeUnits.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.driftTubeUnits.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.driftTubeUnits.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Tiny;
+			this.driftTubeUnits.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.driftTubeUnits.ConsoleFontStyle = ElveZa.FontStyleType.Tiny;
 			this.driftTubeUnits.DecimalPlaces = -1;
 			this.driftTubeUnits.Exclusive = false;
 			resources.ApplyResources(this.driftTubeUnits, "driftTubeUnits");
 			this.driftTubeUnits.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.driftTubeUnits.Name = "driftTubeUnits";
-			this.driftTubeUnits.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.driftTubeUnits.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.driftTubeUnits.Offline = false;
 			this.driftTubeUnits.WordWrap = false;
 			// 
 			// nebulizerLabel
 			// 
 			this.nebulizerLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.nebulizerLabel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.nebulizerLabel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.SmallBold;
+			this.nebulizerLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.nebulizerLabel.ConsoleFontStyle = ElveZa.FontStyleType.SmallBold;
 			this.nebulizerLabel.DecimalPlaces = -1;
 			this.nebulizerLabel.Exclusive = false;
 			resources.ApplyResources(this.nebulizerLabel, "nebulizerLabel");
 			this.nebulizerLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.nebulizerLabel.Name = "nebulizerLabel";
-			this.nebulizerLabel.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.nebulizerLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.nebulizerLabel.Offline = false;
 			this.nebulizerLabel.WordWrap = false;
 			// 
 			// nebulizerTempLabel
 			// 
 			this.nebulizerTempLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.nebulizerTempLabel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.nebulizerTempLabel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Tiny;
+			this.nebulizerTempLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.nebulizerTempLabel.ConsoleFontStyle = ElveZa.FontStyleType.Tiny;
 			this.nebulizerTempLabel.DecimalPlaces = -1;
 			this.nebulizerTempLabel.Exclusive = false;
 			resources.ApplyResources(this.nebulizerTempLabel, "nebulizerTempLabel");
 			this.nebulizerTempLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.nebulizerTempLabel.Name = "nebulizerTempLabel";
-			this.nebulizerTempLabel.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.nebulizerTempLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.nebulizerTempLabel.Offline = false;
 			this.nebulizerTempLabel.WordWrap = false;
 			// 
 			// nebulizerTempSetPoint
 			// 
 			this.nebulizerTempSetPoint.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.nebulizerTempSetPoint.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.nebulizerTempSetPoint.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Small;
+			this.nebulizerTempSetPoint.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.nebulizerTempSetPoint.ConsoleFontStyle = ElveZa.FontStyleType.Small;
 			this.nebulizerTempSetPoint.Cursor = System.Windows.Forms.Cursors.Arrow;
 			this.nebulizerTempSetPoint.DecimalPlaces = 0;
 			this.nebulizerTempSetPoint.Exclusive = false;
 			resources.ApplyResources(this.nebulizerTempSetPoint, "nebulizerTempSetPoint");
 			this.nebulizerTempSetPoint.ForeColor = System.Drawing.Color.Silver;
 			this.nebulizerTempSetPoint.Name = "nebulizerTempSetPoint";
-			this.nebulizerTempSetPoint.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.nebulizerTempSetPoint.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.nebulizerTempSetPoint.Offline = true;
 			this.nebulizerTempSetPoint.WordWrap = false;
 			this.nebulizerTempSetPoint.Click += new System.EventHandler(this.nebulizerTempSetPoint_Click);
@@ -600,57 +599,57 @@ namespace ElveZa {
 			// nebulizerTemp
 			// 
 			this.nebulizerTemp.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.nebulizerTemp.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.nebulizerTemp.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.ControlBold;
+			this.nebulizerTemp.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.nebulizerTemp.ConsoleFontStyle = ElveZa.FontStyleType.ControlBold;
 			this.nebulizerTemp.DecimalPlaces = 1;
 			this.nebulizerTemp.Exclusive = false;
 			resources.ApplyResources(this.nebulizerTemp, "nebulizerTemp");
 			this.nebulizerTemp.ForeColor = System.Drawing.Color.Silver;
 			this.nebulizerTemp.Name = "nebulizerTemp";
-			this.nebulizerTemp.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.nebulizerTemp.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.nebulizerTemp.Offline = true;
 			this.nebulizerTemp.WordWrap = false;
 			// 
 			// nebulizerSetPointLabel
 			// 
 			this.nebulizerSetPointLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.nebulizerSetPointLabel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.nebulizerSetPointLabel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Tiny;
+			this.nebulizerSetPointLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.nebulizerSetPointLabel.ConsoleFontStyle = ElveZa.FontStyleType.Tiny;
 			this.nebulizerSetPointLabel.DecimalPlaces = -1;
 			this.nebulizerSetPointLabel.Exclusive = false;
 			resources.ApplyResources(this.nebulizerSetPointLabel, "nebulizerSetPointLabel");
 			this.nebulizerSetPointLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.nebulizerSetPointLabel.Name = "nebulizerSetPointLabel";
-			this.nebulizerSetPointLabel.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.nebulizerSetPointLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.nebulizerSetPointLabel.Offline = false;
 			this.nebulizerSetPointLabel.WordWrap = false;
 			// 
 			// columnTempUnits
 			// 
 			this.columnTempUnits.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.columnTempUnits.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.columnTempUnits.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Tiny;
+			this.columnTempUnits.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.columnTempUnits.ConsoleFontStyle = ElveZa.FontStyleType.Tiny;
 			this.columnTempUnits.DecimalPlaces = -1;
 			this.columnTempUnits.Exclusive = false;
 			resources.ApplyResources(this.columnTempUnits, "columnTempUnits");
 			this.columnTempUnits.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.columnTempUnits.Name = "columnTempUnits";
-			this.columnTempUnits.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.columnTempUnits.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.columnTempUnits.Offline = false;
 			this.columnTempUnits.WordWrap = false;
 			// 
 			// columnTempSetPoint
 			// 
 			this.columnTempSetPoint.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.columnTempSetPoint.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.columnTempSetPoint.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Small;
+			this.columnTempSetPoint.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.columnTempSetPoint.ConsoleFontStyle = ElveZa.FontStyleType.Small;
 			this.columnTempSetPoint.Cursor = System.Windows.Forms.Cursors.Arrow;
 			this.columnTempSetPoint.DecimalPlaces = 1;
 			this.columnTempSetPoint.Exclusive = false;
 			resources.ApplyResources(this.columnTempSetPoint, "columnTempSetPoint");
 			this.columnTempSetPoint.ForeColor = System.Drawing.Color.Silver;
 			this.columnTempSetPoint.Name = "columnTempSetPoint";
-			this.columnTempSetPoint.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.columnTempSetPoint.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.columnTempSetPoint.Offline = true;
 			this.columnTempSetPoint.WordWrap = false;
 			this.columnTempSetPoint.Click += new System.EventHandler(this.columnTempSetPoint_Click);
@@ -658,22 +657,22 @@ namespace ElveZa {
 			// columnTemp
 			// 
 			this.columnTemp.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.columnTemp.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.columnTemp.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.ControlBold;
+			this.columnTemp.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.columnTemp.ConsoleFontStyle = ElveZa.FontStyleType.ControlBold;
 			this.columnTemp.DecimalPlaces = 1;
 			this.columnTemp.Exclusive = false;
 			resources.ApplyResources(this.columnTemp, "columnTemp");
 			this.columnTemp.ForeColor = System.Drawing.Color.Silver;
 			this.columnTemp.Name = "columnTemp";
-			this.columnTemp.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.columnTemp.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.columnTemp.Offline = true;
 			this.columnTemp.WordWrap = false;
 			// 
 			// performancePanel
 			// 
 			this.performancePanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.performancePanel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.performancePanel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Control;
+			this.performancePanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.performancePanel.ConsoleFontStyle = ElveZa.FontStyleType.Control;
 			this.performancePanel.Controls.AddRange(new System.Windows.Forms.Control[] {
 																						   this.elsdLampCounterControl,
 																						   this.performancePanelLabel});
@@ -687,42 +686,42 @@ namespace ElveZa {
 			// performancePanelLabel
 			// 
 			this.performancePanelLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.performancePanelLabel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.performancePanelLabel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.SmallItalic;
+			this.performancePanelLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.performancePanelLabel.ConsoleFontStyle = ElveZa.FontStyleType.SmallItalic;
 			this.performancePanelLabel.DecimalPlaces = -1;
 			this.performancePanelLabel.Exclusive = false;
 			resources.ApplyResources(this.performancePanelLabel, "performancePanelLabel");
 			this.performancePanelLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.performancePanelLabel.Name = "performancePanelLabel";
-			this.performancePanelLabel.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.performancePanelLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.performancePanelLabel.Offline = false;
 			this.performancePanelLabel.WordWrap = false;
 			// 
 			// alarmText
 			// 
 			this.alarmText.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-			this.alarmText.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel;
-			this.alarmText.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.StatusTextBold;
+			this.alarmText.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel;
+			this.alarmText.ConsoleFontStyle = ElveZa.FontStyleType.StatusTextBold;
 			this.alarmText.DecimalPlaces = -1;
 			this.alarmText.Exclusive = false;
 			resources.ApplyResources(this.alarmText, "alarmText");
 			this.alarmText.ForeColor = System.Drawing.Color.Red;
 			this.alarmText.Name = "alarmText";
-			this.alarmText.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.alarmText.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.alarmText.Offline = false;
 			this.alarmText.WordWrap = false;
 			// 
 			// stateText
 			// 
 			this.stateText.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-			this.stateText.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel;
-			this.stateText.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.StatusText;
+			this.stateText.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel;
+			this.stateText.ConsoleFontStyle = ElveZa.FontStyleType.StatusText;
 			this.stateText.DecimalPlaces = -1;
 			this.stateText.Exclusive = false;
 			resources.ApplyResources(this.stateText, "stateText");
 			this.stateText.ForeColor = System.Drawing.Color.Navy;
 			this.stateText.Name = "stateText";
-			this.stateText.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.stateText.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.stateText.Offline = false;
 			this.stateText.WordWrap = false;
 			// 
@@ -770,8 +769,8 @@ namespace ElveZa {
 			// temperaturesPanel
 			// 
 			this.temperaturesPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.temperaturesPanel.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.temperaturesPanel.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Control;
+			this.temperaturesPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.temperaturesPanel.ConsoleFontStyle = ElveZa.FontStyleType.Control;
 			this.temperaturesPanel.Controls.AddRange(new System.Windows.Forms.Control[] {
 																							this.consoleLabel4,
 																							this.driftTubeLabel,
@@ -797,14 +796,14 @@ namespace ElveZa {
 			// consoleLabel4
 			// 
 			this.consoleLabel4.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.consoleLabel4.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.consoleLabel4.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.SmallItalic;
+			this.consoleLabel4.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.consoleLabel4.ConsoleFontStyle = ElveZa.FontStyleType.SmallItalic;
 			this.consoleLabel4.DecimalPlaces = -1;
 			this.consoleLabel4.Exclusive = false;
 			resources.ApplyResources(this.consoleLabel4, "consoleLabel4");
 			this.consoleLabel4.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.consoleLabel4.Name = "consoleLabel4";
-			this.consoleLabel4.NumericFormat = DotNetMagic.Controls.ConsoleLabel.NumericFormatEnum.Auto;
+			this.consoleLabel4.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Auto;
 			this.consoleLabel4.Offline = false;
 			this.consoleLabel4.WordWrap = false;
 			// 
@@ -820,8 +819,8 @@ namespace ElveZa {
 			// elsdLampCounterControl
 			// 
 			this.elsdLampCounterControl.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.elsdLampCounterControl.ConsoleBackStyle = DotNetMagic.Controls.BackgroundStyleType.Panel2;
-			this.elsdLampCounterControl.ConsoleFontStyle = DotNetMagic.Controls.FontStyleType.Control;
+			this.elsdLampCounterControl.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel2;
+			this.elsdLampCounterControl.ConsoleFontStyle = ElveZa.FontStyleType.Control;
 			this.elsdLampCounterControl.CounterValue = 11;
 			this.elsdLampCounterControl.Exclusive = false;
 			resources.ApplyResources(this.elsdLampCounterControl, "elsdLampCounterControl");
@@ -1780,18 +1779,18 @@ namespace ElveZa {
 
 			Xml.XmlNode ELSD = elsdDoc.DocumentElement;
 
-			power.Mode = f.Offline ? TalrelorForms.LED.Mode.Off : TalrelorForms.LED.Mode.Solid;
+			power.Mode = f.Offline ? TalrelorForms.LED.Mode.Off : TalrelorForms.LED.Mode.Green;
 
 			// Unrecognized LED states leave the lamp LED in its previous mode.
 			string ledState = ELSD["LedState"].InnerText;
 			if (ledState == Resources.GetString("LedState_Green"))
-				lamp.Mode = TalrelorForms.LED.Mode.Solid;
+				lamp.Mode = TalrelorForms.LED.Mode.Green;
 			else if (ledState == Resources.GetString("LedState_Off"))
 				lamp.Mode = TalrelorForms.LED.Mode.Off;
 			else if (ledState == Resources.GetString("LedState_RedFlashing"))
-				lamp.Mode = TalrelorForms.LED.Mode.Error;
+				lamp.Mode = TalrelorForms.LED.Mode.FlashingRed;
 			else if (ledState == Resources.GetString("LedState_VisualIdentify"))
-				lamp.Mode = TalrelorForms.LED.Mode.Identify;
+				lamp.Mode = TalrelorForms.LED.Mode.VisualID;
 		}
 
 		private void gain_Click(object sender, System.EventArgs e)

@@ -831,6 +831,11 @@ namespace ElveZa
             port.Controls.Add(uc);
             return port;
         }
+
+        /// <summary>
+        /// The detector has no flow to control.
+        /// </summary>
+        public IParameterControl FlowControl { get { return null; } }
         #endregion private methods
     }
 }

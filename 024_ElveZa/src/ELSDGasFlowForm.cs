@@ -256,7 +256,7 @@ namespace ElveZa
 					// result into Cancel.
 					if (gasPressureData <= 0f)
 					{
-						if (DallenorMessageBox.Show(Resources.GetString("GasPressureWarningMessage"), Resources.GetString("GasPressureWarning"), MessageBoxButtons.YesNo, DallenorMessageBox.MessageType.Warning) == DialogResult.No)
+						if (AcquityMessageBox.Show(Resources.GetString("GasPressureWarningMessage"), Resources.GetString("GasPressureWarning"), MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Warning) == DialogResult.No)
 							DialogResult = DialogResult.Cancel;
 					}
 					Close();

@@ -38,8 +38,8 @@ namespace ElveZa
 					string message					= string.Format(Resources.GetString("ELSDControlPanel_SetLampCaption"), (IsLampOn? Resources.GetString("ELSDControlPanel_SetLampOn") : Resources.GetString("ELSDControlPanel_SetLampOff")));
 					string details					= Resources.GetString("ELSDControlPanel_SetLampPrompt");
 
-					if(DallenorMessageBox.Show(message, details, 
-						MessageBoxButtons.YesNo, DallenorMessageBox.MessageType.Warning,
+					if(AcquityMessageBox.Show(message, details, 
+						MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Warning,
 						null, "Preparing_the_System/Working_with_Instrument_Methods/turning_on_or_off_the_lamp.htm") == DialogResult.Yes)
 					{
 

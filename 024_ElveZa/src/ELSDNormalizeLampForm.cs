@@ -242,8 +242,8 @@ namespace ElveZa
 			this.runtimeCounter.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
 			this.runtimeCounter.BackFillColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
 			this.runtimeCounter.BelowSetFillColor = System.Drawing.Color.Green;
-			this.runtimeCounter.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Transparent;
-			this.runtimeCounter.ConsoleFontStyle = Talrelor.Controls.FontStyleType.GreenItalicized;
+			this.runtimeCounter.ConsoleBackStyle = ElveZa.BackgroundStyleType.Transparent;
+			this.runtimeCounter.ConsoleFontStyle = ElveZa.FontStyleType.GreenItalicized;
 			this.runtimeCounter.CounterHeight = 20;
 			this.runtimeCounter.CounterY = 1;
 			this.runtimeCounter.DecimalPlaces = 1;

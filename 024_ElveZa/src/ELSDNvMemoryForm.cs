@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Text;
 
 using ElveZa;
-using ElveZa.Utilities;
 using ElveZa.Remote;
 
 
@@ -474,7 +473,7 @@ namespace ElveZa
         /// gaining it. The Checked guard lets only the newly checked button write selection.
         /// </summary>
         private void radioButtonAll_CheckedChanged(object sender, System.EventArgs e)
-        { if(radioButtonAll.Checked) selection = (int)ELSDNvMemoryParameter.AllMemory; }
+        { if(radioButtonAll.Checked) selection = (int)ELSDNvMemoryParameter.All; }
 
         private void radioButtonLampLifetime_CheckedChanged(object sender, System.EventArgs e)
         { if(radioButtonLampLifetime.Checked) selection = (int)ELSDNvMemoryParameter.LampLifetime; }
@@ -486,13 +485,13 @@ namespace ElveZa
         { if(radioButtonPmtHistory.Checked ) selection = (int)ELSDNvMemoryParameter.PmtHistory; }
 
         private void radioButtonGasHistory_CheckedChanged(object sender, System.EventArgs e)
-        { if(radioButtonGasHistory.Checked ) selection = (int)ELSDNvMemoryParameter.GasHistory; }
+        { if(radioButtonGasHistory.Checked ) selection = (int)ELSDNvMemoryParameter.GasPressureTransducerHistory; }
 
         private void radioButtonConfig_CheckedChanged(object sender, System.EventArgs e)
-        { if(radioButtonConfig.Checked ) selection = (int)ELSDNvMemoryParameter.Config; }
+        { if(radioButtonConfig.Checked ) selection = (int)ELSDNvMemoryParameter.InstrumentConfiguration; }
 
         private void radioButtonParams_CheckedChanged(object sender, System.EventArgs e)
-        { if(radioButtonParams.Checked ) selection = (int)ELSDNvMemoryParameter.Params; }
+        { if(radioButtonParams.Checked ) selection = (int)ELSDNvMemoryParameter.AcquisitionParameters; }
 
         private void radioButtonMethods_CheckedChanged(object sender, System.EventArgs e)
         { if(radioButtonMethods.Checked ) selection = (int)ELSDNvMemoryParameter.Methods; }

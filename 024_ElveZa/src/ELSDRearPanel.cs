@@ -1802,12 +1802,12 @@ namespace ElveZa
 		/// </summary>
 		private void OnClickSwitch1(object sender, System.EventArgs e)
 		{
-			OnClickSwitch(ref stopFlowOn, ELSDSwitches.StopFlow ) ;
+			OnClickSwitch(ref stopFlowOn, ELSDSwitches.StopFlowSwitch ) ;
 		}
 
 		private void OnClickSwitch2(object sender, System.EventArgs e)
 		{
-			OnClickSwitch(ref switchOn, ELSDSwitches.Switch) ;
+			OnClickSwitch(ref switchOn, ELSDSwitches.AuxilarySwitch) ;
 		}
 		#endregion
 

@@ -463,7 +463,7 @@ namespace ElveZa
         private void ELSDTemperaturesForm_Activated(object sender, System.EventArgs e)
         {
             //reset the help filter id to this form
-            F1HelpFilter.GetHelpID(out filename, out keyword);
+            F1HelpFilter.GetHelpID(ref filename, ref keyword);
             // Only a title equal to the drift tube resource text gets that help topic; any other
             // channel gets the column heater topic.
             if (temperatureChannel == Resources.GetString("SetDriftTubeTemperature"))

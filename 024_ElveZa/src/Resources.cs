@@ -4,7 +4,6 @@ namespace ElveZa
 	using System.Diagnostics.CodeAnalysis;
 	using System.Resources;
 
-	using BridgingForms;
 
 	[InitializeResourcesAttribute]
 	[SuppressMessage("Microsoft.Naming", "CA1724:TypeNamesShouldNotMatchNamespaces")]

@@ -42,6 +42,24 @@ namespace ElveZa
 			return MessageBox.Show( text, caption, buttons, GetIcon( type ) );
 		}
 
+		/// <summary>
+		/// As above, with a Help button that opens the topic in the instrument's help file (without a valid
+		/// identity the box shows no Help button).
+		/// </summary>
+		public static DialogResult Show( string text, string caption, MessageBoxButtons buttons, MessageType type, IdentityInfo identity, string helpTopic )
+		{
+			return Show( 0, text, caption, buttons, type, identity, helpTopic );
+		}
+
+		public static DialogResult Show( int severity, string text, string caption, MessageBoxButtons buttons, MessageType type, IdentityInfo identity, string helpTopic )
+		{
+			if ( identity == null || !identity.IsValid )
+				return Show( severity, text, caption, buttons, type );
+			TraceLog.Write( type == MessageType.Error ? TraceLevel.Error : TraceLevel.Info,
+				string.Format( "Message box ({0}, severity {1}) {2}: {3}", type, severity, caption, text ), "MessageBox" );
+			return MessageBox.Show( text, caption, buttons, GetIcon( type ), MessageBoxDefaultButton.Button1, 0, identity.HelpFile + ".chm", helpTopic );
+		}
+
 		private static MessageBoxIcon GetIcon( MessageType type )
 		{
 			switch ( type )
