@@ -1036,12 +1036,12 @@ namespace ElveZa {
 				bool exclusive = !((base.Offline == true) || (base.Exclusive == true));
 
 				// auto zero button
-				toolbar.EnableButton(ConsoleToolBar.ToolButton.FA_TB_ASSOCIATIONS, exclusive);
+				toolbar.EnableButton(ConsoleToolBar.ToolButton.AutoZero, exclusive);
 
 				// the real time update button.  The image changes based on whether this
 				// form is doing a real time update or not
-				toolbar.SetButtonImage(ConsoleToolBar.ToolButton.FA_TB_REALTIME_UPDATE, (short)(ELSDPlot.EnableUpdates ? 1 : 0));
-                toolbar.EnableButton((ConsoleToolBar.ToolButton)(ConsoleToolBar.ToolButton.FA_TB_REALTIME_UPDATE), (base.Offline == false));
+				toolbar.SetButtonImage(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, (short)(ELSDPlot.EnableUpdates ? 1 : 0));
+                toolbar.EnableButton((ConsoleToolBar.ToolButton)(ConsoleToolBar.ToolButton.PlotRealtimeUpdate), (base.Offline == false));
 
 				// We want the Stop Flow button to be enabled whenever LC flow is on, even if the
 				// Instrument is Offline or Exclusive.  This is to allow the user to stop the pump
@@ -1052,7 +1052,7 @@ namespace ElveZa {
 					// detector's state, so it stays usable while offline or exclusive; a missing
 					// parameter is ignored.
 					bool bPumpFlow = SystemParameters.ToBool("IsPumpFlowing");
-					toolbar.EnableButton(ConsoleToolBar.ToolButton.FA_TB_PUMPFLOWSTOP, bPumpFlow);
+					toolbar.EnableButton(ConsoleToolBar.ToolButton.StopFlow, bPumpFlow);
 				}
 				catch {}
 
@@ -1334,44 +1334,44 @@ namespace ElveZa {
 		{
 			ConsoleToolBar toolbar = new ConsoleToolBar(this.Size,
 				new ConsoleToolBar.ToolButton[] {
-					ConsoleToolBar.ToolButton.FA_TB_PUMPFLOWSTOP,
-					ConsoleToolBar.ToolButton.FA_TB_FILLSPACE,
-					ConsoleToolBar.ToolButton.FA_TB_HELP,
-					ConsoleToolBar.ToolButton.FA_TB_ASSOCIATIONS,
-					ConsoleToolBar.ToolButton.FA_TB_FILLSPACE,
-					ConsoleToolBar.ToolButton.FA_TB_RETURNHOME,
-					ConsoleToolBar.ToolButton.FA_TB_FILLSPACE,
-					ConsoleToolBar.ToolButton.FA_TB_REALTIME_UPDATE,
-					ConsoleToolBar.ToolButton.FA_TB_ZOOM_FULL_VIEW,
-					ConsoleToolBar.ToolButton.FA_TB_ZOOM_OUT});
+					ConsoleToolBar.ToolButton.StopFlow,
+					ConsoleToolBar.ToolButton.Separator,
+					ConsoleToolBar.ToolButton.SetLamp,
+					ConsoleToolBar.ToolButton.AutoZero,
+					ConsoleToolBar.ToolButton.Separator,
+					ConsoleToolBar.ToolButton.ReturnHome,
+					ConsoleToolBar.ToolButton.Separator,
+					ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
+					ConsoleToolBar.ToolButton.PlotFullView,
+					ConsoleToolBar.ToolButton.PlotZoomOut});
 
 			// The toolbar is stretched to the form's full height at creation time, so it does not
 			// follow later resizes.
 			toolbar.Size = new Size(toolbar.Width,this.Height);
 			f.Controls.Add( toolbar );
 
-			toolbar.SetButtonTag(ConsoleToolBar.ToolButton.FA_TB_HELP, "ELSD_SetLamp");
-			toolbar.SetButtonTooltip(ConsoleToolBar.ToolButton.FA_TB_HELP,Resources.GetString("ELSDSystemLampButton"));
+			toolbar.SetButtonTag(ConsoleToolBar.ToolButton.SetLamp, "ELSD_SetLamp");
+			toolbar.SetButtonTooltip(ConsoleToolBar.ToolButton.SetLamp,Resources.GetString("ELSDSystemLampButton"));
 
-			toolbar.SetButtonTag(ConsoleToolBar.ToolButton.FA_TB_ASSOCIATIONS, "ELSD");
-			toolbar.SetButtonTooltip(ConsoleToolBar.ToolButton.FA_TB_ASSOCIATIONS,Resources.GetString("ELSDControlPanel_AutoZero"));
+			toolbar.SetButtonTag(ConsoleToolBar.ToolButton.AutoZero, "ELSD");
+			toolbar.SetButtonTooltip(ConsoleToolBar.ToolButton.AutoZero,Resources.GetString("ELSDControlPanel_AutoZero"));
 
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.FA_TB_PUMPFLOWSTOP, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.FA_TB_RETURNHOME, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.FA_TB_REALTIME_UPDATE, new ConsoleToolBar.ToolButtonDelegate(this.realtimeUpdate_Click));
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.FA_TB_ZOOM_FULL_VIEW, new ConsoleToolBar.ToolButtonDelegate(this.fullView_Click));
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.FA_TB_ZOOM_OUT, new ConsoleToolBar.ToolButtonDelegate(this.zoomOut_Click));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, new ConsoleToolBar.ToolButtonDelegate(this.realtimeUpdate_Click));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotFullView, new ConsoleToolBar.ToolButtonDelegate(this.fullView_Click));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotZoomOut, new ConsoleToolBar.ToolButtonDelegate(this.zoomOut_Click));
 
 			// The help button slot is repurposed as the lamp control, matching the tag and tooltip
 			// set above.
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.FA_TB_HELP, new ConsoleToolBar.ToolButtonDelegate(this.OnSetLamp));
-			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.FA_TB_ASSOCIATIONS, new ConsoleToolBar.ToolButtonDelegate(this.OnAutoZero));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.SetLamp, new ConsoleToolBar.ToolButtonDelegate(this.OnSetLamp));
+			toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.AutoZero, new ConsoleToolBar.ToolButtonDelegate(this.OnAutoZero));
 
-			toolbar.SetButtonTooltip(ConsoleToolBar.ToolButton.FA_TB_ASSOCIATIONS, Resources.GetString("ToolBar_AutoZeroTooltip"));
+			toolbar.SetButtonTooltip(ConsoleToolBar.ToolButton.AutoZero, Resources.GetString("ToolBar_AutoZeroTooltip"));
 			string autoZeroTag = "ELSD_AutoZero";
 			// The associations button's tag is overwritten here, replacing the "ELSD" tag set
 			// earlier, and its text is looked up by this new tag.
-			toolbar.SetButtonTag(ConsoleToolBar.ToolButton.FA_TB_ASSOCIATIONS, autoZeroTag);
+			toolbar.SetButtonTag(ConsoleToolBar.ToolButton.AutoZero, autoZeroTag);
 
 			// Button text added
 			toolbar.SetButtonText(autoZeroTag, Resources.GetString("ToolBar_AutoZeroButtonText"));
@@ -1762,8 +1762,8 @@ namespace ElveZa {
 		private void ELSDPlot_ZoomChanged(object sender, System.EventArgs e)
 		{
 			// Both zoom buttons are enabled only when there is a zoom level to return from.
-			toolbar.EnableButton(ConsoleToolBar.ToolButton.FA_TB_ZOOM_FULL_VIEW, (ELSDPlot.ZoomDepth > 0));
-			toolbar.EnableButton(ConsoleToolBar.ToolButton.FA_TB_ZOOM_OUT, (ELSDPlot.ZoomDepth > 0));
+			toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotFullView, (ELSDPlot.ZoomDepth > 0));
+			toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotZoomOut, (ELSDPlot.ZoomDepth > 0));
 		}
 		#endregion
 

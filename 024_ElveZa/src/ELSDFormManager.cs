@@ -227,13 +227,13 @@ namespace ElveZa
 			string name = instName + Resources.GetString("COLON") + Resources.GetString("ELSDSystemLampButton");
 			// Both buttons are registered under instName, the same key UpdateSystemGui uses to
 			// enable them.
-			toolBar.AddButton(ConsoleToolBar.ToolButton.ON, name, "ELSD_SetLamp");
-			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.ON, OnSetLamp, instName);
+			toolBar.AddButton(ConsoleToolBar.ToolButton.SetLamp, name, "ELSD_SetLamp");
+			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.SetLamp, OnSetLamp, instName);
 
 			name = instName + Resources.GetString("COLON") + Resources.GetString("ELSDControlPanel_AutoZero");
 			string tag = "ELSD_AutoZero";
-			toolBar.AddButton(ConsoleToolBar.ToolButton.REFRESH, name, tag);
-            toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.REFRESH, OnAutoZero, instName);
+			toolBar.AddButton(ConsoleToolBar.ToolButton.AutoZero, name, tag);
+            toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.AutoZero, OnAutoZero, instName);
             toolBar.SetButtonText(tag, Resources.GetString("ToolBar_AutoZeroButtonText"));
             // systemToolBar stays null until this runs. UpdateSystemGui then fails, and its catch
             // logs the error.
@@ -265,7 +265,7 @@ namespace ElveZa
 				
 				// enable/disable auto zero button based on connection and exclusive status
 				bool state = iRemoteELSD.IsOnLine && !iRemoteELSD.IsExclusive;
-                systemToolBar.EnableButton(ConsoleToolBar.ToolButton.REFRESH, state, iRemoteELSD.Name);
+                systemToolBar.EnableButton(ConsoleToolBar.ToolButton.AutoZero, state, iRemoteELSD.Name);
                 
 				// update the LED states of the instrument image
                 if (this.instrumentImage != null)

@@ -6,7 +6,7 @@ namespace ElveZa
 	/// Base of the instruments' status panels (the IStatusControl implementers). Setting Offline or
 	/// Exclusive passes the state down to every console control on the panel, as ConsoleForm does.
 	/// </summary>
-	public class StatusControl : UserControl
+	public class StatusControl : UserControl, System.ComponentModel.ISupportInitialize
 	{
 		private bool offline = false;
 		private bool exclusive = false;
@@ -45,5 +45,13 @@ namespace ElveZa
 			foreach (Control c in node.Controls)
 				SetChildren(c, isOffline, sw);
 		}
+
+		/// <summary>
+		/// The panels' designer code brackets their setup with BeginInit/EndInit on the panel itself;
+		/// the panel has nothing to defer (its Offline/Exclusive state is passed down when set).
+		/// </summary>
+		public void BeginInit() { }
+
+		public void EndInit() { }
 	}
 }
