@@ -163,3 +163,37 @@ namespace ElveZa.ELSDTests
 		}
 	}
 }
+
+namespace ElveZa.ELSDTests
+{
+	/// <summary>
+	/// The installation's ConsoleComponents.xml names the ELSD drivers the server creates for an ELSD's id.
+	/// </summary>
+	[TestFixture]
+	public class ELSDComponentsTests
+	{
+		[Test]
+		public void TheServerCreatesTheDriversTheComponentsFileNames()
+		{
+			string file = AcquitySettings.AcquityComponentsFile;
+			byte[] saved = File.Exists(file) ? File.ReadAllBytes(file) : null;
+			try
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(file));
+				File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), file, true);
+				InstrumentCollection system = new InstrumentCollection("ElsdSystem");
+				system.Initialize("<TalrelorInstruments><Instrument><ID>ACQ-ELSD#K1</ID></Instrument>" +
+					"<Instrument><ID>W2424#K2</ID></Instrument></TalrelorInstruments>", null);
+				Assert.IsInstanceOf<RemoteELSD>(system.GetRemoteInterface("ACQ-ELSD#K1"));
+				Assert.IsInstanceOf<RemoteW2424>(system.GetRemoteInterface("W2424#K2"));
+			}
+			finally
+			{
+				if (saved == null)
+					File.Delete(file);
+				else
+					File.WriteAllBytes(file, saved);
+			}
+		}
+	}
+}
