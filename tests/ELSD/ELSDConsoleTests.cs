@@ -36,7 +36,7 @@ namespace ElveZa.ELSDTests
 		public void ConnectSystem()
 		{
 			savedRemote = Globals.Remote;
-			driver = new RemoteELSD(null, "ACQ-ELSD#C" + System.Threading.Interlocked.Increment(ref next));
+			driver = new RemoteELSD(null, "ACQ-ELSD#C" + RemoteELSDTests.Run + "N" + System.Threading.Interlocked.Increment(ref next));
 			remote = new TestRemote();
 			remote.Instruments.Add(driver);
 			Globals.Remote = remote;

@@ -18,6 +18,8 @@ namespace ElveZa.ELSDTests
 	public class RemoteELSDTests
 	{
 		static int next;
+		/// <summary>A part of every instrument id of this run, so that runs side by side keep to their own status files.</summary>
+		internal static readonly string Run = (DateTime.Now.Ticks % 100000).ToString();
 
 		[OneTimeSetUp]
 		public void InstallIcsResources()
@@ -42,7 +44,7 @@ namespace ElveZa.ELSDTests
 
 		internal static RemoteW2424 Driver()
 		{
-			return new RemoteW2424(null, string.Format("ACQ-ELSD#T{0}E{1}", DateTime.Now.Ticks % 100000, Interlocked.Increment(ref next)));
+			return new RemoteW2424(null, string.Format("ACQ-ELSD#T{0}E{1}", Run, Interlocked.Increment(ref next)));
 		}
 
 		internal static string Status(IRemoteELSD elsd, string element)
@@ -135,8 +137,9 @@ namespace ElveZa.ELSDTests
 		[Test]
 		public void TheConfigurationIsUnpackedAndItsTypeLookedUp()
 		{
-			RemoteELSD elsd = new RemoteELSD(null, "ACQ-ELSD#U" + Interlocked.Increment(ref next));
-			Assert.AreEqual("U" + next, elsd.SerialNumber);
+			string serial = "U" + Run + "N" + Interlocked.Increment(ref next);
+			RemoteELSD elsd = new RemoteELSD(null, "ACQ-ELSD#" + serial);
+			Assert.AreEqual(serial, elsd.SerialNumber);
 			Assert.AreEqual("High Flow ELSD", elsd.ElsdType);
 			Assert.IsTrue(elsd.ShowConsolePlot("ColumnHeater"));
 		}
@@ -182,10 +185,11 @@ namespace ElveZa.ELSDTests
 				Directory.CreateDirectory(Path.GetDirectoryName(file));
 				File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), file, true);
 				InstrumentCollection system = new InstrumentCollection("ElsdSystem");
-				system.Initialize("<TalrelorInstruments><Instrument><ID>ACQ-ELSD#K1</ID></Instrument>" +
-					"<Instrument><ID>W2424#K2</ID></Instrument></TalrelorInstruments>", null);
-				Assert.IsInstanceOf<RemoteELSD>(system.GetRemoteInterface("ACQ-ELSD#K1"));
-				Assert.IsInstanceOf<RemoteW2424>(system.GetRemoteInterface("W2424#K2"));
+				string elsd = "ACQ-ELSD#K" + RemoteELSDTests.Run, w2424 = "W2424#K" + RemoteELSDTests.Run;
+				system.Initialize("<TalrelorInstruments><Instrument><ID>" + elsd + "</ID></Instrument>" +
+					"<Instrument><ID>" + w2424 + "</ID></Instrument></TalrelorInstruments>", null);
+				Assert.IsInstanceOf<RemoteELSD>(system.GetRemoteInterface(elsd));
+				Assert.IsInstanceOf<RemoteW2424>(system.GetRemoteInterface(w2424));
 			}
 			finally
 			{
