@@ -40,10 +40,11 @@ namespace ElveZa.CommonFormsTests
 			props["port"] = port;
 			TcpChannel server = new TcpChannel(props, null, new BinaryServerFormatterSinkProvider { TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full });
 			ChannelServices.RegisterChannel(server, false);
+			TestBroker broker = new TestBroker();
 			try
 			{
 				File.WriteAllText(config, "<configuration><appSettings><add key=\"Remoting Port\" value=\"" + port + "\" /></appSettings></configuration>");
-				RemotingServices.Marshal(new TestBroker(), CompanyBrand.ServerProcessName + ".Broker");
+				RemotingServices.Marshal(broker, CompanyBrand.ServerProcessName + ".Broker");
 				TestBroker.AskedSystem = null;
 
 				IRemote remote = new Connection().CreateRemoteSystem("Machine=127.0.0.1 System=\"Bench System\"");
@@ -54,6 +55,7 @@ namespace ElveZa.CommonFormsTests
 			finally
 			{
 				ChannelServices.UnregisterChannel(server);
+				RemotingServices.Disconnect(broker);
 				if (saved != null) File.WriteAllText(config, saved); else File.Delete(config);
 			}
 		}

@@ -11,13 +11,12 @@ using System.Windows.Forms;
 using ElveZa.CommonFormsTests;
 using NUnit.Framework;
 
-// Under ElveZa.ServerTests: the server's folders and registry keys come from its set-up fixture.
-namespace ElveZa.ServerTests.ELSD
+namespace ElveZa.ELSDTests
 {
 	/// <summary>
 	/// The ELSD control panel as the console's panel view shows it: it connects to the server's broker (published
-	/// here over TCP at the port the console's config names), which builds the system from the installation's
-	/// components file and instrument configuration and creates the ELSD's driver over the device stand-in.
+	/// here over TCP at the port the console's config names), which builds the system named on the console's command
+	/// line from the installation's components file and creates the ELSD's driver over the device stand-in.
 	/// </summary>
 	[TestFixture]
 	public class ELSDControlPanelTests
@@ -31,28 +30,29 @@ namespace ElveZa.ServerTests.ELSD
 			probe.Stop();
 			string config = Path.Combine(AcquitySettings.BinDirectory, CompanyBrand.ClientProcessName + ".exe.config");
 			string savedConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+			string components = AcquitySettings.AcquityComponentsFile;
+			byte[] savedComponents = File.Exists(components) ? File.ReadAllBytes(components) : null;
 			IDictionary props = new Hashtable();
 			props["name"] = "ElsdTestServer";
 			props["port"] = port;
 			TcpChannel server = new TcpChannel(props, null, new BinaryServerFormatterSinkProvider { TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full });
 			ChannelServices.RegisterChannel(server, false);
 			Remote.IRemote savedRemote = Globals.Remote;
+			Broker broker = new Broker();
 			try
 			{
 				File.WriteAllText(config, "<configuration><appSettings><add key=\"Remoting Port\" value=\"" + port + "\" /></appSettings></configuration>");
-				File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), AcquitySettings.AcquityComponentsFile, true);
-				string serial = "P" + ElveZa.ELSDTests.RemoteELSDTests.Run;
-				File.WriteAllText(ServerFolders.InstrumentConfigFile,
-					"<InstrumentConfiguration Standalone=\"Yes\"><ACQ-ELSD SerialNumber=\"" + serial + "\" Use=\"True\" ReadOnly=\"false\" /></InstrumentConfiguration>");
-				RemotingServices.Marshal(new Broker(), CompanyBrand.ServerProcessName + ".Broker");
-				ElveZa.ELSDTests.RemoteELSDTests.InstallIcsFile();
+				File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
+				string id = "ACQ-ELSD#P" + RemoteELSDTests.Run;
+				RemotingServices.Marshal(broker, CompanyBrand.ServerProcessName + ".Broker");
+				RemoteELSDTests.InstallIcsFile();
 
 				using (Form host = new Form())
 				{
-					ELSDControlPanel panel = new ELSDControlPanel("ACQ-ELSD#" + serial);
+					ELSDControlPanel panel = new ELSDControlPanel(id);
 					host.Controls.Add(panel);
 					host.Show();
-					Assert.IsTrue(panel.ConnectToServer("Machine=127.0.0.1 System=ElsdBench"), "the panel reaches the ELSD's driver");
+					Assert.IsTrue(panel.ConnectToServer("Machine=127.0.0.1 System=ElsdBench 1=" + id), "the panel reaches the ELSD's driver");
 					Assert.IsTrue(FormTesting.PumpUntil(() => Number(panel, "gain") == 1f), "the panel shows the detector's gain");
 					Assert.IsTrue(FormTesting.PumpUntil(() => Number(panel, "signal") > 0.5f), "the panel shows the signal");
 					Assert.IsTrue(panel.Autozero());
@@ -62,10 +62,13 @@ namespace ElveZa.ServerTests.ELSD
 			finally
 			{
 				Globals.Remote = savedRemote;
+				AcquitySettings.SetSystemName(null);
+				RemotingServices.Disconnect(broker);
 				foreach (IChannel channel in ChannelServices.RegisteredChannels)
 					if (channel == server || channel.ChannelName == "")
 						ChannelServices.UnregisterChannel(channel);
 				if (savedConfig != null) File.WriteAllText(config, savedConfig); else File.Delete(config);
+				if (savedComponents != null) File.WriteAllBytes(components, savedComponents); else File.Delete(components);
 			}
 		}
 
