@@ -8,7 +8,6 @@ using System.Text;
 
 using Microsoft.Win32;
 
-using ElveZa.Utilities;
 using ElveZa.Remote;
 
 using Talrelor.WPC.IRemote;
@@ -372,7 +371,9 @@ namespace ElveZa
                         // A missing key makes configKey null; the resulting exception is caught
                         // and the count so far is returned.
                         string[] subKeyNames = configKey.GetSubKeyNames();
-                        foreach (string subKeyName in subKeyNames)
+                        // Key names are compared as the registry treats them, without case (Mono's
+                        // registry gives them in lower case).
+                        foreach (string subKeyName in Array.ConvertAll(subKeyNames, n => n.ToUpperInvariant()))
                         {
                             if (subKeyName.StartsWith("BGM"))
                             {

@@ -4,7 +4,6 @@ using System.Xml.XPath;
 using System.Xml.Xsl;
 using System.Text;
 
-using ElveZa.Utilities;
 using ElveZa.Remote;
 using ElveZa;
 
@@ -27,13 +26,15 @@ namespace ElveZa
 
         /// <summary>
         /// assy is set only while rm is null; once the resource manager exists, later calls cannot
-        /// switch the assembly.
+        /// switch the assembly. The WPC's ICS enumeration texts are registered here (the server calls
+        /// this when it loads the assembly).
         /// </summary>
         public static void Initialize(Assembly assembly)
         {
             if (rm == null)
             {
                 assy = assembly;
+                AcquityResources.AddICSResources(WPCType, icsToken, icsResourceFileName);
             }
         }
 
