@@ -10,7 +10,7 @@ using WDHCPServerSvcLib;
 
 using	ElveZa;				//	utilities
 using   ElveZa.Remote;		// remoting interface
-using	ElveZa.CommonForms;
+using Talrelor.WPC.IRemote;
 
 
 namespace ElveZa
@@ -606,7 +606,7 @@ namespace ElveZa
                 string configurationXml = Globals.Remote.RemoteSystem.SystemConfigXml;
 
                 // determine the system type
-                Globals.systemStyle.Type = SystemTypes.Acquity;
+                Globals.systemStyle.Type = AcquitySettings.SystemTypes.Acquity;
 
             // When MassLynx is running, the instrument list replaces the system configuration as
             // the input to SetType.

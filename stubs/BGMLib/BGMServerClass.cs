@@ -278,7 +278,9 @@ namespace BGMLib
             {
                 if (config == null)
                     return;
-                foreach (string name in config.GetSubKeyNames())
+                string[] names = config.GetSubKeyNames();
+                Array.Sort(names, StringComparer.OrdinalIgnoreCase);
+                foreach (string name in names)
                 {
                     // Key names without case, as the registry treats them (Mono's gives them in lower case).
                     string sub = name.ToUpperInvariant();
