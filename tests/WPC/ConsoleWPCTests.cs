@@ -28,10 +28,15 @@ namespace ElveZa.ServerTests.WPC
 				"<PublicKeyToken>null</PublicKeyToken></Client></WPC>");
 			File.WriteAllText(ServerFolders.InstrumentConfigFile, "<InstrumentConfiguration Standalone=\"Yes\">" +
 				"<WPC SerialNumber=\"W08WPC001M\" Use=\"True\" ReadOnly=\"false\" /></InstrumentConfiguration>");
+			// As in a freshly started server: no system of the configuration manager's instruments yet.
+			while (SystemCollection.Instance.Items["ConfigurationManager"] != null)
+				SystemCollection.Instance.ReleaseSystem("ConfigurationManager");
 			Remote.IRemote system = new Broker().CreateRemoteSystem("WPCSystem", "");
 			system.RemoteSystem.InitializeSystem();
 			Globals.s_IRemote = system;
 			Globals.instrumentFormList = null;
+			// As in a console process that has not read its system's configuration yet (it reads it once).
+			typeof(Globals).GetField("systemConfigXml", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, "");
 			window = new Form();
 		}
 
