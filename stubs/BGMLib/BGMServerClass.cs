@@ -56,6 +56,7 @@ namespace BGMLib
         string method = "";
         string system = "";
         Timer statusTimer;
+        object buffer;
 
         #region IInstrument
 
@@ -408,10 +409,14 @@ namespace BGMLib
             }
             try
             {
-                ElveZa.StatusCollator.TheCollator.AddInstrument(id).OnStatusDetail(current, xml);
+                ElveZa.ChannelBuffer b = buffer as ElveZa.ChannelBuffer;
+                if (b == null)
+                    buffer = b = ElveZa.StatusCollator.TheCollator.AddInstrument(id);
+                b.OnStatusDetail(current, xml);
             }
             catch (Exception)
             {
+                buffer = null;
             }
         }
     }
