@@ -1,0 +1,62 @@
+using System.Windows.Forms;
+using NUnit.Framework;
+
+namespace ElveZa.ConsoleTests
+{
+	/// <summary>
+	/// The console's start job through its own classes: the main window connects to the instrument
+	/// server, loads the console plug-ins of the system's instruments and lists them in its navigator.
+	/// </summary>
+	[TestFixture]
+	public class ConsoleStartTests
+	{
+		ConsoleProcess console;
+		bool connected;
+
+		[OneTimeSetUp]
+		public void StartConsole()
+		{
+			console = ConsoleProcess.Create();
+			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=Console Test", "1=Plots#1", "2=Counters#1" });
+		}
+
+		[OneTimeTearDown]
+		public void CloseConsole()
+		{
+			console.Close();
+		}
+
+		[Test]
+		public void ConsoleConnectsAndListsTheSystemAndItsInstrumentsInTreeOrder()
+		{
+			Assert.IsTrue(connected);
+			Assert.IsTrue(console.IsParentForm);
+			CollectionAssert.AreEqual(new string[] { "Console Test", new CountersFormManager().TopFormNodeName, new PlotsFormManager().TopFormNodeName },
+				console.Navigator());
+			Assert.IsTrue(console.SystemViewShown, "the system view is the first page");
+			Assert.AreEqual("Console Test", console.Caption);
+		}
+
+		[Test]
+		public void ChoosingAnInstrumentInTheNavigatorShowsItsPage()
+		{
+			CollectionAssert.Contains(console.Choose(0), "CountersForm");
+			Assert.AreEqual("Console Test - " + new CountersFormManager().TopFormNodeName, console.Caption);
+
+			Assert.IsTrue(console.ChooseSystem(), "the system node is selected again");
+		}
+
+		[Test]
+		public void APageBelowAnInstrumentPageIsFoundUnderItsParentsName()
+		{
+			TreeNode system = new TreeNode("System");
+			TreeNode instrument = system.Nodes.Add("Column Manager");
+			TreeNode column = instrument.Nodes.Add("eCord 1");
+			TreeNode qc = column.Nodes.Add("Column QC");
+
+			Assert.AreEqual("Column Manager", ParentForm.CallbackKey(instrument));
+			Assert.AreEqual("Column Manager|eCord 1", ParentForm.CallbackKey(column));
+			Assert.AreEqual("eCord 1|Column QC", ParentForm.CallbackKey(qc));
+		}
+	}
+}
