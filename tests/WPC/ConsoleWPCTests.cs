@@ -77,7 +77,7 @@ namespace ElveZa.ServerTests.WPC
 			WaitFor(() => values.Text.StartsWith("1500.000000 psi"));
 			((IRemoteWPC)manager.Instrument).StopPump();
 			WaitFor(() => values.Text.StartsWith("0.000000 psi"));
-			// The fluidic organizer's valves in the next row.
+			// The fluidic organizer's valves in the next row (the pump of another kind has none).
 			Assert.AreEqual("Fluidic Organizer", panel.Controls["name2"].Text);
 			StringAssert.StartsWith("V1 1", panel.Controls["field2"].Text);
 		}

@@ -10,7 +10,7 @@ namespace ElveZa.ServerTests.WPC
 	/// <summary>
 	/// The WPC driver (RemoteWPC, as the server creates it from ConsoleComponents.xml) against the pump system's
 	/// stand-in, whose status reaches the driver through the status collator. The installation's registry holds
-	/// the pump configuration (WPrep\Configurations\WBGM_1: a W2525 pump and a fluidic organizer) and the WPC's
+	/// the pump configuration (WPrep\Configurations\WBGM_1: a W2525 pump, a pump of another kind and a fluidic organizer) and the WPC's
 	/// ICS enumeration file lies where an installation has it ({HTMLDirectory}/WPC/en).
 	/// </summary>
 	[TestFixture]
@@ -25,6 +25,9 @@ namespace ElveZa.ServerTests.WPC
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Instruments\WPC").Close();
 			using (RegistryKey bgm = Registry.LocalMachine.CreateSubKey(Configurations + @"\WBGM_1\BGM1"))
 				bgm.SetValue("", "W2525_1");
+			// A second pump place held by another kind of pump, which neither counts as a WPC module nor shows.
+			using (RegistryKey bgm = Registry.LocalMachine.CreateSubKey(Configurations + @"\WBGM_1\BGM2"))
+				bgm.SetValue("", "ACQ-QSM_2");
 			Registry.LocalMachine.CreateSubKey(Configurations + @"\WBGM_1\CFO").Close();
 			using (RegistryKey pump = Registry.LocalMachine.CreateSubKey(Configurations + @"\W2525_1"))
 			{
