@@ -40,7 +40,7 @@ namespace ElveZa
 
 					if(AcquityMessageBox.Show(message, details, 
 						MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Warning,
-						null, "Preparing_the_System/Working_with_Instrument_Methods/turning_on_or_off_the_lamp.htm") == DialogResult.Yes)
+						(IdentityInfo)null, "Preparing_the_System/Working_with_Instrument_Methods/turning_on_or_off_the_lamp.htm") == DialogResult.Yes)
 					{
 
 						iRemote.SetLamp(!IsLampOn); 

@@ -52,7 +52,7 @@ namespace ElveZa
                 Resources.GetString("PDAControlPanel_SetLampCaption"),
                 (doTurnOff) ? Resources.GetString("PDAControlPanel_SetLampOn") : Resources.GetString("PDAControlPanel_SetLampOff")),
                 Resources.GetString("PDAControlPanel_SetLampPrompt"),
-                MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Information, null,
+                MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Information, (IdentityInfo)null,
                 "Preparing_the_System/Working_with_Instrument_Methods/turning_on_or_off_the_lamp.htm");
 
             // The lamp is switched only on Yes. Remote failures are logged and not rethrown, so

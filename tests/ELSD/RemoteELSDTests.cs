@@ -1,3 +1,4 @@
+extern alias ELSD;
 using System;
 using System.IO;
 using System.Threading;
@@ -47,7 +48,7 @@ namespace ElveZa.ELSDTests
 			return new RemoteW2424(null, string.Format("ACQ-ELSD#T{0}E{1}", Run, Interlocked.Increment(ref next)));
 		}
 
-		internal static string Status(IRemoteELSD elsd, string element)
+		internal static string Status(ELSD::ElveZa.Remote.IRemoteELSD elsd, string element)
 		{
 			XmlDocument doc = new XmlDocument();
 			doc.LoadXml(elsd.ELSDStatusXml);

@@ -34,6 +34,8 @@ namespace ElveZa.ServerTests.PDA
 			system.RemoteSystem.InitializeSystem();
 			Globals.s_IRemote = system;
 			Globals.instrumentFormList = null;
+			// As in a console process that has not read its system's configuration yet (it reads it once).
+			typeof(Globals).GetField("systemConfigXml", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, "");
 			// The console's main window, which the loader gives the form managers.
 			mdiParent = new ConsoleWindow { IsMdiContainer = true };
 			Globals.theParentForm = mdiParent;
