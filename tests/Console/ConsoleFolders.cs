@@ -1,15 +1,12 @@
 using System.Collections.Generic;
 using System.IO;
-using Microsoft.Win32;
 using NUnit.Framework;
 
 namespace ElveZa.ConsoleTests
 {
 	/// <summary>
-	/// The installation the console's tests run in: the instruments folders on this machine (registry
-	/// HKLM\SOFTWARE\Talrelor\Instruments "HTMLDirectory"; Bin, Settings and Log beside it; a value naming
-	/// an existing folder is kept) and the components file of the test system. The files found in Bin
-	/// before are put back afterwards.
+	/// The Bin folder of the instruments folders (InstrumentsFolderSetUp's) and the components file of the
+	/// test system in it. The files found in Bin before are put back afterwards.
 	/// </summary>
 	[SetUpFixture]
 	public class ConsoleFolders
@@ -31,19 +28,9 @@ namespace ElveZa.ConsoleTests
 		readonly Dictionary<string, byte[]> saved = new Dictionary<string, byte[]>();
 
 		[OneTimeSetUp]
-		public void PointInstrumentsFolderHere()
+		public void WriteTheTestSystemsComponents()
 		{
-			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Instruments"))
-			{
-				string html = key.GetValue("HTMLDirectory") as string;
-				if (html == null || !Directory.Exists(html))
-				{
-					html = Path.Combine(Path.GetTempPath(), "ElveZaTests", "Instruments", "HTML");
-					Directory.CreateDirectory(html);
-					key.SetValue("HTMLDirectory", html);
-				}
-				Bin = Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(html.TrimEnd('/')), "Bin")).FullName;
-			}
+			Bin = Directory.CreateDirectory(Path.Combine(InstrumentsFolderSetUp.Root, "Bin")).FullName;
 			foreach (string file in new string[] { ConfigFile, ComponentsFile })
 				saved[file] = File.Exists(file) ? File.ReadAllBytes(file) : null;
 			File.WriteAllText(ComponentsFile, Components);

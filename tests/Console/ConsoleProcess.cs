@@ -21,9 +21,9 @@ namespace ElveZa.ConsoleTests
 	{
 		ParentForm parentForm;
 
-		public static ConsoleProcess Create()
+		public static ConsoleProcess Create(out AppDomain domain)
 		{
-			AppDomain domain = AppDomain.CreateDomain("AcquityConsole", null, AppDomain.CurrentDomain.SetupInformation);
+			domain = AppDomain.CreateDomain("AcquityConsole", null, AppDomain.CurrentDomain.SetupInformation);
 			return (ConsoleProcess)domain.CreateInstanceAndUnwrap(typeof(ConsoleProcess).Assembly.FullName, typeof(ConsoleProcess).FullName);
 		}
 

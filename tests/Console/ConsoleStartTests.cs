@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using NUnit.Framework;
 
@@ -10,13 +11,14 @@ namespace ElveZa.ConsoleTests
 	[TestFixture]
 	public class ConsoleStartTests
 	{
+		AppDomain domain;
 		ConsoleProcess console;
 		bool connected;
 
 		[OneTimeSetUp]
 		public void StartConsole()
 		{
-			console = ConsoleProcess.Create();
+			console = ConsoleProcess.Create(out domain);
 			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=Console Test", "1=Plots#1", "2=Counters#1" });
 		}
 
@@ -24,6 +26,8 @@ namespace ElveZa.ConsoleTests
 		public void CloseConsole()
 		{
 			console.Close();
+			// Ends the console's and the server's threads, as the end of the process does.
+			AppDomain.Unload(domain);
 		}
 
 		[Test]
