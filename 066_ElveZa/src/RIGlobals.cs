@@ -13,7 +13,7 @@ namespace ElveZa
   public class RIGlobals
   {
     static string helpFile;
-    static IdentityInfo identityInfo = Identity.Info();
+    static V140.IdentityInfo identityInfo = Identity.Info();
     static bool validIdentity = (identityInfo != null && identityInfo.IsValid);
 
     private RIGlobals()
@@ -41,7 +41,7 @@ namespace ElveZa
         // exception logged.
         Boolean isBusy = (XmlStatusRoot["IsExclusive"].InnerText == "true");
         Boolean enableAutozero = (!isOffLine && !isBusy);
-        toolBar.EnableButton(ConsoleToolBar.ToolButton.Autozero,
+        toolBar.EnableButton(ConsoleToolBar.ToolButton.AutoZero,
                              enableAutozero, instID);
       }
       catch (Exception e)
