@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using ElveZa.RITests;
 using NUnit.Framework;
@@ -13,6 +14,7 @@ namespace ElveZa.ConsoleTests
 	public class RIConsoleTests
 	{
 		ConsoleProcess console;
+		AppDomain domain;
 		bool connected;
 		string components, before;
 
@@ -23,7 +25,7 @@ namespace ElveZa.ConsoleTests
 			components = Path.Combine(ConsoleFolders.Bin, "ConsoleComponents.xml");
 			before = File.ReadAllText(components);
 			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
-			console = ConsoleProcess.Create();
+			console = ConsoleProcess.Create(out domain);
 			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=RI Test", "1=ACQ-RI#R08UPR004M", "2=W2414#W14U005M" });
 		}
 
@@ -32,6 +34,8 @@ namespace ElveZa.ConsoleTests
 		{
 			console.Close();
 			File.WriteAllText(components, before);
+			// Ends the console's and the server's threads, as the end of the process does.
+			AppDomain.Unload(domain);
 		}
 
 		[Test]
