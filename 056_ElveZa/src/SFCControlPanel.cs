@@ -130,7 +130,7 @@ namespace ElveZa
 
                 // The LED is clipped to a region built from the inactive LED bitmap using black as
                 // the key colour, so only the LED shape is drawn.
-                maskBmp = statusLEDResource.LEDBitmap(LED.Mode.Inactive);
+                maskBmp = statusLEDResource.LEDBitmap(LED.Mode.Mask);
                 maskLEDRegion = ConsoleStyles.GetRegion(maskBmp, Color.Black, true);
                 statusLed.Region = maskLEDRegion;
 
@@ -396,7 +396,7 @@ namespace ElveZa
                 {
                     // Either no interface or no status string counts as not connected: the LED is
                     // disabled and every child control is marked offline.
-                    statusLed.Mode = LED.Mode.Disabled;
+                    statusLed.Mode = LED.Mode.Off;
                     isOffline = true;                    
                     stateText.TruncatedText = Resources.GetString("SFCControlPanel_NotConnected");
                 }
@@ -758,11 +758,11 @@ namespace ElveZa
                 string tmpSystemConfigXml = remote.RemoteSystem.SystemConfigXml;
                 // The system type defaults to Standard and changes to Nano only if pump 0 exists
                 // and answers true to the nano-pump query.
-                Globals.systemStyle.Type = SystemTypes.Standard;
+                Globals.systemStyle.Type = AcquitySettings.SystemTypes.Acquity;
                 IInstrumentBase pump = remote.RemoteSystem.Pump(0);
                 if (pump != null && pump.DoCommand("<IsNanoPump/>"))
                 {
-                    Globals.systemStyle.Type = SystemTypes.Nano;
+                    Globals.systemStyle.Type = AcquitySettings.SystemTypes.NanoAcquity;
                 }
 
                 // While MassLynx runs, the system style is taken from the instrument list instead

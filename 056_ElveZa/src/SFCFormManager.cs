@@ -8,10 +8,8 @@ using System.Windows.Forms;
 using System.Xml;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Docking;
-using CommonFormsLib;
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.Framework;
 
 namespace ElveZa
 {

@@ -1181,7 +1181,7 @@ namespace ElveZa
             }
             XmlNode root = sfmDoc.DocumentElement;
             // lit => instrument has been positively identified on the network
-            power.Mode = (f.Offline ? LED.Mode.Off : LED.Mode.Normal);
+            power.Mode = (f.Offline ? LED.Mode.Off : LED.Mode.Green);
 
 
             // unlit => STATE=OK + Instrument is not purging || STATE!=OK + ERROR

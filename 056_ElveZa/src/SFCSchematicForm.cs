@@ -10,7 +10,7 @@ using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Menus;
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
+using static ElveZa.Remote.ServerLibEnum;
 
 namespace ElveZa
 {
@@ -1167,7 +1167,7 @@ namespace ElveZa
                 Globals.s_IRemote.RemoteSystem.ReleaseInteractive();
                 iRemoteSFC.ResetSFCManager();
                 AcquityMessageBox.Show(Resources.GetString("SFC_ReturningToNonInteractiveMode"),
-                    Resources.GetString("SFC_SampleManagerInteractive"), MessageBoxButtons.OK,AcquityMessageBox.MessageType.DisplayOnly);
+                    Resources.GetString("SFC_SampleManagerInteractive"), MessageBoxButtons.OK,AcquityMessageBox.MessageType.Information);
             }
 
         }
@@ -1231,8 +1231,8 @@ namespace ElveZa
             // Create the toolBar - it is its own control and dynamically
             // snaps to the status bar.  It defines its own size.
             Size size = Size;
-            toolbar = new ConsoleToolBar(size, 
-                ConsoleToolBar.ToolButton.ActivateAlt, ConsoleToolBar.ToolButton.Home);
+            toolbar = new ConsoleToolBar(size, new ConsoleToolBar.ToolButton[] {
+                ConsoleToolBar.ToolButton.ActivateAlt, ConsoleToolBar.ToolButton.Home });
             // This is a way to set height across the board!
             toolbar.Size = new Size(toolbar.Width, Height);
             f.Controls.Add(toolbar);

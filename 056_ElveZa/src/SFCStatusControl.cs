@@ -4,10 +4,6 @@ using System.Drawing;
 using System.Xml;
 using System.Text;
 using System.Windows.Forms;
-using Talrelor.MassSpec.ICSLib;
-using Talrelor.ICS;
-using AcquityCCMServerLib;
-using ElveZa.Comms;
 using ElveZa.Remote;
 
 namespace ElveZa
@@ -245,13 +241,13 @@ namespace ElveZa
 			// 
 			resources.ApplyResources(this.label29, "label29");
 			this.label29.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.label29.ConsoleBackStyle = Talrelor.MassSpec.ConsoleControls.BackgroundStyleType.Label;
-			this.label29.ConsoleFontStyle = Talrelor.MassSpec.ConsoleControls.FontStyleType.Instat;
+			this.label29.ConsoleBackStyle = ElveZa.BackgroundStyleType.Label;
+			this.label29.ConsoleFontStyle = ElveZa.FontStyleType.Instat;
 			this.label29.DecimalPlaces = -1;
 			this.label29.Exclusive = false;
 			this.label29.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.label29.Name = "label29";
-			this.label29.NumericFormat = Talrelor.MassSpec.ConsoleControls.ConsoleLabel.NumericFormatEnum.Floating;
+			this.label29.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Floating;
 			this.label29.Offline = false;
 			this.label29.WordWrap = false;
 			// 
@@ -259,57 +255,57 @@ namespace ElveZa
 			// 
 			resources.ApplyResources(this.label34, "label34");
 			this.label34.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.label34.ConsoleBackStyle = Talrelor.MassSpec.ConsoleControls.BackgroundStyleType.Label;
-			this.label34.ConsoleFontStyle = Talrelor.MassSpec.ConsoleControls.FontStyleType.Subdued;
+			this.label34.ConsoleBackStyle = ElveZa.BackgroundStyleType.Label;
+			this.label34.ConsoleFontStyle = ElveZa.FontStyleType.Subdued;
 			this.label34.DecimalPlaces = -1;
 			this.label34.Exclusive = false;
 			this.label34.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.label34.Name = "label34";
-			this.label34.NumericFormat = Talrelor.MassSpec.ConsoleControls.ConsoleLabel.NumericFormatEnum.Floating;
+			this.label34.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Floating;
 			this.label34.Offline = false;
 			this.label34.WordWrap = false;
 			// 
 			// pressureUnitsLabel
 			// 
 			this.pressureUnitsLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.pressureUnitsLabel.ConsoleBackStyle = Talrelor.MassSpec.ConsoleControls.BackgroundStyleType.Plot;
-			this.pressureUnitsLabel.ConsoleFontStyle = Talrelor.MassSpec.ConsoleControls.FontStyleType.Axis;
+			this.pressureUnitsLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Plot;
+			this.pressureUnitsLabel.ConsoleFontStyle = ElveZa.FontStyleType.Axis;
 			this.pressureUnitsLabel.DecimalPlaces = -1;
 			this.pressureUnitsLabel.Exclusive = false;
 			resources.ApplyResources(this.pressureUnitsLabel, "pressureUnitsLabel");
 			this.pressureUnitsLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.pressureUnitsLabel.Name = "pressureUnitsLabel";
-			this.pressureUnitsLabel.NumericFormat = Talrelor.MassSpec.ConsoleControls.ConsoleLabel.NumericFormatEnum.Floating;
+			this.pressureUnitsLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Floating;
 			this.pressureUnitsLabel.Offline = false;
 			this.pressureUnitsLabel.WordWrap = false;
 			// 
 			// pressureRead
 			// 
 			this.pressureRead.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.pressureRead.ConsoleBackStyle = Talrelor.MassSpec.ConsoleControls.BackgroundStyleType.Plot;
-			this.pressureRead.ConsoleFontStyle = Talrelor.MassSpec.ConsoleControls.FontStyleType.Readout;
+			this.pressureRead.ConsoleBackStyle = ElveZa.BackgroundStyleType.Plot;
+			this.pressureRead.ConsoleFontStyle = ElveZa.FontStyleType.Readout;
 			this.pressureRead.Cursor = System.Windows.Forms.Cursors.Default;
 			this.pressureRead.DecimalPlaces = 0;
 			this.pressureRead.Exclusive = false;
 			resources.ApplyResources(this.pressureRead, "pressureRead");
 			this.pressureRead.ForeColor = System.Drawing.Color.Navy;
 			this.pressureRead.Name = "pressureRead";
-			this.pressureRead.NumericFormat = Talrelor.MassSpec.ConsoleControls.ConsoleLabel.NumericFormatEnum.FormatSelect;
+			this.pressureRead.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FormatSelect;
 			this.pressureRead.Offline = false;
 			this.pressureRead.WordWrap = false;
 			// 
 			// pressureSet
 			// 
 			this.pressureSet.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.pressureSet.ConsoleBackStyle = Talrelor.MassSpec.ConsoleControls.BackgroundStyleType.Plot;
-			this.pressureSet.ConsoleFontStyle = Talrelor.MassSpec.ConsoleControls.FontStyleType.Setpoint;
+			this.pressureSet.ConsoleBackStyle = ElveZa.BackgroundStyleType.Plot;
+			this.pressureSet.ConsoleFontStyle = ElveZa.FontStyleType.Setpoint;
 			this.pressureSet.Cursor = System.Windows.Forms.Cursors.Hand;
 			this.pressureSet.DecimalPlaces = 0;
 			this.pressureSet.Exclusive = false;
 			resources.ApplyResources(this.pressureSet, "pressureSet");
 			this.pressureSet.ForeColor = System.Drawing.Color.Blue;
 			this.pressureSet.Name = "pressureSet";
-			this.pressureSet.NumericFormat = Talrelor.MassSpec.ConsoleControls.ConsoleLabel.NumericFormatEnum.FormatSelect;
+			this.pressureSet.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FormatSelect;
 			this.pressureSet.Offline = false;
 			this.pressureSet.WordWrap = false;
 			this.pressureSet.Click += new System.EventHandler(this.pressureSet_Click);
@@ -317,74 +313,74 @@ namespace ElveZa
 			// co2Read
 			// 
 			this.co2Read.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.co2Read.ConsoleBackStyle = Talrelor.MassSpec.ConsoleControls.BackgroundStyleType.Plot;
-			this.co2Read.ConsoleFontStyle = Talrelor.MassSpec.ConsoleControls.FontStyleType.Readout;
+			this.co2Read.ConsoleBackStyle = ElveZa.BackgroundStyleType.Plot;
+			this.co2Read.ConsoleFontStyle = ElveZa.FontStyleType.Readout;
 			this.co2Read.Cursor = System.Windows.Forms.Cursors.Default;
 			this.co2Read.DecimalPlaces = 1;
 			this.co2Read.Exclusive = false;
 			resources.ApplyResources(this.co2Read, "co2Read");
 			this.co2Read.ForeColor = System.Drawing.Color.Navy;
 			this.co2Read.Name = "co2Read";
-			this.co2Read.NumericFormat = Talrelor.MassSpec.ConsoleControls.ConsoleLabel.NumericFormatEnum.FormatSelect;
+			this.co2Read.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FormatSelect;
 			this.co2Read.Offline = false;
 			this.co2Read.WordWrap = false;
 			// 
 			// co2Label
 			// 
 			this.co2Label.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.co2Label.ConsoleBackStyle = Talrelor.MassSpec.ConsoleControls.BackgroundStyleType.Plot;
-			this.co2Label.ConsoleFontStyle = Talrelor.MassSpec.ConsoleControls.FontStyleType.Subdued;
+			this.co2Label.ConsoleBackStyle = ElveZa.BackgroundStyleType.Plot;
+			this.co2Label.ConsoleFontStyle = ElveZa.FontStyleType.Subdued;
 			this.co2Label.Cursor = System.Windows.Forms.Cursors.Default;
 			this.co2Label.DecimalPlaces = -1;
 			this.co2Label.Exclusive = false;
 			resources.ApplyResources(this.co2Label, "co2Label");
 			this.co2Label.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.co2Label.Name = "co2Label";
-			this.co2Label.NumericFormat = Talrelor.MassSpec.ConsoleControls.ConsoleLabel.NumericFormatEnum.Floating;
+			this.co2Label.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Floating;
 			this.co2Label.Offline = false;
 			this.co2Label.WordWrap = false;
 			// 
 			// inletUnitsLabel
 			// 
 			this.inletUnitsLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.inletUnitsLabel.ConsoleBackStyle = Talrelor.MassSpec.ConsoleControls.BackgroundStyleType.Plot;
-			this.inletUnitsLabel.ConsoleFontStyle = Talrelor.MassSpec.ConsoleControls.FontStyleType.Axis;
+			this.inletUnitsLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Plot;
+			this.inletUnitsLabel.ConsoleFontStyle = ElveZa.FontStyleType.Axis;
 			this.inletUnitsLabel.DecimalPlaces = -1;
 			this.inletUnitsLabel.Exclusive = false;
 			resources.ApplyResources(this.inletUnitsLabel, "inletUnitsLabel");
 			this.inletUnitsLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.inletUnitsLabel.Name = "inletUnitsLabel";
-			this.inletUnitsLabel.NumericFormat = Talrelor.MassSpec.ConsoleControls.ConsoleLabel.NumericFormatEnum.Floating;
+			this.inletUnitsLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Floating;
 			this.inletUnitsLabel.Offline = false;
 			this.inletUnitsLabel.WordWrap = false;
 			// 
 			// inletPressureRead
 			// 
 			this.inletPressureRead.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.inletPressureRead.ConsoleBackStyle = Talrelor.MassSpec.ConsoleControls.BackgroundStyleType.Plot;
-			this.inletPressureRead.ConsoleFontStyle = Talrelor.MassSpec.ConsoleControls.FontStyleType.Readout;
+			this.inletPressureRead.ConsoleBackStyle = ElveZa.BackgroundStyleType.Plot;
+			this.inletPressureRead.ConsoleFontStyle = ElveZa.FontStyleType.Readout;
 			this.inletPressureRead.Cursor = System.Windows.Forms.Cursors.Default;
 			this.inletPressureRead.DecimalPlaces = 1;
 			this.inletPressureRead.Exclusive = false;
 			resources.ApplyResources(this.inletPressureRead, "inletPressureRead");
 			this.inletPressureRead.ForeColor = System.Drawing.Color.Navy;
 			this.inletPressureRead.Name = "inletPressureRead";
-			this.inletPressureRead.NumericFormat = Talrelor.MassSpec.ConsoleControls.ConsoleLabel.NumericFormatEnum.FormatSelect;
+			this.inletPressureRead.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FormatSelect;
 			this.inletPressureRead.Offline = false;
 			this.inletPressureRead.WordWrap = false;
 			// 
 			// consoleLabel3
 			// 
 			this.consoleLabel3.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-			this.consoleLabel3.ConsoleBackStyle = Talrelor.MassSpec.ConsoleControls.BackgroundStyleType.Plot;
-			this.consoleLabel3.ConsoleFontStyle = Talrelor.MassSpec.ConsoleControls.FontStyleType.Subdued;
+			this.consoleLabel3.ConsoleBackStyle = ElveZa.BackgroundStyleType.Plot;
+			this.consoleLabel3.ConsoleFontStyle = ElveZa.FontStyleType.Subdued;
 			this.consoleLabel3.Cursor = System.Windows.Forms.Cursors.Default;
 			this.consoleLabel3.DecimalPlaces = -1;
 			this.consoleLabel3.Exclusive = false;
 			resources.ApplyResources(this.consoleLabel3, "consoleLabel3");
 			this.consoleLabel3.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
 			this.consoleLabel3.Name = "consoleLabel3";
-			this.consoleLabel3.NumericFormat = Talrelor.MassSpec.ConsoleControls.ConsoleLabel.NumericFormatEnum.Floating;
+			this.consoleLabel3.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Floating;
 			this.consoleLabel3.Offline = false;
 			this.consoleLabel3.WordWrap = false;
 			// 
