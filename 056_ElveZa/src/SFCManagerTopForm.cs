@@ -776,8 +776,8 @@ namespace ElveZa
                 this.Offline = offline;
 
                 // Set the state of the real-time update button
-                toolbar.SetButtonImage(ConsoleToolBar.ToolButton.RealtimeUpdate, this.cmPlot.EnableUpdates ? 1 : 0);
-                toolbar.EnableButton(ConsoleToolBar.ToolButton.RealtimeUpdate, !this.Offline);
+                toolbar.SetButtonImage(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, this.cmPlot.EnableUpdates ? 1 : 0);
+                toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, !this.Offline);
 
                 // A null or empty status string is treated like running outside IACQ, and both
                 // LEDs are switched off.
@@ -966,12 +966,12 @@ namespace ElveZa
         {
             ConsoleToolBar tb = new ConsoleToolBar(this.Size, new ConsoleToolBar.ToolButton[]
             {
-                ConsoleToolBar.ToolButton.Stop,
-                ConsoleToolBar.ToolButton.Home,
+                ConsoleToolBar.ToolButton.StopFlow,
+                ConsoleToolBar.ToolButton.ReturnHome,
                 ConsoleToolBar.ToolButton.Separator,
-                ConsoleToolBar.ToolButton.RealtimeUpdate,
-                ConsoleToolBar.ToolButton.FullView,
-                ConsoleToolBar.ToolButton.Zoom
+                ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
+                ConsoleToolBar.ToolButton.PlotFullView,
+                ConsoleToolBar.ToolButton.PlotZoomOut
             });
 
             // The toolbar is stretched to the full form height while keeping its own width.
@@ -980,11 +980,11 @@ namespace ElveZa
             f.Controls.Add(tb);
 
             // Add the delegates for the events that this toolbar will generate
-            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Stop, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
-            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Home, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
-            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.RealtimeUpdate, new ConsoleToolBar.ToolButtonDelegate(this.realtimeUpdate_Click));
-            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.FullView, new ConsoleToolBar.ToolButtonDelegate(this.fullView_Click));
-            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Zoom, new ConsoleToolBar.ToolButtonDelegate(this.zoomOut_Click));
+            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
+            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, new ConsoleToolBar.ToolButtonDelegate(this.realtimeUpdate_Click));
+            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotFullView, new ConsoleToolBar.ToolButtonDelegate(this.fullView_Click));
+            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotZoomOut, new ConsoleToolBar.ToolButtonDelegate(this.zoomOut_Click));
 
             return tb;
         }
@@ -1149,8 +1149,8 @@ namespace ElveZa
         private void cmPlot_ZoomChanged(object sender, EventArgs e)
         {
             // Full view and zoom out only make sense once at least one zoom level has been pushed.
-            toolbar.EnableButton(ConsoleToolBar.ToolButton.FullView, (this.cmPlot.ZoomDepth > 0));
-            toolbar.EnableButton(ConsoleToolBar.ToolButton.Zoom, (this.cmPlot.ZoomDepth > 0));
+            toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotFullView, (this.cmPlot.ZoomDepth > 0));
+            toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotZoomOut, (this.cmPlot.ZoomDepth > 0));
         }
 
         private void serviceModeOnly_Visable(object sender, EventArgs e)

@@ -1022,7 +1022,7 @@ namespace ElveZa
                     consoleLabel19.Text =psi;
 
                     // Handle interactive button settings
-                    toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ActivateAlt,Globals.s_IRemote.RemoteSystem.IsExclusive? 1:0);
+                    toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ActivateSchematic,Globals.s_IRemote.RemoteSystem.IsExclusive? 1:0);
                     // While the manager is initializing, the interactive toggle is kept disabled
                     // in both of the enabling branches below.
                     bool isSampleManagerBeingInitilize = root["State"].InnerText == Resources.GetICSEnumeration("tSystemState","SystemStateInitializing_0");
@@ -1032,7 +1032,7 @@ namespace ElveZa
                     // is disabled so this screen cannot take control.
                     if(Globals.s_IRemote.RemoteSystem.IsExclusive && !Globals.s_IRemote.RemoteSystem.IsInteractive)
                     {
-                        toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateAlt,false);
+                        toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic,false);
                     }
                     else if(root["IsExclusive"].InnerText=="true")
                     {
@@ -1040,13 +1040,13 @@ namespace ElveZa
                         // while the global system is not exclusive. The toggle stays enabled only
                         // if this session holds exclusivity and the manager is not initializing.
                         Exclusive = !Globals.s_IRemote.RemoteSystem.IsExclusive;
-                        toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateAlt,!isSampleManagerBeingInitilize && Globals.s_IRemote.RemoteSystem.IsExclusive);
+                        toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic,!isSampleManagerBeingInitilize && Globals.s_IRemote.RemoteSystem.IsExclusive);
                     }
                     else
                     {
                         // We want Exclusive to be in place at all times.
                         Exclusive = true;
-                        toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateAlt,!isSampleManagerBeingInitilize);
+                        toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic,!isSampleManagerBeingInitilize);
                     }
 
                     // Realtime values
@@ -1232,12 +1232,12 @@ namespace ElveZa
             // snaps to the status bar.  It defines its own size.
             Size size = Size;
             toolbar = new ConsoleToolBar(size, new ConsoleToolBar.ToolButton[] {
-                ConsoleToolBar.ToolButton.ActivateAlt, ConsoleToolBar.ToolButton.Home });
+                ConsoleToolBar.ToolButton.ActivateSchematic, ConsoleToolBar.ToolButton.ReturnHome });
             // This is a way to set height across the board!
             toolbar.Size = new Size(toolbar.Width, Height);
             f.Controls.Add(toolbar);
-            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.Home, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
-            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ActivateAlt, new ConsoleToolBar.ToolButtonDelegate(this.ActivateSchematic_ButtonClick));
+            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ActivateSchematic, new ConsoleToolBar.ToolButtonDelegate(this.ActivateSchematic_ButtonClick));
             return toolbar;
         }
 

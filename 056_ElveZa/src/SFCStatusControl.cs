@@ -8,8 +8,12 @@ using ElveZa.Remote;
 
 namespace ElveZa
 {
-	public class SFCStatusControl : StatusControl, IStatusControl
+	public class SFCStatusControl : StatusControl, IStatusControl, ISupportInitialize
 	{
+		// The designer code brackets its initialization with BeginInit/EndInit on this control; there is nothing to defer.
+		void ISupportInitialize.BeginInit() { }
+		void ISupportInitialize.EndInit() { }
+
 		private RealtimeThread realtimeThread;
 		private bool isOffline;
 		private ConsoleLabel label29;
