@@ -98,7 +98,7 @@ namespace ElveZa
                 // Load AcquityComponents.xml
                 XmlDocument componentsDoc = new XmlDocument();
                 string fpath = string.Empty;
-                fpath = AcquitySettings.BinDirectory + @"\AcquityComponents.xml";
+                fpath = AcquitySettings.AcquityComponentsFile;
                 // A missing or malformed components file throws here. The menu, transparency, LED
                 // mask and polling thread are then never set up, because the catch only logs.
                 componentsDoc.Load(fpath);
