@@ -34,7 +34,7 @@ namespace ElveZa
 		}
 
         public CM30SInstrumentImage(string moduleName)
-            : base(moduleName, StackLocation.BOTTOM, 0)
+            : base(moduleName, StackLocation.LeftMost, 0)
         {
             InitializeComponent();
             pictureBox = cmPictureBox;

@@ -213,36 +213,36 @@ namespace ElveZa
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CMConfigPreheater));
             this.localizationFilter1 = new Microsoft.Samples.LocalizationFilter();
-            this.consoleButton1 = new Crownwood.DotNetMagic.Common.ConsoleButton();
-            this.num8 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.num7 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.num2 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.num1 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
+            this.consoleButton1 = new ElveZa.ConsoleButton();
+            this.num8 = new ElveZa.ConsoleLabel();
+            this.num7 = new ElveZa.ConsoleLabel();
+            this.num2 = new ElveZa.ConsoleLabel();
+            this.num1 = new ElveZa.ConsoleLabel();
             this.mainModule_pictureBox = new System.Windows.Forms.PictureBox();
             this.bottomAux = new System.Windows.Forms.PictureBox();
             this.topAux = new System.Windows.Forms.PictureBox();
-            this.dropdown6 = new Crownwood.DotNetMagic.Common.ConsoleDropdown();
-            this.dropdown8 = new Crownwood.DotNetMagic.Common.ConsoleDropdown();
-            this.dropdown4 = new Crownwood.DotNetMagic.Common.ConsoleDropdown();
-            this.dropdown1 = new Crownwood.DotNetMagic.Common.ConsoleDropdown();
-            this.dropdown7 = new Crownwood.DotNetMagic.Common.ConsoleDropdown();
-            this.dropdown2 = new Crownwood.DotNetMagic.Common.ConsoleDropdown();
-            this.consoleButton2 = new Crownwood.DotNetMagic.Common.ConsoleButton();
-            this.num6 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.num5 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.num4 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.num3 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.dropdown5 = new Crownwood.DotNetMagic.Common.ConsoleDropdown();
-            this.dropdown3 = new Crownwood.DotNetMagic.Common.ConsoleDropdown();
-            this.readback1 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.readback4 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.readback8 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.readback7 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.readback5 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.readback3 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.readback2 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.readback6 = new Crownwood.DotNetMagic.Common.ConsoleLabel();
-            this.helpButton = new Crownwood.DotNetMagic.Common.ConsoleButton();
+            this.dropdown6 = new ElveZa.ConsoleDropdown();
+            this.dropdown8 = new ElveZa.ConsoleDropdown();
+            this.dropdown4 = new ElveZa.ConsoleDropdown();
+            this.dropdown1 = new ElveZa.ConsoleDropdown();
+            this.dropdown7 = new ElveZa.ConsoleDropdown();
+            this.dropdown2 = new ElveZa.ConsoleDropdown();
+            this.consoleButton2 = new ElveZa.ConsoleButton();
+            this.num6 = new ElveZa.ConsoleLabel();
+            this.num5 = new ElveZa.ConsoleLabel();
+            this.num4 = new ElveZa.ConsoleLabel();
+            this.num3 = new ElveZa.ConsoleLabel();
+            this.dropdown5 = new ElveZa.ConsoleDropdown();
+            this.dropdown3 = new ElveZa.ConsoleDropdown();
+            this.readback1 = new ElveZa.ConsoleLabel();
+            this.readback4 = new ElveZa.ConsoleLabel();
+            this.readback8 = new ElveZa.ConsoleLabel();
+            this.readback7 = new ElveZa.ConsoleLabel();
+            this.readback5 = new ElveZa.ConsoleLabel();
+            this.readback3 = new ElveZa.ConsoleLabel();
+            this.readback2 = new ElveZa.ConsoleLabel();
+            this.readback6 = new ElveZa.ConsoleLabel();
+            this.helpButton = new ElveZa.ConsoleButton();
             ((System.ComponentModel.ISupportInitialize)(this.consoleButton1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.num8)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.num7)).BeginInit();
@@ -280,10 +280,10 @@ namespace ElveZa
             // 
             this.consoleButton1.Anchor = System.Windows.Forms.AnchorStyles.Right;
             this.consoleButton1.BackColor = System.Drawing.Color.GreenYellow;
-            this.consoleButton1.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Button;
-            this.consoleButton1.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.TextTrimming) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.consoleButton1.ConsoleBackStyle = ElveZa.BackgroundStyleType.Button;
+            this.consoleButton1.ConsoleFontStyle = ((ElveZa.FontStyleType)((((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.TextTrimming) 
+            | ElveZa.FontStyleType.Focus) 
+            | ElveZa.FontStyleType.Skinned)));
             this.consoleButton1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.consoleButton1.Exclusive = false;
             this.consoleButton1.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -301,9 +301,9 @@ namespace ElveZa
             // num8
             // 
             this.num8.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.num8.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)(((Crownwood.DotNetMagic.Common.BackgroundStyleType.Button | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.num8.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.num8.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(((ElveZa.BackgroundStyleType.Button | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.num8.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Skinned)));
             this.num8.Cursor = System.Windows.Forms.Cursors.Hand;
             this.num8.DecimalPlaces = 0;
             this.num8.Exclusive = false;
@@ -312,7 +312,7 @@ namespace ElveZa
             this.num8.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.num8, "num8");
             this.num8.Name = "num8";
-            this.num8.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.num8.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.num8.Offline = false;
             this.num8.TabIndex = 229;
             this.num8.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -322,9 +322,9 @@ namespace ElveZa
             // num7
             // 
             this.num7.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.num7.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)(((Crownwood.DotNetMagic.Common.BackgroundStyleType.Button | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.num7.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.num7.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(((ElveZa.BackgroundStyleType.Button | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.num7.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Skinned)));
             this.num7.Cursor = System.Windows.Forms.Cursors.Hand;
             this.num7.DecimalPlaces = 0;
             this.num7.Exclusive = false;
@@ -333,7 +333,7 @@ namespace ElveZa
             this.num7.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.num7, "num7");
             this.num7.Name = "num7";
-            this.num7.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.num7.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.num7.Offline = false;
             this.num7.TabIndex = 228;
             this.num7.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -343,9 +343,9 @@ namespace ElveZa
             // num2
             // 
             this.num2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.num2.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)(((Crownwood.DotNetMagic.Common.BackgroundStyleType.Button | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.num2.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.num2.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(((ElveZa.BackgroundStyleType.Button | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.num2.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Skinned)));
             this.num2.Cursor = System.Windows.Forms.Cursors.Hand;
             this.num2.DecimalPlaces = 0;
             this.num2.Exclusive = false;
@@ -354,7 +354,7 @@ namespace ElveZa
             this.num2.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.num2, "num2");
             this.num2.Name = "num2";
-            this.num2.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.num2.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.num2.Offline = false;
             this.num2.TabIndex = 223;
             this.num2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -364,9 +364,9 @@ namespace ElveZa
             // num1
             // 
             this.num1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.num1.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)(((Crownwood.DotNetMagic.Common.BackgroundStyleType.Button | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.num1.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.num1.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(((ElveZa.BackgroundStyleType.Button | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.num1.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Skinned)));
             this.num1.Cursor = System.Windows.Forms.Cursors.Hand;
             this.num1.DecimalPlaces = 0;
             this.num1.Exclusive = false;
@@ -375,7 +375,7 @@ namespace ElveZa
             this.num1.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.num1, "num1");
             this.num1.Name = "num1";
-            this.num1.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.num1.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.num1.Offline = false;
             this.num1.TabIndex = 222;
             this.num1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -418,12 +418,12 @@ namespace ElveZa
             // dropdown6
             // 
             this.dropdown6.BackColor = System.Drawing.Color.White;
-            this.dropdown6.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((((Crownwood.DotNetMagic.Common.BackgroundStyleType.HotTrack | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Metal) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.dropdown6.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.HotTrack) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.dropdown6.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((((ElveZa.BackgroundStyleType.HotTrack | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Metal) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.dropdown6.ConsoleFontStyle = ((ElveZa.FontStyleType)((((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.HotTrack) 
+            | ElveZa.FontStyleType.Focus) 
+            | ElveZa.FontStyleType.Skinned)));
             this.dropdown6.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.dropdown6.Exclusive = true;
             this.dropdown6.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -442,12 +442,12 @@ namespace ElveZa
             // dropdown8
             // 
             this.dropdown8.BackColor = System.Drawing.Color.White;
-            this.dropdown8.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((((Crownwood.DotNetMagic.Common.BackgroundStyleType.HotTrack | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Metal) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.dropdown8.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.HotTrack) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.dropdown8.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((((ElveZa.BackgroundStyleType.HotTrack | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Metal) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.dropdown8.ConsoleFontStyle = ((ElveZa.FontStyleType)((((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.HotTrack) 
+            | ElveZa.FontStyleType.Focus) 
+            | ElveZa.FontStyleType.Skinned)));
             this.dropdown8.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.dropdown8.Exclusive = true;
             this.dropdown8.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -466,12 +466,12 @@ namespace ElveZa
             // dropdown4
             // 
             this.dropdown4.BackColor = System.Drawing.Color.White;
-            this.dropdown4.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((((Crownwood.DotNetMagic.Common.BackgroundStyleType.HotTrack | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Metal) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.dropdown4.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.HotTrack) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.dropdown4.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((((ElveZa.BackgroundStyleType.HotTrack | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Metal) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.dropdown4.ConsoleFontStyle = ((ElveZa.FontStyleType)((((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.HotTrack) 
+            | ElveZa.FontStyleType.Focus) 
+            | ElveZa.FontStyleType.Skinned)));
             this.dropdown4.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.dropdown4.Exclusive = true;
             this.dropdown4.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -490,12 +490,12 @@ namespace ElveZa
             // dropdown1
             // 
             this.dropdown1.BackColor = System.Drawing.Color.White;
-            this.dropdown1.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((((Crownwood.DotNetMagic.Common.BackgroundStyleType.HotTrack | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Metal) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.dropdown1.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.HotTrack) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.dropdown1.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((((ElveZa.BackgroundStyleType.HotTrack | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Metal) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.dropdown1.ConsoleFontStyle = ((ElveZa.FontStyleType)((((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.HotTrack) 
+            | ElveZa.FontStyleType.Focus) 
+            | ElveZa.FontStyleType.Skinned)));
             this.dropdown1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.dropdown1.Exclusive = true;
             this.dropdown1.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -515,12 +515,12 @@ namespace ElveZa
             // dropdown7
             // 
             this.dropdown7.BackColor = System.Drawing.Color.White;
-            this.dropdown7.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((((Crownwood.DotNetMagic.Common.BackgroundStyleType.HotTrack | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Metal) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.dropdown7.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.HotTrack) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.dropdown7.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((((ElveZa.BackgroundStyleType.HotTrack | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Metal) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.dropdown7.ConsoleFontStyle = ((ElveZa.FontStyleType)((((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.HotTrack) 
+            | ElveZa.FontStyleType.Focus) 
+            | ElveZa.FontStyleType.Skinned)));
             this.dropdown7.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.dropdown7.Exclusive = true;
             this.dropdown7.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -539,12 +539,12 @@ namespace ElveZa
             // dropdown2
             // 
             this.dropdown2.BackColor = System.Drawing.Color.White;
-            this.dropdown2.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((((Crownwood.DotNetMagic.Common.BackgroundStyleType.HotTrack | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Metal) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.dropdown2.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.HotTrack) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.dropdown2.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((((ElveZa.BackgroundStyleType.HotTrack | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Metal) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.dropdown2.ConsoleFontStyle = ((ElveZa.FontStyleType)((((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.HotTrack) 
+            | ElveZa.FontStyleType.Focus) 
+            | ElveZa.FontStyleType.Skinned)));
             this.dropdown2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.dropdown2.Exclusive = true;
             this.dropdown2.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -564,10 +564,10 @@ namespace ElveZa
             // 
             this.consoleButton2.Anchor = System.Windows.Forms.AnchorStyles.Right;
             this.consoleButton2.BackColor = System.Drawing.Color.GreenYellow;
-            this.consoleButton2.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Button;
-            this.consoleButton2.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.TextTrimming) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.consoleButton2.ConsoleBackStyle = ElveZa.BackgroundStyleType.Button;
+            this.consoleButton2.ConsoleFontStyle = ((ElveZa.FontStyleType)((((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.TextTrimming) 
+            | ElveZa.FontStyleType.Focus) 
+            | ElveZa.FontStyleType.Skinned)));
             this.consoleButton2.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.consoleButton2.Exclusive = false;
             this.consoleButton2.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -588,9 +588,9 @@ namespace ElveZa
             // num6
             // 
             this.num6.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.num6.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)(((Crownwood.DotNetMagic.Common.BackgroundStyleType.Button | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.num6.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.num6.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(((ElveZa.BackgroundStyleType.Button | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.num6.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Skinned)));
             this.num6.Cursor = System.Windows.Forms.Cursors.Hand;
             this.num6.DecimalPlaces = 0;
             this.num6.Exclusive = false;
@@ -599,7 +599,7 @@ namespace ElveZa
             this.num6.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.num6, "num6");
             this.num6.Name = "num6";
-            this.num6.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.num6.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.num6.Offline = false;
             this.num6.TabIndex = 242;
             this.num6.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -609,9 +609,9 @@ namespace ElveZa
             // num5
             // 
             this.num5.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.num5.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)(((Crownwood.DotNetMagic.Common.BackgroundStyleType.Button | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.num5.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.num5.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(((ElveZa.BackgroundStyleType.Button | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.num5.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Skinned)));
             this.num5.Cursor = System.Windows.Forms.Cursors.Hand;
             this.num5.DecimalPlaces = 0;
             this.num5.Exclusive = false;
@@ -620,7 +620,7 @@ namespace ElveZa
             this.num5.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.num5, "num5");
             this.num5.Name = "num5";
-            this.num5.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.num5.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.num5.Offline = false;
             this.num5.TabIndex = 241;
             this.num5.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -630,9 +630,9 @@ namespace ElveZa
             // num4
             // 
             this.num4.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.num4.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)(((Crownwood.DotNetMagic.Common.BackgroundStyleType.Button | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.num4.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.num4.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(((ElveZa.BackgroundStyleType.Button | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.num4.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Skinned)));
             this.num4.Cursor = System.Windows.Forms.Cursors.Hand;
             this.num4.DecimalPlaces = 0;
             this.num4.Exclusive = false;
@@ -641,7 +641,7 @@ namespace ElveZa
             this.num4.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.num4, "num4");
             this.num4.Name = "num4";
-            this.num4.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.num4.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.num4.Offline = false;
             this.num4.TabIndex = 240;
             this.num4.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -651,9 +651,9 @@ namespace ElveZa
             // num3
             // 
             this.num3.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.num3.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)(((Crownwood.DotNetMagic.Common.BackgroundStyleType.Button | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.num3.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.num3.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(((ElveZa.BackgroundStyleType.Button | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.num3.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Skinned)));
             this.num3.Cursor = System.Windows.Forms.Cursors.Hand;
             this.num3.DecimalPlaces = 0;
             this.num3.Exclusive = false;
@@ -662,7 +662,7 @@ namespace ElveZa
             this.num3.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.num3, "num3");
             this.num3.Name = "num3";
-            this.num3.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.num3.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.num3.Offline = false;
             this.num3.TabIndex = 239;
             this.num3.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -672,12 +672,12 @@ namespace ElveZa
             // dropdown5
             // 
             this.dropdown5.BackColor = System.Drawing.Color.White;
-            this.dropdown5.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((((Crownwood.DotNetMagic.Common.BackgroundStyleType.HotTrack | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Metal) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.dropdown5.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.HotTrack) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.dropdown5.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((((ElveZa.BackgroundStyleType.HotTrack | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Metal) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.dropdown5.ConsoleFontStyle = ((ElveZa.FontStyleType)((((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.HotTrack) 
+            | ElveZa.FontStyleType.Focus) 
+            | ElveZa.FontStyleType.Skinned)));
             this.dropdown5.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.dropdown5.Exclusive = true;
             this.dropdown5.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -696,12 +696,12 @@ namespace ElveZa
             // dropdown3
             // 
             this.dropdown3.BackColor = System.Drawing.Color.White;
-            this.dropdown3.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((((Crownwood.DotNetMagic.Common.BackgroundStyleType.HotTrack | Crownwood.DotNetMagic.Common.BackgroundStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Metal) 
-            | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.dropdown3.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.HotTrack) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.dropdown3.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((((ElveZa.BackgroundStyleType.HotTrack | ElveZa.BackgroundStyleType.Focus) 
+            | ElveZa.BackgroundStyleType.Metal) 
+            | ElveZa.BackgroundStyleType.Skinned)));
+            this.dropdown3.ConsoleFontStyle = ((ElveZa.FontStyleType)((((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.HotTrack) 
+            | ElveZa.FontStyleType.Focus) 
+            | ElveZa.FontStyleType.Skinned)));
             this.dropdown3.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.dropdown3.Exclusive = true;
             this.dropdown3.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -720,9 +720,9 @@ namespace ElveZa
             // readback1
             // 
             this.readback1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.readback1.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((Crownwood.DotNetMagic.Common.BackgroundStyleType.Group | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.readback1.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)(((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Onotation) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.readback1.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((ElveZa.BackgroundStyleType.Group | ElveZa.BackgroundStyleType.Skinned)));
+            this.readback1.ConsoleFontStyle = ((ElveZa.FontStyleType)(((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Onotation) 
+            | ElveZa.FontStyleType.Skinned)));
             this.readback1.Cursor = System.Windows.Forms.Cursors.Arrow;
             this.readback1.DecimalPlaces = -1;
             this.readback1.Exclusive = false;
@@ -731,7 +731,7 @@ namespace ElveZa
             this.readback1.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.readback1, "readback1");
             this.readback1.Name = "readback1";
-            this.readback1.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.readback1.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.readback1.Offline = false;
             this.readback1.TabIndex = 245;
             this.readback1.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -741,9 +741,9 @@ namespace ElveZa
             // readback4
             // 
             this.readback4.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.readback4.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((Crownwood.DotNetMagic.Common.BackgroundStyleType.Group | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.readback4.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)(((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Onotation) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.readback4.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((ElveZa.BackgroundStyleType.Group | ElveZa.BackgroundStyleType.Skinned)));
+            this.readback4.ConsoleFontStyle = ((ElveZa.FontStyleType)(((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Onotation) 
+            | ElveZa.FontStyleType.Skinned)));
             this.readback4.Cursor = System.Windows.Forms.Cursors.Arrow;
             this.readback4.DecimalPlaces = 0;
             this.readback4.Exclusive = false;
@@ -752,7 +752,7 @@ namespace ElveZa
             this.readback4.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.readback4, "readback4");
             this.readback4.Name = "readback4";
-            this.readback4.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.readback4.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.readback4.Offline = false;
             this.readback4.TabIndex = 247;
             this.readback4.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -762,9 +762,9 @@ namespace ElveZa
             // readback8
             // 
             this.readback8.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.readback8.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((Crownwood.DotNetMagic.Common.BackgroundStyleType.Group | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.readback8.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)(((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Onotation) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.readback8.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((ElveZa.BackgroundStyleType.Group | ElveZa.BackgroundStyleType.Skinned)));
+            this.readback8.ConsoleFontStyle = ((ElveZa.FontStyleType)(((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Onotation) 
+            | ElveZa.FontStyleType.Skinned)));
             this.readback8.Cursor = System.Windows.Forms.Cursors.Arrow;
             this.readback8.DecimalPlaces = -1;
             this.readback8.Exclusive = false;
@@ -773,7 +773,7 @@ namespace ElveZa
             this.readback8.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.readback8, "readback8");
             this.readback8.Name = "readback8";
-            this.readback8.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.readback8.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.readback8.Offline = false;
             this.readback8.TabIndex = 244;
             this.readback8.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -782,9 +782,9 @@ namespace ElveZa
             // readback7
             // 
             this.readback7.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.readback7.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((Crownwood.DotNetMagic.Common.BackgroundStyleType.Group | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.readback7.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)(((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Onotation) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.readback7.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((ElveZa.BackgroundStyleType.Group | ElveZa.BackgroundStyleType.Skinned)));
+            this.readback7.ConsoleFontStyle = ((ElveZa.FontStyleType)(((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Onotation) 
+            | ElveZa.FontStyleType.Skinned)));
             this.readback7.Cursor = System.Windows.Forms.Cursors.Arrow;
             this.readback7.DecimalPlaces = -1;
             this.readback7.Exclusive = false;
@@ -793,7 +793,7 @@ namespace ElveZa
             this.readback7.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.readback7, "readback7");
             this.readback7.Name = "readback7";
-            this.readback7.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.readback7.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.readback7.Offline = false;
             this.readback7.TabIndex = 243;
             this.readback7.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -803,9 +803,9 @@ namespace ElveZa
             // readback5
             // 
             this.readback5.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.readback5.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((Crownwood.DotNetMagic.Common.BackgroundStyleType.Group | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.readback5.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)(((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Onotation) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.readback5.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((ElveZa.BackgroundStyleType.Group | ElveZa.BackgroundStyleType.Skinned)));
+            this.readback5.ConsoleFontStyle = ((ElveZa.FontStyleType)(((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Onotation) 
+            | ElveZa.FontStyleType.Skinned)));
             this.readback5.Cursor = System.Windows.Forms.Cursors.Arrow;
             this.readback5.DecimalPlaces = -1;
             this.readback5.Exclusive = false;
@@ -814,7 +814,7 @@ namespace ElveZa
             this.readback5.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.readback5, "readback5");
             this.readback5.Name = "readback5";
-            this.readback5.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.readback5.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.readback5.Offline = false;
             this.readback5.TabIndex = 248;
             this.readback5.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -823,9 +823,9 @@ namespace ElveZa
             // readback3
             // 
             this.readback3.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.readback3.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((Crownwood.DotNetMagic.Common.BackgroundStyleType.Group | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.readback3.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)(((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Onotation) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.readback3.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((ElveZa.BackgroundStyleType.Group | ElveZa.BackgroundStyleType.Skinned)));
+            this.readback3.ConsoleFontStyle = ((ElveZa.FontStyleType)(((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Onotation) 
+            | ElveZa.FontStyleType.Skinned)));
             this.readback3.Cursor = System.Windows.Forms.Cursors.Arrow;
             this.readback3.DecimalPlaces = -1;
             this.readback3.Exclusive = false;
@@ -834,7 +834,7 @@ namespace ElveZa
             this.readback3.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.readback3, "readback3");
             this.readback3.Name = "readback3";
-            this.readback3.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.readback3.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.readback3.Offline = false;
             this.readback3.TabIndex = 247;
             this.readback3.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -844,9 +844,9 @@ namespace ElveZa
             // readback2
             // 
             this.readback2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.readback2.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((Crownwood.DotNetMagic.Common.BackgroundStyleType.Group | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.readback2.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)(((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Onotation) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.readback2.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((ElveZa.BackgroundStyleType.Group | ElveZa.BackgroundStyleType.Skinned)));
+            this.readback2.ConsoleFontStyle = ((ElveZa.FontStyleType)(((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Onotation) 
+            | ElveZa.FontStyleType.Skinned)));
             this.readback2.Cursor = System.Windows.Forms.Cursors.Arrow;
             this.readback2.DecimalPlaces = -1;
             this.readback2.Exclusive = false;
@@ -855,7 +855,7 @@ namespace ElveZa
             this.readback2.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.readback2, "readback2");
             this.readback2.Name = "readback2";
-            this.readback2.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.readback2.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.readback2.Offline = false;
             this.readback2.TabIndex = 246;
             this.readback2.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -864,9 +864,9 @@ namespace ElveZa
             // readback6
             // 
             this.readback6.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.readback6.ConsoleBackStyle = ((Crownwood.DotNetMagic.Common.BackgroundStyleType)((Crownwood.DotNetMagic.Common.BackgroundStyleType.Group | Crownwood.DotNetMagic.Common.BackgroundStyleType.Skinned)));
-            this.readback6.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)(((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.Onotation) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.readback6.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)((ElveZa.BackgroundStyleType.Group | ElveZa.BackgroundStyleType.Skinned)));
+            this.readback6.ConsoleFontStyle = ((ElveZa.FontStyleType)(((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.Onotation) 
+            | ElveZa.FontStyleType.Skinned)));
             this.readback6.Cursor = System.Windows.Forms.Cursors.Arrow;
             this.readback6.DecimalPlaces = 0;
             this.readback6.Exclusive = false;
@@ -875,7 +875,7 @@ namespace ElveZa
             this.readback6.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.readback6, "readback6");
             this.readback6.Name = "readback6";
-            this.readback6.NumericFormat = Crownwood.DotNetMagic.Common.ConsoleLabel.NumericFormatEnum.Decimal;
+            this.readback6.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Decimal;
             this.readback6.Offline = false;
             this.readback6.TabIndex = 204;
             this.readback6.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -885,10 +885,10 @@ namespace ElveZa
             // 
             this.helpButton.Anchor = System.Windows.Forms.AnchorStyles.Right;
             this.helpButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.helpButton.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Button;
-            this.helpButton.ConsoleFontStyle = ((Crownwood.DotNetMagic.Common.FontStyleType)((((Crownwood.DotNetMagic.Common.FontStyleType.Disabled | Crownwood.DotNetMagic.Common.FontStyleType.TextTrimming) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Focus) 
-            | Crownwood.DotNetMagic.Common.FontStyleType.Skinned)));
+            this.helpButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Button;
+            this.helpButton.ConsoleFontStyle = ((ElveZa.FontStyleType)((((ElveZa.FontStyleType.Disabled | ElveZa.FontStyleType.TextTrimming) 
+            | ElveZa.FontStyleType.Focus) 
+            | ElveZa.FontStyleType.Skinned)));
             this.helpButton.Exclusive = false;
             this.helpButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.helpButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -1057,8 +1057,8 @@ namespace ElveZa
         {
             string trueString = "true";
             // Looked up once per update and shared by all eight rows.
-            string presentString = this.Resources.GetString("CMPreheater_Present");
-            string notPresentString = this.Resources.GetString("CMPreheater_NotPresent");
+            string presentString = Resources.GetString("CMPreheater_Present");
+            string notPresentString = Resources.GetString("CMPreheater_NotPresent");
 
             // Only the exact string "true" counts as present. Any other value, including null or
             // "True", shows the not-present text.
@@ -1114,8 +1114,8 @@ namespace ElveZa
                 if (dropdown7.Visible) CMGlobals.Compat(InstrumentID).SetPreheaterConfig(config7 + 1, CMGlobals.Compat(InstrumentID).GetMapValue(6));
                 if (dropdown8.Visible) CMGlobals.Compat(InstrumentID).SetPreheaterConfig(config8 + 1, CMGlobals.Compat(InstrumentID).GetMapValue(7));
 
-                string aMsg = this.Resources.GetString("TopForm_RestartConsoleMsg");
-                string aTitle = this.Resources.GetString("TopForm_ConfigChanged_MsgBox_Caption");
+                string aMsg = Resources.GetString("TopForm_RestartConsoleMsg");
+                string aTitle = Resources.GetString("TopForm_ConfigChanged_MsgBox_Caption");
                 MessageBoxButtons msgBtns = MessageBoxButtons.OK;
                 // The box offers only OK. The restart below runs only when that result comes back.
                 DialogResult msgResult = AcquityMessageBox.Show(aMsg, aTitle, msgBtns, AcquityMessageBox.MessageType.Information);

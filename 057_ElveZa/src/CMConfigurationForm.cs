@@ -91,7 +91,7 @@ namespace ElveZa
                     msg = Resources.GetString("TopForm_RestartInstrumentAndConsoleMsg");
                 string caption = Resources.GetString("TopForm_ConfigChanged_MsgBox_Caption");
                 MessageBoxButtons buttons = MessageBoxButtons.OK;
-                DialogResult result = AcquityMessageBox.Show(msg, caption, buttons, AcquityMessageBox.MessageType.OkMsg);
+                DialogResult result = AcquityMessageBox.Show(msg, caption, buttons, AcquityMessageBox.MessageType.Information);
                 if (result == DialogResult.OK)
                 {
                     // The order is reset, clear the cached status, reread the configuration, then

@@ -128,7 +128,7 @@ namespace ElveZa
 				
 				// The LED is clipped once to a region built from the idle bitmap, so every later
 				// mode draws inside that same outline.
-				maskBmp = statusLEDResource.LEDBitmap(LED.Mode.IDLE);
+				maskBmp = statusLEDResource.LEDBitmap(LED.Mode.Green);
 				maskLEDRegion = ConsoleStyles.GetRegion(maskBmp, System.Drawing.Color.Black, true);
 				statusLed.Region = maskLEDRegion;
 
@@ -540,7 +540,7 @@ namespace ElveZa
 				}
 				else
 				{
-					statusLed.Mode = LED.Mode.CONFIG;
+					statusLed.Mode = LED.Mode.Off;
 					isOffline = true;
 					stateText.TruncatedText = Resources.GetString("CMControlPanel_NotConnected");
 				}
@@ -803,7 +803,7 @@ namespace ElveZa
             // statusLed
             // 
             resources.ApplyResources(this.statusLed, "statusLed");
-            this.statusLed.Mode = ElveZa.LED.Mode.IDLE;
+            this.statusLed.Mode = ElveZa.LED.Mode.Green;
             this.statusLed.Name = "statusLed";
             this.statusLed.TabStop = false;
             // 

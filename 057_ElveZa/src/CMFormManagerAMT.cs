@@ -415,7 +415,7 @@ namespace ElveZa {
                 Stream str = this.GetType().Assembly.GetManifestResourceStream(imageName);
                 node.Icon = new GoImage();
                 // Drawn at opacity 30 so the columns and links stand out over the module picture.
-                Image image = Image.FromStream(str);
+                Image image = System.Drawing.Image.FromStream(str);
                 ((GoImage)node.Icon).Image = node.SetOpacity(image, 30);
                 ((GoObject)node.Label).Movable = false;
 
@@ -475,7 +475,7 @@ namespace ElveZa {
                 Stream str = this.GetType().Assembly.GetManifestResourceStream(
                     "ElveZa.Images.Outlet.gif");
                 node.Icon = new GoImage();
-                ((GoImage)node.Icon).Image = Image.FromStream(str);
+                ((GoImage)node.Icon).Image = System.Drawing.Image.FromStream(str);
                 ((GoObject)node.Label).SetSpotLocation(GoObject.BottomRight, 
                     node.Icon, GoObject.TopLeft);
                 ((GoObject)node.Label).Movable = false;
@@ -529,10 +529,10 @@ namespace ElveZa {
                    "ElveZa.Images.storedcolumn.gif");
                 Stream ghostcolumnstr = this.GetType().Assembly.GetManifestResourceStream(
                    "ElveZa.Images.ghostcolumn.gif");
-                activeColumnImg = Image.FromStream(actstr);
-                idleColumnImg = Image.FromStream(idlestr);
-                storedColumnImg = Image.FromStream(finstr);
-                ghostColumnImg = Image.FromStream(ghostcolumnstr);
+                activeColumnImg = System.Drawing.Image.FromStream(actstr);
+                idleColumnImg = System.Drawing.Image.FromStream(idlestr);
+                storedColumnImg = System.Drawing.Image.FromStream(finstr);
+                ghostColumnImg = System.Drawing.Image.FromStream(ghostcolumnstr);
             }
             node.Icon = new GoImage();
             ((GoImage)node.Icon).Image = idleColumnImg;

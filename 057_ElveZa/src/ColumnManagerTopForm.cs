@@ -2083,7 +2083,7 @@ namespace ElveZa
                 string topic = "/planning_system_maintenance/monitoring_counters_to_plan_system_maintenance.htm";
 
                 if (AcquityMessageBox.Show(title, Resources.GetString("CMTopForm_Caption_ResetValveCycles"), MessageBoxButtons.YesNo,
-                                            AcquityMessageBox.MessageType.Stop, "", topic) == DialogResult.Yes)
+                                            AcquityMessageBox.MessageType.Error) == DialogResult.Yes)
                 {
                     iRemoteCM.SetValveCyclesCnt(0);
                 }
@@ -2212,7 +2212,7 @@ namespace ElveZa
             else
             {
                 XmlNode pumpNode = pumpDoc.DocumentElement;
-                power.Mode = (f.Offline ? LED.Mode.Off : LED.Mode.On);
+                power.Mode = (f.Offline ? LED.Mode.Off : LED.Mode.Green);
                 // statusLEDResource is only used to convert LedState text into an LED mode. It is
                 // created in the constructor before any status can arrive.
                 run.Mode = statusLEDResource.StringToMode(pumpNode["LedState"].InnerText);

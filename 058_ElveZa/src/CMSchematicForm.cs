@@ -700,13 +700,13 @@ namespace ElveZa
 			// powerLed
 			// 
 			resources.ApplyResources(this.powerLed, "powerLed");
-			this.powerLed.Mode = ElveZa.LED.Mode.OffMode;
+			this.powerLed.Mode = ElveZa.LED.Mode.Off;
 			this.powerLed.Name = "powerLed";
 			// 
 			// lampLed
 			// 
 			resources.ApplyResources(this.lampLed, "lampLed");
-			this.lampLed.Mode = ElveZa.LED.Mode.OffMode;
+			this.lampLed.Mode = ElveZa.LED.Mode.Off;
 			this.lampLed.Name = "lampLed";
 			// 
 			// CMSchematicForm

@@ -483,13 +483,13 @@ namespace ElveZa
             // powerLed
             // 
             resources.ApplyResources(this.powerLed, "powerLed");
-            this.powerLed.Mode = ElveZa.LED.Mode.LedOff;
+            this.powerLed.Mode = ElveZa.LED.Mode.Off;
             this.powerLed.Name = "powerLed";
             // 
             // statusLed
             // 
             resources.ApplyResources(this.statusLed, "statusLed");
-            this.statusLed.Mode = ElveZa.LED.Mode.LedOff;
+            this.statusLed.Mode = ElveZa.LED.Mode.Off;
             this.statusLed.Name = "statusLed";
             // 
             // power
@@ -1340,13 +1340,13 @@ namespace ElveZa
         {
             if (pumpDoc == null)
             {
-                power.Mode = LED.Mode.LedOff;
-                run.Mode = LED.Mode.LedOff;
+                power.Mode = LED.Mode.Off;
+                run.Mode = LED.Mode.Off;
             }
             else
             {
                 XmlNode root = pumpDoc.DocumentElement;
-                power.Mode = f.Offline ? LED.Mode.LedOff : LED.Mode.LedOn;
+                power.Mode = f.Offline ? LED.Mode.Off : LED.Mode.Green;
                 run.Mode = statusLEDResource.StringToMode(root["LedState"].InnerText);
 
             }

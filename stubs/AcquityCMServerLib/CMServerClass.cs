@@ -83,6 +83,8 @@ namespace AcquityCMServerLib
         public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
 
         const float ambient = 25.0f;
+        /// <summary>The firmware's checksum, as the module information shows it.</summary>
+        public const string Checksum = "0x3C7A";
         const int maxEcords = 8;
 
         readonly object sync = new object();
@@ -640,6 +642,7 @@ namespace AcquityCMServerLib
                 Element(sb, "IcsVersion", "1.60");
                 Element(sb, "SerialNumber", serialNumber);
                 Element(sb, "FirmwareVersion", "1.60.0");
+                Element(sb, "Checksum", Checksum);
                 Element(sb, "ColumnManagerType", columnManagerType);
                 bool hasCMA = columnManagerType == "ColumnManagerType_1";
                 Element(sb, "HasCM-A", hasCMA ? "true" : "false");

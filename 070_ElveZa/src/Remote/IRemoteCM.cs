@@ -25,7 +25,28 @@ namespace ElveZa.Remote
 			ColumnManagerType_1020 = CMA,
 			ColumnManagerType_20 = CMS,
 			ColumnManagerType_Ecord = CH30AM,
-			ColumnManagerType_1116 = CM30A
+			ColumnManagerType_1116 = CM30A,
+
+			// The console plug-in's names: the original CM (also its type before 1.60 servers report one) ...
+			columnManagerType_CM = CM,
+			NoTrap = CM,
+			// ... and types no driver here reports (the plug-in's branches for them stay unused).
+			Adapter = 5,
+			LCBA,
+			TwoPosition,
+			FourPositionInA,
+			HCSingleRight,
+			HCDualLeftRight,
+			Manual,
+			Passive,
+			ColumnSelection,
+			ColumnSelector,
+			IntelligentColumnManager,
+			eConnectCM,
+			eVerticalColumnManager,
+			Sliding,
+			StackedSliding,
+			RotaryValve
 		}
 		/// <summary>
 		/// bis.0061286 : Use generic terms for commands
@@ -46,6 +67,12 @@ namespace ElveZa.Remote
 			/// </summary>
 			RMT_EXTERNAL_VALVE2	    = 5,
 			RMT_EXTERNAL_VALVE3	    = 6,
+			// The console plug-in's names for the same valves.
+			ValveLeft_1 = RMT_LEFT_VALVE,
+			ValveRight_2 = RMT_RIGHT_VALVE,
+			ValveExternal_4 = RMT_EXTERNAL_VALVE1,
+			ValveExternal_5 = RMT_EXTERNAL_VALVE2,
+			ValveExternal_6 = RMT_EXTERNAL_VALVE3,
 		}
 		/// <summary>
 		/// Indicates the type of the valve.  This is used for the valve display
