@@ -191,6 +191,31 @@ namespace ElveZa
 	}
 
 	/// <summary>
+	/// The console fonts, indexed by a FontStyleType value: its low bits name the style, and the flags beside
+	/// them (FontStyleType.Bold, Italic, Underline) are added to that style's font.
+	/// </summary>
+	[ComVisible( false )]
+	public struct ConsoleFontTable
+	{
+		ConsoleFontDef[] fonts;
+
+		public ConsoleFontTable( ConsoleFontDef[] fonts ) { this.fonts = fonts; }
+
+		public ConsoleFontDef this[ long style ]
+		{
+			get
+			{
+				ConsoleFontDef font = fonts[ style & ( ( long )FontStyleType.Bold - 1 ) ];
+				FontStyleType flags = ( FontStyleType )style;
+				if ( ( flags & FontStyleType.Bold ) != 0 ) font.fontStyle |= FontStyle.Bold;
+				if ( ( flags & FontStyleType.Italic ) != 0 ) font.fontStyle |= FontStyle.Italic;
+				if ( ( flags & FontStyleType.Underline ) != 0 ) font.fontStyle |= FontStyle.Underline;
+				return font;
+			}
+		}
+	}
+
+	/// <summary>
 	/// Shared definition of most console user interface style characteristics,
 	/// including fonts and sizes.  This struct is used in cooperation with
 	/// console resources containing matching names that denote the individual
@@ -239,12 +264,12 @@ namespace ElveZa
 			}
 		}
 
-		public static ConsoleFontDef[] Fonts
+		public static ConsoleFontTable Fonts
 		{
 			get
 			{
 				Initialize();
-				return FontList;
+				return new ConsoleFontTable( FontList );
 			}
 		}
 
