@@ -1735,7 +1735,7 @@ namespace ElveZa
                 new ConsoleToolBar.ToolButton[] { 
                     ConsoleToolBar.ToolButton.Refresh,                     
                     ConsoleToolBar.ToolButton.Print,
-                    ConsoleToolBar.ToolButton.Spacer,
+                    ConsoleToolBar.ToolButton.Separator,
                     ConsoleToolBar.ToolButton.ReturnHome
                 });
             // The toolbar takes the form's full height at the time it is added.

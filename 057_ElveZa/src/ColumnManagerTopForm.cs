@@ -1410,8 +1410,8 @@ namespace ElveZa
                 Globals.ManageFlowButtons(this, toolbar);
                 bool isOffline = !InstrumentGlobals<ElveZa.Remote.IRemoteCM>.IsOnline(InstrumentID);
                 this.Offline = isOffline;
-                toolbar.SetButtonImage(ConsoleToolBar.ToolButton.Realtime, cmPlot.EnableUpdates ? 1 : 0);
-                toolbar.EnableButton(ConsoleToolBar.ToolButton.Realtime, !this.Offline);
+                toolbar.SetButtonImage(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, cmPlot.EnableUpdates ? 1 : 0);
+                toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, !this.Offline);
                 // The redraw request is consumed here. Activation and other users of the shared
                 // flag set it, and it is cleared after one redraw so the layout is not rebuilt on
                 // every poll.
@@ -1862,19 +1862,19 @@ namespace ElveZa
         {
            ConsoleToolBar tb = new ConsoleToolBar(base.Size,
                  new ConsoleToolBar.ToolButton[]
-                    {ConsoleToolBar.ToolButton.Stop2,
+                    {ConsoleToolBar.ToolButton.StopFlow,
                      ConsoleToolBar.ToolButton.ReturnHome,
-                     ConsoleToolBar.ToolButton.FlowOn2,
-                     ConsoleToolBar.ToolButton.Realtime, 
-                     ConsoleToolBar.ToolButton.FullView, 
-                     ConsoleToolBar.ToolButton.ZoomOut});
+                     ConsoleToolBar.ToolButton.ChangeFlow,
+                     ConsoleToolBar.ToolButton.PlotRealtimeUpdate, 
+                     ConsoleToolBar.ToolButton.PlotFullView, 
+                     ConsoleToolBar.ToolButton.PlotZoomOut});
             tb.Size = new Size(tb.Width, base.Height);
             f.Controls.Add(tb);
-            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Stop2, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
+            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
             tb.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
-            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Realtime, new ConsoleToolBar.ToolButtonDelegate(this.realtimeUpdate_Click));
-            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.FullView, new ConsoleToolBar.ToolButtonDelegate(this.fullView_Click));
-            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.ZoomOut, new ConsoleToolBar.ToolButtonDelegate(this.zoomOut_Click));
+            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, new ConsoleToolBar.ToolButtonDelegate(this.realtimeUpdate_Click));
+            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotFullView, new ConsoleToolBar.ToolButtonDelegate(this.fullView_Click));
+            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotZoomOut, new ConsoleToolBar.ToolButtonDelegate(this.zoomOut_Click));
             return tb;
         }
 
@@ -2119,8 +2119,8 @@ namespace ElveZa
         /// </summary>
         private void cmPlot_ZoomChanged(object sender, EventArgs e)
         {
-            toolbar.EnableButton(ConsoleToolBar.ToolButton.FullView, cmPlot.ZoomDepth > 0);
-            toolbar.EnableButton(ConsoleToolBar.ToolButton.ZoomOut, cmPlot.ZoomDepth > 0);
+            toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotFullView, cmPlot.ZoomDepth > 0);
+            toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotZoomOut, cmPlot.ZoomDepth > 0);
         }
         /// <summary>
         /// After a memory reset the user is told to restart. Config parameters are reread and the

@@ -902,12 +902,12 @@ namespace ElveZa
 						// Exclusive only if this instrument is not exclusive. The Activate button
 						// is enabled only if it is.
 						Exclusive = !I150_InstrumentGlobals<ElveZa.Remote.IRemoteCM>.IsExclusive(InstrumentID);
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.ColumnManagerActivateSchematic, !isSystemInitializing && I150_InstrumentGlobals<ElveZa.Remote.IRemoteCM>.IsExclusive(InstrumentID));
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !isSystemInitializing && I150_InstrumentGlobals<ElveZa.Remote.IRemoteCM>.IsExclusive(InstrumentID));
 					}
 					else
 					{
 						Exclusive = true;
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.ColumnManagerActivateSchematic, !isSystemInitializing);
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !isSystemInitializing);
 					}
 			
 					// Which top form is set depends on the constructor used, so exactly one of the
@@ -925,11 +925,11 @@ namespace ElveZa
 					// this client holds interactive control or the application does not report
 					// exclusive access. _IsInteractive is the value read in GetStatusThread.
 					bool b = !isOffline && (_IsInteractive || !isApplicationExclusive);
-					toolbar.EnableButton(ConsoleToolBar.ToolButton.ColumnManagerFindBaseline, b);
-					toolbar.EnableButton(ConsoleToolBar.ToolButton.ColumnManagerSingleDual, b);
+					toolbar.EnableButton(ConsoleToolBar.ToolButton.AutoZero, b);
+					toolbar.EnableButton(ConsoleToolBar.ToolButton.ChangeWavelengthMode, b);
 
 					// Image 1 is shown while this instrument is exclusive, image 0 otherwise.
-					toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ColumnManagerActivateSchematic, I150_InstrumentGlobals<ElveZa.Remote.IRemoteCM>.IsExclusive(InstrumentID)? 1 : 0);
+					toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ActivateSchematic, I150_InstrumentGlobals<ElveZa.Remote.IRemoteCM>.IsExclusive(InstrumentID)? 1 : 0);
 					
 					// This block runs after the one above and sets the same Exclusive flag and
 					// Activate button again, so its result is what the form keeps. It also
@@ -937,12 +937,12 @@ namespace ElveZa
 					if (statusNode["IsExclusive"].InnerText == locked)
 					{
 						Exclusive = !I150_InstrumentGlobals<ElveZa.Remote.IRemoteCM>.IsExclusive(InstrumentID);
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.ColumnManagerActivateSchematic, !Offline && !isSystemInitializing && I150_InstrumentGlobals<ElveZa.Remote.IRemoteCM>.IsExclusive(InstrumentID));
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !Offline && !isSystemInitializing && I150_InstrumentGlobals<ElveZa.Remote.IRemoteCM>.IsExclusive(InstrumentID));
 					}
 					else
 					{
 						Exclusive = true;
-						toolbar.EnableButton(ConsoleToolBar.ToolButton.ColumnManagerActivateSchematic, !Offline && !isSystemInitializing);
+						toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !Offline && !isSystemInitializing);
 					}
 					// The serial number is appended to a localized prefix.
 					lampSerialNumber.Text = Resources.GetString("CMSchematic_SerialNumber") 
@@ -973,7 +973,7 @@ namespace ElveZa
 					// string, not a fixed token.
 					isDualMode = statusNode["DataMode"].InnerText == Resources.GetString("DataMode_DualWavelength");
 
-					toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ColumnManagerSingleDual, isDualMode ? 1 : 0);
+					toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ChangeWavelengthMode, isDualMode ? 1 : 0);
 					
 					// In single-wavelength mode the ChannelB node is not read. The channel B
 					// labels are hidden and keep their last values until dual mode returns.
@@ -1076,14 +1076,14 @@ namespace ElveZa
 		{
 			ConsoleToolBar items = new ConsoleToolBar(this.Size, 
 												new ConsoleToolBar.ToolButton[]		{ 
-																						ConsoleToolBar.ToolButton.Blank,
+																						ConsoleToolBar.ToolButton.StopFlow,
                                                                                         ConsoleToolBar.ToolButton.Separator,
-																						ConsoleToolBar.ToolButton.ColumnManagerSetLamp,
-																						ConsoleToolBar.ToolButton.ColumnManagerFindBaseline,
-																						ConsoleToolBar.ToolButton.ColumnManagerSingleDual,
+																						ConsoleToolBar.ToolButton.SetLamp,
+																						ConsoleToolBar.ToolButton.AutoZero,
+																						ConsoleToolBar.ToolButton.ChangeWavelengthMode,
 																						ConsoleToolBar.ToolButton.Separator ,
-																						ConsoleToolBar.ToolButton.ColumnManagerActivateSchematic,
-																						ConsoleToolBar.ToolButton.ColumnManagerReturnToHome  
+																						ConsoleToolBar.ToolButton.ActivateSchematic,
+																						ConsoleToolBar.ToolButton.ReturnHome  
 																						});
 	
 			// The toolbar takes the form's height at construction time only.
@@ -1092,15 +1092,14 @@ namespace ElveZa
 			// Add it to the form
 			f.Controls.Add(items);
 
-			// The Blank button is wired to the stop-flow handler.
-			items.SetButtonDelegate(ConsoleToolBar.ToolButton.Blank,		new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
-			items.SetButtonDelegate(ConsoleToolBar.ToolButton.ColumnManagerReturnToHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
-			items.SetButtonDelegate(ConsoleToolBar.ToolButton.ColumnManagerSetLamp,		new ConsoleToolBar.ToolButtonDelegate(OnSetLamp));
-			items.SetButtonDelegate(ConsoleToolBar.ToolButton.ColumnManagerFindBaseline,	new ConsoleToolBar.ToolButtonDelegate(OnAutoZero));
-			items.SetButtonDelegate(ConsoleToolBar.ToolButton.ColumnManagerSingleDual,	new ConsoleToolBar.ToolButtonDelegate(OnWavelengthMode));
-			items.SetButtonDelegate(ConsoleToolBar.ToolButton.ColumnManagerActivateSchematic, new ConsoleToolBar.ToolButtonDelegate(ActivateSchematic_Click));
+			items.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow,		new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
+			items.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+			items.SetButtonDelegate(ConsoleToolBar.ToolButton.SetLamp,		new ConsoleToolBar.ToolButtonDelegate(OnSetLamp));
+			items.SetButtonDelegate(ConsoleToolBar.ToolButton.AutoZero,	new ConsoleToolBar.ToolButtonDelegate(OnAutoZero));
+			items.SetButtonDelegate(ConsoleToolBar.ToolButton.ChangeWavelengthMode,	new ConsoleToolBar.ToolButtonDelegate(OnWavelengthMode));
+			items.SetButtonDelegate(ConsoleToolBar.ToolButton.ActivateSchematic, new ConsoleToolBar.ToolButtonDelegate(ActivateSchematic_Click));
 			// Image 0 is shown until the first status reports the data mode.
-			items.SetButtonImage(ConsoleToolBar.ToolButton.ColumnManagerSingleDual, 0);
+			items.SetButtonImage(ConsoleToolBar.ToolButton.ChangeWavelengthMode, 0);
 			
 			return items;
 		}

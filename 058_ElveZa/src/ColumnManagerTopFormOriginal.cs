@@ -743,8 +743,8 @@ namespace ElveZa
                 this.Offline = isnotonlie;
 
                 // Image 1 marks live plotting and image 0 marks paused plotting.
-                toolbar.SetButtonImage(ConsoleToolBar.ToolButton.tbRealtime, this.cmPlot.EnableUpdates ? 1 : 0);
-                toolbar.EnableButton(ConsoleToolBar.ToolButton.tbRealtime, !Offline);
+                toolbar.SetButtonImage(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, this.cmPlot.EnableUpdates ? 1 : 0);
+                toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, !Offline);
 
                 string xmlDoc = statusObject as string;
                 if (!string.IsNullOrEmpty(xmlDoc))
@@ -1027,12 +1027,12 @@ namespace ElveZa
             // The order here sets the button order. tbSep only separates the groups and gets no
             // delegate.
             ConsoleToolBar consoleToolBar = new ConsoleToolBar(this.Size,
-                new ConsoleToolBar.ToolButton[]{ConsoleToolBar.ToolButton.tbStop, 
-                                                 ConsoleToolBar.ToolButton.tbReset,
-                                                 ConsoleToolBar.ToolButton.tbSep,
-                                                 ConsoleToolBar.ToolButton.tbRealtime,
-                                                 ConsoleToolBar.ToolButton.tbFullView,
-                                                 ConsoleToolBar.ToolButton.tbZoomOut
+                new ConsoleToolBar.ToolButton[]{ConsoleToolBar.ToolButton.StopFlow, 
+                                                 ConsoleToolBar.ToolButton.ReturnHome,
+                                                 ConsoleToolBar.ToolButton.Separator,
+                                                 ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
+                                                 ConsoleToolBar.ToolButton.PlotFullView,
+                                                 ConsoleToolBar.ToolButton.PlotZoomOut
                                                  }
                                                 );
 
@@ -1040,11 +1040,11 @@ namespace ElveZa
             f.Controls.Add(consoleToolBar);
             // Stop and Reset go to handlers shared with the other console forms. The remaining
             // buttons act on this form's plot.
-            consoleToolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.tbStop, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
-            consoleToolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.tbReset, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
-            consoleToolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.tbRealtime, new ConsoleToolBar.ToolButtonDelegate(this.realtimeUpdate_Click));
-            consoleToolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.tbFullView, new ConsoleToolBar.ToolButtonDelegate(this.fullView_Click));
-            consoleToolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.tbZoomOut, new ConsoleToolBar.ToolButtonDelegate(this.zoomOut_Click));
+            consoleToolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
+            consoleToolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+            consoleToolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, new ConsoleToolBar.ToolButtonDelegate(this.realtimeUpdate_Click));
+            consoleToolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotFullView, new ConsoleToolBar.ToolButtonDelegate(this.fullView_Click));
+            consoleToolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotZoomOut, new ConsoleToolBar.ToolButtonDelegate(this.zoomOut_Click));
 
             return consoleToolBar;
         }
@@ -1252,8 +1252,8 @@ namespace ElveZa
         {
             // Full view and zoom out are meaningful only when zoomed in, that is when ZoomDepth is
             // greater than 0.
-            toolbar.EnableButton(ConsoleToolBar.ToolButton.tbFullView, cmPlot.ZoomDepth > 0);
-            toolbar.EnableButton(ConsoleToolBar.ToolButton.tbZoomOut, cmPlot.ZoomDepth > 0);
+            toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotFullView, cmPlot.ZoomDepth > 0);
+            toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotZoomOut, cmPlot.ZoomDepth > 0);
         }
 
         //REQ112 i8z   Service codes to reset NVRam on firmware without doing Scramble
@@ -1419,7 +1419,7 @@ namespace ElveZa
             {
                 TraceLog.WriteException(eItem);
             }
-            tb.EnableButton(ConsoleToolBar.ToolButton.tbStop, flowStopButtonEnable);
+            tb.EnableButton(ConsoleToolBar.ToolButton.StopFlow, flowStopButtonEnable);
         }
 
         /// <summary>

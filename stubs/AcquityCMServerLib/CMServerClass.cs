@@ -611,7 +611,7 @@ namespace AcquityCMServerLib
             Element(sb, "FunctionTextID", functionText);
             Element(sb, "IsExclusive", exclusiveOwner != null ? "true" : "false");
             Element(sb, "ColumnTemperature", temperature.ToString("F1", CultureInfo.InvariantCulture));
-            Element(sb, "ColumnTemperatureSetPoint", heaterOn ? setPoint.ToString("F1", CultureInfo.InvariantCulture) : "Off");
+            Element(sb, "ColumnTemperatureSetPoint", (heaterOn ? setPoint : 0).ToString("F1", CultureInfo.InvariantCulture));
             Element(sb, "ColumnTemperatureState", heaterOn ? (state == StateGettingReady ? "Heating" : "At Set Point") : "Off");
             Element(sb, "ValveCurrentPosition", ValvePositionText(valvePosition));
             Element(sb, "ValveCyclesCounter", valveCycles.ToString(CultureInfo.InvariantCulture));
@@ -624,6 +624,17 @@ namespace AcquityCMServerLib
             Element(sb, "LinkedColumnsEnabled", linked ? "true" : "false");
             Element(sb, "LeakDetectorState", LeakNone);
             Element(sb, "LeakDetectorConfig", leakDetector ? LeakEnabled : LeakDisabled);
+            Element(sb, "LedState", state == StateError ? "Red" : state == StateRunning ? "Green Flashing" : "Green");
+            sb.Append("<LedAlarm><Text></Text><Type></Type><TypeValue>0</TypeValue></LedAlarm>");
+            Element(sb, "EquilTimeCountdownTimer", "0");
+            // The eCords on the columns (state 2: idle, read).
+            for (int c = 0; c < numColumns; c++)
+            {
+                sb.AppendFormat(CultureInfo.InvariantCulture, "<eCord{0}><eCordState>2</eCordState><eCordManufDataReady>true</eCordManufDataReady>" +
+                    "<ColumnName>Column {0}</ColumnName><PartNumber>186000{0}</PartNumber><SerialNumber>{1}C{0}</SerialNumber>" +
+                    "<ColumnInjectionCount>0</ColumnInjectionCount><ColumnInjectionCountThreshold>{2}</ColumnInjectionCountThreshold>" +
+                    "<SampleCount>0</SampleCount><SampleSetCount>0</SampleSetCount></eCord{0}>", c + 1, Escape(serialNumber), injectionThresholds[c]);
+            }
             sb.Append("<TemperatureZones><Zone>");
             Element(sb, "ZoneTemperature", temperature.ToString("F1", CultureInfo.InvariantCulture));
             Element(sb, "ZoneTemperatureSetPoint", (heaterOn ? setPoint : zoneSetPoints[0]).ToString("F1", CultureInfo.InvariantCulture));

@@ -83,7 +83,8 @@ namespace ElveZa.ColumnManagerTests
 			cm.SetTemperature("35");
 			WaitForStatus(cm, "ColumnTemperatureSetPoint", "35.0");
 			cm.SetTemperature("OFF");
-			WaitForStatus(cm, "ColumnTemperatureSetPoint", "Off");
+			WaitForStatus(cm, "ColumnTemperatureSetPoint", "0.0");
+			Assert.AreEqual("Off", Status(cm, "ColumnTemperatureState"));
 		}
 
 		[Test]
@@ -164,7 +165,7 @@ namespace ElveZa.ColumnManagerTests
 			RemoteCMAMT cm = Driver();
 			cm.SetTemperature("120");
 			Thread.Sleep(1500);
-			Assert.AreEqual("Off", Status(cm, "ColumnTemperatureSetPoint"));
+			Assert.AreEqual("0.0", Status(cm, "ColumnTemperatureSetPoint"));
 		}
 
 		[Test]
