@@ -1,0 +1,273 @@
+extern alias ConsoleCM;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ElveZa.CommonFormsTests;
+using ElveZa.Remote;
+using NUnit.Framework;
+using CMFormManager = ConsoleCM::ElveZa.CMFormManager;
+using CMControlPanel = ConsoleCM::ElveZa.CMControlPanel;
+using CMSchematicForm = ConsoleCM::ElveZa.CMSchematicForm;
+using ColumnManagerTopForm = ConsoleCM::ElveZa.ColumnManagerTopForm;
+using TemperatureControlForm = ConsoleCM::ElveZa.TemperatureControlForm;
+using CMValvePositionForm = ConsoleCM::ElveZa.CMValvePositionForm;
+
+namespace ElveZa.ColumnManagerTests
+{
+	/// <summary>
+	/// The column manager's console plug-in as the console joins it: the console's main window (ParentForm) loads
+	/// the plug-in named in ConsoleComponents.xml for the system's CM and fills its navigator from the plug-in's
+	/// form manager; the CM's driver (over the device stand-in) is the system's instrument. Any exception a screen
+	/// lets out of the message loop is caught here (it would otherwise open Mono's modal error dialog and hang
+	/// the run) and fails the test.
+	/// </summary>
+	[TestFixture, Apartment(ApartmentState.STA)]
+	public class ConsoleCMTests
+	{
+		const string Components = "<AcquityComponents><InstrumentConfig><ACQ-CM><Client><Module>ElveZa.ConsoleCM</Module>" +
+			"<FormManager>ElveZa.CMFormManager</FormManager><TreeOrder>3</TreeOrder><Version>0.0.0.0</Version>" +
+			"<PublicKeyToken>null</PublicKeyToken></Client></ACQ-CM></InstrumentConfig></AcquityComponents>";
+
+		string componentsFile;
+		byte[] savedComponents;
+		IRemote savedRemote;
+		ParentForm console;
+		Form systemPage;
+		RemoteCMAMT cm;
+		CMFormManager manager;
+		readonly List<Exception> uiErrors = new List<Exception>();
+
+		[OneTimeSetUp]
+		public void LoadThePlugIn()
+		{
+			new RemoteCMTests().InstallIcsResources();
+			Application.ThreadException += OnThreadException;
+			componentsFile = AcquitySettings.AcquityComponentsFile;
+			savedComponents = File.Exists(componentsFile) ? File.ReadAllBytes(componentsFile) : null;
+			File.WriteAllText(componentsFile, Components);
+
+			cm = new RemoteCMAMT(null, "ACQ-CM#C" + DateTime.Now.Ticks % 100000 + "CP");
+			TestRemote system = new TestRemote();
+			system.SystemXml = "<Instruments><Instrument><ID>" + cm.Name + "</ID></Instrument></Instruments>";
+			system.Instruments.Add(cm);
+			savedRemote = Globals.Remote;
+			Globals.Remote = system;
+			ForgetSystem();
+			// The plug-in's resources, initialized as the console does on loading it.
+			foreach (Type t in typeof(CMFormManager).Assembly.GetTypes())
+				if (t.IsDefined(typeof(InitializeResourcesAttribute), false))
+					t.InvokeMember("Initialize", BindingFlags.InvokeMethod, null, null, new object[] { t.Assembly });
+
+			console = new ParentForm();
+			console.PopulateNavigator();
+			console.Show();
+			manager = (CMFormManager)Globals.GetFormManager("ACQ-CM");
+			// The system page shows the control panel, as the console's SystemForm does.
+			systemPage = new Form();
+			systemPage.Controls.Add(manager.ControlPanel);
+			systemPage.Show();
+		}
+
+		[OneTimeTearDown]
+		public void CloseTheConsole()
+		{
+			systemPage.Dispose();
+			console.Dispose();
+			Application.ThreadException -= OnThreadException;
+			Globals.Remote = savedRemote;
+			ForgetSystem();
+			if (savedComponents == null)
+				File.Delete(componentsFile);
+			else
+				File.WriteAllBytes(componentsFile, savedComponents);
+		}
+
+		[TearDown]
+		public void NoScreenFailed()
+		{
+			Exception[] errors = uiErrors.ToArray();
+			uiErrors.Clear();
+			Assert.That(errors, Is.Empty, "exceptions out of the screens' message loop");
+		}
+
+		void OnThreadException(object sender, ThreadExceptionEventArgs e)
+		{
+			uiErrors.Add(e.Exception);
+		}
+
+		/// <summary>The console reads the system once per process; here it starts afresh as a new console would.</summary>
+		static void ForgetSystem()
+		{
+			Globals.instrumentFormList = null;
+			typeof(Globals).GetField("systemConfigXml", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
+		}
+
+		static string Text(Control owner, string field)
+		{
+			return FormTesting.Field<Control>(owner, field).Text;
+		}
+
+		/// <summary>
+		/// Answers the next dialog of type T the screen opens (ShowDialog runs its own message loop, in which this timer
+		/// ticks), as a user would; the dialog is closed with Cancel if the answer leaves it open.
+		/// </summary>
+		static void WhenShown<T>(Action<T> answer) where T : Form
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				if (dialog == null)
+					return;
+				timer.Dispose();
+				answer(dialog);
+				if (dialog.Visible)
+					dialog.DialogResult = DialogResult.Cancel;
+			};
+			timer.Start();
+		}
+
+		/// <summary>The message of the message box shown while the action runs (closed at once).</summary>
+		static string MessageShownBy(Action action)
+		{
+			string message = null;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+				if (box == null)
+					return;
+				timer.Dispose();
+				message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+				box.Close();
+			};
+			timer.Start();
+			action();
+			return message;
+		}
+
+		static string Status(IRemoteCM cm, string element)
+		{
+			System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+			doc.LoadXml(cm.ColumnManagerStatusXml);
+			return doc.DocumentElement[element].InnerText;
+		}
+
+		/// <summary>Chooses the node of the CM's navigator entry whose text is given (the entry itself for null).</summary>
+		Form Choose(string node)
+		{
+			TreeNode cmNode = console.NavigatorTree.Nodes[0].Nodes[0];
+			console.NavigatorTree.SelectNode(node == null ? cmNode : cmNode.Nodes.Cast<TreeNode>().First(n => n.Text == node));
+			Application.DoEvents();
+			Form page = console.MdiChildren.FirstOrDefault(f => f.Visible && f.GetType().Assembly == typeof(CMFormManager).Assembly);
+			// The activation a window manager gives the page (Xvfb has none): the page's status updates start with it.
+			if (page != null)
+				typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { EventArgs.Empty });
+			return page;
+		}
+
+		[Test]
+		public void TheConsoleListsTheColumnManagerWithItsPages()
+		{
+			Assert.That(manager, Is.Not.Null, "the console loaded the plug-in named in the components file");
+			TreeNode node = console.NavigatorTree.Nodes[0].Nodes[0];
+			Assert.That(node.Text, Does.StartWith("Column Manager"));
+			Assert.That(node.Nodes.Cast<TreeNode>().Select(n => n.Text), Is.EqualTo(new[] { "eCord 1", "eCord 2", "eCord 3", "eCord 4", "Care and Use" }));
+			Assert.That(manager.Image, Is.Not.Null);
+		}
+
+		[Test]
+		public void TheControlPanelShowsTheSetPointTheDeviceTakes()
+		{
+			CMControlPanel panel = (CMControlPanel)manager.ControlPanel;
+			cm.SetTemperature("42.0");
+			Assert.That(FormTesting.PumpUntil(() => Text(panel, "columnTempSet") == "42.0"), Is.True, "the panel shows the new set point");
+			Assert.That(Text(panel, "caption"), Is.EqualTo("Column Manager"));
+		}
+
+		[Test]
+		public void TheTopFormOpensFromTheNavigatorAndFollowsTheStatus()
+		{
+			Form top = Choose(null);
+			Assert.That(top, Is.InstanceOf<ColumnManagerTopForm>());
+			// The compartment (at ambient) heats toward the new set point: the device reports it is waiting for it.
+			cm.SetTemperature("80.0");
+			Assert.That(FormTesting.PumpUntil(() => Text(top, "stateText") == "Waiting for column temperature"), Is.True,
+				"the top form shows the state the command brought: " + Text(top, "stateText"));
+			cm.SetTemperature("OFF");
+		}
+	
+
+		[Test]
+		public void TheControlPanelsTemperatureDialogSetsTheDevice()
+		{
+			CMControlPanel panel = (CMControlPanel)manager.ControlPanel;
+			WhenShown<ParameterForm>(dialog =>
+			{
+				dialog.Setting = "45.0";
+				((Button)dialog.AcceptButton).PerformClick();
+			});
+			Assert.That(panel.ShowSetColumnTemp(), Is.True);
+			Assert.That(FormTesting.PumpUntil(() => Status(cm, "ColumnTemperatureSetPoint") == "45.0"), Is.True, "the device took the set point");
+		}
+
+		[Test]
+		public void TheControlPanelsColumnDialogMovesTheValve()
+		{
+			CMControlPanel panel = (CMControlPanel)manager.ControlPanel;
+			WhenShown<CMValvePositionForm>(dialog =>
+			{
+				dialog.Controls.OfType<ListBox>().First().SelectedIndex = 2;
+				((Button)dialog.AcceptButton).PerformClick();
+			});
+			panel.ShowSetColumnSelection();
+			Assert.That(FormTesting.PumpUntil(() => Status(cm, "ValveCurrentPosition") == "Column 3"), Is.True, "the device moved the valve");
+			Assert.That(FormTesting.PumpUntil(() => Text(panel, "columnSelectionLabel") == "Column 3"), Is.True, "the panel shows the column");
+		}
+
+		[Test]
+		public void ATemperatureOutOfRangeGetsTheCodesMessage()
+		{
+			string message = null;
+			WhenShown<TemperatureControlForm>(dialog =>
+			{
+				dialog.HeaterOn = true;
+				dialog.SetPoint = "120";
+				message = MessageShownBy(() => ((Button)dialog.AcceptButton).PerformClick());
+			});
+			Form top = Choose(null);
+			typeof(ColumnManagerTopForm).GetMethod("tempControl_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(top, new object[] { null, EventArgs.Empty });
+			Assert.That(message, Is.EqualTo("Enter a temperature from 4 to 90 °C."));
+		}
+
+		[Test]
+		public void TheInteractiveDisplayOpensByName()
+		{
+			manager.ShowForm("Interactive Display");
+			Form schematic = console.MdiChildren.FirstOrDefault(f => f.Visible && f is CMSchematicForm);
+			Assert.That(schematic, Is.Not.Null);
+			Assert.That(console.Text, Does.EndWith("Interactive Display"));
+		}
+
+		[Test]
+		public void ShutdownOptionsComeFromTheDriversStrings()
+		{
+			Assert.That(manager.ShutdownOptions.Cast<ShutdownOption>().Select(o => o.prompt),
+				Is.EqualTo(new[] { "Turn the column heater off", "Set the column valve to bypass" }));
+		}
+	
+
+		[Test]
+		public void CombinedFontStylesGiveTheStylesFontWithTheirFlags()
+		{
+			// label10's designer style: Bold | Default | Underline | Centered.
+			System.Drawing.Font font = FormTesting.Field<Control>(manager.ControlPanel, "label10").Font;
+			Assert.That(new[] { font.Bold, font.Underline, font.Italic }, Is.EqualTo(new[] { true, true, false }));
+			Assert.That(font.Size, Is.EqualTo(ConsoleStyles.Fonts[(int)FontStyleType.FontNotSet].fontSize));
+		}
+	}
+}
