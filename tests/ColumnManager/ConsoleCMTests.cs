@@ -15,6 +15,7 @@ using CMSchematicForm = ConsoleCM::ElveZa.CMSchematicForm;
 using ColumnManagerTopForm = ConsoleCM::ElveZa.ColumnManagerTopForm;
 using TemperatureControlForm = ConsoleCM::ElveZa.TemperatureControlForm;
 using CMValvePositionForm = ConsoleCM::ElveZa.CMValvePositionForm;
+using CMEcordForm = ConsoleCM::ElveZa.CMEcordForm;
 
 namespace ElveZa.ColumnManagerTests
 {
@@ -80,6 +81,9 @@ namespace ElveZa.ColumnManagerTests
 			Application.ThreadException -= OnThreadException;
 			Globals.Remote = savedRemote;
 			ForgetSystem();
+			// The control panel opened the console's trace log (as it does in a container program); later fixtures
+			// open their own.
+			typeof(TraceLog).GetField("isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 			if (savedComponents == null)
 				File.Delete(componentsFile);
 			else
@@ -158,12 +162,12 @@ namespace ElveZa.ColumnManagerTests
 		}
 
 		/// <summary>Chooses the node of the CM's navigator entry whose text is given (the entry itself for null).</summary>
-		Form Choose(string node)
+		T Choose<T>(string node) where T : Form
 		{
 			TreeNode cmNode = console.NavigatorTree.Nodes[0].Nodes[0];
 			console.NavigatorTree.SelectNode(node == null ? cmNode : cmNode.Nodes.Cast<TreeNode>().First(n => n.Text == node));
 			Application.DoEvents();
-			Form page = console.MdiChildren.FirstOrDefault(f => f.Visible && f.GetType().Assembly == typeof(CMFormManager).Assembly);
+			T page = console.MdiChildren.OfType<T>().FirstOrDefault(f => f.Visible);
 			// The activation a window manager gives the page (Xvfb has none): the page's status updates start with it.
 			if (page != null)
 				typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { EventArgs.Empty });
@@ -192,8 +196,8 @@ namespace ElveZa.ColumnManagerTests
 		[Test]
 		public void TheTopFormOpensFromTheNavigatorAndFollowsTheStatus()
 		{
-			Form top = Choose(null);
-			Assert.That(top, Is.InstanceOf<ColumnManagerTopForm>());
+			Form top = Choose<ColumnManagerTopForm>(null);
+			Assert.That(top, Is.Not.Null);
 			// The compartment (at ambient) heats toward the new set point: the device reports it is waiting for it.
 			cm.SetTemperature("80.0");
 			Assert.That(FormTesting.PumpUntil(() => Text(top, "stateText") == "Waiting for column temperature"), Is.True,
@@ -239,7 +243,7 @@ namespace ElveZa.ColumnManagerTests
 				dialog.SetPoint = "120";
 				message = MessageShownBy(() => ((Button)dialog.AcceptButton).PerformClick());
 			});
-			Form top = Choose(null);
+			Form top = Choose<ColumnManagerTopForm>(null);
 			typeof(ColumnManagerTopForm).GetMethod("tempControl_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(top, new object[] { null, EventArgs.Empty });
 			Assert.That(message, Is.EqualTo("Enter a temperature from 4 to 90 °C."));
 		}
@@ -268,6 +272,15 @@ namespace ElveZa.ColumnManagerTests
 			System.Drawing.Font font = FormTesting.Field<Control>(manager.ControlPanel, "label10").Font;
 			Assert.That(new[] { font.Bold, font.Underline, font.Italic }, Is.EqualTo(new[] { true, true, false }));
 			Assert.That(font.Size, Is.EqualTo(ConsoleStyles.Fonts[(int)FontStyleType.FontNotSet].fontSize));
+		}
+	
+
+		[Test]
+		public void TheECordPageShowsTheColumnOnTheChip()
+		{
+			Form page = Choose<CMEcordForm>("eCord 1");
+			Assert.That(page, Is.Not.Null);
+			Assert.That(FormTesting.PumpUntil(() => Text(page, "columnName") == "Column 1"), Is.True, "the page shows the column the eCord names");
 		}
 	}
 }
