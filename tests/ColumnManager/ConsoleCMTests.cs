@@ -124,7 +124,7 @@ namespace ElveZa.ColumnManagerTests
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += delegate
 			{
-				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
 				if (dialog == null)
 					return;
 				timer.Dispose();
@@ -281,6 +281,20 @@ namespace ElveZa.ColumnManagerTests
 			Form page = Choose<CMEcordForm>("eCord 1");
 			Assert.That(page, Is.Not.Null);
 			Assert.That(FormTesting.PumpUntil(() => Text(page, "columnName") == "Column 1"), Is.True, "the page shows the column the eCord names");
+		}
+	
+
+		[Test]
+		public void TheConfigureMenusDialogsOpen()
+		{
+			Form top = Choose<ColumnManagerTopForm>(null);
+			List<string> shown = new List<string>();
+			foreach (string handler in new[] { "valveConfig_Click", "preheater_Click", "OnMenuShowInfo" })
+			{
+				WhenShown<Form>(dialog => shown.Add(dialog.GetType().Name));
+				typeof(ColumnManagerTopForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(top, new object[] { null, EventArgs.Empty });
+			}
+			Assert.That(shown, Is.EqualTo(new[] { "CMConfigurationForm", "CMConfigPreheater", "ModuleInformation" }));
 		}
 	}
 }
