@@ -51,7 +51,7 @@ namespace MisaFen
 		{
 			// Without a system name the settings live under System_none. StoreSetting uses the
 			// same fallback, so the two must stay in step.
-			string systemName = ACQUITY.AcquitySettings.SystemName;
+			string systemName = ElveZa.AcquitySettings.SystemName;
 
 			if(string.IsNullOrEmpty(systemName))
 				systemName = "none";
@@ -92,7 +92,7 @@ namespace MisaFen
 			string sectionName, string formName, 
 			string propertyName, string setting)
 		{
-			string systemName = ACQUITY.AcquitySettings.SystemName;
+			string systemName = ElveZa.AcquitySettings.SystemName;
 
 			if(string.IsNullOrEmpty(systemName))
 				systemName = "none";
@@ -247,7 +247,7 @@ namespace MisaFen
 					return assembly;
 			}
 
-			string binDirectory = ACQUITY.AcquitySettings.BinDirectory;
+			string binDirectory = ElveZa.AcquitySettings.BinDirectory;
 
 			ArrayList paths = new ArrayList(Directory.GetFiles(binDirectory, "*.exe"));
 			paths.AddRange(Directory.GetFiles(binDirectory, "*.dll"));
