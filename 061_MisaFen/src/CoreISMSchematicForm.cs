@@ -1433,21 +1433,21 @@ namespace MisaFen
 				switch (f.Setting)
 				{
 					case 0:
-						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_VENT;
+						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_VENT_POSITION;
 						break;
 					case 1:
-						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_SYSTEM;
+						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_SYSTEM_POSITION;
 						break;
 					case 2:
-						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_CLOSED;
+						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_CLOSED_POSITION;
 						break;
 					default:
-						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_UNKNOWN;
+						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_UNKNOWN;
 						break;
 				}
 				// A position is sent only for settings 0 to 2. Any other setting maps to unknown
 				// and is never sent to the pump.
-				if (state != ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_UNKNOWN)
+				if (state != ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_UNKNOWN)
 					this.iRemoteISM.SetVentValvePosition(state);
 			}
 		}

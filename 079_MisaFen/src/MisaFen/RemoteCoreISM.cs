@@ -751,19 +751,19 @@ namespace MisaFen
 					
 					switch (position)
 					{
-						case ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_CLOSED:
-							state = ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_CLOSED; break;
-						case ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_OPEN:
-							state = ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_OPEN; break;
-						case ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_FLUSH:
-							state = ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_FLUSH ; break;
+						case ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_CLOSED_POSITION:
+							state = ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_CLOSED_POSITION; break;
+						case ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_VENT_POSITION:
+							state = ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_VENT_POSITION; break;
+						case ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_SYSTEM_POSITION:
+							state = ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_SYSTEM_POSITION ; break;
 						default:
-							state = ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_NOCHANGE; break;
+							state = ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_NO_CHANGE; break;
 					}
 
 					// Only Closed, Open and Flush are passed on. Any other value, including
 					// NoChange itself, sends nothing.
-					bool isNewStateValid = (state != ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_NOCHANGE);
+					bool isNewStateValid = (state != ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_NO_CHANGE);
 					
 					if (isNewStateValid)
 					{
@@ -1413,7 +1413,7 @@ namespace MisaFen
             {
                 if (serverLib.IDiag != null)
                 {
-                    ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES nu = bOn ? ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.SM_SEAL_WASH_PUMP_STATE_ON : ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.SM_SEAL_WASH_PUMP_STATE_OFF;
+                    ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES nu = bOn ? ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.ISM_SEAL_WASH_PUMP_STATE_ON : ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.ISM_SEAL_WASH_PUMP_STATE_OFF;
                     serverLib.IDiag.SetSealWashPumpState(nu);
                 }
             }
@@ -1631,6 +1631,35 @@ namespace MisaFen
 			}
 			return nLastError;
 		}
+
+		/// <summary>
+		/// Runs the named command (ICommand): its properties become the command's child elements, as DoCommand reads them
+		/// (for example "Startup" with PrimeA1 and PrimeTime).
+		/// </summary>
+		public bool Run(string command, Property[] properties)
+		{
+			StringWriter sw = new StringWriter();
+			XmlTextWriter xml = new XmlTextWriter(sw);
+			xml.WriteStartElement(command);
+			if (properties != null)
+				foreach (Property p in properties)
+					xml.WriteElementString(p.name, Convert.ToString(p.value, NumberFormatInfo.InvariantInfo));
+			xml.WriteEndElement();
+			bool ok = DoCommand(sw.ToString());
+			commandResults[command] = ok.ToString();
+			return ok;
+		}
+
+		/// <summary>
+		/// The result of the named command's last Run ("True"/"False"), or an empty string if it never ran.
+		/// </summary>
+		public string GetResult(string command)
+		{
+			string result;
+			return commandResults.TryGetValue(command, out result) ? result : string.Empty;
+		}
+
+		private System.Collections.Generic.Dictionary<string, string> commandResults = new System.Collections.Generic.Dictionary<string, string>();
 
 		/// <summary>
 		/// Runs a single command and supplies command-specific results.  No command is currently supported.
@@ -1942,7 +1971,7 @@ namespace MisaFen
                 // SetRole is sent only when the value changes, but the PrimaryFlow property is
                 // sent on every set.
                 if (this.isPrimaryFlow != value)
-                    this.SetRole(value ? ServerLibEnum.ISM_ROLES.SM_ROLE_PRIMARY : ServerLibEnum.ISM_ROLES.SM_ROLE_SECONDARY);
+                    this.SetRole(value ? ServerLibEnum.ISM_ROLES.ISM_ROLE_PRIMARY : ServerLibEnum.ISM_ROLES.ISM_ROLE_SECONDARY);
                 this.isPrimaryFlow = value;
                 this.SetProperty(new Property("PrimaryFlow", value));
             }
