@@ -22,7 +22,9 @@ namespace ElveZa
 			Notification = Information,
 			AcquityWarning = Warning,
 			Confirm = Question,
-			Confirmation = Question
+			Confirmation = Question,
+			// Named by the ISM leak test (061).
+			Attention = Warning
 		}
 
 		private AcquityMessageBox() { }

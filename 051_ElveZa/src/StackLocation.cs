@@ -11,6 +11,8 @@ namespace ElveZa
 		SecondStack,
 		ThirdStack,
 		FourthStack,
-		FifthStack
+		FifthStack,
+		// Named by the ISM image (060): the middle stack of a three-stack system.
+		Middle = SecondStack
 	}
 }

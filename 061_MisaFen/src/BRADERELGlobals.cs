@@ -7,10 +7,7 @@ using System.Windows.Forms;
 using System.Xml;
 
 using ElveZa;
-using ElveZa.CommonForms.Specializations;
-using ElveZa.CommonForms;
 using ElveZa.Remote;
-using ElveZa.Utilities;
 
 
 namespace MisaFen

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
+using static ElveZa.Remote.ServerLibEnum;
 using System.Xml;
 using System.Drawing.Design;
 using System.ComponentModel;
@@ -349,7 +349,7 @@ namespace MisaFen
                     float presLimit		= Convert.ToSingle(maxPressureBox.InvariantText, NumberFormatInfo.InvariantInfo);
                     // The limit is converted by the global factor and then truncated rather than
                     // rounded, so 1034.9 is sent as 1034.
-                    presLimit			/= ElveZa.Globals.PressureConversionFactor;
+                    presLimit			/= (float)ElveZa.Globals.PressureConversionFactor;
                     commandString		= 
                         "<SetFlowParameters role=\"" + Remote.RoleID + "\"><FlowRate>" + flow.ToString(NumberFormatInfo.InvariantInfo) +	
                         "</FlowRate><CompositionA>" + pctA.ToString(NumberFormatInfo.InvariantInfo) + "</CompositionA>" +

@@ -3,9 +3,7 @@ using MisaFen;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using MisaFen.Properties;
 using ElveZa;
-using IRemoteISM145;
 using INSTRUMENTIFCLib;
 
 namespace MisaFen

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using MisaFen;
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
+using static ElveZa.Remote.ServerLibEnum;
 
 using System.Xml;
 
@@ -40,13 +40,13 @@ namespace MisaFen
         double testPressure = paramPressureAccTextBox.Value / Globals.PressureConversionFactor;
         // Solvent A is the only solvent this dialog can select, so A is also the default when its
         // radio button is not checked.
-        ISM_SOLVENTS solvent = ISM_SOLVENTS.ISM_SOLVENTS_A;
+        ISM_SOLVENTS solvent = ISM_SOLVENTS.ISM_SOLVENT_A;
         // Zero is passed when no valve position applies; a chosen drop-down index maps to a
         // position one higher, so the first item gives 1.
         int ssv = 0;
         if (paramSolventARadioButton.Checked)
         {
-          solvent = ISM_SOLVENTS.ISM_SOLVENTS_A;
+          solvent = ISM_SOLVENTS.ISM_SOLVENT_A;
           if (paramSolventADropDown.Visible)
             ssv = paramSolventADropDown.SelectedIndex + 1;
         }
@@ -60,9 +60,9 @@ namespace MisaFen
         if (paramEndPointColumnRadioButton.Checked)
         {
           if (paramEndPointIncludeNeedleCheckBox.Checked)
-            endPoint = ISM_LEAK_TEST_END_POINTS.ISM_LEAK_TEST_END_POINT_PUMP_HEAD_PLUS_INJECTOR;
+            endPoint = ISM_LEAK_TEST_END_POINTS.ISM_LEAK_TEST_END_POINT_COLUMN_THRU_SM_NEEDLE;
           else
-            endPoint = ISM_LEAK_TEST_END_POINTS.ISM_LEAK_TEST_END_POINT_PUMP_HEAD;
+            endPoint = ISM_LEAK_TEST_END_POINTS.ISM_LEAK_TEST_END_POINT_COLUMN;
         }
         else
         {
@@ -159,7 +159,7 @@ namespace MisaFen
       {
         try
         {
-          iRemoteISM.GetLeakTestResults(ref resultsXml);
+          iRemoteISM.GetLeakTestResults(out resultsXml);
           xmlResults = true;
         }
         catch (Exception exception)
@@ -390,9 +390,9 @@ namespace MisaFen
         // out.
         if (paramEndPoint == ISM_LEAK_TEST_END_POINTS.ISM_LEAK_TEST_END_POINT_VENT_VALVE)
           stringBuilder.Append(Resources.GetString("LeakTest_ReportEndPointVentValve"));
-        else if (paramEndPoint == ISM_LEAK_TEST_END_POINTS.ISM_LEAK_TEST_END_POINT_PUMP_HEAD)
+        else if (paramEndPoint == ISM_LEAK_TEST_END_POINTS.ISM_LEAK_TEST_END_POINT_COLUMN)
           stringBuilder.Append(Resources.GetString("LeakTest_ReportEndPointColumn"));
-        else if (paramEndPoint == ISM_LEAK_TEST_END_POINTS.ISM_LEAK_TEST_END_POINT_PUMP_HEAD_PLUS_INJECTOR)
+        else if (paramEndPoint == ISM_LEAK_TEST_END_POINTS.ISM_LEAK_TEST_END_POINT_COLUMN_THRU_SM_NEEDLE)
           stringBuilder.Append(Resources.GetString("LeakTest_ReportEndPointColumnIncludeNeedle"));
 
         stringBuilder.AppendFormat(Resources.GetString("LeakTest_ReportAdditionalTestAttempts"), paramTestRetriesMax);

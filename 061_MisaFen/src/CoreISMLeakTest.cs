@@ -3,11 +3,9 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Runtime.InteropServices;
 using ElveZa.Remote;
-using ISMConstants = ElveZa.ConsoleISMConstants;
 using Microsoft;
 using System.Security.Policy;
 using ElveZa;
-using Microsoft.Samples;
 
 namespace MisaFen
 {

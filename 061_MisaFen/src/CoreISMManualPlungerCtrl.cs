@@ -5,10 +5,7 @@ using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ElveZa;
-using ElveZa.Trace;
-using ElveZa.Utility;
 using ElveZa.Remote;
-using ElveZaPlot;
 
 namespace MisaFen
 {
@@ -370,9 +367,9 @@ namespace MisaFen
 			// "right", selects the accumulator. The designer checks "left" by default, so with no
 			// user action a move targets the primary plunger.
 			if ( left.Checked == true ) 
-				plunger = ServerLibEnum.ISM_PLUNGERS.ISM_PRIMARY_PLUNGER;
+				plunger = ServerLibEnum.ISM_PLUNGERS.ISM_PLUNGER_PRIMARY;
 			else
-				plunger = ServerLibEnum.ISM_PLUNGERS.ISM_ACCUM_PLUNGER;
+				plunger = ServerLibEnum.ISM_PLUNGERS.ISM_PLUNGER_ACCUMULATOR;
 		}
 
 		private void moveForward_Click(object sender, System.EventArgs e)
@@ -380,7 +377,7 @@ namespace MisaFen
 			// The primary plunger is only an initial value; GetSelectedHead always overwrites it
 			// before the move is sent.
 			ServerLibEnum.ISM_PLUNGERS plunger = 
-				ServerLibEnum.ISM_PLUNGERS.ISM_PRIMARY_PLUNGER;
+				ServerLibEnum.ISM_PLUNGERS.ISM_PLUNGER_PRIMARY;
 			GetSelectedHead ( ref plunger ) ;
 
 			iRemote.MovePlunger ( plunger,
@@ -390,7 +387,7 @@ namespace MisaFen
 		private void moveBackward_Click(object sender, System.EventArgs e)
 		{
 			ServerLibEnum.ISM_PLUNGERS plunger = 
-				ServerLibEnum.ISM_PLUNGERS.ISM_PRIMARY_PLUNGER;
+				ServerLibEnum.ISM_PLUNGERS.ISM_PLUNGER_PRIMARY;
 			GetSelectedHead ( ref plunger );
 	
 			iRemote.MovePlunger ( plunger,

@@ -13,7 +13,6 @@ namespace MisaFen
     using ElveZa;
     using ElveZa.Remote;
     using INSTRUMENTIFCLib;
-    using Microsoft.Samples;
     /// <summary>
     /// Summary description for PerformanceForm.
     /// </summary>

@@ -8,9 +8,8 @@ using System.Windows.Forms;
 using System.Xml;
 
 using ElveZa;
-using ElveZa.Remote.ServerLibEnum;
+using static ElveZa.Remote.ServerLibEnum;
 using ElveZa.Remote;
-using ElveZaPlot;
 
 namespace MisaFen
 {
@@ -147,11 +146,11 @@ namespace MisaFen
 
 				this.topMenu = pumpForm.AddMenu(this, iRemote);
 				this.toolbar = new ConsoleToolBar(
-					this.Size,
+					this.Size, new ConsoleToolBar.ToolButton[] {
 					ConsoleToolBar.ToolButton.StopFlow,
 					ConsoleToolBar.ToolButton.Separator,
 					ConsoleToolBar.ToolButton.Manual,
-					ConsoleToolBar.ToolButton.ReturnHome);
+					ConsoleToolBar.ToolButton.ReturnHome });
 				// The toolbar is stretched to the full form height.
 				this.toolbar.Size = new Size(toolbar.Width, this.Height);
 				this.Controls.Add(this.toolbar);

@@ -15,7 +15,7 @@ using Crownwood.DotNetMagic.Menus;
 
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
+using static ElveZa.Remote.ServerLibEnum;
 
 namespace MisaFen {
     public class ISMFormManager : ILeakDetectors, IConsoleArguments, IFormManagerEx {

@@ -5,13 +5,8 @@ using System.Windows.Forms;
 
 using ElveZa;
 using ElveZa;
-using ElveZa.APIComponents;
-using ElveZa.DispatchWrappers;
-using ElveZa.ISM.xxxISM145.DispatchWrappers;
 using INSTRUMENTIFCLib;
 using ElveZa.TalriLia;
-using ElveZa.TalriLia.Channels;
-using ElveZa.TalriLia.Plot2D;
 
 namespace MisaFen
 {

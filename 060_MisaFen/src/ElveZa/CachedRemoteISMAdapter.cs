@@ -2,7 +2,7 @@ namespace ElveZa
 {
     using INSTRUMENTIFCLib;
     using ElveZa.Remote;
-    using ElveZa.Remote.ServerLibEnum;
+    using static ElveZa.Remote.ServerLibEnum;
     using MisaFen;
 
     /// <summary>

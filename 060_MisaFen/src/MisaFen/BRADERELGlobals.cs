@@ -6,16 +6,8 @@ using System.Collections;
 using System.IO.Ports;
 using System.Reflection;
 using System.Xml;
-using DotNetMagic.Common;
-using DotNetMagic.Controls;
 using ElveZa;
-using ElveZa.Drawing;
-using ElveZa.Plot;
 using ElveZa.Remote;
-using ElveZa.FluidPathMissingMaterialsControl;
-using ElveZa.AMTUtilities;
-using ElveZa.UserManagement;
-using AwTranslation.Utilities;
 
 [assembly: System.CLSCompliant(false)]
 

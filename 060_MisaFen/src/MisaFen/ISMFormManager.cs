@@ -17,17 +17,12 @@ using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Menus;
-using Crownwood.DotNetMagic.MVC;
 
 using ElveZa;
-using ElveZa.ChromatographyIFC;
-using ElveZa.ConsoleIFC;
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
-using ElveZaDoc;
+using static ElveZa.Remote.ServerLibEnum;
 
 
-using ElveZa.AMTUtilities;
 
 namespace MisaFen
 {
@@ -257,7 +252,7 @@ namespace MisaFen
                 IPumpBase3 iPump3 = iRemoteISM as IPumpBase3;
                 if (iPump3 == null)
                 {
-                    if (Globals.systemStyle.Type == SystemTypes.Nano)
+                    if (Globals.systemStyle.Type == AcquitySettings.SystemTypes.NanoAcquity)
                     {
                         systemMenu.MenuCommands[0].MenuCommands.AddRange(new MenuCommand[] { setMenu, stopMenu, flowSep, wetPrimeMenu, sealWashPrimeMenu, primeSep });
                     }
@@ -268,7 +263,7 @@ namespace MisaFen
                 }
                 else if (iPump3 != null && iPump3.IsPrimaryFlow)
                 {
-                    if (Globals.systemStyle.Type == SystemTypes.Nano)
+                    if (Globals.systemStyle.Type == AcquitySettings.SystemTypes.NanoAcquity)
                     {
                         systemMenu.MenuCommands[0].MenuCommands.AddRange(new MenuCommand[] { setMenu, stopMenu, flowSep, wetPrimeMenu, sealWashPrimeMenu, primeSep });
                     }
@@ -287,7 +282,7 @@ namespace MisaFen
 
 				// On Nano the startup item is never added to the menu, so no click handler is
 				// attached.
-				if (Globals.systemStyle.Type != SystemTypes.Nano)
+				if (Globals.systemStyle.Type != AcquitySettings.SystemTypes.NanoAcquity)
 					runStartupMenu.Click += new EventHandler(sysStartup_Click);
 				wetPrimeMenu.Click += new EventHandler(OnWetPrimeClick);
 				sealWashPrimeMenu.Click += new EventHandler(OnSealWashPrimeClick);

@@ -30,7 +30,7 @@ namespace MisaFen
             }
             catch (Exception e)
             {
-                ACQUITY.TraceLog.WriteException(e);
+                ElveZa.TraceLog.WriteException(e);
             }
         }
 
