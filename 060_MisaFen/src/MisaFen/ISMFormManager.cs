@@ -240,6 +240,7 @@ namespace MisaFen
                 MenuCommand stopMenu = new MenuCommand(Resources.GetString("TopForm_MenuStopFlow"));
                 MenuCommand flowSep = new MenuCommand("-");
 				MenuCommand runStartupMenu = new MenuCommand(Resources.GetString("TopForm_MenuSysStartup"));
+				MenuCommand runShutdownMenu = new MenuCommand(Resources.GetString("TopForm_MenuSysShutdown"));
                 MenuCommand startupSep = new MenuCommand("-");
 				MenuCommand wetPrimeMenu = new MenuCommand(Resources.GetString("TopForm_MenuWetPrime"));
                 MenuCommand sealWashPrimeMenu = new MenuCommand(Resources.GetString("TopForm_MenuPrimeSealWash"));
@@ -258,7 +259,7 @@ namespace MisaFen
                     }
                     else
                     {
-                        systemMenu.MenuCommands[0].MenuCommands.AddRange(new MenuCommand[] { setMenu, stopMenu, flowSep, runStartupMenu, startupSep, wetPrimeMenu, sealWashPrimeMenu, primeSep });
+                        systemMenu.MenuCommands[0].MenuCommands.AddRange(new MenuCommand[] { setMenu, stopMenu, flowSep, runStartupMenu, runShutdownMenu, startupSep, wetPrimeMenu, sealWashPrimeMenu, primeSep });
                     }
                 }
                 else if (iPump3 != null && iPump3.IsPrimaryFlow)
@@ -269,7 +270,7 @@ namespace MisaFen
                     }
                     else
                     {
-                        systemMenu.MenuCommands[0].MenuCommands.AddRange(new MenuCommand[] { setMenu, stopMenu, flowSep, runStartupMenu, startupSep, wetPrimeMenu, sealWashPrimeMenu, primeSep });
+                        systemMenu.MenuCommands[0].MenuCommands.AddRange(new MenuCommand[] { setMenu, stopMenu, flowSep, runStartupMenu, runShutdownMenu, startupSep, wetPrimeMenu, sealWashPrimeMenu, primeSep });
                     }
                 }
                 else
@@ -280,10 +281,13 @@ namespace MisaFen
 				setMenu.Click += new EventHandler(BRADERELGlobals.SetFlow_Click);
 				stopMenu.Click += new EventHandler(BRADERELGlobals.StopFlow_Click);
 
-				// On Nano the startup item is never added to the menu, so no click handler is
+				// On Nano the startup and shutdown items are never added to the menu, so no click handler is
 				// attached.
 				if (Globals.systemStyle.Type != AcquitySettings.SystemTypes.NanoAcquity)
+				{
 					runStartupMenu.Click += new EventHandler(sysStartup_Click);
+					runShutdownMenu.Click += new EventHandler(sysShutdown_Click);
+				}
 				wetPrimeMenu.Click += new EventHandler(OnWetPrimeClick);
 				sealWashPrimeMenu.Click += new EventHandler(OnSealWashPrimeClick);
 
@@ -291,6 +295,7 @@ namespace MisaFen
 				stopMenu.Update += new EventHandler(MenuItemOnlineOffline);
 				stopMenu.Update += new EventHandler(stopFlowMenu_Update);
 				runStartupMenu.Update += new EventHandler(MenuItemOnlineOffline);
+				runShutdownMenu.Update += new EventHandler(UpdateShutdownMenuItem);
 				wetPrimeMenu.Update += new EventHandler(MenuItemOnlineOffline);
 				sealWashPrimeMenu.Update += new EventHandler(MenuItemOnlineOffline);
 				sealWashPrimeMenu.Update += new EventHandler(sealWashPrimeMenu_Update);
@@ -477,6 +482,11 @@ namespace MisaFen
 		private void sysStartup_Click(object sender, EventArgs e)
 		{
 			SysStartupForm.RunStartup();
+		}
+
+		private void sysShutdown_Click(object sender, EventArgs e)
+		{
+			SysShutdownForm.RunShutdown(true);
 		}
 
 		private void UpdateShutdownMenuItem(object sender, EventArgs e)
