@@ -299,8 +299,8 @@ namespace AcquityISMServerLib
         }
 
         /// <summary>
-        /// Primes the lines of solvent A whose flags are set (at the automatic prime flow) and, if asked, the seal wash,
-        /// for the duration in minutes.
+        /// Primes the lines of solvent A whose flags are set (at the automatic prime flow), each for the duration in
+        /// minutes, and, if asked, the seal wash.
         /// </summary>
         public void PrimePump(float duration, sbyte[] solventA, sbyte[] solventB, sbyte[] solventC, sbyte[] solventD, sbyte primeSealWash)
         {
@@ -310,7 +310,8 @@ namespace AcquityISMServerLib
                 primingSealWash = primeSealWash != 0;
                 if (!lines && !primingSealWash)
                     return;
-                secondsLeft = (int)Math.Ceiling(duration * 60);
+                int count = Math.Max(1, Array.FindAll(solventA, delegate(sbyte s) { return s != 0; }).Length);
+                secondsLeft = (int)Math.Ceiling(duration * 60 * count);
                 if (lines)
                 {
                     state = StateRunning;
@@ -578,11 +579,12 @@ namespace AcquityISMServerLib
         {
             lock (sync)
             {
-                float step = Math.Max(rampRate, 0.01f);
+                // A ramp rate of 0 is no ramp; a high pressure limit of 0 is no limit.
+                float step = rampRate > 0 ? rampRate : float.MaxValue;
                 flow = Math.Abs(flowSetpoint - flow) <= step ? flowSetpoint : flow + Math.Sign(flowSetpoint - flow) * step;
                 litersPumped += flow / 60000;
                 lifetimeLiters += flow / 60000;
-                if (Pressure > highPressureLimit)
+                if (highPressureLimit > 0 && Pressure > highPressureLimit)
                 {
                     StopFlow();
                     Idle();
