@@ -203,21 +203,21 @@ namespace MisaFen
 			try
 			{
 				ConsoleToolBar.ToolButton[] statusPlotButtons = new ConsoleToolBar.ToolButton[] {
-						ConsoleToolBar.ToolButton.RealTime,
-						ConsoleToolBar.ToolButton.SetDefaultZoomParameters,
-						ConsoleToolBar.ToolButton.UnZoom};
+						ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
+						ConsoleToolBar.ToolButton.PlotFullView,
+						ConsoleToolBar.ToolButton.PlotZoomOut};
 				statusPlotToolbar = new ConsoleToolBar(this.Size, statusPlotButtons);
 				// The X offset and Y of 130 set the initial position. tabControl_SelectionChanged
 				// recomputes X each time the tab changes.
 				statusPlotToolbar.Location = new Point(statusPlotToolbar.Location.X - 9, 130);
 				// Zoom buttons start disabled and are enabled only while the plot is zoomed,
 				// through LeakTestPlot_ZoomChanged.
-				statusPlotToolbar.EnableButton(ConsoleToolBar.ToolButton.SetDefaultZoomParameters, false);
-				statusPlotToolbar.EnableButton(ConsoleToolBar.ToolButton.UnZoom, false);
+				statusPlotToolbar.EnableButton(ConsoleToolBar.ToolButton.PlotFullView, false);
+				statusPlotToolbar.EnableButton(ConsoleToolBar.ToolButton.PlotZoomOut, false);
 
-				statusPlotToolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.RealTime, new ConsoleToolBar.ToolButtonDelegate(this.statusPlotToolbarRealtimeButton_Click));
-				statusPlotToolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.SetDefaultZoomParameters, new ConsoleToolBar.ToolButtonDelegate(this.statusPlotToolbarFullViewButton_Click));
-				statusPlotToolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.UnZoom, new ConsoleToolBar.ToolButtonDelegate(this.statusPlotToolbarUnzoomButton_Click));
+				statusPlotToolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, new ConsoleToolBar.ToolButtonDelegate(this.statusPlotToolbarRealtimeButton_Click));
+				statusPlotToolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotFullView, new ConsoleToolBar.ToolButtonDelegate(this.statusPlotToolbarFullViewButton_Click));
+				statusPlotToolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotZoomOut, new ConsoleToolBar.ToolButtonDelegate(this.statusPlotToolbarUnzoomButton_Click));
 
 				tabControl.Controls.Add(statusPlotToolbar);
 				statusPlotToolbar.BringToFront();
@@ -511,7 +511,7 @@ namespace MisaFen
 
 					// Keep the real-time button image in step with the plot's update state, which
 					// can also change in ConfigureControlsForRunning.
-					statusPlotToolbar.SetButtonImage(ConsoleToolBar.ToolButton.RealTime, leakTestPlot.EnableUpdates ? 1 : 0);
+					statusPlotToolbar.SetButtonImage(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, leakTestPlot.EnableUpdates ? 1 : 0);
 				}
 				catch(Exception e)
 				{
@@ -621,8 +621,8 @@ namespace MisaFen
 			{
 				// Both full-view and unzoom make sense only when at least one zoom level is on the
 				// stack.
-				statusPlotToolbar.EnableButton(ConsoleToolBar.ToolButton.SetDefaultZoomParameters, leakTestPlot.ZoomDepth > 0);
-				statusPlotToolbar.EnableButton(ConsoleToolBar.ToolButton.UnZoom, leakTestPlot.ZoomDepth > 0);
+				statusPlotToolbar.EnableButton(ConsoleToolBar.ToolButton.PlotFullView, leakTestPlot.ZoomDepth > 0);
+				statusPlotToolbar.EnableButton(ConsoleToolBar.ToolButton.PlotZoomOut, leakTestPlot.ZoomDepth > 0);
 			}
 			catch(Exception ex)
 			{

@@ -149,14 +149,14 @@ namespace MisaFen
 					this.Size, new ConsoleToolBar.ToolButton[] {
 					ConsoleToolBar.ToolButton.StopFlow,
 					ConsoleToolBar.ToolButton.Separator,
-					ConsoleToolBar.ToolButton.Manual,
+					ConsoleToolBar.ToolButton.ActivateSchematic,
 					ConsoleToolBar.ToolButton.ReturnHome });
 				// The toolbar is stretched to the full form height.
 				this.toolbar.Size = new Size(toolbar.Width, this.Height);
 				this.Controls.Add(this.toolbar);
 				this.toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, 
 					new ConsoleToolBar.ToolButtonDelegate(BRADERELGlobals.StopFlow_Click));
-				this.toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.Manual,
+				this.toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ActivateSchematic,
 					new ConsoleToolBar.ToolButtonDelegate(this.ActivateSchematic_Click));
 				this.toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome,
 					new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
@@ -1213,7 +1213,7 @@ namespace MisaFen
 
                     // activate / deactivate button
                     this.toolbar.SetButtonImage(
-                        ConsoleToolBar.ToolButton.Manual,
+                        ConsoleToolBar.ToolButton.ActivateSchematic,
                         Globals.Remote.RemoteSystem.IsExclusive ? 1 : 0);
 
                     // The state element is compared with the localized enumeration text, so both
@@ -1225,7 +1225,7 @@ namespace MisaFen
                     // still thinks it is. If not, we got control back from the UI
                     if (Globals.Remote.RemoteSystem.IsExclusive && !Globals.Remote.RemoteSystem.IsInteractive)
                     {
-                        this.toolbar.EnableButton(ConsoleToolBar.ToolButton.Manual, false);
+                        this.toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, false);
                     }
                     else if (this.pumpRoot["IsExclusive"].InnerText == "true")
                     {
@@ -1235,14 +1235,14 @@ namespace MisaFen
                         // enabled only if this system is itself exclusive and the pump is online
                         // and not initializing.
                         this.toolbar.EnableButton(
-                            ConsoleToolBar.ToolButton.Manual,
+                            ConsoleToolBar.ToolButton.ActivateSchematic,
                             !this.Offline && !isInitializing && Globals.Remote.RemoteSystem.IsExclusive);
                     }
                     else
                     {
                         this.Exclusive = true;
                         this.toolbar.EnableButton(
-                            ConsoleToolBar.ToolButton.Manual,
+                            ConsoleToolBar.ToolButton.ActivateSchematic,
                             !this.Offline && !isInitializing);
                     }
                     this.ManageFlowButtons(this, this.toolbar);

@@ -60,6 +60,7 @@ namespace AcquityISMServerLib
         /// <summary>The ICS enumeration texts the status carries (the same as the ICS resource file's).</summary>
         public const string StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
         public const string FunctionNone = "None", FunctionPrime = "Prime", FunctionWashPlungers = "Wash Plungers", FunctionLeakTest = "Leak Test";
+        public const string FunctionHeadMaintenance = "Head Maintenance";
         public const string Off = "Off", On = "On", Priming = "Priming";
         public const string ValveVent = "Vent", ValveSystem = "System", ValveClosed = "Closed";
         public const string NoLeak = "No Leak", Enabled = "Enabled", Disabled = "Disabled";
@@ -454,11 +455,15 @@ namespace AcquityISMServerLib
             SendStatus();
         }
 
-        /// <summary>Moves a plunger a tenth of its stroke; it stops at either end.</summary>
+        /// <summary>Moves a plunger a tenth of its stroke (head maintenance, a second); it stops at either end.</summary>
         public void MovePlunger(ServerLibEnum.ISM_PLUNGERS plunger, ServerLibEnum.ISM_PLUNGER_DIRECTIONS direction)
         {
             lock (sync)
             {
+                StopFlow();
+                state = StateRunning;
+                function = FunctionHeadMaintenance;
+                secondsLeft = 2;
                 float step = direction == ServerLibEnum.ISM_PLUNGER_DIRECTIONS.ISM_PLUNGER_DIRECTION_FORWARD ? 10 : -10;
                 if (plunger == ServerLibEnum.ISM_PLUNGERS.ISM_PLUNGER_PRIMARY)
                     primaryPlunger = Math.Max(0, Math.Min(100, primaryPlunger + step));
@@ -550,6 +555,8 @@ namespace AcquityISMServerLib
 
         void Idle()
         {
+            if (function == FunctionPrime)
+                StopFlow();
             state = StateIdle;
             function = FunctionNone;
             secondsLeft = 0;
@@ -597,8 +604,6 @@ namespace AcquityISMServerLib
                 {
                     if (function == FunctionLeakTest)
                         leakResults = LeakTestResults();
-                    if (function == FunctionPrime)
-                        StopFlow();
                     Idle();
                 }
             }
@@ -659,12 +664,22 @@ namespace AcquityISMServerLib
                 "<PrimaryPlungerPosition>{22:F0}</PrimaryPlungerPosition><AccumulatorPlungerPosition>{23:F0}</AccumulatorPlungerPosition>" +
                 "<PrimaryPressureTransducerOffset>0.0</PrimaryPressureTransducerOffset><AccumulatorPressureTransducerOffset>0.0</AccumulatorPressureTransducerOffset>" +
                 "<VCC>5.00</VCC><VCCGround>0.00</VCCGround><P15VDC>15.00</P15VDC><N15VDC>-15.00</N15VDC><P24VDC>24.00</P24VDC><P24VDCGround>0.00</P24VDCGround>" +
+                "<SealWashPumpRate>{25:F2}</SealWashPumpRate><LeakTestTestAttempts>{26}</LeakTestTestAttempts>" +
+                "<AccumulatorLeakRate>{27}</AccumulatorLeakRate><PrimaryLeakRate>{27}</PrimaryLeakRate>" +
+                "<LeakTestAccPreviousTestAttemptResult>{28}</LeakTestAccPreviousTestAttemptResult>" +
+                "<LeakTestPriPreviousTestAttemptResult>{28}</LeakTestPriPreviousTestAttemptResult>" +
+                "<CompressionToDecompressionRatio>{29:F2}</CompressionToDecompressionRatio><Compressibility>{30:F1}</Compressibility>" +
+                "<PressureRippleMin>{31:F0}</PressureRippleMin><PressureRippleMax>{32:F0}</PressureRippleMax><PressureRippleDelta>{33:F0}</PressureRippleDelta>" +
                 "<StatusMessage></StatusMessage></ISMStatus>",
                 state, function, exclusiveOwner != null ? "true" : "false",
                 identifying ? "Green Flashing" : state == StateError ? "Red" : "Green",
                 flow, p, composition[0], composition[1], composition[2], composition[3], ssv[0], ssv[1], ssv[2], ssv[3],
                 function == FunctionPrime ? "true" : "false", wash, sealWash != ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.ISM_SEAL_WASH_PUMP_STATE_OFF ? "true" : "false",
-                VentText(ventValve), NoLeak, leakEnabled ? Enabled : Disabled, litersPumped, litersThreshold, primaryPlunger, accumulatorPlunger, flowSetpoint);
+                VentText(ventValve), NoLeak, leakEnabled ? Enabled : Disabled, litersPumped, litersThreshold, primaryPlunger, accumulatorPlunger, flowSetpoint,
+                sealWash == ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.ISM_SEAL_WASH_PUMP_STATE_PRIMING ? 30f : sealWash == ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.ISM_SEAL_WASH_PUMP_STATE_ON ? 6f : 0f,
+                function == FunctionLeakTest ? 1 : 0, function == FunctionLeakTest ? "0.10" : "0.00", function == FunctionLeakTest ? "Test not run" : "",
+                // The heads compress the solvent (about 4.6 % per 10000 psi) before delivering; the pressure ripples by 1 %.
+                flow > 0 ? 1 + p * 4.6e-6 : 0, p * 4.6e-4, p * 0.99, p * 1.01, p * 0.02);
         }
 
         static int Checksum(string text)
