@@ -42,8 +42,8 @@ namespace MisaFen
 
             powerLed = new ConsoleStatusLED();
             statusLed = new ConsoleStatusLED();
-            powerLed.Location = new Point(toolbar.Width + 16, topMenu.Height + 12);
-            statusLed.Location = new Point(toolbar.Width + 48, topMenu.Height + 12);
+            powerLed.Location = new Point(16, topMenu.Height + 12);
+            statusLed.Location = new Point(48, topMenu.Height + 12);
             Controls.Add(powerLed);
             Controls.Add(statusLed);
 
@@ -65,7 +65,7 @@ namespace MisaFen
         {
             Label label = new Label();
             label.AutoSize = true;
-            label.Location = new Point(toolbar.Width + 16, top);
+            label.Location = new Point(16, top);
             ConsoleStyles.ChangeFont(label, FontStyleType.LabelDisplay5);
             Controls.Add(label);
             top += 28;
@@ -260,6 +260,7 @@ namespace MisaFen
             try
             {
                 SetOffline("ISM", iRemoteISM == null || !iRemoteISM.IsOnLine);
+                Globals.ManageFlowButtons(this, toolbar);
                 if (string.IsNullOrEmpty(xml))
                 {
                     _SetLeds(this, null, powerLed, statusLed);

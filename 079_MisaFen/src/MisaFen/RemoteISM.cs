@@ -27,6 +27,9 @@ namespace MisaFen
             // Set before Initialize runs, because the channel name is built from this prefix and
             // the id.
             roleRoot = Identity.Info().GetIdentityString("ChannelNamePrefix");
+            // The server initializes the resources only of assemblies named with its own prefix: the driver's
+            // ICS texts, which Initialize reads, are registered here.
+            Resources.Initialize(GetType().Assembly);
             serverLib = new ServerLibClass();
 
             // temp must be an int or a string, since it identifies the instrument in the COM
