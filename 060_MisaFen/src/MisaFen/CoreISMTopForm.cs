@@ -260,7 +260,6 @@ namespace MisaFen
             try
             {
                 SetOffline("ISM", iRemoteISM == null || !iRemoteISM.IsOnLine);
-                Globals.ManageFlowButtons(this, toolbar);
                 if (string.IsNullOrEmpty(xml))
                 {
                     _SetLeds(this, null, powerLed, statusLed);
