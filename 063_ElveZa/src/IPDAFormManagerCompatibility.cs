@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using PdaDataTypes;
 using System.Windows.Forms;
+using ElveZa.Remote;
 
 namespace ElveZa
 {

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using Crownwood.DotNetMagic.Menus;
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.Components;
 
 namespace ElveZa
 {
@@ -365,7 +364,7 @@ namespace ElveZa
             get
             {
                 // Each read builds and connects a new panel. Callers own the returned control.
-                PDA140ControlPanel emptyPanel = new PDA140ControlPanel(this.instrumentId);
+                PDAControlPanel emptyPanel = new PDAControlPanel(this.instrumentId);
                 emptyPanel.UseLongName = useLongName;
                 emptyPanel.RoundedCorners = true;
                 emptyPanel.ConnectToServer(ConsoleArguments);
@@ -913,19 +912,19 @@ namespace ElveZa
                 {
                     if (IsServer130 || IsServer140(false))
                     {
-                        CalibrationType c;
+                        ServerLibEnum.PDACalType c;
                         switch (calType)
                         {
                             case ServerLibEnum.PDACalType.Erbium:
-                                c = CalibrationType.calErbium;
+                                c = ServerLibEnum.PDACalType.Erbium;
                                 break;
                             case ServerLibEnum.PDACalType.Mercury:
-                                c = CalibrationType.calMercury;
+                                c = ServerLibEnum.PDACalType.Mercury;
                                 break;
                             case ServerLibEnum.PDACalType.Unknown:
                             // Unknown and any unlisted enum value are sent as calUnknownLambda.
                             default:
-                                c = CalibrationType.calUnknownLambda;
+                                c = ServerLibEnum.PDACalType.Unknown;
                                 break;
                         }
                         bVal = iRemotePDA.SetCalibrationConstants(lambda1, lambda512, c);
@@ -958,17 +957,17 @@ namespace ElveZa
                 {
                     if (IsServer130 || IsServer140(false))
                     {
-                        CalibrationType c = CalibrationType.calUnknownLambda;
+                        ServerLibEnum.PDACalType c = ServerLibEnum.PDACalType.Unknown;
                         bVal = iRemotePDA.GetCalibrationConstants(out lambda1, out lambda512, out c);
                         switch (c)
                         {
-                            case CalibrationType.calErbium:
+                            case ServerLibEnum.PDACalType.Erbium:
                                 calType = ServerLibEnum.PDACalType.Erbium;
                                 break;
-                            case CalibrationType.calMercury:
+                            case ServerLibEnum.PDACalType.Mercury:
                                 calType = ServerLibEnum.PDACalType.Mercury;
                                 break;
-                            case CalibrationType.calUnknownLambda:
+                            case ServerLibEnum.PDACalType.Unknown:
                             // Any unrecognised remote calibration type is reported as Unknown.
                             default:
                                 calType = ServerLibEnum.PDACalType.Unknown;
@@ -996,9 +995,9 @@ namespace ElveZa
                 {
                     if (IsServer130 || IsServer140(false))
                     {
-                        // sw is cast to PDASwitches without a range check. A value with no named
+                        // sw is passed on without a range check. A value with no named
                         // switch is passed through as it is.
-                        iRemotePDA.SetSwitchState((PDASwitches)sw, bOn);
+                        iRemotePDA.SetSwitchState(sw, bOn);
                     }
                 }
                 catch (Exception)
@@ -1114,23 +1113,23 @@ namespace ElveZa
                 {
                     if (IsServer130 || IsServer140(false))
                     {
-                        Remote.ShutterPosition s = Remote.ShutterPosition.spOpen;
+                        ServerLibEnum.PDAShutterPosition s = ServerLibEnum.PDAShutterPosition.OPEN;
                         switch (pos)
                         {
                             case ServerLibEnum.PDAShutterPosition.ERBIUM:
-                                s = Remote.ShutterPosition.spErbiumInPlace;
+                                s = ServerLibEnum.PDAShutterPosition.ERBIUM;
                                 break;
                             case ServerLibEnum.PDAShutterPosition.OPEN:
-                                s = Remote.ShutterPosition.spOpen;
+                                s = ServerLibEnum.PDAShutterPosition.OPEN;
                                 break;
                             case ServerLibEnum.PDAShutterPosition.PROTEIN:
-                                s = Remote.ShutterPosition.spProtein;
+                                s = ServerLibEnum.PDAShutterPosition.PROTEIN;
                                 break;
                             // Any position other than ERBIUM, OPEN or PROTEIN maps to spInAbsorb.
                             // SetShutterPosition uses the same mapping, so keep the two switches
                             // in step.
                             default:
-                                s = Remote.ShutterPosition.spInAbsorb;
+                                s = ServerLibEnum.PDAShutterPosition.SHUTTER;
                                 break;
                         }
                         return iRemotePDA.ReadEnergy(out energy, exposureTime, s);
@@ -1156,20 +1155,20 @@ namespace ElveZa
                     compat.shutterPosition = pos;
                     if (IsServer130 || IsServer140(false))
                     {
-                        Remote.ShutterPosition s = Remote.ShutterPosition.spOpen;
+                        ServerLibEnum.PDAShutterPosition s = ServerLibEnum.PDAShutterPosition.OPEN;
                         switch (pos)
                         {
                             case ServerLibEnum.PDAShutterPosition.ERBIUM:
-                                s = Remote.ShutterPosition.spErbiumInPlace;
+                                s = ServerLibEnum.PDAShutterPosition.ERBIUM;
                                 break;
                             case ServerLibEnum.PDAShutterPosition.OPEN:
-                                s = Remote.ShutterPosition.spOpen;
+                                s = ServerLibEnum.PDAShutterPosition.OPEN;
                                 break;
                             case ServerLibEnum.PDAShutterPosition.PROTEIN:
-                                s = Remote.ShutterPosition.spProtein;
+                                s = ServerLibEnum.PDAShutterPosition.PROTEIN;
                                 break;
                             default:
-                                s = Remote.ShutterPosition.spInAbsorb;
+                                s = ServerLibEnum.PDAShutterPosition.SHUTTER;
                                 break;
                         }
                         return iRemotePDA.SetShutterPosition(s);
@@ -1208,11 +1207,11 @@ namespace ElveZa
                 {
                     switch (iRemotePDA.DetectorType)
                     {
-                        case PDAType.pdaEWPDA:
+                        case ServerLibEnum.PDADetType.HPLC_2998_800NM:
                             return ServerLibEnum.PDADetType.HPLC_2998_800NM;
-                        case PDAType.pdaLG:
+                        case ServerLibEnum.PDADetType.UPLC_LG_500NM:
                             return ServerLibEnum.PDADetType.UPLC_LG_500NM;
-                        case PDAType.pdaEWPDA800:
+                        case ServerLibEnum.PDADetType.UPLC_EWPDA_800NM:
                             return ServerLibEnum.PDADetType.UPLC_EWPDA_800NM;
                         default:
                             return ServerLibEnum.PDADetType.Type_Unknown;

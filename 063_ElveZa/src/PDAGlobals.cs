@@ -351,7 +351,7 @@ namespace ElveZa
                Resources.GetString("PDAControlPanel_SetLampPrompt"),
                MessageBoxButtons.YesNo,
                         AcquityMessageBox.MessageType.Question,
-               null, "Preparing_the_System/Working_with_Instrument_Methods/turning_on_or_off_the_lamp.htm") == DialogResult.Yes)
+               (string)null, "Preparing_the_System/Working_with_Instrument_Methods/turning_on_or_off_the_lamp.htm") == DialogResult.Yes)
       {
         try
         {

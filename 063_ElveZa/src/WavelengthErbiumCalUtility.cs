@@ -2,11 +2,7 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using ElveZa;
-using DotNetMagic.Controls;
-using ElveZaPlot;
-using DotNetMagic.Common;
 using ElveZa.Remote;
-using ServerLibEnum = INSTRUMENTIFCLib.PDAServerLibEnum;
 
 namespace ElveZa
 {

@@ -6,6 +6,7 @@
 '16/11/2018 API should throw an exception instead of just displaying a message box - USFDA - CDR 3443
 '-----------------------------------------------------------*/
 using PdaDataTypes;
+using ElveZa.Remote;
 
 using Microsoft.Win32;
 using System;

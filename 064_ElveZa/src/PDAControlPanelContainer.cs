@@ -145,7 +145,7 @@ namespace ElveZa
                 if (versionInt == 1040)
                 {
                     controlAssemblyName = "ElveZa.ConsolePDA140";
-                    controlTypeName = "ElveZa.PDA140ControlPanel";
+                    controlTypeName = "ElveZa.PDAControlPanel";
                 }
                 else
                 {
