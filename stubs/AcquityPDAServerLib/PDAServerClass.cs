@@ -73,9 +73,13 @@ namespace AcquityPDAServerLib
         public const string StateInitializing = "Initializing", StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
         public const string FunctionNone = "None", FunctionCalibrate = "Calibrate", FunctionChromatogram = "LC Chromatogram";
         public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
+        public const string LampOffText = "Off", LampOnText = "On", NotActive = "Not Active";
+        public const string BooleanOff = "Off", BooleanOn = "On", DataSingle = "Single";
         public static readonly string[] FilterTexts = { "Erbium", "Shutter", "None", "Order" };
 
         const int diodes = 512;
+        /// <summary>The wavelength the status reports absorbance at (the autozero wavelength).</summary>
+        const float MonitorWavelength = 250.0f;
 
         readonly object sync = new object();
         string id = "";
@@ -312,7 +316,7 @@ namespace AcquityPDAServerLib
             lock (sync)
             {
                 autozeroed = lampOn;
-                autozeroEnergy = lampOn ? Energy(250.0f, 1.0f) : 0;
+                autozeroEnergy = lampOn ? Energy(MonitorWavelength, 1.0f) : 0;
             }
             SendStatus();
         }
@@ -700,15 +704,33 @@ namespace AcquityPDAServerLib
             Element(sb, "State", state);
             Element(sb, "Function", function);
             Element(sb, "IsExclusive", exclusiveOwner != null ? "true" : "false");
+            Element(sb, "FunctionTextID", function == FunctionNone ? NotActive : function);
             Element(sb, "LampOn", lampOn ? "true" : "false");
+            Element(sb, "Lamp", lampOn ? LampOnText : LampOffText);
+            Element(sb, "LedState", state == StateError ? "Red" : state == StateRunning ? "Green Flashing" : lampOn ? "Green" : "Off");
+            sb.Append("<LedAlarm><Text></Text><TypeValue>0</TypeValue></LedAlarm>");
+            Element(sb, "MbfCountdown", "0");
             Element(sb, "Autozeroed", autozeroed ? "true" : "false");
             Element(sb, "AutozeroEnergy", autozeroEnergy.ToString("F0", CultureInfo.InvariantCulture));
             Element(sb, "FilterPosition", FilterTexts[filterPosition]);
+            Element(sb, "Wavelength", MonitorWavelength.ToString("F0", CultureInfo.InvariantCulture));
+            // Absorbance at the monitor wavelength against the autozero energy (or the full scale before an autozero).
+            Element(sb, "Absorbance", lampOn ? Math.Log10((autozeroed ? autozeroEnergy : 60000.0) / Energy(MonitorWavelength, 1.0f)).ToString("F4", CultureInfo.InvariantCulture) : "");
             Element(sb, "LeakDetectorState", LeakNone);
             Element(sb, "LeakDetectorConfig", leakEnabled ? LeakEnabled : LeakDisabled);
             Element(sb, "Switch1", switches[1] ? "true" : "false");
             Element(sb, "Switch2", switches[2] ? "true" : "false");
+            // The rear panel's view: the contact closures and the (unwired) inputs, as ICS booleans.
+            Element(sb, "SwitchState1", switches[1] ? BooleanOn : BooleanOff);
+            Element(sb, "SwitchState2", switches[2] ? BooleanOn : BooleanOff);
+            Element(sb, "RemoteInputState", BooleanOff);
+            Element(sb, "LampInputState", BooleanOff);
+            Element(sb, "ChartMarkInputState", BooleanOff);
+            Element(sb, "AutoZeroInputState", BooleanOff);
+            Element(sb, "DataMode", DataSingle);
+            Element(sb, "HasFlowCellID", flowCell.Length > 0 ? "true" : "false");
             Element(sb, "LampHours", lampHours.ToString("F1", CultureInfo.InvariantCulture));
+            Element(sb, "LampHoursThreshold", lampHoursThreshold.ToString("F0", CultureInfo.InvariantCulture));
             sb.Append("</PDAStatus>");
             return sb.ToString();
         }
