@@ -5,6 +5,9 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
+using ElveZa.CommonFormsTests;
+using Microsoft.Win32;
 using NUnit.Framework;
 
 // Under ServerFolders (namespace ElveZa.ServerTests): the server's data files and folders point at this machine.
@@ -76,6 +79,66 @@ namespace ElveZa.ServerTests.PDA
 			Assert.That(compat.GetCalibrationConstants(out lambda1, out lambda512, out calType), Is.True);
 			Assert.That(new[] { lambda1, lambda512 }, Is.EqualTo(new[] { 191.5f, 799.25f }));
 			Assert.That(calType, Is.EqualTo(PDA::ElveZa.Remote.ServerLibEnum.PDACalType.ctManual));
+		}
+
+		static string Status(string element)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(PDAGlobals.Compat(Id).PDAStatusXml);
+			return doc.DocumentElement[element].InnerText;
+		}
+
+		[Test]
+		public void ControlPanelShowsTheDetectorsStateAndSendsAutozero()
+		{
+			PDAFormManager manager = Globals.GetFormManager(Type) as PDAFormManager;
+			using (Form host = new Form())
+			{
+				UserControl panel = manager.ControlPanel;
+				Assert.That(panel, Is.InstanceOf<PDAControlPanel>());
+				host.Controls.Add(panel);
+				host.Show();
+				Assert.IsTrue(FormTesting.PumpUntil(() => FormTesting.Field<Control>(panel, "shutterPosition").Text == "None"), "the filter position comes to the panel");
+				Assert.IsTrue(((PDAControlPanel)panel).Autozero());
+				Assert.IsTrue(FormTesting.PumpUntil(() => Status("Autozeroed") == "true"), "the autozero reaches the detector");
+			}
+		}
+
+		[Test]
+		public void FilterChosenInTheConsoleComesBackToTheDetectorWindow()
+		{
+			PDAFormManager manager = Globals.GetFormManager(Type) as PDAFormManager;
+			manager.LoadForms();
+			Form top = Array.Find(mdiParent.MdiChildren, f => f is PDADetectorTopForm);
+			mdiParent.Show();
+			top.Show();
+			top.Activate();
+			Assert.IsTrue(PDAGlobals.Compat(Id).SetShutterPosition(PDA::ElveZa.Remote.ServerLibEnum.PDAShutterPosition.ERBIUM));
+			Assert.IsTrue(FormTesting.PumpUntil(() => Status("FilterPosition") == "Erbium"), "the detector moves its filter");
+			Assert.IsTrue(FormTesting.PumpUntil(() => FormTesting.Field<Control>(top, "shutterPosition").Text == "Erbium"), "the detector window shows the new filter");
+			Assert.IsTrue(PDAGlobals.Compat(Id).SetShutterPosition(PDA::ElveZa.Remote.ServerLibEnum.PDAShutterPosition.OPEN));
+		}
+
+		[Test]
+		public void ContainerConnectsTheControlPanelOfTheDetectorsVersion()
+		{
+			// The container sizes itself from the instrument type's registry values.
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Instruments\" + Type))
+			{
+				key.SetValue("PanelWidth", 258);
+				key.SetValue("PanelHeight", 96);
+			}
+			// The plug-ins sit in the installation's Bin folder, where the container looks them up by name.
+			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ElveZa.ConsolePDA.dll"),
+				Path.Combine(AcquitySettings.BinDirectory, "ElveZa.ConsolePDA.dll"), true);
+			using (PDAControlPanelContainer container = new PDAControlPanelContainer())
+			{
+				Assert.IsTrue(container.ConnectToServer("1=" + Id));
+				// The stand-in reports IcsVersion 1.60: the baseline plug-in's panel.
+				Assert.That(container.InnerControl.GetType().Assembly.GetName().Name, Is.EqualTo("ElveZa.ConsolePDA"));
+				Assert.That(container.InnerControl.GetType().FullName, Is.EqualTo("ElveZa.PDAControlPanel"));
+				Assert.That(container.Size, Is.EqualTo(new Size(278, 116)));
+			}
 		}
 	}
 
