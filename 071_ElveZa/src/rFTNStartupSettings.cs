@@ -95,10 +95,10 @@ namespace ElveZa
         {
             // The lock is held across load and read so another writer cannot replace the file
             // mid-read.
-            using (new DallenorSettingsLock())
+            using (new AcquitySettingsLock())
             {
                 XmlDocument doc = new XmlDocument();
-                doc.Load(DallenorSettings.SettingsFilePath);
+                doc.Load(AcquitySettings.SettingsFilePath);
 
                 this.parameters.washSolvent    = base.GetBoolean(doc, rFTNStartupParameters.washSolventName,    this.defaults.washSolvent);
                 this.parameters.purgeSolvent    = base.GetBoolean(doc, rFTNStartupParameters.purgeSolventName,    this.defaults.purgeSolvent);
@@ -118,10 +118,10 @@ namespace ElveZa
         /// </summary>
         public override string Store()
         {
-            using (new DallenorSettingsLock())
+            using (new AcquitySettingsLock())
             {
                 XmlDocument doc = new XmlDocument();
-                doc.Load(DallenorSettings.SettingsFilePath);
+                doc.Load(AcquitySettings.SettingsFilePath);
 
                 base.StoreBoolean(doc, rFTNStartupParameters.washSolventName,    this.parameters.washSolvent);
                 base.StoreBoolean(doc, rFTNStartupParameters.purgeSolventName,    this.parameters.purgeSolvent);
@@ -133,7 +133,7 @@ namespace ElveZa
                 base.StoreInt    (doc, rFTNStartupParameters.valvePositionName,   this.parameters.valvePosition);
                 base.StoreBoolean(doc, rFTNStartupParameters.lampOnName,          this.parameters.lampOn);
 
-                doc.Save(DallenorSettings.SettingsFilePath);
+                doc.Save(AcquitySettings.SettingsFilePath);
             }
             return this.parameters.ToString();
         }

@@ -49,7 +49,7 @@ namespace ElveZa
           new rFTNRemoteStartupSettings(Name,bIsAMT);
 
       String settingsFile = startup.Restore();
-      StartupStage = Stage.ConnVerifying;
+      StartupStage = (int)Stage.ConnVerifying;
       SetState(StState.stConnectVerify);
       try
       {
@@ -127,7 +127,7 @@ namespace ElveZa
         TraceLog.Write(TraceLevel.Error, "Exception :" + exc.Message, "RemoteCorerFTN.RunStartup");
       }
       // Runs even after an exception, so the stage never stays mid-startup.
-      StartupStage = Stage.Idle;
+      StartupStage = (int)Stage.Idle;
     }
 
 

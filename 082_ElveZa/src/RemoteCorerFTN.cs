@@ -9,8 +9,6 @@ using System.Text;
 using System.Collections.Generic;
 
 using Microsoft.Win32;
-using _InstrConnectState = INSTRUMENTIFCLib._InstrConnectState;
-using _InstrLockState = INSTRUMENTIFCLib._InstrLockState;
 using _InstrStatus = INSTRUMENTIFCLib._InstrStatus;
 using MotorLocations = ElveZa.Remote.MotorLocations;
 using ZPrimeAxisLocations = ElveZa.Remote.ZPrimeAxisLocations;
@@ -19,7 +17,7 @@ using SampleSyringeValvePosition = ElveZa.Remote.SampleSyringeValvePosition;
 
 using ElveZa.Remote;
 using ElveZa;
-using ElveZa.Remote.ServerLibEnum;
+using static ElveZa.Remote.ServerLibEnum;
 using INSTRUMENTIFCLib;
 
 namespace ElveZa
@@ -506,7 +504,7 @@ namespace ElveZa
         #endregion
 
         #region JogForCalibrateR
-        public void JogForCalibrateR(AxisToJog axis, float mmToMove)
+        public void JogForCalibrateR(ServerLibEnum.AxisToJog axis, float mmToMove)
         {
             try
             {
@@ -3607,6 +3605,9 @@ namespace ElveZa
             Null = 0,
             Priming,
             Characterizing,
+            // The rest stage under the name the startup procedure (RemoteRFTN.StartupProc) waits for, and its first stage.
+            Idle = Null,
+            ConnVerifying,
         };
 
         /// <summary>

@@ -16,12 +16,18 @@ namespace ElveZa.Remote
         {
             RMT_MOTORS_HOME = 1,
             RMT_MOTORS_AWAY,
+            Left = RMT_MOTORS_HOME,
+            Right = RMT_MOTORS_AWAY,
+            AxisAtHomePos = RMT_MOTORS_HOME,
+            AxisOffHomePos = RMT_MOTORS_AWAY,
         }
 
         public enum MotorLocations
         {
             RMT_MOTORS_HOME = 1,
             RMT_MOTORS_AWAY,
+            Up = RMT_MOTORS_HOME,
+            Down = RMT_MOTORS_AWAY,
         }
 
         public enum AxisToJog
@@ -36,7 +42,11 @@ namespace ElveZa.Remote
             RMT_SAMPSYRVLVPOS_FILL = 1,
             RMT_SAMPSYRVLVPOS_BYPASS,
             RMT_SAMPSYRVLVPOS_NEEDLE,
-            RMT_SAMPSYRVLVPOS_ERROR
+            RMT_SAMPSYRVLVPOS_ERROR,
+            Aspirate,
+            Dispense,
+            Load,
+            AirLoad,
         }
 
         public enum InjectValvePosition
@@ -44,7 +54,11 @@ namespace ElveZa.Remote
             RMT_INJVLVPOS_BLOCKED = 1,
             RMT_INJVLVPOS_LOAD,
             RMT_INJVLVPOS_INJECT,
-            RMT_INJVLPOS_ERROR
+            RMT_INJVLPOS_ERROR,
+            LoadSampleWash,
+            InjectSampleWash,
+            Load = RMT_INJVLVPOS_LOAD,
+            Inject = RMT_INJVLVPOS_INJECT,
         }
 
         public enum NeedlePosition
@@ -103,12 +117,18 @@ namespace ElveZa.Remote
         {
             RMT_ZPHOME = 1,
             RMT_ZPAWAY,
-            RMT_ZPPLATE
+            RMT_ZPPLATE,
+            Wash,
+            Sample,
+            SealWash,
+            ZPrimeAxisAtHomePos = RMT_ZPHOME,
+            ZPrimeAxisOffHomePos = RMT_ZPAWAY,
         }
 
         public enum ProductId
         {
             RMT_CPSM_FTN_R_PID = 1,
+            FTN_1 = RMT_CPSM_FTN_R_PID,
         }
 
         public enum ECordStates
@@ -132,6 +152,9 @@ namespace ElveZa.Remote
             RMT_SM_LOWER_LEAK_DET,
             RMT_EXTCOLMGR_LEAK_DET,
             RMT_ALL_LEAK_DET,
+            UpperSample = RMT_SM_UPPER_LEAK_DET,
+            LowerSample = RMT_SM_LOWER_LEAK_DET,
+            Column = RMT_EXTCOLMGR_LEAK_DET,
         }
 
         public enum SMSwitches
@@ -149,14 +172,27 @@ namespace ElveZa.Remote
             UnknownColMgr,
             AllianceTypeHeater,
             AllianceTypeHeaterCooler,
-            SampleManagerInternal
+            SampleManagerInternal,
+            // The names the configuration (ColumnModuleType element) and the callers use, by value.
+            ColumnModuleType_Unknown_0 = UnknownColMgr,
+            ColumnModuleType_CH_1 = AllianceTypeHeater,
+            ColumnModuleType_CHC_2 = AllianceTypeHeaterCooler,
+            ColumnModuleType_CH30A_3 = SampleManagerInternal,
+            CH_1 = AllianceTypeHeater,
+            CHC_2 = AllianceTypeHeaterCooler,
+            CH30A_3 = SampleManagerInternal,
         }
         public enum ColumnModuleValveType
         {
             UnknownValveType,
             ThreeWayColumn,
             SixWayColumn,
-            Regeration 
+            Regeration,
+            // The names the configuration (ColumnModuleValveType element) and the callers use, by value.
+            ColumnModuleValveType_Unknown_0 = UnknownValveType,
+            ColumnModuleValveType_Valve6Port_1 = ThreeWayColumn,
+            ColumnModuleValveType_Valve10Port_2 = SixWayColumn,
+            ColumnModuleValveType_ValveExchange10Port_3 = Regeration,
         }
         public enum ExtColMgrValvePosCommand
         {
@@ -215,7 +251,9 @@ namespace ElveZa.Remote
     public enum MotorLocations
     {
         MHome = 1,
-        MAway
+        MAway,
+        Up = MHome,
+        Down = MAway,
     }
     public enum AxisToJog
     {
@@ -228,14 +266,20 @@ namespace ElveZa.Remote
         Fill = 1,
         Bypass,
         Needle,
-        Error
+        Error,
+        Aspirate,
+        Dispense,
+        Load,
+        AirLoad,
     }
     public enum InjectValvePosition
     {
         Blocked = 1,
         Load,
         Inject,
-        Error
+        Error,
+        LoadSampleWash,
+        InjectSampleWash,
     }
     public enum ManifoldValves
     {
@@ -264,7 +308,10 @@ namespace ElveZa.Remote
     {
         ZPHome = 1,
         ZPAway,
-        ZPTopOfPlate
+        ZPTopOfPlate,
+        Wash,
+        Sample,
+        SealWash,
     }
     public enum NeedleType
     {
@@ -276,7 +323,9 @@ namespace ElveZa.Remote
     {
         XHome = 1,
         XAway,
-        XReference
+        XReference,
+        Left = XHome,
+        Right = XAway,
     }
     public enum PumpSelection
     {

@@ -1,0 +1,974 @@
+// Stand-in for the rFTN sample manager's COM server library (rAcquityFTNServerLib): one flow-through-needle sample
+// manager with its column compartment (heater, column valve, eCord column chip) and its sample organizer
+// (elevator with shelves, shuttle axes, plate latch, dump valve), written from the calls the driver (082) makes.
+// It keeps its state and answers from it: the configuration XML (packed two ASCII bytes per UTF-16 char,
+// IcsVersion 1.60), the status detail XML (with the ICS texts of the module's ICS resource file), the results of
+// its tests and calibrations, the bed layout and the organizer's plate status. Like the real server it sends its
+// status to the instrument server's status collator once it is identified (it runs inside the server process,
+// where the driver creates it, so it writes to the collator's channel buffer directly).
+// Temperatures are in degrees C, lengths in mm, volumes in microlitres.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using System.Threading;
+using INSTRUMENTIFCLib;
+
+namespace rAcquityFTNServerLib
+{
+    /// <summary>
+    /// The sample manager's own commands (diagnostics, calibration, maintenance, eCord).
+    /// </summary>
+    public interface IrFTNDiagnostics
+    {
+        string GetContext();
+        void ShutterMotorMoveDiag(int location);
+        void ShuttleMotorMoveDiag(int location);
+        void SampSyrMotorMoveDiag(int location);
+        void RMoveDiag(int location);
+        void TMoveDiag(int location);
+        void ZMoveDiag(int location);
+        void ZPrimeMoveDiag(int location);
+        void SetInjectValvePosition(int position);
+        void SetSampleSyringeValvePosition(int position);
+        void SetNeedlePosition(int position);
+        void SetTrayPosition(int degrees);
+        void SetValvePosition(int position);
+        void SetClockTime(uint time);
+        void RunDiagnostics(string xml);
+        void GetDiagnosticData(out string resultsXml);
+        void SetColumnTemp(sbyte on, float temp);
+        void SetSampleTemp(sbyte on, float temp);
+        void SetPreheater(int mode);
+        void SetSpotLight(sbyte on);
+        void SetChamberLight(sbyte on);
+        void SetBothLights(sbyte on);
+        void TurnLightOn(sbyte on);
+        void SetSolenoidPump(int pump, sbyte on);
+        void SetInjCntThreshold(int threshold);
+        void SetInjCnt(int count);
+        void SetColumnModuleValveCyclesThreshold(int threshold);
+        void SetColumnModuleValveCyclesCnt(int count);
+        void SetNeedleSize(float size);
+        void SetLoopSize(float size);
+        void SetSampSyrSize(int size);
+        void SetSwitchState(int sw, sbyte on);
+        void SetLeakDetectConfig(sbyte enable, int leakDetector);
+        void SetSerialNumber(string serialNumber);
+        void WarnOnMissingVial(sbyte on);
+        void RequireEcord(sbyte on);
+        void VisualID(int seconds);
+        void ResetInstrument();
+        void ResetNVRam();
+        void PrimeSystemDI(float cycles, float time);
+        void WashNeedle(float washTime);
+        void ChangeNeedle();
+        void ChangeSeal();
+        void ChangeSampleSyringe();
+        void DisableMotors();
+        void ParkInjectValve();
+        void CalibrateTray(int stepNumber);
+        void GetCalibrateTrayResults(out string resultsXml);
+        void StartRCalibration();
+        void JogForCalibrateR(int axis, float mmToMove);
+        void CalibrateR();
+        void GetCalibrateRResults(out string resultsXml);
+        void StartZCalibration();
+        void JogForCalibrateZ(float mmToMove);
+        void CalibrateZ();
+        void GetCalibrateZResults(out string resultsXml);
+        void NeedleSealReadinessTest();
+        void GetNeedleSealReadinessResults(out string resultsXml);
+        void StaticTestSampleSyr();
+        void GetStaticTestSampleSyrResults(out string resultsXml);
+        void HeaterCoolerUserCheck();
+        void GetHeaterCoolerUserCheckResults(out string resultsXml);
+        void HeaterCoolerServDiagTest();
+        void GetHeaterCoolerServDiagTestResults(out string resultsXml);
+        void SCReadData(int dataType, out string data);
+        void SCReadFile(string path);
+        void SCSetInjCntThreshold(int injections);
+        void SCSetUserComment(string comment);
+        void SCGetUserComment(out string comment);
+    }
+
+    /// <summary>
+    /// The sample organizer's (elevator's) commands.
+    /// </summary>
+    public interface IElevatorDiagnostics
+    {
+        void SetSampleOrganizerID(string serialNumber, string ipAddress);
+        void GetSampleOrganizerID(out string serialNumber, out string ipAddress);
+        void SetSampleOrganizerSerialNumber(string serialNumber);
+        void ConfigureSampleOrganizer();
+        void GetSampleOrganizerConfiguration(out string configurationXml);
+        void GetSampleOrganizerPlateStatus(out string plateStatusXml);
+        void GetSampleOrganizerPlate(int plate);
+        void PutSampleOrganizerPlate(sbyte toShelf);
+        void SetSampleOrganizerTemperature(float temperature);
+        void MoveSampleOrganizerAxis(int axis, int sensor);
+        void MoveSampleOrganizerZAxis(int sensor, float millimeters);
+        void ScanSampleOrganizer(sbyte validate);
+        void ResetSONVRam();
+        void SOPlateTransfer(int cycles);
+        void SOPlateSensor(sbyte on);
+        void SOSetPlateLatch(sbyte on);
+        void SOSetDumpValve(sbyte on);
+        void SODisableShelfCheck(sbyte on);
+    }
+
+    /// <summary>
+    /// The sample manager's server object.
+    /// </summary>
+    public class rFTNServerClass : IInstrument3, IAutoSampler, IrFTNDiagnostics, IElevatorDiagnostics
+    {
+        /// <summary>The ICS enumeration texts the status carries (the same as the ICS resource file's).</summary>
+        public const string StateInitializing = "Initializing", StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
+        public const string FunctionNone = "None", FunctionInject = "Inject", FunctionPrime = "Prime", FunctionWash = "Wash Needle",
+            FunctionDiagnostic = "Diagnostic", FunctionCalibrate = "Calibrate", FunctionStartup = "Startup";
+        public const string On = "On", Off = "Off", AtTemp = "At Temperature", NotAtTemp = "Not At Temperature";
+        public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
+        public const string SensorOn = "true", SensorOff = "false";
+        public const int Shelves = 21;
+
+        const float ambient = 22.0f;
+
+        readonly object sync = new object();
+        string id = "";
+        string exclusiveOwner;
+        string serialNumber = "", firmwareVersion = "1.60.21", context = "";
+        string state = StateIdle, function = FunctionNone;
+        int busyUntil;
+        bool columnOn, sampleOn;
+        float columnSet = 30, sampleSet = 10, columnTemp = ambient, sampleTemp = ambient;
+        int preheater = 1;
+        int columnValve = 1, injectValve = 2, syringeValve = 1, needle, tray;
+        int rAxis = 1, tAxis = 1, zAxis = 1, zPrime = 1, syringeMotor = 1, shutter = 1, shuttle = 1;
+        bool spotLight, chamberLight, washPump, aspirationPump;
+        int injections, injectionThreshold = 50000, valveCycles, valveThreshold = 25000;
+        float needleSize = 15, loopSize = 50;
+        int syringeSize = 100;
+        readonly bool[] switches = new bool[8];
+        readonly bool[] leakEnabled = { true, true, true };
+        bool warnMissingVial = true, requireEcord;
+        int visualIdUntil;
+        uint clock;
+        string lastDiagnostic = "";
+        // Calibration: the steps done and the offsets jogged so far.
+        int trayStep;
+        bool rCalibrating, zCalibrating;
+        float rJog, tJog, zJog, rOffset, tOffset, zOffset;
+        string trayResults = "", rResults = "", zResults = "", sealResults = "", staticResults = "", heaterCheckResults = "", heaterServResults = "";
+        // eCord column chip.
+        int columnInjections, columnInjectionThreshold, columnSampleSets;
+        string columnComment = "";
+        // Sample organizer.
+        string soSerialNumber = "", soAddress = "";
+        float soTemperature = 20;
+        readonly string[] shelves = new string[Shelves + 1];
+        int shuttlePlate;
+        readonly int[] soAxes = new int[3];
+        int soZSensor;
+        float soZ;
+        bool soLatch, soDumpValve, soPlateSensor, soShelfCheckDisabled;
+        int soTransfers;
+        string bedLayout = "<BedLayout><Plates></Plates></BedLayout>";
+        object buffer;
+        Timer statusTimer;
+
+        #region IInstrument
+
+        public void Identify(string instrumentId, int timeout)
+        {
+            lock (sync)
+            {
+                id = instrumentId;
+                int hash = instrumentId.IndexOf('#');
+                serialNumber = hash >= 0 ? instrumentId.Substring(hash + 1) : instrumentId;
+            }
+            statusTimer = new Timer(delegate { Tick(); }, null, 0, 1000);
+        }
+
+        public void RequestExclusive(string client, out sbyte granted)
+        {
+            lock (sync)
+            {
+                granted = (sbyte)(exclusiveOwner == null || exclusiveOwner == client ? 1 : 0);
+                if (granted != 0)
+                    exclusiveOwner = client;
+            }
+            SendStatus();
+        }
+
+        public void ReleaseExclusive()
+        {
+            lock (sync)
+                exclusiveOwner = null;
+            SendStatus();
+        }
+
+        public void GetConfiguration(out string configuration)
+        {
+            string xml;
+            lock (sync)
+                xml = string.Format(CultureInfo.InvariantCulture,
+                    "<AutosamplerConfig><IcsVersion>1.60</IcsVersion><ProductID>FTN_1</ProductID><SerialNumber>{0}</SerialNumber>" +
+                    "<FirmwareVersion>{1}</FirmwareVersion><Checksum>{2:X4}</Checksum>" +
+                    "<ColumnModuleType>CH30A_3</ColumnModuleType><ColumnModuleValveType>ColumnModuleValveType_1</ColumnModuleValveType>" +
+                    "<ColumnModulePreheaterPresent>True</ColumnModulePreheaterPresent><ColumnModuleMinTemp>4.0</ColumnModuleMinTemp>" +
+                    "<ColumnModuleMaxTemp>90.0</ColumnModuleMaxTemp><SampleHeaterCooler>True</SampleHeaterCooler>" +
+                    "<MinSampleSupTempDegC>4.0</MinSampleSupTempDegC><MaxSampleSupTempDegC>40.0</MaxSampleSupTempDegC>" +
+                    "<HasAspirationPump>True</HasAspirationPump><PressXDucerPresent>True</PressXDucerPresent>" +
+                    "<Elevator>{3}</Elevator><ElevatorSerialNumber>{4}</ElevatorSerialNumber><ElevatorFirmwareVersion>1.20.4</ElevatorFirmwareVersion>" +
+                    "<NeedleSizeUl>{5}</NeedleSizeUl><LoopSizeUl>{6}</LoopSizeUl><SampleSyrSizeUl>{7}</SampleSyrSizeUl></AutosamplerConfig>",
+                    Escape(serialNumber), firmwareVersion, Checksum(firmwareVersion), soSerialNumber != "" ? "True" : "False",
+                    Escape(soSerialNumber), needleSize, loopSize, syringeSize);
+            configuration = Pack(xml);
+        }
+
+        public void GetStatusDetail(out _InstrStatus status, out sbyte activity, out string statusXml)
+        {
+            lock (sync)
+            {
+                status = IcsStatus();
+                activity = (sbyte)(state == StateRunning ? 1 : 0);
+                statusXml = StatusXml();
+            }
+        }
+
+        public void GetStatus(out _InstrStatus status, out sbyte isExclusive)
+        {
+            lock (sync)
+            {
+                status = IcsStatus();
+                isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
+            }
+        }
+
+        public void Stop(_InstrStopType stopType)
+        {
+            lock (sync)
+                Idle();
+            SendStatus();
+        }
+
+        public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
+        {
+        }
+
+        public void RetrieveMethod(out string methodXml)
+        {
+            methodXml = "";
+        }
+
+        public void RunFunctions(string functionsXml)
+        {
+        }
+
+        public void SetProperty(string propertyXml)
+        {
+        }
+
+        /// <summary>
+        /// A run is one injection: the counters go up.
+        /// </summary>
+        public void EnableRun(sbyte waitForExternalTrigger, float runTime)
+        {
+            if (waitForExternalTrigger == 0)
+                TriggerMethod();
+        }
+
+        public void TriggerMethod()
+        {
+            lock (sync)
+            {
+                Busy(FunctionInject, 3);
+                state = StateRunning;
+                injections++;
+                columnInjections++;
+            }
+            SendStatus();
+        }
+
+        public void SetSystemComponents(string systemName, string machineName, int count, string[] instruments)
+        {
+        }
+
+        public void AtMethodConditions(out sbyte atConditions)
+        {
+            lock (sync)
+                atConditions = (sbyte)(state == StateIdle && (!columnOn || Math.Abs(columnTemp - columnSet) < 1)
+                    && (!sampleOn || Math.Abs(sampleTemp - sampleSet) < 1) ? 1 : 0);
+        }
+
+        public void GetErrorInfo(out int count, out IntPtr errorInfo)
+        {
+            count = 0;
+            errorInfo = IntPtr.Zero;
+        }
+
+        public string PrintMethod(string methodXml, string parametersXml, _InstrPrintType printType)
+        {
+            if (printType == _InstrPrintType.InstrPrint_xml)
+                return methodXml;
+            return printType == _InstrPrintType.InstrPrint_html ? "<p>Sample Manager</p>" : "Sample Manager";
+        }
+
+        #endregion
+
+        #region IAutoSampler
+
+        public void GetBedLayout(out string bedLayoutXml)
+        {
+            lock (sync)
+                bedLayoutXml = bedLayout;
+        }
+
+        public void SetBedLayout(string bedLayoutXml)
+        {
+            lock (sync)
+                bedLayout = bedLayoutXml ?? "";
+        }
+
+        public void DrawSample(_InstrSampleInjection source, int flags, _InstrSampleInjection destination)
+        {
+            throw new NotSupportedException("DrawSample");
+        }
+
+        #endregion
+
+        #region IrFTNDiagnostics: motors, valves, lights
+
+        public string GetContext()
+        {
+            lock (sync)
+                return context;
+        }
+
+        public void ShutterMotorMoveDiag(int location) { Set(() => shutter = location); }
+        public void ShuttleMotorMoveDiag(int location) { Set(() => shuttle = location); }
+        public void SampSyrMotorMoveDiag(int location) { Set(() => syringeMotor = location); }
+        public void RMoveDiag(int location) { Set(() => rAxis = location); }
+        public void TMoveDiag(int location) { Set(() => tAxis = location); }
+        public void ZMoveDiag(int location) { Set(() => zAxis = location); }
+        public void ZPrimeMoveDiag(int location) { Set(() => zPrime = location); }
+        public void SetInjectValvePosition(int position) { Set(() => injectValve = position); }
+        public void SetSampleSyringeValvePosition(int position) { Set(() => syringeValve = position); }
+        public void SetNeedlePosition(int position) { Set(() => needle = position); }
+        public void SetTrayPosition(int degrees) { Set(() => tray = ((degrees % 360) + 360) % 360); }
+
+        /// <summary>
+        /// A new column valve position is one valve cycle.
+        /// </summary>
+        public void SetValvePosition(int position)
+        {
+            Set(() => { if (position != columnValve) valveCycles++; columnValve = position; });
+        }
+
+        public void SetClockTime(uint time) { Set(() => clock = time); }
+        public void SetSpotLight(sbyte on) { Set(() => spotLight = on != 0); }
+        public void SetChamberLight(sbyte on) { Set(() => chamberLight = on != 0); }
+        public void SetBothLights(sbyte on) { Set(() => spotLight = chamberLight = on != 0); }
+        public void TurnLightOn(sbyte on) { Set(() => chamberLight = on != 0); }
+
+        /// <summary>
+        /// pump 0: the wash solenoid pump, 1: the aspiration pump.
+        /// </summary>
+        public void SetSolenoidPump(int pump, sbyte on)
+        {
+            Set(() => { if (pump == 0) washPump = on != 0; else aspirationPump = on != 0; });
+        }
+
+        public void SetColumnTemp(sbyte on, float temp) { Set(() => { columnOn = on != 0; if (columnOn) columnSet = temp; }); }
+        public void SetSampleTemp(sbyte on, float temp) { Set(() => { sampleOn = on != 0; if (sampleOn) sampleSet = temp; }); }
+        public void SetPreheater(int mode) { Set(() => preheater = mode); }
+        public void SetInjCntThreshold(int threshold) { Set(() => injectionThreshold = threshold); }
+        public void SetInjCnt(int count) { Set(() => injections = count); }
+        public void SetColumnModuleValveCyclesThreshold(int threshold) { Set(() => valveThreshold = threshold); }
+        public void SetColumnModuleValveCyclesCnt(int count) { Set(() => valveCycles = count); }
+        public void SetNeedleSize(float size) { Set(() => needleSize = size); }
+        public void SetLoopSize(float size) { Set(() => loopSize = size); }
+        public void SetSampSyrSize(int size) { Set(() => syringeSize = size); }
+        public void SetSwitchState(int sw, sbyte on) { Set(() => switches[Math.Max(0, Math.Min(switches.Length - 1, sw))] = on != 0); }
+
+        /// <summary>
+        /// leakDetector 0: the upper sample, 1: the lower sample, 2: the column compartment's, 3: all of them.
+        /// </summary>
+        public void SetLeakDetectConfig(sbyte enable, int leakDetector)
+        {
+            Set(() =>
+            {
+                for (int i = 0; i < leakEnabled.Length; i++)
+                    if (leakDetector == i || leakDetector >= leakEnabled.Length)
+                        leakEnabled[i] = enable != 0;
+            });
+        }
+
+        public void SetSerialNumber(string serialNumber) { Set(() => this.serialNumber = serialNumber ?? ""); }
+        public void WarnOnMissingVial(sbyte on) { Set(() => warnMissingVial = on != 0); }
+        public void RequireEcord(sbyte on) { Set(() => requireEcord = on != 0); }
+        public void VisualID(int seconds) { Set(() => visualIdUntil = Environment.TickCount + seconds * 1000); }
+        public void ResetInstrument() { Set(Idle); }
+
+        /// <summary>
+        /// Back to the factory settings: temperatures off, counters and calibrations cleared, axes home.
+        /// </summary>
+        public void ResetNVRam()
+        {
+            Set(() =>
+            {
+                Idle();
+                columnOn = sampleOn = false;
+                injections = valveCycles = 0;
+                rOffset = tOffset = zOffset = 0;
+                trayResults = rResults = zResults = sealResults = staticResults = "";
+                rAxis = tAxis = zAxis = zPrime = 1;
+                for (int i = 0; i < leakEnabled.Length; i++)
+                    leakEnabled[i] = true;
+            });
+        }
+
+        /// <summary>
+        /// The xml names the diagnostic by its root element; a Startup one runs the startup (wash, purge, temperatures).
+        /// </summary>
+        public void RunDiagnostics(string xml)
+        {
+            Set(() =>
+            {
+                lastDiagnostic = xml;
+                if (xml.StartsWith("<Startup>"))
+                {
+                    float t;
+                    string column = Element(xml, "ColumnTemperature"), sample = Element(xml, "SampleTemperature");
+                    if (column != null && float.TryParse(column, NumberStyles.Float, CultureInfo.InvariantCulture, out t))
+                    {
+                        columnOn = t != 0;
+                        columnSet = columnOn ? t : columnSet;
+                    }
+                    if (sample != null && float.TryParse(sample, NumberStyles.Float, CultureInfo.InvariantCulture, out t))
+                    {
+                        sampleOn = t != 0;
+                        sampleSet = sampleOn ? t : sampleSet;
+                    }
+                    Busy(FunctionStartup, 5);
+                }
+                else
+                    Busy(FunctionDiagnostic, 2);
+            });
+        }
+
+        public void GetDiagnosticData(out string resultsXml)
+        {
+            lock (sync)
+                resultsXml = string.Format(CultureInfo.InvariantCulture,
+                    "<DiagnosticData><Injections>{0}</Injections><ValveCycles>{1}</ValveCycles><ClockTime>{2}</ClockTime>" +
+                    "<LastDiagnostic>{3}</LastDiagnostic><ROffset>{4:F2}</ROffset><TOffset>{5:F2}</TOffset><ZOffset>{6:F2}</ZOffset></DiagnosticData>",
+                    injections, valveCycles, clock, Escape(lastDiagnostic), rOffset, tOffset, zOffset);
+        }
+
+        #endregion
+
+        #region IrFTNDiagnostics: prime, wash, maintenance
+
+        /// <summary>
+        /// Primes the syringes: busy for the time given (seconds), at least a second a cycle.
+        /// </summary>
+        public void PrimeSystemDI(float cycles, float time)
+        {
+            Set(() => Busy(FunctionPrime, Math.Max((int)Math.Ceiling(time), (int)Math.Ceiling(cycles))));
+        }
+
+        public void WashNeedle(float washTime)
+        {
+            Set(() => { needle = 2; Busy(FunctionWash, Math.Max(1, (int)Math.Ceiling(washTime))); });
+        }
+
+        public void ChangeNeedle() { Set(() => { zAxis = 2; needle = 0; }); }
+        public void ChangeSeal() { Set(() => { zAxis = 2; needle = 3; }); }
+        public void ChangeSampleSyringe() { Set(() => syringeMotor = 2); }
+        public void DisableMotors() { Set(() => rAxis = tAxis = zAxis = zPrime = 0); }
+        public void ParkInjectValve() { Set(() => injectValve = 1); }
+
+        #endregion
+
+        #region IrFTNDiagnostics: calibrations and tests
+
+        /// <summary>
+        /// The tray calibration goes by steps (1, 2, ...); each step turns the tray a quarter and records its offset.
+        /// </summary>
+        public void CalibrateTray(int stepNumber)
+        {
+            Set(() =>
+            {
+                trayStep = stepNumber;
+                tray = (stepNumber * 90) % 360;
+                trayResults = string.Format(CultureInfo.InvariantCulture,
+                    "<CalibrateTrayResults><Step>{0}</Step><TrayPosition>{1}</TrayPosition><Passed>{2}</Passed></CalibrateTrayResults>",
+                    stepNumber, tray, stepNumber > 0 ? "true" : "false");
+            });
+        }
+
+        public void GetCalibrateTrayResults(out string resultsXml) { lock (sync) resultsXml = trayResults; }
+
+        public void StartRCalibration()
+        {
+            Set(() => { rCalibrating = true; rJog = tJog = 0; state = StateRunning; function = FunctionCalibrate; busyUntil = 0; });
+        }
+
+        /// <summary>
+        /// axis 1: R, 2: theta, 3: Z (ServerLibEnum.AxisToJog).
+        /// </summary>
+        public void JogForCalibrateR(int axis, float mmToMove)
+        {
+            Set(() => { if (axis == 2) tJog += mmToMove; else rJog += mmToMove; });
+        }
+
+        public void CalibrateR()
+        {
+            Set(() =>
+            {
+                bool passed = rCalibrating && Math.Abs(rJog) <= 5 && Math.Abs(tJog) <= 5;
+                if (passed)
+                {
+                    rOffset += rJog;
+                    tOffset += tJog;
+                }
+                rResults = string.Format(CultureInfo.InvariantCulture,
+                    "<CalibrateRResults><Passed>{0}</Passed><ROffset>{1:F2}</ROffset><TOffset>{2:F2}</TOffset></CalibrateRResults>",
+                    passed ? "true" : "false", rOffset, tOffset);
+                rCalibrating = false;
+                Idle();
+            });
+        }
+
+        public void GetCalibrateRResults(out string resultsXml) { lock (sync) resultsXml = rResults; }
+
+        public void StartZCalibration()
+        {
+            Set(() => { zCalibrating = true; zJog = 0; state = StateRunning; function = FunctionCalibrate; busyUntil = 0; });
+        }
+
+        public void JogForCalibrateZ(float mmToMove) { Set(() => zJog += mmToMove); }
+
+        public void CalibrateZ()
+        {
+            Set(() =>
+            {
+                bool passed = zCalibrating && Math.Abs(zJog) <= 5;
+                if (passed)
+                    zOffset += zJog;
+                zResults = string.Format(CultureInfo.InvariantCulture,
+                    "<CalibrateZResults><Passed>{0}</Passed><ZOffset>{1:F2}</ZOffset></CalibrateZResults>", passed ? "true" : "false", zOffset);
+                zCalibrating = false;
+                Idle();
+            });
+        }
+
+        public void GetCalibrateZResults(out string resultsXml) { lock (sync) resultsXml = zResults; }
+
+        /// <summary>
+        /// The seal holds when the inject valve can be closed on it (it is not parked).
+        /// </summary>
+        public void NeedleSealReadinessTest()
+        {
+            Set(() =>
+            {
+                bool passed = injectValve != 1;
+                sealResults = string.Format(CultureInfo.InvariantCulture,
+                    "<NeedleSealReadinessResults><Passed>{0}</Passed><DecayPsiPerMin>{1:F1}</DecayPsiPerMin></NeedleSealReadinessResults>",
+                    passed ? "true" : "false", passed ? 12.5 : 900.0);
+                Busy(FunctionDiagnostic, 2);
+            });
+        }
+
+        public void GetNeedleSealReadinessResults(out string resultsXml) { lock (sync) resultsXml = sealResults; }
+
+        /// <summary>
+        /// The sample syringe holds pressure when its valve is closed toward the needle.
+        /// </summary>
+        public void StaticTestSampleSyr()
+        {
+            Set(() =>
+            {
+                bool passed = syringeValve != 2;
+                staticResults = string.Format(CultureInfo.InvariantCulture,
+                    "<StaticTestSampleSyrResults><Passed>{0}</Passed><SyringeSizeUl>{1}</SyringeSizeUl></StaticTestSampleSyrResults>",
+                    passed ? "true" : "false", syringeSize);
+                Busy(FunctionDiagnostic, 2);
+            });
+        }
+
+        public void GetStaticTestSampleSyrResults(out string resultsXml) { lock (sync) resultsXml = staticResults; }
+
+        public void HeaterCoolerUserCheck()
+        {
+            Set(() => heaterCheckResults = HeaterResults("HeaterCoolerUserCheckResults"));
+        }
+
+        public void GetHeaterCoolerUserCheckResults(out string resultsXml) { lock (sync) resultsXml = heaterCheckResults; }
+
+        public void HeaterCoolerServDiagTest()
+        {
+            Set(() => heaterServResults = HeaterResults("HeaterCoolerServDiagTestResults"));
+        }
+
+        public void GetHeaterCoolerServDiagTestResults(out string resultsXml) { lock (sync) resultsXml = heaterServResults; }
+
+        string HeaterResults(string name)
+        {
+            return string.Format(CultureInfo.InvariantCulture,
+                "<{0}><Passed>{1}</Passed><SampleTemperatureDegC>{2:F1}</SampleTemperatureDegC><ColumnTemperatureDegC>{3:F1}</ColumnTemperatureDegC></{0}>",
+                name, !sampleOn || Math.Abs(sampleTemp - sampleSet) < 2 ? "true" : "false", sampleTemp, columnTemp);
+        }
+
+        #endregion
+
+        #region IrFTNDiagnostics: eCord
+
+        /// <summary>
+        /// dataType 1: manufacturing data, 2: summary data, 3: sample set and comment data.
+        /// </summary>
+        public void SCReadData(int dataType, out string data)
+        {
+            lock (sync)
+            {
+                switch (dataType)
+                {
+                    case 1:
+                        data = ManufacturingData();
+                        break;
+                    case 2:
+                        data = string.Format("<SummaryData><InjectionCount>{0}</InjectionCount><InjectionThreshold>{1}</InjectionThreshold>" +
+                            "<SampleSetCount>{2}</SampleSetCount><MaxTemperature>{3:F1}</MaxTemperature></SummaryData>",
+                            columnInjections, columnInjectionThreshold, columnSampleSets, columnSet);
+                        break;
+                    case 3:
+                        data = string.Format("<SampleSetAndCommentData><Comment>{0}</Comment><SampleSets></SampleSets></SampleSetAndCommentData>",
+                            Escape(columnComment));
+                        break;
+                    default:
+                        throw new ArgumentException("dataType");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes the column's specification file (a zip holding the manufacturing data) to path.
+        /// </summary>
+        public void SCReadFile(string path)
+        {
+            string data;
+            lock (sync)
+                data = ManufacturingData();
+            using (FileStream file = new FileStream(path, FileMode.Create))
+            using (ZipArchive zip = new ZipArchive(file, ZipArchiveMode.Create))
+            using (StreamWriter writer = new StreamWriter(zip.CreateEntry("column.xml").Open()))
+                writer.Write(data);
+        }
+
+        public void SCSetInjCntThreshold(int injections) { Set(() => columnInjectionThreshold = injections); }
+        public void SCSetUserComment(string comment) { Set(() => columnComment = comment ?? ""); }
+        public void SCGetUserComment(out string comment) { lock (sync) comment = columnComment; }
+
+        string ManufacturingData()
+        {
+            return "<ManufacturingData><PartNumber>186002350</PartNumber><SerialNumber>01234567890123</SerialNumber>" +
+                "<BatchNumber>0123</BatchNumber><Chemistry>C18</Chemistry><Dimensions>2.1 x 50 mm</Dimensions></ManufacturingData>";
+        }
+
+        #endregion
+
+        #region IElevatorDiagnostics
+
+        public void SetSampleOrganizerID(string serialNumber, string ipAddress)
+        {
+            Set(() => { soSerialNumber = serialNumber ?? ""; soAddress = ipAddress ?? ""; });
+        }
+
+        public void GetSampleOrganizerID(out string serialNumber, out string ipAddress)
+        {
+            lock (sync)
+            {
+                serialNumber = soSerialNumber;
+                ipAddress = soAddress;
+            }
+        }
+
+        public void SetSampleOrganizerSerialNumber(string serialNumber) { Set(() => soSerialNumber = serialNumber ?? ""); }
+
+        /// <summary>
+        /// Configuring the organizer finds its shelves empty until it is scanned.
+        /// </summary>
+        public void ConfigureSampleOrganizer()
+        {
+            Set(() => { for (int i = 1; i <= Shelves; i++) shelves[i] = null; shuttlePlate = 0; });
+        }
+
+        public void GetSampleOrganizerConfiguration(out string configurationXml)
+        {
+            lock (sync)
+                configurationXml = string.Format(CultureInfo.InvariantCulture,
+                    "<SampleOrganizerConfig><SerialNumber>{0}</SerialNumber><Address>{1}</Address><Shelves>{2}</Shelves>" +
+                    "<Temperature>{3:F1}</Temperature><ShelfCheckDisabled>{4}</ShelfCheckDisabled></SampleOrganizerConfig>",
+                    Escape(soSerialNumber), Escape(soAddress), Shelves, soTemperature, soShelfCheckDisabled ? "true" : "false");
+        }
+
+        public void GetSampleOrganizerPlateStatus(out string plateStatusXml)
+        {
+            StringBuilder xml = new StringBuilder("<PlateStatus>");
+            lock (sync)
+            {
+                for (int i = 1; i <= Shelves; i++)
+                    xml.AppendFormat("<Shelf Number=\"{0}\" Plate=\"{1}\">{2}</Shelf>", i, shelves[i] != null ? "true" : "false", Escape(shelves[i] ?? ""));
+                xml.AppendFormat("<Shuttle Plate=\"{0}\">{1}</Shuttle><Transfers>{2}</Transfers>", shuttlePlate != 0 ? "true" : "false", shuttlePlate, soTransfers);
+            }
+            plateStatusXml = xml.Append("</PlateStatus>").ToString();
+        }
+
+        /// <summary>
+        /// Takes the plate from a shelf onto the shuttle; an empty shelf or a loaded shuttle changes nothing.
+        /// </summary>
+        public void GetSampleOrganizerPlate(int plate)
+        {
+            Set(() =>
+            {
+                if (plate >= 1 && plate <= Shelves && shelves[plate] != null && shuttlePlate == 0)
+                {
+                    shuttlePlate = plate;
+                    soTransfers++;
+                }
+            });
+        }
+
+        /// <summary>
+        /// Puts the shuttle's plate back on its shelf.
+        /// </summary>
+        public void PutSampleOrganizerPlate(sbyte toShelf)
+        {
+            Set(() => { if (shuttlePlate != 0) { shuttlePlate = 0; soTransfers++; } });
+        }
+
+        public void SetSampleOrganizerTemperature(float temperature) { Set(() => soTemperature = temperature); }
+
+        /// <summary>
+        /// axis: the organizer's axis (0, 1, 2); sensor: where it goes (0 off, 1 home, 2 away).
+        /// </summary>
+        public void MoveSampleOrganizerAxis(int axis, int sensor)
+        {
+            Set(() => soAxes[Math.Max(0, Math.Min(2, axis))] = sensor);
+        }
+
+        public void MoveSampleOrganizerZAxis(int sensor, float millimeters)
+        {
+            Set(() => { soZSensor = sensor; soZ = sensor == 1 ? 0 : millimeters; });
+        }
+
+        /// <summary>
+        /// Scans the shelves: every shelf of the organizer holds a plate once scanned (named by its shelf).
+        /// </summary>
+        public void ScanSampleOrganizer(sbyte validate)
+        {
+            Set(() =>
+            {
+                for (int i = 1; i <= Shelves; i++)
+                    if (shelves[i] == null && i != shuttlePlate)
+                        shelves[i] = "Plate " + i.ToString(CultureInfo.InvariantCulture);
+                Busy(FunctionDiagnostic, 2);
+            });
+        }
+
+        public void ResetSONVRam()
+        {
+            Set(() => { soTemperature = 20; soShelfCheckDisabled = false; soLatch = soDumpValve = soPlateSensor = false; soTransfers = 0; });
+        }
+
+        /// <summary>
+        /// Moves a plate out and back for the cycles given (each cycle counts two transfers).
+        /// </summary>
+        public void SOPlateTransfer(int cycles) { Set(() => soTransfers += 2 * Math.Max(0, cycles)); }
+        public void SOPlateSensor(sbyte on) { Set(() => soPlateSensor = on != 0); }
+        public void SOSetPlateLatch(sbyte on) { Set(() => soLatch = on != 0); }
+        public void SOSetDumpValve(sbyte on) { Set(() => soDumpValve = on != 0); }
+        public void SODisableShelfCheck(sbyte on) { Set(() => soShelfCheckDisabled = on != 0); }
+
+        #endregion
+
+        #region state
+
+        void Set(Action change)
+        {
+            lock (sync)
+                change();
+            SendStatus();
+        }
+
+        void Busy(string what, int seconds)
+        {
+            state = StateRunning;
+            function = what;
+            busyUntil = Environment.TickCount + seconds * 1000;
+        }
+
+        void Idle()
+        {
+            state = StateIdle;
+            function = FunctionNone;
+            busyUntil = 0;
+            rCalibrating = zCalibrating = false;
+        }
+
+        /// <summary>
+        /// One second of the module: what it runs ends in its time, the compartments move toward their set points.
+        /// </summary>
+        void Tick()
+        {
+            lock (sync)
+            {
+                if (busyUntil != 0 && Environment.TickCount - busyUntil >= 0)
+                {
+                    if (function == FunctionWash)
+                        needle = 0;
+                    Idle();
+                }
+                columnTemp = Approach(columnTemp, columnOn ? columnSet : ambient, 2);
+                sampleTemp = Approach(sampleTemp, sampleOn ? sampleSet : ambient, 2);
+            }
+            SendStatus();
+        }
+
+        static float Approach(float value, float target, float step)
+        {
+            return Math.Abs(target - value) <= step ? target : value + Math.Sign(target - value) * step;
+        }
+
+        _InstrStatus IcsStatus()
+        {
+            return state == StateError ? _InstrStatus.InstrStatus_Error : _InstrStatus.InstrStatus_Ready;
+        }
+
+        static string TempState(bool on, float actual, float set)
+        {
+            return !on ? Off : Math.Abs(actual - set) < 1 ? AtTemp : NotAtTemp;
+        }
+
+        string StatusXml()
+        {
+            bool identifying = Environment.TickCount - visualIdUntil < 0;
+            return string.Format(CultureInfo.InvariantCulture,
+                "<AutosamplerStatus><State>{0}</State><Function>{1}</Function><FunctionTextID>{1}</FunctionTextID>" +
+                "<IsExclusive>{2}</IsExclusive><LedState>{3}</LedState><LEDIndex>{4}</LEDIndex><LedAlarm><Type></Type><TypeValue>0</TypeValue></LedAlarm>" +
+                "<SerialNumber>{5}</SerialNumber>" +
+                "<ColumnTemperatureDegC>{6:F1}</ColumnTemperatureDegC><ColumnTempSetPointDegC>{7:F1}</ColumnTempSetPointDegC><ColumnTempState>{8}</ColumnTempState>" +
+                "<SampleTemperatureDegC>{9:F1}</SampleTemperatureDegC><SampleTempSetPointDegC>{10:F1}</SampleTempSetPointDegC><SampleTempState>{11}</SampleTempState>" +
+                "<ActualCompartmentDegC>{9:F1}</ActualCompartmentDegC><CompartmentSetPointDegC>{10:F1}</CompartmentSetPointDegC>" +
+                "<AmbientTemperatureDegC>{12:F1}</AmbientTemperatureDegC><AmbientDegC>{12:F1}</AmbientDegC>" +
+                "<InjectionValveState>{13}</InjectionValveState><SampleSyringeValveState>{14}</SampleSyringeValveState><NeedlePosition>{15}</NeedlePosition>" +
+                "<TrayPosition>{16}</TrayPosition><ColumnSelection>{17}</ColumnSelection><PreheaterMode>{18}</PreheaterMode>" +
+                "<RaxisHomeSensor>{19}</RaxisHomeSensor><TaxisHomeSensor>{20}</TaxisHomeSensor><ZaxisHomeSensor>{21}</ZaxisHomeSensor>" +
+                "<ZPaxisHomeSensor>{22}</ZPaxisHomeSensor><ZPaxisTopSensor>{23}</ZPaxisTopSensor>" +
+                "<RunCounter>{24}</RunCounter><RunCounterThreshold>{25}</RunCounterThreshold>" +
+                "<ColumnValveCycles>{26}</ColumnValveCycles><ColumnValveCyclesThreshold>{27}</ColumnValveCyclesThreshold>" +
+                "<NeedleSizeUl>{28}</NeedleSizeUl><LoopSizeUl>{29}</LoopSizeUl><SampleSyrSizeUl>{30}</SampleSyrSizeUl>" +
+                "<ChamberLight>{31}</ChamberLight><SpotLight>{32}</SpotLight><WashPump>{33}</WashPump><AspirationPump>{34}</AspirationPump>" +
+                "<SampleUpperLeakDetectState>{35}</SampleUpperLeakDetectState><SampleUpperLeakDetectConfig>{36}</SampleUpperLeakDetectConfig>" +
+                "<SampleLowerLeakDetectState>{35}</SampleLowerLeakDetectState><SampleLowerLeakDetectConfig>{37}</SampleLowerLeakDetectConfig>" +
+                "<ColLeakDetectState>{35}</ColLeakDetectState><ColLeakDetectConfig>{38}</ColLeakDetectConfig>" +
+                "<SamplePressurePsi>{39:F0}</SamplePressurePsi><TrapValveState>{40}</TrapValveState><SampleLocation></SampleLocation>" +
+                "<PlateHeight>0</PlateHeight><LastLostStepsZ>0</LastLostStepsZ><LastLostStepsZp>0</LastLostStepsZp>" +
+                "<WarnOnMissingVial>{41}</WarnOnMissingVial><RequireEcord>{42}</RequireEcord>" +
+                "<SampleOrganizerTemperatureDegC>{43:F1}</SampleOrganizerTemperatureDegC><PlateLatch>{44}</PlateLatch><DumpValve>{45}</DumpValve>" +
+                "<PlateSensor>{46}</PlateSensor><ShuttlePlate>{47}</ShuttlePlate><SOZPositionMm>{48:F2}</SOZPositionMm></AutosamplerStatus>",
+                state, function, exclusiveOwner != null ? "true" : "false",
+                identifying ? "Green Flashing" : state == StateError ? "Red" : "Green", identifying ? 1 : 0, Escape(serialNumber),
+                columnTemp, columnSet, TempState(columnOn, columnTemp, columnSet),
+                sampleTemp, sampleSet, TempState(sampleOn, sampleTemp, sampleSet), ambient,
+                injectValve, syringeValve, needle, tray, columnValve, preheater,
+                Sensor(rAxis == 1), Sensor(tAxis == 1), Sensor(zAxis == 1), Sensor(zPrime == 1), Sensor(zPrime == 3),
+                injections, injectionThreshold, valveCycles, valveThreshold, needleSize, loopSize, syringeSize,
+                OnOff(chamberLight), OnOff(spotLight), OnOff(washPump), OnOff(aspirationPump),
+                LeakNone, leakEnabled[0] ? LeakEnabled : LeakDisabled, leakEnabled[1] ? LeakEnabled : LeakDisabled, leakEnabled[2] ? LeakEnabled : LeakDisabled,
+                state == StateRunning && function == FunctionInject ? 3500f : 0f, injectValve == 3 ? "Trap" : "System",
+                warnMissingVial ? "true" : "false", requireEcord ? "true" : "false",
+                soTemperature, OnOff(soLatch), OnOff(soDumpValve), OnOff(soPlateSensor), shuttlePlate, soZ);
+        }
+
+        static string Sensor(bool on)
+        {
+            return on ? SensorOn : SensorOff;
+        }
+
+        static string OnOff(bool on)
+        {
+            return on ? On : Off;
+        }
+
+        static string Element(string xml, string name)
+        {
+            int start = xml.IndexOf("<" + name + ">");
+            int end = xml.IndexOf("</" + name + ">");
+            return start < 0 || end < start ? null : xml.Substring(start + name.Length + 2, end - start - name.Length - 2);
+        }
+
+        static int Checksum(string text)
+        {
+            int sum = 0;
+            foreach (char c in text)
+                sum = (sum + c) & 0xFFFF;
+            return sum;
+        }
+
+        static string Escape(string text)
+        {
+            return (text ?? "").Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+        }
+
+        /// <summary>
+        /// Packs ASCII text two bytes per UTF-16 char, as the server sends configurations.
+        /// </summary>
+        static string Pack(string xml)
+        {
+            if (xml.Length % 2 != 0)
+                xml += " ";
+            return Encoding.Unicode.GetString(Encoding.ASCII.GetBytes(xml));
+        }
+
+        /// <summary>
+        /// Sends the status detail to the status collator's buffer for this instrument.
+        /// </summary>
+        void SendStatus()
+        {
+            string xml, current;
+            float column, sample;
+            lock (sync)
+            {
+                if (id == "")
+                    return;
+                xml = StatusXml();
+                current = IcsStatus().ToString();
+                column = columnTemp;
+                sample = sampleTemp;
+            }
+            try
+            {
+                ElveZa.ChannelBuffer b = buffer as ElveZa.ChannelBuffer;
+                if (b == null)
+                {
+                    b = ElveZa.StatusCollator.TheCollator.CreateChannelBuffer(id, false,
+                        new string[] { "Sample Temperature", "Column Temperature" }, new string[] { "SampleTemperature", "ColumnTemperature" },
+                        new int[] { 1000, 1000 }, new string[] { "°C", "°C" });
+                    buffer = b;
+                }
+                b.OnStatusDetail(current, xml);
+                b.OnChannelStatusData(new object[] { new float[] { sample }, new float[] { column } });
+            }
+            catch (Exception)
+            {
+                buffer = null;
+            }
+        }
+
+        #endregion
+    }
+}
