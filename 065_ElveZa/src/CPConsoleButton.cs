@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using ElveZa.CommonForms.Forms;
-using ElveZa.CommonForms;
 using ElveZa.Remote;
 
 namespace ElveZa

@@ -1,10 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using ElveZa.Remote;
-using ElveZa.Remote.Util;
 using INSTRUMENTIFCLib;
-using rDallenorFTNServerLib;
-using ElveZa.Utilities;
 
 namespace ElveZa
 {

@@ -84,8 +84,8 @@ namespace ElveZa
             // 
             this.consoleLabel1.AutoSize = true;
             this.consoleLabel1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel1.ConsoleBackStyle = ElveZa.ConsoleControl.BackgroundStyleType.ClearTop;
-            this.consoleLabel1.ConsoleFontStyle = ((ElveZa.ConsoleControl.FontStyleType)((ElveZa.ConsoleControl.FontStyleType.Bold | ElveZa.ConsoleControl.FontStyleType.Text)));
+            this.consoleLabel1.ConsoleBackStyle = ElveZa.BackgroundStyleType.ClearTop;
+            this.consoleLabel1.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.Bold | ElveZa.FontStyleType.Text)));
             this.consoleLabel1.DecimalPlaces = -1;
             this.consoleLabel1.Exclusive = false;
             this.consoleLabel1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -102,8 +102,8 @@ namespace ElveZa
             this.failOnMissingVial.AutoSize = true;
             this.failOnMissingVial.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
             this.failOnMissingVial.Checked = true;
-            this.failOnMissingVial.ConsoleBackStyle = ElveZa.ConsoleControl.BackgroundStyleType.ClearTop;
-            this.failOnMissingVial.ConsoleFontStyle = ((ElveZa.ConsoleControl.FontStyleType)((ElveZa.ConsoleControl.FontStyleType.System | ElveZa.ConsoleControl.FontStyleType.Text)));
+            this.failOnMissingVial.ConsoleBackStyle = ElveZa.BackgroundStyleType.ClearTop;
+            this.failOnMissingVial.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.System | ElveZa.FontStyleType.Text)));
             this.failOnMissingVial.Exclusive = false;
             this.failOnMissingVial.Font = new System.Drawing.Font("Tahoma", 8.25F);
             this.failOnMissingVial.ForeColor = System.Drawing.Color.Navy;
@@ -120,8 +120,8 @@ namespace ElveZa
             // 
             this.warnOnMissingVial.AutoSize = true;
             this.warnOnMissingVial.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.warnOnMissingVial.ConsoleBackStyle = ElveZa.ConsoleControl.BackgroundStyleType.ClearTop;
-            this.warnOnMissingVial.ConsoleFontStyle = ((ElveZa.ConsoleControl.FontStyleType)((ElveZa.ConsoleControl.FontStyleType.System | ElveZa.ConsoleControl.FontStyleType.Text)));
+            this.warnOnMissingVial.ConsoleBackStyle = ElveZa.BackgroundStyleType.ClearTop;
+            this.warnOnMissingVial.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.System | ElveZa.FontStyleType.Text)));
             this.warnOnMissingVial.Exclusive = false;
             this.warnOnMissingVial.Font = new System.Drawing.Font("Tahoma", 8.25F);
             this.warnOnMissingVial.ForeColor = System.Drawing.Color.Navy;
@@ -137,8 +137,8 @@ namespace ElveZa
             // okButton
             // 
             this.okButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.okButton.ConsoleBackStyle = ElveZa.ConsoleControl.BackgroundStyleType.NoBorder;
-            this.okButton.ConsoleFontStyle = ((ElveZa.ConsoleControl.FontStyleType)((ElveZa.ConsoleControl.FontStyleType.Bold | ElveZa.ConsoleControl.FontStyleType.System)));
+            this.okButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.NoBorder;
+            this.okButton.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.Bold | ElveZa.FontStyleType.System)));
             this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.Exclusive = false;
             this.okButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -156,8 +156,8 @@ namespace ElveZa
             // cancelButton
             // 
             this.cancelButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.cancelButton.ConsoleBackStyle = ElveZa.ConsoleControl.BackgroundStyleType.NoBorder;
-            this.cancelButton.ConsoleFontStyle = ((ElveZa.ConsoleControl.FontStyleType)((ElveZa.ConsoleControl.FontStyleType.Bold | ElveZa.ConsoleControl.FontStyleType.System)));
+            this.cancelButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.NoBorder;
+            this.cancelButton.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.Bold | ElveZa.FontStyleType.System)));
             this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.cancelButton.Exclusive = false;
             this.cancelButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -195,8 +195,8 @@ namespace ElveZa
             // 
             this.lightOff.AutoSize = true;
             this.lightOff.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.lightOff.ConsoleBackStyle = ElveZa.ConsoleControl.BackgroundStyleType.ClearTop;
-            this.lightOff.ConsoleFontStyle = ((ElveZa.ConsoleControl.FontStyleType)((ElveZa.ConsoleControl.FontStyleType.System | ElveZa.ConsoleControl.FontStyleType.Text)));
+            this.lightOff.ConsoleBackStyle = ElveZa.BackgroundStyleType.ClearTop;
+            this.lightOff.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.System | ElveZa.FontStyleType.Text)));
             this.lightOff.Exclusive = false;
             this.lightOff.Font = new System.Drawing.Font("Tahoma", 8.25F);
             this.lightOff.ForeColor = System.Drawing.Color.Navy;
@@ -213,8 +213,8 @@ namespace ElveZa
             // 
             this.consoleLabel2.AutoSize = true;
             this.consoleLabel2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel2.ConsoleBackStyle = ElveZa.ConsoleControl.BackgroundStyleType.ClearTop;
-            this.consoleLabel2.ConsoleFontStyle = ((ElveZa.ConsoleControl.FontStyleType)((ElveZa.ConsoleControl.FontStyleType.Bold | ElveZa.ConsoleControl.FontStyleType.Text)));
+            this.consoleLabel2.ConsoleBackStyle = ElveZa.BackgroundStyleType.ClearTop;
+            this.consoleLabel2.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.Bold | ElveZa.FontStyleType.Text)));
             this.consoleLabel2.DecimalPlaces = -1;
             this.consoleLabel2.Exclusive = false;
             this.consoleLabel2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -231,8 +231,8 @@ namespace ElveZa
             this.lightOn.AutoSize = true;
             this.lightOn.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
             this.lightOn.Checked = true;
-            this.lightOn.ConsoleBackStyle = ElveZa.ConsoleControl.BackgroundStyleType.ClearTop;
-            this.lightOn.ConsoleFontStyle = ((ElveZa.ConsoleControl.FontStyleType)((ElveZa.ConsoleControl.FontStyleType.System | ElveZa.ConsoleControl.FontStyleType.Text)));
+            this.lightOn.ConsoleBackStyle = ElveZa.BackgroundStyleType.ClearTop;
+            this.lightOn.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.System | ElveZa.FontStyleType.Text)));
             this.lightOn.Exclusive = false;
             this.lightOn.Font = new System.Drawing.Font("Tahoma", 8.25F);
             this.lightOn.ForeColor = System.Drawing.Color.Navy;
@@ -248,8 +248,8 @@ namespace ElveZa
             // helpButton
             // 
             this.helpButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.helpButton.ConsoleBackStyle = ElveZa.ConsoleControl.BackgroundStyleType.NoBorder;
-            this.helpButton.ConsoleFontStyle = ((ElveZa.ConsoleControl.FontStyleType)((ElveZa.ConsoleControl.FontStyleType.Bold | ElveZa.ConsoleControl.FontStyleType.System)));
+            this.helpButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.NoBorder;
+            this.helpButton.ConsoleFontStyle = ((ElveZa.FontStyleType)((ElveZa.FontStyleType.Bold | ElveZa.FontStyleType.System)));
             this.helpButton.Exclusive = false;
             this.helpButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.helpButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);

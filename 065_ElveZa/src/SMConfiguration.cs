@@ -8,9 +8,6 @@ using System.Xml;
 using System.Runtime.InteropServices;
 
 using ElveZa;
-using ElveZa.PlotControl;
-using ElveZa.CommonForms;
-using ElveZa.Utilities.Diagnostics;
 
 
 namespace ElveZa {

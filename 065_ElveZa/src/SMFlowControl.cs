@@ -6,7 +6,6 @@ using System.Xml;
 
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.Utilities;
 
 namespace ElveZa
 {

@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.Samples;
-using ElveZa.CommonForms;
 using ElveZa.Remote;
 using System.Xml;
 
@@ -16,7 +15,7 @@ namespace ElveZa
 	/// Summary description for SMNeedleSealReadinessTest.
 	/// </summary>
 	[ComVisible(false)]
-	public class SMNeedleSealReadinessTest : ElveZa.CommonForms.DiagDialogBaseClass
+	public class SMNeedleSealReadinessTest : ElveZa.DiagDialogBaseClass
     {
 		private string YES;
 		private string NO;
@@ -85,7 +84,7 @@ namespace ElveZa
 				iRemoteSM = iRemote;
 
 				// Return pressure units 
-				pressureUnits.Text = ElveZa.Console.Globals.PressureUnits;
+				pressureUnits.Text = Globals.PressureUnits;
 
 				// Initializes base class variables
 				StartStopButton = startStopButton;

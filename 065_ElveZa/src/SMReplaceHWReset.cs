@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ElveZa.Remote;
-using ElveZa.PlotControl;
 
 
 namespace ElveZa

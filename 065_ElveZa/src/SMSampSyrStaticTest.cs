@@ -178,26 +178,26 @@ namespace ElveZa
             new System.Windows.Forms.ListViewItem.ListViewSubItem(null, "", System.Drawing.Color.Navy, System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243))))), new System.Drawing.Font("Tahoma", 8.25F)),
             new System.Windows.Forms.ListViewItem.ListViewSubItem(null, "", System.Drawing.Color.Navy, System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243))))), new System.Drawing.Font("Trebuchet MS", 9.75F, System.Drawing.FontStyle.Bold)),
             new System.Windows.Forms.ListViewItem.ListViewSubItem(null, "", System.Drawing.Color.Navy, System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243))))), new System.Drawing.Font("Tahoma", 8.25F))}, -1);
-            this.startStopButton = new Microsoft.Samples.ConsoleButton();
-            this.closeButton = new Microsoft.Samples.ConsoleButton();
+            this.startStopButton = new ElveZa.ConsoleButton();
+            this.closeButton = new ElveZa.ConsoleButton();
             this.runtimeCounter = new Talrelor.Controls.CounterControl();
-            this.label15 = new Microsoft.Samples.ConsoleLabel();
-            this.resultsPanel = new Microsoft.Samples.ConsolePanel();
-            this.consoleLabel19 = new Microsoft.Samples.ConsoleLabel();
-            this.resultList = new Microsoft.Samples.ConsoleListView();
+            this.label15 = new ElveZa.ConsoleLabel();
+            this.resultsPanel = new ElveZa.ConsolePanel();
+            this.consoleLabel19 = new ElveZa.ConsoleLabel();
+            this.resultList = new ElveZa.ConsoleListView();
             this.label = new System.Windows.Forms.ColumnHeader();
             this.weakValue = new System.Windows.Forms.ColumnHeader();
             this.strongValue = new System.Windows.Forms.ColumnHeader();
             this.units = new System.Windows.Forms.ColumnHeader();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.consoleLabel2 = new Microsoft.Samples.ConsoleLabel();
-            this.printButton = new Microsoft.Samples.ConsoleButton();
-            this.consoleLabel114 = new Microsoft.Samples.ConsoleLabel();
-            this.functionState = new Microsoft.Samples.ConsoleLabel();
-            this.resultsButton = new Microsoft.Samples.ConsoleButton();
+            this.consoleLabel2 = new ElveZa.ConsoleLabel();
+            this.printButton = new ElveZa.ConsoleButton();
+            this.consoleLabel114 = new ElveZa.ConsoleLabel();
+            this.functionState = new ElveZa.ConsoleLabel();
+            this.resultsButton = new ElveZa.ConsoleButton();
             this.panel1 = new System.Windows.Forms.Panel();
             this.localizationFilter1 = new Microsoft.Samples.LocalizationFilter();
-            this.helpButton = new Microsoft.Samples.ConsoleButton();
+            this.helpButton = new ElveZa.ConsoleButton();
             ((System.ComponentModel.ISupportInitialize)(this.startStopButton)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.closeButton)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.runtimeCounter)).BeginInit();
@@ -219,8 +219,8 @@ namespace ElveZa
             // startStopButton
             // 
             this.startStopButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.startStopButton.ConsoleBackStyle = Microsoft.Samples.BackgroundStyleType.Standard;
-            this.startStopButton.ConsoleFontStyle = Microsoft.Samples.FontStyleType.Label;
+            this.startStopButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Standard;
+            this.startStopButton.ConsoleFontStyle = ElveZa.FontStyleType.Label;
             this.startStopButton.Exclusive = false;
             this.startStopButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.startStopButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -237,8 +237,8 @@ namespace ElveZa
             // closeButton
             // 
             this.closeButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.closeButton.ConsoleBackStyle = Microsoft.Samples.BackgroundStyleType.Standard;
-            this.closeButton.ConsoleFontStyle = Microsoft.Samples.FontStyleType.Label;
+            this.closeButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Standard;
+            this.closeButton.ConsoleFontStyle = ElveZa.FontStyleType.Label;
             this.closeButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.closeButton.Exclusive = false;
             this.closeButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -260,8 +260,8 @@ namespace ElveZa
             this.runtimeCounter.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
             this.runtimeCounter.BackFillColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
             this.runtimeCounter.BelowSetFillColor = System.Drawing.Color.Green;
-            this.runtimeCounter.ConsoleBackStyle = Microsoft.Samples.BackgroundStyleType.ButtonPanel;
-            this.runtimeCounter.ConsoleFontStyle = Microsoft.Samples.FontStyleType.Counter;
+            this.runtimeCounter.ConsoleBackStyle = ElveZa.BackgroundStyleType.ButtonPanel;
+            this.runtimeCounter.ConsoleFontStyle = ElveZa.FontStyleType.Counter;
             this.runtimeCounter.CounterHeight = 20;
             this.runtimeCounter.CounterY = 1;
             this.runtimeCounter.DecimalPlaces = 1;
@@ -292,8 +292,8 @@ namespace ElveZa
             // label15
             // 
             this.label15.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.label15.ConsoleBackStyle = Microsoft.Samples.BackgroundStyleType.ButtonPanel;
-            this.label15.ConsoleFontStyle = Microsoft.Samples.FontStyleType.Units;
+            this.label15.ConsoleBackStyle = ElveZa.BackgroundStyleType.ButtonPanel;
+            this.label15.ConsoleFontStyle = ElveZa.FontStyleType.Units;
             this.label15.DecimalPlaces = -1;
             this.label15.Exclusive = false;
             this.label15.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -301,7 +301,7 @@ namespace ElveZa
             this.label15.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.label15, "label15");
             this.label15.Name = "label15";
-            this.label15.NumericFormat = Microsoft.Samples.ConsoleLabel.NumericFormatEnum.Signed;
+            this.label15.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Signed;
             this.label15.Offline = false;
             this.label15.TabIndex = 1;
             this.label15.WordWrap = false;
@@ -309,8 +309,8 @@ namespace ElveZa
             // resultsPanel
             // 
             this.resultsPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.resultsPanel.ConsoleBackStyle = Microsoft.Samples.BackgroundStyleType.Panel;
-            this.resultsPanel.ConsoleFontStyle = Microsoft.Samples.FontStyleType.Data_Fixed;
+            this.resultsPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel;
+            this.resultsPanel.ConsoleFontStyle = ElveZa.FontStyleType.Data_Fixed;
             this.resultsPanel.Controls.Add(this.consoleLabel19);
             this.resultsPanel.Controls.Add(this.resultList);
             this.resultsPanel.Controls.Add(this.consoleLabel2);
@@ -327,8 +327,8 @@ namespace ElveZa
             // consoleLabel19
             // 
             this.consoleLabel19.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel19.ConsoleBackStyle = Microsoft.Samples.BackgroundStyleType.Panel;
-            this.consoleLabel19.ConsoleFontStyle = Microsoft.Samples.FontStyleType.SectionTitle;
+            this.consoleLabel19.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel;
+            this.consoleLabel19.ConsoleFontStyle = ElveZa.FontStyleType.SectionTitle;
             this.consoleLabel19.DecimalPlaces = -1;
             this.consoleLabel19.Exclusive = false;
             this.consoleLabel19.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
@@ -336,7 +336,7 @@ namespace ElveZa
             this.consoleLabel19.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.consoleLabel19, "consoleLabel19");
             this.consoleLabel19.Name = "consoleLabel19";
-            this.consoleLabel19.NumericFormat = Microsoft.Samples.ConsoleLabel.NumericFormatEnum.Signed;
+            this.consoleLabel19.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Signed;
             this.consoleLabel19.Offline = false;
             this.consoleLabel19.TabIndex = 59;
             this.consoleLabel19.TextAlign = System.Drawing.ContentAlignment.TopCenter;
@@ -351,8 +351,8 @@ namespace ElveZa
             this.weakValue,
             this.strongValue,
             this.units});
-            this.resultList.ConsoleBackStyle = Microsoft.Samples.BackgroundStyleType.Panel;
-            this.resultList.ConsoleFontStyle = Microsoft.Samples.FontStyleType.Data;
+            this.resultList.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel;
+            this.resultList.ConsoleFontStyle = ElveZa.FontStyleType.Data;
             this.resultList.DefaultCustomDraw = false;
             this.resultList.Exclusive = false;
             this.resultList.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -417,8 +417,8 @@ namespace ElveZa
             // consoleLabel2
             // 
             this.consoleLabel2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel2.ConsoleBackStyle = Microsoft.Samples.BackgroundStyleType.Panel;
-            this.consoleLabel2.ConsoleFontStyle = Microsoft.Samples.FontStyleType.SectionTitle;
+            this.consoleLabel2.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel;
+            this.consoleLabel2.ConsoleFontStyle = ElveZa.FontStyleType.SectionTitle;
             this.consoleLabel2.DecimalPlaces = -1;
             this.consoleLabel2.Exclusive = false;
             this.consoleLabel2.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
@@ -426,7 +426,7 @@ namespace ElveZa
             this.consoleLabel2.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.consoleLabel2, "consoleLabel2");
             this.consoleLabel2.Name = "consoleLabel2";
-            this.consoleLabel2.NumericFormat = Microsoft.Samples.ConsoleLabel.NumericFormatEnum.Signed;
+            this.consoleLabel2.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Signed;
             this.consoleLabel2.Offline = false;
             this.consoleLabel2.TabIndex = 0;
             this.consoleLabel2.WordWrap = false;
@@ -434,8 +434,8 @@ namespace ElveZa
             // printButton
             // 
             this.printButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.printButton.ConsoleBackStyle = Microsoft.Samples.BackgroundStyleType.Standard;
-            this.printButton.ConsoleFontStyle = Microsoft.Samples.FontStyleType.Label;
+            this.printButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Standard;
+            this.printButton.ConsoleFontStyle = ElveZa.FontStyleType.Label;
             this.printButton.Enabled = false;
             this.printButton.Exclusive = false;
             this.printButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -454,8 +454,8 @@ namespace ElveZa
             // consoleLabel114
             // 
             this.consoleLabel114.BackColor = System.Drawing.Color.GreenYellow;
-            this.consoleLabel114.ConsoleBackStyle = Microsoft.Samples.BackgroundStyleType.Standard;
-            this.consoleLabel114.ConsoleFontStyle = Microsoft.Samples.FontStyleType.Data_Fixed;
+            this.consoleLabel114.ConsoleBackStyle = ElveZa.BackgroundStyleType.Standard;
+            this.consoleLabel114.ConsoleFontStyle = ElveZa.FontStyleType.Data_Fixed;
             this.consoleLabel114.DecimalPlaces = -1;
             this.consoleLabel114.Exclusive = false;
             this.consoleLabel114.Font = new System.Drawing.Font("Courier New", 12F);
@@ -463,7 +463,7 @@ namespace ElveZa
             this.consoleLabel114.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.consoleLabel114, "consoleLabel114");
             this.consoleLabel114.Name = "consoleLabel114";
-            this.consoleLabel114.NumericFormat = Microsoft.Samples.ConsoleLabel.NumericFormatEnum.Signed;
+            this.consoleLabel114.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Signed;
             this.consoleLabel114.Offline = false;
             this.consoleLabel114.TabIndex = 0;
             this.consoleLabel114.WordWrap = false;
@@ -471,8 +471,8 @@ namespace ElveZa
             // functionState
             // 
             this.functionState.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.functionState.ConsoleBackStyle = Microsoft.Samples.BackgroundStyleType.ButtonPanel;
-            this.functionState.ConsoleFontStyle = Microsoft.Samples.FontStyleType.FunctionState;
+            this.functionState.ConsoleBackStyle = ElveZa.BackgroundStyleType.ButtonPanel;
+            this.functionState.ConsoleFontStyle = ElveZa.FontStyleType.FunctionState;
             this.functionState.DecimalPlaces = -1;
             this.functionState.Exclusive = false;
             this.functionState.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold);
@@ -480,7 +480,7 @@ namespace ElveZa
             this.functionState.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.functionState, "functionState");
             this.functionState.Name = "functionState";
-            this.functionState.NumericFormat = Microsoft.Samples.ConsoleLabel.NumericFormatEnum.Signed;
+            this.functionState.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Signed;
             this.functionState.Offline = false;
             this.functionState.TabIndex = 0;
             this.functionState.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -489,8 +489,8 @@ namespace ElveZa
             // resultsButton
             // 
             this.resultsButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.resultsButton.ConsoleBackStyle = Microsoft.Samples.BackgroundStyleType.Standard;
-            this.resultsButton.ConsoleFontStyle = Microsoft.Samples.FontStyleType.Label;
+            this.resultsButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Standard;
+            this.resultsButton.ConsoleFontStyle = ElveZa.FontStyleType.Label;
             this.resultsButton.Exclusive = false;
             this.resultsButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.resultsButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -521,8 +521,8 @@ namespace ElveZa
             // helpButton
             // 
             this.helpButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.helpButton.ConsoleBackStyle = Microsoft.Samples.BackgroundStyleType.Standard;
-            this.helpButton.ConsoleFontStyle = Microsoft.Samples.FontStyleType.Label;
+            this.helpButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Standard;
+            this.helpButton.ConsoleFontStyle = ElveZa.FontStyleType.Label;
             this.helpButton.Exclusive = false;
             this.helpButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.helpButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Timers;
 
 using Microsoft.Samples;
-using ElveZa.PlotControl;
 
 namespace ElveZa
 {

@@ -269,31 +269,31 @@ namespace ElveZa
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ServiceCompartmentTemperatureTestForm));
-            this.startStopButton = new Talrelor.Controls.ConsoleButton();
-            this.closeButton = new Talrelor.Controls.ConsoleButton();
+            this.startStopButton = new ElveZa.ConsoleButton();
+            this.closeButton = new ElveZa.ConsoleButton();
             this.runtimeCounter = new Talrelor.Controls.CounterControl();
-            this.label15 = new Talrelor.Controls.ConsoleLabel();
+            this.label15 = new ElveZa.ConsoleLabel();
             this.resultsPanel = new System.Windows.Forms.Panel();
-            this.heatSinkCoolRate = new Talrelor.Controls.ConsoleLabel();
-            this.consoleLabel10 = new Talrelor.Controls.ConsoleLabel();
-            this.heatSinkCoolingRate = new Talrelor.Controls.ConsoleLabel();
-            this.tempDrop = new Talrelor.Controls.ConsoleLabel();
-            this.consoleLabel6 = new Talrelor.Controls.ConsoleLabel();
-            this.sampleCompTempDrop = new Talrelor.Controls.ConsoleLabel();
-            this.coolRate = new Talrelor.Controls.ConsoleLabel();
-            this.consoleLabel3 = new Talrelor.Controls.ConsoleLabel();
-            this.passCoolRateCriteria = new Talrelor.Controls.ConsoleLabel();
-            this.ambient = new Talrelor.Controls.ConsoleLabel();
-            this.volumeUnits = new Talrelor.Controls.ConsoleLabel();
-            this.consoleLabel2 = new Talrelor.Controls.ConsoleLabel();
-            this.consoleLabel7 = new Talrelor.Controls.ConsoleLabel();
-            this.testPassed = new Talrelor.Controls.ConsoleLabel();
-            this.ambientTemp = new Talrelor.Controls.ConsoleLabel();
-            this.printButton = new Talrelor.Controls.ConsoleButton();
-            this.functionState = new Talrelor.Controls.ConsoleLabel();
-            this.resultsButton = new Talrelor.Controls.ConsoleButton();
+            this.heatSinkCoolRate = new ElveZa.ConsoleLabel();
+            this.consoleLabel10 = new ElveZa.ConsoleLabel();
+            this.heatSinkCoolingRate = new ElveZa.ConsoleLabel();
+            this.tempDrop = new ElveZa.ConsoleLabel();
+            this.consoleLabel6 = new ElveZa.ConsoleLabel();
+            this.sampleCompTempDrop = new ElveZa.ConsoleLabel();
+            this.coolRate = new ElveZa.ConsoleLabel();
+            this.consoleLabel3 = new ElveZa.ConsoleLabel();
+            this.passCoolRateCriteria = new ElveZa.ConsoleLabel();
+            this.ambient = new ElveZa.ConsoleLabel();
+            this.volumeUnits = new ElveZa.ConsoleLabel();
+            this.consoleLabel2 = new ElveZa.ConsoleLabel();
+            this.consoleLabel7 = new ElveZa.ConsoleLabel();
+            this.testPassed = new ElveZa.ConsoleLabel();
+            this.ambientTemp = new ElveZa.ConsoleLabel();
+            this.printButton = new ElveZa.ConsoleButton();
+            this.functionState = new ElveZa.ConsoleLabel();
+            this.resultsButton = new ElveZa.ConsoleButton();
             this.localizationFilter1 = new Microsoft.Samples.LocalizationFilter();
-            this.helpButton = new Talrelor.Controls.ConsoleButton();
+            this.helpButton = new ElveZa.ConsoleButton();
             ((System.ComponentModel.ISupportInitialize)(this.startStopButton)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.closeButton)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.runtimeCounter)).BeginInit();
@@ -325,8 +325,8 @@ namespace ElveZa
             // 
             this.startStopButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.startStopButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.startStopButton.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Flat;
-            this.startStopButton.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Button;
+            this.startStopButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Flat;
+            this.startStopButton.ConsoleFontStyle = ElveZa.FontStyleType.Button;
             this.startStopButton.Exclusive = false;
             this.startStopButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.startStopButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -345,8 +345,8 @@ namespace ElveZa
             // 
             this.closeButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.closeButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.closeButton.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Flat;
-            this.closeButton.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Button;
+            this.closeButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Flat;
+            this.closeButton.ConsoleFontStyle = ElveZa.FontStyleType.Button;
             this.closeButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.closeButton.Exclusive = false;
             this.closeButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -369,8 +369,8 @@ namespace ElveZa
             this.runtimeCounter.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
             this.runtimeCounter.BackFillColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
             this.runtimeCounter.BelowSetFillColor = System.Drawing.Color.Green;
-            this.runtimeCounter.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Gradiant;
-            this.runtimeCounter.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Label;
+            this.runtimeCounter.ConsoleBackStyle = ElveZa.BackgroundStyleType.Gradiant;
+            this.runtimeCounter.ConsoleFontStyle = ElveZa.FontStyleType.Label;
             this.runtimeCounter.CounterHeight = 20;
             this.runtimeCounter.CounterY = 1;
             this.runtimeCounter.DecimalPlaces = 1;
@@ -401,8 +401,8 @@ namespace ElveZa
             // label15
             // 
             this.label15.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.label15.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Gradiant;
-            this.label15.ConsoleFontStyle = Talrelor.Controls.FontStyleType.SubLabel;
+            this.label15.ConsoleBackStyle = ElveZa.BackgroundStyleType.Gradiant;
+            this.label15.ConsoleFontStyle = ElveZa.FontStyleType.SubLabel;
             this.label15.DecimalPlaces = -1;
             this.label15.Exclusive = false;
             this.label15.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -410,7 +410,7 @@ namespace ElveZa
             this.label15.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.label15, "label15");
             this.label15.Name = "label15";
-            this.label15.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.label15.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.label15.Offline = false;
             this.label15.TabIndex = 6;
             this.label15.WordWrap = false;
@@ -443,8 +443,8 @@ namespace ElveZa
             // heatSinkCoolRate
             // 
             this.heatSinkCoolRate.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.heatSinkCoolRate.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.heatSinkCoolRate.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LabelValue;
+            this.heatSinkCoolRate.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.heatSinkCoolRate.ConsoleFontStyle = ElveZa.FontStyleType.LabelValue;
             this.heatSinkCoolRate.DecimalPlaces = -1;
             this.heatSinkCoolRate.Exclusive = false;
             this.heatSinkCoolRate.Font = new System.Drawing.Font("Trebuchet MS", 11.25F, System.Drawing.FontStyle.Bold);
@@ -452,7 +452,7 @@ namespace ElveZa
             this.heatSinkCoolRate.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.heatSinkCoolRate, "heatSinkCoolRate");
             this.heatSinkCoolRate.Name = "heatSinkCoolRate";
-            this.heatSinkCoolRate.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.heatSinkCoolRate.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.heatSinkCoolRate.Offline = false;
             this.heatSinkCoolRate.TabIndex = 35;
             this.heatSinkCoolRate.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -461,8 +461,8 @@ namespace ElveZa
             // consoleLabel10
             // 
             this.consoleLabel10.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel10.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.consoleLabel10.ConsoleFontStyle = Talrelor.Controls.FontStyleType.FieldLabel;
+            this.consoleLabel10.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.consoleLabel10.ConsoleFontStyle = ElveZa.FontStyleType.FieldLabel;
             this.consoleLabel10.DecimalPlaces = -1;
             this.consoleLabel10.Exclusive = false;
             this.consoleLabel10.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -470,7 +470,7 @@ namespace ElveZa
             this.consoleLabel10.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.consoleLabel10, "consoleLabel10");
             this.consoleLabel10.Name = "consoleLabel10";
-            this.consoleLabel10.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.consoleLabel10.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.consoleLabel10.Offline = false;
             this.consoleLabel10.TabIndex = 34;
             this.consoleLabel10.TextAlign = System.Drawing.ContentAlignment.BottomLeft;
@@ -479,8 +479,8 @@ namespace ElveZa
             // heatSinkCoolingRate
             // 
             this.heatSinkCoolingRate.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.heatSinkCoolingRate.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.heatSinkCoolingRate.ConsoleFontStyle = Talrelor.Controls.FontStyleType.SubLabel;
+            this.heatSinkCoolingRate.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.heatSinkCoolingRate.ConsoleFontStyle = ElveZa.FontStyleType.SubLabel;
             this.heatSinkCoolingRate.DecimalPlaces = -1;
             this.heatSinkCoolingRate.Exclusive = false;
             this.heatSinkCoolingRate.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -488,7 +488,7 @@ namespace ElveZa
             this.heatSinkCoolingRate.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.heatSinkCoolingRate, "heatSinkCoolingRate");
             this.heatSinkCoolingRate.Name = "heatSinkCoolingRate";
-            this.heatSinkCoolingRate.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.heatSinkCoolingRate.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.heatSinkCoolingRate.Offline = false;
             this.heatSinkCoolingRate.TabIndex = 33;
             this.heatSinkCoolingRate.TextAlign = System.Drawing.ContentAlignment.BottomRight;
@@ -497,8 +497,8 @@ namespace ElveZa
             // tempDrop
             // 
             this.tempDrop.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.tempDrop.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.tempDrop.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LabelValue;
+            this.tempDrop.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.tempDrop.ConsoleFontStyle = ElveZa.FontStyleType.LabelValue;
             this.tempDrop.DecimalPlaces = -1;
             this.tempDrop.Exclusive = false;
             this.tempDrop.Font = new System.Drawing.Font("Trebuchet MS", 11.25F, System.Drawing.FontStyle.Bold);
@@ -506,7 +506,7 @@ namespace ElveZa
             this.tempDrop.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.tempDrop, "tempDrop");
             this.tempDrop.Name = "tempDrop";
-            this.tempDrop.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.tempDrop.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.tempDrop.Offline = false;
             this.tempDrop.TabIndex = 32;
             this.tempDrop.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -515,8 +515,8 @@ namespace ElveZa
             // consoleLabel6
             // 
             this.consoleLabel6.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel6.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.consoleLabel6.ConsoleFontStyle = Talrelor.Controls.FontStyleType.FieldLabel;
+            this.consoleLabel6.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.consoleLabel6.ConsoleFontStyle = ElveZa.FontStyleType.FieldLabel;
             this.consoleLabel6.DecimalPlaces = -1;
             this.consoleLabel6.Exclusive = false;
             this.consoleLabel6.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -524,7 +524,7 @@ namespace ElveZa
             this.consoleLabel6.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.consoleLabel6, "consoleLabel6");
             this.consoleLabel6.Name = "consoleLabel6";
-            this.consoleLabel6.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.consoleLabel6.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.consoleLabel6.Offline = false;
             this.consoleLabel6.TabIndex = 31;
             this.consoleLabel6.TextAlign = System.Drawing.ContentAlignment.BottomLeft;
@@ -533,8 +533,8 @@ namespace ElveZa
             // sampleCompTempDrop
             // 
             this.sampleCompTempDrop.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.sampleCompTempDrop.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.sampleCompTempDrop.ConsoleFontStyle = Talrelor.Controls.FontStyleType.SubLabel;
+            this.sampleCompTempDrop.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.sampleCompTempDrop.ConsoleFontStyle = ElveZa.FontStyleType.SubLabel;
             this.sampleCompTempDrop.DecimalPlaces = -1;
             this.sampleCompTempDrop.Exclusive = false;
             this.sampleCompTempDrop.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -542,7 +542,7 @@ namespace ElveZa
             this.sampleCompTempDrop.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.sampleCompTempDrop, "sampleCompTempDrop");
             this.sampleCompTempDrop.Name = "sampleCompTempDrop";
-            this.sampleCompTempDrop.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.sampleCompTempDrop.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.sampleCompTempDrop.Offline = false;
             this.sampleCompTempDrop.TabIndex = 30;
             this.sampleCompTempDrop.TextAlign = System.Drawing.ContentAlignment.BottomRight;
@@ -551,8 +551,8 @@ namespace ElveZa
             // coolRate
             // 
             this.coolRate.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.coolRate.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.coolRate.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LabelValue;
+            this.coolRate.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.coolRate.ConsoleFontStyle = ElveZa.FontStyleType.LabelValue;
             this.coolRate.DecimalPlaces = -1;
             this.coolRate.Exclusive = false;
             this.coolRate.Font = new System.Drawing.Font("Trebuchet MS", 11.25F, System.Drawing.FontStyle.Bold);
@@ -560,7 +560,7 @@ namespace ElveZa
             this.coolRate.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.coolRate, "coolRate");
             this.coolRate.Name = "coolRate";
-            this.coolRate.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.coolRate.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.coolRate.Offline = false;
             this.coolRate.TabIndex = 29;
             this.coolRate.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -569,8 +569,8 @@ namespace ElveZa
             // consoleLabel3
             // 
             this.consoleLabel3.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel3.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.consoleLabel3.ConsoleFontStyle = Talrelor.Controls.FontStyleType.FieldLabel;
+            this.consoleLabel3.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.consoleLabel3.ConsoleFontStyle = ElveZa.FontStyleType.FieldLabel;
             this.consoleLabel3.DecimalPlaces = -1;
             this.consoleLabel3.Exclusive = false;
             this.consoleLabel3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -578,7 +578,7 @@ namespace ElveZa
             this.consoleLabel3.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.consoleLabel3, "consoleLabel3");
             this.consoleLabel3.Name = "consoleLabel3";
-            this.consoleLabel3.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.consoleLabel3.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.consoleLabel3.Offline = false;
             this.consoleLabel3.TabIndex = 28;
             this.consoleLabel3.TextAlign = System.Drawing.ContentAlignment.BottomLeft;
@@ -587,8 +587,8 @@ namespace ElveZa
             // passCoolRateCriteria
             // 
             this.passCoolRateCriteria.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.passCoolRateCriteria.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.passCoolRateCriteria.ConsoleFontStyle = Talrelor.Controls.FontStyleType.SubLabel;
+            this.passCoolRateCriteria.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.passCoolRateCriteria.ConsoleFontStyle = ElveZa.FontStyleType.SubLabel;
             this.passCoolRateCriteria.DecimalPlaces = -1;
             this.passCoolRateCriteria.Exclusive = false;
             this.passCoolRateCriteria.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -596,7 +596,7 @@ namespace ElveZa
             this.passCoolRateCriteria.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.passCoolRateCriteria, "passCoolRateCriteria");
             this.passCoolRateCriteria.Name = "passCoolRateCriteria";
-            this.passCoolRateCriteria.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.passCoolRateCriteria.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.passCoolRateCriteria.Offline = false;
             this.passCoolRateCriteria.TabIndex = 27;
             this.passCoolRateCriteria.TextAlign = System.Drawing.ContentAlignment.BottomRight;
@@ -605,8 +605,8 @@ namespace ElveZa
             // ambient
             // 
             this.ambient.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.ambient.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.ambient.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LabelValue;
+            this.ambient.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.ambient.ConsoleFontStyle = ElveZa.FontStyleType.LabelValue;
             this.ambient.DecimalPlaces = -1;
             this.ambient.Exclusive = false;
             this.ambient.Font = new System.Drawing.Font("Trebuchet MS", 11.25F, System.Drawing.FontStyle.Bold);
@@ -614,7 +614,7 @@ namespace ElveZa
             this.ambient.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.ambient, "ambient");
             this.ambient.Name = "ambient";
-            this.ambient.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.ambient.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.ambient.Offline = false;
             this.ambient.TabIndex = 26;
             this.ambient.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -623,8 +623,8 @@ namespace ElveZa
             // volumeUnits
             // 
             this.volumeUnits.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.volumeUnits.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.volumeUnits.ConsoleFontStyle = Talrelor.Controls.FontStyleType.FieldLabel;
+            this.volumeUnits.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.volumeUnits.ConsoleFontStyle = ElveZa.FontStyleType.FieldLabel;
             this.volumeUnits.DecimalPlaces = -1;
             this.volumeUnits.Exclusive = false;
             this.volumeUnits.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -632,7 +632,7 @@ namespace ElveZa
             this.volumeUnits.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.volumeUnits, "volumeUnits");
             this.volumeUnits.Name = "volumeUnits";
-            this.volumeUnits.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.volumeUnits.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.volumeUnits.Offline = false;
             this.volumeUnits.TabIndex = 25;
             this.volumeUnits.TextAlign = System.Drawing.ContentAlignment.BottomLeft;
@@ -641,8 +641,8 @@ namespace ElveZa
             // consoleLabel2
             // 
             this.consoleLabel2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel2.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.consoleLabel2.ConsoleFontStyle = Talrelor.Controls.FontStyleType.DataLabel;
+            this.consoleLabel2.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.consoleLabel2.ConsoleFontStyle = ElveZa.FontStyleType.DataLabel;
             this.consoleLabel2.DecimalPlaces = -1;
             this.consoleLabel2.Exclusive = false;
             this.consoleLabel2.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
@@ -650,7 +650,7 @@ namespace ElveZa
             this.consoleLabel2.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.consoleLabel2, "consoleLabel2");
             this.consoleLabel2.Name = "consoleLabel2";
-            this.consoleLabel2.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.consoleLabel2.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.consoleLabel2.Offline = false;
             this.consoleLabel2.TabIndex = 0;
             this.consoleLabel2.WordWrap = false;
@@ -658,8 +658,8 @@ namespace ElveZa
             // consoleLabel7
             // 
             this.consoleLabel7.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel7.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.consoleLabel7.ConsoleFontStyle = Talrelor.Controls.FontStyleType.DataLabel;
+            this.consoleLabel7.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.consoleLabel7.ConsoleFontStyle = ElveZa.FontStyleType.DataLabel;
             this.consoleLabel7.DecimalPlaces = -1;
             this.consoleLabel7.Exclusive = false;
             this.consoleLabel7.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
@@ -667,7 +667,7 @@ namespace ElveZa
             this.consoleLabel7.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.consoleLabel7, "consoleLabel7");
             this.consoleLabel7.Name = "consoleLabel7";
-            this.consoleLabel7.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.consoleLabel7.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.consoleLabel7.Offline = false;
             this.consoleLabel7.TabIndex = 24;
             this.consoleLabel7.TextAlign = System.Drawing.ContentAlignment.BottomRight;
@@ -676,8 +676,8 @@ namespace ElveZa
             // testPassed
             // 
             this.testPassed.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.testPassed.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.testPassed.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LabelValue;
+            this.testPassed.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.testPassed.ConsoleFontStyle = ElveZa.FontStyleType.LabelValue;
             this.testPassed.DecimalPlaces = -1;
             this.testPassed.Exclusive = false;
             this.testPassed.Font = new System.Drawing.Font("Trebuchet MS", 11.25F, System.Drawing.FontStyle.Bold);
@@ -685,7 +685,7 @@ namespace ElveZa
             this.testPassed.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.testPassed, "testPassed");
             this.testPassed.Name = "testPassed";
-            this.testPassed.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.testPassed.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.testPassed.Offline = false;
             this.testPassed.TabIndex = 23;
             this.testPassed.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -694,8 +694,8 @@ namespace ElveZa
             // ambientTemp
             // 
             this.ambientTemp.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.ambientTemp.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.None;
-            this.ambientTemp.ConsoleFontStyle = Talrelor.Controls.FontStyleType.SubLabel;
+            this.ambientTemp.ConsoleBackStyle = ElveZa.BackgroundStyleType.None;
+            this.ambientTemp.ConsoleFontStyle = ElveZa.FontStyleType.SubLabel;
             this.ambientTemp.DecimalPlaces = -1;
             this.ambientTemp.Exclusive = false;
             this.ambientTemp.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -703,7 +703,7 @@ namespace ElveZa
             this.ambientTemp.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.ambientTemp, "ambientTemp");
             this.ambientTemp.Name = "ambientTemp";
-            this.ambientTemp.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.ambientTemp.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.ambientTemp.Offline = false;
             this.ambientTemp.TabIndex = 21;
             this.ambientTemp.TextAlign = System.Drawing.ContentAlignment.BottomRight;
@@ -713,8 +713,8 @@ namespace ElveZa
             // 
             this.printButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.printButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.printButton.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Flat;
-            this.printButton.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Button;
+            this.printButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Flat;
+            this.printButton.ConsoleFontStyle = ElveZa.FontStyleType.Button;
             this.printButton.Enabled = false;
             this.printButton.Exclusive = false;
             this.printButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -733,8 +733,8 @@ namespace ElveZa
             // functionState
             // 
             this.functionState.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.functionState.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Gradiant;
-            this.functionState.ConsoleFontStyle = Talrelor.Controls.FontStyleType.LabelValue;
+            this.functionState.ConsoleBackStyle = ElveZa.BackgroundStyleType.Gradiant;
+            this.functionState.ConsoleFontStyle = ElveZa.FontStyleType.LabelValue;
             this.functionState.DecimalPlaces = -1;
             this.functionState.Exclusive = false;
             this.functionState.Font = new System.Drawing.Font("Trebuchet MS", 11.25F, System.Drawing.FontStyle.Bold);
@@ -742,7 +742,7 @@ namespace ElveZa
             this.functionState.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.functionState, "functionState");
             this.functionState.Name = "functionState";
-            this.functionState.NumericFormat = Talrelor.Controls.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
+            this.functionState.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.DecimalPlaces;
             this.functionState.Offline = false;
             this.functionState.TabIndex = 23;
             this.functionState.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -752,8 +752,8 @@ namespace ElveZa
             // 
             this.resultsButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.resultsButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.resultsButton.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Flat;
-            this.resultsButton.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Button;
+            this.resultsButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Flat;
+            this.resultsButton.ConsoleFontStyle = ElveZa.FontStyleType.Button;
             this.resultsButton.Exclusive = false;
             this.resultsButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.resultsButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -771,8 +771,8 @@ namespace ElveZa
             // 
             this.helpButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.helpButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.helpButton.ConsoleBackStyle = Talrelor.Controls.BackgroundStyleType.Flat;
-            this.helpButton.ConsoleFontStyle = Talrelor.Controls.FontStyleType.Button;
+            this.helpButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Flat;
+            this.helpButton.ConsoleFontStyle = ElveZa.FontStyleType.Button;
             this.helpButton.Exclusive = false;
             this.helpButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.helpButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);

@@ -553,14 +553,14 @@ namespace ElveZa
             // is compared with the raw status text. So a setting counts as changed only if the two
             // strings match exactly after this round trip. Text that does not parse throws here,
             // before the confirmation prompt appears.
-            bool changedSyringeSize = originalSyringeSize != Convert.ToSingle(this.sampSyrSize.Text, DallenorResources.NumericFormat).ToString() ? true : false;            
-            bool changedLoopSize = originalLoopSize != Convert.ToSingle(this.loopSize.Text, DallenorResources.NumericFormat).ToString() ? true : false;
-            bool changedNeedleSize = originalNeedleSize != Convert.ToSingle(this.needleSize.Text, DallenorResources.NumericFormat).ToString() ? true : false; ;
+            bool changedSyringeSize = originalSyringeSize != Convert.ToSingle(this.sampSyrSize.Text, AcquityResources.NumericFormat).ToString() ? true : false;            
+            bool changedLoopSize = originalLoopSize != Convert.ToSingle(this.loopSize.Text, AcquityResources.NumericFormat).ToString() ? true : false;
+            bool changedNeedleSize = originalNeedleSize != Convert.ToSingle(this.needleSize.Text, AcquityResources.NumericFormat).ToString() ? true : false; ;
        	
 			bool doClose = true ;
 
 			// Save Current Config ?
-			if ((DallenorMessageBox.Show(Resources.GetString("SMConfigVolumes_SaveConfigPrompt"), Resources.GetString("SMConfigVolumes_Caption_SaveConfig"), MessageBoxButtons.YesNo, DallenorMessageBox.MessageType.Warning)) ==
+			if ((AcquityMessageBox.Show(Resources.GetString("SMConfigVolumes_SaveConfigPrompt"), Resources.GetString("SMConfigVolumes_Caption_SaveConfig"), MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Warning)) ==
 			DialogResult.Yes)
 			{
                 // A setting is sent only when it changed. Its text must also equal one of the

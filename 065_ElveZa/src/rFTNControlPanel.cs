@@ -8,14 +8,12 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Crownwood.DotNetMagic.Forms;
 using Crownwood.DotNetMagic.Docking;
-using Crownwood.DotNetMagic.Docking.Plugins;
 using Crownwood.DotNetMagic.Menus;
 using System.Xml;
 using System.Globalization;
 
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.Remote.ToolBox;
 
 
 namespace ElveZa
@@ -94,7 +92,7 @@ namespace ElveZa
 
 				this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
 				statusLEDResource = new ConsoleStatusLED();
-				maskBmp = statusLEDResource.LEDBitmap(LED.Mode.LED_OFFLINE);
+				maskBmp = statusLEDResource.LEDBitmap(LED.Mode.Off);
 				// The LED region is cut out of the offline bitmap, treating black pixels as
 				// transparent, so the LED keeps that shape in every mode.
 				maskLEDRegion = ConsoleStyles.GetRegion(maskBmp, Color.Black, true);
@@ -435,7 +433,7 @@ namespace ElveZa
 			// statusLed
 			// 
 			resources.ApplyResources(this.statusLed, "statusLed");
-			this.statusLed.Mode = ElveZa.LED.Mode.LED_OFF;
+			this.statusLed.Mode = ElveZa.LED.Mode.Off;
 			this.statusLed.Name = "statusLed";
 			this.statusLed.TabIndex = 130;
 			this.statusLed.TabStop = false;
@@ -801,7 +799,7 @@ namespace ElveZa
 				}
 				else
 				{
-					this.statusLed.Mode = LED.Mode.LED_OFF;
+					this.statusLed.Mode = LED.Mode.Off;
 					isoffline = true;
 					this.stateText.TruncatedText = Resources.GetString("SMControlPanel_NotConnected");
 				}

@@ -65,7 +65,7 @@ namespace ElveZa
                 columnBox.Maximum = iRemoterFTN.MaxColumnHeaterTemp;
 
                 // The valve selector depends on the valve type, not on HasColumnModule.
-                capability = iRemoterFTN.ColumnModuleValveType != (int)VALVE_TYPE_ENUM.NO_VALVE_TYPE;
+                capability = iRemoterFTN.ColumnModuleValveType != ServerLibEnum.ColumnModuleValveType.VALVE_TYPE_NONE;
                 columnSelectionLabel.Visible = capability;
                 columnSelectionDropDown.Visible = capability;
 

@@ -42,7 +42,7 @@ namespace ElveZa
         }
 
         public rFTNInstrumentImage(string moduleName)
-            : base(moduleName, StackLocation.Console, defaultStackPosition)
+            : base(moduleName, StackLocation.LeftMost, defaultStackPosition)
         {
             try
             {
@@ -75,7 +75,7 @@ namespace ElveZa
                 this.ledLocations = new Point[] { this.ledPictureBox1.Location, this.ledPictureBox2.Location };
 
                 // Runs last, once the picture box, both bitmaps and the LED arrays are assigned.
-                base.InitializeBase((int)Update_Status.Complete_State_Update);
+                base.InitializeBase(2);
             }
             catch (Exception)
             {

@@ -1,7 +1,3 @@
-using ElveZa.Diag;
-using ElveZa.rException;
-using ElveZa.Script;
-using ElveZa.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -43,7 +43,7 @@ namespace ElveZa
             washSolvent.Checked = settings.washSolvent;
             purgeSolvent.Checked = settings.purgeSolvent;
             // Shows one decimal place, so 12.5 shows as "12.5" and 3 as "3.0".
-            washTime.Text = settings.washTime.ToString("F" + 1.ToString(), DallenorResources.NumericFormat);
+            washTime.Text = settings.washTime.ToString("F" + 1.ToString(), AcquityResources.NumericFormat);
             purgeCycles.Text = settings.purgeCycles.ToString();
         }//end Apply()
 
@@ -56,7 +56,7 @@ namespace ElveZa
             settings.purgeSolvent = purgeSolvent.Checked;
             // Throws FormatException on non-numeric text, leaving the two flags above already
             // written.
-            settings.washTime = Convert.ToSingle(washTime.Text, DallenorResources.numericFormat);
+            settings.washTime = Convert.ToSingle(washTime.Text, AcquityResources.numericFormat);
             // Parsed with the current culture; a decimal such as "3.5" throws.
             settings.purgeCycles = Convert.ToInt32(purgeCycles.Text);
         }//end Retrieve()

@@ -768,11 +768,11 @@ namespace ElveZa
 		public ConsoleToolBar AddToolbar(Form f)
 		{
 			// toolbar with full background
-			ConsoleToolBar tb = new ConsoleToolBar(Size,
+			ConsoleToolBar tb = new ConsoleToolBar(Size, new ConsoleToolBar.ToolButton[] {
 				ConsoleToolBar.ToolButton.Stop,
 				ConsoleToolBar.ToolButton.Play,
 				ConsoleToolBar.ToolButton.Control,
-				ConsoleToolBar.ToolButton.Home);
+				ConsoleToolBar.ToolButton.Home });
 			// The toolbar takes the full height of the form.
 			tb.Size = new Size(tb.Width, Height);
 
@@ -833,7 +833,7 @@ namespace ElveZa
             // toward zero, so 179.9 sends 179. The range limit is 0 to 360 inclusive, with 180
             // offered first.
             if (InputDialogForm.ShowDialog() == DialogResult.OK)
-                iRemoterFTN.SetTrayPosition((int)Convert.ToSingle(InputDialogForm.Setting, DallenorResources.NumericFormat));
+                iRemoterFTN.SetTrayPosition((int)Convert.ToSingle(InputDialogForm.Setting, AcquityResources.NumericFormat));
 
         }
 
@@ -1147,7 +1147,7 @@ namespace ElveZa
         private void SetLED(ConsoleStatusLED led, string s  )
         {
             if (s == "true")
-                led.Mode = ElveZa.LED.Mode.On;
+                led.Mode = ElveZa.LED.Mode.Green;
             else
                 led.Mode = ElveZa.LED.Mode.Off;
 
@@ -1182,7 +1182,7 @@ namespace ElveZa
             {
                 Globals.Remote.RemoteSystem.ReleaseInteractive();
                 iRemoterFTN.ResetAutosampler();
-                DallenorMessageBox.Show(sMsg, sTitle, MessageBoxButtons.OK, DallenorMessageBox.MessageType.Warning);
+                AcquityMessageBox.Show(sMsg, sTitle, MessageBoxButtons.OK, AcquityMessageBox.MessageType.Warning);
             }
         }
         private void ShowSafetyWarning()

@@ -1607,7 +1607,7 @@ namespace ElveZa
                             break;
                         // Any numeric state outside the four known eCord states shows gray.
                         default:
-                            this.eCordPresentLED.Mode = LED.Mode.Gray;
+                            this.eCordPresentLED.Mode = LED.Mode.Off;
                             break;
                     }
                     this.doorOpenState.Image = autosamplerRoot["IsDoorOpen"].InnerText == "true" ? this.doorOpenBm : this.doorClosedBm;

@@ -17,12 +17,9 @@ using Crownwood.DotNetMagic.Forms;
 using Crownwood.DotNetMagic.Menus;
 using Microsoft.Win32;
 using ElveZa;
-using ElveZa.CommonForms;
 using ElveZa.TalriLia;
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
-using ElveZa.Utilities;
-using ElveZa.LogWriter;
+using static ElveZa.Remote.ServerLibEnum;
 
 namespace ElveZa
 {
@@ -1266,15 +1263,15 @@ namespace ElveZa
             ConsoleToolBar toolBar;
 			if (f is rFTNTopForm ) 
 			{
-		        toolBar = new ConsoleToolBar(Size, ConsoleToolBar.ToolButton.Abort, 
+		        toolBar = new ConsoleToolBar(Size, new ConsoleToolBar.ToolButton[] { ConsoleToolBar.ToolButton.Abort, 
 					ConsoleToolBar.ToolButton.Separator, ConsoleToolBar.ToolButton.Ready,
 					ConsoleToolBar.ToolButton.Separator, ConsoleToolBar.ToolButton.Realtime,
-					ConsoleToolBar.ToolButton.ZoomFull, ConsoleToolBar.ToolButton.ZoomOut); 
+					ConsoleToolBar.ToolButton.ZoomFull, ConsoleToolBar.ToolButton.ZoomOut }); 
 			}
 			else 
 			{
-				toolBar = new ConsoleToolBar(Size, ConsoleToolBar.ToolButton.Abort, 
-					ConsoleToolBar.ToolButton.Separator, ConsoleToolBar.ToolButton.Ready); 
+				toolBar = new ConsoleToolBar(Size, new ConsoleToolBar.ToolButton[] { ConsoleToolBar.ToolButton.Abort, 
+					ConsoleToolBar.ToolButton.Separator, ConsoleToolBar.ToolButton.Ready }); 
 			}
 
 			toolBar.Size = new Size(toolBar.Width, Height);
@@ -1550,7 +1547,7 @@ namespace ElveZa
 					// temporarily expose sample organizer immediately on the left menu tree
 					this.ExposeSampleOrganizer();
 					// SM log entry
-					System.Object ctx = Globals.Remote.RemoteSystem.GetContext();
+					string ctx = Globals.Remote.RemoteSystem.GetContext();
 					LogWriter logWriter = new LogWriter(ctx);
 					string status;
 					// One entry is logged for disconnecting the previous organizer and one for
@@ -2194,7 +2191,7 @@ namespace ElveZa
 
                 // The power LED reflects the Offline state that the caller has just updated. The
                 // run LED follows the LedState element of the status XML.
-                power.Mode = (f.Offline) ? LED.Mode.Off : LED.Mode.On;
+                power.Mode = (f.Offline) ? LED.Mode.Off : LED.Mode.Green;
                 run.Mode = statusLEDResource.StringToMode(root["LedState"].InnerText);
             }
         }

@@ -7,7 +7,6 @@ using System.IO.Ports;
 using System.Windows.Forms;
 
 using Microsoft.Samples;
-using ElveZa.PlotControl;
 
 namespace ElveZa
 {

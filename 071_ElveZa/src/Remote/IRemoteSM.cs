@@ -28,6 +28,8 @@ namespace ElveZa.Remote
             RMT_MOTORS_AWAY,
             Up = RMT_MOTORS_HOME,
             Down = RMT_MOTORS_AWAY,
+            MotorATCW = RMT_MOTORS_HOME,
+            MotorCCW = RMT_MOTORS_AWAY,
         }
 
         public enum AxisToJog
@@ -47,6 +49,10 @@ namespace ElveZa.Remote
             Dispense,
             Load,
             AirLoad,
+            SAMPLESYRINGE_FILL = RMT_SAMPSYRVLVPOS_FILL,
+            SAMPLESYRINGE_BYPASS = RMT_SAMPSYRVLVPOS_BYPASS,
+            SAMPLESYRINGE_NEEDLE = RMT_SAMPSYRVLVPOS_NEEDLE,
+            SSV_UNKNOWN = RMT_SAMPSYRVLVPOS_ERROR,
         }
 
         public enum InjectValvePosition
@@ -59,6 +65,8 @@ namespace ElveZa.Remote
             InjectSampleWash,
             Load = RMT_INJVLVPOS_LOAD,
             Inject = RMT_INJVLVPOS_INJECT,
+            INJECTVALVE_LOAD = RMT_INJVLVPOS_LOAD,
+            INJECTVALVE_INJECT = RMT_INJVLVPOS_INJECT,
         }
 
         public enum NeedlePosition
@@ -77,6 +85,15 @@ namespace ElveZa.Remote
             /// Counts the needle positions before it; keep it last when adding members.
             /// </summary>
             RMT_NEEDLE_LAST_ENUM,
+            NeedlePositionDrain = RMT_NEEDLE_DRAIN,
+            NeedlePositionWash = RMT_NEEDLE_WASH,
+            NeedlePositionSeal = RMT_NEEDLE_SEAL,
+            NeedlePositionV1 = RMT_NEEDLE_V1,
+            NeedlePositionV2 = RMT_NEEDLE_V2,
+            NeedlePositionV3 = RMT_NEEDLE_V3,
+            NeedlePositionV4 = RMT_NEEDLE_V4,
+            NeedlePositionFootSensor = RMT_NEEDLE_FOOTSENSOR,
+            NeedlePositionPierceVial = RMT_PIERCE_VIAL,
         }
 
         public enum SampleSyringeSizes
@@ -87,7 +104,10 @@ namespace ElveZa.Remote
             /// <summary>
             /// Count of the sizes listed above; new sizes go before it.
             /// </summary>
-            N_METER_SYRINGES
+            N_METER_SYRINGES,
+            VSampleSyringeSize100uL_0 = Sm100uL,
+            VSampleSyringeSize250uL_1 = Sm250uL,
+            VSampleSyringeSize500uL_2 = Sm500uL,
         }
 
         public enum LoopSize
@@ -100,7 +120,12 @@ namespace ElveZa.Remote
             /// <summary>
             /// Count of the loop sizes; Loop0uL is 0, so Loop1000uL is 4 and this is 5.
             /// </summary>
-            N_LOOP_SIZES
+            N_LOOP_SIZES,
+            VLoop0uL_0 = Loop0uL,
+            VLoop50uL_1 = Loop50uL,
+            VLoop100uL_2 = Loop100uL,
+            VLoop250uL_3 = Loop250uL,
+            VLoop1000uL_4 = Loop1000uL,
         }
 
         public enum NeedleSize
@@ -110,7 +135,9 @@ namespace ElveZa.Remote
             /// <summary>
             /// Count of the needle sizes; keep it last.
             /// </summary>
-            N_NEEDLE_SIZES
+            N_NEEDLE_SIZES,
+            VNeedleSize15uL_0 = Needle15uL,
+            VNeedleSize30uL_1 = Needle30uL,
         }
 
         public enum ZPrimeAxisLocations
@@ -137,6 +164,10 @@ namespace ElveZa.Remote
             ECORD_READING,
             ECORD_IDLE,
             ECORD_WRITING,
+            NO_COLUMN = ECORD_NOT_PRESENT,
+            INTERROGATING_COLUMN = ECORD_READING,
+            RECOGNIZED_COLUMN = ECORD_IDLE,
+            NEW_COLUMN = ECORD_WRITING,
         }
 
         public enum PreheaterMode
@@ -144,6 +175,8 @@ namespace ElveZa.Remote
             RMT_PREHEATER_DISABLE = 0,
             RMT_PREHEATER_ACTIVE,
             RMT_PREHEATER_PASSIVE,
+            Disabled = RMT_PREHEATER_DISABLE,
+            Active = RMT_PREHEATER_ACTIVE,
         }
 
         public enum LeakDetEnum
@@ -166,6 +199,8 @@ namespace ElveZa.Remote
         {
             WashSolenoid,
             AspirationSolenoid,
+            WASHPUMP = WashSolenoid,
+            ASPIRATEPUMP = AspirationSolenoid,
         }
         public enum ColumnModuleType
         {
@@ -181,6 +216,12 @@ namespace ElveZa.Remote
             CH_1 = AllianceTypeHeater,
             CHC_2 = AllianceTypeHeaterCooler,
             CH30A_3 = SampleManagerInternal,
+            Unknown = UnknownColMgr,
+            IND_CM_NONE = UnknownColMgr,
+            // The sample manager's own 30 cm column module: it has the eCord reader and its own leak detector.
+            IND_CM_PN205700 = SampleManagerInternal,
+            LiquidFlowThrough = SampleManagerInternal,
+            _COLD_VALVE = SampleManagerInternal,
         }
         public enum ColumnModuleValveType
         {
@@ -193,6 +234,14 @@ namespace ElveZa.Remote
             ColumnModuleValveType_Valve6Port_1 = ThreeWayColumn,
             ColumnModuleValveType_Valve10Port_2 = SixWayColumn,
             ColumnModuleValveType_ValveExchange10Port_3 = Regeration,
+            // No column selection valve.
+            Standard = UnknownValveType,
+            NoColumnValve = UnknownValveType,
+            NO_COLUMN_VALVE = UnknownValveType,
+            VALVE_TYPE_NONE = UnknownValveType,
+            IND_CMV_NONE = UnknownValveType,
+            cmvtNoValve = UnknownValveType,
+            SMART_COLUMN_VALVE = ThreeWayColumn,
         }
         public enum ExtColMgrValvePosCommand
         {
