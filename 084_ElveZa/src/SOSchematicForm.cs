@@ -276,12 +276,12 @@ namespace ElveZa
 				// AddMenu delegates to parent, so parent must already be set.
 				topMenu = AddMenu(this);
 
-				toolbar=new ConsoleToolBar(this.Size,
+				toolbar=new ConsoleToolBar(this.Size, new ConsoleToolBar.ToolButton[] {
 					ConsoleToolBar.ToolButton.StopFlow,
 					ConsoleToolBar.ToolButton.ReturnHome,
 					ConsoleToolBar.ToolButton.Scan,
 					ConsoleToolBar.ToolButton.Exclusive,
-					ConsoleToolBar.ToolButton.Exit);
+					ConsoleToolBar.ToolButton.Exit });
 				this.toolbar.Size = new Size(this.toolbar.Width, this.Height);
 				this.Controls.Add(toolbar);
 
@@ -2073,7 +2073,7 @@ namespace ElveZa
 			int inAutosampler = Convert.ToInt32(element["ElevPlateNumInAS1"].InnerText);
 			if (inAutosampler > 0)
 			{
-                AcquityMessageBox.Show(AcquityCustomerIdentity.Generic, 
+                AcquityMessageBox.Show(
                     string.Format(Resources.GetString("SO_PleaseTransferPlate"), inAutosampler), 
                     Resources.GetString("SO_Error"), 
                     MessageBoxButtons.OK, 
@@ -2696,7 +2696,7 @@ namespace ElveZa
 		{
 			if (s == "true")
 			{
-				led.Mode = LED.Mode.On;
+				led.Mode = LED.Mode.Green;
 			}
 			else
 			{

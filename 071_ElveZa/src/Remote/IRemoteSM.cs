@@ -269,6 +269,9 @@ namespace ElveZa.Remote
         LO_ATS,
         UP_ATS,
         ETS,
+        // The shuttle's axes by their directions: X (the lower shuttle, organizer to sample manager), Y (front to rear).
+        XAxis = LO_ATS,
+        YAxis = ETS,
     }
 
     public enum SCReadDataType
@@ -282,7 +285,8 @@ namespace ElveZa.Remote
     {
         Off,
         Home,
-        Away
+        Away,
+        MidPoint
     }
 
     /// <summary>
