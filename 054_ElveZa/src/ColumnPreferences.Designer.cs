@@ -8,9 +8,6 @@ namespace ElveZa
     using System.Data;
 
     using Microsoft.Win32;
-    using Crownwood.Magic.Docking;
-    using ElveZa.ConsolePropertyPageWidgets;
-    using ElveZa.DriverInterface;
 
 
     /// <summary>
@@ -55,11 +52,11 @@ namespace ElveZa
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ColumnPreferences));
-            this.okbutton = new ElveZa.ConsolePropertyPageWidgets.ConsoleButton();
-            this.cancelButton = new ElveZa.ConsolePropertyPageWidgets.ConsoleButton();
-            this.eCordNotRequired = new ElveZa.ConsolePropertyPageWidgets.ConsoleCheckBox();
+            this.okbutton = new ElveZa.ConsoleButton();
+            this.cancelButton = new ElveZa.ConsoleButton();
+            this.eCordNotRequired = new ElveZa.ConsoleCheckBox();
             this.localizationFilter1 = new Microsoft.Samples.LocalizationFilter();
-            this.helpButton = new ElveZa.ConsolePropertyPageWidgets.ConsoleButton();
+            this.helpButton = new ElveZa.ConsoleButton();
             ((System.ComponentModel.ISupportInitialize)(this.okbutton)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.cancelButton)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.eCordNotRequired)).BeginInit();
@@ -69,8 +66,8 @@ namespace ElveZa
             // okbutton
             // 
             this.okbutton.BackColor = System.Drawing.Color.GreenYellow;
-            this.okbutton.ConsoleBackStyle = ElveZa.ConsolePropertyPageWidgets.BackgroundStyleType.Normal;
-            this.okbutton.ConsoleFontStyle = ElveZa.ConsolePropertyPageWidgets.FontStyleType.Bold;
+            this.okbutton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Normal;
+            this.okbutton.ConsoleFontStyle = ElveZa.FontStyleType.Bold;
             this.okbutton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okbutton.Exclusive = false;
             this.okbutton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -89,8 +86,8 @@ namespace ElveZa
             // cancelButton
             // 
             this.cancelButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.cancelButton.ConsoleBackStyle = ElveZa.ConsolePropertyPageWidgets.BackgroundStyleType.Normal;
-            this.cancelButton.ConsoleFontStyle = ElveZa.ConsolePropertyPageWidgets.FontStyleType.Bold;
+            this.cancelButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Normal;
+            this.cancelButton.ConsoleFontStyle = ElveZa.FontStyleType.Bold;
             this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.cancelButton.Exclusive = false;
             this.cancelButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
@@ -109,8 +106,8 @@ namespace ElveZa
             // eCordNotRequired
             // 
             this.eCordNotRequired.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-            this.eCordNotRequired.ConsoleBackStyle = ElveZa.ConsolePropertyPageWidgets.BackgroundStyleType.Transparent;
-            this.eCordNotRequired.ConsoleFontStyle = ElveZa.ConsolePropertyPageWidgets.FontStyleType.Underline;
+            this.eCordNotRequired.ConsoleBackStyle = ElveZa.BackgroundStyleType.Transparent;
+            this.eCordNotRequired.ConsoleFontStyle = ElveZa.FontStyleType.Underline;
             this.eCordNotRequired.Exclusive = false;
             this.eCordNotRequired.Font = new System.Drawing.Font("Tahoma", 8.25F);
             this.eCordNotRequired.ForeColor = System.Drawing.Color.Navy;
@@ -126,8 +123,8 @@ namespace ElveZa
             // helpButton
             // 
             this.helpButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.helpButton.ConsoleBackStyle = ElveZa.ConsolePropertyPageWidgets.BackgroundStyleType.Normal;
-            this.helpButton.ConsoleFontStyle = ElveZa.ConsolePropertyPageWidgets.FontStyleType.Bold;
+            this.helpButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Normal;
+            this.helpButton.ConsoleFontStyle = ElveZa.FontStyleType.Bold;
             this.helpButton.Exclusive = false;
             this.helpButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.helpButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -214,7 +211,7 @@ namespace ElveZa
     /// Accessor class for resources
     /// </summary>
     [InitializeResources]
-    internal class Resources : DallenorResources
+    internal class Resources : AcquityResources
     {
         static System.Resources.ResourceManager rm;
         static System.Reflection.Assembly       assy;
@@ -225,12 +222,12 @@ namespace ElveZa
             if(rm == null)
             {                
                 assy = a;
-                rm   = DallenorResources.Initialize(name, assy);
+                rm   = AcquityResources.Initialize(name, assy);
             }
         }
         public static string GetString(string resourceName)
         {
-            return DallenorResources.GetString(resourceName, name, assy, ref rm);
+            return AcquityResources.GetString(resourceName, name, assy, ref rm);
         }  
     }
 

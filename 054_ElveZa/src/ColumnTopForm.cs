@@ -973,7 +973,7 @@ namespace ElveZa
             s = new DataGridTextBoxColumn();
             s.HeaderText= col.Caption;
             s.MappingName = "DateStarted";
-            s.Format = DallenorResources.DateTimeFormat.ShortDatePattern + " " + DallenorResources.DateTimeFormat.ShortTimePattern;
+            s.Format = AcquityResources.DateTimeFormat.ShortDatePattern + " " + AcquityResources.DateTimeFormat.ShortTimePattern;
             s.FormatInfo = System.Globalization.DateTimeFormatInfo.CurrentInfo;
             tableStyle.GridColumnStyles.Add(s);
             
@@ -1380,8 +1380,8 @@ namespace ElveZa
             // Refresh and Print stay off until the realtime handler enables them.
             if (this.iRemoteSM == null || sxml == null)
             {
-                DallenorMessageBox.Show(Resources.GetString("Column_eCordNotFoundMessage"), Resources.GetString("Column_eCordNotFoundCaption"),
-                    MessageBoxButtons.OK, DallenorMessageBox.MessageType.Warning);
+                AcquityMessageBox.Show(Resources.GetString("Column_eCordNotFoundMessage"), Resources.GetString("Column_eCordNotFoundCaption"),
+                    MessageBoxButtons.OK, AcquityMessageBox.MessageType.Warning);
                 return;
             }
             //Column Information
@@ -1408,7 +1408,7 @@ namespace ElveZa
                 {
                     // Dates are stored in invariant format and shown as short dates in the
                     // console's format. Text that cannot be parsed leaves the field blank.
-                    maxPressureDate.Text = Convert.ToDateTime(summaryDataNode["LastMaxPressure"].InnerText,CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", DallenorResources.DateTimeFormat);
+                    maxPressureDate.Text = Convert.ToDateTime(summaryDataNode["LastMaxPressure"].InnerText,CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", AcquityResources.DateTimeFormat);
                 }
                 catch (FormatException)
                 {
@@ -1416,7 +1416,7 @@ namespace ElveZa
                 }
                 try
                 {
-                    maxTemperatureDate.Text = Convert.ToDateTime(summaryDataNode["LastMaxTemperature"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", DallenorResources.DateTimeFormat);
+                    maxTemperatureDate.Text = Convert.ToDateTime(summaryDataNode["LastMaxTemperature"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", AcquityResources.DateTimeFormat);
                 }
                 catch (FormatException)
                 {
@@ -1425,7 +1425,7 @@ namespace ElveZa
 
                 try
                 {
-                    firstInjectionDate.Text = Convert.ToDateTime(summaryDataNode["FirstInjection"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", DallenorResources.DateTimeFormat);
+                    firstInjectionDate.Text = Convert.ToDateTime(summaryDataNode["FirstInjection"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", AcquityResources.DateTimeFormat);
                 }
                 catch (FormatException)
                 {
@@ -1433,7 +1433,7 @@ namespace ElveZa
                 }
                 try
                 {
-                    lastInjectionDate.Text = Convert.ToDateTime(summaryDataNode["LastInjection"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", DallenorResources.DateTimeFormat);
+                    lastInjectionDate.Text = Convert.ToDateTime(summaryDataNode["LastInjection"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", AcquityResources.DateTimeFormat);
                 }
                 catch (FormatException)
                 {
@@ -1460,13 +1460,13 @@ namespace ElveZa
                     // The converted pressure is parsed with invariant number rules and then
                     // formatted with the console's numeric format.
                     string maxPressure = Globals.LocalizePressure(tempNode["MaxPressure"].InnerText);
-                    maxPressure = Convert.ToSingle(maxPressure, System.Globalization.NumberFormatInfo.InvariantInfo).ToString(DallenorResources.NumericFormat);
+                    maxPressure = Convert.ToSingle(maxPressure, System.Globalization.NumberFormatInfo.InvariantInfo).ToString(AcquityResources.NumericFormat);
                     DateTime d = Convert.ToDateTime(tempNode["Date"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat);
-                    string date = d.ToString("g", DallenorResources.DateTimeFormat);
+                    string date = d.ToString("g", AcquityResources.DateTimeFormat);
                     // Temperature goes through "#0.0" here and again in AddHistoryRow, parsed in
                     // the current culture. For example, 45.26 becomes "45.3".
                     string maxTemperature = Convert.ToSingle(tempNode["MaxTemperature"].InnerText
-                        , NumberFormatInfo.InvariantInfo).ToString(DallenorResources.NumericFormat);
+                        , NumberFormatInfo.InvariantInfo).ToString(AcquityResources.NumericFormat);
                     AddHistoryRow(myCount,
                         date,
                         tempNode["SampleSetName"].InnerText,
@@ -1527,7 +1527,7 @@ namespace ElveZa
         }
         private void print_Click(object sender, System.EventArgs e)
         {
-            DallenorPrintDocument printDocument = new DallenorPrintDocument(Resources.GetString("Column_ColumnReport"));
+            AcquityPrintDocument printDocument = new AcquityPrintDocument(Resources.GetString("Column_ColumnReport"));
             StringBuilder buffer = new StringBuilder();
 
             buffer.AppendFormat(Resources.GetString("ColumnReport_Name"), ColumnName);

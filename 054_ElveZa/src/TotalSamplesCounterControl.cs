@@ -18,7 +18,7 @@ namespace ElveZa
         /// <summary> 
 		/// Required designer variable.
 		/// </summary>
-		private Containers.Components.ConsoleLabel consoleLabel1;
+		private ElveZa.ConsoleLabel consoleLabel1;
 		private MaintenanceCounterControl sampleCounter;
 		private Microsoft.Samples.LocalizationFilter localizationFilter1;
 		private IRemoteSM iRemoteSM;
@@ -81,7 +81,7 @@ namespace ElveZa
 		private void InitializeComponent()
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TotalSamplesCounterControl));
-            this.consoleLabel1 = new ElveZa.Containers.Components.ConsoleLabel();
+            this.consoleLabel1 = new ElveZa.ConsoleLabel();
             this.sampleCounter = new ElveZa.MaintenanceCounterControl();
             this.localizationFilter1 = new Microsoft.Samples.LocalizationFilter();
             ((System.ComponentModel.ISupportInitialize)(this.consoleLabel1)).BeginInit();
@@ -91,8 +91,8 @@ namespace ElveZa
             // consoleLabel1
             // 
             this.consoleLabel1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.consoleLabel1.ConsoleBackStyle = ElveZa.Containers.Components.BackgroundStyleType.EtchedSlateGray;
-            this.consoleLabel1.ConsoleFontStyle = ElveZa.Containers.Components.FontStyleType.BoldTiminsNewRomanBLACK;
+            this.consoleLabel1.ConsoleBackStyle = ElveZa.BackgroundStyleType.EtchedSlateGray;
+            this.consoleLabel1.ConsoleFontStyle = ElveZa.FontStyleType.BoldTiminsNewRomanBLACK;
             this.consoleLabel1.DecimalPlaces = -1;
             this.consoleLabel1.Exclusive = false;
             this.consoleLabel1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -100,7 +100,7 @@ namespace ElveZa
             this.consoleLabel1.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             resources.ApplyResources(this.consoleLabel1, "consoleLabel1");
             this.consoleLabel1.Name = "consoleLabel1";
-            this.consoleLabel1.NumericFormat = ElveZa.Containers.Components.ConsoleLabel.NumericFormatEnum.NoFormat;
+            this.consoleLabel1.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.NoFormat;
             this.consoleLabel1.Offline = false;
             this.consoleLabel1.TabIndex = 137;
             this.consoleLabel1.WordWrap = false;
@@ -110,8 +110,8 @@ namespace ElveZa
             this.sampleCounter.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right));
             this.sampleCounter.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.sampleCounter.ConsoleBackStyle = ElveZa.Containers.Components.BackgroundStyleType.EtchedSlateGray;
-            this.sampleCounter.ConsoleFontStyle = ElveZa.Containers.Components.FontStyleType.CourierNewGreen4;
+            this.sampleCounter.ConsoleBackStyle = ElveZa.BackgroundStyleType.EtchedSlateGray;
+            this.sampleCounter.ConsoleFontStyle = ElveZa.FontStyleType.CourierNewGreen4;
             this.sampleCounter.Cursor = System.Windows.Forms.Cursors.Default;
             this.sampleCounter.DecimalPlaces = 0;
             this.sampleCounter.Exclusive = false;

@@ -168,6 +168,10 @@ namespace ElveZa.Remote
             INTERROGATING_COLUMN = ECORD_READING,
             RECOGNIZED_COLUMN = ECORD_IDLE,
             NEW_COLUMN = ECORD_WRITING,
+            NoEcord = ECORD_NOT_PRESENT,
+            eCord = ECORD_READING,
+            eCordOut = ECORD_IDLE,
+            eCordWrite = ECORD_WRITING,
         }
 
         public enum PreheaterMode
