@@ -128,9 +128,9 @@ namespace rAcquityFTNServerLib
         public const string StateInitializing = "Initializing", StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
         public const string FunctionNone = "None", FunctionInject = "Inject", FunctionPrime = "Prime", FunctionWash = "Wash Needle",
             FunctionDiagnostic = "Diagnostic", FunctionCalibrate = "Calibrate", FunctionStartup = "Startup";
-        public const string On = "On", Off = "Off", AtTemp = "At Temperature", NotAtTemp = "Not At Temperature";
+        public const string FunctionScan = "Scan", NotActive = "Not Active", Scanning = "Scanning";
+        public const string Off = "Off", Controlling = "Controlling";
         public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
-        public const string SensorOn = "true", SensorOff = "false";
         public const int Shelves = 21;
 
         const float ambient = 22.0f;
@@ -706,37 +706,56 @@ namespace rAcquityFTNServerLib
             Set(() => { for (int i = 1; i <= Shelves; i++) shelves[i] = null; shuttlePlate = 0; });
         }
 
+        /// <summary>
+        /// The organizer's shelves: row 0 (the sample manager's plate holder, no LED) and one row a shelf, from the
+        /// top: its LED (0 to 20), plate position (0 to 20, shown as plate numbers 2 to 22) and Z distances (mm).
+        /// </summary>
         public void GetSampleOrganizerConfiguration(out string configurationXml)
         {
-            lock (sync)
-                configurationXml = string.Format(CultureInfo.InvariantCulture,
-                    "<SampleOrganizerConfig><SerialNumber>{0}</SerialNumber><Address>{1}</Address><Shelves>{2}</Shelves>" +
-                    "<Temperature>{3:F1}</Temperature><ShelfCheckDisabled>{4}</ShelfCheckDisabled></SampleOrganizerConfig>",
-                    Escape(soSerialNumber), Escape(soAddress), Shelves, soTemperature, soShelfCheckDisabled ? "true" : "false");
-        }
-
-        public void GetSampleOrganizerPlateStatus(out string plateStatusXml)
-        {
-            StringBuilder xml = new StringBuilder("<PlateStatus>");
+            StringBuilder xml = new StringBuilder();
             lock (sync)
             {
-                for (int i = 1; i <= Shelves; i++)
-                    xml.AppendFormat("<Shelf Number=\"{0}\" Plate=\"{1}\">{2}</Shelf>", i, shelves[i] != null ? "true" : "false", Escape(shelves[i] ?? ""));
-                xml.AppendFormat("<Shuttle Plate=\"{0}\">{1}</Shuttle><Transfers>{2}</Transfers>", shuttlePlate != 0 ? "true" : "false", shuttlePlate, soTransfers);
+                xml.AppendFormat(CultureInfo.InvariantCulture, "<SampleOrganizerConfig><SerialNumber>{0}</SerialNumber><Address>{1}</Address>" +
+                    "<ShelfCount>{2}</ShelfCount><Plates>", Escape(soSerialNumber), Escape(soAddress), Shelves);
+                for (int row = 0; row <= Shelves; row++)
+                    xml.AppendFormat(CultureInfo.InvariantCulture, "<PlateRow><LEDIndex>{0}</LEDIndex><PlatePosition>{0}</PlatePosition>" +
+                        "<PlateHeight>{1:F1}</PlateHeight><ShelfDistance>{2:F1}</ShelfDistance><PlateTopDistance>{3:F1}</PlateTopDistance>" +
+                        "<ShelfTopDistance>{4:F1}</ShelfTopDistance></PlateRow>",
+                        row - 1, PlateHeight(row), 20 + 15 * row, 20 + 15 * row - PlateHeight(row), 20 + 15 * row - 1);
             }
-            plateStatusXml = xml.Append("</PlateStatus>").ToString();
+            configurationXml = xml.Append("</Plates></SampleOrganizerConfig>").ToString();
         }
 
         /// <summary>
-        /// Takes the plate from a shelf onto the shuttle; an empty shelf or a loaded shuttle changes nothing.
+        /// The plates on the shelves (by the rows of the configuration): a shelf with a plate has its height.
+        /// </summary>
+        public void GetSampleOrganizerPlateStatus(out string plateStatusXml)
+        {
+            StringBuilder xml = new StringBuilder("<PlateStatus><Plates>");
+            lock (sync)
+                for (int row = 0; row <= Shelves; row++)
+                    xml.AppendFormat(CultureInfo.InvariantCulture, "<PlateRow><LEDIndex>{0}</LEDIndex><PlateHeight>{1:F1}</PlateHeight>" +
+                        "<PlateName>{2}</PlateName></PlateRow>", row - 1, PlateHeight(row), Escape(row > 0 ? shelves[row] ?? "" : ""));
+            plateStatusXml = xml.Append("</Plates></PlateStatus>").ToString();
+        }
+
+        float PlateHeight(int row)
+        {
+            return row > 0 && shelves[row] != null ? 14.5f : 0;
+        }
+
+        /// <summary>
+        /// Takes the plate of a plate number (2 to 22: the shelf's plate position + 2) onto the shuttle into the sample
+        /// manager; an empty shelf or a loaded shuttle changes nothing.
         /// </summary>
         public void GetSampleOrganizerPlate(int plate)
         {
             Set(() =>
             {
-                if (plate >= 1 && plate <= Shelves && shelves[plate] != null && shuttlePlate == 0)
+                int shelf = plate - 1;
+                if (shelf >= 1 && shelf <= Shelves && shelves[shelf] != null && shuttlePlate == 0)
                 {
-                    shuttlePlate = plate;
+                    shuttlePlate = shelf;
                     soTransfers++;
                 }
             });
@@ -775,7 +794,7 @@ namespace rAcquityFTNServerLib
                 for (int i = 1; i <= Shelves; i++)
                     if (shelves[i] == null && i != shuttlePlate)
                         shelves[i] = "Plate " + i.ToString(CultureInfo.InvariantCulture);
-                Busy(FunctionDiagnostic, 2);
+                Busy(FunctionScan, 2);
             });
         }
 
@@ -848,60 +867,146 @@ namespace rAcquityFTNServerLib
             return state == StateError ? _InstrStatus.InstrStatus_Error : _InstrStatus.InstrStatus_Ready;
         }
 
-        static string TempState(bool on, float actual, float set)
+        /// <summary>
+        /// "Off", or "Controlling" while the zone holds its set point (tPIDTempControlState).
+        /// </summary>
+        static string TempState(bool on)
         {
-            return !on ? Off : Math.Abs(actual - set) < 1 ? AtTemp : NotAtTemp;
+            return on ? Controlling : Off;
         }
+
+        /// <summary>
+        /// The heater's power (%) that holds the zone: more the further it is from its set point.
+        /// </summary>
+        static float Power(bool on, float actual, float set)
+        {
+            return on ? Math.Min(100, 10 + Math.Abs(set - actual) * 20) : 0;
+        }
+
+        static readonly string[] syringeValveTexts = { "Unknown", "Fill", "Bypass", "Needle" };
+        static readonly string[] injectValveTexts = { "Unknown", "Parked", "Load", "Inject" };
 
         string StatusXml()
         {
             bool identifying = Environment.TickCount - visualIdUntil < 0;
-            return string.Format(CultureInfo.InvariantCulture,
-                "<AutosamplerStatus><State>{0}</State><Function>{1}</Function><FunctionTextID>{1}</FunctionTextID>" +
-                "<IsExclusive>{2}</IsExclusive><LedState>{3}</LedState><LEDIndex>{4}</LEDIndex><LedAlarm><Type></Type><TypeValue>0</TypeValue></LedAlarm>" +
-                "<SerialNumber>{5}</SerialNumber>" +
-                "<ColumnTemperatureDegC>{6:F1}</ColumnTemperatureDegC><ColumnTempSetPointDegC>{7:F1}</ColumnTempSetPointDegC><ColumnTempState>{8}</ColumnTempState>" +
-                "<SampleTemperatureDegC>{9:F1}</SampleTemperatureDegC><SampleTempSetPointDegC>{10:F1}</SampleTempSetPointDegC><SampleTempState>{11}</SampleTempState>" +
-                "<ActualCompartmentDegC>{9:F1}</ActualCompartmentDegC><CompartmentSetPointDegC>{10:F1}</CompartmentSetPointDegC>" +
-                "<AmbientTemperatureDegC>{12:F1}</AmbientTemperatureDegC><AmbientDegC>{12:F1}</AmbientDegC>" +
-                "<InjectionValveState>{13}</InjectionValveState><SampleSyringeValveState>{14}</SampleSyringeValveState><NeedlePosition>{15}</NeedlePosition>" +
-                "<TrayPosition>{16}</TrayPosition><ColumnSelection>{17}</ColumnSelection><PreheaterMode>{18}</PreheaterMode>" +
-                "<RaxisHomeSensor>{19}</RaxisHomeSensor><TaxisHomeSensor>{20}</TaxisHomeSensor><ZaxisHomeSensor>{21}</ZaxisHomeSensor>" +
-                "<ZPaxisHomeSensor>{22}</ZPaxisHomeSensor><ZPaxisTopSensor>{23}</ZPaxisTopSensor>" +
-                "<RunCounter>{24}</RunCounter><RunCounterThreshold>{25}</RunCounterThreshold>" +
-                "<ColumnValveCycles>{26}</ColumnValveCycles><ColumnValveCyclesThreshold>{27}</ColumnValveCyclesThreshold>" +
-                "<NeedleSizeUl>{28}</NeedleSizeUl><LoopSizeUl>{29}</LoopSizeUl><SampleSyrSizeUl>{30}</SampleSyrSizeUl>" +
-                "<ChamberLight>{31}</ChamberLight><SpotLight>{32}</SpotLight><WashPump>{33}</WashPump><AspirationPump>{34}</AspirationPump>" +
-                "<SampleUpperLeakDetectState>{35}</SampleUpperLeakDetectState><SampleUpperLeakDetectConfig>{36}</SampleUpperLeakDetectConfig>" +
-                "<SampleLowerLeakDetectState>{35}</SampleLowerLeakDetectState><SampleLowerLeakDetectConfig>{37}</SampleLowerLeakDetectConfig>" +
-                "<ColLeakDetectState>{35}</ColLeakDetectState><ColLeakDetectConfig>{38}</ColLeakDetectConfig>" +
-                "<SamplePressurePsi>{39:F0}</SamplePressurePsi><TrapValveState>{40}</TrapValveState><SampleLocation></SampleLocation>" +
-                "<PlateHeight>0</PlateHeight><LastLostStepsZ>0</LastLostStepsZ><LastLostStepsZp>0</LastLostStepsZp>" +
-                "<WarnOnMissingVial>{41}</WarnOnMissingVial><RequireEcord>{42}</RequireEcord>" +
-                "<SampleOrganizerTemperatureDegC>{43:F1}</SampleOrganizerTemperatureDegC><PlateLatch>{44}</PlateLatch><DumpValve>{45}</DumpValve>" +
-                "<PlateSensor>{46}</PlateSensor><ShuttlePlate>{47}</ShuttlePlate><SOZPositionMm>{48:F2}</SOZPositionMm></AutosamplerStatus>",
-                state, function, exclusiveOwner != null ? "true" : "false",
-                identifying ? "Green Flashing" : state == StateError ? "Red" : "Green", identifying ? 1 : 0, Escape(serialNumber),
-                columnTemp, columnSet, TempState(columnOn, columnTemp, columnSet),
-                sampleTemp, sampleSet, TempState(sampleOn, sampleTemp, sampleSet), ambient,
-                injectValve, syringeValve, needle, tray, columnValve, preheater,
-                Sensor(rAxis == 1), Sensor(tAxis == 1), Sensor(zAxis == 1), Sensor(zPrime == 1), Sensor(zPrime == 3),
-                injections, injectionThreshold, valveCycles, valveThreshold, needleSize, loopSize, syringeSize,
-                OnOff(chamberLight), OnOff(spotLight), OnOff(washPump), OnOff(aspirationPump),
-                LeakNone, leakEnabled[0] ? LeakEnabled : LeakDisabled, leakEnabled[1] ? LeakEnabled : LeakDisabled, leakEnabled[2] ? LeakEnabled : LeakDisabled,
-                state == StateRunning && function == FunctionInject ? 3500f : 0f, injectValve == 3 ? "Trap" : "System",
-                warnMissingVial ? "true" : "false", requireEcord ? "true" : "false",
-                soTemperature, OnOff(soLatch), OnOff(soDumpValve), OnOff(soPlateSensor), shuttlePlate, soZ);
+            bool hasOrganizer = soSerialNumber != "";
+            StringBuilder xml = new StringBuilder("<AutosamplerStatus>");
+            Add(xml, "State", state);
+            Add(xml, "Function", function);
+            Add(xml, "FunctionTextID", function == FunctionNone ? NotActive : function);
+            Add(xml, "IsExclusive", Bool(exclusiveOwner != null));
+            Add(xml, "LedState", identifying ? "Green Flashing" : state == StateError ? "Red" : "Green");
+            xml.Append("<LedAlarm><Text></Text><Type></Type><TypeValue>0</TypeValue></LedAlarm>");
+            Add(xml, "SerialNumber", serialNumber);
+            // Temperatures.
+            Add(xml, "ColumnTemperatureDegC", F1(columnTemp));
+            Add(xml, "ColumnTempSetPointDegC", F1(columnSet));
+            Add(xml, "ColumnTempState", TempState(columnOn));
+            Add(xml, "ColumnPercentPower", F1(Power(columnOn, columnTemp, columnSet)));
+            Add(xml, "ColumnPreheaterTemperatureDegC", F1(preheater == 1 && columnOn ? columnTemp : ambient));
+            Add(xml, "SampleTemperatureDegC", F1(sampleTemp));
+            Add(xml, "SampleTempSetPointDegC", F1(sampleSet));
+            Add(xml, "SampleTempState", TempState(sampleOn));
+            Add(xml, "SampleHeaterPercentPower", F1(Power(sampleOn, sampleTemp, sampleSet)));
+            Add(xml, "SampleOverTempSensor", "false");
+            Add(xml, "AmbientTemperatureDegC", F1(ambient));
+            // Valves, needle, axes.
+            Add(xml, "InjectionValveState", injectValveTexts[Math.Max(0, Math.Min(3, injectValve))]);
+            Add(xml, "SampleSyrValveState", syringeValveTexts[Math.Max(0, Math.Min(3, syringeValve))]);
+            Add(xml, "SampleSyrHomeSensor", Bool(syringeMotor == 1));
+            Add(xml, "SampleSyrPercentFull", syringeMotor == 1 ? "0" : "100");
+            Add(xml, "NeedlePosition", needle.ToString(CultureInfo.InvariantCulture));
+            Add(xml, "TrayPosition", tray.ToString(CultureInfo.InvariantCulture));
+            Add(xml, "ColumnSelection", columnValve.ToString(CultureInfo.InvariantCulture));
+            Add(xml, "TrapValveState", injectValve == 3 ? "Trap" : "System");
+            Add(xml, "RaxisHomeSensor", Bool(rAxis == 1));
+            Add(xml, "TaxisHomeSensor", Bool(tAxis == 1));
+            Add(xml, "ZaxisHomeSensor", Bool(zAxis == 1));
+            Add(xml, "ZPaxisHomeSensor", Bool(zPrime == 1));
+            Add(xml, "ZPaxisTopSensor", Bool(zPrime == 3));
+            Add(xml, "LastLostStepsZ", "0");
+            Add(xml, "LastLostStepsZp", "0");
+            Add(xml, "SampleLocation", needle >= 4 && needle <= 7 ? "V" + (needle - 3).ToString(CultureInfo.InvariantCulture) : "");
+            Add(xml, "SamplePressurePsi", F1(state == StateRunning && function == FunctionInject ? 3500f : 0f));
+            Add(xml, "SamplePressureV", F1(state == StateRunning && function == FunctionInject ? 1.75f : 0.5f));
+            Add(xml, "SamplePressureZeroOffsetV", "0.5");
+            Add(xml, "PowerSupply24Volts", "24.1");
+            // Counters and volumes.
+            Add(xml, "RunCounter", injections.ToString(CultureInfo.InvariantCulture));
+            Add(xml, "RunCounterThreshold", injectionThreshold.ToString(CultureInfo.InvariantCulture));
+            Add(xml, "InjectionsRemaining", Math.Max(0, injectionThreshold - injections).ToString(CultureInfo.InvariantCulture));
+            Add(xml, "ColumnModuleValveCycleCounter", valveCycles.ToString(CultureInfo.InvariantCulture));
+            Add(xml, "ColumnModuleValveCycleCounterThreshold", valveThreshold.ToString(CultureInfo.InvariantCulture));
+            Add(xml, "NeedleSizeUl", needleSize.ToString(CultureInfo.InvariantCulture));
+            Add(xml, "LoopSizeUl", loopSize.ToString(CultureInfo.InvariantCulture));
+            Add(xml, "SampleSyrSizeUl", syringeSize.ToString(CultureInfo.InvariantCulture));
+            Add(xml, "WeakWashName", "Weak wash");
+            Add(xml, "PurgeWashName", "Purge");
+            // Doors, lights, pumps, leak detectors, eCord.
+            Add(xml, "IsDoorOpen", "false");
+            Add(xml, "IsColumnHeaterDoorOpen", "false");
+            Add(xml, "IsChamberLightOn", Bool(chamberLight));
+            Add(xml, "IsSpotLightOn", Bool(spotLight));
+            Add(xml, "SolWashPumpOn", Bool(washPump));
+            Add(xml, "AspiratePumpOn", Bool(aspirationPump));
+            Add(xml, "SampleUpperLeakDetectState", LeakNone);
+            Add(xml, "SampleUpperLeakDetectConfig", leakEnabled[0] ? LeakEnabled : LeakDisabled);
+            Add(xml, "SampleLowerLeakDetectState", LeakNone);
+            Add(xml, "SampleLowerLeakDetectConfig", leakEnabled[1] ? LeakEnabled : LeakDisabled);
+            Add(xml, "ColLeakDetectState", LeakNone);
+            Add(xml, "ColLeakDetectConfig", leakEnabled[2] ? LeakEnabled : LeakDisabled);
+            Add(xml, "HasSmartColumn", "2");
+            Add(xml, "SmartColumnSerialNumber", "01234567890123");
+            Add(xml, "WarnOnMissingVial", Bool(warnMissingVial));
+            Add(xml, "RequireEcord", Bool(requireEcord));
+            // The sample organizer.
+            Add(xml, "ElevFunctionTextID", !hasOrganizer ? "" : state == StateRunning && function == FunctionScan ? Scanning : NotActive);
+            Add(xml, "ElevTemperatureDegC", F1(soTemperature));
+            Add(xml, "ElevTempSetPointDegC", F1(soTemperature));
+            Add(xml, "ElevHeaterCoolerPercentPower", "20.0");
+            Add(xml, "ElevPlateNumInAS1", shuttlePlate == 0 ? "0" : (shuttlePlate + 1).ToString(CultureInfo.InvariantCulture));
+            Add(xml, "LoATSHomeSensor", Bool(soAxes[0] == 1));
+            Add(xml, "LoATSAwaySensor", Bool(soAxes[0] == 2));
+            Add(xml, "UpATSHomeSensor", Bool(!soLatch));
+            Add(xml, "UpATSAwaySensor", Bool(soLatch));
+            Add(xml, "ETSHomeSensor", Bool(soAxes[2] != 2));
+            Add(xml, "ETSAwaySensor", Bool(soAxes[2] == 2));
+            Add(xml, "ElevHomeSensor", Bool(soZSensor == 1 || soZSensor == 0 && soZ == 0));
+            Add(xml, "ElevAwaySensor", Bool(soZSensor == 2));
+            Add(xml, "ElevLoATSHomeTimeSecs", "1.20");
+            Add(xml, "ElevLoATSAwayTimeSecs", "1.25");
+            Add(xml, "ElevETSHomeTimeSecs", "0.80");
+            Add(xml, "ElevETSAwayTimeSecs", "0.85");
+            Add(xml, "PlateLatchHomeTimeSecs", "0.30");
+            Add(xml, "PlateLatchAwayTimeSecs", "0.35");
+            Add(xml, "PlateSensor", Bool(soPlateSensor));
+            Add(xml, "ShelfSensor", Bool(!soShelfCheckDisabled));
+            Add(xml, "DumpValveActivated", Bool(soDumpValve));
+            Add(xml, "IsElevDoorOpen", "false");
+            Add(xml, "ElevPlateOverTravelSensor", "false");
+            Add(xml, "PneumaticPressurePsi", "60.0");
+            Add(xml, "PneumaticUsingHouseAir", "false");
+            Add(xml, "LeakRateValid", "true");
+            Add(xml, "PneumaticLeakRatePSIperMin", "0.5");
+            Add(xml, "PneumaticLeakRateThreshold", "2.0");
+            Add(xml, "PneumaticLeakRateExceeded", "false");
+            Add(xml, "PowerSupply24vValue", "24.1");
+            return xml.Append("</AutosamplerStatus>").ToString();
         }
 
-        static string Sensor(bool on)
+        static void Add(StringBuilder xml, string name, string value)
         {
-            return on ? SensorOn : SensorOff;
+            xml.Append('<').Append(name).Append('>').Append(Escape(value)).Append("</").Append(name).Append('>');
         }
 
-        static string OnOff(bool on)
+        static string F1(float value)
         {
-            return on ? On : Off;
+            return value.ToString("F1", CultureInfo.InvariantCulture);
+        }
+
+        static string Bool(bool on)
+        {
+            return on ? "true" : "false";
         }
 
         static string Element(string xml, string name)
