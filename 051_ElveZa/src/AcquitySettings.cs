@@ -550,6 +550,8 @@ namespace ElveZa
             TalrelorClassic,
             G1,
             Xe,
+            // Named by the MS plug-in (073).
+            DesktopMass, EMPOWER, KESTREL, LcdUltima, MSOnly, Manual, MassLynx, None, Public, SOD, Type3100, Xevo, Monitor, Q_ToF, iSeriesMS,
         }
 
         private static string _systemName = null;

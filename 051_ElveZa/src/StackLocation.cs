@@ -11,6 +11,8 @@ namespace ElveZa
 		SecondStack,
 		ThirdStack,
 		FourthStack,
-		FifthStack
+		FifthStack,
+		// The MS (073) stands apart from the stacks.
+		Center
 	}
 }

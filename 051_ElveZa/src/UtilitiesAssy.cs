@@ -579,7 +579,18 @@ namespace ElveZa
             VisualID,
             Yellow,
             Mask,
-            Max
+            Max,
+            // Other names the MS plug-in (073) gives these modes (the status "case" each one stands under).
+            On = Green, OPERATE = Green, GreenSolid = Green, GreenSteady = Green,
+            Blinking = FlashingGreen, FastBlinkGreen = FlashingGreen, Flash_Green = FlashingGreen, GreenFlash = FlashingGreen,
+            GreenFlashing = FlashingGreen, Green_Flashing = FlashingGreen, STANDBY = FlashingGreen,
+            ERROR = Red, Fault = Red, RedSolid = Red, RedSteady = Red,
+            DIALOG = FlashingRed, FastBlinkRed = FlashingRed, Flash_Red = FlashingRed, FlashingFault = FlashingRed,
+            RedFlash = FlashingRed, RedFlashing = FlashingRed, Red_Flashing = FlashingRed,
+            Blue = VisualID, IDENTIFY = VisualID, Identify = VisualID, VisualId = VisualID, VisualIdentification = VisualID,
+            VisualIdentify = VisualID, Visual_Identify = VisualID,
+            AmberSolid = Yellow, PAUSED = Yellow, Standby = Yellow, YellowSteady = Yellow,
+            OFF = Off, Inactive = Off, Normal = Off, Read = Off
         };
     }
     #endregion

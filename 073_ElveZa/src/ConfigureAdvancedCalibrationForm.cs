@@ -4,12 +4,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using DotNetMagicLocal;
 using Microsoft.Win32;
 using MSInterop;
 using ElveZa.Remote;
-using ElveZa.Utilities;
-using ElveZa.Utilities.Logging;
 using MilStorageServerLib;
 
 namespace ElveZa
@@ -253,7 +250,7 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.OKButton, "OKButton");
             this.OKButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.OKButton.ConsoleBackStyle = DotNetMagicLocal.BackgroundStyleType.MainLight;
+            this.OKButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.MainLight;
             this.OKButton.ConsoleFontStyle = ElveZa.FontStyleType.Bold_Medium_White_On_MainLight;
             this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.Exclusive = false;
@@ -269,7 +266,7 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.cancelButton, "cancelButton");
             this.cancelButton.BackColor = System.Drawing.Color.GreenYellow;
-            this.cancelButton.ConsoleBackStyle = DotNetMagicLocal.BackgroundStyleType.MainLight;
+            this.cancelButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.MainLight;
             this.cancelButton.ConsoleFontStyle = ElveZa.FontStyleType.Bold_Medium_White_On_MainLight;
             this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.cancelButton.Exclusive = false;
@@ -284,7 +281,7 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.setupGroupBox, "setupGroupBox");
             this.setupGroupBox.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.setupGroupBox.ConsoleBackStyle = DotNetMagicLocal.BackgroundStyleType.ListBackground;
+            this.setupGroupBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.ListBackground;
             this.setupGroupBox.ConsoleFontStyle = ElveZa.FontStyleType.Bold_Small_Blue;
             this.setupGroupBox.Controls.Add(this.alternativeCalibrantOption);
             this.setupGroupBox.Controls.Add(this.referenceFileLabel);
@@ -301,7 +298,7 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.alternativeCalibrantOption, "alternativeCalibrantOption");
             this.alternativeCalibrantOption.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.alternativeCalibrantOption.ConsoleBackStyle = DotNetMagicLocal.BackgroundStyleType.ListBackground;
+            this.alternativeCalibrantOption.ConsoleBackStyle = ElveZa.BackgroundStyleType.ListBackground;
             this.alternativeCalibrantOption.ConsoleFontStyle = ElveZa.FontStyleType.Bold_Small_Blue;
             this.alternativeCalibrantOption.Exclusive = false;
             this.alternativeCalibrantOption.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
@@ -316,7 +313,7 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.referenceFileLabel, "referenceFileLabel");
             this.referenceFileLabel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.referenceFileLabel.ConsoleBackStyle = DotNetMagicLocal.BackgroundStyleType.ListBackground;
+            this.referenceFileLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ListBackground;
             this.referenceFileLabel.ConsoleFontStyle = ElveZa.FontStyleType.Bold_Small_Blue;
             this.referenceFileLabel.DecimalPlaces = -1;
             this.referenceFileLabel.Exclusive = false;
@@ -331,7 +328,7 @@ namespace ElveZa
             resources.ApplyResources(this.UtilliseInternalCalibrantOption, "UtilliseInternalCalibrantOption");
             this.UtilliseInternalCalibrantOption.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
             this.UtilliseInternalCalibrantOption.Checked = true;
-            this.UtilliseInternalCalibrantOption.ConsoleBackStyle = DotNetMagicLocal.BackgroundStyleType.ListBackground;
+            this.UtilliseInternalCalibrantOption.ConsoleBackStyle = ElveZa.BackgroundStyleType.ListBackground;
             this.UtilliseInternalCalibrantOption.ConsoleFontStyle = ElveZa.FontStyleType.Bold_Small_Blue;
             this.UtilliseInternalCalibrantOption.Exclusive = false;
             this.UtilliseInternalCalibrantOption.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
@@ -347,7 +344,7 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.referenceFileDropDown, "referenceFileDropDown");
             this.referenceFileDropDown.BackColor = System.Drawing.Color.White;
-            this.referenceFileDropDown.ConsoleBackStyle = DotNetMagicLocal.BackgroundStyleType.ComboEnabled;
+            this.referenceFileDropDown.ConsoleBackStyle = ElveZa.BackgroundStyleType.ComboEnabled;
             this.referenceFileDropDown.ConsoleFontStyle = ElveZa.FontStyleType.Bold_Medium_Navy;
             this.referenceFileDropDown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.referenceFileDropDown.Exclusive = false;
@@ -363,7 +360,7 @@ namespace ElveZa
             // consolePanel
             // 
             this.consolePanel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.consolePanel.ConsoleBackStyle = DotNetMagicLocal.BackgroundStyleType.ListBackground;
+            this.consolePanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ListBackground;
             this.consolePanel.ConsoleFontStyle = ElveZa.FontStyleType.Bold_Small_Blue;
             this.consolePanel.Controls.Add(this.AltCaliWarnLabel);
             this.consolePanel.Controls.Add(this.AltCaliWarnPicBox);
@@ -377,7 +374,7 @@ namespace ElveZa
             // AltCaliWarnLabel
             // 
             this.AltCaliWarnLabel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.AltCaliWarnLabel.ConsoleBackStyle = DotNetMagicLocal.BackgroundStyleType.ListBackground;
+            this.AltCaliWarnLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ListBackground;
             this.AltCaliWarnLabel.ConsoleFontStyle = ElveZa.FontStyleType.Bold_Small_Blue;
             this.AltCaliWarnLabel.DecimalPlaces = -1;
             this.AltCaliWarnLabel.Exclusive = false;

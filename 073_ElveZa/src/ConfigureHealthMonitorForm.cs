@@ -4,9 +4,7 @@ using System.Windows.Forms;
 
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.CommonForms;
 
-using TalrelorFormUtilities;
 
 namespace ElveZa
 {

@@ -40,7 +40,7 @@ namespace ElveZa
 		public DiagnosticProperties(DiagItem diagItem)
 		{
 			InitializeComponent();
-			ConsoleStyles.ChangeBackground((Form)this, ConsoleStyles.BackgroundStyleType.Default);
+			ConsoleStyles.ChangeBackground((Form)this, ElveZa.BackgroundStyleType.Default);
 
 			this.diagItem = diagItem;
 
@@ -171,8 +171,8 @@ namespace ElveZa
 			// periodLabel
 			// 
 			this.periodLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.periodLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.periodLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.periodLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.periodLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.periodLabel.DecimalPlaces = -1;
 			this.periodLabel.Exclusive = false;
 			resources.ApplyResources(this.periodLabel, "periodLabel");
@@ -186,8 +186,8 @@ namespace ElveZa
 			// 
 			this.periodTextBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
 			this.periodTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.periodTextBox.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.periodTextBox.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.periodTextBox.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.periodTextBox.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.periodTextBox.Exclusive = false;
 			resources.ApplyResources(this.periodTextBox, "periodTextBox");
 			this.periodTextBox.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(80)), ((System.Byte)(95)), ((System.Byte)(110)));
@@ -209,8 +209,8 @@ namespace ElveZa
 			// 
 			this.actionOnStartErrorTextBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
 			this.actionOnStartErrorTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.actionOnStartErrorTextBox.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.actionOnStartErrorTextBox.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.actionOnStartErrorTextBox.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.actionOnStartErrorTextBox.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.actionOnStartErrorTextBox.DecimalPlaces = -1;
 			this.actionOnStartErrorTextBox.Exclusive = false;
 			resources.ApplyResources(this.actionOnStartErrorTextBox, "actionOnStartErrorTextBox");
@@ -233,8 +233,8 @@ namespace ElveZa
 			// actionOnStartLabel
 			// 
 			this.actionOnStartLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.actionOnStartLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.actionOnStartLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.actionOnStartLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.actionOnStartLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.actionOnStartLabel.DecimalPlaces = -1;
 			this.actionOnStartLabel.Exclusive = false;
 			resources.ApplyResources(this.actionOnStartLabel, "actionOnStartLabel");
@@ -248,8 +248,8 @@ namespace ElveZa
 			// 
 			this.actionOnErrorTextBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
 			this.actionOnErrorTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.actionOnErrorTextBox.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.actionOnErrorTextBox.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.actionOnErrorTextBox.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.actionOnErrorTextBox.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.actionOnErrorTextBox.DecimalPlaces = -1;
 			this.actionOnErrorTextBox.Exclusive = false;
 			resources.ApplyResources(this.actionOnErrorTextBox, "actionOnErrorTextBox");
@@ -272,8 +272,8 @@ namespace ElveZa
 			// actionOnErrorLabel
 			// 
 			this.actionOnErrorLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.actionOnErrorLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.actionOnErrorLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.actionOnErrorLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.actionOnErrorLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.actionOnErrorLabel.DecimalPlaces = -1;
 			this.actionOnErrorLabel.Exclusive = false;
 			resources.ApplyResources(this.actionOnErrorLabel, "actionOnErrorLabel");
@@ -286,8 +286,8 @@ namespace ElveZa
 			// testLabel
 			// 
 			this.testLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.testLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.testLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.testLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.testLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.testLabel.DecimalPlaces = -1;
 			this.testLabel.Exclusive = false;
 			resources.ApplyResources(this.testLabel, "testLabel");
@@ -300,8 +300,8 @@ namespace ElveZa
 			// titleLabel
 			// 
 			this.titleLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.titleLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.titleLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.titleLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.titleLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.titleLabel.DecimalPlaces = -1;
 			this.titleLabel.Exclusive = false;
 			resources.ApplyResources(this.titleLabel, "titleLabel");
@@ -315,8 +315,8 @@ namespace ElveZa
 			// 
 			this.valueTextBox.BackColor = System.Drawing.Color.White;
 			this.valueTextBox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.valueTextBox.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(3));
-			this.valueTextBox.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(13));
+			this.valueTextBox.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(3));
+			this.valueTextBox.ConsoleFontStyle = ((ElveZa.FontStyleType)(13));
 			this.valueTextBox.Exclusive = false;
 			resources.ApplyResources(this.valueTextBox, "valueTextBox");
 			this.valueTextBox.ForeColor = System.Drawing.Color.Black;
@@ -337,8 +337,8 @@ namespace ElveZa
 			// unitsLabel
 			// 
 			this.unitsLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.unitsLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.unitsLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.unitsLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.unitsLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.unitsLabel.DecimalPlaces = -1;
 			this.unitsLabel.Exclusive = false;
 			resources.ApplyResources(this.unitsLabel, "unitsLabel");
@@ -352,8 +352,8 @@ namespace ElveZa
 			// 
 			this.nameTextBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
 			this.nameTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.nameTextBox.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.nameTextBox.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.nameTextBox.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.nameTextBox.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.nameTextBox.DecimalPlaces = -1;
 			this.nameTextBox.Exclusive = false;
 			resources.ApplyResources(this.nameTextBox, "nameTextBox");
@@ -376,8 +376,8 @@ namespace ElveZa
 			// nameLabel
 			// 
 			this.nameLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.nameLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.nameLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.nameLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.nameLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.nameLabel.Cursor = System.Windows.Forms.Cursors.Hand;
 			this.nameLabel.DecimalPlaces = -1;
 			this.nameLabel.Exclusive = false;
@@ -391,8 +391,8 @@ namespace ElveZa
 			// messageLabel
 			// 
 			this.messageLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.messageLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.messageLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.messageLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.messageLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.messageLabel.DecimalPlaces = -1;
 			this.messageLabel.Exclusive = false;
 			resources.ApplyResources(this.messageLabel, "messageLabel");
@@ -405,8 +405,8 @@ namespace ElveZa
 			// consoleTextLabel
 			// 
 			this.consoleTextLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.consoleTextLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.consoleTextLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.consoleTextLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.consoleTextLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.consoleTextLabel.DecimalPlaces = -1;
 			this.consoleTextLabel.Exclusive = false;
 			resources.ApplyResources(this.consoleTextLabel, "consoleTextLabel");
@@ -420,8 +420,8 @@ namespace ElveZa
 			// 
 			this.messageTextBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
 			this.messageTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.messageTextBox.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.messageTextBox.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.messageTextBox.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.messageTextBox.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.messageTextBox.DecimalPlaces = -1;
 			this.messageTextBox.Exclusive = false;
 			resources.ApplyResources(this.messageTextBox, "messageTextBox");
@@ -445,8 +445,8 @@ namespace ElveZa
 			// 
 			this.consoleTextTextBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
 			this.consoleTextTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.consoleTextTextBox.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.consoleTextTextBox.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.consoleTextTextBox.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.consoleTextTextBox.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.consoleTextTextBox.DecimalPlaces = -1;
 			this.consoleTextTextBox.Exclusive = false;
 			resources.ApplyResources(this.consoleTextTextBox, "consoleTextTextBox");
@@ -469,8 +469,8 @@ namespace ElveZa
 			// okButton
 			// 
 			this.okButton.BackColor = System.Drawing.Color.GreenYellow;
-			this.okButton.ConsoleBackStyle = ElveZa.ConsoleStyles.BackgroundStyleType.System;
-			this.okButton.ConsoleFontStyle = ElveZa.ConsoleStyles.FontStyleType.Requested;
+			this.okButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.System;
+			this.okButton.ConsoleFontStyle = ElveZa.FontStyleType.Requested;
 			this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.okButton.Exclusive = false;
 			resources.ApplyResources(this.okButton, "okButton");
@@ -485,8 +485,8 @@ namespace ElveZa
 			// cancelButton
 			// 
 			this.cancelButton.BackColor = System.Drawing.Color.GreenYellow;
-			this.cancelButton.ConsoleBackStyle = ElveZa.ConsoleStyles.BackgroundStyleType.System;
-			this.cancelButton.ConsoleFontStyle = ElveZa.ConsoleStyles.FontStyleType.Requested;
+			this.cancelButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.System;
+			this.cancelButton.ConsoleFontStyle = ElveZa.FontStyleType.Requested;
 			this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.cancelButton.Exclusive = false;
 			resources.ApplyResources(this.cancelButton, "cancelButton");
@@ -501,8 +501,8 @@ namespace ElveZa
 			// mandatoryLabel
 			// 
 			this.mandatoryLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.mandatoryLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.mandatoryLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.mandatoryLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.mandatoryLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.mandatoryLabel.DecimalPlaces = -1;
 			this.mandatoryLabel.Exclusive = false;
 			resources.ApplyResources(this.mandatoryLabel, "mandatoryLabel");
@@ -515,8 +515,8 @@ namespace ElveZa
 			// mandatorySettingLabel
 			// 
 			this.mandatorySettingLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.mandatorySettingLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.mandatorySettingLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.mandatorySettingLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.mandatorySettingLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.mandatorySettingLabel.DecimalPlaces = -1;
 			this.mandatorySettingLabel.Exclusive = false;
 			resources.ApplyResources(this.mandatorySettingLabel, "mandatorySettingLabel");
@@ -529,8 +529,8 @@ namespace ElveZa
 			// logOnErrorLabel
 			// 
 			this.logOnErrorLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.logOnErrorLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.logOnErrorLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.logOnErrorLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.logOnErrorLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.logOnErrorLabel.DecimalPlaces = -1;
 			this.logOnErrorLabel.Exclusive = false;
 			resources.ApplyResources(this.logOnErrorLabel, "logOnErrorLabel");
@@ -543,8 +543,8 @@ namespace ElveZa
 			// logOnErrorSettingLabel
 			// 
 			this.logOnErrorSettingLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.logOnErrorSettingLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.logOnErrorSettingLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.logOnErrorSettingLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.logOnErrorSettingLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.logOnErrorSettingLabel.DecimalPlaces = -1;
 			this.logOnErrorSettingLabel.Exclusive = false;
 			resources.ApplyResources(this.logOnErrorSettingLabel, "logOnErrorSettingLabel");
@@ -557,8 +557,8 @@ namespace ElveZa
 			// serviceOnlySettingLabel
 			// 
 			this.serviceOnlySettingLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.serviceOnlySettingLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.serviceOnlySettingLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.serviceOnlySettingLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.serviceOnlySettingLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.serviceOnlySettingLabel.DecimalPlaces = -1;
 			this.serviceOnlySettingLabel.Exclusive = false;
 			resources.ApplyResources(this.serviceOnlySettingLabel, "serviceOnlySettingLabel");
@@ -571,8 +571,8 @@ namespace ElveZa
 			// serviceOnlyLabel
 			// 
 			this.serviceOnlyLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-			this.serviceOnlyLabel.ConsoleBackStyle = ((ElveZa.ConsoleStyles.BackgroundStyleType)(1));
-			this.serviceOnlyLabel.ConsoleFontStyle = ((ElveZa.ConsoleStyles.FontStyleType)(11));
+			this.serviceOnlyLabel.ConsoleBackStyle = ((ElveZa.BackgroundStyleType)(1));
+			this.serviceOnlyLabel.ConsoleFontStyle = ((ElveZa.FontStyleType)(11));
 			this.serviceOnlyLabel.DecimalPlaces = -1;
 			this.serviceOnlyLabel.Exclusive = false;
 			resources.ApplyResources(this.serviceOnlyLabel, "serviceOnlyLabel");

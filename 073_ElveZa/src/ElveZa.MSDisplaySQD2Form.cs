@@ -10,7 +10,6 @@ namespace ElveZa
     using System.Windows.Forms;
     using System.Xml;
     using ElveZa.Remote;
-    using ElveZa.Security;
 
     /// <summary>
     /// Status screen for one detector; it polls the instrument through a realtime thread and
@@ -536,7 +535,7 @@ namespace ElveZa
             this.sourceHexapoleLabel.BeginInit();
             this.quadLabel.BeginInit();
             this.probeLabel.BeginInit();
-            this.sqPicture.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.sqPicture)).BeginInit();
             this.alarmText.BeginInit();
             this.stateText.BeginInit();
             this.BeginInit();
@@ -1044,7 +1043,7 @@ namespace ElveZa
             this.sourceHexapoleLabel.EndInit();
             this.quadLabel.EndInit();
             this.probeLabel.EndInit();
-            this.sqPicture.EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.sqPicture)).EndInit();
             this.alarmText.EndInit();
             this.stateText.EndInit();
             this.EndInit();

@@ -6,7 +6,6 @@ using System.Timers;
 
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.Utilities;
 
 namespace ElveZa
 {

@@ -74,22 +74,22 @@ namespace ElveZa
             // Hashtable.Add throws ArgumentException on a duplicate key. If two MSValvePositions
             // values are equal, construction fails.
             lookup.Add
-                ((Int32)Globals.MSValvePositions.Infusion,
+                ((Int32)MSGlobals.MSValvePositions.Infusion,
                  new ValvePositionInfo(0, "ValvePos_Infusion", "Infusion"));
             lookup.Add
-                ((Int32)Globals.MSValvePositions.ReFill,
+                ((Int32)MSGlobals.MSValvePositions.ReFill,
                  new ValvePositionInfo(1, "ValvePos_Refill", "Refill"));
             lookup.Add
-                ((Int32)Globals.MSValvePositions.Waste,
+                ((Int32)MSGlobals.MSValvePositions.Waste,
                  new ValvePositionInfo(2, "ValvePos_Waste", "Waste"));
             lookup.Add
-                ((Int32)Globals.MSValvePositions.CombinedInfusion,
+                ((Int32)MSGlobals.MSValvePositions.CombinedInfusion,
                  new ValvePositionInfo(3, "ValvePos_CombinedInfusion", "Combined"));
             lookup.Add
-                ((Int32)Globals.MSValvePositions.CombinedRefill,
+                ((Int32)MSGlobals.MSValvePositions.CombinedRefill,
                  new ValvePositionInfo(4, "ValvePos_CombinedRefill", "CombinedRefill"));
             lookup.Add
-                ((Int32)Globals.MSValvePositions.LC,
+                ((Int32)MSGlobals.MSValvePositions.LC,
                  new ValvePositionInfo(5, "ValvePos_LC", "LC"));
 
             this.probeLabel.Text = Resources.GetString("Fluidics_ProbeLabel");
@@ -206,8 +206,8 @@ namespace ElveZa
             // probeLabel
             // 
             this.probeLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-            this.probeLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.ConsoleStyle;
-            this.probeLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.Reflections;
+            this.probeLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ConsoleStyle;
+            this.probeLabel.ConsoleFontStyle = ElveZa.FontStyleType.Reflections;
             this.probeLabel.DecimalPlaces = -1;
             this.probeLabel.Exclusive = false;
             this.probeLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -226,8 +226,8 @@ namespace ElveZa
             // lcLabel
             // 
             this.lcLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-            this.lcLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.ConsoleStyle;
-            this.lcLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.Reflections;
+            this.lcLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ConsoleStyle;
+            this.lcLabel.ConsoleFontStyle = ElveZa.FontStyleType.Reflections;
             this.lcLabel.DecimalPlaces = -1;
             this.lcLabel.Exclusive = false;
             this.lcLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -246,8 +246,8 @@ namespace ElveZa
             // wasteLabel
             // 
             this.wasteLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-            this.wasteLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.ConsoleStyle;
-            this.wasteLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.Reflections;
+            this.wasteLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ConsoleStyle;
+            this.wasteLabel.ConsoleFontStyle = ElveZa.FontStyleType.Reflections;
             this.wasteLabel.DecimalPlaces = -1;
             this.wasteLabel.Exclusive = false;
             this.wasteLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -266,8 +266,8 @@ namespace ElveZa
             // syringeLabel
             // 
             this.syringeLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-            this.syringeLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.ConsoleStyle;
-            this.syringeLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.Reflections;
+            this.syringeLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ConsoleStyle;
+            this.syringeLabel.ConsoleFontStyle = ElveZa.FontStyleType.Reflections;
             this.syringeLabel.DecimalPlaces = -1;
             this.syringeLabel.Exclusive = false;
             this.syringeLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -286,8 +286,8 @@ namespace ElveZa
             // reservoirALabel
             // 
             this.reservoirALabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-            this.reservoirALabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.ConsoleStyle;
-            this.reservoirALabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.Reflections;
+            this.reservoirALabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ConsoleStyle;
+            this.reservoirALabel.ConsoleFontStyle = ElveZa.FontStyleType.Reflections;
             this.reservoirALabel.DecimalPlaces = -1;
             this.reservoirALabel.Exclusive = false;
             this.reservoirALabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -306,8 +306,8 @@ namespace ElveZa
             // reservoirBLabel
             // 
             this.reservoirBLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-            this.reservoirBLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.ConsoleStyle;
-            this.reservoirBLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.Reflections;
+            this.reservoirBLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ConsoleStyle;
+            this.reservoirBLabel.ConsoleFontStyle = ElveZa.FontStyleType.Reflections;
             this.reservoirBLabel.DecimalPlaces = -1;
             this.reservoirBLabel.Exclusive = false;
             this.reservoirBLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -326,8 +326,8 @@ namespace ElveZa
             // selectedReservoirLabel
             // 
             this.selectedReservoirLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-            this.selectedReservoirLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.ConsoleStyle;
-            this.selectedReservoirLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.UnderLineReflections;
+            this.selectedReservoirLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ConsoleStyle;
+            this.selectedReservoirLabel.ConsoleFontStyle = ElveZa.FontStyleType.UnderLineReflections;
             this.selectedReservoirLabel.Cursor = System.Windows.Forms.Cursors.Hand;
             this.selectedReservoirLabel.DecimalPlaces = -1;
             this.selectedReservoirLabel.Exclusive = false;
@@ -347,8 +347,8 @@ namespace ElveZa
             // solenoidBLabel
             // 
             this.solenoidBLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(192)));
-            this.solenoidBLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.RoundedStyle;
-            this.solenoidBLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.EmbossReflections;
+            this.solenoidBLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.RoundedStyle;
+            this.solenoidBLabel.ConsoleFontStyle = ElveZa.FontStyleType.EmbossReflections;
             this.solenoidBLabel.DecimalPlaces = -1;
             this.solenoidBLabel.Exclusive = false;
             this.solenoidBLabel.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
@@ -367,8 +367,8 @@ namespace ElveZa
             // solenoidALabel
             // 
             this.solenoidALabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(192)));
-            this.solenoidALabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.RoundedStyle;
-            this.solenoidALabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.EmbossReflections;
+            this.solenoidALabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.RoundedStyle;
+            this.solenoidALabel.ConsoleFontStyle = ElveZa.FontStyleType.EmbossReflections;
             this.solenoidALabel.DecimalPlaces = -1;
             this.solenoidALabel.Exclusive = false;
             this.solenoidALabel.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
@@ -387,8 +387,8 @@ namespace ElveZa
             // syringeFlowRateLabel
             // 
             this.syringeFlowRateLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-            this.syringeFlowRateLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.ConsoleStyle;
-            this.syringeFlowRateLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.UnderLineReflections;
+            this.syringeFlowRateLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ConsoleStyle;
+            this.syringeFlowRateLabel.ConsoleFontStyle = ElveZa.FontStyleType.UnderLineReflections;
             this.syringeFlowRateLabel.Cursor = System.Windows.Forms.Cursors.Hand;
             this.syringeFlowRateLabel.DecimalPlaces = 0;
             this.syringeFlowRateLabel.Exclusive = false;
@@ -409,8 +409,8 @@ namespace ElveZa
             // columnLabel
             // 
             this.columnLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-            this.columnLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.ConsoleStyle;
-            this.columnLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.Reflections;
+            this.columnLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ConsoleStyle;
+            this.columnLabel.ConsoleFontStyle = ElveZa.FontStyleType.Reflections;
             this.columnLabel.DecimalPlaces = -1;
             this.columnLabel.Exclusive = false;
             this.columnLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -429,8 +429,8 @@ namespace ElveZa
             // valvePositionLabel
             // 
             this.valvePositionLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-            this.valvePositionLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.ConsoleStyle;
-            this.valvePositionLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.UnderLineReflections;
+            this.valvePositionLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ConsoleStyle;
+            this.valvePositionLabel.ConsoleFontStyle = ElveZa.FontStyleType.UnderLineReflections;
             this.valvePositionLabel.Cursor = System.Windows.Forms.Cursors.Hand;
             this.valvePositionLabel.DecimalPlaces = 0;
             this.valvePositionLabel.Exclusive = false;
@@ -451,8 +451,8 @@ namespace ElveZa
             // statusLabel
             // 
             this.statusLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-            this.statusLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.ConsoleStyle;
-            this.statusLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.OutlineLegacyEmbossReflections;
+            this.statusLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ConsoleStyle;
+            this.statusLabel.ConsoleFontStyle = ElveZa.FontStyleType.OutlineLegacyEmbossReflections;
             this.statusLabel.Cursor = System.Windows.Forms.Cursors.Hand;
             this.statusLabel.DecimalPlaces = 0;
             this.statusLabel.Exclusive = false;
@@ -472,8 +472,8 @@ namespace ElveZa
             // startStopInfusionButton
             // 
             this.startStopInfusionButton.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-            this.startStopInfusionButton.ConsoleBackStyle = ElveZa.ConsoleButton.BackgroundStyleType.InvertedRoundedStyle;
-            this.startStopInfusionButton.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.OutlineLegacyEmbossReflections;
+            this.startStopInfusionButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.InvertedRoundedStyle;
+            this.startStopInfusionButton.ConsoleFontStyle = ElveZa.FontStyleType.OutlineLegacyEmbossReflections;
             this.startStopInfusionButton.Exclusive = false;
             this.startStopInfusionButton.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
             this.startStopInfusionButton.ForeColor = System.Drawing.Color.Navy;
@@ -491,8 +491,8 @@ namespace ElveZa
             // purgeButton
             // 
             this.purgeButton.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-            this.purgeButton.ConsoleBackStyle = ElveZa.ConsoleButton.BackgroundStyleType.InvertedRoundedStyle;
-            this.purgeButton.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.OutlineLegacyEmbossReflections;
+            this.purgeButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.InvertedRoundedStyle;
+            this.purgeButton.ConsoleFontStyle = ElveZa.FontStyleType.OutlineLegacyEmbossReflections;
             this.purgeButton.Exclusive = false;
             this.purgeButton.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
             this.purgeButton.ForeColor = System.Drawing.Color.Navy;
@@ -509,8 +509,8 @@ namespace ElveZa
             // resetButton
             // 
             this.resetButton.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-            this.resetButton.ConsoleBackStyle = ElveZa.ConsoleButton.BackgroundStyleType.InvertedRoundedStyle;
-            this.resetButton.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.OutlineLegacyEmbossReflections;
+            this.resetButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.InvertedRoundedStyle;
+            this.resetButton.ConsoleFontStyle = ElveZa.FontStyleType.OutlineLegacyEmbossReflections;
             this.resetButton.Exclusive = false;
             this.resetButton.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
             this.resetButton.ForeColor = System.Drawing.Color.Navy;
@@ -528,8 +528,8 @@ namespace ElveZa
             // refillButton
             // 
             this.refillButton.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(226)), ((System.Byte)(234)), ((System.Byte)(243)));
-            this.refillButton.ConsoleBackStyle = ElveZa.ConsoleButton.BackgroundStyleType.InvertedRoundedStyle;
-            this.refillButton.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.OutlineLegacyEmbossReflections;
+            this.refillButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.InvertedRoundedStyle;
+            this.refillButton.ConsoleFontStyle = ElveZa.FontStyleType.OutlineLegacyEmbossReflections;
             this.refillButton.Exclusive = false;
             this.refillButton.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
             this.refillButton.ForeColor = System.Drawing.Color.Navy;
@@ -581,8 +581,8 @@ namespace ElveZa
             // emptyLabel
             // 
             this.emptyLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
-            this.emptyLabel.ConsoleBackStyle = ElveZa.ConsoleLabel.BackgroundStyleType.ConsoleStyle;
-            this.emptyLabel.ConsoleFontStyle = ElveZa.ConsoleLabel.FontStyleType.OutlineLegacyEmbossReflections;
+            this.emptyLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.ConsoleStyle;
+            this.emptyLabel.ConsoleFontStyle = ElveZa.FontStyleType.OutlineLegacyEmbossReflections;
             this.emptyLabel.Cursor = System.Windows.Forms.Cursors.Default;
             this.emptyLabel.DecimalPlaces = 0;
             this.emptyLabel.Exclusive = false;
@@ -826,9 +826,9 @@ namespace ElveZa
             {
                 // All three fault statuses share one path. Every action except Reset is disabled
                 // and every MSGlobals availability and activity flag is cleared.
-                case (int)Globals.FluidicsStatus.Error:
-                case (int)Globals.FluidicsStatus.ResetNeeded:
-                case (int)Globals.FluidicsStatus.InvalidIntegratedSyringe:
+                case (int)MSGlobals.FluidicsStatus.Error:
+                case (int)MSGlobals.FluidicsStatus.ResetNeeded:
+                case (int)MSGlobals.FluidicsStatus.InvalidIntegratedSyringe:
                     EnableAllFluidicsControls(false);
                     SetFluidicsButtons(true, true, true);
                     this.resetButton.Visible = true;
@@ -846,7 +846,7 @@ namespace ElveZa
                     break;
                 // PrimeTubing allows the same actions as Ready, but all three buttons show their
                 // start images.
-                case (int)Globals.FluidicsStatus.PrimeTubing:
+                case (int)MSGlobals.FluidicsStatus.PrimeTubing:
                     this.AppendTimeRemainingToStatusText();
                     EnableAllFluidicsControls(editAvailable);
                     SetFluidicsButtons(true, true, true);
@@ -865,7 +865,7 @@ namespace ElveZa
                     break;
                 // During wash down the purge button shows its stop image and stays enabled when
                 // editing is allowed, so the purge can be stopped. isPurging is raised.
-                case (int)Globals.FluidicsStatus.WashDown:
+                case (int)MSGlobals.FluidicsStatus.WashDown:
                     EnableAllFluidicsControls(false);
                     SetFluidicsButtons(true, false, true);
                     this.resetButton.Visible = false;
@@ -881,7 +881,7 @@ namespace ElveZa
                     MSGlobals.isPurging = true;
                     MSGlobals.isWashing = false;
                     break;
-                case (int)Globals.FluidicsStatus.Ready:
+                case (int)MSGlobals.FluidicsStatus.Ready:
                     this.AppendTimeRemainingToStatusText();
                     EnableAllFluidicsControls(editAvailable);
                     // In Ready the infusion button shows its stop image and stop tooltip, and the
@@ -901,7 +901,7 @@ namespace ElveZa
                     MSGlobals.isWashing = false;
                     break;
                 // After wash down completes every action is disabled until another status arrives.
-                case (int)Globals.FluidicsStatus.WashDownComplete:
+                case (int)MSGlobals.FluidicsStatus.WashDownComplete:
                     EnableAllFluidicsControls(false);
                     SetFluidicsButtons(true, true, true);
                     this.resetButton.Visible = false;
@@ -917,7 +917,7 @@ namespace ElveZa
                     MSGlobals.isPurging = false;
                     MSGlobals.isWashing = false;
                     break;
-                case (int)Globals.FluidicsStatus.Refill:
+                case (int)MSGlobals.FluidicsStatus.Refill:
                     EnableAllFluidicsControls(editAvailable);
                     // In Refill the refill button shows its stop image and isRefilling is raised.
                     SetFluidicsButtons(true, true, false);
@@ -965,16 +965,16 @@ namespace ElveZa
             if (enable)
             {
                 // Update the font style of the controls
-                this.valvePositionLabel.ConsoleFontStyle = ConsoleLabel.FontStyleType.UnderLineReflections;
-                this.syringeFlowRateLabel.ConsoleFontStyle = ConsoleLabel.FontStyleType.UnderLineReflections;
-                this.selectedReservoirLabel.ConsoleFontStyle = ConsoleLabel.FontStyleType.UnderLineReflections;
+                this.valvePositionLabel.ConsoleFontStyle = ElveZa.FontStyleType.UnderLineReflections;
+                this.syringeFlowRateLabel.ConsoleFontStyle = ElveZa.FontStyleType.UnderLineReflections;
+                this.selectedReservoirLabel.ConsoleFontStyle = ElveZa.FontStyleType.UnderLineReflections;
             }
             else
             {
                 // Update the font style of the controls
-                this.valvePositionLabel.ConsoleFontStyle = ConsoleLabel.FontStyleType.UnderLineExclusive;
-                this.syringeFlowRateLabel.ConsoleFontStyle = ConsoleLabel.FontStyleType.UnderLineExclusive;
-                this.selectedReservoirLabel.ConsoleFontStyle = ConsoleLabel.FontStyleType.UnderLineExclusive;
+                this.valvePositionLabel.ConsoleFontStyle = ElveZa.FontStyleType.UnderLineExclusive;
+                this.syringeFlowRateLabel.ConsoleFontStyle = ElveZa.FontStyleType.UnderLineExclusive;
+                this.selectedReservoirLabel.ConsoleFontStyle = ElveZa.FontStyleType.UnderLineExclusive;
             }
             // The three clickable labels are marked Exclusive whenever editing is off, together
             // with the font style change above.

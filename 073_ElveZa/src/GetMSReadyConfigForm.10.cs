@@ -6,8 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Common;
-using ElveZa.MSWiz;
-using Talrelor.MassSpectrometry;
 
 namespace ElveZa
 {

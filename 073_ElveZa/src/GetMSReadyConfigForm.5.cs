@@ -8,10 +8,7 @@ using System.Xml.Schema;
 using System.Collections.Generic;
 
 
-using ElveZa.MassLynx;
-using ElveZa.MilStorageServerLib;
 
-using ElveZa.LogWriter;
 
 
 

@@ -6,19 +6,8 @@ using System.Xml;
 using Microsoft.Win32;
 
 using ElveZa;
-using ElveZa.Plot;
 using ElveZa.Remote;
-using ElveZa.IRemoteMS;
-using ElveZa.Utilities;
-using ElveZa.Utilities.InjectionMessage;
-using ElveZa.CommandAndControl.MassSpectrometer;
 using WMPL = ElveZa.LogWriter;
-using CFPack = ACQUITY.CommonForms.Package;
-using PLTPack = Talrelor.MassSprometry.Plot;
-using IRMSPack = ElveZa.Remote.Package;
-using CnCMPack = ElveZa.CommandAndControl.MassSpectrometer;
-using CmnPack = Talrelor.MassSpectrometry;
-using ConfigFormControls = ElveZa.MSDetector.Forms.ConfigFormControls;
 
 namespace ElveZa
 {

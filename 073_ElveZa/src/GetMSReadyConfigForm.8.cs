@@ -2,9 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Controls;
-using Styles = Crownwood.DotNetMagic.Common.Style;
-using ElveZa.PlotControl.WaveIntensityPlot;
-using MillenniumToolkitLib;
 
 namespace ElveZa
 {

@@ -8,7 +8,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ElveZa;
-using ElveZa.PlotControl;
 using System.Security;
 using System.Security.Permissions;
 using Crownwood.DotNetMagic.Common;

@@ -13,7 +13,6 @@ using MillenniumToolkitExtension;
 
 using ElveZa;
 
-using MilStorageServerLib.Types;
 
 namespace ElveZa
 {
@@ -331,7 +330,7 @@ namespace ElveZa
             MSGlobals.ProjectPath = "C:\\MassLynx\\Default.pro";
             if (DataSystemCheck.IsEmpower())
             {
-                MSGlobals.ProjectPath = DallenorSettings.InstrumentsDirectory + "\\MassSpec\\MassLynx\\Default.pro";
+                MSGlobals.ProjectPath = AcquitySettings.InstrumentsDirectory + "\\MassSpec\\MassLynx\\Default.pro";
                 this.InstrumentSourceTemp = 150.0;
             }
 

@@ -138,7 +138,7 @@ namespace ElveZa
 			calFileDateWatcher = new FileDateWatcher(FileDateWatcher.FileType.cal, DataSystemCheck.IsEmpower());
 			calFileDateWatcher.CalDateChanged += new CalDateChangeHandler(CalFileDateChanged);
 
-			MSGlobals.diagnosticsConfig.Read();
+			DiagnosticConfigAccessor.Instance().Read();
 
 
 			// Make the Message box behave modally until it is closed.
@@ -1066,8 +1066,8 @@ namespace ElveZa
 						try
 						{
 							consoleText = Resources.GetICSEnumeration(id, "consoletext");
-							repairFn = MSGlobals.diagnosticsConfig.getRepairFn(id);
-							errorAction = MSGlobals.diagnosticsConfig.getSlStartErrorAction(id);
+							repairFn = DiagnosticConfigAccessor.Instance().getRepairFn(id);
+							errorAction = DiagnosticConfigAccessor.Instance().getSlStartErrorAction(id);
 							readyText = Resources.GetICSEnumeration(id, "message");
 							readyTip = Resources.GetICSEnumeration(id, "advice");
 						}
@@ -2140,7 +2140,7 @@ namespace ElveZa
 			string repairMethod = "";
 			try
 			{
-				repairMethod = MSGlobals.diagnosticsConfig.getRepairMethod(translation_id);
+				repairMethod = DiagnosticConfigAccessor.Instance().getRepairMethod(translation_id);
 			}
 			catch(Exception exception)
 			{

@@ -12,7 +12,6 @@ using ElveZa.UI.Controls;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Menus;
-using ElveZa.CommonForms;
 
 namespace ElveZa
 {

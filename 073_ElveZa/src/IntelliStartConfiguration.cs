@@ -444,7 +444,7 @@ namespace ElveZa
 		{
 			items.Clear ();
 
-			foreach (string entry in CustomConfigurations[configurationName].EnumerateKeys ())
+			foreach (string entry in DictionaryUtilities.EnumerateKeys (CustomConfigurations[configurationName]))
 			{
 				items.Add (entry);
 			}

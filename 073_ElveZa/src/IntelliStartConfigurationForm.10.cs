@@ -6,15 +6,6 @@ using System.ComponentModel.Design.Serialization;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Talrelor.MassSpectrometry;
-using Talrelor.MassSpectrometry.Native;
-using Talrelor.MassSpectrometry.Remote;
-using Talrelor.MassSpectrometry.Remote.Native;
-using MSLog = ElveZa.Logging.WriteLine;
-using MSLogC = ElveZa.Logging.Write;
-using MSLogF = ElveZa.Logging.Flush;
-using Talrelor.MassSpectrometry.Vault.VaultComponent;
-using WindowInput;
 using System.Collections.Generic;
 using MSInterop;
 

@@ -5,10 +5,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using ElveZa;
-using ElveZa.SecureDataFormat;
-using ElveZa.RemoteStatusClient;
-using ElveZa.Utilities;
-using ElveZa.Utilities.TargetPresets;
 
 namespace ElveZa
 {

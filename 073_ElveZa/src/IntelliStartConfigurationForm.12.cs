@@ -7,8 +7,6 @@ using System.Data.Common;
 using System.IO;
 
 using ElveZa;
-using ElveZa.MassSpectrometerPlots;
-using ElveZa.Mass;
 
 namespace ElveZa
 {
@@ -559,7 +557,7 @@ namespace ElveZa
         private void aSTDMExcludeLossesButton_Click(object sender, EventArgs e)
         {
             // Show the Losses Form
-            LossesForm lossesForm = new LossesForm();
+            CustomLoss lossesForm = new CustomLoss();
             // The form is modal, and its result is not used here.
             lossesForm.ShowDialog();
         }

@@ -7,11 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using ElveZa;
-using ElveZa.MSDetector;
-using ElveZa.MSDetector.PlotControler;
-using ElveZa.MSDetector.Remoting;
-using ElveZa.PlotControl;
-using ElveZa.Remoting.Data.IntelliStart;
 
 
 namespace ElveZa {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using TalrelorColors = System.Drawing.Color;
 
-using ElveZa.CommonForms;
 
 namespace ElveZa
 {

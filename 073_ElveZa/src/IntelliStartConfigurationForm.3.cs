@@ -7,7 +7,6 @@ using System.Timers;
 using System.Windows.Forms;
 using System.Xml.Xsl;
 using ElveZa;
-using ElveZa.IRemoteMS;
 
 
 namespace ElveZa
@@ -38,8 +37,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.bSTDMPrintDevelopMethodReportCheckBox, "bSTDMPrintDevelopMethodReportCheckBox");
             this.bSTDMPrintDevelopMethodReportCheckBox.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.bSTDMPrintDevelopMethodReportCheckBox.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.bSTDMPrintDevelopMethodReportCheckBox.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.bSTDMPrintDevelopMethodReportCheckBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.bSTDMPrintDevelopMethodReportCheckBox.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.bSTDMPrintDevelopMethodReportCheckBox.Exclusive = false;
             this.bSTDMPrintDevelopMethodReportCheckBox.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
             this.bSTDMPrintDevelopMethodReportCheckBox.HasError = false;
@@ -53,8 +52,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.bSTDMAppendToMethodCheckBox, "bSTDMAppendToMethodCheckBox");
             this.bSTDMAppendToMethodCheckBox.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.bSTDMAppendToMethodCheckBox.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.bSTDMAppendToMethodCheckBox.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.bSTDMAppendToMethodCheckBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.bSTDMAppendToMethodCheckBox.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.bSTDMAppendToMethodCheckBox.Exclusive = false;
             this.bSTDMAppendToMethodCheckBox.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
             this.bSTDMAppendToMethodCheckBox.HasError = false;
@@ -68,8 +67,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.bSTDMMRMMethodNameBrowseButton, "bSTDMMRMMethodNameBrowseButton");
             this.bSTDMMRMMethodNameBrowseButton.BackColor = System.Drawing.Color.White;
-            this.bSTDMMRMMethodNameBrowseButton.ConsoleBackStyle = Commands.BackgroundStyleType.Rectangle;
-            this.bSTDMMRMMethodNameBrowseButton.ConsoleFontStyle = Commands.FontStyleType.Arial7;
+            this.bSTDMMRMMethodNameBrowseButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Rectangle;
+            this.bSTDMMRMMethodNameBrowseButton.ConsoleFontStyle = ElveZa.FontStyleType.Arial7;
             this.bSTDMMRMMethodNameBrowseButton.Exclusive = false;
             this.bSTDMMRMMethodNameBrowseButton.ForeColor = System.Drawing.Color.Black;
             this.bSTDMMRMMethodNameBrowseButton.HasError = false;
@@ -84,8 +83,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.bSTDMSIRMethodNameBrowseButton, "bSTDMSIRMethodNameBrowseButton");
             this.bSTDMSIRMethodNameBrowseButton.BackColor = System.Drawing.Color.White;
-            this.bSTDMSIRMethodNameBrowseButton.ConsoleBackStyle = Commands.BackgroundStyleType.Rectangle;
-            this.bSTDMSIRMethodNameBrowseButton.ConsoleFontStyle = Commands.FontStyleType.Arial7;
+            this.bSTDMSIRMethodNameBrowseButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Rectangle;
+            this.bSTDMSIRMethodNameBrowseButton.ConsoleFontStyle = ElveZa.FontStyleType.Arial7;
             this.bSTDMSIRMethodNameBrowseButton.Exclusive = false;
             this.bSTDMSIRMethodNameBrowseButton.ForeColor = System.Drawing.Color.Black;
             this.bSTDMSIRMethodNameBrowseButton.HasError = false;
@@ -100,8 +99,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.bSTDMCompoundDetailsGroupBox, "bSTDMCompoundDetailsGroupBox");
             this.bSTDMCompoundDetailsGroupBox.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.bSTDMCompoundDetailsGroupBox.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.bSTDMCompoundDetailsGroupBox.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.bSTDMCompoundDetailsGroupBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.bSTDMCompoundDetailsGroupBox.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.bSTDMCompoundDetailsGroupBox.Controls.Add(this.bEndMassLowPicBox);
             this.bSTDMCompoundDetailsGroupBox.Controls.Add(this.bCompoundDetailsHelpPicBox);
             this.bSTDMCompoundDetailsGroupBox.Controls.Add(this.bIllegalFormulaErrorPicBox);
@@ -143,8 +142,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.bSTDMMultplyChargedParentsCheckbox, "bSTDMMultplyChargedParentsCheckbox");
             this.bSTDMMultplyChargedParentsCheckbox.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.bSTDMMultplyChargedParentsCheckbox.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.bSTDMMultplyChargedParentsCheckbox.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.bSTDMMultplyChargedParentsCheckbox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.bSTDMMultplyChargedParentsCheckbox.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.bSTDMMultplyChargedParentsCheckbox.Exclusive = false;
             this.bSTDMMultplyChargedParentsCheckbox.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
             this.bSTDMMultplyChargedParentsCheckbox.HasError = false;
@@ -218,8 +217,8 @@ namespace ElveZa
             // aSTDMPanel
             resources.ApplyResources(this.aSTDMPanel, "aSTDMPanel");
             this.aSTDMPanel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMPanel.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMPanel.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMPanel.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMPanel.Controls.Add(this.aSTDMFluidicsGroupBox);
             this.aSTDMPanel.Controls.Add(this.aSTDMOptimisationDetailsGroupBox);
             this.aSTDMPanel.Controls.Add(this.aSTDMDaughterDetailsGroupBox);
@@ -234,8 +233,8 @@ namespace ElveZa
             // aSTDMFluidicsGroupBox
             resources.ApplyResources(this.aSTDMFluidicsGroupBox, "aSTDMFluidicsGroupBox");
             this.aSTDMFluidicsGroupBox.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMFluidicsGroupBox.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMFluidicsGroupBox.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMFluidicsGroupBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMFluidicsGroupBox.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMFluidicsGroupBox.Controls.Add(this.aSTDMFludicsSampleFlowRate);
             this.aSTDMFluidicsGroupBox.Controls.Add(this.aSTDMFluidicsFlowRateLabel);
             this.aSTDMFluidicsGroupBox.Controls.Add(this.aInletConfigureWarnPicBox);
@@ -254,8 +253,8 @@ namespace ElveZa
             // aSTDMFludicsSampleFlowRate
             this.aSTDMFludicsSampleFlowRate.BackColor = System.Drawing.Color.White;
             this.aSTDMFludicsSampleFlowRate.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.aSTDMFludicsSampleFlowRate.ConsoleBackStyle = Commands.BackgroundStyleType.Rectangle;
-            this.aSTDMFludicsSampleFlowRate.ConsoleFontStyle = Commands.FontStyleType.Arial9;
+            this.aSTDMFludicsSampleFlowRate.ConsoleBackStyle = ElveZa.BackgroundStyleType.Rectangle;
+            this.aSTDMFludicsSampleFlowRate.ConsoleFontStyle = ElveZa.FontStyleType.Arial9;
             this.aSTDMFludicsSampleFlowRate.Exclusive = false;
             resources.ApplyResources(this.aSTDMFludicsSampleFlowRate, "aSTDMFludicsSampleFlowRate");
             this.aSTDMFludicsSampleFlowRate.ForeColor = System.Drawing.Color.Navy;
@@ -275,8 +274,8 @@ namespace ElveZa
 
             // aSTDMFluidicsFlowRateLabel
             this.aSTDMFluidicsFlowRateLabel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMFluidicsFlowRateLabel.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMFluidicsFlowRateLabel.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMFluidicsFlowRateLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMFluidicsFlowRateLabel.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMFluidicsFlowRateLabel.DecimalPlaces = -1;
             this.aSTDMFluidicsFlowRateLabel.Exclusive = false;
             resources.ApplyResources(this.aSTDMFluidicsFlowRateLabel, "aSTDMFluidicsFlowRateLabel");
@@ -295,8 +294,8 @@ namespace ElveZa
 
             // aSTDMFluidicsFlowPathDropdown
             this.aSTDMFluidicsFlowPathDropdown.BackColor = System.Drawing.Color.White;
-            this.aSTDMFluidicsFlowPathDropdown.ConsoleBackStyle = Commands.BackgroundStyleType.Rectangle;
-            this.aSTDMFluidicsFlowPathDropdown.ConsoleFontStyle = Commands.FontStyleType.Arial9;
+            this.aSTDMFluidicsFlowPathDropdown.ConsoleBackStyle = ElveZa.BackgroundStyleType.Rectangle;
+            this.aSTDMFluidicsFlowPathDropdown.ConsoleFontStyle = ElveZa.FontStyleType.Arial9;
             this.aSTDMFluidicsFlowPathDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.aSTDMFluidicsFlowPathDropdown.Exclusive = false;
             resources.ApplyResources(this.aSTDMFluidicsFlowPathDropdown, "aSTDMFluidicsFlowPathDropdown");
@@ -312,8 +311,8 @@ namespace ElveZa
 
             // aSTDMFluidicsReservoirDropdown
             this.aSTDMFluidicsReservoirDropdown.BackColor = System.Drawing.Color.White;
-            this.aSTDMFluidicsReservoirDropdown.ConsoleBackStyle = Commands.BackgroundStyleType.Rectangle;
-            this.aSTDMFluidicsReservoirDropdown.ConsoleFontStyle = Commands.FontStyleType.Arial9;
+            this.aSTDMFluidicsReservoirDropdown.ConsoleBackStyle = ElveZa.BackgroundStyleType.Rectangle;
+            this.aSTDMFluidicsReservoirDropdown.ConsoleFontStyle = ElveZa.FontStyleType.Arial9;
             this.aSTDMFluidicsReservoirDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.aSTDMFluidicsReservoirDropdown.Exclusive = false;
             resources.ApplyResources(this.aSTDMFluidicsReservoirDropdown, "aSTDMFluidicsReservoirDropdown");
@@ -329,8 +328,8 @@ namespace ElveZa
 
             // aSTDMFluidicsFlowPathLabel
             this.aSTDMFluidicsFlowPathLabel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMFluidicsFlowPathLabel.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMFluidicsFlowPathLabel.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMFluidicsFlowPathLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMFluidicsFlowPathLabel.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMFluidicsFlowPathLabel.DecimalPlaces = -1;
             this.aSTDMFluidicsFlowPathLabel.Exclusive = false;
             resources.ApplyResources(this.aSTDMFluidicsFlowPathLabel, "aSTDMFluidicsFlowPathLabel");
@@ -342,8 +341,8 @@ namespace ElveZa
 
             // aSTDMFluidicsReservoirLabel
             this.aSTDMFluidicsReservoirLabel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMFluidicsReservoirLabel.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMFluidicsReservoirLabel.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMFluidicsReservoirLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMFluidicsReservoirLabel.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMFluidicsReservoirLabel.DecimalPlaces = -1;
             this.aSTDMFluidicsReservoirLabel.Exclusive = false;
             resources.ApplyResources(this.aSTDMFluidicsReservoirLabel, "aSTDMFluidicsReservoirLabel");
@@ -355,8 +354,8 @@ namespace ElveZa
 
             // aSTDMSampleFlowRateUnitLabel
             this.aSTDMSampleFlowRateUnitLabel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMSampleFlowRateUnitLabel.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMSampleFlowRateUnitLabel.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMSampleFlowRateUnitLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMSampleFlowRateUnitLabel.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMSampleFlowRateUnitLabel.DecimalPlaces = -1;
             this.aSTDMSampleFlowRateUnitLabel.Exclusive = false;
             resources.ApplyResources(this.aSTDMSampleFlowRateUnitLabel, "aSTDMSampleFlowRateUnitLabel");
@@ -369,8 +368,8 @@ namespace ElveZa
             // aSTDMOptimisationDetailsGroupBox
             resources.ApplyResources(this.aSTDMOptimisationDetailsGroupBox, "aSTDMOptimisationDetailsGroupBox");
             this.aSTDMOptimisationDetailsGroupBox.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMOptimisationDetailsGroupBox.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMOptimisationDetailsGroupBox.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMOptimisationDetailsGroupBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMOptimisationDetailsGroupBox.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMOptimisationDetailsGroupBox.Controls.Add(this.aSTDMConeVoltageRangeUnitsLabel);
             this.aSTDMOptimisationDetailsGroupBox.Controls.Add(this.aSTDMCollisionEnergyRangeUnitsLabel);
             this.aSTDMOptimisationDetailsGroupBox.Controls.Add(this.aSTDMCollisionEnergyRangeDropdown);
@@ -386,8 +385,8 @@ namespace ElveZa
 
             // aSTDMConeVoltageRangeUnitsLabel
             this.aSTDMConeVoltageRangeUnitsLabel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMConeVoltageRangeUnitsLabel.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMConeVoltageRangeUnitsLabel.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMConeVoltageRangeUnitsLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMConeVoltageRangeUnitsLabel.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMConeVoltageRangeUnitsLabel.DecimalPlaces = -1;
             this.aSTDMConeVoltageRangeUnitsLabel.Exclusive = false;
             resources.ApplyResources(this.aSTDMConeVoltageRangeUnitsLabel, "aSTDMConeVoltageRangeUnitsLabel");
@@ -399,8 +398,8 @@ namespace ElveZa
 
             // aSTDMCollisionEnergyRangeUnitsLabel
             this.aSTDMCollisionEnergyRangeUnitsLabel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMCollisionEnergyRangeUnitsLabel.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMCollisionEnergyRangeUnitsLabel.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMCollisionEnergyRangeUnitsLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMCollisionEnergyRangeUnitsLabel.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMCollisionEnergyRangeUnitsLabel.DecimalPlaces = -1;
             this.aSTDMCollisionEnergyRangeUnitsLabel.Exclusive = false;
             resources.ApplyResources(this.aSTDMCollisionEnergyRangeUnitsLabel, "aSTDMCollisionEnergyRangeUnitsLabel");
@@ -412,8 +411,8 @@ namespace ElveZa
 
             // aSTDMCollisionEnergyRangeDropdown
             this.aSTDMCollisionEnergyRangeDropdown.BackColor = System.Drawing.Color.White;
-            this.aSTDMCollisionEnergyRangeDropdown.ConsoleBackStyle = Commands.BackgroundStyleType.Rectangle;
-            this.aSTDMCollisionEnergyRangeDropdown.ConsoleFontStyle = Commands.FontStyleType.Arial9;
+            this.aSTDMCollisionEnergyRangeDropdown.ConsoleBackStyle = ElveZa.BackgroundStyleType.Rectangle;
+            this.aSTDMCollisionEnergyRangeDropdown.ConsoleFontStyle = ElveZa.FontStyleType.Arial9;
             this.aSTDMCollisionEnergyRangeDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.aSTDMCollisionEnergyRangeDropdown.Exclusive = false;
             resources.ApplyResources(this.aSTDMCollisionEnergyRangeDropdown, "aSTDMCollisionEnergyRangeDropdown");
@@ -429,8 +428,8 @@ namespace ElveZa
 
             // aSTDMConeVoltageRangeDropdown
             this.aSTDMConeVoltageRangeDropdown.BackColor = System.Drawing.Color.White;
-            this.aSTDMConeVoltageRangeDropdown.ConsoleBackStyle = Commands.BackgroundStyleType.Rectangle;
-            this.aSTDMConeVoltageRangeDropdown.ConsoleFontStyle = Commands.FontStyleType.Arial9;
+            this.aSTDMConeVoltageRangeDropdown.ConsoleBackStyle = ElveZa.BackgroundStyleType.Rectangle;
+            this.aSTDMConeVoltageRangeDropdown.ConsoleFontStyle = ElveZa.FontStyleType.Arial9;
             this.aSTDMConeVoltageRangeDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.aSTDMConeVoltageRangeDropdown.Exclusive = false;
             resources.ApplyResources(this.aSTDMConeVoltageRangeDropdown, "aSTDMConeVoltageRangeDropdown");
@@ -447,8 +446,8 @@ namespace ElveZa
             // aSTDMCollisionEnergyRangeLabel
             resources.ApplyResources(this.aSTDMCollisionEnergyRangeLabel, "aSTDMCollisionEnergyRangeLabel");
             this.aSTDMCollisionEnergyRangeLabel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMCollisionEnergyRangeLabel.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMCollisionEnergyRangeLabel.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMCollisionEnergyRangeLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMCollisionEnergyRangeLabel.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMCollisionEnergyRangeLabel.DecimalPlaces = -1;
             this.aSTDMCollisionEnergyRangeLabel.Exclusive = false;
             this.aSTDMCollisionEnergyRangeLabel.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
@@ -460,8 +459,8 @@ namespace ElveZa
             // aSTDMConeVoltageRangeLabel
             resources.ApplyResources(this.aSTDMConeVoltageRangeLabel, "aSTDMConeVoltageRangeLabel");
             this.aSTDMConeVoltageRangeLabel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMConeVoltageRangeLabel.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMConeVoltageRangeLabel.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMConeVoltageRangeLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMConeVoltageRangeLabel.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMConeVoltageRangeLabel.DecimalPlaces = -1;
             this.aSTDMConeVoltageRangeLabel.Exclusive = false;
             this.aSTDMConeVoltageRangeLabel.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
@@ -473,8 +472,8 @@ namespace ElveZa
             // aSTDMDaughterDetailsGroupBox
             resources.ApplyResources(this.aSTDMDaughterDetailsGroupBox, "aSTDMDaughterDetailsGroupBox");
             this.aSTDMDaughterDetailsGroupBox.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMDaughterDetailsGroupBox.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMDaughterDetailsGroupBox.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMDaughterDetailsGroupBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMDaughterDetailsGroupBox.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMDaughterDetailsGroupBox.Controls.Add(this.aLowFragIonErrorPicBox);
             this.aSTDMDaughterDetailsGroupBox.Controls.Add(this.aLowFragIonWarnPicBox);
             this.aSTDMDaughterDetailsGroupBox.Controls.Add(this.aMRMtracesHelpPicBox);
@@ -516,8 +515,8 @@ namespace ElveZa
             // aSTDMLowestFragmentIon
             this.aSTDMLowestFragmentIon.BackColor = System.Drawing.Color.White;
             this.aSTDMLowestFragmentIon.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.aSTDMLowestFragmentIon.ConsoleBackStyle = Commands.BackgroundStyleType.Rectangle;
-            this.aSTDMLowestFragmentIon.ConsoleFontStyle = Commands.FontStyleType.Arial9;
+            this.aSTDMLowestFragmentIon.ConsoleBackStyle = ElveZa.BackgroundStyleType.Rectangle;
+            this.aSTDMLowestFragmentIon.ConsoleFontStyle = ElveZa.FontStyleType.Arial9;
             this.aSTDMLowestFragmentIon.Exclusive = false;
             resources.ApplyResources(this.aSTDMLowestFragmentIon, "aSTDMLowestFragmentIon");
             this.aSTDMLowestFragmentIon.ForeColor = System.Drawing.Color.Navy;
@@ -538,8 +537,8 @@ namespace ElveZa
 
             // aSTDMExcludeLossesButton
             this.aSTDMExcludeLossesButton.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMExcludeLossesButton.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMExcludeLossesButton.ConsoleFontStyle = Commands.FontStyleType.Arial7;
+            this.aSTDMExcludeLossesButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMExcludeLossesButton.ConsoleFontStyle = ElveZa.FontStyleType.Arial7;
             this.aSTDMExcludeLossesButton.Exclusive = false;
             resources.ApplyResources(this.aSTDMExcludeLossesButton, "aSTDMExcludeLossesButton");
             this.aSTDMExcludeLossesButton.ForeColor = System.Drawing.Color.Black;
@@ -552,8 +551,8 @@ namespace ElveZa
 
             // aSTDMLowestFragmentIonUnitsLabel
             this.aSTDMLowestFragmentIonUnitsLabel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMLowestFragmentIonUnitsLabel.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMLowestFragmentIonUnitsLabel.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMLowestFragmentIonUnitsLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMLowestFragmentIonUnitsLabel.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMLowestFragmentIonUnitsLabel.DecimalPlaces = -1;
             this.aSTDMLowestFragmentIonUnitsLabel.Exclusive = false;
             resources.ApplyResources(this.aSTDMLowestFragmentIonUnitsLabel, "aSTDMLowestFragmentIonUnitsLabel");
@@ -565,8 +564,8 @@ namespace ElveZa
 
             // aSTDMNumberOfTracesDropdown
             this.aSTDMNumberOfTracesDropdown.BackColor = System.Drawing.Color.White;
-            this.aSTDMNumberOfTracesDropdown.ConsoleBackStyle = Commands.BackgroundStyleType.Rectangle;
-            this.aSTDMNumberOfTracesDropdown.ConsoleFontStyle = Commands.FontStyleType.Arial9;
+            this.aSTDMNumberOfTracesDropdown.ConsoleBackStyle = ElveZa.BackgroundStyleType.Rectangle;
+            this.aSTDMNumberOfTracesDropdown.ConsoleFontStyle = ElveZa.FontStyleType.Arial9;
             this.aSTDMNumberOfTracesDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.aSTDMNumberOfTracesDropdown.Exclusive = false;
             resources.ApplyResources(this.aSTDMNumberOfTracesDropdown, "aSTDMNumberOfTracesDropdown");
@@ -586,8 +585,8 @@ namespace ElveZa
             // aSTDMLowestFragmentIonLabel
             resources.ApplyResources(this.aSTDMLowestFragmentIonLabel, "aSTDMLowestFragmentIonLabel");
             this.aSTDMLowestFragmentIonLabel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMLowestFragmentIonLabel.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMLowestFragmentIonLabel.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMLowestFragmentIonLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMLowestFragmentIonLabel.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMLowestFragmentIonLabel.DecimalPlaces = -1;
             this.aSTDMLowestFragmentIonLabel.Exclusive = false;
             this.aSTDMLowestFragmentIonLabel.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
@@ -599,8 +598,8 @@ namespace ElveZa
             // aSTDMNumberOfTracesLabel
             resources.ApplyResources(this.aSTDMNumberOfTracesLabel, "aSTDMNumberOfTracesLabel");
             this.aSTDMNumberOfTracesLabel.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMNumberOfTracesLabel.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMNumberOfTracesLabel.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMNumberOfTracesLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMNumberOfTracesLabel.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMNumberOfTracesLabel.DecimalPlaces = -1;
             this.aSTDMNumberOfTracesLabel.Exclusive = false;
             this.aSTDMNumberOfTracesLabel.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
@@ -612,8 +611,8 @@ namespace ElveZa
             // aSTDMMethodDetailsGroupBox
             resources.ApplyResources(this.aSTDMMethodDetailsGroupBox, "aSTDMMethodDetailsGroupBox");
             this.aSTDMMethodDetailsGroupBox.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMMethodDetailsGroupBox.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMMethodDetailsGroupBox.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMMethodDetailsGroupBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMMethodDetailsGroupBox.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMMethodDetailsGroupBox.Controls.Add(this.aSTDMKeepHTMLDevelopMethodReportCheckBox);
             this.aSTDMMethodDetailsGroupBox.Controls.Add(this.aSTDMPrintPDFDevelopMethodReportCheckBox);
             this.aSTDMMethodDetailsGroupBox.Controls.Add(this.aSTDMExportLCMSWarnPicBox);
@@ -647,8 +646,8 @@ namespace ElveZa
             // aSTDMKeepHTMLDevelopMethodReportCheckBox
             resources.ApplyResources(this.aSTDMKeepHTMLDevelopMethodReportCheckBox, "aSTDMKeepHTMLDevelopMethodReportCheckBox");
             this.aSTDMKeepHTMLDevelopMethodReportCheckBox.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMKeepHTMLDevelopMethodReportCheckBox.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMKeepHTMLDevelopMethodReportCheckBox.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMKeepHTMLDevelopMethodReportCheckBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMKeepHTMLDevelopMethodReportCheckBox.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMKeepHTMLDevelopMethodReportCheckBox.Exclusive = false;
             this.aSTDMKeepHTMLDevelopMethodReportCheckBox.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
             this.aSTDMKeepHTMLDevelopMethodReportCheckBox.HasError = false;
@@ -660,8 +659,8 @@ namespace ElveZa
             // aSTDMPrintPDFDevelopMethodReportCheckBox
             resources.ApplyResources(this.aSTDMPrintPDFDevelopMethodReportCheckBox, "aSTDMPrintPDFDevelopMethodReportCheckBox");
             this.aSTDMPrintPDFDevelopMethodReportCheckBox.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMPrintPDFDevelopMethodReportCheckBox.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMPrintPDFDevelopMethodReportCheckBox.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMPrintPDFDevelopMethodReportCheckBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMPrintPDFDevelopMethodReportCheckBox.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMPrintPDFDevelopMethodReportCheckBox.Exclusive = false;
             this.aSTDMPrintPDFDevelopMethodReportCheckBox.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
             this.aSTDMPrintPDFDevelopMethodReportCheckBox.HasError = false;
@@ -680,8 +679,8 @@ namespace ElveZa
             // aSTDMExportLCMSCheckBox
             resources.ApplyResources(this.aSTDMExportLCMSCheckBox, "aSTDMExportLCMSCheckBox");
             this.aSTDMExportLCMSCheckBox.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMExportLCMSCheckBox.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMExportLCMSCheckBox.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMExportLCMSCheckBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMExportLCMSCheckBox.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMExportLCMSCheckBox.Exclusive = false;
             this.aSTDMExportLCMSCheckBox.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
             this.aSTDMExportLCMSCheckBox.HasError = false;
@@ -693,8 +692,8 @@ namespace ElveZa
             // aInvokeMOPageCheckBox
             resources.ApplyResources(this.aInvokeMOPageCheckBox, "aInvokeMOPageCheckBox");
             this.aInvokeMOPageCheckBox.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aInvokeMOPageCheckBox.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aInvokeMOPageCheckBox.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aInvokeMOPageCheckBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aInvokeMOPageCheckBox.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aInvokeMOPageCheckBox.Exclusive = false;
             this.aInvokeMOPageCheckBox.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
             this.aInvokeMOPageCheckBox.HasError = false;
@@ -721,8 +720,8 @@ namespace ElveZa
             // aSTDMLoadSampleTune
             resources.ApplyResources(this.aSTDMLoadSampleTune, "aSTDMLoadSampleTune");
             this.aSTDMLoadSampleTune.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMLoadSampleTune.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMLoadSampleTune.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMLoadSampleTune.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMLoadSampleTune.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMLoadSampleTune.Exclusive = false;
             this.aSTDMLoadSampleTune.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
             this.aSTDMLoadSampleTune.HasError = false;
@@ -736,8 +735,8 @@ namespace ElveZa
             // aSTDMCreateSampleTune
             resources.ApplyResources(this.aSTDMCreateSampleTune, "aSTDMCreateSampleTune");
             this.aSTDMCreateSampleTune.BackColor = System.Drawing.Color.FromArgb(226, 234, 243);
-            this.aSTDMCreateSampleTune.ConsoleBackStyle = Commands.BackgroundStyleType.Ellipse;
-            this.aSTDMCreateSampleTune.ConsoleFontStyle = Commands.FontStyleType.Arial8Bold;
+            this.aSTDMCreateSampleTune.ConsoleBackStyle = ElveZa.BackgroundStyleType.Ellipse;
+            this.aSTDMCreateSampleTune.ConsoleFontStyle = ElveZa.FontStyleType.Arial8Bold;
             this.aSTDMCreateSampleTune.Exclusive = false;
             this.aSTDMCreateSampleTune.ForeColor = System.Drawing.Color.FromArgb(80, 95, 110);
             this.aSTDMCreateSampleTune.HasError = false;
@@ -751,8 +750,8 @@ namespace ElveZa
             // aSTDMSaveReportAs
             this.aSTDMSaveReportAs.BackColor = System.Drawing.Color.White;
             this.aSTDMSaveReportAs.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.aSTDMSaveReportAs.ConsoleBackStyle = Commands.BackgroundStyleType.Rectangle;
-            this.aSTDMSaveReportAs.ConsoleFontStyle = Commands.FontStyleType.Arial9;
+            this.aSTDMSaveReportAs.ConsoleBackStyle = ElveZa.BackgroundStyleType.Rectangle;
+            this.aSTDMSaveReportAs.ConsoleFontStyle = ElveZa.FontStyleType.Arial9;
             this.aSTDMSaveReportAs.Exclusive = false;
             resources.ApplyResources(this.aSTDMSaveReportAs, "aSTDMSaveReportAs");
             this.aSTDMSaveReportAs.ForeColor = System.Drawing.Color.Navy;
@@ -773,8 +772,8 @@ namespace ElveZa
             // aSTDMSaveTuneAs
             this.aSTDMSaveTuneAs.BackColor = System.Drawing.Color.White;
             this.aSTDMSaveTuneAs.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.aSTDMSaveTuneAs.ConsoleBackStyle = Commands.BackgroundStyleType.Rectangle;
-            this.aSTDMSaveTuneAs.ConsoleFontStyle = Commands.FontStyleType.Arial9;
+            this.aSTDMSaveTuneAs.ConsoleBackStyle = ElveZa.BackgroundStyleType.Rectangle;
+            this.aSTDMSaveTuneAs.ConsoleFontStyle = ElveZa.FontStyleType.Arial9;
             this.aSTDMSaveTuneAs.Cursor = System.Windows.Forms.Cursors.No;
         }
 

@@ -7,21 +7,6 @@ using System.Xml.XPath;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
 using ElveZa;
-using ElveZa.Common;
-using ElveZa.Dialogs;
-using ElveZa.Analyses;
-using ElveZa.Analyses.Histograms;
-using ElveZa.ContinuumOptimization;
-using ElveZa.Definitions.MassLynx;
-using ElveZa.Definitions.Tune;
-using ElveZa.Definitions.MSMethod;
-using ElveZa.Definitions.InstrumentConfig;
-using ElveZa.Messages;
-using ElveZa.LogWriter;
-using ElveZa.Context;
-using ElveZa.Preferences;
-using ElveZa.MSDetector;
-using ElveZa.RemoteStatusClient;
 
 namespace ElveZa
 {

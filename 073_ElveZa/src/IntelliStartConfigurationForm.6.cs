@@ -10,15 +10,6 @@ using Crownwood.DotNetMagic.Docking;
 
 using Microsoft.Win32;
 
-using ElveZa.Chromatography;
-using ElveZa.Internal.Validation;
-using ElveZa.Internal.Validation.Tests;
-using ElveZa.Internal.Validation.Tests.ReportTemplates;
-using ElveZa.RemoteMS;
-using ElveZa.RemoteMS.Tune;
-using ElveZa.RemoteMS.Tune.Tuner;
-using ElveZa.RemoteMS.Tune.Tuner.Component.MassSpecSource;
-using ElveZa.Utilities;
 
 namespace ElveZa
 {

@@ -11,7 +11,6 @@ namespace ElveZa
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
 
-    using ElveZa.Diagnostics.RemoteStatus;
     #endregion //Using Statements
 
     public partial class IntelliStartConfigurationForm : ConsoleForm
@@ -20,275 +19,167 @@ namespace ElveZa
         /// Threshold below which an SQD2 MS1 resolution that is not under the Unit value still
         /// raises the unit resolution warning.
         /// </summary>
-        private const Double OVER_TWOK_MINIMUM_UNIT_RESOLUTION = 0.85;
 
         /// <summary>
         /// Start button.
         /// </summary>
-        private ConsoleButton startButton;
 
-        private ConsoleDropdown bRCFluidicsResolutionReservoirDropdown;
-        private ConsoleDropdown bRCTypeOfAnalysisDropdown;
 
-        private ConsoleButton aRCTypeOfAnalysisDeleteButton;
-        private ConsoleButton aRCTypeOfAnalysisSaveAsButton;
-        private ConsoleDropdown aRCTypeOfAnalysisDropdown;
 
-        private ConsoleDropdown aRCFluidicsResolutionReservoirDropdown;
 
         /// <summary>
         /// Dropdown for A MS2 resolution of instrument calibration
         /// </summary>
-        private ConsoleDropdown aRCMS2ResolutionDropdown;
 
         /// <summary>
         /// Dropdown for A MS1 resolution of instrument calibration
         /// </summary>
-        private ConsoleDropdown aRCMS1ResolutionDropdown;
 
         /// <summary>
         /// Dropdown for A calibration speed in instrument calibration.
         /// </summary>
-        private ConsoleDropdown aRCCalibrationSpeedDropdown;
 
         /// <summary>
         /// Dropdown for A mass range for instrument calibration
         /// </summary>
-        private ConsoleDropdown aRCMassRangeDropdown;
 
         /// <summary>
         /// Dropdown for A negative resolution reference for instrument calibration
         /// </summary>
-        private ConsoleDropdown aRCNegativeResolutionReferenceDropdown;
 
         /// <summary>
         /// Dropdown for A positive resolution reference for instrument calibration.
         /// </summary>
-        private ConsoleDropdown aRCPositiveResolutionReferenceDropdown;
 
-        private System.Windows.Forms.ToolTip toolTip1;
 
-        private ConsoleDropdown bSTDMFluidicsFlowPathDropdown;
 
-        private ConsoleDropdown bSTDMFluidicsReservoirDropdown;
 
-        private ConsoleDropdown bSTDMNumberOfTracesDropdown;
 
-        private ConsoleCheckBox bSTDMDevelopMRMCheckBox;
 
-        private ConsoleCheckBox bSTDMDevelopSIRCheckBox;
 
-        private ConsoleCheckBox bSTDMPrintDevelopMethodReportCheckBox;
 
-        private ConsoleCheckBox bSTDMAppendToMethodCheckBox;
 
-        private ConsoleDropdown aSTDMFluidicsFlowPathDropdown;
 
-        private ConsoleDropdown aSTDMFluidicsReservoirDropdown;
 
         /// <summary>
         /// Dropdown for A collision energy range of sample tune.
         /// </summary>
-        private ConsoleDropdown aSTDMCollisionEnergyRangeDropdown;
 
         /// <summary>
         /// Dropdown for A cone voltage range of sample tune.
         /// </summary>
-        private ConsoleDropdown aSTDMConeVoltageRangeDropdown;
 
-        private ConsoleDropdown aSTDMNumberOfTracesDropdown;
 
-        private ConsoleCheckBox aSTDMDevelopMRMCheckBox;
 
         /// <summary>
         /// Checkbox for A create SIR method.
         /// </summary>
-        private ConsoleCheckBox aSTDMDevelopSIRCheckBox;
 
-        private ConsoleCheckBox aSTDMPrintDevelopMethodReportCheckBox;
 
-        private ConsoleCheckBox aSTDMAppendToMethodCheckBox;
 
-        public ConsoleTextBox aSystemCheckRunVial;
 
-        public ConsoleTextBox aSystemCheckPreRunVial;
 
-        public ConsoleTextBox bSystemCheckRunVial;
 
-        public ConsoleTextBox bSystemCheckPreRunVial;
 
         /// <summary>
         /// Dropdown for B system check type.
         /// </summary>
-        private ConsoleDropdown bSystemCheckTypeDropdown;
 
-        private ConsoleLabel bSystemCheckCurrentSchedule;
 
-        private ConsoleCheckBox bSystemCheckPrintReportCheckBox;
 
-        private ConsoleCheckBox aSystemCheckPrintReportCheckBox;
 
-        private ConsoleLabel aSystemCheckCurrentSchedule;
 
         /// <summary>
         /// Dropdown for A system check type.
         /// </summary>
-        private ConsoleDropdown aSystemCheckTypeDropdown;
 
-        private ConsoleRadioButton aSystemCheckScanning;
-        private ConsoleRadioButton aSystemCheckRMSNoiseRadioButton;
 
-        private System.Windows.Forms.DataGridView bSTDMCompoundsDataGridView;
-        private System.Windows.Forms.DataGridView aSTDMCompoundsDataGridView;
 
-        private ConsoleCheckBox aSTDMMultplyChargedParentsCheckbox;
 
-        private bool showSystemCheckTab;
-        private bool calibrationOnlySetupTab;
-        private bool resolutionSetupTab;
-        private bool isExtended;
 
-        private ConsoleTextBox bSTDMSaveReportAs;
 
         /// <summary>
         /// TextBox for B create method save tune name.
         /// </summary>
-        private ConsoleTextBox bSTDMSaveTuneAs;
 
         /// <summary>
         /// TextBox for B create method SIR method name.
         /// </summary>
-        private ConsoleTextBox bSTDMSIRMethodName;
 
         /// <summary>
         /// TextBox for B create method MRM method name.
         /// </summary>
-        private ConsoleTextBox bSTDMMRMMethodName;
 
 
 
-        private ConsoleTextBox aSTDMSaveReportAs;
 
         /// <summary>
         /// TextBox for A create method save tune name.
         /// </summary>
-        private ConsoleTextBox aSTDMSaveTuneAs;
 
         /// <summary>
         /// TextBox for A create method SIR method name.
         /// </summary>
-        private ConsoleTextBox aSTDMSIRMethodName;
 
         /// <summary>
         /// TextBox for A create method MRM method name.
         /// </summary>
-        private ConsoleTextBox aSTDMMRMMethodName;
 
-        private ConsoleCheckBox bSTDMMultplyChargedParentsCheckbox;
 
         /// <summary>
         /// RadioButton for B create method load compound.
         /// </summary>
-        private ConsoleRadioButton bSTDMLoadSampleTune;
 
         /// <summary>
         /// RadioButton for B create method create compound. 
         /// </summary>
-        private ConsoleRadioButton bSTDMCreateSampleTune;
 
-        private bool usingRegulatedSecurity;
 
         /// <summary>
         /// RadioButton for A create method load compound.
         /// </summary>
-        private ConsoleRadioButton aSTDMLoadSampleTune;
 
         /// <summary>
         /// RadioButton for A create method create compound. 
         /// </summary>
-        private ConsoleRadioButton aSTDMCreateSampleTune;
 
-        private DataGridViewCheckBoxColumn aEnableRow;
-        private DataGridViewTextBoxColumn aCompoundName;
-        private DataGridViewTextBoxColumn aCompoundMass;
-        private DataGridViewComboBoxColumn AdductAPos;
-        private DataGridViewComboBoxColumn AdductBPos;
-        private DataGridViewComboBoxColumn AdductANeg;
-        private DataGridViewComboBoxColumn AdductBNeg;
-        private DataGridViewComboBoxColumn aIonMode;
-        private DataGridViewCheckBoxColumn bEnableRow;
-        private DataGridViewTextBoxColumn bCompoundName;
-        private DataGridViewTextBoxColumn bCompoundMass;
-        private DataGridViewComboBoxColumn bIonMode;
 
         /// <summary>
         /// Picture box A system not configured warning.
         /// </summary>
-        private System.Windows.Forms.PictureBox aAcquityNotConfiguredWarnPicBox;
-
-        private PictureBox aCalibrationSpeedWarnPicBox;
-
-        private ConsoleCheckBox aSTDMExportLCMSCheckBox;
-
-        private ConsoleCheckBox bSTDMExportLCMSCheckBox;
-
-        private ConsoleCheckBox aInvokeMOPageCheckBox;
-
-        private ConsoleCheckBox bInvokeMOPageCheckBox;
-
-        private PictureBox aResConsistencyWarnPicBox;
-
-        private ConsoleLabel aResConsistencyLabel;
-
-        private ConsoleTextBox bSTDMFludicsSampleFlowRate;
-
-        private ConsoleTextBox aSTDMFludicsSampleFlowRate;
-
-        private ConsoleDropdown aRCFluidicsCalibrationReservoirDropdown;
-
-        private ConsoleDropdown bRCFluidicsCalibrationReservoirDropdown;
 
 
 
-        private ConsoleDropdown aRCPositiveCalibrationReferenceDropdown;
 
-        private ConsoleCheckBox aSTDMKeepHTMLDevelopMethodReportCheckBox;
 
-        private ConsoleCheckBox aSTDMPrintPDFDevelopMethodReportCheckBox;
 
-        private ConsoleCheckBox bSTDMPrintPDFDevelopMethodReportCheckBox;
 
-        private ConsoleCheckBox bSTDMKeepHTMLDevelopMethodReportCheckBox;
 
-        private ConsoleCheckBox bRCPrintCalibrationCheckBox;
 
-        private ConsoleCheckBox bResolutionPrintCheckBox;
 
-        private ConsoleCheckBox bRCPrintPDFCalibrationCheckBox;
 
-        private ConsoleCheckBox bResolutionPrintPDFCheckBox;
 
-        private ConsoleCheckBox bResolutionKeepHTMLCheckBox;
 
-        private ConsoleCheckBox bSystemCheckPrintPDFReportCheckBox;
 
-        private ConsoleCheckBox bSystemCheckKeepHTMLReportCheckBox;
 
-        private ConsoleCheckBox aSystemCheckPrintPDFReportCheckBox;
 
-        private ConsoleCheckBox aSystemCheckKeepHTMLReportCheckBox;
 
-        private ConsoleCheckBox aResolutionPrintPDFCheckBox;
 
-        private ConsoleCheckBox aResolutionPrintCheckBox;
 
-        private ConsoleCheckBox aResolutionKeepHTMLCheckBox;
 
-        private ConsoleCheckBox aRCPrintCalibrationCheckBox;
 
-        private ConsoleCheckBox aRCPrintPDFCalibrationCheckBox;
 
-        private PictureBox aSQD2HighResolutionWarnPicBox;
+
+
+
+
+
+
+
+
+
+
+
 
         #region Update
 

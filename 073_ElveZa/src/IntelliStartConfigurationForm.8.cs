@@ -228,7 +228,7 @@ namespace ElveZa
 			if (advancedMode)
 				this.aSTDMLowestFragmentIon.Text = IntelliStartConfiguration.Instance.SyncSetting<string>("Lowest Fragment Ion", this.aSTDMLowestFragmentIon.Text, syncDirection);
 			else
-				if (syncDirection == IntelliStartConfiguration.SyncDirection.KeyToTextBox)
+				if (syncDirection == IntelliStartConfiguration.SyncDirection.Save)
 				{
 					// don't use advanced value
 					string lowestFragment = IntelliStartConfiguration.Instance.DefaultSetting["Lowest Fragment Ion"];
@@ -271,13 +271,13 @@ namespace ElveZa
 		}
 
 		/// <summary>
-		/// Runs only for KeyToTextBox, which PostSync treats as the store-to-file direction. It
+		/// Runs only for Save, which PostSync treats as the store-to-file direction. It
 		/// reads advancedMode before line 25 syncs it, so the mode the form is currently in decides
 		/// which view is copied into the other.
 		/// </summary>
 		private void PreSync(IntelliStartConfiguration.SyncDirection syncDirection)
 		{
-			if (syncDirection == IntelliStartConfiguration.SyncDirection.KeyToTextBox) // save to file
+			if (syncDirection == IntelliStartConfiguration.SyncDirection.Save) // save to file
 			{
 				if (advancedMode)
 					UpdateBasicFromAdvanced();
@@ -305,7 +305,7 @@ namespace ElveZa
 			IntelliStartConfiguration.Instance.SyncDropdown("Type of system check", ref this.bSystemCheckTypeDropdown, syncDirection);
 			IntelliStartConfiguration.Instance.SyncDropdown("Type of system check", ref this.aSystemCheckTypeDropdown, syncDirection);
 
-			if (syncDirection == IntelliStartConfiguration.SyncDirection.KeyToTextBox) // save to file
+			if (syncDirection == IntelliStartConfiguration.SyncDirection.Save) // save to file
 				IntelliStartConfiguration.Instance.Save(); // not done on load because settings may change later
 
 			// Validation and caret placement run after every text box has its final value.

@@ -1,7 +1,6 @@
 namespace ElveZa
 {
     using System;
-    using ElveZa.CommonForms;
 
     public partial class IntelliStartConfigurationForm : ConsoleForm
     {
@@ -532,7 +531,7 @@ namespace ElveZa
             // nothing was found.
             if (num2 >= 0.0)
             {
-                if (this.IsNumber(this.aSTDMLowestFragmentIon.Text))
+                if (IsNumber(this.aSTDMLowestFragmentIon.Text))
                 {
                     if (advanced)
                     {

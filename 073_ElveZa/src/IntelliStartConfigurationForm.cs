@@ -4,12 +4,7 @@ using System.Security.Cryptography;
 using System.Security;
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using ElveZa.LogWriter;
 using ElveZa;
-using ElveZa.IRemoteMS;
-using ElveZa.Properties;
-using ElveZa.RemoteStatusClient;
-using ElveZa.Utilities;
 using MassLynxSecurity;
 using Crownwood.DotNetMagic.Controls;
 

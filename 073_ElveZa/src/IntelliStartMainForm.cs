@@ -13,7 +13,6 @@ using Microsoft.Win32;
 using MSInterop;
 
 using ElveZa;
-using ElveZa.RemoteStatusClient;
 
 namespace ElveZa
 {
@@ -766,7 +765,7 @@ namespace ElveZa
 					string caption = Resources.GetString("IonModeSelectTitle");
 					string text = Resources.GetString("IonModeSelectError");
 					AcquityMessageBox.Show(text, caption, MessageBoxButtons.OK, 
-						AcquityMessageBox.MessageType.ERROR);
+						AcquityMessageBox.MessageType.Error);
 				}
 				else
 				{
@@ -1404,7 +1403,7 @@ namespace ElveZa
                 IntelliStartConfiguration.Instance.Save();
 
                 // If the operator has asked to manually optimise the result, show the MO form
-                if (IntelliStartProgress.IntelliStartResult.SUCCESS == result)
+                if (IntelliStartProgress.IntelliStartResult.OK == result)
                 {
                     if (intelliStartConfigForm.InvokeMOPage)
                     {

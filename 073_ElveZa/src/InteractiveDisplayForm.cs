@@ -375,7 +375,7 @@ namespace ElveZa
             try
             {
                 bool offline = !MSGlobals.isOnLine || !iRemoteMS.IsOnLine;
-                Log.WriteIf(TF.GUIDataRetrieval, "Status Data : offline = {0}", offline);
+                TraceLog.Write(System.Diagnostics.TraceLevel.Verbose, string.Format("Status Data : offline = {0}", offline), "InteractiveDisplayForm");
                 stateText.TruncatedText = (iRemoteMS.IsOnLine == true) ? "" : Resources.GetString("stateErrorText");
                 alarmText.TruncatedText = (iRemoteMS.IsOnLine == true) ? "" : Resources.GetString("alarmCommsErrorText");
 
@@ -417,7 +417,7 @@ namespace ElveZa
                     fluidicsControl.SetTimeRemaining(fluidicsTimeLeft);
 
                     int status = (int)double.Parse(MSRoot["FLUIDICS_STATUS"].InnerText);
-                    Log.WriteIf(TF.GUIDataRetrieval, "Fluidics State  = {0} ", status);
+                    TraceLog.Write(System.Diagnostics.TraceLevel.Verbose, string.Format("Fluidics State  = {0} ", status), "InteractiveDisplayForm");
                     fluidicsControl.SetStatus(status);
 
                     if (iRemoteMS.IsTQ || iRemoteMS.IsTQD2 || iRemoteMS.IsKestrelTandem)

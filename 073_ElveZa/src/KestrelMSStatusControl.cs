@@ -9,14 +9,8 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Resources;
 
-using Talrelor.MassLynx;
 using ElveZa;
-using ElveZa.Kestrel;
 
-using ElveZa.Logging.Logger;
-using Talrelor.Logging.Publisher;
-using ElveZa.Logging;
-using ElveZa.MassSpectrometry;
 
 namespace ElveZa
 {

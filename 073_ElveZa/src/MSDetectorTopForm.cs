@@ -9,7 +9,6 @@ using Microsoft.Win32;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Menus;
 using ElveZa.Remote;
-using ElveZa.MilStorageServerLib;
 
 namespace ElveZa
 {
@@ -2464,7 +2463,7 @@ namespace ElveZa
 			tb = new MSToolBar(this.Size, new MSToolBar.ToolButton[1]);
 
 			// don't show these controls on the monitor, as it doesn't have the equipment to actually do any of these
-			if (Globals.systemStyle.Type != ElveZa.SystemTypes.Monitor)
+			if (Globals.systemStyle.Type != AcquitySettings.SystemTypes.Monitor)
 			{
 				tb.AddButton(MSToolBar.ToolButton.Separator);
 				tb.AddButton(MSToolBar.ToolButton.ReturnHome);

@@ -14,7 +14,6 @@ namespace ElveZa
   using System.Runtime.InteropServices;
 
   using ElveZa.Remote;
-  using ElveZa.PlotControl;
 
   [System.Runtime.InteropServices.ComVisible(false)]
   public class MSDisplayKestrelTandemForm : ElveZa.ConsoleForm

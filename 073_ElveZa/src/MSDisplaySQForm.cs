@@ -1064,7 +1064,7 @@ namespace ElveZa
 			MSToolBar toolbar = new MSToolBar(this.Size,
 				new MSToolBar.ToolButton[1]);
 
-			if (ElveZa.Globals.systemStyle.Type != ElveZa.SystemTypes.Q_ToF)
+			if (ElveZa.Globals.systemStyle.Type != AcquitySettings.SystemTypes.Q_ToF)
 			{
 				toolbar.AddButton(MSToolBar.ToolButton.Separator);
 				toolbar.AddButton(MSToolBar.ToolButton.ReturnHome);

@@ -3,11 +3,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Menus;
-using ElveZa.Culture;
-using ElveZa.Plugin;
 using ElveZa.Remote;
-using ElveZa.IRemoteMS;
-using ElveZa.Security;
 
 namespace ElveZa
 {

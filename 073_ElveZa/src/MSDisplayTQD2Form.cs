@@ -6,7 +6,6 @@ using ElveZa.Remote;
 using Crownwood.DotNetMagic.Menus;
 using Crownwood.DotNetMagic.Common;
 using System.Xml;
-using Talrelor.Instrument.States;
 
 namespace ElveZa
 {
@@ -240,8 +239,8 @@ namespace ElveZa
             // power
             // 
             this.power.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.power.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.power.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProSubHeading;
+            this.power.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.power.ConsoleFontStyle = ElveZa.FontStyleType.LithosProSubHeading;
             this.power.DecimalPlaces = -1;
             this.power.Exclusive = false;
             resources.ApplyResources(this.power, "power");
@@ -255,8 +254,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.ledPanel, "ledPanel");
             this.ledPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.ledPanel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.ledPanel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Default;
+            this.ledPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.ledPanel.ConsoleFontStyle = ElveZa.FontStyleType.Default;
             this.ledPanel.Controls.Add(this.powerLed);
             this.ledPanel.Controls.Add(this.power);
             this.ledPanel.Controls.Add(this.operateStandbyLed);
@@ -282,8 +281,8 @@ namespace ElveZa
             // operate
             // 
             this.operate.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.operate.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.operate.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProSubHeading;
+            this.operate.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.operate.ConsoleFontStyle = ElveZa.FontStyleType.LithosProSubHeading;
             this.operate.DecimalPlaces = -1;
             this.operate.Exclusive = false;
             resources.ApplyResources(this.operate, "operate");
@@ -297,8 +296,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.displayPanel, "displayPanel");
             this.displayPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.displayPanel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.displayPanel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Default;
+            this.displayPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.displayPanel.ConsoleFontStyle = ElveZa.FontStyleType.Default;
             this.displayPanel.Controls.Add(this.TQD2NanoflowGasReadback);
             this.displayPanel.Controls.Add(this.TQD2NanoflowGasLabel);
             this.displayPanel.Controls.Add(this.TQD2desolvationGasLabel);
@@ -350,8 +349,8 @@ namespace ElveZa
             // TQD2desolvationGasLabel
             // 
             this.TQD2desolvationGasLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2desolvationGasLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2desolvationGasLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2desolvationGasLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2desolvationGasLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2desolvationGasLabel.DecimalPlaces = -1;
             this.TQD2desolvationGasLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2desolvationGasLabel, "TQD2desolvationGasLabel");
@@ -364,8 +363,8 @@ namespace ElveZa
             // TQD2appiLampLabel
             // 
             this.TQD2appiLampLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.TQD2appiLampLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.TQD2appiLampLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2appiLampLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.TQD2appiLampLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2appiLampLabel.DecimalPlaces = -1;
             this.TQD2appiLampLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2appiLampLabel, "TQD2appiLampLabel");
@@ -378,8 +377,8 @@ namespace ElveZa
             // TQD2collisionEnergyLabel
             // 
             this.TQD2collisionEnergyLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2collisionEnergyLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2collisionEnergyLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2collisionEnergyLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2collisionEnergyLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2collisionEnergyLabel.DecimalPlaces = -1;
             this.TQD2collisionEnergyLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2collisionEnergyLabel, "TQD2collisionEnergyLabel");
@@ -392,8 +391,8 @@ namespace ElveZa
             // TQD2collisionEnergyReadbackLabel
             // 
             this.TQD2collisionEnergyReadbackLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2collisionEnergyReadbackLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2collisionEnergyReadbackLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2collisionEnergyReadbackLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2collisionEnergyReadbackLabel.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2collisionEnergyReadbackLabel.DecimalPlaces = -1;
             this.TQD2collisionEnergyReadbackLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2collisionEnergyReadbackLabel, "TQD2collisionEnergyReadbackLabel");
@@ -406,8 +405,8 @@ namespace ElveZa
             // TQD2exitLabel
             // 
             this.TQD2exitLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2exitLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2exitLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2exitLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2exitLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2exitLabel.DecimalPlaces = -1;
             this.TQD2exitLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2exitLabel, "TQD2exitLabel");
@@ -420,8 +419,8 @@ namespace ElveZa
             // TQD2exitReadbackLabel
             // 
             this.TQD2exitReadbackLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2exitReadbackLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2exitReadbackLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2exitReadbackLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2exitReadbackLabel.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2exitReadbackLabel.DecimalPlaces = -1;
             this.TQD2exitReadbackLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2exitReadbackLabel, "TQD2exitReadbackLabel");
@@ -434,8 +433,8 @@ namespace ElveZa
             // TQD2entranceLabel
             // 
             this.TQD2entranceLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2entranceLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2entranceLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2entranceLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2entranceLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2entranceLabel.DecimalPlaces = -1;
             this.TQD2entranceLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2entranceLabel, "TQD2entranceLabel");
@@ -448,8 +447,8 @@ namespace ElveZa
             // TQD2entranceReadbackLabel
             // 
             this.TQD2entranceReadbackLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2entranceReadbackLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2entranceReadbackLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2entranceReadbackLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2entranceReadbackLabel.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2entranceReadbackLabel.DecimalPlaces = -1;
             this.TQD2entranceReadbackLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2entranceReadbackLabel, "TQD2entranceReadbackLabel");
@@ -462,8 +461,8 @@ namespace ElveZa
             // TQD2coronaReadbackLabel
             // 
             this.TQD2coronaReadbackLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2coronaReadbackLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2coronaReadbackLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2coronaReadbackLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2coronaReadbackLabel.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2coronaReadbackLabel.DecimalPlaces = -1;
             this.TQD2coronaReadbackLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2coronaReadbackLabel, "TQD2coronaReadbackLabel");
@@ -476,8 +475,8 @@ namespace ElveZa
             // TQD2capillaryReadbackLabel
             // 
             this.TQD2capillaryReadbackLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2capillaryReadbackLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2capillaryReadbackLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2capillaryReadbackLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2capillaryReadbackLabel.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2capillaryReadbackLabel.DecimalPlaces = -1;
             this.TQD2capillaryReadbackLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2capillaryReadbackLabel, "TQD2capillaryReadbackLabel");
@@ -490,8 +489,8 @@ namespace ElveZa
             // TQD2gas2Label
             // 
             this.TQD2gas2Label.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.TQD2gas2Label.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.TQD2gas2Label.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2gas2Label.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.TQD2gas2Label.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2gas2Label.DecimalPlaces = -1;
             this.TQD2gas2Label.Exclusive = false;
             resources.ApplyResources(this.TQD2gas2Label, "TQD2gas2Label");
@@ -504,8 +503,8 @@ namespace ElveZa
             // TQD2collisionPressureLabel
             // 
             this.TQD2collisionPressureLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2collisionPressureLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2collisionPressureLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2collisionPressureLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2collisionPressureLabel.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2collisionPressureLabel.DecimalPlaces = -1;
             this.TQD2collisionPressureLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2collisionPressureLabel, "TQD2collisionPressureLabel");
@@ -518,8 +517,8 @@ namespace ElveZa
             // TQD2ionModeLabel
             // 
             this.TQD2ionModeLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.TQD2ionModeLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.TQD2ionModeLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2ionModeLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.TQD2ionModeLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2ionModeLabel.Cursor = System.Windows.Forms.Cursors.Hand;
             this.TQD2ionModeLabel.DecimalPlaces = 0;
             this.TQD2ionModeLabel.Exclusive = false;
@@ -533,8 +532,8 @@ namespace ElveZa
             // TQD2gasCellLabel
             // 
             this.TQD2gasCellLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2gasCellLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2gasCellLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2gasCellLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2gasCellLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2gasCellLabel.DecimalPlaces = -1;
             this.TQD2gasCellLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2gasCellLabel, "TQD2gasCellLabel");
@@ -547,8 +546,8 @@ namespace ElveZa
             // TQD2quad2Label
             // 
             this.TQD2quad2Label.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2quad2Label.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2quad2Label.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2quad2Label.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2quad2Label.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2quad2Label.DecimalPlaces = -1;
             this.TQD2quad2Label.Exclusive = false;
             resources.ApplyResources(this.TQD2quad2Label, "TQD2quad2Label");
@@ -561,8 +560,8 @@ namespace ElveZa
             // TQD2dynodeLabel1
             // 
             this.TQD2dynodeLabel1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2dynodeLabel1.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2dynodeLabel1.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2dynodeLabel1.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2dynodeLabel1.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2dynodeLabel1.DecimalPlaces = -1;
             this.TQD2dynodeLabel1.Exclusive = false;
             resources.ApplyResources(this.TQD2dynodeLabel1, "TQD2dynodeLabel1");
@@ -575,8 +574,8 @@ namespace ElveZa
             // TQD2coneReadbackLabel
             // 
             this.TQD2coneReadbackLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2coneReadbackLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2coneReadbackLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2coneReadbackLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2coneReadbackLabel.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2coneReadbackLabel.DecimalPlaces = 0;
             this.TQD2coneReadbackLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2coneReadbackLabel, "TQD2coneReadbackLabel");
@@ -589,8 +588,8 @@ namespace ElveZa
             // TQD2cone2ReadbackLabel
             // 
             this.TQD2cone2ReadbackLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2cone2ReadbackLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2cone2ReadbackLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2cone2ReadbackLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2cone2ReadbackLabel.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2cone2ReadbackLabel.DecimalPlaces = 0;
             this.TQD2cone2ReadbackLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2cone2ReadbackLabel, "TQD2cone2ReadbackLabel");
@@ -603,8 +602,8 @@ namespace ElveZa
             // TQD2coronaLabel
             // 
             this.TQD2coronaLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2coronaLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2coronaLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2coronaLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2coronaLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2coronaLabel.DecimalPlaces = -1;
             this.TQD2coronaLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2coronaLabel, "TQD2coronaLabel");
@@ -617,8 +616,8 @@ namespace ElveZa
             // TQD2capillaryLabel
             // 
             this.TQD2capillaryLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2capillaryLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2capillaryLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2capillaryLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2capillaryLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2capillaryLabel.DecimalPlaces = -1;
             this.TQD2capillaryLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2capillaryLabel, "TQD2capillaryLabel");
@@ -631,8 +630,8 @@ namespace ElveZa
             // TQD2desolvationLabel
             // 
             this.TQD2desolvationLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2desolvationLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2desolvationLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2desolvationLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2desolvationLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2desolvationLabel.DecimalPlaces = -1;
             this.TQD2desolvationLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2desolvationLabel, "TQD2desolvationLabel");
@@ -645,8 +644,8 @@ namespace ElveZa
             // TQD2extractorLabel
             // 
             this.TQD2extractorLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2extractorLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2extractorLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2extractorLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2extractorLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2extractorLabel.DecimalPlaces = -1;
             this.TQD2extractorLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2extractorLabel, "TQD2extractorLabel");
@@ -659,8 +658,8 @@ namespace ElveZa
             // TQD2desolvationGasFlowReadback
             // 
             this.TQD2desolvationGasFlowReadback.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2desolvationGasFlowReadback.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2desolvationGasFlowReadback.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2desolvationGasFlowReadback.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2desolvationGasFlowReadback.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2desolvationGasFlowReadback.DecimalPlaces = 0;
             this.TQD2desolvationGasFlowReadback.Exclusive = false;
             resources.ApplyResources(this.TQD2desolvationGasFlowReadback, "TQD2desolvationGasFlowReadback");
@@ -673,8 +672,8 @@ namespace ElveZa
             // TQD2apciProbeLabel
             // 
             this.TQD2apciProbeLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.TQD2apciProbeLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.TQD2apciProbeLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2apciProbeLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.TQD2apciProbeLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2apciProbeLabel.DecimalPlaces = -1;
             this.TQD2apciProbeLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2apciProbeLabel, "TQD2apciProbeLabel");
@@ -687,8 +686,8 @@ namespace ElveZa
             // TQD2apciTempReadback
             // 
             this.TQD2apciTempReadback.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2apciTempReadback.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2apciTempReadback.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2apciTempReadback.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2apciTempReadback.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2apciTempReadback.DecimalPlaces = 0;
             this.TQD2apciTempReadback.Exclusive = false;
             resources.ApplyResources(this.TQD2apciTempReadback, "TQD2apciTempReadback");
@@ -701,8 +700,8 @@ namespace ElveZa
             // TQD2coneLabel
             // 
             this.TQD2coneLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2coneLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2coneLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2coneLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2coneLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2coneLabel.DecimalPlaces = -1;
             this.TQD2coneLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2coneLabel, "TQD2coneLabel");
@@ -715,8 +714,8 @@ namespace ElveZa
             // TQD2desolvationReadbackLabel
             // 
             this.TQD2desolvationReadbackLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2desolvationReadbackLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2desolvationReadbackLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2desolvationReadbackLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2desolvationReadbackLabel.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2desolvationReadbackLabel.DecimalPlaces = 0;
             this.TQD2desolvationReadbackLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2desolvationReadbackLabel, "TQD2desolvationReadbackLabel");
@@ -729,8 +728,8 @@ namespace ElveZa
             // TQD2phosphorLabel
             // 
             this.TQD2phosphorLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2phosphorLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2phosphorLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2phosphorLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2phosphorLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2phosphorLabel.DecimalPlaces = -1;
             this.TQD2phosphorLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2phosphorLabel, "TQD2phosphorLabel");
@@ -743,8 +742,8 @@ namespace ElveZa
             // TQD2coneGasFlowReadbackLabel
             // 
             this.TQD2coneGasFlowReadbackLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2coneGasFlowReadbackLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2coneGasFlowReadbackLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2coneGasFlowReadbackLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2coneGasFlowReadbackLabel.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2coneGasFlowReadbackLabel.DecimalPlaces = 0;
             this.TQD2coneGasFlowReadbackLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2coneGasFlowReadbackLabel, "TQD2coneGasFlowReadbackLabel");
@@ -757,8 +756,8 @@ namespace ElveZa
             // TQD2sourceTempReadbackLabel
             // 
             this.TQD2sourceTempReadbackLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2sourceTempReadbackLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2sourceTempReadbackLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2sourceTempReadbackLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2sourceTempReadbackLabel.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2sourceTempReadbackLabel.DecimalPlaces = 0;
             this.TQD2sourceTempReadbackLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2sourceTempReadbackLabel, "TQD2sourceTempReadbackLabel");
@@ -771,8 +770,8 @@ namespace ElveZa
             // TQD2analyserReadbackLabel
             // 
             this.TQD2analyserReadbackLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2analyserReadbackLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2analyserReadbackLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2analyserReadbackLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2analyserReadbackLabel.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2analyserReadbackLabel.DecimalPlaces = -1;
             this.TQD2analyserReadbackLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2analyserReadbackLabel, "TQD2analyserReadbackLabel");
@@ -785,8 +784,8 @@ namespace ElveZa
             // TQD2extractorReadbackLabel
             // 
             this.TQD2extractorReadbackLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2extractorReadbackLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2extractorReadbackLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2extractorReadbackLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2extractorReadbackLabel.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2extractorReadbackLabel.DecimalPlaces = -1;
             this.TQD2extractorReadbackLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2extractorReadbackLabel, "TQD2extractorReadbackLabel");
@@ -799,8 +798,8 @@ namespace ElveZa
             // TQD2sourceLabel
             // 
             this.TQD2sourceLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2sourceLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2sourceLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2sourceLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2sourceLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2sourceLabel.DecimalPlaces = -1;
             this.TQD2sourceLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2sourceLabel, "TQD2sourceLabel");
@@ -813,8 +812,8 @@ namespace ElveZa
             // TQD2analyserLabel
             // 
             this.TQD2analyserLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.TQD2analyserLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.TQD2analyserLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2analyserLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.TQD2analyserLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2analyserLabel.DecimalPlaces = -1;
             this.TQD2analyserLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2analyserLabel, "TQD2analyserLabel");
@@ -827,8 +826,8 @@ namespace ElveZa
             // TQD2detectorLabel
             // 
             this.TQD2detectorLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.TQD2detectorLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.TQD2detectorLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2detectorLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.TQD2detectorLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2detectorLabel.DecimalPlaces = -1;
             this.TQD2detectorLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2detectorLabel, "TQD2detectorLabel");
@@ -841,8 +840,8 @@ namespace ElveZa
             // TQD2gasLabel
             // 
             this.TQD2gasLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.TQD2gasLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.TQD2gasLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2gasLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.TQD2gasLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2gasLabel.DecimalPlaces = -1;
             this.TQD2gasLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2gasLabel, "TQD2gasLabel");
@@ -855,8 +854,8 @@ namespace ElveZa
             // TQD2sourceHexapoleLabel
             // 
             this.TQD2sourceHexapoleLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2sourceHexapoleLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2sourceHexapoleLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2sourceHexapoleLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2sourceHexapoleLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2sourceHexapoleLabel.DecimalPlaces = -1;
             this.TQD2sourceHexapoleLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2sourceHexapoleLabel, "TQD2sourceHexapoleLabel");
@@ -869,8 +868,8 @@ namespace ElveZa
             // TQD2quadLabel
             // 
             this.TQD2quadLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(202)))), ((int)(((byte)(222)))));
-            this.TQD2quadLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.PlainColorDiagonalLighter;
-            this.TQD2quadLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2quadLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.PlainColorDiagonalLighter;
+            this.TQD2quadLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2quadLabel.DecimalPlaces = -1;
             this.TQD2quadLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2quadLabel, "TQD2quadLabel");
@@ -883,8 +882,8 @@ namespace ElveZa
             // TQD2probeLabel
             // 
             this.TQD2probeLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.TQD2probeLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.TQD2probeLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2probeLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.TQD2probeLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2probeLabel.DecimalPlaces = -1;
             this.TQD2probeLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2probeLabel, "TQD2probeLabel");
@@ -903,8 +902,8 @@ namespace ElveZa
             // alarmText
             // 
             this.alarmText.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.alarmText.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.alarmText.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProInformationText;
+            this.alarmText.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.alarmText.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProInformationText;
             this.alarmText.DecimalPlaces = -1;
             this.alarmText.Exclusive = false;
             resources.ApplyResources(this.alarmText, "alarmText");
@@ -917,8 +916,8 @@ namespace ElveZa
             // stateText
             // 
             this.stateText.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.stateText.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.stateText.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackLabelBold;
+            this.stateText.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.stateText.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackLabelBold;
             this.stateText.DecimalPlaces = -1;
             this.stateText.Exclusive = false;
             resources.ApplyResources(this.stateText, "stateText");
@@ -931,8 +930,8 @@ namespace ElveZa
             // TQD2NanoflowGasLabel
             // 
             this.TQD2NanoflowGasLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.TQD2NanoflowGasLabel.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.LinearGradient;
-            this.TQD2NanoflowGasLabel.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.LithosProNumericCellStyle;
+            this.TQD2NanoflowGasLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.LinearGradient;
+            this.TQD2NanoflowGasLabel.ConsoleFontStyle = ElveZa.FontStyleType.LithosProNumericCellStyle;
             this.TQD2NanoflowGasLabel.DecimalPlaces = -1;
             this.TQD2NanoflowGasLabel.Exclusive = false;
             resources.ApplyResources(this.TQD2NanoflowGasLabel, "TQD2NanoflowGasLabel");
@@ -945,8 +944,8 @@ namespace ElveZa
             // TQD2NanoflowGasReadback
             // 
             this.TQD2NanoflowGasReadback.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(255)))), ((int)(((byte)(240)))));
-            this.TQD2NanoflowGasReadback.ConsoleBackStyle = Crownwood.DotNetMagic.Common.BackgroundStyleType.Sunken;
-            this.TQD2NanoflowGasReadback.ConsoleFontStyle = Crownwood.DotNetMagic.Common.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
+            this.TQD2NanoflowGasReadback.ConsoleBackStyle = ElveZa.BackgroundStyleType.Sunken;
+            this.TQD2NanoflowGasReadback.ConsoleFontStyle = ElveZa.FontStyleType.Lithos_ProReadbackNumericCellReadonly;
             this.TQD2NanoflowGasReadback.DecimalPlaces = 0;
             this.TQD2NanoflowGasReadback.Exclusive = false;
             resources.ApplyResources(this.TQD2NanoflowGasReadback, "TQD2NanoflowGasReadback");
@@ -1424,7 +1423,7 @@ namespace ElveZa
 
             // StopFlow is passed as the button that can suspend flow and is enabled later from
             // LC_PUMP_STATE.
-            toolbar = new MSToolBar(this.Size, MSToolBar.ToolButton.StopFlow); // Create the toolbar - specify the button that can suspend flow.
+            toolbar = new MSToolBar(this.Size, new MSToolBar.ToolButton[] { MSToolBar.ToolButton.StopFlow }); // Create the toolbar - specify the button that can suspend flow.
 
             // Separator and ReturnHome are added only inside a configured system, but the
             // ReturnHome delegate is still set below either way.

@@ -1471,7 +1471,7 @@ namespace ElveZa
             ElveZa.MSToolBar toolbar = new ElveZa.MSToolBar(base.Size, new ElveZa.MSToolBar.ToolButton[1]);
             // iSeries systems get no separator or ReturnHome button. The ReturnHome delegate is
             // still assigned below.
-            if (ElveZa.Globals.systemStyle.Type != ElveZa.SystemTypes.iSeriesMS)
+            if (ElveZa.Globals.systemStyle.Type != AcquitySettings.SystemTypes.iSeriesMS)
             {
                 toolbar.AddButton(ElveZa.MSToolBar.ToolButton.Separator);
                 toolbar.AddButton(ElveZa.MSToolBar.ToolButton.ReturnHome);

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Xml;
-using ElveZa.PlotControl;
-using ElveZa.RemoteStatusClient;
 using ElveZa.Remote;
 using MSInterop;
 using Crownwood.DotNetMagic.Menus;

@@ -1393,7 +1393,59 @@ namespace ElveZa
         {
             Ready,
             NotReady,
-            Offline
+            Offline,
+            // Other names the display forms give the health "ready" / not ready states.
+            Normal = Ready, Standby = Ready,
+            Busy = NotReady, Warning = NotReady, Error = NotReady, Operate = NotReady
+        }
+
+        /// <summary>
+        /// The fluidics status number of the status XML (its text is the resource "FluidicsStatus" + number).
+        /// </summary>
+        public enum FluidicsStatus
+        {
+            Ready = 0,
+            Refill = 1,
+            PrimeTubing = 2,
+            WashDown = 3,
+            WashDownComplete = 4,
+            Error = 5,
+            ResetNeeded = 6,
+            InvalidIntegratedSyringe = 7
+        }
+
+        /// <summary>
+        /// The fluidics valve position number of the status XML.
+        /// </summary>
+        public enum MSValvePositions
+        {
+            Infusion = 0,
+            ReFill = 1,
+            Waste = 2,
+            CombinedInfusion = 3,
+            CombinedRefill = 4,
+            LC = 5
+        }
+
+        /// <summary>
+        /// Indexes of the off / on images of a two-state tool button.
+        /// </summary>
+        public const int STATE_OFF = 0;
+        public const int STATE_ON = 1;
+
+        private static GetMSReadyConfigForm getMSReadyConfigForm = null;
+
+        /// <summary>
+        /// The GetMSReady wizard's set-up dialog, created on first use.
+        /// </summary>
+        public static GetMSReadyConfigForm intelliStartSetup
+        {
+            get
+            {
+                if (getMSReadyConfigForm == null || getMSReadyConfigForm.IsDisposed)
+                    getMSReadyConfigForm = new GetMSReadyConfigForm();
+                return getMSReadyConfigForm;
+            }
         }
 
         #region Source Led On/Off

@@ -1,6 +1,5 @@
 using System;
 
-using ElveZa.Utilities;
 
 namespace ElveZa
 {

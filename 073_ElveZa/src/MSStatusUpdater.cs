@@ -4,7 +4,6 @@ using System.Text;
 using System.Threading;
 using System.Xml;
 using System.Text.RegularExpressions;
-using ElveZa.RemoteStatusClient;
 using ElveZa.Remote;
 using ElveZa.RemoteStatus;
 using Microsoft.Win32;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 
-using RemoteStatus = ElveZa.RemoteStatusClient.RemoteStatus;
 using System.Xml;
 using ElveZa.Remote;
 
@@ -313,7 +312,6 @@ namespace ElveZa
 				}
 
 				if (AcquityMessageBox.Show(
-					AcquityMessageBox.Channel.RemoteUIAlert,
 					Resources.GetString("MSInfo_ChangeSerialNumberWarning"),
 					Resources.GetString("MSInfo_WarningCaption"),
 					MessageBoxButtons.YesNo,

@@ -71,8 +71,8 @@ namespace ElveZa
 			iRemoteMS = iRemote;
 
 			//Switchs
-			this.OnClickSwitch(this.switch1On, ElveZa.Remote.MSSwitches.SWITCH1);
-			this.OnClickSwitch(this.switch2On, ElveZa.Remote.MSSwitches.SWITCH2);
+			this.OnClickSwitch(this.switch1On, ElveZa.Remote.MSSwitches.Switch1);
+			this.OnClickSwitch(this.switch2On, ElveZa.Remote.MSSwitches.Switch2);
 
 			// Console Style Changes
 			ConsoleStyles.ChangeBackground(this, BackgroundStyleType.CommonForms);
@@ -883,13 +883,13 @@ namespace ElveZa
 		private void OnClickSwitch1(object sender, System.EventArgs e)
 		{
 			this.switch1On = !this.switch1On;
-			this.OnClickSwitch(this.switch1On, ElveZa.Remote.MSSwitches.SWITCH1);
+			this.OnClickSwitch(this.switch1On, ElveZa.Remote.MSSwitches.Switch1);
 		}
 
 		private void OnClickSwitch2(object sender, System.EventArgs e)
 		{
 			this.switch2On = !this.switch2On;
-			this.OnClickSwitch(this.switch2On, ElveZa.Remote.MSSwitches.SWITCH2);
+			this.OnClickSwitch(this.switch2On, ElveZa.Remote.MSSwitches.Switch2);
 		}
 
 		private void MSRearPanelSpitfire_Activated(object sender, System.EventArgs e)

@@ -169,8 +169,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.ledPanel, "ledPanel");
       this.ledPanel.BackColor = Color.FromArgb(213, 223, 238);
-      this.ledPanel.ConsoleBackStyle = ConsolePanel.BackgroundStyleType.Style1;
-      this.ledPanel.ConsoleFontStyle = ConsolePanel.FontStyleType.Normal;
+      this.ledPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style1;
+      this.ledPanel.ConsoleFontStyle = ElveZa.FontStyleType.Normal;
       this.ledPanel.Controls.Add(this.operateLED);
       this.ledPanel.Controls.Add(this.operateLabel);
       this.ledPanel.Controls.Add(this.powerLED);
@@ -190,8 +190,8 @@ namespace ElveZa
       // operateLabel
       // 
       this.operateLabel.BackColor = Color.FromArgb(213, 223, 238);
-      this.operateLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style1;
-      this.operateLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.operateLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style1;
+      this.operateLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.operateLabel.DecimalPlaces = -1;
       this.operateLabel.Exclusive = false;
       manager.ApplyResources(this.operateLabel, "operateLabel");
@@ -210,8 +210,8 @@ namespace ElveZa
       // powerLabel
       // 
       this.powerLabel.BackColor = Color.FromArgb(213, 223, 238);
-      this.powerLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style1;
-      this.powerLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.powerLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style1;
+      this.powerLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.powerLabel.DecimalPlaces = -1;
       this.powerLabel.Exclusive = false;
       manager.ApplyResources(this.powerLabel, "powerLabel");
@@ -225,8 +225,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.moPanel, "moPanel");
       this.moPanel.BackColor = Color.FromArgb(213, 223, 238);
-      this.moPanel.ConsoleBackStyle = ConsolePanel.BackgroundStyleType.Style1;
-      this.moPanel.ConsoleFontStyle = ConsolePanel.FontStyleType.H13BoldNavy;
+      this.moPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style1;
+      this.moPanel.ConsoleFontStyle = ElveZa.FontStyleType.H13BoldNavy;
       this.moPanel.Controls.Add(this.miniFluidicsControl1);
       this.moPanel.Controls.Add(this.idexMiniFluidicsControl1);
       this.moPanel.Controls.Add(this.alarmText);
@@ -256,8 +256,8 @@ namespace ElveZa
       // alarmText
       // 
       this.alarmText.BackColor = Color.FromArgb(213, 223, 238);
-      this.alarmText.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style1;
-      this.alarmText.ConsoleFontStyle = ConsoleControl.FontStyleType.RedTextBold;
+      this.alarmText.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style1;
+      this.alarmText.ConsoleFontStyle = ElveZa.FontStyleType.RedTextBold;
       this.alarmText.DecimalPlaces = -1;
       this.alarmText.Exclusive = false;
       manager.ApplyResources(this.alarmText, "alarmText");
@@ -271,8 +271,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.ionModeLabel, "ionModeLabel");
       this.ionModeLabel.BackColor = Color.FromArgb(213, 223, 238);
-      this.ionModeLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style1;
-      this.ionModeLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.Normal;
+      this.ionModeLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style1;
+      this.ionModeLabel.ConsoleFontStyle = ElveZa.FontStyleType.Normal;
       this.ionModeLabel.Cursor = System.Windows.Forms.Cursors.Arrow;
       this.ionModeLabel.DecimalPlaces = 1;
       this.ionModeLabel.Exclusive = false;
@@ -287,8 +287,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.ionModeTitleLabel, "ionModeTitleLabel");
       this.ionModeTitleLabel.BackColor = Color.FromArgb(213, 223, 238);
-      this.ionModeTitleLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style1;
-      this.ionModeTitleLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.ionModeTitleLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style1;
+      this.ionModeTitleLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.ionModeTitleLabel.DecimalPlaces = -1;
       this.ionModeTitleLabel.Exclusive = false;
       this.ionModeTitleLabel.ForeColor = Color.Navy;
@@ -300,8 +300,8 @@ namespace ElveZa
       // datatypePanel
       // 
       this.datatypePanel.BackColor = Color.FromArgb(226, 234, 243);
-      this.datatypePanel.ConsoleBackStyle = ConsolePanel.BackgroundStyleType.Style2;
-      this.datatypePanel.ConsoleFontStyle = ConsolePanel.FontStyleType.Normal;
+      this.datatypePanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.datatypePanel.ConsoleFontStyle = ElveZa.FontStyleType.Normal;
       this.datatypePanel.Controls.Add(this.dataTypeLabel);
       this.datatypePanel.Controls.Add(this.dataTypeDropdown);
       this.datatypePanel.Exclusive = false;
@@ -315,8 +315,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.dataTypeLabel, "dataTypeLabel");
       this.dataTypeLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.dataTypeLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.dataTypeLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.dataTypeLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.dataTypeLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.dataTypeLabel.DecimalPlaces = -1;
       this.dataTypeLabel.Exclusive = false;
       this.dataTypeLabel.ForeColor = Color.Navy;
@@ -328,8 +328,8 @@ namespace ElveZa
       // dataTypeDropdown
       // 
       this.dataTypeDropdown.BackColor = Color.White;
-      this.dataTypeDropdown.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.dataTypeDropdown.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.dataTypeDropdown.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.dataTypeDropdown.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.dataTypeDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.dataTypeDropdown.Exclusive = false;
       manager.ApplyResources(this.dataTypeDropdown, "dataTypeDropdown");
@@ -382,8 +382,8 @@ namespace ElveZa
       // functionParameterPanel
       // 
       this.functionParameterPanel.BackColor = Color.FromArgb(226, 234, 243);
-      this.functionParameterPanel.ConsoleBackStyle = ConsolePanel.BackgroundStyleType.Style2;
-      this.functionParameterPanel.ConsoleFontStyle = ConsolePanel.FontStyleType.Normal;
+      this.functionParameterPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.functionParameterPanel.ConsoleFontStyle = ElveZa.FontStyleType.Normal;
       this.functionParameterPanel.Controls.Add(this.functionParameterDataGridView);
       this.functionParameterPanel.Controls.Add(this.Row4ConsoleLabel);
       this.functionParameterPanel.Controls.Add(this.Row3ConsoleLabel);
@@ -441,8 +441,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.Row4ConsoleLabel, "Row4ConsoleLabel");
       this.Row4ConsoleLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.Row4ConsoleLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.Row4ConsoleLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.Row4ConsoleLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.Row4ConsoleLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.Row4ConsoleLabel.DecimalPlaces = 0;
       this.Row4ConsoleLabel.Exclusive = false;
       this.Row4ConsoleLabel.ForeColor = Color.Navy;
@@ -455,8 +455,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.Row3ConsoleLabel, "Row3ConsoleLabel");
       this.Row3ConsoleLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.Row3ConsoleLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.Row3ConsoleLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.Row3ConsoleLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.Row3ConsoleLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.Row3ConsoleLabel.DecimalPlaces = 0;
       this.Row3ConsoleLabel.Exclusive = false;
       this.Row3ConsoleLabel.ForeColor = Color.Navy;
@@ -469,8 +469,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.Row2ConsoleLabel, "Row2ConsoleLabel");
       this.Row2ConsoleLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.Row2ConsoleLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.Row2ConsoleLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.Row2ConsoleLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.Row2ConsoleLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.Row2ConsoleLabel.DecimalPlaces = 0;
       this.Row2ConsoleLabel.Exclusive = false;
       this.Row2ConsoleLabel.ForeColor = Color.Navy;
@@ -483,8 +483,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.Row1ConsoleLabel, "Row1ConsoleLabel");
       this.Row1ConsoleLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.Row1ConsoleLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.Row1ConsoleLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.Row1ConsoleLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.Row1ConsoleLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.Row1ConsoleLabel.DecimalPlaces = 0;
       this.Row1ConsoleLabel.Exclusive = false;
       this.Row1ConsoleLabel.ForeColor = Color.Navy;
@@ -496,8 +496,8 @@ namespace ElveZa
       // parameterPanel
       // 
       this.parameterPanel.BackColor = Color.FromArgb(226, 234, 243);
-      this.parameterPanel.ConsoleBackStyle = ConsolePanel.BackgroundStyleType.Style2;
-      this.parameterPanel.ConsoleFontStyle = ConsolePanel.FontStyleType.Normal;
+      this.parameterPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.parameterPanel.ConsoleFontStyle = ElveZa.FontStyleType.Normal;
       this.parameterPanel.Controls.Add(this.coronaCurrentNegativeTextBox);
       this.parameterPanel.Controls.Add(this.coronaNegativeCurrentLabel);
       this.parameterPanel.Controls.Add(this.coronaCurrentPositiveTextBox);
@@ -530,8 +530,8 @@ namespace ElveZa
       // 
       this.coronaCurrentNegativeTextBox.BackColor = Color.White;
       this.coronaCurrentNegativeTextBox.BorderStyle = BorderStyle.FixedSingle;
-      this.coronaCurrentNegativeTextBox.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.coronaCurrentNegativeTextBox.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.coronaCurrentNegativeTextBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.coronaCurrentNegativeTextBox.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.coronaCurrentNegativeTextBox.Exclusive = false;
       manager.ApplyResources(this.coronaCurrentNegativeTextBox, "coronaCurrentNegativeTextBox");
       this.coronaCurrentNegativeTextBox.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
@@ -556,8 +556,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.coronaNegativeCurrentLabel, "coronaNegativeCurrentLabel");
       this.coronaNegativeCurrentLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.coronaNegativeCurrentLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.coronaNegativeCurrentLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.coronaNegativeCurrentLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.coronaNegativeCurrentLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.coronaNegativeCurrentLabel.DecimalPlaces = -1;
       this.coronaNegativeCurrentLabel.Exclusive = false;
       this.coronaNegativeCurrentLabel.ForeColor = Color.Navy;
@@ -570,8 +570,8 @@ namespace ElveZa
       // 
       this.coronaCurrentPositiveTextBox.BackColor = Color.White;
       this.coronaCurrentPositiveTextBox.BorderStyle = BorderStyle.FixedSingle;
-      this.coronaCurrentPositiveTextBox.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.coronaCurrentPositiveTextBox.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.coronaCurrentPositiveTextBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.coronaCurrentPositiveTextBox.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.coronaCurrentPositiveTextBox.Exclusive = false;
       manager.ApplyResources(this.coronaCurrentPositiveTextBox, "coronaCurrentPositiveTextBox");
       this.coronaCurrentPositiveTextBox.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
@@ -596,8 +596,8 @@ namespace ElveZa
       // 
       this.repellerNegativeTextBox.BackColor = Color.White;
       this.repellerNegativeTextBox.BorderStyle = BorderStyle.FixedSingle;
-      this.repellerNegativeTextBox.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.repellerNegativeTextBox.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.repellerNegativeTextBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.repellerNegativeTextBox.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.repellerNegativeTextBox.Exclusive = false;
       manager.ApplyResources(this.repellerNegativeTextBox, "repellerNegativeTextBox");
       this.repellerNegativeTextBox.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
@@ -622,8 +622,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.coronaPositiveCurrentLabel, "coronaPositiveCurrentLabel");
       this.coronaPositiveCurrentLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.coronaPositiveCurrentLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.coronaPositiveCurrentLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.coronaPositiveCurrentLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.coronaPositiveCurrentLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.coronaPositiveCurrentLabel.DecimalPlaces = -1;
       this.coronaPositiveCurrentLabel.Exclusive = false;
       this.coronaPositiveCurrentLabel.ForeColor = Color.Navy;
@@ -636,8 +636,8 @@ namespace ElveZa
       // 
       this.coronaNegativeTextBox.BackColor = Color.White;
       this.coronaNegativeTextBox.BorderStyle = BorderStyle.FixedSingle;
-      this.coronaNegativeTextBox.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.coronaNegativeTextBox.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.coronaNegativeTextBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.coronaNegativeTextBox.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.coronaNegativeTextBox.Exclusive = false;
       manager.ApplyResources(this.coronaNegativeTextBox, "coronaNegativeTextBox");
       this.coronaNegativeTextBox.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
@@ -661,8 +661,8 @@ namespace ElveZa
       // 
       this.capillaryNegativeTextBox.BackColor = Color.White;
       this.capillaryNegativeTextBox.BorderStyle = BorderStyle.FixedSingle;
-      this.capillaryNegativeTextBox.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.capillaryNegativeTextBox.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.capillaryNegativeTextBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.capillaryNegativeTextBox.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.capillaryNegativeTextBox.Exclusive = false;
       manager.ApplyResources(this.capillaryNegativeTextBox, "capillaryNegativeTextBox");
       this.capillaryNegativeTextBox.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
@@ -687,8 +687,8 @@ namespace ElveZa
       // 
       this.repellerPositiveTextBox.BackColor = Color.White;
       this.repellerPositiveTextBox.BorderStyle = BorderStyle.FixedSingle;
-      this.repellerPositiveTextBox.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.repellerPositiveTextBox.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.repellerPositiveTextBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.repellerPositiveTextBox.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.repellerPositiveTextBox.Exclusive = false;
       manager.ApplyResources(this.repellerPositiveTextBox, "repellerPositiveTextBox");
       this.repellerPositiveTextBox.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
@@ -713,8 +713,8 @@ namespace ElveZa
       // 
       this.coronaPositiveTextBox.BackColor = Color.White;
       this.coronaPositiveTextBox.BorderStyle = BorderStyle.FixedSingle;
-      this.coronaPositiveTextBox.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.coronaPositiveTextBox.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.coronaPositiveTextBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.coronaPositiveTextBox.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.coronaPositiveTextBox.Exclusive = false;
       manager.ApplyResources(this.coronaPositiveTextBox, "coronaPositiveTextBox");
       this.coronaPositiveTextBox.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
@@ -738,8 +738,8 @@ namespace ElveZa
       // 
       this.capillaryPositiveTextBox.BackColor = Color.White;
       this.capillaryPositiveTextBox.BorderStyle = BorderStyle.FixedSingle;
-      this.capillaryPositiveTextBox.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.capillaryPositiveTextBox.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.capillaryPositiveTextBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.capillaryPositiveTextBox.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.capillaryPositiveTextBox.Exclusive = false;
       manager.ApplyResources(this.capillaryPositiveTextBox, "capillaryPositiveTextBox");
       this.capillaryPositiveTextBox.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
@@ -764,8 +764,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.negativeParameterLabel, "negativeParameterLabel");
       this.negativeParameterLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.negativeParameterLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.negativeParameterLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.negativeParameterLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.negativeParameterLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.negativeParameterLabel.DecimalPlaces = -1;
       this.negativeParameterLabel.Exclusive = false;
       this.negativeParameterLabel.ForeColor = Color.Navy;
@@ -778,8 +778,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.positiveParameterLabel, "positiveParameterLabel");
       this.positiveParameterLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.positiveParameterLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.positiveParameterLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.positiveParameterLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.positiveParameterLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.positiveParameterLabel.DecimalPlaces = -1;
       this.positiveParameterLabel.Exclusive = false;
       this.positiveParameterLabel.ForeColor = Color.Navy;
@@ -792,8 +792,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.capillaryNegativeVoltageLabel, "capillaryNegativeVoltageLabel");
       this.capillaryNegativeVoltageLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.capillaryNegativeVoltageLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.capillaryNegativeVoltageLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.capillaryNegativeVoltageLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.capillaryNegativeVoltageLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.capillaryNegativeVoltageLabel.DecimalPlaces = -1;
       this.capillaryNegativeVoltageLabel.Exclusive = false;
       this.capillaryNegativeVoltageLabel.ForeColor = Color.Navy;
@@ -806,8 +806,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.repellerNegativeVoltageLabel, "repellerNegativeVoltageLabel");
       this.repellerNegativeVoltageLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.repellerNegativeVoltageLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.repellerNegativeVoltageLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.repellerNegativeVoltageLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.repellerNegativeVoltageLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.repellerNegativeVoltageLabel.DecimalPlaces = -1;
       this.repellerNegativeVoltageLabel.Exclusive = false;
       this.repellerNegativeVoltageLabel.ForeColor = Color.Navy;
@@ -820,8 +820,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.repellerPositiveVoltageLabel, "repellerPositiveVoltageLabel");
       this.repellerPositiveVoltageLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.repellerPositiveVoltageLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.repellerPositiveVoltageLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.repellerPositiveVoltageLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.repellerPositiveVoltageLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.repellerPositiveVoltageLabel.DecimalPlaces = -1;
       this.repellerPositiveVoltageLabel.Exclusive = false;
       this.repellerPositiveVoltageLabel.ForeColor = Color.Navy;
@@ -834,8 +834,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.repellerParameterLabel, "repellerParameterLabel");
       this.repellerParameterLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.repellerParameterLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.repellerParameterLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.repellerParameterLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.repellerParameterLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.repellerParameterLabel.DecimalPlaces = -1;
       this.repellerParameterLabel.Exclusive = false;
       this.repellerParameterLabel.ForeColor = Color.Navy;
@@ -848,8 +848,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.coronaNegativeVoltageLabel, "coronaNegativeVoltageLabel");
       this.coronaNegativeVoltageLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.coronaNegativeVoltageLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.coronaNegativeVoltageLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.coronaNegativeVoltageLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.coronaNegativeVoltageLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.coronaNegativeVoltageLabel.DecimalPlaces = -1;
       this.coronaNegativeVoltageLabel.Exclusive = false;
       this.coronaNegativeVoltageLabel.ForeColor = Color.Navy;
@@ -862,8 +862,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.coronaPositiveVoltageLabel, "coronaPositiveVoltageLabel");
       this.coronaPositiveVoltageLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.coronaPositiveVoltageLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.coronaPositiveVoltageLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.coronaPositiveVoltageLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.coronaPositiveVoltageLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.coronaPositiveVoltageLabel.DecimalPlaces = -1;
       this.coronaPositiveVoltageLabel.Exclusive = false;
       this.coronaPositiveVoltageLabel.ForeColor = Color.Navy;
@@ -876,8 +876,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.capillaryPositiveVoltageLabel, "capillaryPositiveVoltageLabel");
       this.capillaryPositiveVoltageLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.capillaryPositiveVoltageLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.capillaryPositiveVoltageLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.capillaryPositiveVoltageLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.capillaryPositiveVoltageLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.capillaryPositiveVoltageLabel.DecimalPlaces = -1;
       this.capillaryPositiveVoltageLabel.Exclusive = false;
       this.capillaryPositiveVoltageLabel.ForeColor = Color.Navy;
@@ -890,8 +890,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.coronaParameterLabel, "coronaParameterLabel");
       this.coronaParameterLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.coronaParameterLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.coronaParameterLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.coronaParameterLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.coronaParameterLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.coronaParameterLabel.DecimalPlaces = -1;
       this.coronaParameterLabel.Exclusive = false;
       this.coronaParameterLabel.ForeColor = Color.Navy;
@@ -904,8 +904,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.capillaryParameterLabel, "capillaryParameterLabel");
       this.capillaryParameterLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.capillaryParameterLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.capillaryParameterLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.capillaryParameterLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.capillaryParameterLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.capillaryParameterLabel.DecimalPlaces = -1;
       this.capillaryParameterLabel.Exclusive = false;
       this.capillaryParameterLabel.ForeColor = Color.Navy;
@@ -918,8 +918,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.consoleCheckBox4, "consoleCheckBox4");
       this.consoleCheckBox4.BackColor = Color.GreenYellow;
-      this.consoleCheckBox4.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style0;
-      this.consoleCheckBox4.ConsoleFontStyle = ConsoleControl.FontStyleType.H13BoldNavy;
+      this.consoleCheckBox4.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style0;
+      this.consoleCheckBox4.ConsoleFontStyle = ElveZa.FontStyleType.H13BoldNavy;
       this.consoleCheckBox4.Exclusive = false;
       this.consoleCheckBox4.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
       this.consoleCheckBox4.HasError = false;
@@ -932,8 +932,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.consoleCheckBox3, "consoleCheckBox3");
       this.consoleCheckBox3.BackColor = Color.GreenYellow;
-      this.consoleCheckBox3.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style0;
-      this.consoleCheckBox3.ConsoleFontStyle = ConsoleControl.FontStyleType.H13BoldNavy;
+      this.consoleCheckBox3.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style0;
+      this.consoleCheckBox3.ConsoleFontStyle = ElveZa.FontStyleType.H13BoldNavy;
       this.consoleCheckBox3.Exclusive = false;
       this.consoleCheckBox3.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
       this.consoleCheckBox3.HasError = false;
@@ -945,8 +945,8 @@ namespace ElveZa
       // tunePanel
       // 
       this.tunePanel.BackColor = Color.FromArgb(226, 234, 243);
-      this.tunePanel.ConsoleBackStyle = ConsolePanel.BackgroundStyleType.Style2;
-      this.tunePanel.ConsoleFontStyle = ConsolePanel.FontStyleType.Normal;
+      this.tunePanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.tunePanel.ConsoleFontStyle = ElveZa.FontStyleType.Normal;
       this.tunePanel.Controls.Add(this.bManualOptTuneFileWarnPicBox);
       this.tunePanel.Controls.Add(this.tuneResetButton);
       this.tunePanel.Controls.Add(this.tuneSaveButton);
@@ -970,8 +970,8 @@ namespace ElveZa
       // tuneResetButton
       // 
       this.tuneResetButton.BackColor = Color.FromArgb(226, 234, 243);
-      this.tuneResetButton.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.tuneResetButton.ConsoleFontStyle = ConsoleControl.FontStyleType.H12Black;
+      this.tuneResetButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.tuneResetButton.ConsoleFontStyle = ElveZa.FontStyleType.H12Black;
       this.tuneResetButton.Exclusive = false;
       manager.ApplyResources(this.tuneResetButton, "tuneResetButton");
       this.tuneResetButton.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
@@ -985,8 +985,8 @@ namespace ElveZa
       // tuneSaveButton
       // 
       this.tuneSaveButton.BackColor = Color.FromArgb(226, 234, 243);
-      this.tuneSaveButton.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.tuneSaveButton.ConsoleFontStyle = ConsoleControl.FontStyleType.H12Black;
+      this.tuneSaveButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.tuneSaveButton.ConsoleFontStyle = ElveZa.FontStyleType.H12Black;
       this.tuneSaveButton.Exclusive = false;
       manager.ApplyResources(this.tuneSaveButton, "tuneSaveButton");
       this.tuneSaveButton.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
@@ -1000,8 +1000,8 @@ namespace ElveZa
       // tuneDropdown
       // 
       this.tuneDropdown.BackColor = Color.White;
-      this.tuneDropdown.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.tuneDropdown.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.tuneDropdown.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.tuneDropdown.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.tuneDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.tuneDropdown.Exclusive = false;
       manager.ApplyResources(this.tuneDropdown, "tuneDropdown");
@@ -1017,8 +1017,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.tuneLabel, "tuneLabel");
       this.tuneLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.tuneLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.tuneLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.tuneLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.tuneLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.tuneLabel.DecimalPlaces = -1;
       this.tuneLabel.Exclusive = false;
       this.tuneLabel.ForeColor = Color.Navy;
@@ -1030,8 +1030,8 @@ namespace ElveZa
       // settingsPanel
       // 
       this.settingsPanel.BackColor = Color.FromArgb(226, 234, 243);
-      this.settingsPanel.ConsoleBackStyle = ConsolePanel.BackgroundStyleType.Style2;
-      this.settingsPanel.ConsoleFontStyle = ConsolePanel.FontStyleType.Normal;
+      this.settingsPanel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.settingsPanel.ConsoleFontStyle = ElveZa.FontStyleType.Normal;
       this.settingsPanel.Controls.Add(this.NebuliserGasFlowUnitLabel);
       this.settingsPanel.Controls.Add(this.nebuliserGasTextBox);
       this.settingsPanel.Controls.Add(this.NebuliserGasLabel);
@@ -1059,8 +1059,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.NebuliserGasFlowUnitLabel, "NebuliserGasFlowUnitLabel");
       this.NebuliserGasFlowUnitLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.NebuliserGasFlowUnitLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.NebuliserGasFlowUnitLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.NebuliserGasFlowUnitLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.NebuliserGasFlowUnitLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.NebuliserGasFlowUnitLabel.DecimalPlaces = -1;
       this.NebuliserGasFlowUnitLabel.Exclusive = false;
       this.NebuliserGasFlowUnitLabel.ForeColor = Color.Navy;
@@ -1073,8 +1073,8 @@ namespace ElveZa
       // 
       this.nebuliserGasTextBox.BackColor = Color.White;
       this.nebuliserGasTextBox.BorderStyle = BorderStyle.FixedSingle;
-      this.nebuliserGasTextBox.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.nebuliserGasTextBox.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.nebuliserGasTextBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.nebuliserGasTextBox.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.nebuliserGasTextBox.DecimalPlaces = 2;
       this.nebuliserGasTextBox.Exclusive = false;
       manager.ApplyResources(this.nebuliserGasTextBox, "nebuliserGasTextBox");
@@ -1100,8 +1100,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.NebuliserGasLabel, "NebuliserGasLabel");
       this.NebuliserGasLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.NebuliserGasLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.NebuliserGasLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.NebuliserGasLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.NebuliserGasLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.NebuliserGasLabel.DecimalPlaces = -1;
       this.NebuliserGasLabel.Exclusive = false;
       this.NebuliserGasLabel.ForeColor = Color.Navy;
@@ -1114,8 +1114,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.nanoFlowGasUnitLabel, "nanoFlowGasUnitLabel");
       this.nanoFlowGasUnitLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.nanoFlowGasUnitLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.nanoFlowGasUnitLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.nanoFlowGasUnitLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.nanoFlowGasUnitLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.nanoFlowGasUnitLabel.DecimalPlaces = -1;
       this.nanoFlowGasUnitLabel.Exclusive = false;
       this.nanoFlowGasUnitLabel.ForeColor = Color.Navy;
@@ -1128,8 +1128,8 @@ namespace ElveZa
       // 
       this.nanoFlowGasTextBox.BackColor = Color.White;
       this.nanoFlowGasTextBox.BorderStyle = BorderStyle.FixedSingle;
-      this.nanoFlowGasTextBox.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.nanoFlowGasTextBox.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.nanoFlowGasTextBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.nanoFlowGasTextBox.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.nanoFlowGasTextBox.DecimalPlaces = 2;
       this.nanoFlowGasTextBox.Exclusive = false;
       manager.ApplyResources(this.nanoFlowGasTextBox, "nanoFlowGasTextBox");
@@ -1155,8 +1155,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.nanoFlowGasLabel, "nanoFlowGasLabel");
       this.nanoFlowGasLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.nanoFlowGasLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.nanoFlowGasLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.nanoFlowGasLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.nanoFlowGasLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.nanoFlowGasLabel.DecimalPlaces = -1;
       this.nanoFlowGasLabel.Exclusive = false;
       this.nanoFlowGasLabel.ForeColor = Color.Navy;
@@ -1169,8 +1169,8 @@ namespace ElveZa
       // 
       this.coneGasTextBox.BackColor = Color.White;
       this.coneGasTextBox.BorderStyle = BorderStyle.FixedSingle;
-      this.coneGasTextBox.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.coneGasTextBox.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.coneGasTextBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.coneGasTextBox.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.coneGasTextBox.Exclusive = false;
       manager.ApplyResources(this.coneGasTextBox, "coneGasTextBox");
       this.coneGasTextBox.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
@@ -1194,8 +1194,8 @@ namespace ElveZa
       // 
       this.desolvationGasTextBox.BackColor = Color.White;
       this.desolvationGasTextBox.BorderStyle = BorderStyle.FixedSingle;
-      this.desolvationGasTextBox.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.desolvationGasTextBox.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.desolvationGasTextBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.desolvationGasTextBox.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.desolvationGasTextBox.Exclusive = false;
       manager.ApplyResources(this.desolvationGasTextBox, "desolvationGasTextBox");
       this.desolvationGasTextBox.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
@@ -1219,8 +1219,8 @@ namespace ElveZa
       // 
       this.desolvationTempTextBox.BackColor = Color.White;
       this.desolvationTempTextBox.BorderStyle = BorderStyle.FixedSingle;
-      this.desolvationTempTextBox.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style5;
-      this.desolvationTempTextBox.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldBlack;
+      this.desolvationTempTextBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style5;
+      this.desolvationTempTextBox.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldBlack;
       this.desolvationTempTextBox.Exclusive = false;
       manager.ApplyResources(this.desolvationTempTextBox, "desolvationTempTextBox");
       this.desolvationTempTextBox.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
@@ -1244,8 +1244,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.coneGasUnitLabel, "coneGasUnitLabel");
       this.coneGasUnitLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.coneGasUnitLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.coneGasUnitLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.coneGasUnitLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.coneGasUnitLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.coneGasUnitLabel.DecimalPlaces = -1;
       this.coneGasUnitLabel.Exclusive = false;
       this.coneGasUnitLabel.ForeColor = Color.Navy;
@@ -1258,8 +1258,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.desolvationGasUnitLabel, "desolvationGasUnitLabel");
       this.desolvationGasUnitLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.desolvationGasUnitLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.desolvationGasUnitLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.desolvationGasUnitLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.desolvationGasUnitLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.desolvationGasUnitLabel.DecimalPlaces = -1;
       this.desolvationGasUnitLabel.Exclusive = false;
       this.desolvationGasUnitLabel.ForeColor = Color.Navy;
@@ -1272,8 +1272,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.desolvationTempUnitLabel, "desolvationTempUnitLabel");
       this.desolvationTempUnitLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.desolvationTempUnitLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.desolvationTempUnitLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.desolvationTempUnitLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.desolvationTempUnitLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.desolvationTempUnitLabel.DecimalPlaces = -1;
       this.desolvationTempUnitLabel.Exclusive = false;
       this.desolvationTempUnitLabel.ForeColor = Color.Navy;
@@ -1286,8 +1286,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.coneGasLabel, "coneGasLabel");
       this.coneGasLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.coneGasLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.coneGasLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.coneGasLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.coneGasLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.coneGasLabel.DecimalPlaces = -1;
       this.coneGasLabel.Exclusive = false;
       this.coneGasLabel.ForeColor = Color.Navy;
@@ -1300,8 +1300,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.desolvationGasLabel, "desolvationGasLabel");
       this.desolvationGasLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.desolvationGasLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.desolvationGasLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.desolvationGasLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.desolvationGasLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.desolvationGasLabel.DecimalPlaces = -1;
       this.desolvationGasLabel.Exclusive = false;
       this.desolvationGasLabel.ForeColor = Color.Navy;
@@ -1314,8 +1314,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.desolvationTempLabel, "desolvationTempLabel");
       this.desolvationTempLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.desolvationTempLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.desolvationTempLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.desolvationTempLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.desolvationTempLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.desolvationTempLabel.DecimalPlaces = -1;
       this.desolvationTempLabel.Exclusive = false;
       this.desolvationTempLabel.ForeColor = Color.Navy;
@@ -1328,8 +1328,8 @@ namespace ElveZa
       // 
       manager.ApplyResources(this.settingsLabel, "settingsLabel");
       this.settingsLabel.BackColor = Color.FromArgb(226, 234, 243);
-      this.settingsLabel.ConsoleBackStyle = ConsoleControl.BackgroundStyleType.Style2;
-      this.settingsLabel.ConsoleFontStyle = ConsoleControl.FontStyleType.V14BoldUnderlineNavy;
+      this.settingsLabel.ConsoleBackStyle = ElveZa.BackgroundStyleType.Style2;
+      this.settingsLabel.ConsoleFontStyle = ElveZa.FontStyleType.V14BoldUnderlineNavy;
       this.settingsLabel.DecimalPlaces = -1;
       this.settingsLabel.Exclusive = false;
       this.settingsLabel.ForeColor = Color.Navy;

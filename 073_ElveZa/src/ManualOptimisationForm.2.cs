@@ -4,11 +4,8 @@ namespace ElveZa
 	using System.IO;
 	using System.Text;
 	using System.Windows.Forms;
-	using IntelliStart.Diagnostics;
-	using IntelliStart.UI;
 	using Crownwood.DotNetMagic.Menus;
 	using Crownwood.DotNetMagic.Controls;
-	using TalriLia = ElveZa.TalriLia;
 	using System.Collections.Generic;
 	using Microsoft.Win32;
 	using ElveZa.Remote;
@@ -619,7 +616,7 @@ namespace ElveZa
             {
                 // The first four graphics objects are taken to be curves, one per function. If any
                 // is not a curve, the cast throws.
-                TalriLia.GrCurve gr = (TalriLia.GrCurve)this.manualOptStatusPlot.plotDrawable2D.grobs[i];
+                ElveZa.TalriLia.GrCurve gr = (ElveZa.TalriLia.GrCurve)this.manualOptStatusPlot.plotDrawable2D.grobs[i];
                 this.manualOptStatusPlot.ClearData(gr.id);
             }
         }
@@ -1160,7 +1157,7 @@ namespace ElveZa
                 this.switchFunctionOnOff = true;
             }
 
-            this.EnableDisableSettings();
+            this.InitializePolarityParams();
             this.LoadTicPlot();
         }
 

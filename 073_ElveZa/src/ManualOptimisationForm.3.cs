@@ -8,7 +8,6 @@ using Microsoft.Win32;
 using System.Xml;
 using System.Text;
 
-using ElveZa.ControlForms;
 using ElveZa;
 
 

@@ -5,12 +5,7 @@ using System.Threading;
 using System.Collections;
 using System.Windows.Forms;
 using System.IO;
-using Talrelor.Qie.MilStorageServerClass;
-using ElveZa.RemoteMS.CounterDataItem;
-using ElveZa.RemoteStatusClient;
-using ElveZa.CentralLogger;
 
-using ElveZa.RemoteMS;
 using System.Xml;
 using static ElveZa.MSGlobals;
 using Timer = System.Timers.Timer;
@@ -726,7 +721,7 @@ namespace ElveZa
             if (functionParameterDataGridView.RowCount != 0)
             {
                 System.Windows.Forms.DataGridViewRow dataGridViewRow;
-                IEnumerator IEDataGridView = functionParameterDataGridView.Rows.GetEnumerator();
+                IEnumerator IEDataGridView = ((IEnumerable)functionParameterDataGridView.Rows).GetEnumerator();
                 while (IEDataGridView.MoveNext())
                 {
                     dataGridViewRow = (System.Windows.Forms.DataGridViewRow)IEDataGridView.Current;
@@ -789,7 +784,7 @@ namespace ElveZa
             tuneResetButton.Enabled = IntelliStartConfiguration.Instance.SecurityProvider.ManualOptimisationAllowed;
             tuneSaveButton.Enabled = IntelliStartConfiguration.Instance.SecurityProvider.ManualOptimisationAllowed;
             // Only the fluidics control matching the configured type is enabled again.
-            if(this.fluidicsCtrlType == FluidicsControlType.IDEX_2_STACK_TYPE)
+            if(this.fluidicsCtrlType == FluidicsControlType.IDEX_TYPE)
                 this.idexMiniFluidicsControl1.Enabled = true;
             else if(this.fluidicsCtrlType == FluidicsControlType.NORMAL_TYPE)
                 this.miniFluidicsControl1.Enabled = true;

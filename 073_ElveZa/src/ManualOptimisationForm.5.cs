@@ -5,9 +5,6 @@ using System.Xml;
 using System.Text;
 
 using ElveZa.Remote;
-using ElveZa.Remote.MassSpectrometer;
-using ElveZa.Controls.MassSpectrometer;
-using ElveZa.CommonForms.Controls;
 
 
 namespace ElveZa
@@ -375,7 +372,7 @@ namespace ElveZa
                     // throws, and the catch below logs it with later fields left unchanged.
                     MSGlobals.isAcquiring = ("true" == statusRoot["ACQUIRING"].InnerText);
 
-                    if (this.fluidicsCtrlType == FluidicsControlType.Idex)
+                    if (this.fluidicsCtrlType == FluidicsControlType.IDEX_TYPE)
                     {
                         idexMiniFluidicsControl1.SetIsAcquiring(MSGlobals.isAcquiring);
                     }
@@ -423,7 +420,7 @@ namespace ElveZa
                     returnval = iRemoteMS.IsOffline ? MSGlobals.LedState.Offline : returnval;
                     //return the MS Health
                     msStatus = statusRoot["MS_HEALTH"].InnerText;
-                    if (this.fluidicsCtrlType == FluidicsControlType.Idex)
+                    if (this.fluidicsCtrlType == FluidicsControlType.IDEX_TYPE)
                     {
                         // The status comes as text that may hold a decimal. It is parsed as a
                         // double and truncated, so "3.0" becomes 3 and "3.9" also becomes 3.

@@ -3,13 +3,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
 using System.Text;
-using ElveZa.CommonForms;
-using DotNetMagicLocal.Docking;
-using ElveZa.Properties;
-using ElveZa.ObtainSeal;
 using System.Diagnostics.CodeAnalysis;
-using ElveZa.Embedded.InstrumentImplementation.MDA;
-using ElveZa.LogWriter;
 
 namespace ElveZa
 {

@@ -3,15 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Resources;
 using System.Xml;
-using DotNetMagicLocal.Docking;
-using DotNetMagicLocal.Controls;
-using DotNetMagicLocal.Common;
-using DotNetMagicLocal.Util;
 using ElveZa.TalriLia;
-using ElveZa.MS.IRemoteMS;
-using Talrelor.Common;
-using ElveZa.PlotControl;
-using Talrelor.PlotControl;
 using MassLynxSecurity;
 
 
@@ -475,7 +467,7 @@ namespace ElveZa
 		/// </summary>
 		private void ManualOptimisationForm_Activated(object sender, System.EventArgs e)
 		{
-			this.F1HelpFilter.GetHelpID(ref this.filename, ref this.keyword);
+			F1HelpFilter.GetHelpID(ref this.filename, ref this.keyword);
 
 			F1HelpFilter.SetHelpID(
 				this, 
@@ -510,7 +502,7 @@ namespace ElveZa
 							Globals.PressureConversionFactor
 							);
 
-						this.manualOptStatusPlot.ZoomChanged += new ElveZa.TalriLia.StatusPlot.ZoomChangedEventHandler(this.manualOptStatusPlot_ZoomChanged);
+						this.manualOptStatusPlot.ZoomChanged += new ElveZa.StatusPlot.ZoomChangedEventHandler(this.manualOptStatusPlot_ZoomChanged);
 
 						// Called once directly so the zoom buttons match the plot's starting zoom
 						// state.
@@ -528,7 +520,7 @@ namespace ElveZa
 				this.manualOptStatusPlot.EnableUpdates = true;
 				this.realtimeThread.EnableUpdates = true;
 
-				this.modifyFunctionTimer.Enabled=true;
+				modifyFunctionTimer.Enabled=true;
 
 				// formShown is cleared on every deactivation, so the tune page is initialised and
 				// locked again each time the form is reactivated.

@@ -3,17 +3,8 @@ using System;
 using System.Collections;
 using System.Text;
 using System.Windows.Forms;
-using DotNetMagic;
-using DotNetMagic.Common;
-using DotNetMagic.Common.Controls;
-using DotNetMagic.Core;
-using DotNetMagic.Menus;
-using DotNetMagic.Docking;
-using MS = ElveZa.IRemoteMS;
 using ElveZa;
-using ElveZa.Analytics;
 using ElveZa.TalriLia;
-using ElveZa.RemoteStatusClient;
 using Microsoft.Win32;
 #endregion
 namespace ElveZa

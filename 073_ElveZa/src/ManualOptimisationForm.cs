@@ -17,7 +17,6 @@ using Crownwood.DotNetMagic.Menus;
 
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.RemoteStatusClient;
 
 namespace ElveZa
 {

@@ -28,7 +28,7 @@ namespace ElveZa
 			{
 
 				// Get the remote status, an internal xml string.
-				string statusString = this.MSGlobals.RemoteMS.MSStatusXml;
+				string statusString = MSGlobals.RemoteMS.MSStatusXml;
 
 				// Filter values from the statusString.
 				XmlDocument XMLDoc = new XmlDocument();
@@ -52,9 +52,9 @@ namespace ElveZa
 			try
 			{
 				// Open maintenance level setting dialog box
-				SetMaintenanceLevelForm setMaintLevel = new SetMaintenanceLevelForm(Resources.GetString("OperateSwitchCounterTitle_" + this.MSGlobals.RemoteMS.MSType), counter, MSGlobals.HelpFile(),
+				SetMaintenanceLevelForm setMaintLevel = new SetMaintenanceLevelForm(Resources.GetString("OperateSwitchCounterTitle_" + MSGlobals.RemoteMS.MSType), counter, MSGlobals.HelpFile(),
 					"/Troubleshooting/Monitoring_counters_to_plan_MS_maintenance.htm");
-				setMaintLevel.Title = Resources.GetString("OperateSwitchCounterTitle_" + this.MSGlobals.RemoteMS.MSType);
+				setMaintLevel.Title = Resources.GetString("OperateSwitchCounterTitle_" + MSGlobals.RemoteMS.MSType);
 				setMaintLevel.Minimum = 0;
 				// Allow any large number
 				setMaintLevel.Maximum = float.MaxValue;
@@ -62,7 +62,7 @@ namespace ElveZa
 				{
 					// The threshold is stored as a plain count of switches with no unit
 					// conversion.
-					this.MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "OPERATE_SWITCHES_THRESHOLD", setMaintLevel.Setting.ToString());
+					MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "OPERATE_SWITCHES_THRESHOLD", setMaintLevel.Setting.ToString());
 				}
 			}
 			catch (Exception ex)
@@ -102,7 +102,7 @@ namespace ElveZa
 			if (this.DesignMode == false)
 			{
 				// Initialize UI
-				this.caption.Text = Resources.GetString("OperateSwitchCounterTitle_" + this.MSGlobals.RemoteMS.MSType);
+				this.caption.Text = Resources.GetString("OperateSwitchCounterTitle_" + MSGlobals.RemoteMS.MSType);
 				this.counter.Units = Resources.GetString("OperateSwitchCounter_Units");
 				this.counter.Click += new System.EventHandler(this.operateSwitchCounter_Click);
 			}

@@ -28,7 +28,7 @@ namespace ElveZa
 			{
 
 				// Get the remote status.
-				string statusString = this.MSGlobals.RemoteMS.MSStatusXml;
+				string statusString = MSGlobals.RemoteMS.MSStatusXml;
 
 				// Filter values from the statusString.
 				XmlDocument XMLDoc = new XmlDocument();
@@ -52,9 +52,9 @@ namespace ElveZa
 			try
 			{
 				// Open maintenance level setting dialog box
-				SetMaintenanceLevelForm setMaintLevel = new SetMaintenanceLevelForm(Resources.GetString("OperateTimeCounterTitle_" + this.MSGlobals.RemoteMS.MSType), counter, MSGlobals.HelpFile(),
+				SetMaintenanceLevelForm setMaintLevel = new SetMaintenanceLevelForm(Resources.GetString("OperateTimeCounterTitle_" + MSGlobals.RemoteMS.MSType), counter, MSGlobals.HelpFile(),
 					"/Troubleshooting/Monitoring_counters_to_plan_MS_maintenance.htm");
-				setMaintLevel.Title = Resources.GetString("OperateTimeCounterTitle_" + this.MSGlobals.RemoteMS.MSType);
+				setMaintLevel.Title = Resources.GetString("OperateTimeCounterTitle_" + MSGlobals.RemoteMS.MSType);
 				setMaintLevel.Minimum = 0;
 				// Allow any large number
 				setMaintLevel.Maximum = float.MaxValue;
@@ -64,7 +64,7 @@ namespace ElveZa
 				{
 					// The dialog works in hours, so the value is converted back to seconds before
 					// storing, e.g. 1.5 becomes 5400.
-					this.MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "OPERATE_TIME_THRESHOLD", (setMaintLevel.Setting * 3600.0).ToString());
+					MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "OPERATE_TIME_THRESHOLD", (setMaintLevel.Setting * 3600.0).ToString());
 				}
 			}
 			catch (Exception ex)
@@ -105,7 +105,7 @@ namespace ElveZa
 			if (this.DesignMode == false)
 			{
 				// Initialize UI
-				this.caption.Text = Resources.GetString("OperateTimeCounterTitle_" + this.MSGlobals.RemoteMS.MSType);
+				this.caption.Text = Resources.GetString("OperateTimeCounterTitle_" + MSGlobals.RemoteMS.MSType);
 				this.counter.Units = Resources.GetString("OperateTimeCounter_Units");
 				this.counter.Click += new System.EventHandler(this.operateTimeCounter_Click);
 			}

@@ -28,7 +28,7 @@ namespace ElveZa
 			{
 
 				// Get the remote status, an internal xml string.
-				string statusString = this.MSGlobals.RemoteMS.MSStatusXml;
+				string statusString = MSGlobals.RemoteMS.MSStatusXml;
 
 				// Filter values from the statusString.
 				XmlDocument XMLDoc = new XmlDocument();
@@ -52,16 +52,16 @@ namespace ElveZa
 			try
 			{
 				// Open maintenance level setting dialog box
-				SetMaintenanceLevelForm setMaintLevel = new SetMaintenanceLevelForm(Resources.GetString("PolaritySwitchCounterTitle_" + this.MSGlobals.RemoteMS.MSType), counter, MSGlobals.HelpFile(),
+				SetMaintenanceLevelForm setMaintLevel = new SetMaintenanceLevelForm(Resources.GetString("PolaritySwitchCounterTitle_" + MSGlobals.RemoteMS.MSType), counter, MSGlobals.HelpFile(),
 					"/Troubleshooting/Monitoring_counters_to_plan_MS_maintenance.htm");
-				setMaintLevel.Title = Resources.GetString("PolaritySwitchCounterTitle_" + this.MSGlobals.RemoteMS.MSType);
+				setMaintLevel.Title = Resources.GetString("PolaritySwitchCounterTitle_" + MSGlobals.RemoteMS.MSType);
 				setMaintLevel.Minimum = 0;
 				// Allow any large number
 				setMaintLevel.Maximum = float.MaxValue;
 				if (setMaintLevel.ShowDialog() == DialogResult.OK)
 				{
 					// The threshold is stored as a plain count with no scaling.
-					this.MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "POLARITY_SWITCHES_THRESHOLD", setMaintLevel.Setting.ToString());
+					MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "POLARITY_SWITCHES_THRESHOLD", setMaintLevel.Setting.ToString());
 				}
 			}
 			catch (Exception ex)
@@ -101,7 +101,7 @@ namespace ElveZa
 			if (this.DesignMode == false)
 			{
 				// Initialize UI
-				this.caption.Text = Resources.GetString("PolaritySwitchCounterTitle_" + this.MSGlobals.RemoteMS.MSType);
+				this.caption.Text = Resources.GetString("PolaritySwitchCounterTitle_" + MSGlobals.RemoteMS.MSType);
 				this.counter.Units = Resources.GetString("PolaritySwitchCounter_Units");
 				this.counter.Click += new System.EventHandler(this.polaritySwitchCounter_Click);
 			}

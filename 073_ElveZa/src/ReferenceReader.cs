@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Text.RegularExpressions;
 
-using ElveZa.Utilities;
 
 namespace ElveZa
 {
@@ -79,7 +78,7 @@ namespace ElveZa
         {
             if (DataSystemCheck.IsEmpower())
             {
-                string refFilename = DallenorSettings.InstrumentsDirectory + "\\HTML\\";
+                string refFilename = AcquitySettings.InstrumentsDirectory + "\\HTML\\";
                 refFilename += MSGlobals.GetInstrumentName() + ".REF";
 
                 string content;

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using ElveZa;
-using ElveZa.MassSpectrometry;
 
 #endregion
 
@@ -209,8 +208,8 @@ namespace ElveZa
                 // can be entered.
                 if (IntelliStartConfiguration.Instance.TypesOfAnalysis[typeOfAnalysisDropdown.Text].ReadOnly)
                 {
-                    string promptText = string.Format(Resources.GetString("TypeOfAnalysisOverwriteError"), typeOfAnalysisDropdown.Text);
-                    MessageBox.Show(promptText, Resources.GetString("TypeOfAnalysisOverwriteErrorHeader"));
+                    string errorText = string.Format(Resources.GetString("TypeOfAnalysisOverwriteError"), typeOfAnalysisDropdown.Text);
+                    MessageBox.Show(errorText, Resources.GetString("TypeOfAnalysisOverwriteErrorHeader"));
                     return;
                 }
 

@@ -19,14 +19,14 @@ namespace ElveZa
     {
         private const string keyRoot = @"Software\Velrevel\IntelliStart\Configuration\";
         private System.ComponentModel.Container components = null;
-        private ElveZa.ConsoleControls.ConsoleCheckBox calCheckBox;
-        private ElveZa.ConsoleControls.ConsoleCheckBox tuneCheckCheckBox;
-        private ElveZa.ConsoleControls.ConsoleCheckBox calCheckCheckBox;
-        private ElveZa.ConsoleControls.ConsoleCheckBox tuneCheckBox;
+        private ElveZa.ConsoleCheckBox calCheckBox;
+        private ElveZa.ConsoleCheckBox tuneCheckCheckBox;
+        private ElveZa.ConsoleCheckBox calCheckCheckBox;
+        private ElveZa.ConsoleCheckBox tuneCheckBox;
         private ElveZa.PictureButtonControl cancelButton;
         private ElveZa.PictureButtonControl sequenceButton;
         private string keyName;
-        private ElveZa.ConsoleControls.ConsoleCheckBox systemQCCheckBox;
+        private ElveZa.ConsoleCheckBox systemQCCheckBox;
 
         public SequenceConfigForm(string serialNumber)
         {
@@ -72,13 +72,13 @@ namespace ElveZa
         private void InitializeComponent()
         {
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(SequenceConfigForm));
-            this.calCheckBox = new ElveZa.ConsoleControls.ConsoleCheckBox();
-            this.tuneCheckCheckBox = new ElveZa.ConsoleControls.ConsoleCheckBox();
-            this.calCheckCheckBox = new ElveZa.ConsoleControls.ConsoleCheckBox();
-            this.tuneCheckBox = new ElveZa.ConsoleControls.ConsoleCheckBox();
+            this.calCheckBox = new ElveZa.ConsoleCheckBox();
+            this.tuneCheckCheckBox = new ElveZa.ConsoleCheckBox();
+            this.calCheckCheckBox = new ElveZa.ConsoleCheckBox();
+            this.tuneCheckBox = new ElveZa.ConsoleCheckBox();
             this.cancelButton = new ElveZa.PictureButtonControl();
             this.sequenceButton = new ElveZa.PictureButtonControl();
-            this.systemQCCheckBox = new ElveZa.ConsoleControls.ConsoleCheckBox();
+            this.systemQCCheckBox = new ElveZa.ConsoleCheckBox();
             ((System.ComponentModel.ISupportInitialize)(this.calCheckBox)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.tuneCheckCheckBox)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.calCheckCheckBox)).BeginInit();
@@ -95,8 +95,8 @@ namespace ElveZa
             this.calCheckBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
             this.calCheckBox.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("calCheckBox.BackgroundImage")));
             this.calCheckBox.CheckAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("calCheckBox.CheckAlign")));
-            this.calCheckBox.ConsoleBackStyle = ElveZa.ConsoleControls.BackgroundStyleType.Panel3DNormal;
-            this.calCheckBox.ConsoleFontStyle = ElveZa.ConsoleControls.FontStyleType.Tiny;
+            this.calCheckBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel3DNormal;
+            this.calCheckBox.ConsoleFontStyle = ElveZa.FontStyleType.Tiny;
             this.calCheckBox.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("calCheckBox.Dock")));
             this.calCheckBox.Enabled = ((bool)(resources.GetObject("calCheckBox.Enabled")));
             this.calCheckBox.Exclusive = false;
@@ -130,8 +130,8 @@ namespace ElveZa
             this.tuneCheckCheckBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
             this.tuneCheckCheckBox.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("tuneCheckCheckBox.BackgroundImage")));
             this.tuneCheckCheckBox.CheckAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("tuneCheckCheckBox.CheckAlign")));
-            this.tuneCheckCheckBox.ConsoleBackStyle = ElveZa.ConsoleControls.BackgroundStyleType.Panel3DNormal;
-            this.tuneCheckCheckBox.ConsoleFontStyle = ElveZa.ConsoleControls.FontStyleType.Tiny;
+            this.tuneCheckCheckBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel3DNormal;
+            this.tuneCheckCheckBox.ConsoleFontStyle = ElveZa.FontStyleType.Tiny;
             this.tuneCheckCheckBox.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("tuneCheckCheckBox.Dock")));
             this.tuneCheckCheckBox.Enabled = ((bool)(resources.GetObject("tuneCheckCheckBox.Enabled")));
             this.tuneCheckCheckBox.Exclusive = false;
@@ -165,8 +165,8 @@ namespace ElveZa
             this.calCheckCheckBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
             this.calCheckCheckBox.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("calCheckCheckBox.BackgroundImage")));
             this.calCheckCheckBox.CheckAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("calCheckCheckBox.CheckAlign")));
-            this.calCheckCheckBox.ConsoleBackStyle = ElveZa.ConsoleControls.BackgroundStyleType.Panel3DNormal;
-            this.calCheckCheckBox.ConsoleFontStyle = ElveZa.ConsoleControls.FontStyleType.Tiny;
+            this.calCheckCheckBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel3DNormal;
+            this.calCheckCheckBox.ConsoleFontStyle = ElveZa.FontStyleType.Tiny;
             this.calCheckCheckBox.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("calCheckCheckBox.Dock")));
             this.calCheckCheckBox.Enabled = ((bool)(resources.GetObject("calCheckCheckBox.Enabled")));
             this.calCheckCheckBox.Exclusive = false;
@@ -200,8 +200,8 @@ namespace ElveZa
             this.tuneCheckBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
             this.tuneCheckBox.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("tuneCheckBox.BackgroundImage")));
             this.tuneCheckBox.CheckAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("tuneCheckBox.CheckAlign")));
-            this.tuneCheckBox.ConsoleBackStyle = ElveZa.ConsoleControls.BackgroundStyleType.Panel3DNormal;
-            this.tuneCheckBox.ConsoleFontStyle = ElveZa.ConsoleControls.FontStyleType.Tiny;
+            this.tuneCheckBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel3DNormal;
+            this.tuneCheckBox.ConsoleFontStyle = ElveZa.FontStyleType.Tiny;
             this.tuneCheckBox.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("tuneCheckBox.Dock")));
             this.tuneCheckBox.Enabled = ((bool)(resources.GetObject("tuneCheckBox.Enabled")));
             this.tuneCheckBox.Exclusive = false;
@@ -289,8 +289,8 @@ namespace ElveZa
             this.systemQCCheckBox.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(213)), ((System.Byte)(223)), ((System.Byte)(238)));
             this.systemQCCheckBox.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("systemQCCheckBox.BackgroundImage")));
             this.systemQCCheckBox.CheckAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("systemQCCheckBox.CheckAlign")));
-            this.systemQCCheckBox.ConsoleBackStyle = ElveZa.ConsoleControls.BackgroundStyleType.Panel3DNormal;
-            this.systemQCCheckBox.ConsoleFontStyle = ElveZa.ConsoleControls.FontStyleType.Tiny;
+            this.systemQCCheckBox.ConsoleBackStyle = ElveZa.BackgroundStyleType.Panel3DNormal;
+            this.systemQCCheckBox.ConsoleFontStyle = ElveZa.FontStyleType.Tiny;
             this.systemQCCheckBox.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("systemQCCheckBox.Dock")));
             this.systemQCCheckBox.Enabled = ((bool)(resources.GetObject("systemQCCheckBox.Enabled")));
             this.systemQCCheckBox.Exclusive = false;

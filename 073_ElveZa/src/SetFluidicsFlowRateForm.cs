@@ -3,10 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ElveZa;
-using ElveZa.MS;
-using ElveZa.MS.Standard;
-using ElveZa.MS.Quattro;
-using ElveZa.MS.CounterControl;
 namespace ElveZa
 {
 	///	<summary>

@@ -4,7 +4,6 @@ using System.Xml;
 using System.Globalization;
 
 using ElveZa.Remote;
-using ElveZa.Utilities;
 
 namespace ElveZa
 {

@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Win32;
-using ElveZa.Security.Providers;
 
 namespace ElveZa
 {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Text;
 using ElveZa.Remote;
 
-namespace ElveZa.MSDetector
+namespace ElveZa.OldMSDetector  // the resource class ElveZa.MSDetector holds the name
 {
 	/// <summary>
 	/// Leak detection counts as enabled only when both the leak detected and the not connected
@@ -52,11 +52,11 @@ namespace ElveZa.MSDetector
         /// </summary>
         public LeakDetectorConfig Config(int index)
         {
-            if (MSGlobals.diagnosticsConfig != null)
+            if (DiagnosticConfigAccessor.Instance() != null)
             {
-                MSGlobals.diagnosticsConfig.Read();
-                if (MSGlobals.diagnosticsConfig.getItem("tLeakDetected").enabled && 
-                    MSGlobals.diagnosticsConfig.getItem("tLeakDetectorNotConnected").enabled)
+                DiagnosticConfigAccessor.Instance().Read();
+                if (DiagnosticConfigAccessor.Instance().getItem("tLeakDetected").enabled && 
+                    DiagnosticConfigAccessor.Instance().getItem("tLeakDetectorNotConnected").enabled)
                 {
                     return LeakDetectorConfig.LEAK_DETECTOR_ENABLED;
                 }
@@ -83,10 +83,10 @@ namespace ElveZa.MSDetector
 
                 // Read before the writes so that other diagnostics items keep their stored values
                 // when Write saves the file.
-                MSGlobals.diagnosticsConfig.Read();
-                MSGlobals.diagnosticsConfig.setEnable("tLeakDetected", true);
-                MSGlobals.diagnosticsConfig.setEnable("tLeakDetectorNotConnected", true);
-                MSGlobals.diagnosticsConfig.Write();
+                DiagnosticConfigAccessor.Instance().Read();
+                DiagnosticConfigAccessor.Instance().setEnable("tLeakDetected", true);
+                DiagnosticConfigAccessor.Instance().setEnable("tLeakDetectorNotConnected", true);
+                DiagnosticConfigAccessor.Instance().Write();
             }
             else if (!enable && Config(0) == LeakDetectorConfig.LEAK_DETECTOR_ENABLED)
             {
@@ -94,10 +94,10 @@ namespace ElveZa.MSDetector
 
                 log.Alarm(strInformation, MSGlobals.RemoteMS.MSName, strDisabled);
 
-                MSGlobals.diagnosticsConfig.Read();
-                MSGlobals.diagnosticsConfig.setEnable("tLeakDetected", false);
-                MSGlobals.diagnosticsConfig.setEnable("tLeakDetectorNotConnected", false);
-                MSGlobals.diagnosticsConfig.Write();
+                DiagnosticConfigAccessor.Instance().Read();
+                DiagnosticConfigAccessor.Instance().setEnable("tLeakDetected", false);
+                DiagnosticConfigAccessor.Instance().setEnable("tLeakDetectorNotConnected", false);
+                DiagnosticConfigAccessor.Instance().Write();
             }
         }
 	}

@@ -1,6 +1,6 @@
 using System.Text;
 
-namespace ElveZa.MSDetector
+namespace ElveZa.OldMSDetector  // the resource class ElveZa.MSDetector holds the name
 {
     /// <summary>
     /// Holds parallel arrays, one slot per plot, indexed by the index fields below; all arrays must

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Resources;
 
 using ElveZa.Remote;
-using ElveZa.UI.Forms;
 
 namespace ElveZa.UI.Controls
 {
@@ -65,32 +64,32 @@ namespace ElveZa.UI.Controls
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(IdexHST300FluidicsControl));
-			this.fillVolumeLabel = new ElveZa.UI.Controls.ConsoleLabel();
+			this.fillVolumeLabel = new ElveZa.ConsoleLabel();
 			this.toolTip = new System.Windows.Forms.ToolTip(this.components);
 			this.syringeImageList = new System.Windows.Forms.ImageList(this.components);
-			this.washLabel = new ElveZa.UI.Controls.ConsoleLabel();
-			this.syringeLabel = new ElveZa.UI.Controls.ConsoleLabel();
-			this.emptyLabel = new ElveZa.UI.Controls.ConsoleLabel();
+			this.washLabel = new ElveZa.ConsoleLabel();
+			this.syringeLabel = new ElveZa.ConsoleLabel();
+			this.emptyLabel = new ElveZa.ConsoleLabel();
 			this.syringePictureBox = new PictureBox();
-			this.refillButton = new ElveZa.UI.Controls.ConsoleButton();
-			this.resetButton = new ElveZa.UI.Controls.ConsoleButton();
-			this.purgeButton = new ElveZa.UI.Controls.ConsoleButton();
-			this.startStopInfusionButton = new ElveZa.UI.Controls.ConsoleButton();
-			this.statusLabel = new ElveZa.UI.Controls.ConsoleLabel();
-			this.divertValvePositionLabel = new ElveZa.UI.Controls.ConsoleLabel();
-			this.columnLabel = new ElveZa.UI.Controls.ConsoleLabel();
-			this.syringeFlowRateLabel = new ElveZa.UI.Controls.ConsoleLabel();
-			this.selectedReservoirLabel = new ElveZa.UI.Controls.ConsoleLabel();
-			this.reservoirBLabel = new ElveZa.UI.Controls.ConsoleLabel();
-			this.reservoirALabel = new ElveZa.UI.Controls.ConsoleLabel();
-			this.wasteLabel = new ElveZa.UI.Controls.ConsoleLabel();
-			this.lcLabel = new ElveZa.UI.Controls.ConsoleLabel();
-			this.probeLabel = new ElveZa.UI.Controls.ConsoleLabel();
+			this.refillButton = new ElveZa.ConsoleButton();
+			this.resetButton = new ElveZa.ConsoleButton();
+			this.purgeButton = new ElveZa.ConsoleButton();
+			this.startStopInfusionButton = new ElveZa.ConsoleButton();
+			this.statusLabel = new ElveZa.ConsoleLabel();
+			this.divertValvePositionLabel = new ElveZa.ConsoleLabel();
+			this.columnLabel = new ElveZa.ConsoleLabel();
+			this.syringeFlowRateLabel = new ElveZa.ConsoleLabel();
+			this.selectedReservoirLabel = new ElveZa.ConsoleLabel();
+			this.reservoirBLabel = new ElveZa.ConsoleLabel();
+			this.reservoirALabel = new ElveZa.ConsoleLabel();
+			this.wasteLabel = new ElveZa.ConsoleLabel();
+			this.lcLabel = new ElveZa.ConsoleLabel();
+			this.probeLabel = new ElveZa.ConsoleLabel();
 			this.fluidicsPictureBox = new System.Windows.Forms.PictureBox();
 			this.ValvePosPictureBox = new System.Windows.Forms.PictureBox();
-			this.consoleLabel1 = new ElveZa.UI.Controls.ConsoleLabel();
-			this.consoleLabel2 = new ElveZa.UI.Controls.ConsoleLabel();
-			this.consoleLabel3 = new ElveZa.UI.Controls.ConsoleLabel();
+			this.consoleLabel1 = new ElveZa.ConsoleLabel();
+			this.consoleLabel2 = new ElveZa.ConsoleLabel();
+			this.consoleLabel3 = new ElveZa.ConsoleLabel();
 			this.FludicsValvePosImageList = new System.Windows.Forms.ImageList(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.fillVolumeLabel)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.washLabel)).BeginInit();

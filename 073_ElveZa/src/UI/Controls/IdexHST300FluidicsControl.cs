@@ -7,7 +7,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using ElveZa.Remote;
-using ElveZa.UI.Forms;
 
 namespace ElveZa.UI.Controls
 {

@@ -1,0 +1,1 @@
+global using SystemTypes = ElveZa.AcquitySettings.SystemTypes;

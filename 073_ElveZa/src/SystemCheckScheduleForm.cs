@@ -1,0 +1,125 @@
+using System;
+using System.Windows.Forms;
+
+namespace ElveZa
+{
+    /// <summary>
+    /// Schedules the IntelliStart system check: which type of system check, the vials, the reports, and when
+    /// (off, daily, weekly on the chosen days, monthly, at a time). OK checks the choice and saves it to the
+    /// registry (SystemCheckSchedule).
+    /// </summary>
+    public class SystemCheckScheduleForm : ConsoleForm
+    {
+        private readonly SystemCheckSchedule schedule = new SystemCheckSchedule();
+        private readonly ComboBox typeDropdown = new ComboBox();
+        private readonly TextBox preRunVialBox = new TextBox();
+        private readonly TextBox runVialBox = new TextBox();
+        private readonly CheckBox printReportBox = new CheckBox();
+        private readonly CheckBox printPDFReportBox = new CheckBox();
+        private readonly CheckBox keepHTMLReportBox = new CheckBox();
+        private readonly ComboBox frequencyDropdown = new ComboBox();
+        private readonly DateTimePicker dayPicker = new DateTimePicker();
+        private readonly DateTimePicker timePicker = new DateTimePicker();
+        private readonly CheckBox[] dayBoxes = new CheckBox[7];
+        private static readonly string[] dayKeys = { "SystemCheckScheduleMon", "SystemCheckScheduleTue", "SystemCheckScheduleWed",
+            "SystemCheckScheduleThu", "SystemCheckScheduleFri", "SystemCheckScheduleSat", "SystemCheckScheduleSun" };
+
+        public SystemCheckScheduleForm()
+        {
+            MSDialogLayout.Begin(this, Resources.GetString("SystemCheckScheduleWeekly"));
+            schedule.LoadFromRegistry();
+
+            typeDropdown.Name = "typeDropdown";
+            typeDropdown.DropDownStyle = ComboBoxStyle.DropDownList;
+            foreach (TypeOfSystemCheck type in IntelliStartConfiguration.Instance.TypesOfSystemCheck)
+                typeDropdown.Items.Add(type.Name);
+            typeDropdown.SelectedItem = schedule.TypeOfSystemCheckName;
+            MSDialogLayout.AddRow(this, typeDropdown);
+
+            preRunVialBox.Name = "preRunVialBox";
+            preRunVialBox.Text = schedule.PreRunVial;
+            MSDialogLayout.AddRow(this, preRunVialBox);
+            runVialBox.Name = "runVialBox";
+            runVialBox.Text = schedule.RunVial;
+            MSDialogLayout.AddRow(this, runVialBox);
+
+            AddCheck(printReportBox, "printReportBox", "Print", schedule.PrintReport);
+            AddCheck(printPDFReportBox, "printPDFReportBox", "PrintPDF", schedule.PrintPDFReport);
+            AddCheck(keepHTMLReportBox, "keepHTMLReportBox", "KeepHTML", schedule.KeepHTMLReport);
+
+            frequencyDropdown.Name = "frequencyDropdown";
+            frequencyDropdown.DropDownStyle = ComboBoxStyle.DropDownList;
+            foreach (SystemCheckSchedule.eScheduleFrequency f in Enum.GetValues(typeof(SystemCheckSchedule.eScheduleFrequency)))
+                frequencyDropdown.Items.Add(f);
+            frequencyDropdown.SelectedItem = schedule.Frequency;
+            MSDialogLayout.AddRow(this, frequencyDropdown);
+
+            dayPicker.Name = "dayPicker";
+            dayPicker.Value = schedule.DayOfMonth < dayPicker.MinDate ? DateTime.Today : schedule.DayOfMonth;
+            MSDialogLayout.AddRow(this, dayPicker);
+            timePicker.Name = "timePicker";
+            timePicker.Format = DateTimePickerFormat.Time;
+            timePicker.ShowUpDown = true;
+            timePicker.Value = schedule.Time < timePicker.MinDate ? DateTime.Today : schedule.Time;
+            MSDialogLayout.AddRow(this, timePicker);
+
+            bool[] days = { schedule.Monday, schedule.Tuesday, schedule.Wednesday, schedule.Thursday, schedule.Friday, schedule.Saturday, schedule.Sunday };
+            for (int i = 0; i < 7; i++)
+            {
+                dayBoxes[i] = new CheckBox();
+                AddCheck(dayBoxes[i], dayKeys[i], dayKeys[i], days[i]);
+                dayBoxes[i].Text = Resources.GetString(dayKeys[i]);
+            }
+            MSDialogLayout.End(this, new EventHandler(okButton_Click));
+        }
+
+        private void AddCheck(CheckBox box, string name, string text, bool value)
+        {
+            box.Name = name;
+            box.Text = text;
+            box.Checked = value;
+            MSDialogLayout.AddRow(this, box);
+        }
+
+        private void okButton_Click(object sender, EventArgs e)
+        {
+            SystemCheckSchedule.eScheduleFrequency frequency = (SystemCheckSchedule.eScheduleFrequency)frequencyDropdown.SelectedItem;
+            bool anyDay = false;
+            foreach (CheckBox b in dayBoxes)
+                anyDay |= b.Checked;
+            string error = null;
+            if (frequency != SystemCheckSchedule.eScheduleFrequency.Off)
+            {
+                if (typeDropdown.SelectedItem == null)
+                    error = "SystemCheckScheduleNoType";
+                else if (runVialBox.Text.Trim().Length == 0)
+                    error = "SystemCheckScheduleNoVial";
+                else if (frequency == SystemCheckSchedule.eScheduleFrequency.Weekly && !anyDay)
+                    error = "SystemCheckScheduleNoDays";
+            }
+            if (error != null)
+            {
+                MessageBox.Show(this, Resources.GetString(error), Text);
+                return;
+            }
+            schedule.TypeOfSystemCheckName = typeDropdown.SelectedItem as string ?? string.Empty;
+            schedule.PreRunVial = preRunVialBox.Text;
+            schedule.RunVial = runVialBox.Text;
+            schedule.PrintReport = printReportBox.Checked;
+            schedule.PrintPDFReport = printPDFReportBox.Checked;
+            schedule.KeepHTMLReport = keepHTMLReportBox.Checked;
+            schedule.Frequency = frequency;
+            schedule.DayOfMonth = dayPicker.Value.Date;
+            schedule.Time = timePicker.Value;
+            schedule.Monday = dayBoxes[0].Checked;
+            schedule.Tuesday = dayBoxes[1].Checked;
+            schedule.Wednesday = dayBoxes[2].Checked;
+            schedule.Thursday = dayBoxes[3].Checked;
+            schedule.Friday = dayBoxes[4].Checked;
+            schedule.Saturday = dayBoxes[5].Checked;
+            schedule.Sunday = dayBoxes[6].Checked;
+            schedule.SaveToRegistry(schedule.TypeOfSystemCheckName);
+            DialogResult = DialogResult.OK;
+        }
+    }
+}
