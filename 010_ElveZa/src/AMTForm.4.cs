@@ -8,8 +8,6 @@ using System.Collections;
 using System.Windows.Forms;
 using Northwoods.Go;
 using ElveZa.Remote;
-using ElveZa.AMTUtilities;
-using ElveZa.CommonForms;
 
 #endregion
 ///<summary> ElveZa namespace.</summary>
@@ -18,7 +16,7 @@ namespace ElveZa
     /// <summary>
     /// Main form for the automation console.
     /// </summary>
-	public partial class AMTForm : ElveZa.CommonForms.ConsoleForm
+	public partial class AMTForm : ConsoleForm
 	{
 		
         /// <summary>

@@ -12,7 +12,6 @@ using Northwoods.Go;
 using Northwoods.Go.Tools;
 using Northwoods.Go.Xml;
 using ElveZa.Remote;
-using ElveZa.Utilities;
 
 
 using Crownwood.DotNetMagic.Common;

@@ -12,7 +12,6 @@ namespace ElveZa
 
     using Northwoods.Go;
 
-    using ElveZa.CommonForms;
     using ElveZa.Remote;
 
     public partial class AMTForm

@@ -154,7 +154,7 @@ namespace ElveZa
 				}
 
 				// Shown with two decimals, e.g. 3.456 becomes "3.46".
-				currentTimeRemaining.Text = timeRemaining.ToString("F2", DallenorResources.numericFormat);
+				currentTimeRemaining.Text = timeRemaining.ToString("F2", AcquityResources.numericFormat);
 
 				// OK is enabled only for Equilibration, Steady, Hold or Apply with more than 0.1
 				// min remaining. An error, an unknown function or, for example, 0.05 min remaining

@@ -83,8 +83,8 @@ namespace ElveZa
                 string format = "F" + tb.DecimalPlaces.ToString();
                 this.errorProvider1.SetError(tb, string.Format(
                                                      Resources.GetString("Message_OutOfRange"),
-                                                     tb.Minimum.ToString(format, DallenorResources.NumericFormat),
-                                                     tb.Maximum.ToString(format, DallenorResources.NumericFormat)));
+                                                     tb.Minimum.ToString(format, AcquityResources.NumericFormat),
+                                                     tb.Maximum.ToString(format, AcquityResources.NumericFormat)));
             }
             else
             {

@@ -114,7 +114,7 @@ namespace ElveZa
         public float FlowRate
         {
             get { return flowRate; }
-            set { flowRate = value; flowEstimate.Text = flowRate.ToString("F2", DallenorResources.numericFormat); }
+            set { flowRate = value; flowEstimate.Text = flowRate.ToString("F2", AcquityResources.numericFormat); }
         }
 
         private float colVol = 0.45f;
@@ -140,7 +140,7 @@ namespace ElveZa
             // float division, so a zero flow rate gives Infinity rather than an exception.
             float calcTimeMin = (systemVolsX * sysVolMl + columnVolsX * ColumnVolume) / flowRate;
             // The ColumnVolume setter does not touch this label, so it is refreshed only here.
-            columnVolume.Text = colVol.ToString("F4", DallenorResources.NumericFormat);
+            columnVolume.Text = colVol.ToString("F4", AcquityResources.NumericFormat);
 
             string display = Resources.GetString("Equil_TimeEstimate");
 
@@ -202,8 +202,8 @@ namespace ElveZa
                     // because of validating event or because parameter is blank
                     string numOfDecimal = "F" + textBox2.DecimalPlaces.ToString();
                     errorProvider1.SetError(textBox2, string.Format(Resources.GetString("Message_OutOfRange"),
-                        textBox2.Minimum.ToString(numOfDecimal, DallenorResources.NumericFormat),
-                        textBox2.Maximum.ToString(numOfDecimal, DallenorResources.NumericFormat)));
+                        textBox2.Minimum.ToString(numOfDecimal, AcquityResources.NumericFormat),
+                        textBox2.Maximum.ToString(numOfDecimal, AcquityResources.NumericFormat)));
                 }
                 else
                 {

@@ -2,9 +2,7 @@ using System;
 using System.Xml;
 using System.Windows.Forms;
 using ElveZa.Remote;
-using ElveZa.Remote.Journal;
-using ElveZa.AMTUtilities;
-using ElveZa.Utilities;
+using static ElveZa.Remote.Journal;
 
 namespace ElveZa {
   /*! \brief A cache of the journal file.
@@ -60,7 +58,7 @@ namespace ElveZa {
       if (viewableGroups.Length > 0) {
         using (AMTJournalAccess access = new AMTJournalAccess()) {
           doc = new XmlDocument();
-          doc.Load(AMTUtilities.Classes.AMT.JournalFilePath);
+          doc.Load(AMT.JournalFilePath);
           // This gives, e.g., "//Entry[@group=0 or @group=2]".
           string xpathString = "//Entry[" + viewableGroups + "]";
           entries = doc.DocumentElement.SelectNodes(xpathString);

@@ -1,4 +1,3 @@
-using ElveZa.CommonForms;
 
 namespace ElveZa
 {
@@ -30,16 +29,16 @@ namespace ElveZa
         /// </summary>
         private void InitializeComponent()
         {
-            this.okButton = new ElveZa.CommonForms.ConsoleButton();
-            this.methodSetupNode = new ElveZa.CommonForms.ConsoleCheckBox();
-            this.errorNode = new ElveZa.CommonForms.ConsoleCheckBox();
-            this.infoNode = new ElveZa.CommonForms.ConsoleCheckBox();
-            this.inspectAndPassNode = new ElveZa.CommonForms.ConsoleCheckBox();
-            this.journalNode = new ElveZa.CommonForms.ConsoleCheckBox();
-            this.runNode = new ElveZa.CommonForms.ConsoleCheckBox();
-            this.selectAllButton = new ElveZa.CommonForms.ConsoleButton();
-            this.inspectAndActNode = new ElveZa.CommonForms.ConsoleCheckBox();
-            this.alarmNode = new ElveZa.CommonForms.ConsoleCheckBox();
+            this.okButton = new ElveZa.ConsoleButton();
+            this.methodSetupNode = new ElveZa.ConsoleCheckBox();
+            this.errorNode = new ElveZa.ConsoleCheckBox();
+            this.infoNode = new ElveZa.ConsoleCheckBox();
+            this.inspectAndPassNode = new ElveZa.ConsoleCheckBox();
+            this.journalNode = new ElveZa.ConsoleCheckBox();
+            this.runNode = new ElveZa.ConsoleCheckBox();
+            this.selectAllButton = new ElveZa.ConsoleButton();
+            this.inspectAndActNode = new ElveZa.ConsoleCheckBox();
+            this.alarmNode = new ElveZa.ConsoleCheckBox();
             ((System.ComponentModel.ISupportInitialize)(this.okButton)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.methodSetupNode)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.errorNode)).BeginInit();
@@ -57,8 +56,8 @@ namespace ElveZa
             this.okButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)
                         | System.Windows.Forms.AnchorStyles.None)));
             this.okButton.BackColor = System.Drawing.Color.White;
-            this.okButton.ConsoleBackStyle = ElveZa.CommonForms.BackgroundStyleType.InverseAPanel;
-            this.okButton.ConsoleFontStyle = ElveZa.CommonForms.FontStyleType.ButtonInactiveText;
+            this.okButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.InverseAPanel;
+            this.okButton.ConsoleFontStyle = ElveZa.FontStyleType.ButtonInactiveText;
             this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.Exclusive = false;
             this.okButton.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -78,8 +77,8 @@ namespace ElveZa
             this.methodSetupNode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right));
             this.methodSetupNode.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.methodSetupNode.ConsoleBackStyle = ElveZa.CommonForms.BackgroundStyleType.APanel;
-            this.methodSetupNode.ConsoleFontStyle = ElveZa.CommonForms.FontStyleType.ListItemLook;
+            this.methodSetupNode.ConsoleBackStyle = ElveZa.BackgroundStyleType.APanel;
+            this.methodSetupNode.ConsoleFontStyle = ElveZa.FontStyleType.ListItemLook;
             this.methodSetupNode.Exclusive = false;
             this.methodSetupNode.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
             this.methodSetupNode.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
@@ -99,8 +98,8 @@ namespace ElveZa
             this.errorNode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right));
             this.errorNode.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.errorNode.ConsoleBackStyle = ElveZa.CommonForms.BackgroundStyleType.APanel;
-            this.errorNode.ConsoleFontStyle = ElveZa.CommonForms.FontStyleType.ListItemLook;
+            this.errorNode.ConsoleBackStyle = ElveZa.BackgroundStyleType.APanel;
+            this.errorNode.ConsoleFontStyle = ElveZa.FontStyleType.ListItemLook;
             this.errorNode.Exclusive = false;
             this.errorNode.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
             this.errorNode.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
@@ -120,8 +119,8 @@ namespace ElveZa
             this.infoNode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right));
             this.infoNode.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.infoNode.ConsoleBackStyle = ElveZa.CommonForms.BackgroundStyleType.APanel;
-            this.infoNode.ConsoleFontStyle = ElveZa.CommonForms.FontStyleType.ListItemLook;
+            this.infoNode.ConsoleBackStyle = ElveZa.BackgroundStyleType.APanel;
+            this.infoNode.ConsoleFontStyle = ElveZa.FontStyleType.ListItemLook;
             this.infoNode.Exclusive = false;
             this.infoNode.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
             this.infoNode.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
@@ -141,8 +140,8 @@ namespace ElveZa
             this.inspectAndPassNode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right));
             this.inspectAndPassNode.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.inspectAndPassNode.ConsoleBackStyle = ElveZa.CommonForms.BackgroundStyleType.APanel;
-            this.inspectAndPassNode.ConsoleFontStyle = ElveZa.CommonForms.FontStyleType.ListItemLook;
+            this.inspectAndPassNode.ConsoleBackStyle = ElveZa.BackgroundStyleType.APanel;
+            this.inspectAndPassNode.ConsoleFontStyle = ElveZa.FontStyleType.ListItemLook;
             this.inspectAndPassNode.Exclusive = false;
             this.inspectAndPassNode.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
             this.inspectAndPassNode.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
@@ -162,8 +161,8 @@ namespace ElveZa
             this.journalNode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right));
             this.journalNode.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.journalNode.ConsoleBackStyle = ElveZa.CommonForms.BackgroundStyleType.APanel;
-            this.journalNode.ConsoleFontStyle = ElveZa.CommonForms.FontStyleType.ListItemLook;
+            this.journalNode.ConsoleBackStyle = ElveZa.BackgroundStyleType.APanel;
+            this.journalNode.ConsoleFontStyle = ElveZa.FontStyleType.ListItemLook;
             this.journalNode.Exclusive = false;
             this.journalNode.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
             this.journalNode.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
@@ -184,8 +183,8 @@ namespace ElveZa
             this.runNode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right));
             this.runNode.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.runNode.ConsoleBackStyle = ElveZa.CommonForms.BackgroundStyleType.APanel;
-            this.runNode.ConsoleFontStyle = ElveZa.CommonForms.FontStyleType.ListItemLook;
+            this.runNode.ConsoleBackStyle = ElveZa.BackgroundStyleType.APanel;
+            this.runNode.ConsoleFontStyle = ElveZa.FontStyleType.ListItemLook;
             this.runNode.Exclusive = false;
             this.runNode.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
             this.runNode.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
@@ -204,8 +203,8 @@ namespace ElveZa
             // 
             this.selectAllButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.selectAllButton.BackColor = System.Drawing.Color.White;
-            this.selectAllButton.ConsoleBackStyle = ElveZa.CommonForms.BackgroundStyleType.InverseAPanel;
-            this.selectAllButton.ConsoleFontStyle = ElveZa.CommonForms.FontStyleType.ButtonLookout;
+            this.selectAllButton.ConsoleBackStyle = ElveZa.BackgroundStyleType.InverseAPanel;
+            this.selectAllButton.ConsoleFontStyle = ElveZa.FontStyleType.ButtonLookout;
             this.selectAllButton.Exclusive = false;
             this.selectAllButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.selectAllButton.ForeColor = System.Drawing.Color.Black;
@@ -224,8 +223,8 @@ namespace ElveZa
             this.inspectAndActNode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right));
             this.inspectAndActNode.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.inspectAndActNode.ConsoleBackStyle = ElveZa.CommonForms.BackgroundStyleType.APanel;
-            this.inspectAndActNode.ConsoleFontStyle = ElveZa.CommonForms.FontStyleType.ListItemLook;
+            this.inspectAndActNode.ConsoleBackStyle = ElveZa.BackgroundStyleType.APanel;
+            this.inspectAndActNode.ConsoleFontStyle = ElveZa.FontStyleType.ListItemLook;
             this.inspectAndActNode.Exclusive = false;
             this.inspectAndActNode.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
             this.inspectAndActNode.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));
@@ -245,8 +244,8 @@ namespace ElveZa
             this.alarmNode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right));
             this.alarmNode.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(213)))), ((int)(((byte)(223)))), ((int)(((byte)(238)))));
-            this.alarmNode.ConsoleBackStyle = ElveZa.CommonForms.BackgroundStyleType.APanel;
-            this.alarmNode.ConsoleFontStyle = ElveZa.CommonForms.FontStyleType.ListItemLook;
+            this.alarmNode.ConsoleBackStyle = ElveZa.BackgroundStyleType.APanel;
+            this.alarmNode.ConsoleFontStyle = ElveZa.FontStyleType.ListItemLook;
             this.alarmNode.Exclusive = false;
             this.alarmNode.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
             this.alarmNode.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(95)))), ((int)(((byte)(110)))));

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ElveZa.AMTUtilities;
-using ElveZa.CommonForms;
 
 namespace ElveZa
 {

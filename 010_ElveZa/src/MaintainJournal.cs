@@ -34,13 +34,13 @@ namespace ElveZa
             // Select the stored criterion.
             switch (rules.criterion)
             {
-                case JournalMaintenance.Criterion.BySize:
+                case JournalMaintenance.Criterion.MBytes:
                     bySize.Checked = true;
                     break;
-                case JournalMaintenance.Criterion.ByAge:
+                case JournalMaintenance.Criterion.Days:
                     byDays.Checked = true;
                     break;
-                case JournalMaintenance.Criterion.ByLines:
+                case JournalMaintenance.Criterion.Lines:
                     byLines.Checked = true;
                     break;
                 // Covers Criterion.None and any other stored value.
@@ -72,8 +72,8 @@ namespace ElveZa
         private void clearJournalBtn_Click(object sender, EventArgs e)
         {
 
-            if (DallenorMessageBox.Show(Resources.GetString("Journal_ClearFile"), Resources.GetString("AMTName"),
-                MessageBoxButtons.YesNo, DallenorMessageBox.MessageType.Information) == DialogResult.Yes)
+            if (AcquityMessageBox.Show(Resources.GetString("Journal_ClearFile"), Resources.GetString("AMTName"),
+                MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Information) == DialogResult.Yes)
             {
                 IRemoteAutomation auto = Globals.Remote as IRemoteAutomation;
                 IAutomationJournal journal = auto.AutomationServer as IAutomationJournal;
@@ -107,11 +107,11 @@ namespace ElveZa
             // The criterion goes into rules at once but reaches storage only when OK calls
             // StoreSettings.
             if (byDays.Checked)
-                rules.criterion = JournalMaintenance.Criterion.ByAge;
+                rules.criterion = JournalMaintenance.Criterion.Days;
             else if (bySize.Checked)
-                rules.criterion = JournalMaintenance.Criterion.BySize;
+                rules.criterion = JournalMaintenance.Criterion.MBytes;
             else if (byLines.Checked)
-                rules.criterion = JournalMaintenance.Criterion.ByLines;
+                rules.criterion = JournalMaintenance.Criterion.Lines;
             else
                 rules.criterion = JournalMaintenance.Criterion.None;
         }

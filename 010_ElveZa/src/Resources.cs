@@ -5,7 +5,7 @@ using ElveZa;
 
 namespace ElveZa {
 	[InitializeResourcesAttribute()]
-	internal class Resources : DallenorResources
+	internal class Resources : AcquityResources
 	{
 		private const string name = "AutoMethodTransition";
 

@@ -106,7 +106,7 @@ namespace ElveZa
                 if (flowRateValue > 0)
                 {
                     // Time is volume over flow rate, e.g. 4 mL at 4 mL/min gives 1.0 min.
-                    this.time.Text = Convert.ToString(volumeValue / flowRateValue, DallenorResources.NumericFormat);
+                    this.time.Text = Convert.ToString(volumeValue / flowRateValue, AcquityResources.NumericFormat);
                 }
             }
 		}
@@ -120,7 +120,7 @@ namespace ElveZa
                 if (flowRateValue > 0)
                 {
                     // Volume is flow rate times time, e.g. 4 mL/min for 1 min gives 4 mL.
-                    this.volume.Text = Convert.ToString(flowRateValue * timeValue, DallenorResources.NumericFormat);
+                    this.volume.Text = Convert.ToString(flowRateValue * timeValue, AcquityResources.NumericFormat);
                 }
 			}
 		}
@@ -213,8 +213,8 @@ namespace ElveZa
                this.errorProvider1.SetError(
                   value, 
                   string.Format(Resources.GetString("Message_OutOfRange"), 
-                  value.Minimum.ToString(format, DallenorResources.NumericFormat), 
-                  value.Maximum.ToString(format, DallenorResources.NumericFormat)));
+                  value.Minimum.ToString(format, AcquityResources.NumericFormat), 
+                  value.Maximum.ToString(format, AcquityResources.NumericFormat)));
             }
             else 
             {

@@ -366,7 +366,7 @@ namespace ElveZa
         [ReadOnly(true)]
         public string EquilTime
         {
-            get { string s = equilTime.ToString("F2", DallenorResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_TimeMins"), s); }
+            get { string s = equilTime.ToString("F2", AcquityResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_TimeMins"), s); }
         }
 
         [LocalizedCategory("Category_Equilibration")]
@@ -390,7 +390,7 @@ namespace ElveZa
         [ReadOnly(true)]
         public string EquilSystemVolume
         {
-            get { string s = sysVolume.ToString("F1", DallenorResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_VolumeMl"), s); }
+            get { string s = sysVolume.ToString("F1", AcquityResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_VolumeMl"), s); }
         }
 
         [LocalizedCategory("Category_TempEquilibration")]
@@ -398,7 +398,7 @@ namespace ElveZa
         [ReadOnly(true)]
         public string TempEquilBand
         {
-            get { string s = tempEquilBand.ToString("F1", DallenorResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_TemperatureC"), s); }
+            get { string s = tempEquilBand.ToString("F1", AcquityResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_TemperatureC"), s); }
         }
 
         [LocalizedCategory("Category_TempEquilibration")]
@@ -406,7 +406,7 @@ namespace ElveZa
         [ReadOnly(true)]
         public string TempEquilTime
         {
-            get { string s = tempEquilTime.ToString("F1", DallenorResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_TimeMins"), s); }
+            get { string s = tempEquilTime.ToString("F1", AcquityResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_TimeMins"), s); }
         }
 
         [LocalizedCategory("Category_TempEquilibration")]
@@ -430,7 +430,7 @@ namespace ElveZa
         [ReadOnly(true)]
         public string FlushFlowRate
         {
-            get { string s = flushFlowRate.ToString("F1", DallenorResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_FlowMlMin"), s); }
+            get { string s = flushFlowRate.ToString("F1", AcquityResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_FlowMlMin"), s); }
         }
 
         [LocalizedCategory("Category_FlushSSV")]
@@ -438,7 +438,7 @@ namespace ElveZa
         [ReadOnly(true)]
         public string FlushVolume
         {
-            get { string s = flushVolume.ToString("F1", DallenorResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_VolumeMl"), s); }
+            get { string s = flushVolume.ToString("F1", AcquityResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_VolumeMl"), s); }
         }
 
         [LocalizedCategory("Category_FlushSSV")]
@@ -446,7 +446,7 @@ namespace ElveZa
         [ReadOnly(true)]
         public string FlushTime
         {
-            get { string s = flushTime.ToString("F2", DallenorResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_TimeMins"), s); }
+            get { string s = flushTime.ToString("F2", AcquityResources.NumericFormat); return string.Format(ElveZa.Resources.GetString("Format_TimeMins"), s); }
         }
 
         [LocalizedCategory("Category_Startup")]
@@ -707,7 +707,7 @@ namespace ElveZa
         }
 
         /// <summary>
-        /// Loads, changes and saves the whole file while holding DallenorSettingsLock, so other
+        /// Loads, changes and saves the whole file while holding AcquitySettingsLock, so other
         /// users of the lock cannot interleave. Any failure is swallowed and the setting is
         /// silently not saved.
         /// </summary>
@@ -715,18 +715,18 @@ namespace ElveZa
         {
             try
             {
-                using (new DallenorSettingsLock())
+                using (new AcquitySettingsLock())
                 {
                     XmlDocument doc = new XmlDocument();
-                    doc.Load(DallenorSettings.SettingsFilePath);
+                    doc.Load(AcquitySettings.SettingsFilePath);
 
                     // This value is computed but not used; StoreSetting is passed only the
                     // "Automation" root.
-                    string elementName = DallenorSettings.ElementName(DallenorSettings.SystemName);
+                    string elementName = AcquitySettings.ElementName(AcquitySettings.SystemName);
 
-                    DallenorSettings.StoreSetting(doc, "Automation", groupName, propertyName, setting);
+                    AcquitySettings.StoreSetting(doc, "Automation", groupName, propertyName, setting);
 
-                    doc.Save(DallenorSettings.SettingsFilePath);
+                    doc.Save(AcquitySettings.SettingsFilePath);
                 }
             }
             catch (System.Exception) { }
@@ -740,14 +740,14 @@ namespace ElveZa
         {
             try
             {
-                using (new DallenorSettingsLock())
+                using (new AcquitySettingsLock())
                 {
                     XmlDocument doc = new XmlDocument();
-                    doc.Load(DallenorSettings.SettingsFilePath);
+                    doc.Load(AcquitySettings.SettingsFilePath);
 
-                    DallenorSettings.StoreSetting(doc, "Automation", groupName, propertyName, setting);
+                    AcquitySettings.StoreSetting(doc, "Automation", groupName, propertyName, setting);
 
-                    doc.Save(DallenorSettings.SettingsFilePath);
+                    doc.Save(AcquitySettings.SettingsFilePath);
                 }
             }
             catch (System.Exception) { }
@@ -761,16 +761,16 @@ namespace ElveZa
         {
             try
             {
-                using (new DallenorSettingsLock())
+                using (new AcquitySettingsLock())
                 {
                     XmlDocument doc = new XmlDocument();
-                    doc.Load(DallenorSettings.SettingsFilePath);
+                    doc.Load(AcquitySettings.SettingsFilePath);
 
                     // This value and xpathSystemSection are computed but not used in the lookup.
-                    string elementName = DallenorSettings.ElementName(DallenorSettings.SystemName);
+                    string elementName = AcquitySettings.ElementName(AcquitySettings.SystemName);
                     string xpathSystemSection = string.Format("Automation/{0}", elementName);
 
-                    string result = DallenorSettings.LoadSetting(doc, "Automation", groupName, propertyName);
+                    string result = AcquitySettings.LoadSetting(doc, "Automation", groupName, propertyName);
                     return result;
                 }
             }
@@ -782,15 +782,15 @@ namespace ElveZa
         {
             try
             {
-                using (new DallenorSettingsLock())
+                using (new AcquitySettingsLock())
                 {
                     XmlDocument doc = new XmlDocument();
-                    doc.Load(DallenorSettings.SettingsFilePath);
+                    doc.Load(AcquitySettings.SettingsFilePath);
 
                     // The element name is upper-cased and prefixed with "System_". If the Solvents
                     // node is absent, solventsNode is null and ChildNodes throws; the catch below
                     // then turns that into a null result.
-                    XmlNode solventsNode = doc.SelectSingleNode(string.Format("//Automation/System_{0}/Solvents", DallenorSettings.ElementName(DallenorSettings.SystemName).ToUpper()));
+                    XmlNode solventsNode = doc.SelectSingleNode(string.Format("//Automation/System_{0}/Solvents", AcquitySettings.ElementName(AcquitySettings.SystemName).ToUpper()));
                     XmlNodeList solvents = solventsNode.ChildNodes;
 
                     foreach (XmlNode n in solvents)
@@ -819,12 +819,12 @@ namespace ElveZa
         {
             try
             {
-                using (new DallenorSettingsLock())
+                using (new AcquitySettingsLock())
                 {
                     XmlDocument doc = new XmlDocument();
-                    doc.Load(DallenorSettings.SettingsFilePath);
+                    doc.Load(AcquitySettings.SettingsFilePath);
 
-                    string result = DallenorSettings.LoadSetting(doc, "Automation", groupName, propertyName);
+                    string result = AcquitySettings.LoadSetting(doc, "Automation", groupName, propertyName);
                     return result;
                 }
             }

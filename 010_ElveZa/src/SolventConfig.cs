@@ -6,7 +6,6 @@ using System.Data;
 using System.Drawing;
 using System.ComponentModel;
 using ElveZa.Remote;
-using ElveZa.CommonForms;
 
 namespace ElveZa
 {
@@ -14,7 +13,7 @@ namespace ElveZa
     /// Dialog with one label and dropdown row per solvent selection reported by the automation
     /// server. Rows are read and written by row index as solvent IDs.
     /// </summary>
-    public class SolventConfig : CommonForms.ConsoleForm
+    public class SolventConfig : ConsoleForm
     {
         ConsoleLabel solventLabel;
         ConsoleButton okButton;
@@ -72,7 +71,7 @@ namespace ElveZa
             labels = new ConsoleLabel[WidgetCount];
 
             ComponentResourceManager resources = new ComponentResourceManager(
-                    typeof(DALLENOR.ColumnConfig));
+                    typeof(ColumnConfig));
 
             int k = 0;
 
@@ -289,8 +288,8 @@ namespace ElveZa
             result.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top |
                                                  System.Windows.Forms.AnchorStyles.Left));
             result.BackColor = System.Drawing.Color.White;
-            result.ConsoleBackStyle = CommonForms.BackgroundStyleType.Title;
-            result.ConsoleFontStyle = CommonForms.FontStyleType.Normal;
+            result.ConsoleBackStyle = BackgroundStyleType.Title;
+            result.ConsoleFontStyle = FontStyleType.Normal;
             result.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             result.Exclusive = false;
             result.ForeColor = System.Drawing.Color.Navy;
@@ -320,14 +319,14 @@ namespace ElveZa
                                                  System.Windows.Forms.AnchorStyles.Left)));
             result.Text = text;
             result.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            result.ConsoleBackStyle = CommonForms.BackgroundStyleType.Popup;
-            result.ConsoleFontStyle = CommonForms.FontStyleType.Label;
+            result.ConsoleBackStyle = BackgroundStyleType.Popup;
+            result.ConsoleFontStyle = FontStyleType.Label;
             result.Cursor = System.Windows.Forms.Cursors.Hand;
             result.DecimalPlaces = 0;
             result.Exclusive = false;
             result.ForeColor = System.Drawing.Color.SlateGray;
             result.Name = "consoleLabel" + (index + 1).ToString() + (selection + 1).ToString();
-            result.NumericFormat = CommonForms.ConsoleLabel.NumericFormatEnum.Numeric;
+            result.NumericFormat = ConsoleLabel.NumericFormatEnum.Numeric;
             result.Offline = false;
             result.WordWrap = false;
             result.TextAlign = System.Drawing.ContentAlignment.BottomRight;
@@ -389,12 +388,12 @@ namespace ElveZa
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SolventConfig));
-            this.solventLabel = new CommonForms.ConsoleLabel();
-            this.okButton = new CommonForms.ConsoleButton();
-            this.cancelButton = new CommonForms.ConsoleButton();
-            this.libraryButton = new CommonForms.ConsoleButton();
-            this.solvent = new CommonForms.ConsoleDropdown();
-            this.validate = new CommonForms.ConsoleCheckBox();
+            this.solventLabel = new ConsoleLabel();
+            this.okButton = new ConsoleButton();
+            this.cancelButton = new ConsoleButton();
+            this.libraryButton = new ConsoleButton();
+            this.solvent = new ConsoleDropdown();
+            this.validate = new ConsoleCheckBox();
             this.tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             ((System.ComponentModel.ISupportInitialize)(this.solventLabel)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.okButton)).BeginInit();
@@ -408,14 +407,14 @@ namespace ElveZa
             // solventLabel
             // 
             this.solventLabel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.solventLabel.ConsoleBackStyle = CommonForms.BackgroundStyleType.Popup;
-            this.solventLabel.ConsoleFontStyle = CommonForms.FontStyleType.SubTitle;
+            this.solventLabel.ConsoleBackStyle = BackgroundStyleType.Popup;
+            this.solventLabel.ConsoleFontStyle = FontStyleType.SubTitle;
             this.solventLabel.DecimalPlaces = 0;
             this.solventLabel.Exclusive = false;
             resources.ApplyResources(this.solventLabel, "solventLabel");
             this.solventLabel.ForeColor = System.Drawing.Color.SlateGray;
             this.solventLabel.Name = "solventLabel";
-            this.solventLabel.NumericFormat = CommonForms.ConsoleLabel.NumericFormatEnum.Numeric;
+            this.solventLabel.NumericFormat = ConsoleLabel.NumericFormatEnum.Numeric;
             this.solventLabel.Offline = false;
             this.solventLabel.WordWrap = false;
             // 
@@ -423,8 +422,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.okButton, "okButton");
             this.okButton.BackColor = System.Drawing.Color.White;
-            this.okButton.ConsoleBackStyle = CommonForms.BackgroundStyleType.Title;
-            this.okButton.ConsoleFontStyle = CommonForms.FontStyleType.Button;
+            this.okButton.ConsoleBackStyle = BackgroundStyleType.Title;
+            this.okButton.ConsoleFontStyle = FontStyleType.Button;
             this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.Exclusive = false;
             this.okButton.ForeColor = System.Drawing.Color.Black;
@@ -438,8 +437,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.cancelButton, "cancelButton");
             this.cancelButton.BackColor = System.Drawing.Color.White;
-            this.cancelButton.ConsoleBackStyle = CommonForms.BackgroundStyleType.Title;
-            this.cancelButton.ConsoleFontStyle = CommonForms.FontStyleType.Button;
+            this.cancelButton.ConsoleBackStyle = BackgroundStyleType.Title;
+            this.cancelButton.ConsoleFontStyle = FontStyleType.Button;
             this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.cancelButton.Exclusive = false;
             this.cancelButton.ForeColor = System.Drawing.Color.Black;
@@ -453,8 +452,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.libraryButton, "libraryButton");
             this.libraryButton.BackColor = System.Drawing.Color.White;
-            this.libraryButton.ConsoleBackStyle = CommonForms.BackgroundStyleType.Title;
-            this.libraryButton.ConsoleFontStyle = CommonForms.FontStyleType.Button;
+            this.libraryButton.ConsoleBackStyle = BackgroundStyleType.Title;
+            this.libraryButton.ConsoleFontStyle = FontStyleType.Button;
             this.libraryButton.Exclusive = false;
             this.libraryButton.ForeColor = System.Drawing.Color.Black;
             this.libraryButton.HasError = false;
@@ -467,8 +466,8 @@ namespace ElveZa
             // solvent
             // 
             this.solvent.BackColor = System.Drawing.Color.White;
-            this.solvent.ConsoleBackStyle = CommonForms.BackgroundStyleType.Title;
-            this.solvent.ConsoleFontStyle = CommonForms.FontStyleType.Normal;
+            this.solvent.ConsoleBackStyle = BackgroundStyleType.Title;
+            this.solvent.ConsoleFontStyle = FontStyleType.Normal;
             this.solvent.DropDownHeight = 300;
             this.solvent.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.solvent.Exclusive = false;
@@ -485,8 +484,8 @@ namespace ElveZa
             // 
             resources.ApplyResources(this.validate, "validate");
             this.validate.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
-            this.validate.ConsoleBackStyle = CommonForms.BackgroundStyleType.Popup;
-            this.validate.ConsoleFontStyle = CommonForms.FontStyleType.Normal;
+            this.validate.ConsoleBackStyle = BackgroundStyleType.Popup;
+            this.validate.ConsoleFontStyle = FontStyleType.Normal;
             this.validate.Exclusive = false;
             this.validate.ForeColor = System.Drawing.Color.Navy;
             this.validate.HasError = false;

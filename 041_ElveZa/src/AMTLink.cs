@@ -16,7 +16,9 @@ namespace ElveZa
 	{
 		public enum LinkStyle
 		{
-			Interconnect
+			Interconnect,
+			Plastic,
+			label
 		}
 		public AMTLink(IAMTInstrument i, string s)
 		{

@@ -113,7 +113,7 @@ namespace ElveZa
             if (serverProcess != null)
             {
                 // Fetch the list of threads
-                ManagedThreadInfo[] threads = Globals.Remote.Threads;
+                ManagedThreadInfo[] threads = ((IRemoteAutomation)Globals.Remote).Threads;
                 foreach (ManagedThreadInfo info in threads)
                 {
                     string duration = "";

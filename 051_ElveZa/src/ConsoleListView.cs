@@ -27,6 +27,7 @@ namespace ElveZa
 		private Color headerBackColor = SystemColors.Control;
 		private ICustomScrollbar vScrollbar = null;
 		private HeaderControl header = null;
+		private string toolTipText = "";
 
 		/// <summary>
 		/// Raised while the header is painted by the owner, after its background is filled.
@@ -110,6 +111,12 @@ namespace ElveZa
 		{
 			get { return exclusive; }
 			set { exclusive = value; }
+		}
+
+		public string ToolTip
+		{
+			get { return toolTipText; }
+			set { toolTipText = value; }
 		}
 
 		/// <summary>

@@ -139,6 +139,8 @@ namespace Northwoods.Go
         [NonSerialized] private List<GoView> views = new List<GoView>();
         private RectangleF bounds;
         private bool allowSelect = true, allowMove = true, allowLink = true, allowDelete = true, allowEdit = true, allowResize = true;
+        private bool allowCopy = true, allowInsert = true, allowReshape = true;
+        private Color paperColor = Color.Empty;
         private bool skipsUndoManager;
         private int transactionLevel;
         private bool repaintPending;
@@ -156,6 +158,13 @@ namespace Northwoods.Go
         public bool AllowDelete { get { return allowDelete; } set { allowDelete = value; } }
         public bool AllowEdit { get { return allowEdit; } set { allowEdit = value; } }
         public bool AllowResize { get { return allowResize; } set { allowResize = value; } }
+        // Kept for callers that set them; this stand-in has no copy, insert or reshape tools.
+        public bool AllowCopy { get { return allowCopy; } set { allowCopy = value; } }
+        public bool AllowInsert { get { return allowInsert; } set { allowInsert = value; } }
+        public bool AllowReshape { get { return allowReshape; } set { allowReshape = value; } }
+
+        /// <summary>The color views paint behind the document (Empty: the view's own BackColor).</summary>
+        public Color PaperColor { get { return paperColor; } set { paperColor = value; } }
 
         /// <summary>When true, changes are not recorded as edits.</summary>
         public bool SkipsUndoManager { get { return skipsUndoManager; } set { skipsUndoManager = value; } }

@@ -544,6 +544,8 @@ namespace Northwoods.Go
             g.SmoothingMode = SmoothingMode.AntiAlias;
             if (document != null)
             {
+                if (!document.PaperColor.IsEmpty)
+                    g.Clear(document.PaperColor);
                 foreach (GoLayer l in document.Layers) l.Paint(g, this);
                 PaintSelectionHandles(g);
             }
