@@ -6,8 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Crownwood.DotNetMagic.Menus;
-using Talrelor.Console.Utilities;
-using Talrelor.Console.CommonForms;
 
 namespace ElveZa
 {
@@ -123,7 +121,7 @@ namespace ElveZa
         {
             // set up the toolbar
             Bitmap[] bmpSetupSamples = new Bitmap[2];
-            string prefix = "Talrelor.Console.Samples";
+            string prefix = "ElveZa.Samples";
             bmpSetupSamples[0] = ConsoleToolBar.LoadBitmap(prefix, "ElveZa.Images.StartSamplesOff.gif");
             bmpSetupSamples[1] = ConsoleToolBar.LoadBitmap(prefix, "ElveZa.Images.StartSamplesOn.gif");
 
@@ -137,9 +135,9 @@ namespace ElveZa
             toolbar.AddButton(ConsoleToolBar.ToolButton.Separator);
             toolbar.AddButton(ConsoleToolBar.ToolButton.HelpMode);
 
-            toolbar.SetButtonDelegate("Setup", new Talrelor.Console.Utilities.ConsoleToolBar.ToolButtonDelegate(this.OnSetupMethod));
-            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.Stop, new Talrelor.Console.Utilities.ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
-            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.HelpMode, new Talrelor.Console.Utilities.ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+            toolbar.SetButtonDelegate("Setup", new ConsoleToolBar.ToolButtonDelegate(this.OnSetupMethod));
+            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.Stop, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
+            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.HelpMode, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
 
             // Setup starts disabled; timer1_Tick enables it once a saved, unmodified method is
             // loaded.
@@ -511,7 +509,7 @@ namespace ElveZa
             {
                 if (AcquityMessageBox.Show(global::ElveZa.Properties.Resources.SaveChanges,
                                global::ElveZa.Properties.Resources.SaveChangesCaption,
-                               MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Query) == DialogResult.Yes)
+                               MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Question) == DialogResult.Yes)
                     this.OnFileSave(null, null);
             }
 
@@ -534,7 +532,7 @@ namespace ElveZa
                     global::ElveZa.Properties.Resources.SaveChanges;
 
                 if (AcquityMessageBox.Show(msg, Properties.Resources.Caption_Editor,
-                                      MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Query) == DialogResult.Yes)
+                                      MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Question) == DialogResult.Yes)
                 {
                     this.OnFileSave(null, null);
                 }

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Crownwood.DotNetMagic.Commands;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Menus;
 using ElveZa.Properties;

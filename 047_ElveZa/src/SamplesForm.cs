@@ -78,7 +78,7 @@ namespace ElveZa
 #pragma warning disable 414
 		public ConsoleToolBar toolbar = null;                          // the toolbar for the form
         private bool activated = false;
-        private InstrumentSystemClient2 instrumentSystemClient = null;
+        private InstrumentSystemClient instrumentSystemClient = null;
         private IInternalInstrumentSystem internalInstrumentSystem = null;
         private DataGridViewCellStyle normalRowStyle = new DataGridViewCellStyle();
         private DataGridViewCellStyle highlightedRowStyle = new DataGridViewCellStyle();
@@ -175,7 +175,7 @@ namespace ElveZa
             {
                 InitializeComponent();
 
-                instrumentSystemClient = new InstrumentSystemClient2();
+                instrumentSystemClient = new InstrumentSystemClient();
                 // The client is also stored in SamplesGlobals for code outside this form.
                 SamplesGlobals.instrumentSystemClient = instrumentSystemClient;
 
@@ -530,7 +530,7 @@ namespace ElveZa
             {
                 string msgString = String.Format("{0}\n\n{1}", Properties.Resources.SamplesCannotStart,
                     Properties.Resources.TellUserToResetSystem);
-                AcquityMessageBox.Show(MethodForm.MethodWindowTitle, msgString,
+                AcquityMessageBox.Show(this, msgString,
                     Properties.Resources.SamplesCannotStartCaption, MessageBoxButtons.OK,
                     AcquityMessageBox.MessageType.Information);
                 return;

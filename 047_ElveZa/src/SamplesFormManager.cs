@@ -2,16 +2,11 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using MAL;
 
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Menus;
 using ElveZa.Remote;
-using ElveZa.Remote.Attributes;
-using ElveZa.Remote.Instrument.Detectors;
-using ElveZa.Remote.Instrument.FluidManagement;
-using ElveZa.Remote.Instrument.Columns;
 
 namespace ElveZa
 {

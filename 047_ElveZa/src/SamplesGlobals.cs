@@ -12,6 +12,6 @@ namespace ElveZa
         /// <summary>
         /// Static, so one client is shared by every user; null until assigned.
         /// </summary>
-        public static InstrumentSystemClient2 instrumentSystemClient = null;
+        public static InstrumentSystemClient instrumentSystemClient = null;
 	}
 }
