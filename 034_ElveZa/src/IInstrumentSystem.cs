@@ -46,7 +46,11 @@ namespace ElveZa
         Unknown,
         Unloaded,
         Inactive,
-        Stopped,
+        /// <summary>
+        /// The instrument system's name for the inactive state (no sample set running): the
+        /// sample-list screen waits for Inactive.
+        /// </summary>
+        Stopped = Inactive,
         Running,
         Paused,
     }

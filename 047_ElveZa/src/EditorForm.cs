@@ -133,11 +133,11 @@ namespace ElveZa
                 Properties.Resources.ToolBarButton_Setup,
                 Properties.Resources.ToolBarButton_Setup_Tooltip, "Setup");
             toolbar.AddButton(ConsoleToolBar.ToolButton.Separator);
-            toolbar.AddButton(ConsoleToolBar.ToolButton.HelpMode);
+            toolbar.AddButton(ConsoleToolBar.ToolButton.ReturnHome);
 
             toolbar.SetButtonDelegate("Setup", new ConsoleToolBar.ToolButtonDelegate(this.OnSetupMethod));
-            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.Stop, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
-            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.HelpMode, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
+            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
 
             // Setup starts disabled; timer1_Tick enables it once a saved, unmodified method is
             // loaded.
@@ -479,7 +479,7 @@ namespace ElveZa
                 // Failures here are swallowed so that the caption and Setup updates below still
                 // run on every tick.
                 bool flowOn = Globals.HasSystemFlow;
-                toolbar.EnableButton(ConsoleToolBar.ToolButton.Stop, flowOn);
+                toolbar.EnableButton(ConsoleToolBar.ToolButton.StopFlow, flowOn);
             }
             catch
             {

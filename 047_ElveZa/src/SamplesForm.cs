@@ -257,6 +257,9 @@ namespace ElveZa
                 // The grid always ends with a blank add row. Loops that read row data stop at
                 // Count - 1, or skip IsNewRow.
                 dataGridView1.AllowUserToAddRows = true;
+                // Rows carry the grid's font themselves: under Mono a row inherits none, and
+                // RowPostPaint draws the row number with the row's font.
+                dataGridView1.RowTemplate.DefaultCellStyle.Font = dataGridView1.DefaultCellStyle.Font;
                 dataGridView1.BackgroundColor = ConsoleStyles.GetColor(BackgroundStyleType.WizardBack);
 
                 //setup the form controls
@@ -943,14 +946,14 @@ namespace ElveZa
             tb.AddButton(StopUp, Properties.Resources.ToolBarButton_Stop, Properties.Resources.ToolBarButton_Stop_Tooltip, "Stop");
             tb.AddButton(PauseUp, Properties.Resources.ToolBarButton_Pause, Properties.Resources.ToolBarButton_Pause_Tooltip, "Pause");
             tb.AddButton(ConsoleToolBar.ToolButton.StopFlow);
-            tb.AddButton(ConsoleToolBar.ToolButton.Home);
+            tb.AddButton(ConsoleToolBar.ToolButton.ReturnHome);
 
             // have to set these delegates before attached to the form
             tb.SetButtonDelegate("Start", new ConsoleToolBar.ToolButtonDelegate(OnSamplesStart));
             tb.SetButtonDelegate("Stop", new ConsoleToolBar.ToolButtonDelegate(OnSamplesStop));
             tb.SetButtonDelegate("Pause", new ConsoleToolBar.ToolButtonDelegate(OnSamplesPause));
             tb.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
-            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Home, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
 
             // Before any run state is known, only Start is enabled.
             tb.EnableButton("Start", true);
