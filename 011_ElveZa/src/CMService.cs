@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 
-using ElveZa.Controls;
 
 namespace ElveZa
 {

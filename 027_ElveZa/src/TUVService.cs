@@ -1,5 +1,4 @@
 using System;
-using ElveZa.ControlTUV;
 
 namespace ElveZa
 {

@@ -3,8 +3,7 @@ using System.Reflection;
 using System.Security.Permissions;
 
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
-using ElveZa.ConsoleControl;
+using static ElveZa.Remote.ServerLibEnum;
 
 namespace ElveZa
 {

@@ -3,8 +3,7 @@ using System.Xml;
 using System.Globalization;
 
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
-using ElveZa.ConsoleControl;
+using static ElveZa.Remote.ServerLibEnum;
 
 namespace ElveZa
 {
@@ -255,7 +254,7 @@ namespace ElveZa
 				{
 					// With no interface, the lamp LED is shown off and the page is marked offline.
 					// Channel values keep whatever the previous call wrote.
-					PageControlsState["lsc_Lamp"]["Selection"].InnerText = LEDHelper(LED.Mode.LED_OFF);
+					PageControlsState["lsc_Lamp"]["Selection"].InnerText = LEDHelper(LED.Mode.Off);
 					isOffline = true;
 					SetStateText(defaultStatus);
 				}

@@ -6,7 +6,6 @@ using System.Globalization;
 
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.ControlUtilities;
 
 namespace ElveZa
 {

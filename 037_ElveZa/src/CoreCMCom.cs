@@ -3,7 +3,6 @@ using System.Reflection;
 
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.ControlUtilities;
 
 namespace ElveZa
 {

@@ -532,7 +532,7 @@ namespace MisaFen
                     // With no instrument, the page shows a not-connected message. The error flag
                     // stays false, so this text goes to crl_State as the state message, not as an
                     // error.
-                    PageControlsState["lsc_Flow"]["Selection"].InnerText = LEDHelper(LED.Mode.LED_OFF);
+                    PageControlsState["lsc_Flow"]["Selection"].InnerText = LEDHelper(LED.Mode.Off);
                     offline = true;
                     statemessage = this.Resources.GetICSEnumeration("tSystemState", "SystemStateError_5");
                     errormessage = this.Resources.GetString("ISMControlPanel_NotConnected");
