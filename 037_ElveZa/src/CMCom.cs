@@ -361,7 +361,9 @@ namespace ElveZa
           // empty string is returned.
           instrXml.ReadToFollowing("minColumnManagerTempDegC");
           minColumnTemp = instrXml.ReadElementContentAsFloat();
-          instrXml.ReadToFollowing("maxColumnManagerTempDegC");
+          // Reading the minimum leaves the reader on the next element, which ReadToFollowing would skip.
+          if (!instrXml.IsStartElement("maxColumnManagerTempDegC"))
+            instrXml.ReadToFollowing("maxColumnManagerTempDegC");
           maxColumnTemp = instrXml.ReadElementContentAsFloat();
 
           XmlDocument tempSetpointXml = new XmlDocument();

@@ -1,0 +1,181 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Remoting.Channels;
+using System.Threading;
+using System.Xml;
+using ElveZa.Remote;
+using NUnit.Framework;
+
+// Under ServerFolders (namespace ElveZa.ServerTests): the server's data files and folders point at this machine.
+namespace ElveZa.ServerTests.Web
+{
+	/// <summary>
+	/// The web layer as the program joins it: the web services' classes call their back ends over remoting at
+	/// Tcp://localhost:8584/<X>Com, published by the web host from its config file; the back ends reach the
+	/// instruments of the console's system (Globals), here the server's system of a column manager, a PDA and a
+	/// TUV whose drivers run over the device stand-ins.
+	/// </summary>
+	[TestFixture, Apartment(ApartmentState.STA)]
+	public class WebServiceTests
+	{
+		const string System = "WebSystem", CM = "ACQ-CM#C08UPC003M", PDA = "ACQ-PDA#F08UPD003M", TUV = "W2489#W24U001M";
+		IRemote system;
+		IChannel channel;
+
+		static string Driver(string type, string module)
+		{
+			return string.Format("<{0}><Server><Module>{1}</Module><Class>{1}</Class><Version>1.60.0.0</Version>" +
+				"<PublicKeyToken>null</PublicKeyToken></Server></{0}>", type, module);
+		}
+
+		[OneTimeSetUp]
+		public void PublishBackEnds()
+		{
+			new ElveZa.ColumnManagerTests.RemoteCMTests().InstallIcsResources();
+			new ElveZa.PDATests.RemotePDATests().InstallIcsResources();
+			new ElveZa.TUVTests.TUVSetUp().InstallIcsResources();
+			ServerFolders.WriteComponents(Driver("ACQ-CM", "ElveZa.RemoteCM") + Driver("ACQ-PDA", "ElveZa.RemotePDA") +
+				Driver("W2489", "ElveZa.RemoteTUV").Replace("</Server>", "</Server><Client><Module>ElveZa.ConsoleTUV</Module>" +
+				"<FormManager>ElveZa.TUVFormManager</FormManager><TreeOrder>5</TreeOrder><Version>1.60.0.0</Version>" +
+				"<PublicKeyToken>null</PublicKeyToken></Client>"));
+			system = new RemoteInstr(System, "<TalrelorInstruments><Instrument><ID>" + CM + "</ID></Instrument><Instrument><ID>" + PDA +
+				"</ID></Instrument><Instrument><ID>" + TUV + "</ID></Instrument></TalrelorInstruments>");
+			system.RemoteSystem.InitializeSystem();
+			// The console's connection to its system, as the web host's start makes it.
+			Globals.s_IRemote = system;
+			Globals.instrumentFormList = null;
+			GlobalsField("systemConfigXml").SetValue(null, "");
+			int before = ChannelServices.RegisteredChannels.Length;
+			WebHost.Publish(Path.Combine(TestContext.CurrentContext.TestDirectory, "ElveZa.WebHost.exe.config"));
+			channel = ChannelServices.RegisteredChannels[before];
+		}
+
+		[OneTimeTearDown]
+		public void Unpublish()
+		{
+			ChannelServices.UnregisterChannel(channel);
+			Globals.instrumentFormList = null;
+			Globals.s_IRemote = null;
+			GlobalsField("remoteSystemCreated").SetValue(null, false);
+			GlobalsField("consoleArgs").SetValue(null, "");
+		}
+
+		static FieldInfo GlobalsField(string name)
+		{
+			return typeof(Globals).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
+		}
+
+		string Status(string instrument, string element)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(system.GetRemoteInterface(instrument).StatusXml);
+			return doc.DocumentElement[element].InnerText;
+		}
+
+		/// <summary>
+		/// Waits (up to 10 s) for the device's status to show the value: the services' commands are one-way.
+		/// </summary>
+		void WaitForStatus(string instrument, string element, string value)
+		{
+			for (int i = 0; i < 100 && Status(instrument, element) != value; i++)
+				Thread.Sleep(100);
+			Assert.AreEqual(value, Status(instrument, element), element);
+		}
+
+		static XmlNode Page(string xml)
+		{
+			Assert.That(xml, Is.Not.Null.And.Not.Empty);
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(xml);
+			return doc.DocumentElement;
+		}
+
+		[Test]
+		public void ColumnTemperatureSetReachesTheColumnManager()
+		{
+			new CMService().SetColumnTemp(System, 35f);
+			WaitForStatus(CM, "ColumnTemperatureSetPoint", "35.0");
+		}
+
+		[Test]
+		public void ColumnTemperatureOfZeroOrBelowTurnsTheHeaterOff()
+		{
+			new CMService().SetColumnTemp(System, 40f);
+			WaitForStatus(CM, "ColumnTemperatureSetPoint", "40.0");
+			new CMService().SetColumnTemp(System, -5f);
+			WaitForStatus(CM, "ColumnTemperatureSetPoint", "Off");
+		}
+
+		[Test]
+		public void ValvePositionSetMovesTheColumnValve()
+		{
+			new CMService().SetValvePosition(System, 2);
+			WaitForStatus(CM, "ValveCurrentPosition", "Column 2");
+		}
+
+		[Test]
+		public void TemperatureLimitsOfThePageComeFromTheColumnManager()
+		{
+			XmlNode page = Page(new CMService().GetPageControlDefaultsXml(System, "CMControl"));
+			XmlNode setPoint = page["ControlsDefaults"]["cwl_TempSetPoint"];
+			// The stand-in's configuration: 4.0 to 90.0 degrees.
+			Assert.AreEqual("4", setPoint["Minimum"].InnerText);
+			Assert.AreEqual("90", setPoint["Maximum"].InnerText);
+			Assert.AreEqual("", new CMService().GetPageControlDefaultsXml(System, "NoSuchPage"));
+		}
+
+		[Test]
+		public void LampSwitchedOffReachesThePDA()
+		{
+			new PDAService().LampOn(System, true);
+			WaitForStatus(PDA, "LampOn", "true");
+			new PDAService().LampOn(System, false);
+			WaitForStatus(PDA, "LampOn", "false");
+		}
+
+		[Test]
+		public void TUVStatusPageShowsTheLampTheServiceSwitched()
+		{
+			TUVService service = new TUVService();
+			service.LampOn(System, false);
+			WaitForStatus(TUV, "Lamp", TUVLampText(false));
+			XmlNode page = Page(service.GetControlStatusXml(System));
+			Assert.AreEqual("TUVControl", page["Name"].InnerText);
+			Assert.AreEqual("False", page["GeneralStatus"]["LampOn"].InnerText);
+			Assert.AreEqual("false", page["GeneralStatus"]["Offline"].InnerText);
+			// With the lamp off, the absorbance field shows the lamp's state and hides its units.
+			Assert.AreEqual(TUVLampText(false), page["ControlsState"]["cwl_ChannelAAbsorbance"]["Text"].InnerText);
+			Assert.AreEqual("false", page["ControlsState"]["cl_ChannelAAbsUnits"]["Visible"].InnerText);
+
+			service.LampOn(System, true);
+			WaitForStatus(TUV, "Lamp", TUVLampText(true));
+			page = Page(service.GetControlStatusXml(System));
+			Assert.AreEqual("True", page["GeneralStatus"]["LampOn"].InnerText);
+			Assert.AreEqual(ChannelA("Absorbance"), page["ControlsState"]["cwl_ChannelAAbsorbance"]["Text"].InnerText);
+		}
+
+		[Test]
+		public void WavelengthSetShowsOnTheTUVStatusPage()
+		{
+			TUVService service = new TUVService();
+			service.SetAWaveLength(System, 280f);
+			for (int i = 0; i < 100 && ChannelA("Wavelength") != "280"; i++)
+				Thread.Sleep(100);
+			XmlNode page = Page(service.GetControlStatusXml(System));
+			Assert.AreEqual("280", page["ControlsState"]["cwl_ChannelAWave"]["Text"].InnerText);
+		}
+
+		string ChannelA(string element)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(system.GetRemoteInterface(TUV).StatusXml);
+			return doc.DocumentElement["ChannelA"][element].InnerText;
+		}
+
+		static string TUVLampText(bool on)
+		{
+			return AcquityResources.GetICSEnumeration("W2489", "tLampState", on ? "LampOn_3" : "LampOff_0");
+		}
+	}
+}
