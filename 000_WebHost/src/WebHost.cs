@@ -14,6 +14,8 @@ namespace ElveZa
 	{
 		public static void Main(string[] args)
 		{
+			// The back ends' log (LCCLogging) in the Log folder; the host is a client of the server, like the console.
+			TraceLog.Initialize("ElveZa.WebHostLog.txt", true);
 			Publish(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
 			if (args.Length > 0)
 				Globals.CreateRemoteSystem(string.Join(" ", args));

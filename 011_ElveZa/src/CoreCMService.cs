@@ -7,7 +7,7 @@ namespace ElveZa
     public abstract class CoreCMService : InstrWebControl
     {
         [WebMethod]
-        [SoapDocumentMethod(OneWay=true)]
+        [SoapDocumentMethod]
         public void SetValvePosition(string systemname, int columnposition)
         {
             ((CoreCMCom)BaseInstrCom).SetValvePosition(systemname, columnposition);
@@ -15,13 +15,13 @@ namespace ElveZa
 
 
         [WebMethod]
-        [SoapDocumentMethod(OneWay = true)]
+        [SoapDocumentMethod]
         public void SetColumnTemp(string systemname, float columntempsetpoint)
         {
             ((CoreCMCom)BaseInstrCom).SetColumnTemp(systemname, columntempsetpoint);
         }
 
-        [SoapDocumentMethod(OneWay = true)]
+        [SoapDocumentMethod]
         [WebMethod]
         public void ResetInstrument(string systemname)
         {

@@ -12,7 +12,7 @@ namespace ElveZa
 		/// <summary>
 		/// Reset the instrument
 		/// </summary>
-		[SoapDocumentMethod(OneWay = true)]
+		[SoapDocumentMethod]
 		[WebMethod]
 		public void ResetInstrument(string systemname)
 		{
@@ -23,7 +23,7 @@ namespace ElveZa
 		/// </summary>
 		/// <param name="systemname">computer name of instrument</param>
 		/// <param name="on">true to turn lamp on, false to turn off</param>
-		[SoapDocumentMethod(OneWay = true)]
+		[SoapDocumentMethod]
 		[WebMethod]
 		public void LampOn(string systemname, bool on)
 		{

@@ -12,39 +12,40 @@ namespace ElveZa
 		#region [====== web methods ======]
 
         /// <summary>
-        /// With OneWay, the caller gets no reply and does not wait, so failures in the instrument
-        /// process are never reported back. The same holds for every method below.
+        /// The commands are not one-way: Mono's ASP.NET does not run one-way web methods (its
+        /// WorkItem.Post is not supported). The caller waits for the back end, which only logs
+        /// failures, so they are never reported back. The same holds for every method below.
         /// </summary>
         [WebMethod()]
-        [System.Web.Services.Protocols.SoapDocumentMethod(OneWay = true)]
+        [System.Web.Services.Protocols.SoapDocumentMethod]
         public void ResetInstrument(string systemname)
         {
             ((CoreTUVCom)(this.BaseInstrCom)).ResetInstrument(systemname);
         }
 
         [WebMethod()]
-        [System.Web.Services.Protocols.SoapDocumentMethod(OneWay = true)]
+        [System.Web.Services.Protocols.SoapDocumentMethod]
         public void AutoZero(string systemname)
         {
             ((CoreTUVCom)(this.BaseInstrCom)).AutoZero(systemname);
         }
 
         [WebMethod()]
-        [System.Web.Services.Protocols.SoapDocumentMethod(OneWay = true)]
+        [System.Web.Services.Protocols.SoapDocumentMethod]
         public void LampOn(string systemname, bool on)
         {
             ((CoreTUVCom)(this.BaseInstrCom)).LampOn(systemname, on);
         }
 
         [WebMethod()]
-        [System.Web.Services.Protocols.SoapDocumentMethod(OneWay = true)]
+        [System.Web.Services.Protocols.SoapDocumentMethod]
         public void SetAWaveLength(string systemname, float wavelength)
         {
             ((CoreTUVCom)(this.BaseInstrCom)).SetAWaveLength(systemname, wavelength);
         }
 
         [WebMethod()]
-        [System.Web.Services.Protocols.SoapDocumentMethod(OneWay = true)]
+        [System.Web.Services.Protocols.SoapDocumentMethod]
         public void SetBWaveLength(string systemname, float wavelength)
         {
             ((CoreTUVCom)(this.BaseInstrCom)).SetBWaveLength(systemname, wavelength);
