@@ -8,9 +8,8 @@ using System.Windows.Forms;
 using System.Xml;
 
 using ElveZa;
-using ElveZa.Remote.ServerLibEnum;
+using static ElveZa.Remote.ServerLibEnum;
 using ElveZa.Remote;
-using ElveZaPlot;
 
 namespace MisaFen
 {
@@ -147,11 +146,11 @@ namespace MisaFen
 
 				this.topMenu = pumpForm.AddMenu(this, iRemote);
 				this.toolbar = new ConsoleToolBar(
-					this.Size,
+					this.Size, new ConsoleToolBar.ToolButton[] {
 					ConsoleToolBar.ToolButton.StopFlow,
 					ConsoleToolBar.ToolButton.Separator,
 					ConsoleToolBar.ToolButton.Manual,
-					ConsoleToolBar.ToolButton.ReturnHome);
+					ConsoleToolBar.ToolButton.ReturnHome });
 				// The toolbar is stretched to the full form height.
 				this.toolbar.Size = new Size(toolbar.Width, this.Height);
 				this.Controls.Add(this.toolbar);
@@ -1433,21 +1432,21 @@ namespace MisaFen
 				switch (f.Setting)
 				{
 					case 0:
-						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_VENT;
+						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_VENT_POSITION;
 						break;
 					case 1:
-						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_SYSTEM;
+						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_SYSTEM_POSITION;
 						break;
 					case 2:
-						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_CLOSED;
+						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_CLOSED_POSITION;
 						break;
 					default:
-						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_UNKNOWN;
+						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_UNKNOWN;
 						break;
 				}
 				// A position is sent only for settings 0 to 2. Any other setting maps to unknown
 				// and is never sent to the pump.
-				if (state != ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_UNKNOWN)
+				if (state != ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_UNKNOWN)
 					this.iRemoteISM.SetVentValvePosition(state);
 			}
 		}
