@@ -7,9 +7,7 @@ using System.Globalization;
 
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.Remote.AcquisitionServer;
-using ElveZa.Remote.ServerLibEnum;
-using ElveZa.Utilities;
+using static ElveZa.Remote.ServerLibEnum;
 
 using System.Reflection;
 
@@ -102,7 +100,7 @@ namespace MisaFen
 
 				if (valve == 0)
 				{
-					solvent = ISM_SOLVENTS.ISMSolventA;
+					solvent = ISM_SOLVENTS.ISM_SOLVENT_A;
 					// A valve counts as supported only when its configured position count is
 					// nonzero. A missing config element throws here and is logged by the outer
 					// catch.
@@ -110,17 +108,17 @@ namespace MisaFen
 				}
 				else if (valve == 1)
 				{
-					solvent = ISM_SOLVENTS.ISMSolventB;
+					solvent = ISM_SOLVENTS.ISM_SOLVENT_B;
 					isSupported = (int.Parse(doc.DocumentElement["SolventSelectionValveBPositionCount"].InnerText) != 0);
 				}
 				else if (valve == 2)
 				{
-					solvent = ISM_SOLVENTS.ISMSolventC;
+					solvent = ISM_SOLVENTS.ISM_SOLVENT_C;
 					isSupported = (int.Parse(doc.DocumentElement["SolventSelectionValveCPositionCount"].InnerText) != 0);
 				}
 				else if (valve == 3)
 				{
-					solvent = ISM_SOLVENTS.ISMSolventD;
+					solvent = ISM_SOLVENTS.ISM_SOLVENT_D;
 					isSupported = (int.Parse(doc.DocumentElement["SolventSelectionValveDPositionCount"].InnerText) != 0);
 				}
 
@@ -167,7 +165,8 @@ namespace MisaFen
 					// request during a prime is dropped silently, with no log entry.
 					if (statusRootNode["Function"].InnerText != this.Resources.GetICSEnumeration("tFunction", "FunctionPrime_1002"))
 					{
-						instrument.PrimePump(duration, SolventA, SolventB, SolventC, SolventD, false);
+						// The ISM's contract primes the lines of one selection (PrimePump(duration, lines, sealWash)).
+						instrument.PrimePump(duration, SolventA, false);
 					}
 				}
 				else

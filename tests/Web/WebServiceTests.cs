@@ -19,7 +19,7 @@ namespace ElveZa.ServerTests.Web
 	[TestFixture, Apartment(ApartmentState.STA)]
 	public class WebServiceTests
 	{
-		const string System = "WebSystem", CM = "ACQ-CM#C08UPC003M", PDA = "ACQ-PDA#F08UPD003M", TUV = "W2489#W24U001M";
+		const string System = "WebSystem", CM = "ACQ-CM#C08UPC003M", PDA = "ACQ-PDA#F08UPD003M", TUV = "W2489#W24U001M", ISM = "ACQ-ISM#I08UPI001M";
 		IRemote system;
 		IChannel channel;
 
@@ -35,12 +35,13 @@ namespace ElveZa.ServerTests.Web
 			new ElveZa.ColumnManagerTests.RemoteCMTests().InstallIcsResources();
 			new ElveZa.PDATests.RemotePDATests().InstallIcsResources();
 			new ElveZa.TUVTests.TUVSetUp().InstallIcsResources();
+			new ElveZa.ISMTests.RemoteISMTests().InstallIcsResources();
 			ServerFolders.WriteComponents(Driver("ACQ-CM", "ElveZa.RemoteCM") + Driver("ACQ-PDA", "ElveZa.RemotePDA") +
 				Driver("W2489", "ElveZa.RemoteTUV").Replace("</Server>", "</Server><Client><Module>ElveZa.ConsoleTUV</Module>" +
 				"<FormManager>ElveZa.TUVFormManager</FormManager><TreeOrder>5</TreeOrder><Version>1.60.0.0</Version>" +
-				"<PublicKeyToken>null</PublicKeyToken></Client>"));
+				"<PublicKeyToken>null</PublicKeyToken></Client>") + Driver("ACQ-ISM", "MisaFen.RemoteISM"));
 			system = new RemoteInstr(System, "<TalrelorInstruments><Instrument><ID>" + CM + "</ID></Instrument><Instrument><ID>" + PDA +
-				"</ID></Instrument><Instrument><ID>" + TUV + "</ID></Instrument></TalrelorInstruments>");
+				"</ID></Instrument><Instrument><ID>" + TUV + "</ID></Instrument><Instrument><ID>" + ISM + "</ID></Instrument></TalrelorInstruments>");
 			system.RemoteSystem.InitializeSystem();
 			// The console's connection to its system, as the web host's start makes it.
 			Globals.s_IRemote = system;
@@ -164,6 +165,23 @@ namespace ElveZa.ServerTests.Web
 				Thread.Sleep(100);
 			XmlNode page = Page(service.GetControlStatusXml(System));
 			Assert.AreEqual("280", page["ControlsState"]["cwl_ChannelAWave"]["Text"].InnerText);
+		}
+
+		/// <summary>
+		/// The ISM's back end has no web service: it is reached over remoting as the services reach theirs.
+		/// </summary>
+		[Test]
+		public void FlowSetThroughTheISMBackEndShowsOnItsStatusPage()
+		{
+			MisaFen.ISMCom com = (MisaFen.ISMCom)Activator.GetObject(typeof(MisaFen.ISMCom), "Tcp://localhost:8584/ISMCom");
+			com.SetFlowParameters(System, 0.5f, 100f, 0f, 0f, 0f);
+			WaitForStatus(ISM, "Flow", "0.500");
+			XmlNode page = Page(com.GetControlStatusXml(System));
+			Assert.AreEqual("ISMControl", page["Name"].InnerText);
+			Assert.AreEqual("0.500", page["ControlsState"]["cwl_FlowStatus"]["Text"].InnerText);
+			Assert.AreEqual("Green", page["ControlsState"]["lsc_Flow"]["Selection"].InnerText);
+			com.StopPump(System);
+			WaitForStatus(ISM, "Flow", "0.000");
 		}
 
 		string ChannelA(string element)
