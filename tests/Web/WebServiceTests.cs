@@ -157,6 +157,31 @@ namespace ElveZa.ServerTests.Web
 		}
 
 		[Test]
+		public void CommandsAreRefusedWhileAnotherClientHoldsTheInstrument()
+		{
+			TUVService service = new TUVService();
+			service.LampOn(System, false);
+			WaitForStatus(TUV, "Lamp", TUVLampText(false));
+			IInstrumentBase tuv = system.GetRemoteInterface(TUV);
+			sbyte granted;
+			tuv.RequestExclusive(out granted);
+			try
+			{
+				Assert.AreEqual(1, granted);
+				service.LampOn(System, true);
+				Thread.Sleep(1000);
+				Assert.AreEqual(TUVLampText(false), Status(TUV, "Lamp"));
+				Assert.AreEqual("true", Page(service.GetControlStatusXml(System))["GeneralStatus"]["Exclusive"].InnerText);
+			}
+			finally
+			{
+				tuv.ReleaseExclusive();
+			}
+			service.LampOn(System, true);
+			WaitForStatus(TUV, "Lamp", TUVLampText(true));
+		}
+
+		[Test]
 		public void WavelengthSetShowsOnTheTUVStatusPage()
 		{
 			TUVService service = new TUVService();
