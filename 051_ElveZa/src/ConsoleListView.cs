@@ -38,11 +38,6 @@ namespace ElveZa
 		{
 		}
 
-		/// <summary>
-		/// The tool tip text the designer gives the list (MS plug-in forms).
-		/// </summary>
-		public string ToolTip { get; set; }
-
 		protected override void OnHandleCreated( EventArgs e )
 		{
 			base.OnHandleCreated( e );
