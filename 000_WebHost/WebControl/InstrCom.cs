@@ -4,8 +4,6 @@ using System.Reflection;
 using System.Resources;
 using System.Xml;
 
-using ElveZa.Remote;
-
 namespace ElveZa
 {
 	/// <summary>
