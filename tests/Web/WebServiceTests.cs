@@ -209,6 +209,25 @@ namespace ElveZa.ServerTests.Web
 			WaitForStatus(ISM, "Flow", "0.000");
 		}
 
+		[Test]
+		public void ASystemWithoutTheInstrumentGivesAnOfflinePage()
+		{
+			IRemote empty = new RemoteInstr("WebSystemEmpty", "<TalrelorInstruments></TalrelorInstruments>");
+			empty.RemoteSystem.InitializeSystem();
+			Globals.s_IRemote = empty;
+			try
+			{
+				XmlNode page = Page(new TUVService().GetControlStatusXml("WebSystemEmpty"));
+				Assert.AreEqual("true", page["GeneralStatus"]["Offline"].InnerText);
+				Assert.AreEqual("Not connected", page["GeneralStatus"]["StatusMessage"].InnerText);
+				Assert.AreEqual("Off", page["ControlsState"]["lsc_Lamp"]["Selection"].InnerText);
+			}
+			finally
+			{
+				Globals.s_IRemote = system;
+			}
+		}
+
 		string ChannelA(string element)
 		{
 			XmlDocument doc = new XmlDocument();
