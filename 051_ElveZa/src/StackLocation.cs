@@ -12,6 +12,8 @@ namespace ElveZa
 		ThirdStack,
 		FourthStack,
 		FifthStack,
+		// The MS (073) stands apart from the stacks.
+		Center,
 		// Named by the ISM image (060): the middle stack of a three-stack system.
 		Middle = SecondStack
 	}
