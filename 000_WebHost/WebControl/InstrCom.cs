@@ -125,8 +125,11 @@ namespace ElveZa
 
 		protected string LEDHelper(LED.Mode mode)
 		{
-			return mode.ToString();
+			// By index: LED.Mode has other names for the same values, so its ToString may give any of them.
+			return mode >= LED.Mode.Off && mode <= LED.Mode.Yellow ? ledNames[(int)mode] : ledNames[0];
 		}
+
+		static readonly string[] ledNames = { "Off", "Green", "FlashingGreen", "Red", "FlashingRed", "VisualID", "Yellow" };
 
 		/// <summary>
 		/// Published as a singleton: it lives as long as the host.

@@ -105,7 +105,7 @@ namespace ElveZa.ServerTests.Web
 			new CMService().SetColumnTemp(System, 40f);
 			WaitForStatus(CM, "ColumnTemperatureSetPoint", "40.0");
 			new CMService().SetColumnTemp(System, -5f);
-			WaitForStatus(CM, "ColumnTemperatureSetPoint", "Off");
+			WaitForStatus(CM, "ColumnTemperatureState", "Off");
 		}
 
 		[Test]
