@@ -36,7 +36,9 @@ namespace ElveZa.ServerTests.Web
 			new ElveZa.PDATests.RemotePDATests().InstallIcsResources();
 			new ElveZa.TUVTests.TUVSetUp().InstallIcsResources();
 			new ElveZa.ISMTests.RemoteISMTests().InstallIcsResources();
-			ServerFolders.WriteComponents(Driver("ACQ-CM", "ElveZa.RemoteCM") + Driver("ACQ-PDA", "ElveZa.RemotePDA") +
+			ServerFolders.WriteComponents(Driver("ACQ-CM", "ElveZa.RemoteCM").Replace("</Server>", "</Server><Client><Module>ElveZa.ConsoleCM</Module>" +
+				"<FormManager>ElveZa.CMFormManager</FormManager><TreeOrder>4</TreeOrder><Version>0.0.0.0</Version>" +
+				"<PublicKeyToken>null</PublicKeyToken></Client>") + Driver("ACQ-PDA", "ElveZa.RemotePDA") +
 				Driver("W2489", "ElveZa.RemoteTUV").Replace("</Server>", "</Server><Client><Module>ElveZa.ConsoleTUV</Module>" +
 				"<FormManager>ElveZa.TUVFormManager</FormManager><TreeOrder>5</TreeOrder><Version>1.60.0.0</Version>" +
 				"<PublicKeyToken>null</PublicKeyToken></Client>") + Driver("ACQ-ISM", "MisaFen.RemoteISM"));
@@ -116,6 +118,23 @@ namespace ElveZa.ServerTests.Web
 		}
 
 		[Test]
+		public void CMStatusPageShowsTheValveAndTemperatureTheServiceSet()
+		{
+			CMService service = new CMService();
+			service.SetColumnTemp(System, 45f);
+			service.SetValvePosition(System, 3);
+			WaitForStatus(CM, "ValveCurrentPosition", "Column 3");
+			WaitForStatus(CM, "ColumnTemperatureSetPoint", "45.0");
+			XmlNode page = Page(service.GetControlStatusXml(System));
+			Assert.AreEqual("CMControl", page["Name"].InnerText);
+			Assert.AreEqual("2", page["ControlsState"]["csl_ValveStatus"]["Selection"].InnerText);
+			Assert.AreEqual("true", page["ControlsState"]["csl_ValveStatus"]["Visible"].InnerText);
+			Assert.AreEqual("45.0", page["ControlsState"]["cwl_TempSetPoint"]["Text"].InnerText);
+			Assert.AreEqual("false", page["GeneralStatus"]["Offline"].InnerText);
+			Assert.AreEqual("false", page["ControlsState"]["crl_State"]["Error"].InnerText);
+		}
+
+		[Test]
 		public void TemperatureLimitsOfThePageComeFromTheColumnManager()
 		{
 			XmlNode page = Page(new CMService().GetPageControlDefaultsXml(System, "CMControl"));
@@ -133,6 +152,10 @@ namespace ElveZa.ServerTests.Web
 			WaitForStatus(PDA, "LampOn", "true");
 			new PDAService().LampOn(System, false);
 			WaitForStatus(PDA, "LampOn", "false");
+			XmlNode page = Page(new PDAService().GetControlStatusXml(System));
+			Assert.AreEqual("PDAControl", page["Name"].InnerText);
+			Assert.AreEqual("False", page["GeneralStatus"]["LampOn"].InnerText);
+			Assert.AreEqual("Off", page["ControlsState"]["lsc_Lamp"]["Selection"].InnerText);
 		}
 
 		[Test]
