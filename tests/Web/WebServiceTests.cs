@@ -13,8 +13,8 @@ namespace ElveZa.ServerTests.Web
 	/// <summary>
 	/// The web layer as the program joins it: the web services' classes call their back ends over remoting at
 	/// Tcp://localhost:8584/<X>Com, published by the web host from its config file; the back ends reach the
-	/// instruments of the console's system (Globals), here the server's system of a column manager, a PDA and a
-	/// TUV whose drivers run over the device stand-ins.
+	/// instruments of the console's system (Globals), here the server's system of a column manager, a PDA, a TUV
+	/// and an ISM whose drivers run over the device stand-ins.
 	/// </summary>
 	[TestFixture, Apartment(ApartmentState.STA)]
 	public class WebServiceTests
@@ -77,7 +77,7 @@ namespace ElveZa.ServerTests.Web
 		}
 
 		/// <summary>
-		/// Waits (up to 10 s) for the device's status to show the value: the services' commands are one-way.
+		/// Waits (up to 10 s) for the device's status to show the value: the device sends it after the command.
 		/// </summary>
 		void WaitForStatus(string instrument, string element, string value)
 		{
