@@ -13,8 +13,8 @@ namespace ElveZa.ServerTests.Web
 	/// <summary>
 	/// The web layer as the program joins it: the web services' classes call their back ends over remoting at
 	/// Tcp://localhost:8584/<X>Com, published by the web host from its config file; the back ends reach the
-	/// instruments of the console's system (Globals), here the server's system of a column manager, a PDA and a
-	/// TUV whose drivers run over the device stand-ins.
+	/// instruments of the console's system (Globals), here the server's system of a column manager, a PDA, a TUV
+	/// and an ISM whose drivers run over the device stand-ins.
 	/// </summary>
 	[TestFixture, Apartment(ApartmentState.STA)]
 	public class WebServiceTests
@@ -36,7 +36,9 @@ namespace ElveZa.ServerTests.Web
 			new ElveZa.PDATests.RemotePDATests().InstallIcsResources();
 			new ElveZa.TUVTests.TUVSetUp().InstallIcsResources();
 			new ElveZa.ISMTests.RemoteISMTests().InstallIcsResources();
-			ServerFolders.WriteComponents(Driver("ACQ-CM", "ElveZa.RemoteCM") + Driver("ACQ-PDA", "ElveZa.RemotePDA") +
+			ServerFolders.WriteComponents(Driver("ACQ-CM", "ElveZa.RemoteCM").Replace("</Server>", "</Server><Client><Module>ElveZa.ConsoleCM</Module>" +
+				"<FormManager>ElveZa.CMFormManager</FormManager><TreeOrder>4</TreeOrder><Version>0.0.0.0</Version>" +
+				"<PublicKeyToken>null</PublicKeyToken></Client>") + Driver("ACQ-PDA", "ElveZa.RemotePDA") +
 				Driver("W2489", "ElveZa.RemoteTUV").Replace("</Server>", "</Server><Client><Module>ElveZa.ConsoleTUV</Module>" +
 				"<FormManager>ElveZa.TUVFormManager</FormManager><TreeOrder>5</TreeOrder><Version>1.60.0.0</Version>" +
 				"<PublicKeyToken>null</PublicKeyToken></Client>") + Driver("ACQ-ISM", "MisaFen.RemoteISM"));
@@ -75,7 +77,7 @@ namespace ElveZa.ServerTests.Web
 		}
 
 		/// <summary>
-		/// Waits (up to 10 s) for the device's status to show the value: the services' commands are one-way.
+		/// Waits (up to 10 s) for the device's status to show the value: the device sends it after the command.
 		/// </summary>
 		void WaitForStatus(string instrument, string element, string value)
 		{
@@ -105,7 +107,7 @@ namespace ElveZa.ServerTests.Web
 			new CMService().SetColumnTemp(System, 40f);
 			WaitForStatus(CM, "ColumnTemperatureSetPoint", "40.0");
 			new CMService().SetColumnTemp(System, -5f);
-			WaitForStatus(CM, "ColumnTemperatureSetPoint", "Off");
+			WaitForStatus(CM, "ColumnTemperatureState", "Off");
 		}
 
 		[Test]
@@ -113,6 +115,23 @@ namespace ElveZa.ServerTests.Web
 		{
 			new CMService().SetValvePosition(System, 2);
 			WaitForStatus(CM, "ValveCurrentPosition", "Column 2");
+		}
+
+		[Test]
+		public void CMStatusPageShowsTheValveAndTemperatureTheServiceSet()
+		{
+			CMService service = new CMService();
+			service.SetColumnTemp(System, 45f);
+			service.SetValvePosition(System, 3);
+			WaitForStatus(CM, "ValveCurrentPosition", "Column 3");
+			WaitForStatus(CM, "ColumnTemperatureSetPoint", "45.0");
+			XmlNode page = Page(service.GetControlStatusXml(System));
+			Assert.AreEqual("CMControl", page["Name"].InnerText);
+			Assert.AreEqual("2", page["ControlsState"]["csl_ValveStatus"]["Selection"].InnerText);
+			Assert.AreEqual("true", page["ControlsState"]["csl_ValveStatus"]["Visible"].InnerText);
+			Assert.AreEqual("45.0", page["ControlsState"]["cwl_TempSetPoint"]["Text"].InnerText);
+			Assert.AreEqual("false", page["GeneralStatus"]["Offline"].InnerText);
+			Assert.AreEqual("false", page["ControlsState"]["crl_State"]["Error"].InnerText);
 		}
 
 		[Test]
@@ -133,6 +152,10 @@ namespace ElveZa.ServerTests.Web
 			WaitForStatus(PDA, "LampOn", "true");
 			new PDAService().LampOn(System, false);
 			WaitForStatus(PDA, "LampOn", "false");
+			XmlNode page = Page(new PDAService().GetControlStatusXml(System));
+			Assert.AreEqual("PDAControl", page["Name"].InnerText);
+			Assert.AreEqual("False", page["GeneralStatus"]["LampOn"].InnerText);
+			Assert.AreEqual("Off", page["ControlsState"]["lsc_Lamp"]["Selection"].InnerText);
 		}
 
 		[Test]
@@ -207,6 +230,25 @@ namespace ElveZa.ServerTests.Web
 			Assert.AreEqual("Green", page["ControlsState"]["lsc_Flow"]["Selection"].InnerText);
 			com.StopPump(System);
 			WaitForStatus(ISM, "Flow", "0.000");
+		}
+
+		[Test]
+		public void ASystemWithoutTheInstrumentGivesAnOfflinePage()
+		{
+			IRemote empty = new RemoteInstr("WebSystemEmpty", "<TalrelorInstruments></TalrelorInstruments>");
+			empty.RemoteSystem.InitializeSystem();
+			Globals.s_IRemote = empty;
+			try
+			{
+				XmlNode page = Page(new TUVService().GetControlStatusXml("WebSystemEmpty"));
+				Assert.AreEqual("true", page["GeneralStatus"]["Offline"].InnerText);
+				Assert.AreEqual("Not connected", page["GeneralStatus"]["StatusMessage"].InnerText);
+				Assert.AreEqual("Off", page["ControlsState"]["lsc_Lamp"]["Selection"].InnerText);
+			}
+			finally
+			{
+				Globals.s_IRemote = system;
+			}
 		}
 
 		string ChannelA(string element)
