@@ -17,17 +17,12 @@ using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Menus;
-using Crownwood.DotNetMagic.MVC;
 
 using ElveZa;
-using ElveZa.ChromatographyIFC;
-using ElveZa.ConsoleIFC;
 using ElveZa.Remote;
-using ElveZa.Remote.ServerLibEnum;
-using ElveZaDoc;
+using static ElveZa.Remote.ServerLibEnum;
 
 
-using ElveZa.AMTUtilities;
 
 namespace MisaFen
 {
@@ -245,6 +240,7 @@ namespace MisaFen
                 MenuCommand stopMenu = new MenuCommand(Resources.GetString("TopForm_MenuStopFlow"));
                 MenuCommand flowSep = new MenuCommand("-");
 				MenuCommand runStartupMenu = new MenuCommand(Resources.GetString("TopForm_MenuSysStartup"));
+				MenuCommand runShutdownMenu = new MenuCommand(Resources.GetString("TopForm_MenuSysShutdown"));
                 MenuCommand startupSep = new MenuCommand("-");
 				MenuCommand wetPrimeMenu = new MenuCommand(Resources.GetString("TopForm_MenuWetPrime"));
                 MenuCommand sealWashPrimeMenu = new MenuCommand(Resources.GetString("TopForm_MenuPrimeSealWash"));
@@ -257,24 +253,24 @@ namespace MisaFen
                 IPumpBase3 iPump3 = iRemoteISM as IPumpBase3;
                 if (iPump3 == null)
                 {
-                    if (Globals.systemStyle.Type == SystemTypes.Nano)
+                    if (Globals.systemStyle.Type == AcquitySettings.SystemTypes.NanoAcquity)
                     {
                         systemMenu.MenuCommands[0].MenuCommands.AddRange(new MenuCommand[] { setMenu, stopMenu, flowSep, wetPrimeMenu, sealWashPrimeMenu, primeSep });
                     }
                     else
                     {
-                        systemMenu.MenuCommands[0].MenuCommands.AddRange(new MenuCommand[] { setMenu, stopMenu, flowSep, runStartupMenu, startupSep, wetPrimeMenu, sealWashPrimeMenu, primeSep });
+                        systemMenu.MenuCommands[0].MenuCommands.AddRange(new MenuCommand[] { setMenu, stopMenu, flowSep, runStartupMenu, runShutdownMenu, startupSep, wetPrimeMenu, sealWashPrimeMenu, primeSep });
                     }
                 }
                 else if (iPump3 != null && iPump3.IsPrimaryFlow)
                 {
-                    if (Globals.systemStyle.Type == SystemTypes.Nano)
+                    if (Globals.systemStyle.Type == AcquitySettings.SystemTypes.NanoAcquity)
                     {
                         systemMenu.MenuCommands[0].MenuCommands.AddRange(new MenuCommand[] { setMenu, stopMenu, flowSep, wetPrimeMenu, sealWashPrimeMenu, primeSep });
                     }
                     else
                     {
-                        systemMenu.MenuCommands[0].MenuCommands.AddRange(new MenuCommand[] { setMenu, stopMenu, flowSep, runStartupMenu, startupSep, wetPrimeMenu, sealWashPrimeMenu, primeSep });
+                        systemMenu.MenuCommands[0].MenuCommands.AddRange(new MenuCommand[] { setMenu, stopMenu, flowSep, runStartupMenu, runShutdownMenu, startupSep, wetPrimeMenu, sealWashPrimeMenu, primeSep });
                     }
                 }
                 else
@@ -285,10 +281,13 @@ namespace MisaFen
 				setMenu.Click += new EventHandler(BRADERELGlobals.SetFlow_Click);
 				stopMenu.Click += new EventHandler(BRADERELGlobals.StopFlow_Click);
 
-				// On Nano the startup item is never added to the menu, so no click handler is
+				// On Nano the startup and shutdown items are never added to the menu, so no click handler is
 				// attached.
-				if (Globals.systemStyle.Type != SystemTypes.Nano)
+				if (Globals.systemStyle.Type != AcquitySettings.SystemTypes.NanoAcquity)
+				{
 					runStartupMenu.Click += new EventHandler(sysStartup_Click);
+					runShutdownMenu.Click += new EventHandler(sysShutdown_Click);
+				}
 				wetPrimeMenu.Click += new EventHandler(OnWetPrimeClick);
 				sealWashPrimeMenu.Click += new EventHandler(OnSealWashPrimeClick);
 
@@ -296,6 +295,7 @@ namespace MisaFen
 				stopMenu.Update += new EventHandler(MenuItemOnlineOffline);
 				stopMenu.Update += new EventHandler(stopFlowMenu_Update);
 				runStartupMenu.Update += new EventHandler(MenuItemOnlineOffline);
+				runShutdownMenu.Update += new EventHandler(UpdateShutdownMenuItem);
 				wetPrimeMenu.Update += new EventHandler(MenuItemOnlineOffline);
 				sealWashPrimeMenu.Update += new EventHandler(MenuItemOnlineOffline);
 				sealWashPrimeMenu.Update += new EventHandler(sealWashPrimeMenu_Update);
@@ -482,6 +482,11 @@ namespace MisaFen
 		private void sysStartup_Click(object sender, EventArgs e)
 		{
 			SysStartupForm.RunStartup();
+		}
+
+		private void sysShutdown_Click(object sender, EventArgs e)
+		{
+			SysShutdownForm.RunShutdown(true);
 		}
 
 		private void UpdateShutdownMenuItem(object sender, EventArgs e)
