@@ -81,9 +81,6 @@ namespace ElveZa.ColumnManagerTests
 			Application.ThreadException -= OnThreadException;
 			Globals.Remote = savedRemote;
 			ForgetSystem();
-			// The control panel opened the console's trace log (as it does in a container program); later fixtures
-			// open their own.
-			typeof(TraceLog).GetField("isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 			if (savedComponents == null)
 				File.Delete(componentsFile);
 			else
