@@ -31,11 +31,14 @@ namespace ElveZa
     public enum PrintFormat
     {
         Xml,
-        Text,
         PlainText,
         FormatCsv,
         Instrument,
         Labels,
+        /// <summary>
+        /// The method editor's name for the text (labels) print-out.
+        /// </summary>
+        Text = Labels,
     }
 
     /// <summary>

@@ -297,7 +297,7 @@ namespace ElveZa
                 // The caption is the bare file name. For example, "C:\Proj\Gradient.method"
                 // becomes "Gradient". A name with no dot makes Substring throw.
                 String fileNameOnly = fileName.Substring(
-                       fileName.LastIndexOf("\\") + 1);
+                       fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 fileNameOnly = fileNameOnly.Substring(
                        0, fileNameOnly.LastIndexOf("."));
 
@@ -397,7 +397,7 @@ namespace ElveZa
             if (outputXml != string.Empty)
             {
                 String fileNameOnly = fileName.Substring(
-                    fileName.LastIndexOf("\\") + 1);
+                    fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 fileNameOnly = fileNameOnly.Substring(0, fileNameOnly.LastIndexOf("."));
 
                 // Setting the caption to the bare name clears the modified indicator.

@@ -685,7 +685,7 @@ namespace ElveZa
             }
 
             // Create the file if necessary and get rid of any old files
-            string name = fileName.Substring(fileName.LastIndexOf(@"\") + 1);
+            string name = fileName.Substring(fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             // The caption name is the file name without folder or extension. For example
             // "C:\Lists\Run1.samples" gives "Run1". A name with no dot makes Substring throw.
             name = name.Substring(0, name.LastIndexOf("."));
@@ -788,7 +788,7 @@ namespace ElveZa
         {
             try
             {
-                string name = fileName.Substring(fileName.LastIndexOf(@"\") + 1);
+                string name = fileName.Substring(fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 name = name.Substring(0, name.LastIndexOf("."));
                 SetFormCaption(name);
                 // bloadSample must be true for the whole bind, or RowsAdded would fill defaults
@@ -891,6 +891,8 @@ namespace ElveZa
 
             // The edited XML is bound through a reader, so the grid sees the converted values.
             StringReader samplesReader = new StringReader(xmlDociment.OuterXml);
+            // Bound afresh: under Mono the grid misses rows read into the table it is bound to.
+            dataGridView1.DataSource = null;
             dataSet1.Clear();
             dataSet1.ReadXml(samplesReader);
             dataGridView1.DataSource = dataSet1;
@@ -1186,7 +1188,7 @@ namespace ElveZa
             {
                 // The display name is the file name without folder or extension. For example
                 // "C:\Methods\Grad.method" becomes "Grad".
-                int nameStart = methods[i].LastIndexOf(@"\") + 1;
+                int nameStart = methods[i].LastIndexOfAny(new char[] { '\\', '/' }) + 1;
                 int nameEnd = methods[i].LastIndexOf(".");
                 fileNames[i] = methods[i].Substring(nameStart, nameEnd - nameStart);
             }
@@ -1403,7 +1405,7 @@ namespace ElveZa
             // Null or empty gives an empty name. Text with no dot is returned whole.
             if (string.IsNullOrEmpty(filePath)) return "";
 
-            int nameStart = filePath.LastIndexOf(@"\") + 1;
+            int nameStart = filePath.LastIndexOfAny(new char[] { '\\', '/' }) + 1;
             int nameEnd = filePath.LastIndexOf(".");
             string fileNameOnly = string.Empty;
             if (nameEnd >= 0) fileNameOnly = filePath.Substring(nameStart, nameEnd - nameStart);

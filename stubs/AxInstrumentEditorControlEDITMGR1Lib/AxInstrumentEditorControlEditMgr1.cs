@@ -79,15 +79,22 @@ namespace AxInstrumentEditorControlEDITMGR1Lib
             return true;
         }
 
-        /// <summary>The method being edited; setting it shows it, unchanged.</summary>
+        /// <summary>
+        /// The method being edited; setting it shows it, unchanged. Taking it (to save, print or set it up)
+        /// takes the changes with it: the method counts as unchanged again.
+        /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual string Method
         {
-            get { return editor.Text.Trim(); }
+            get
+            {
+                modified = false;
+                return editor.Text.Trim();
+            }
             set { ShowMethod(value); }
         }
 
-        /// <summary>True once the user changed the method since it was last set, created or shown.</summary>
+        /// <summary>True once the user changed the method since it was last set, created, shown or taken.</summary>
         [Browsable(false)]
         public virtual bool Modified
         {
