@@ -898,6 +898,8 @@ namespace ElveZa
             dataGridView1.DataSource = dataSet1;
             dataGridView1.DataMember = "Injection";
             dataGridView1.Update();
+            // The current cell's editor shows the value read in (Mono).
+            dataGridView1.RefreshEdit();
         }
 
         /// <summary>
@@ -2501,9 +2503,13 @@ namespace ElveZa
             // The top row is captured before the reload, because clearing the data set resets the
             // scroll position.
             int topDisplayedRow = dataGridView1.FirstDisplayedScrollingRowIndex;
+            // Bound afresh, as LoadSampleList does (Mono).
+            dataGridView1.DataSource = null;
             dataSet1.Clear();
             dataSet1.ReadXml(new StringReader(xml));
+            dataGridView1.DataSource = dataSet1;
             dataGridView1.Update();
+            dataGridView1.RefreshEdit();
             // Count - 1 skips the blank add row, which has no path to read.
             for( int i =0; i< (dataGridView1.Rows.Count - 1);i++)
             {

@@ -202,6 +202,7 @@ namespace ElveZa.SamplesTests
 			Assert.IsTrue(console.WaitForSampleSetState("Inactive", 20000));
 			Assert.IsTrue(console.WaitForToolButton("Start", true, 10000), "the page is open to edits and runs again");
 			Assert.IsFalse(console.ToolButtonEnabled("Stop"));
+			Assert.AreEqual("2", console.Cell(0, 1), "the rows, checked again, keep their values");
 		}
 
 		[Test]
