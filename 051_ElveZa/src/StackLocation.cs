@@ -11,6 +11,10 @@ namespace ElveZa
 		SecondStack,
 		ThirdStack,
 		FourthStack,
-		FifthStack
+		FifthStack,
+		// The MS (073) stands apart from the stacks.
+		Center,
+		// Named by the ISM image (060): the middle stack of a three-stack system.
+		Middle = SecondStack
 	}
 }

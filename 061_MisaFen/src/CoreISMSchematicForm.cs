@@ -8,9 +8,8 @@ using System.Windows.Forms;
 using System.Xml;
 
 using ElveZa;
-using ElveZa.Remote.ServerLibEnum;
+using static ElveZa.Remote.ServerLibEnum;
 using ElveZa.Remote;
-using ElveZaPlot;
 
 namespace MisaFen
 {
@@ -147,17 +146,17 @@ namespace MisaFen
 
 				this.topMenu = pumpForm.AddMenu(this, iRemote);
 				this.toolbar = new ConsoleToolBar(
-					this.Size,
+					this.Size, new ConsoleToolBar.ToolButton[] {
 					ConsoleToolBar.ToolButton.StopFlow,
 					ConsoleToolBar.ToolButton.Separator,
-					ConsoleToolBar.ToolButton.Manual,
-					ConsoleToolBar.ToolButton.ReturnHome);
+					ConsoleToolBar.ToolButton.ActivateSchematic,
+					ConsoleToolBar.ToolButton.ReturnHome });
 				// The toolbar is stretched to the full form height.
 				this.toolbar.Size = new Size(toolbar.Width, this.Height);
 				this.Controls.Add(this.toolbar);
 				this.toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, 
 					new ConsoleToolBar.ToolButtonDelegate(BRADERELGlobals.StopFlow_Click));
-				this.toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.Manual,
+				this.toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ActivateSchematic,
 					new ConsoleToolBar.ToolButtonDelegate(this.ActivateSchematic_Click));
 				this.toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome,
 					new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
@@ -1214,7 +1213,7 @@ namespace MisaFen
 
                     // activate / deactivate button
                     this.toolbar.SetButtonImage(
-                        ConsoleToolBar.ToolButton.Manual,
+                        ConsoleToolBar.ToolButton.ActivateSchematic,
                         Globals.Remote.RemoteSystem.IsExclusive ? 1 : 0);
 
                     // The state element is compared with the localized enumeration text, so both
@@ -1226,7 +1225,7 @@ namespace MisaFen
                     // still thinks it is. If not, we got control back from the UI
                     if (Globals.Remote.RemoteSystem.IsExclusive && !Globals.Remote.RemoteSystem.IsInteractive)
                     {
-                        this.toolbar.EnableButton(ConsoleToolBar.ToolButton.Manual, false);
+                        this.toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, false);
                     }
                     else if (this.pumpRoot["IsExclusive"].InnerText == "true")
                     {
@@ -1236,14 +1235,14 @@ namespace MisaFen
                         // enabled only if this system is itself exclusive and the pump is online
                         // and not initializing.
                         this.toolbar.EnableButton(
-                            ConsoleToolBar.ToolButton.Manual,
+                            ConsoleToolBar.ToolButton.ActivateSchematic,
                             !this.Offline && !isInitializing && Globals.Remote.RemoteSystem.IsExclusive);
                     }
                     else
                     {
                         this.Exclusive = true;
                         this.toolbar.EnableButton(
-                            ConsoleToolBar.ToolButton.Manual,
+                            ConsoleToolBar.ToolButton.ActivateSchematic,
                             !this.Offline && !isInitializing);
                     }
                     this.ManageFlowButtons(this, this.toolbar);
@@ -1433,21 +1432,21 @@ namespace MisaFen
 				switch (f.Setting)
 				{
 					case 0:
-						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_VENT;
+						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_VENT_POSITION;
 						break;
 					case 1:
-						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_SYSTEM;
+						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_SYSTEM_POSITION;
 						break;
 					case 2:
-						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_CLOSED;
+						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_CLOSED_POSITION;
 						break;
 					default:
-						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_UNKNOWN;
+						state = ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_UNKNOWN;
 						break;
 				}
 				// A position is sent only for settings 0 to 2. Any other setting maps to unknown
 				// and is never sent to the pump.
-				if (state != ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_UNKNOWN)
+				if (state != ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_UNKNOWN)
 					this.iRemoteISM.SetVentValvePosition(state);
 			}
 		}

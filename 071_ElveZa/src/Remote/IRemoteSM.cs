@@ -16,12 +16,20 @@ namespace ElveZa.Remote
         {
             RMT_MOTORS_HOME = 1,
             RMT_MOTORS_AWAY,
+            Left = RMT_MOTORS_HOME,
+            Right = RMT_MOTORS_AWAY,
+            AxisAtHomePos = RMT_MOTORS_HOME,
+            AxisOffHomePos = RMT_MOTORS_AWAY,
         }
 
         public enum MotorLocations
         {
             RMT_MOTORS_HOME = 1,
             RMT_MOTORS_AWAY,
+            Up = RMT_MOTORS_HOME,
+            Down = RMT_MOTORS_AWAY,
+            MotorATCW = RMT_MOTORS_HOME,
+            MotorCCW = RMT_MOTORS_AWAY,
         }
 
         public enum AxisToJog
@@ -36,7 +44,15 @@ namespace ElveZa.Remote
             RMT_SAMPSYRVLVPOS_FILL = 1,
             RMT_SAMPSYRVLVPOS_BYPASS,
             RMT_SAMPSYRVLVPOS_NEEDLE,
-            RMT_SAMPSYRVLVPOS_ERROR
+            RMT_SAMPSYRVLVPOS_ERROR,
+            Aspirate,
+            Dispense,
+            Load,
+            AirLoad,
+            SAMPLESYRINGE_FILL = RMT_SAMPSYRVLVPOS_FILL,
+            SAMPLESYRINGE_BYPASS = RMT_SAMPSYRVLVPOS_BYPASS,
+            SAMPLESYRINGE_NEEDLE = RMT_SAMPSYRVLVPOS_NEEDLE,
+            SSV_UNKNOWN = RMT_SAMPSYRVLVPOS_ERROR,
         }
 
         public enum InjectValvePosition
@@ -44,7 +60,13 @@ namespace ElveZa.Remote
             RMT_INJVLVPOS_BLOCKED = 1,
             RMT_INJVLVPOS_LOAD,
             RMT_INJVLVPOS_INJECT,
-            RMT_INJVLPOS_ERROR
+            RMT_INJVLPOS_ERROR,
+            LoadSampleWash,
+            InjectSampleWash,
+            Load = RMT_INJVLVPOS_LOAD,
+            Inject = RMT_INJVLVPOS_INJECT,
+            INJECTVALVE_LOAD = RMT_INJVLVPOS_LOAD,
+            INJECTVALVE_INJECT = RMT_INJVLVPOS_INJECT,
         }
 
         public enum NeedlePosition
@@ -63,6 +85,15 @@ namespace ElveZa.Remote
             /// Counts the needle positions before it; keep it last when adding members.
             /// </summary>
             RMT_NEEDLE_LAST_ENUM,
+            NeedlePositionDrain = RMT_NEEDLE_DRAIN,
+            NeedlePositionWash = RMT_NEEDLE_WASH,
+            NeedlePositionSeal = RMT_NEEDLE_SEAL,
+            NeedlePositionV1 = RMT_NEEDLE_V1,
+            NeedlePositionV2 = RMT_NEEDLE_V2,
+            NeedlePositionV3 = RMT_NEEDLE_V3,
+            NeedlePositionV4 = RMT_NEEDLE_V4,
+            NeedlePositionFootSensor = RMT_NEEDLE_FOOTSENSOR,
+            NeedlePositionPierceVial = RMT_PIERCE_VIAL,
         }
 
         public enum SampleSyringeSizes
@@ -73,7 +104,10 @@ namespace ElveZa.Remote
             /// <summary>
             /// Count of the sizes listed above; new sizes go before it.
             /// </summary>
-            N_METER_SYRINGES
+            N_METER_SYRINGES,
+            VSampleSyringeSize100uL_0 = Sm100uL,
+            VSampleSyringeSize250uL_1 = Sm250uL,
+            VSampleSyringeSize500uL_2 = Sm500uL,
         }
 
         public enum LoopSize
@@ -86,7 +120,12 @@ namespace ElveZa.Remote
             /// <summary>
             /// Count of the loop sizes; Loop0uL is 0, so Loop1000uL is 4 and this is 5.
             /// </summary>
-            N_LOOP_SIZES
+            N_LOOP_SIZES,
+            VLoop0uL_0 = Loop0uL,
+            VLoop50uL_1 = Loop50uL,
+            VLoop100uL_2 = Loop100uL,
+            VLoop250uL_3 = Loop250uL,
+            VLoop1000uL_4 = Loop1000uL,
         }
 
         public enum NeedleSize
@@ -96,19 +135,27 @@ namespace ElveZa.Remote
             /// <summary>
             /// Count of the needle sizes; keep it last.
             /// </summary>
-            N_NEEDLE_SIZES
+            N_NEEDLE_SIZES,
+            VNeedleSize15uL_0 = Needle15uL,
+            VNeedleSize30uL_1 = Needle30uL,
         }
 
         public enum ZPrimeAxisLocations
         {
             RMT_ZPHOME = 1,
             RMT_ZPAWAY,
-            RMT_ZPPLATE
+            RMT_ZPPLATE,
+            Wash,
+            Sample,
+            SealWash,
+            ZPrimeAxisAtHomePos = RMT_ZPHOME,
+            ZPrimeAxisOffHomePos = RMT_ZPAWAY,
         }
 
         public enum ProductId
         {
             RMT_CPSM_FTN_R_PID = 1,
+            FTN_1 = RMT_CPSM_FTN_R_PID,
         }
 
         public enum ECordStates
@@ -117,6 +164,14 @@ namespace ElveZa.Remote
             ECORD_READING,
             ECORD_IDLE,
             ECORD_WRITING,
+            NO_COLUMN = ECORD_NOT_PRESENT,
+            INTERROGATING_COLUMN = ECORD_READING,
+            RECOGNIZED_COLUMN = ECORD_IDLE,
+            NEW_COLUMN = ECORD_WRITING,
+            NoEcord = ECORD_NOT_PRESENT,
+            eCord = ECORD_READING,
+            eCordOut = ECORD_IDLE,
+            eCordWrite = ECORD_WRITING,
         }
 
         public enum PreheaterMode
@@ -124,6 +179,8 @@ namespace ElveZa.Remote
             RMT_PREHEATER_DISABLE = 0,
             RMT_PREHEATER_ACTIVE,
             RMT_PREHEATER_PASSIVE,
+            Disabled = RMT_PREHEATER_DISABLE,
+            Active = RMT_PREHEATER_ACTIVE,
         }
 
         public enum LeakDetEnum
@@ -132,6 +189,9 @@ namespace ElveZa.Remote
             RMT_SM_LOWER_LEAK_DET,
             RMT_EXTCOLMGR_LEAK_DET,
             RMT_ALL_LEAK_DET,
+            UpperSample = RMT_SM_UPPER_LEAK_DET,
+            LowerSample = RMT_SM_LOWER_LEAK_DET,
+            Column = RMT_EXTCOLMGR_LEAK_DET,
         }
 
         public enum SMSwitches
@@ -143,20 +203,49 @@ namespace ElveZa.Remote
         {
             WashSolenoid,
             AspirationSolenoid,
+            WASHPUMP = WashSolenoid,
+            ASPIRATEPUMP = AspirationSolenoid,
         }
         public enum ColumnModuleType
         {
             UnknownColMgr,
             AllianceTypeHeater,
             AllianceTypeHeaterCooler,
-            SampleManagerInternal
+            SampleManagerInternal,
+            // The names the configuration (ColumnModuleType element) and the callers use, by value.
+            ColumnModuleType_Unknown_0 = UnknownColMgr,
+            ColumnModuleType_CH_1 = AllianceTypeHeater,
+            ColumnModuleType_CHC_2 = AllianceTypeHeaterCooler,
+            ColumnModuleType_CH30A_3 = SampleManagerInternal,
+            CH_1 = AllianceTypeHeater,
+            CHC_2 = AllianceTypeHeaterCooler,
+            CH30A_3 = SampleManagerInternal,
+            Unknown = UnknownColMgr,
+            IND_CM_NONE = UnknownColMgr,
+            // The sample manager's own 30 cm column module: it has the eCord reader and its own leak detector.
+            IND_CM_PN205700 = SampleManagerInternal,
+            LiquidFlowThrough = SampleManagerInternal,
+            _COLD_VALVE = SampleManagerInternal,
         }
         public enum ColumnModuleValveType
         {
             UnknownValveType,
             ThreeWayColumn,
             SixWayColumn,
-            Regeration 
+            Regeration,
+            // The names the configuration (ColumnModuleValveType element) and the callers use, by value.
+            ColumnModuleValveType_Unknown_0 = UnknownValveType,
+            ColumnModuleValveType_Valve6Port_1 = ThreeWayColumn,
+            ColumnModuleValveType_Valve10Port_2 = SixWayColumn,
+            ColumnModuleValveType_ValveExchange10Port_3 = Regeration,
+            // No column selection valve.
+            Standard = UnknownValveType,
+            NoColumnValve = UnknownValveType,
+            NO_COLUMN_VALVE = UnknownValveType,
+            VALVE_TYPE_NONE = UnknownValveType,
+            IND_CMV_NONE = UnknownValveType,
+            cmvtNoValve = UnknownValveType,
+            SMART_COLUMN_VALVE = ThreeWayColumn,
         }
         public enum ExtColMgrValvePosCommand
         {
@@ -184,6 +273,9 @@ namespace ElveZa.Remote
         LO_ATS,
         UP_ATS,
         ETS,
+        // The shuttle's axes by their directions: X (the lower shuttle, organizer to sample manager), Y (front to rear).
+        XAxis = LO_ATS,
+        YAxis = ETS,
     }
 
     public enum SCReadDataType
@@ -197,7 +289,8 @@ namespace ElveZa.Remote
     {
         Off,
         Home,
-        Away
+        Away,
+        MidPoint
     }
 
     /// <summary>
@@ -215,7 +308,9 @@ namespace ElveZa.Remote
     public enum MotorLocations
     {
         MHome = 1,
-        MAway
+        MAway,
+        Up = MHome,
+        Down = MAway,
     }
     public enum AxisToJog
     {
@@ -228,14 +323,20 @@ namespace ElveZa.Remote
         Fill = 1,
         Bypass,
         Needle,
-        Error
+        Error,
+        Aspirate,
+        Dispense,
+        Load,
+        AirLoad,
     }
     public enum InjectValvePosition
     {
         Blocked = 1,
         Load,
         Inject,
-        Error
+        Error,
+        LoadSampleWash,
+        InjectSampleWash,
     }
     public enum ManifoldValves
     {
@@ -264,7 +365,10 @@ namespace ElveZa.Remote
     {
         ZPHome = 1,
         ZPAway,
-        ZPTopOfPlate
+        ZPTopOfPlate,
+        Wash,
+        Sample,
+        SealWash,
     }
     public enum NeedleType
     {
@@ -276,7 +380,9 @@ namespace ElveZa.Remote
     {
         XHome = 1,
         XAway,
-        XReference
+        XReference,
+        Left = XHome,
+        Right = XAway,
     }
     public enum PumpSelection
     {
