@@ -233,6 +233,17 @@ namespace ElveZa.SamplesTests
 			return Pump(() => ToolButton(text).Enabled == enabled, milliseconds);
 		}
 
+		/// <summary>The page's sample list status line.</summary>
+		public string Status
+		{
+			get { return ((Control)page.GetType().GetField("sampleListStatus", Any).GetValue(page)).Text; }
+		}
+
+		public bool WaitForStatus(string status, int milliseconds)
+		{
+			return Pump(() => Status == status, milliseconds);
+		}
+
 		/// <summary>The sample set state the server's instrument system reports.</summary>
 		public string SampleSetState
 		{

@@ -118,10 +118,15 @@ namespace ElveZa.SamplesTests
 		/// <summary>A sample list file as the page saves it (invariant numbers, English sample types).</summary>
 		string WriteSampleList(string name, string method, params string[] sampleNames)
 		{
+			return WriteSampleList(name, method, null, 1, sampleNames);
+		}
+
+		string WriteSampleList(string name, string method, string location, int injections, params string[] sampleNames)
+		{
 			string file = Path.Combine(folder, name + ".samples");
 			string rows = string.Concat(sampleNames.Select((s, i) => string.Format("<Injection><Location>{0}</Location><SampleName>{1}</SampleName>" +
-				"<Volume>12.500</Volume><Injections>1</Injections><SampleType>Samples</SampleType><Method>{2}</Method>" +
-				"<RunTime>0.50</RunTime><RowNumber>{0}</RowNumber></Injection>", i + 1, s, method)));
+				"<Volume>12.500</Volume><Injections>{3}</Injections><SampleType>Samples</SampleType><Method>{2}</Method>" +
+				"<RunTime>0.50</RunTime><RowNumber>{4}</RowNumber></Injection>", location ?? (i + 1).ToString(), s, method, injections, i + 1)));
 			File.WriteAllText(file, "<RunInformation name=\"" + file + "\">" + rows + "</RunInformation>");
 			return file;
 		}
@@ -203,6 +208,29 @@ namespace ElveZa.SamplesTests
 			Assert.IsTrue(console.WaitForToolButton("Start", true, 10000), "the page is open to edits and runs again");
 			Assert.IsFalse(console.ToolButtonEnabled("Stop"));
 			Assert.AreEqual("2", console.Cell(0, 1), "the rows, checked again, keep their values");
+		}
+
+		[Test]
+		public void ARunningListShowsItsInjectionAtTheRangesFirstWellAndPausesAndResumes()
+		{
+			string file = WriteSampleList("Range", WriteMethod("RangeMethod", "254"), "1:3-5", 2, "Sample 1");
+			console.OpenSamplesPage();
+			console.OpenFile(file);
+			Assert.IsTrue(console.WaitForToolButton("Start", true, 10000));
+
+			Assert.IsTrue(console.Click("Start"));
+			Assert.IsTrue(console.WaitForStatus("Row 1: 1:3, injection 1 of 2 ", 10000), "status: " + console.Status);
+
+			Assert.IsTrue(console.Click("Pause"));
+			Assert.IsTrue(console.WaitForSampleSetState("Paused", 10000));
+			Assert.IsTrue(console.WaitForStatus("Row 1: 1:3, injection 1 of 2 (paused)", 10000), "status: " + console.Status);
+			Assert.IsFalse(console.ToolButtonEnabled("Pause"));
+
+			Assert.IsTrue(console.Click("Start"), "a paused list starts again");
+			Assert.IsTrue(console.WaitForSampleSetState("Running", 10000));
+			Assert.IsTrue(console.Click("Stop"));
+			Assert.IsTrue(console.WaitForSampleSetState("Inactive", 20000));
+			Assert.IsTrue(console.WaitForStatus("", 10000));
 		}
 
 		[Test]
