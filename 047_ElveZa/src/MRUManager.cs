@@ -17,7 +17,6 @@ namespace ElveZa
         /// </summary>
         public List<string> mruList = new List<string>();
 
-        private IMRUClient client;
         private string registryPath;
         private int maxMRULength = 4;
 
@@ -26,7 +25,6 @@ namespace ElveZa
         /// </summary>
         public void Initialize(IMRUClient owner, string registryPath)
         {
-            client = owner;
             this.registryPath = registryPath;
             mruList.Clear();
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(registryPath))
