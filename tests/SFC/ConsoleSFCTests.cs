@@ -17,9 +17,7 @@ namespace ElveZa.ServerTests.SFC
 	/// device stand-in from ConsoleComponents.xml and the instrument configuration, the console's loader
 	/// (Globals.GetFormManager) loads ElveZa.ConsoleSFC from the same file and initializes its form manager.
 	/// </summary>
-	// Passes alone and with the CommonForms fixtures; in the whole suite the server's system for ACQ-CCM comes back
-	// without its drivers' details (state left by another fixture, not yet found), so it runs on demand only.
-	[TestFixture, Apartment(ApartmentState.STA), Explicit("whole-suite server state; see comment")]
+	[TestFixture, Apartment(ApartmentState.STA)]
 	public class ConsoleSFCTests
 	{
 		const string Type = "ACQ-CCM";
@@ -33,9 +31,9 @@ namespace ElveZa.ServerTests.SFC
 				"<Version>0.0.0.0</Version><PublicKeyToken>null</PublicKeyToken></Server><Client><Module>ElveZa.ConsoleSFC</Module>" +
 				"<FormManager>ElveZa.SFCFormManager</FormManager><TreeOrder>6</TreeOrder><Version>0.0.0.0</Version>" +
 				"<PublicKeyToken>null</PublicKeyToken></Client></ACQ-CCM>");
-			File.WriteAllText(ServerFolders.InstrumentConfigFile, "<InstrumentConfiguration Standalone=\"Yes\">" +
-				"<ACQ-CCM SerialNumber=\"F08UPC004M\" Use=\"True\" ReadOnly=\"false\" /></InstrumentConfiguration>");
-			Remote.IRemote system = new Broker().CreateRemoteSystem("SFCSystem", "");
+			// The server's system of one SFC module (named here: the instrument configuration the broker reads is the
+			// process's, which other fixtures fill first).
+			Remote.IRemote system = new RemoteInstr("SFCSystem", "<TalrelorInstruments><Instrument><ID>ACQ-CCM#F08UPC004M</ID></Instrument></TalrelorInstruments>");
 			system.RemoteSystem.InitializeSystem();
 			Globals.s_IRemote = system;
 			Globals.instrumentFormList = null;
@@ -120,6 +118,37 @@ namespace ElveZa.ServerTests.SFC
 			WaitForText(schematic, "ventValveState", "Vented");
 			sfc.SetHeaterControl(false);
 			WaitForText(schematic, "heater", "Off");
+		}
+
+		[Test]
+		public void BackPressureSetPointTakenInInteractiveModeComesBackToTheDisplay()
+		{
+			SFCFormManager manager = Manager();
+			mdiParent.Show();
+			manager.ShowForm("Interactive Display");
+			Form schematic = Array.Find(mdiParent.MdiChildren, f => f is SFCSchematicForm);
+			schematic.Activate();
+			ConsoleLabel setPoint = (ConsoleLabel)schematic.Controls.Find("abprPressureSetPoint", true)[0];
+			WaitForText(schematic, "abprPressureSetPoint", "Off");
+			// The toolbar's interactive button: the console takes the system and the module's diagnostic mode.
+			typeof(SFCSchematicForm).GetMethod("ActivateSchematic_ButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(schematic, new object[] { null, EventArgs.Empty });
+			try
+			{
+				for (int i = 0; i < 200 && setPoint.Exclusive; i++) { Application.DoEvents(); Thread.Sleep(50); }
+				Assert.That(setPoint.Exclusive, Is.False, "the set point takes clicks once the display is interactive");
+				// What the set point dialog sends on OK for 3000 (pressure control on).
+				((IRemoteSFC)manager.Instrument).SetPressure(1, 3000);
+				WaitForText(schematic, "abprPressureSetPoint", "3000");
+				((IRemoteSFC)manager.Instrument).SetPressure(0, 0);
+				WaitForText(schematic, "abprPressureSetPoint", "Off");
+			}
+			finally
+			{
+				// As leaving interactive mode does (ReleaseAndReset, without its message box).
+				Globals.s_IRemote.RemoteSystem.ReleaseInteractive();
+				((IRemoteSFC)manager.Instrument).ResetSFCManager();
+			}
 		}
 	}
 
