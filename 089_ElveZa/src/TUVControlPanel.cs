@@ -911,8 +911,6 @@ namespace ElveZa
             // lampImageList
             // 
             this.lampImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("lampImageList.ImageStream")));
-            // The list's pictures are not in the tree: blank placeholders.
-            while (this.lampImageList.Images.Count < 3) this.lampImageList.Images.Add(new System.Drawing.Bitmap(16, 16));
             this.lampImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.lampImageList.Images.SetKeyName(0, "");
             this.lampImageList.Images.SetKeyName(1, "");
