@@ -120,6 +120,18 @@ namespace ElveZa.ServerTests.PDA
 		}
 
 		[Test]
+		public void EnergyReadFromTheConsoleIsDarkBehindTheShutter()
+		{
+			IPDAFormManagerCompatibility compat = PDAGlobals.Compat(Id);
+			float[] open, dark;
+			Assert.IsTrue(compat.ReadEnergy(out open, 25f, PDA::ElveZa.Remote.ServerLibEnum.PDAShutterPosition.OPEN));
+			Assert.That(open.Length, Is.EqualTo(512));
+			Assert.That(open, Has.Some.GreaterThan(0f), "the lit lamp's light reaches the diodes");
+			Assert.IsTrue(compat.ReadEnergy(out dark, 25f, PDA::ElveZa.Remote.ServerLibEnum.PDAShutterPosition.SHUTTER));
+			Assert.That(dark, Has.All.EqualTo(0f));
+		}
+
+		[Test]
 		public void ContainerConnectsTheControlPanelOfTheDetectorsVersion()
 		{
 			// The container sizes itself from the instrument type's registry values.
