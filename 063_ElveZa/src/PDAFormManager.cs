@@ -922,7 +922,7 @@ namespace ElveZa
                                 c = ServerLibEnum.PDACalType.Mercury;
                                 break;
                             case ServerLibEnum.PDACalType.Unknown:
-                            // Unknown and any unlisted enum value are sent as calUnknownLambda.
+                            // Unknown and any unlisted enum value are sent as Unknown.
                             default:
                                 c = ServerLibEnum.PDACalType.Unknown;
                                 break;
@@ -1125,7 +1125,7 @@ namespace ElveZa
                             case ServerLibEnum.PDAShutterPosition.PROTEIN:
                                 s = ServerLibEnum.PDAShutterPosition.PROTEIN;
                                 break;
-                            // Any position other than ERBIUM, OPEN or PROTEIN maps to spInAbsorb.
+                            // Any position other than ERBIUM, OPEN or PROTEIN maps to SHUTTER.
                             // SetShutterPosition uses the same mapping, so keep the two switches
                             // in step.
                             default:
