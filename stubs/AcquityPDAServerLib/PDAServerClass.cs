@@ -72,6 +72,9 @@ namespace AcquityPDAServerLib
         /// <summary>The ICS enumeration texts the status carries (the same as the ICS resource file's).</summary>
         public const string StateInitializing = "Initializing", StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
         public const string FunctionNone = "None", FunctionCalibrate = "Calibrate", FunctionChromatogram = "LC Chromatogram";
+        public const string FunctionVerify = "Verify Calibration", FunctionZeroScan = "Zero Scan", FunctionSampleScan = "Sample Scan";
+        /// <summary>How long a calibration, verification or scan keeps the detector running (its results are ready at once).</summary>
+        const int FunctionMilliseconds = 1500;
         public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
         public const string LampOffText = "Off", LampOnText = "On", NotActive = "Not Active";
         public const string BooleanOff = "Off", BooleanOn = "On", DataSingle = "Single";
@@ -114,6 +117,7 @@ namespace AcquityPDAServerLib
 
         object buffer;
         Timer statusTimer;
+        Timer functionTimer;
 
         #region IInstrument
 
@@ -347,7 +351,7 @@ namespace AcquityPDAServerLib
                 calibrationResults = string.Format(CultureInfo.InvariantCulture,
                     "<CalibrationResults><Result>Passed</Result><Lambda1>{0:F2}</Lambda1><Lambda512>{1:F2}</Lambda512></CalibrationResults>", lambda1, lambda512);
             }
-            SendStatus();
+            RunFunction(FunctionCalibrate);
         }
 
         public void PerformVerifyCalibration()
@@ -358,10 +362,38 @@ namespace AcquityPDAServerLib
                 float step = (lambda512 - lambda1) / (diodes - 1);
                 float found = lambda1 + (float)Math.Round((656.1f - lambda1) / step) * step;
                 float error = Math.Abs(found - 656.1f);
+                bool passed = lampOn && error <= 1.0f;
                 verifyResults = string.Format(CultureInfo.InvariantCulture,
-                    "<VerifyCalibrationResults><Result>{0}</Result><Wavelength>656.1</Wavelength><Error>{1:F2}</Error></VerifyCalibrationResults>",
-                    lampOn && error <= 1.0f ? "Passed" : "Failed", error);
+                    "<VerifyCalibrationResults><Result>{0}</Result><Wavelength>656.1</Wavelength><Error>{1:F2}</Error><CalPassed>{2}</CalPassed><CalErrorNm>{1:F2}</CalErrorNm></VerifyCalibrationResults>",
+                    passed ? "Passed" : "Failed", error, passed ? "true" : "false");
             }
+            RunFunction(FunctionVerify);
+        }
+
+        /// <summary>
+        /// The detector runs the function for a while (Running, with its function text in the status), then is idle again.
+        /// </summary>
+        void RunFunction(string functionText)
+        {
+            lock (sync)
+            {
+                state = StateRunning;
+                function = functionText;
+                if (functionTimer != null)
+                    functionTimer.Dispose();
+                functionTimer = new Timer(delegate
+                {
+                    lock (sync)
+                    {
+                        if (function != functionText)
+                            return;
+                        state = StateIdle;
+                        function = FunctionNone;
+                    }
+                    SendStatus();
+                }, null, FunctionMilliseconds, Timeout.Infinite);
+            }
+            SendStatus();
         }
 
         public void GetCalibrationResults(out string resultsXml)
@@ -392,6 +424,7 @@ namespace AcquityPDAServerLib
         {
             lock (sync)
                 zeroScan = Spectrum(startWavelength, endWavelength, scanRate, out scanWavelength);
+            RunFunction(FunctionZeroScan);
         }
 
         /// <summary>
@@ -411,6 +444,7 @@ namespace AcquityPDAServerLib
                 }
                 scanWavelength = wl;
             }
+            RunFunction(FunctionSampleScan);
         }
 
         public void GetSampleScanResults(out string resultsXml)
