@@ -74,7 +74,7 @@ namespace AcquityPDAServerLib
         public const string FunctionNone = "None", FunctionCalibrate = "Calibrate", FunctionChromatogram = "LC Chromatogram";
         public const string FunctionVerify = "Verify Calibration", FunctionZeroScan = "Zero Scan", FunctionSampleScan = "Sample Scan";
         /// <summary>How long a calibration, verification or scan keeps the detector running (its results are ready at once).</summary>
-        const int FunctionMilliseconds = 1500;
+        const int FunctionMilliseconds = 3000;
         public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
         public const string LampOffText = "Off", LampOnText = "On", NotActive = "Not Active";
         public const string BooleanOff = "Off", BooleanOn = "On", DataSingle = "Single";

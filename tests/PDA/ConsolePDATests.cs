@@ -132,6 +132,22 @@ namespace ElveZa.ServerTests.PDA
 		}
 
 		[Test]
+		public void CalibrationVerifiedFromItsDialogShowsTheDeviationWithinSpecification()
+		{
+			PDAFormManager manager = Globals.GetFormManager(Type) as PDAFormManager;
+			using (PDACalibrationVerification dialog = new PDACalibrationVerification((PDA::ElveZa.Remote.IRemotePDA)manager.Instrument))
+			{
+				dialog.Show();
+				Button start = FormTesting.Field<Button>(dialog, "startStopButton");
+				// The dialog enables Start once the detector reports idle.
+				Assert.IsTrue(FormTesting.PumpUntil(() => start.Enabled), "the idle detector lets the test start");
+				start.PerformClick();
+				Assert.IsTrue(FormTesting.PumpUntil(() => FormTesting.Field<Control>(dialog, "calErrorNm").Text != "", 20000), "the verification's results come back");
+				Assert.That(float.Parse(FormTesting.Field<Control>(dialog, "calErrorNm").Text, System.Globalization.CultureInfo.InvariantCulture), Is.LessThanOrEqualTo(1f));
+			}
+		}
+
+		[Test]
 		public void ContainerConnectsTheControlPanelOfTheDetectorsVersion()
 		{
 			// The container sizes itself from the instrument type's registry values.
