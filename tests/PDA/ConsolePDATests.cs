@@ -120,6 +120,34 @@ namespace ElveZa.ServerTests.PDA
 		}
 
 		[Test]
+		public void EnergyReadFromTheConsoleIsDarkBehindTheShutter()
+		{
+			IPDAFormManagerCompatibility compat = PDAGlobals.Compat(Id);
+			float[] open, dark;
+			Assert.IsTrue(compat.ReadEnergy(out open, 25f, PDA::ElveZa.Remote.ServerLibEnum.PDAShutterPosition.OPEN));
+			Assert.That(open.Length, Is.EqualTo(512));
+			Assert.That(open, Has.Some.GreaterThan(0f), "the lit lamp's light reaches the diodes");
+			Assert.IsTrue(compat.ReadEnergy(out dark, 25f, PDA::ElveZa.Remote.ServerLibEnum.PDAShutterPosition.SHUTTER));
+			Assert.That(dark, Has.All.EqualTo(0f));
+		}
+
+		[Test]
+		public void CalibrationVerifiedFromItsDialogShowsTheDeviationWithinSpecification()
+		{
+			PDAFormManager manager = Globals.GetFormManager(Type) as PDAFormManager;
+			using (PDACalibrationVerification dialog = new PDACalibrationVerification((PDA::ElveZa.Remote.IRemotePDA)manager.Instrument))
+			{
+				dialog.Show();
+				Button start = FormTesting.Field<Button>(dialog, "startStopButton");
+				// The dialog enables Start once the detector reports idle.
+				Assert.IsTrue(FormTesting.PumpUntil(() => start.Enabled), "the idle detector lets the test start");
+				start.PerformClick();
+				Assert.IsTrue(FormTesting.PumpUntil(() => FormTesting.Field<Control>(dialog, "calErrorNm").Text != "", 20000), "the verification's results come back");
+				Assert.That(float.Parse(FormTesting.Field<Control>(dialog, "calErrorNm").Text, System.Globalization.CultureInfo.InvariantCulture), Is.LessThanOrEqualTo(1f));
+			}
+		}
+
+		[Test]
 		public void ContainerConnectsTheControlPanelOfTheDetectorsVersion()
 		{
 			// The container sizes itself from the instrument type's registry values.
