@@ -1699,12 +1699,12 @@ namespace ElveZa
 
         public ConsoleToolBar AddToolbar()
         {
-            ConsoleToolBar toolBar = new ConsoleToolBar(this.Size, new ConsoleToolBar.ToolButton[]{ConsoleToolBar.ToolButton.Refresh, ConsoleToolBar.ToolButton.Print,ConsoleToolBar.ToolButton.Help,ConsoleToolBar.ToolButton.Home});
+            ConsoleToolBar toolBar = new ConsoleToolBar(this.Size, new ConsoleToolBar.ToolButton[]{ConsoleToolBar.ToolButton.Refresh, ConsoleToolBar.ToolButton.Print,ConsoleToolBar.ToolButton.Help,ConsoleToolBar.ToolButton.ReturnHome});
             toolBar.Size = new Size(toolBar.Width,this.Height);
             this.Controls.Add(toolBar);
  
             toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.Refresh, new ConsoleToolBar.ToolButtonDelegate(this.refresh_Click));
-            toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.Home, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+            toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
             toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.Print, new ConsoleToolBar.ToolButtonDelegate(this.print_Click));           
             return toolBar;
         }

@@ -769,10 +769,10 @@ namespace ElveZa
 		{
 			// toolbar with full background
 			ConsoleToolBar tb = new ConsoleToolBar(Size, new ConsoleToolBar.ToolButton[] {
-				ConsoleToolBar.ToolButton.Stop,
+				ConsoleToolBar.ToolButton.StopFlow,
 				ConsoleToolBar.ToolButton.Play,
-				ConsoleToolBar.ToolButton.Control,
-				ConsoleToolBar.ToolButton.Home });
+				ConsoleToolBar.ToolButton.ActivateSchematic,
+				ConsoleToolBar.ToolButton.ReturnHome });
 			// The toolbar takes the full height of the form.
 			tb.Size = new Size(tb.Width, Height);
 
@@ -780,11 +780,11 @@ namespace ElveZa
 			f.Controls.Add(tb);
 
 			// wire delegates
-			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Stop,
+			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow,
 				new ConsoleToolBar.ToolButtonDelegate(StopFlowToolBarButton_Click));
-			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Home,
+			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome,
 				new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
-			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Control,
+			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.ActivateSchematic,
 				new ConsoleToolBar.ToolButtonDelegate(ControlToolBarButton_Click));
 			return tb;
 		}
@@ -1010,7 +1010,7 @@ namespace ElveZa
 
                     topForm.SetLeds(this, root, powerLed, statusLed);
 
-                    toolbar.SetButtonImage(ConsoleToolBar.ToolButton.Control, Globals.Remote.RemoteSystem.IsExclusive ? 1 : 0);
+                    toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ActivateSchematic, Globals.Remote.RemoteSystem.IsExclusive ? 1 : 0);
                     // Only an exact match against the localized "initializing" state string
                     // counts; any other state text leaves the Control button enabled.
                     bool bInit = (this.root["State"].InnerText == Resources.GetICSEnumeration("tSystemState", "SystemStateInitializing_0"));
@@ -1022,12 +1022,12 @@ namespace ElveZa
                     {
                         Exclusive = !Globals.Remote.RemoteSystem.IsExclusive;
 
-                        toolbar.EnableButton(ConsoleToolBar.ToolButton.Control, (!bInit && Globals.Remote.RemoteSystem.IsExclusive));
+                        toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, (!bInit && Globals.Remote.RemoteSystem.IsExclusive));
                     }
                     else
                     {
                         Exclusive = true;
-                        toolbar.EnableButton(ConsoleToolBar.ToolButton.Control, !bInit);
+                        toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !bInit);
                     }
 
                     // Each indexed element must exist in the status XML; a missing one throws a

@@ -1448,14 +1448,14 @@ namespace ElveZa
 
                     topForm.SetLeds(this, doc, powerLed, statusLed);
 
-                    toolbar.SetButtonImage(ConsoleToolBar.ToolButton.Standby1, InstrumentGlobals<Remote.IRemoteSM>.IsExclusive(InstrumentID) ? 1 : 0);
+                    toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ActivateSchematic, InstrumentGlobals<Remote.IRemoteSM>.IsExclusive(InstrumentID) ? 1 : 0);
                     bool INITIALIZING = autosamplerRoot["State"].InnerText == Resources.GetICSEnumeration("tSystemState", "SystemStateInitializing_0");
                     // When this console holds exclusive control but the system is not in
                     // interactive mode, the Standby1 button is disabled. The button is also
                     // disabled while the instrument state reads as initializing.
                     if (InstrumentGlobals<Remote.IRemoteSM>.IsExclusive(InstrumentID) && !this._IsInteractive)
                     {
-                        toolbar.EnableButton(ConsoleToolBar.ToolButton.Standby1, false);
+                        toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, false);
                     }
                     else
                     {
@@ -1464,12 +1464,12 @@ namespace ElveZa
                             // Exclusive is the inverse of ownership here. It is false when this
                             // console owns the instrument and true when another client holds it.
                             Exclusive = !InstrumentGlobals<Remote.IRemoteSM>.IsExclusive(InstrumentID);
-                            toolbar.EnableButton(ConsoleToolBar.ToolButton.Standby1, !INITIALIZING && InstrumentGlobals<Remote.IRemoteSM>.IsExclusive(InstrumentID));
+                            toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !INITIALIZING && InstrumentGlobals<Remote.IRemoteSM>.IsExclusive(InstrumentID));
                         }
                         else
                         {
                             Exclusive = true;
-                            toolbar.EnableButton(ConsoleToolBar.ToolButton.Standby1, !INITIALIZING);
+                            toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !INITIALIZING);
                         }
                     }
                     this.pictureBox1.Image = _HasVaporControl ? this.schematicVaporControlBm : this.schematicNoVaporControlBm;
@@ -2086,17 +2086,17 @@ namespace ElveZa
         {
             ConsoleToolBar tool = new ConsoleToolBar(this.Size, new ConsoleToolBar.ToolButton[] 
             {
-                ConsoleToolBar.ToolButton.Line1, 
-                ConsoleToolBar.ToolButton.Background,                
-                ConsoleToolBar.ToolButton.Standby1,  
+                ConsoleToolBar.ToolButton.StopFlow, 
+                ConsoleToolBar.ToolButton.Separator,                
+                ConsoleToolBar.ToolButton.ActivateSchematic,  
                 ConsoleToolBar.ToolButton.ReturnHome                                       
             });
             tool.Size = new Size(tool.Width, this.Height);
             f.Controls.Add(tool);
 
-            tool.SetButtonDelegate(ConsoleToolBar.ToolButton.Line1, new ConsoleToolBar.ToolButtonDelegate(this.stopFlow_Click));
+            tool.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(this.stopFlow_Click));
             tool.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
-            tool.SetButtonDelegate(ConsoleToolBar.ToolButton.Standby1, new ConsoleToolBar.ToolButtonDelegate(this.ActivateSchematic_ButtonClick));
+            tool.SetButtonDelegate(ConsoleToolBar.ToolButton.ActivateSchematic, new ConsoleToolBar.ToolButtonDelegate(this.ActivateSchematic_ButtonClick));
             return tool;
         }
 

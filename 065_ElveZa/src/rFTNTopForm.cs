@@ -1263,24 +1263,24 @@ namespace ElveZa
             ConsoleToolBar toolBar;
 			if (f is rFTNTopForm ) 
 			{
-		        toolBar = new ConsoleToolBar(Size, new ConsoleToolBar.ToolButton[] { ConsoleToolBar.ToolButton.Abort, 
-					ConsoleToolBar.ToolButton.Separator, ConsoleToolBar.ToolButton.Ready,
-					ConsoleToolBar.ToolButton.Separator, ConsoleToolBar.ToolButton.Realtime,
-					ConsoleToolBar.ToolButton.ZoomFull, ConsoleToolBar.ToolButton.ZoomOut }); 
+		        toolBar = new ConsoleToolBar(Size, new ConsoleToolBar.ToolButton[] { ConsoleToolBar.ToolButton.StopFlow, 
+					ConsoleToolBar.ToolButton.Separator, ConsoleToolBar.ToolButton.ReturnHome,
+					ConsoleToolBar.ToolButton.Separator, ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
+					ConsoleToolBar.ToolButton.PlotFullView, ConsoleToolBar.ToolButton.PlotZoomOut }); 
 			}
 			else 
 			{
-				toolBar = new ConsoleToolBar(Size, new ConsoleToolBar.ToolButton[] { ConsoleToolBar.ToolButton.Abort, 
-					ConsoleToolBar.ToolButton.Separator, ConsoleToolBar.ToolButton.Ready }); 
+				toolBar = new ConsoleToolBar(Size, new ConsoleToolBar.ToolButton[] { ConsoleToolBar.ToolButton.StopFlow, 
+					ConsoleToolBar.ToolButton.Separator, ConsoleToolBar.ToolButton.ReturnHome }); 
 			}
 
 			toolBar.Size = new Size(toolBar.Width, Height);
 			f.Controls.Add(toolBar);
-			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.Abort, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
-			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.Ready, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
-			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.Realtime, new ConsoleToolBar.ToolButtonDelegate(this.realtimeUpdate_Click));
-			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.ZoomFull, new ConsoleToolBar.ToolButtonDelegate(this.fullView_Click));
-			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.ZoomOut, new ConsoleToolBar.ToolButtonDelegate(this.zoomOut_Click));
+			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
+			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, new ConsoleToolBar.ToolButtonDelegate(this.realtimeUpdate_Click));
+			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotFullView, new ConsoleToolBar.ToolButtonDelegate(this.fullView_Click));
+			toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotZoomOut, new ConsoleToolBar.ToolButtonDelegate(this.zoomOut_Click));
 			return toolBar;
 		}
 
@@ -1816,8 +1816,8 @@ namespace ElveZa
 				Offline = ! InstrumentGlobals<IRemoteSM>.IsOnline(instrumentID);
 				// The Realtime button image shows whether the plot is currently updating: 1 means
 				// updating and 0 means paused.
-				toolbar.SetButtonImage(ConsoleToolBar.ToolButton.Realtime,(sampleManagerPlot.EnableUpdates)?1:0);
-                toolbar.EnableButton(ConsoleToolBar.ToolButton.Realtime, !Offline);
+				toolbar.SetButtonImage(ConsoleToolBar.ToolButton.PlotRealtimeUpdate,(sampleManagerPlot.EnableUpdates)?1:0);
+                toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, !Offline);
 
 				if (statusObject != null)
 				{
@@ -2443,8 +2443,8 @@ namespace ElveZa
 		private void sampleManagerPlot_ZoomChanged ( object sender, EventArgs e )
 		{
 			// Both zoom buttons are enabled only while at least one zoom level is on the stack.
-			toolbar.EnableButton(ConsoleToolBar.ToolButton.ZoomFull, sampleManagerPlot.ZoomDepth > 0);
-			toolbar.EnableButton(ConsoleToolBar.ToolButton.ZoomOut, sampleManagerPlot.ZoomDepth > 0);
+			toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotFullView, sampleManagerPlot.ZoomDepth > 0);
+			toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotZoomOut, sampleManagerPlot.ZoomDepth > 0);
 		}
 
 		#endregion

@@ -279,16 +279,16 @@ namespace ElveZa
 				toolbar=new ConsoleToolBar(this.Size, new ConsoleToolBar.ToolButton[] {
 					ConsoleToolBar.ToolButton.StopFlow,
 					ConsoleToolBar.ToolButton.ReturnHome,
-					ConsoleToolBar.ToolButton.Scan,
-					ConsoleToolBar.ToolButton.Exclusive,
+					ConsoleToolBar.ToolButton.ScanSampleOrganizer,
+					ConsoleToolBar.ToolButton.ActivateSchematic,
 					ConsoleToolBar.ToolButton.Exit });
 				this.toolbar.Size = new Size(this.toolbar.Width, this.Height);
 				this.Controls.Add(toolbar);
 
 				toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow,new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
 				toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.Exit,new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
-				toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.Scan,new ConsoleToolBar.ToolButtonDelegate(this.ScanSampleOrganizer_Click));
-				toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.Exclusive,new ConsoleToolBar.ToolButtonDelegate(ActivateSchematic_ButtonClick));
+				toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ScanSampleOrganizer,new ConsoleToolBar.ToolButtonDelegate(this.ScanSampleOrganizer_Click));
+				toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ActivateSchematic,new ConsoleToolBar.ToolButtonDelegate(ActivateSchematic_ButtonClick));
 
 				ConsoleStyles.ChangeBackground(this,BackgroundStyleType.GroupControlEditable);
 				ConsoleStyles.ChangeBackground(topMenu,BackgroundStyleType.GroupControlEditable);
@@ -2532,13 +2532,13 @@ namespace ElveZa
 						// update LEDs
 						parent.SetSOLeds(this, doc, this.powerLed, this.statusLed);
 						this.isSMExclusive = (autoRoot["IsExclusive"].InnerText == "true");
-						this.toolbar.SetButtonImage(ConsoleToolBar.ToolButton.Exclusive, Globals.Remote.RemoteSystem.IsExclusive ? 1 : 0);
+						this.toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ActivateSchematic, Globals.Remote.RemoteSystem.IsExclusive ? 1 : 0);
 						stateText = autoRoot["ElevFunctionTextID"].InnerText;
 						isInitializing = (autoRoot["State"].InnerText == AcquityResources.GetICSEnumeration(icsName, "tSystemState", "SystemStateInitializing_0"));
 						// Scan is allowed only when: the instrument is not initializing; this form
 						// has taken exclusive control or no client holds it; and neither this
 						// form's nor the parent's scan worker is busy.
-						this.toolbar.EnableButton(ConsoleToolBar.ToolButton.Scan, (!isInitializing) && (this.myExclusive || (! this.isSMExclusive)) 
+						this.toolbar.EnableButton(ConsoleToolBar.ToolButton.ScanSampleOrganizer, (!isInitializing) && (this.myExclusive || (! this.isSMExclusive)) 
 							&& (! (scanThread && scanBackgroundWorker.IsBusy)) && (!(parent.scanThread && parent.scanBackgroundWorker.IsBusy)));
 						// While some client holds exclusive control, the Exclusive button is
 						// enabled only if this system is the holder, so it can release. Otherwise
@@ -2546,12 +2546,12 @@ namespace ElveZa
 						if (autoRoot["IsExclusive"].InnerText == "true")
 						{
 							this.Exclusive = ! Globals.Remote.RemoteSystem.IsExclusive;
-							this.toolbar.EnableButton(ConsoleToolBar.ToolButton.Exclusive, (! isInitializing) && Globals.Remote.RemoteSystem.IsExclusive);
+							this.toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, (! isInitializing) && Globals.Remote.RemoteSystem.IsExclusive);
 						}
 						else
 						{
 							this.Exclusive = true;
-							this.toolbar.EnableButton(ConsoleToolBar.ToolButton.Exclusive, ! isInitializing);
+							this.toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, ! isInitializing);
 						}
                         shuttlePlate = System.Convert.ToInt32(autoRoot["ElevPlateNumInAS1"].InnerText);
 						columnTempSetPoint = autoRoot["ColumnTempSetPointDegC"].InnerText;

@@ -63,13 +63,13 @@ namespace ElveZa
             topMenu = AddMenu(this);
             toolbar = new ConsoleToolBar(Size, new ConsoleToolBar.ToolButton[]
             {
-                ConsoleToolBar.ToolButton.StopFlow, ConsoleToolBar.ToolButton.Exit, ConsoleToolBar.ToolButton.Scan
+                ConsoleToolBar.ToolButton.StopFlow, ConsoleToolBar.ToolButton.ReturnHome, ConsoleToolBar.ToolButton.ScanSampleOrganizer
             });
             toolbar.Size = new Size(toolbar.Width, Height);
             Controls.Add(toolbar);
             toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
-            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.Exit, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
-            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.Scan, new ConsoleToolBar.ToolButtonDelegate(Scan_Click));
+            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ScanSampleOrganizer, new ConsoleToolBar.ToolButtonDelegate(Scan_Click));
             ConsoleStyles.ChangeBackground(this, BackgroundStyleType.Standard);
             ConsoleStyles.ChangeBackground(topMenu, BackgroundStyleType.Standard);
             ConsoleStyles.ChangeFont(topMenu, FontStyleType.MenuControl);
