@@ -162,7 +162,9 @@ namespace rAcquityFTNServerLib
         float rJog, tJog, zJog, rOffset, tOffset, zOffset;
         string trayResults = "", rResults = "", zResults = "", sealResults = "", staticResults = "", heaterCheckResults = "", heaterServResults = "";
         // eCord column chip.
-        int columnInjections, columnInjectionThreshold, columnSampleSets;
+        int columnInjections, columnInjectionThreshold;
+        float columnMaxPressure, columnMaxTemperature;
+        DateTime columnFirstInjection, columnLastInjection, columnMaxPressureDate, columnMaxTemperatureDate;
         string columnComment = "";
         // Sample organizer.
         string soSerialNumber = "", soAddress = "";
@@ -288,6 +290,20 @@ namespace rAcquityFTNServerLib
                 state = StateRunning;
                 injections++;
                 columnInjections++;
+                DateTime now = DateTime.Now;
+                if (columnFirstInjection == DateTime.MinValue)
+                    columnFirstInjection = now;
+                columnLastInjection = now;
+                if (3500f > columnMaxPressure)
+                {
+                    columnMaxPressure = 3500f;
+                    columnMaxPressureDate = now;
+                }
+                if (columnTemp > columnMaxTemperature)
+                {
+                    columnMaxTemperature = columnTemp;
+                    columnMaxTemperatureDate = now;
+                }
             }
             SendStatus();
         }
@@ -640,9 +656,13 @@ namespace rAcquityFTNServerLib
                         data = ManufacturingData();
                         break;
                     case 2:
-                        data = string.Format("<SummaryData><InjectionCount>{0}</InjectionCount><InjectionThreshold>{1}</InjectionThreshold>" +
-                            "<SampleSetCount>{2}</SampleSetCount><MaxTemperature>{3:F1}</MaxTemperature></SummaryData>",
-                            columnInjections, columnInjectionThreshold, columnSampleSets, columnSet);
+                        data = string.Format(CultureInfo.InvariantCulture, "<SummaryData><TotalInjections>{0}</TotalInjections>" +
+                            "<InjectCountThreshold>{1}</InjectCountThreshold><TotalSamples>{0}</TotalSamples><TotalQueues>0</TotalQueues>" +
+                            "<MaxPressure>{2:F0}</MaxPressure><MaxTemperature>{3:F1}</MaxTemperature><LastMaxPressure>{4}</LastMaxPressure>" +
+                            "<LastMaxTemperature>{5}</LastMaxTemperature><FirstInjection>{6}</FirstInjection><LastInjection>{7}</LastInjection>" +
+                            "<ColumnTemperature>{8:F1}</ColumnTemperature><SampleTemperature>{9:F1}</SampleTemperature></SummaryData>",
+                            columnInjections, columnInjectionThreshold, columnMaxPressure, columnMaxTemperature, Date(columnMaxPressureDate),
+                            Date(columnMaxTemperatureDate), Date(columnFirstInjection), Date(columnLastInjection), columnTemp, sampleTemp);
                         break;
                     case 3:
                         data = string.Format("<SampleSetAndCommentData><Comment>{0}</Comment><SampleSets></SampleSets></SampleSetAndCommentData>",
@@ -664,8 +684,14 @@ namespace rAcquityFTNServerLib
                 data = ManufacturingData();
             using (FileStream file = new FileStream(path, FileMode.Create))
             using (ZipArchive zip = new ZipArchive(file, ZipArchiveMode.Create))
-            using (StreamWriter writer = new StreamWriter(zip.CreateEntry("column.xml").Open()))
-                writer.Write(data);
+            {
+                using (StreamWriter writer = new StreamWriter(zip.CreateEntry("column.xml").Open()))
+                    writer.Write(data);
+                using (StreamWriter writer = new StreamWriter(zip.CreateEntry("column.html").Open()))
+                    writer.Write("<HTML><HEAD><TITLE>Column</TITLE></HEAD><BODY><P>Column QC: C18 1.7um 2.1 x 50 mm, 01234567890123</P></BODY></HTML>");
+                using (StreamWriter writer = new StreamWriter(zip.CreateEntry("batch.html").Open()))
+                    writer.Write("<HTML><HEAD><TITLE>Batch</TITLE></HEAD><BODY><P>Batch QC: batch 0123</P></BODY></HTML>");
+            }
         }
 
         public void SCSetInjCntThreshold(int injections) { Set(() => columnInjectionThreshold = injections); }
@@ -674,8 +700,16 @@ namespace rAcquityFTNServerLib
 
         string ManufacturingData()
         {
-            return "<ManufacturingData><PartNumber>186002350</PartNumber><SerialNumber>01234567890123</SerialNumber>" +
-                "<BatchNumber>0123</BatchNumber><Chemistry>C18</Chemistry><Dimensions>2.1 x 50 mm</Dimensions></ManufacturingData>";
+            return "<ManufacturingData><ColumnName>C18 1.7um 2.1 x 50 mm</ColumnName><PartNumber>186002350</PartNumber>" +
+                "<SerialNumber>01234567890123</SerialNumber><BatchNumber>0123</BatchNumber></ManufacturingData>";
+        }
+
+        /// <summary>
+        /// A date as the column's chip keeps it (invariant); empty for none.
+        /// </summary>
+        static string Date(DateTime date)
+        {
+            return date == DateTime.MinValue ? "" : date.ToString("s", CultureInfo.InvariantCulture);
         }
 
         #endregion
