@@ -3286,12 +3286,12 @@ namespace ElveZa
                     string[] files = System.IO.Directory.GetFiles(path, "*.plate");
                     // Slot 0 is always an empty entry for "no plate". File names follow it without
                     // their folder or extension. For example, "...\Plates\96 well.plate" becomes
-                    // "96 well".
+                    // "96 well" (the folder ends at the last separator of either kind).
                     plateFiles = new string[files.Length + 1];
                     plateFiles[0] = string.Empty;
                     for (int i = 0, j = 1; i < files.Length; ++i, ++j)
                     {
-                        int start = files[i].LastIndexOf("\\") + 1;
+                        int start = files[i].LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar }) + 1;
                         int end = files[i].LastIndexOf(".");
                         plateFiles[j] = files[i].Substring(start, end - start);
                     }
