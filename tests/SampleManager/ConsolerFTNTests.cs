@@ -14,8 +14,8 @@ using ServerLibEnum = SM::ElveZa.Remote.ServerLibEnum;
 namespace ElveZa.ServerTests.SampleManager
 {
 	/// <summary>
-	/// The sample manager's console plug-in as the console loads it: the server in this process creates the driver
-	/// over the device stand-in from ConsoleComponents.xml and the instrument configuration; the console's loader
+	/// The sample manager's console plug-in as the console loads it: the server's system in this process creates the
+	/// driver over the device stand-in from ConsoleComponents.xml; the console's loader
 	/// (Globals.GetFormManager) loads ElveZa.ConsolerFTN from the same file, initializes its form manager and,
 	/// for the additional forms it names, the column page (ElveZa.CoreColumn) and the sample organizer's
 	/// (ElveZa.CoreSampleOrganizer).
@@ -23,7 +23,7 @@ namespace ElveZa.ServerTests.SampleManager
 	[TestFixture, Apartment(ApartmentState.STA)]
 	public class ConsolerFTNTests
 	{
-		const string Type = "ACQ-rFTN";
+		const string Type = "ACQ-rFTN", Id = "ACQ-rFTN#M08UPS001M";
 		const string Components =
 			"<ACQ-rCOLUMNFTN><Client><Module>ElveZa.CoreColumn</Module><FormManager>ElveZa.ColumnFormManager</FormManager>" +
 			"<TreeOrder>8</TreeOrder><Version>0.0.0.0</Version><PublicKeyToken>null</PublicKeyToken></Client></ACQ-rCOLUMNFTN>" +
@@ -41,15 +41,14 @@ namespace ElveZa.ServerTests.SampleManager
 		{
 			new ElveZa.SampleManagerTests.RemoteRFTNTests().InstallIcsResources();
 			ServerFolders.WriteComponents(Components);
-			File.WriteAllText(ServerFolders.InstrumentConfigFile, "<InstrumentConfiguration Standalone=\"Yes\">" +
-				"<ACQ-rFTN SerialNumber=\"M08UPS001M\" Use=\"True\" ReadOnly=\"false\" /></InstrumentConfiguration>");
-			Remote.IRemote system = new Broker().CreateRemoteSystem("SMSystem", "");
+			// The server's system of one sample manager.
+			Remote.IRemote system = new RemoteInstr("SMSystem", "<TalrelorInstruments><Instrument><ID>" + Id + "</ID></Instrument></TalrelorInstruments>");
 			system.RemoteSystem.InitializeSystem();
 			Globals.s_IRemote = system;
 			Globals.instrumentFormList = null;
 			ForgetSystemConfig();
 			// The sample manager has its organizer (as Configure > Sample organizer leaves it).
-			driver = (IRemoteSM)system.GetRemoteInterface(Type + "#M08UPS001M");
+			driver = (IRemoteSM)system.GetRemoteInterface(Id);
 			driver.SetSampleOrganizerID("SO0042", "10.0.0.9");
 			// The plug-ins' resources, initialized as the console does on loading them.
 			foreach (System.Type main in new[] { typeof(rFTNFormManager), typeof(ColumnFormManager), typeof(SOFormManager) })
@@ -190,7 +189,7 @@ namespace ElveZa.ServerTests.SampleManager
 			string plates = Directory.CreateDirectory(Path.Combine(AcquitySettings.InstrumentsDirectory, "Plates")).FullName;
 			File.WriteAllText(Path.Combine(plates, "Current Plate Setup.xml"), "<PlateSetup />");
 			// The module's own plate setup starts as a copy of the system's.
-			File.Delete(Path.Combine(plates, Type + "#M08UPS001M Plate Setup.xml"));
+			File.Delete(Path.Combine(plates, Id + " Plate Setup.xml"));
 			File.WriteAllText(Path.Combine(plates, "384 well.plate"), "<Plate><Name>384 well</Name><Position>0</Position>" +
 				"<PlateDef><Referencing><PlateTraversal>HorizontalDiscontinuous</PlateTraversal></Referencing></PlateDef></Plate>");
 			using (NumericReferencing form = new NumericReferencing(sm))
