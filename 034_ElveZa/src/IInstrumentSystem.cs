@@ -31,11 +31,14 @@ namespace ElveZa
     public enum PrintFormat
     {
         Xml,
-        Text,
         PlainText,
         FormatCsv,
         Instrument,
         Labels,
+        /// <summary>
+        /// The method editor's name for the text (labels) print-out.
+        /// </summary>
+        Text = Labels,
     }
 
     /// <summary>
@@ -46,7 +49,11 @@ namespace ElveZa
         Unknown,
         Unloaded,
         Inactive,
-        Stopped,
+        /// <summary>
+        /// The instrument system's name for the inactive state (no sample set running): the
+        /// sample-list screen waits for Inactive.
+        /// </summary>
+        Stopped = Inactive,
         Running,
         Paused,
     }

@@ -78,7 +78,7 @@ namespace ElveZa
 #pragma warning disable 414
 		public ConsoleToolBar toolbar = null;                          // the toolbar for the form
         private bool activated = false;
-        private InstrumentSystemClient2 instrumentSystemClient = null;
+        private InstrumentSystemClient instrumentSystemClient = null;
         private IInternalInstrumentSystem internalInstrumentSystem = null;
         private DataGridViewCellStyle normalRowStyle = new DataGridViewCellStyle();
         private DataGridViewCellStyle highlightedRowStyle = new DataGridViewCellStyle();
@@ -175,7 +175,7 @@ namespace ElveZa
             {
                 InitializeComponent();
 
-                instrumentSystemClient = new InstrumentSystemClient2();
+                instrumentSystemClient = new InstrumentSystemClient();
                 // The client is also stored in SamplesGlobals for code outside this form.
                 SamplesGlobals.instrumentSystemClient = instrumentSystemClient;
 
@@ -257,6 +257,9 @@ namespace ElveZa
                 // The grid always ends with a blank add row. Loops that read row data stop at
                 // Count - 1, or skip IsNewRow.
                 dataGridView1.AllowUserToAddRows = true;
+                // Rows carry the grid's font themselves: under Mono a row inherits none, and
+                // RowPostPaint draws the row number with the row's font.
+                dataGridView1.RowTemplate.DefaultCellStyle.Font = dataGridView1.DefaultCellStyle.Font;
                 dataGridView1.BackgroundColor = ConsoleStyles.GetColor(BackgroundStyleType.WizardBack);
 
                 //setup the form controls
@@ -530,7 +533,7 @@ namespace ElveZa
             {
                 string msgString = String.Format("{0}\n\n{1}", Properties.Resources.SamplesCannotStart,
                     Properties.Resources.TellUserToResetSystem);
-                AcquityMessageBox.Show(MethodForm.MethodWindowTitle, msgString,
+                AcquityMessageBox.Show(this, msgString,
                     Properties.Resources.SamplesCannotStartCaption, MessageBoxButtons.OK,
                     AcquityMessageBox.MessageType.Information);
                 return;
@@ -682,7 +685,7 @@ namespace ElveZa
             }
 
             // Create the file if necessary and get rid of any old files
-            string name = fileName.Substring(fileName.LastIndexOf(@"\") + 1);
+            string name = fileName.Substring(fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             // The caption name is the file name without folder or extension. For example
             // "C:\Lists\Run1.samples" gives "Run1". A name with no dot makes Substring throw.
             name = name.Substring(0, name.LastIndexOf("."));
@@ -785,7 +788,7 @@ namespace ElveZa
         {
             try
             {
-                string name = fileName.Substring(fileName.LastIndexOf(@"\") + 1);
+                string name = fileName.Substring(fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 name = name.Substring(0, name.LastIndexOf("."));
                 SetFormCaption(name);
                 // bloadSample must be true for the whole bind, or RowsAdded would fill defaults
@@ -888,11 +891,15 @@ namespace ElveZa
 
             // The edited XML is bound through a reader, so the grid sees the converted values.
             StringReader samplesReader = new StringReader(xmlDociment.OuterXml);
+            // Bound afresh: under Mono the grid misses rows read into the table it is bound to.
+            dataGridView1.DataSource = null;
             dataSet1.Clear();
             dataSet1.ReadXml(samplesReader);
             dataGridView1.DataSource = dataSet1;
             dataGridView1.DataMember = "Injection";
             dataGridView1.Update();
+            // The current cell's editor shows the value read in (Mono).
+            dataGridView1.RefreshEdit();
         }
 
         /// <summary>
@@ -943,14 +950,14 @@ namespace ElveZa
             tb.AddButton(StopUp, Properties.Resources.ToolBarButton_Stop, Properties.Resources.ToolBarButton_Stop_Tooltip, "Stop");
             tb.AddButton(PauseUp, Properties.Resources.ToolBarButton_Pause, Properties.Resources.ToolBarButton_Pause_Tooltip, "Pause");
             tb.AddButton(ConsoleToolBar.ToolButton.StopFlow);
-            tb.AddButton(ConsoleToolBar.ToolButton.Home);
+            tb.AddButton(ConsoleToolBar.ToolButton.ReturnHome);
 
             // have to set these delegates before attached to the form
             tb.SetButtonDelegate("Start", new ConsoleToolBar.ToolButtonDelegate(OnSamplesStart));
             tb.SetButtonDelegate("Stop", new ConsoleToolBar.ToolButtonDelegate(OnSamplesStop));
             tb.SetButtonDelegate("Pause", new ConsoleToolBar.ToolButtonDelegate(OnSamplesPause));
             tb.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
-            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Home, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+            tb.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
 
             // Before any run state is known, only Start is enabled.
             tb.EnableButton("Start", true);
@@ -1183,7 +1190,7 @@ namespace ElveZa
             {
                 // The display name is the file name without folder or extension. For example
                 // "C:\Methods\Grad.method" becomes "Grad".
-                int nameStart = methods[i].LastIndexOf(@"\") + 1;
+                int nameStart = methods[i].LastIndexOfAny(new char[] { '\\', '/' }) + 1;
                 int nameEnd = methods[i].LastIndexOf(".");
                 fileNames[i] = methods[i].Substring(nameStart, nameEnd - nameStart);
             }
@@ -1400,7 +1407,7 @@ namespace ElveZa
             // Null or empty gives an empty name. Text with no dot is returned whole.
             if (string.IsNullOrEmpty(filePath)) return "";
 
-            int nameStart = filePath.LastIndexOf(@"\") + 1;
+            int nameStart = filePath.LastIndexOfAny(new char[] { '\\', '/' }) + 1;
             int nameEnd = filePath.LastIndexOf(".");
             string fileNameOnly = string.Empty;
             if (nameEnd >= 0) fileNameOnly = filePath.Substring(nameStart, nameEnd - nameStart);
@@ -2496,9 +2503,13 @@ namespace ElveZa
             // The top row is captured before the reload, because clearing the data set resets the
             // scroll position.
             int topDisplayedRow = dataGridView1.FirstDisplayedScrollingRowIndex;
+            // Bound afresh, as LoadSampleList does (Mono).
+            dataGridView1.DataSource = null;
             dataSet1.Clear();
             dataSet1.ReadXml(new StringReader(xml));
+            dataGridView1.DataSource = dataSet1;
             dataGridView1.Update();
+            dataGridView1.RefreshEdit();
             // Count - 1 skips the blank add row, which has no path to read.
             for( int i =0; i< (dataGridView1.Rows.Count - 1);i++)
             {
