@@ -15,24 +15,7 @@ namespace MSInterop
     public class DocumentClass : IMSInst
     {
         private static readonly object sync = new object();
-        private static readonly Dictionary<string, string> status = NewStatus();
-        private static readonly Dictionary<string, double> parameters = new Dictionary<string, double>();
-        private static readonly Dictionary<string, string> targetRegistry = new Dictionary<string, string>();
-        private static readonly bool[] switches = new bool[8];
-        private static readonly bool[] functionsOn = new bool[4];
-        private static readonly StringBuilder serviceRecord = new StringBuilder();
-        private static string hmcConfigXml = "<HealthMonitorChecks />";
-        private static string tuneFile = string.Empty;
-        private static string tuneData = string.Empty;
-        private static bool tuneFileModified = false;
-        private static bool locked = false;
-        private static string process = string.Empty;
-        private static string loginDetails = string.Empty;
-        private static string runState = "Idle";
-        private static string runResult = "OK";
-        private static double runPercent = 0;
-        private static readonly List<string> runTasks = new List<string>();
-
+        // Declared before the status it fills (static fields start in their order).
         private static readonly string[] numericElements =
         {
             "AMBIENT_TEMPERATURE_RB", "ANALYSER_VACUUM_READING", "APCI_SAMPLE_CONE_VOLTAGE_RB", "APPI_SAMPLE_CONE_VOLTAGE_RB",
@@ -53,6 +36,25 @@ namespace MSInterop
             "TURBO_SPEED_PERCENTAGE_RB", "TURBO_SPEED_RB", "TWAVE2_CH0_RB", "TWAVE2_CH10_RB", "VACUUM_TIME",
             "VALVE_POSITION_STATUS"
         };
+
+        private static readonly Dictionary<string, string> status = NewStatus();
+        private static readonly Dictionary<string, double> parameters = new Dictionary<string, double>();
+        private static readonly Dictionary<string, string> targetRegistry = new Dictionary<string, string>();
+        private static readonly bool[] switches = new bool[8];
+        private static readonly bool[] functionsOn = new bool[4];
+        private static readonly StringBuilder serviceRecord = new StringBuilder();
+        private static string hmcConfigXml = "<HealthMonitorChecks />";
+        private static string tuneFile = string.Empty;
+        private static string tuneData = string.Empty;
+        private static bool tuneFileModified = false;
+        private static bool locked = false;
+        private static string process = string.Empty;
+        private static string loginDetails = string.Empty;
+        private static string runState = "Idle";
+        private static string runResult = "OK";
+        private static double runPercent = 0;
+        private static readonly List<string> runTasks = new List<string>();
+
 
         private static Dictionary<string, string> NewStatus()
         {
