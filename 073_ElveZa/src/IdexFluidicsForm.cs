@@ -127,7 +127,9 @@ namespace ElveZa
 		protected override void Dispose( bool disposing )
 		{
 		    // Stop polling first so no status update is shown on controls that are being disposed.
-		    realtimeThread.EnableUpdates = false;
+		    // A form whose construction failed (no status thread yet) is finalized too.
+		    if (realtimeThread != null)
+		        realtimeThread.EnableUpdates = false;
 
 		    if (disposing)
 		    {

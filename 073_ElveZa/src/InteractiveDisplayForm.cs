@@ -121,7 +121,9 @@ namespace ElveZa
         /// <param name="disposing">TBD</param>
         protected override void Dispose(bool disposing)
         {
-            realtimeThread.EnableUpdates = false;
+            // A form whose construction failed (no status thread yet) is finalized too.
+            if (realtimeThread != null)
+                realtimeThread.EnableUpdates = false;
             if (disposing)
                 if (components != null) components.Dispose();
             base.Dispose(disposing);

@@ -1415,16 +1415,16 @@ namespace ElveZa
         }
 
         /// <summary>
-        /// The fluidics valve position number of the status XML.
+        /// The fluidics valve position number of the status XML (VALVE_POSITION_STATUS, as the status pane reads it).
         /// </summary>
         public enum MSValvePositions
         {
             Infusion = 0,
             ReFill = 1,
             Waste = 2,
-            CombinedInfusion = 3,
-            CombinedRefill = 4,
-            LC = 5
+            CombinedInfusion = 4,
+            CombinedRefill = 5,
+            LC = 6
         }
 
         /// <summary>

@@ -338,10 +338,14 @@ namespace ElveZa
 		/// </summary>
 		protected override void Dispose(bool disposing)
         {
+            // A form whose construction failed (no status thread yet) is finalized too.
+            if (realtimeThread != null)
+            {
             manualOptStatusPlot.EnableUpdates = false;
 			// The timer is static, so this also stops the timer that any newer instance created.
 			modifyFunctionTimer.Enabled = false;
             realtimeThread.EnableUpdates = false;
+            }
 
             if (disposing && (components != null))
 				components.Dispose();

@@ -127,6 +127,13 @@ namespace ElveZa
 		/// <returns>true if successful, false otherwise.</returns>
 		static public bool WriteFileTimeAsQWORD(string key, string keyvalue, DateTime sTime)
 		{
+			// Away from Windows (no advapi32) the runtime's own registry holds the QWORD.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+			{
+				using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key))
+					k.SetValue(keyvalue, sTime.ToFileTimeUtc(), Microsoft.Win32.RegistryValueKind.QWord);
+				return true;
+			}
 			IntPtr hk = IntPtr.Zero;
 			bool bRet = false;
 			try
@@ -173,6 +180,17 @@ namespace ElveZa
 			// If the key doesn't exist or some other condition exists, return an origination time of 1-1-1753.
 			DateTime retVal = new DateTime(1753, 1, 1, 0, 0, 0);
 
+			// Away from Windows (no advapi32) the runtime's own registry holds the QWORD.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+			{
+				using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key, false))
+				{
+					object value = (k == null) ? null : k.GetValue(keyvalue);
+					if (value is long)
+						retVal = DateTime.FromFileTimeUtc((long)value);
+				}
+				return retVal;
+			}
 			IntPtr hk = IntPtr.Zero;
 			try
 			{

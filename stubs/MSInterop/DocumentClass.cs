@@ -87,7 +87,7 @@ namespace MSInterop
             s["FLUIDICS_CACHED_FILL_VOLUME_SETTING"] = "250";
             s["FLUIDICS_FLOW_STATE"] = "Infusion";
             s["TUNE_FILE"] = string.Empty;
-            s["CALIBRATION_FILE"] = string.Empty;
+            s["CALIBRATION_FILE"] = "Uncal.cal";
             s["PROJECT_PATH"] = string.Empty;
             s["DAYS_SINCE_LAST_SERVICE_THRESHOLD"] = "365";
             s["OPERATE_TIME_THRESHOLD"] = "8760";
@@ -346,7 +346,31 @@ namespace MSInterop
         public void FluidicsWash(int numWashCycles) { Set("FLUIDICS_STATUS", "3"); Set("FLUIDICS_NUM_WASH_CYCLES", numWashCycles.ToString(CultureInfo.InvariantCulture)); }
         public void FluidicsReset() { Set("FLUIDICS_STATUS", "0"); }
         public void FluidicsReservoirChange(int reservoir) { Set("FLUIDICS_RESERVOIR", reservoir >= 1 && reservoir <= 3 ? "ABC".Substring(reservoir - 1, 1) : "Wash"); }
-        public void FluidicsFlowStateChange(string flowState) { Set("FLUIDICS_FLOW_STATE", flowState); }
+        /// <summary>
+        /// The valve moves to the flow state's position: VALVE_POSITION_STATUS (0 infusion, 1 refill, 2 waste,
+        /// 4 combined, 5 combined refill, 6 LC) and, for IDEX fluidics, FLUIDICS_VALVE_POSITION_STATUS (7 infusion,
+        /// 1 waste, 3 combined, 5 LC; VALVE_POSITION_STATUS the same).
+        /// </summary>
+        public void FluidicsFlowStateChange(string flowState)
+        {
+            string[] names = { "Infusion", "Refill", "Waste", "Combined", "CombinedRefill", "LC" };
+            int[] standard = { 0, 1, 2, 4, 5, 6 };
+            int[] idex = { 7, -1, 1, 3, -1, 5 };
+            int i = Array.IndexOf(names, flowState);
+            if (i < 0 || (IdexFluidics && idex[i] < 0))
+                throw new ArgumentException("No valve position " + flowState, "flowState");
+            Set("FLUIDICS_FLOW_STATE", flowState);
+            Set("VALVE_POSITION_STATUS", (IdexFluidics ? idex[i] : standard[i]).ToString(CultureInfo.InvariantCulture));
+            if (IdexFluidics)
+                Set("FLUIDICS_VALVE_POSITION_STATUS", idex[i].ToString(CultureInfo.InvariantCulture));
+        }
+
+        private static bool idexFluidics = false;
+
+        /// <summary>
+        /// Whether the instrument's fluidics are IDEX ones (its build; the MS control server sets it).
+        /// </summary>
+        public bool IdexFluidics { get { lock (sync) { return idexFluidics; } } set { lock (sync) { idexFluidics = value; } } }
         public void FluidicsFlowRateChange(double flowRate) { Set("FLUIDICS_FLOW_RATE", flowRate.ToString(CultureInfo.InvariantCulture)); }
         public void FluidicsFillVolumeChange(double fillVolume) { Set("FLUIDICS_FILL_VOLUME_RB", fillVolume.ToString(CultureInfo.InvariantCulture)); Set("FLUIDICS_FILL_VOLUME_SETTINGS", fillVolume.ToString(CultureInfo.InvariantCulture)); }
         public void FluidicsIlluminationChange(string illuminationMode) { Set("FLUIDICS_ILLUMINATION", illuminationMode); }

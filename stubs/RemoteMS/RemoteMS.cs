@@ -33,6 +33,7 @@ namespace ElveZa
             type = hash > 0 ? instrumentId.Substring(0, hash) : instrumentId;
             serial = hash > 0 ? instrumentId.Substring(hash + 1) : string.Empty;
             tunePage.SetSerialNumber(serial);
+            tunePage.IdexFluidics = IsSpitfire || IsVulcan || IsSQD2 || IsTQD2 || IsKestrel || IsKestrelTandem;
         }
 
         public override object InitializeLifetimeService()

@@ -71,8 +71,117 @@ namespace ElveZa.ServerTests.MS
 			MSFormManager manager = Manager();
 			TreeNode node = manager.GetSubSystemNavigatorNode(null);
 			Assert.That(node.Text, Is.EqualTo("TQ Detector"));
-			try { manager.LoadForms(); } catch (Exception e) { Console.WriteLine(e); throw; }
+			manager.LoadForms();
 			Assert.That(mdiParent.MdiChildren, Has.Some.InstanceOf<MSDetectorTopForm>());
+		}
+
+		/// <summary>
+		/// Runs the screens' workers: LoadForms builds the display and fluidics screens when its workers complete.
+		/// </summary>
+		static void Pump()
+		{
+			for (int i = 0; i < 20; i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+		}
+
+		[TestCase("MS Display", typeof(MS::ElveZa.MSDisplayTQForm))]
+		// The fluidics and Manual Optimisation screens combine font styles in their designer code (FontStyleType values
+		// ORed), which index past the console's font table in ConsoleButton/ConsoleLabel.SetupFont: their construction
+		// fails until that (CommonForms/Utilities) fix lands.
+		[TestCase("Interactive Display", typeof(MS::ElveZa.InteractiveDisplayForm), Explicit = true, Reason = "combined font styles")]
+		[TestCase("Manual Optimisation", typeof(MS::ElveZa.ManualOptimisationForm), Explicit = true, Reason = "combined font styles")]
+		[TestCase("Get MS Ready", typeof(MS::ElveZa.IntelliStartMainForm))]
+		public void EachScreenOpensFromItsNavigatorName(string name, Type screen)
+		{
+			MSFormManager manager = Manager();
+			manager.LoadForms();
+			Pump();
+			manager.ShowForm(name);
+			Pump();
+			Assert.That(mdiParent.MdiChildren, Has.Some.InstanceOf(screen));
+		}
+		/// <summary>
+		/// Pumps the screen's messages (up to 10 s) until the named control of the form shows the text.
+		/// </summary>
+		static void WaitForText(Control form, string control, string text)
+		{
+			Control c = form.Controls.Find(control, true)[0];
+			for (int i = 0; i < 200 && c.Text != text; i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(50);
+			}
+			Assert.That(c.Text, Is.EqualTo(text));
+		}
+
+		static IRemoteMS Instrument()
+		{
+			return (IRemoteMS)Globals.s_IRemote.GetRemoteInterface(Type);
+		}
+
+		[Test]
+		public void TheStatusPaneShowsTheSourceTemperatureAndValveTheInstrumentReports()
+		{
+			Control pane = (Control)Manager().StatusControl;
+			using (Form host = new Form())
+			{
+				host.Controls.Add(pane);
+				host.Show();
+				Instrument().SetInstrumentParameter("SOURCE_TEMPERATURE", 120);
+				Instrument().FluidicsFlowStateChange("Waste");
+				WaitForText(pane, "sourceTempReadbackLabel", "120");
+				WaitForText(pane, "valvePositionLabel", "Valve Pos Waste");
+			}
+		}
+
+		[Test]
+		public void TheDetectorPageShowsTheIonModeSetOnTheInstrument()
+		{
+			MSFormManager manager = Manager();
+			Instrument().SetIonMode("ES-");
+			mdiParent.Show();
+			manager.ShowForm("TQ Detector");
+			Form top = Array.Find(mdiParent.MdiChildren, f => f is MSDetectorTopForm);
+			top.Activate();
+			WaitForText(top, "ionModeLabel", "ES-");
+		}
+
+		[Test]
+		public void TheTunePageBridgeSendsTheIonModeAndReadsItBackInTheStatus()
+		{
+			MS::ElveZa.MSStatusUpdater bridge = MS::ElveZa.MSStatusUpdater.Instance;
+			bridge.SetIonMode("APcI+");
+			Assert.That(bridge.GetMSStatusXML(), Does.Contain("<ION_MODE>APcI+</ION_MODE>"));
+			// The instrument's control server shares the one tune page of this machine.
+			Assert.That(Instrument().MSStatusXml, Does.Contain("<ION_MODE>APcI+</ION_MODE>"));
+		}
+
+		[Test, Explicit("the set-up's system check schedule reads a number the data files do not give yet")]
+		public void IntelliStartSetUpShowsTheConfiguredTypeOfAnalysis()
+		{
+			using (MS::ElveZa.IntelliStartConfigurationForm form = new MS::ElveZa.IntelliStartConfigurationForm())
+			{
+				// As the IntelliStart page opens it: all tabs, no sequence run from here.
+				form.ConfigureDialog(false, true, true, false, true, true);
+				// The drop-down sits on a tab page of the set-up's tab control.
+				Control dropdown = (Control)typeof(MS::ElveZa.IntelliStartConfigurationForm).GetField("bRCTypeOfAnalysisDropdown",
+					System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+				Assert.That(dropdown.Text, Is.EqualTo("Small Molecule"));
+			}
+		}
+
+		[Test]
+		public void TheGetMSReadyCalibrationPageStartsATQAt40Da()
+		{
+			MS::ElveZa.GetMSReadyConfigForm form = MS::ElveZa.MSGlobals.intelliStartSetup;
+			form.LoadSettings();
+			System.Xml.XmlDocument page = new System.Xml.XmlDocument();
+			page.LoadXml(form.getCalibrationXML(false));
+			Assert.That(page.SelectSingleNode("//param[@name='CALIBRATION_START_MASS']").InnerText, Is.EqualTo("40"));
+			Assert.That(page.SelectSingleNode("//param[@name='CALIBRATION_SLOW_SPEED']").InnerText, Is.EqualTo("10"));
 		}
 	}
 
@@ -95,8 +204,12 @@ namespace ElveZa.ServerTests.MS
 			}
 			foreach (string dir in new[] { "AnalysisTypes", "SystemCheckTypes" })
 				Directory.CreateDirectory(Path.Combine(Root, "IntelliStart", "Configuration", dir));
+			// The data system runs standalone here (no embedded PC to ping).
 			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Velrevel"))
+			{
 				key.SetValue("MLynx", Root);
+				key.SetValue("Standalone", "true");
+			}
 			// The installation names its MS (MSGlobals.RemoteMS looks it up by this id).
 			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Talrelor\Instruments"))
 				key.SetValue("MSDetector", "ACQ-TQD");
