@@ -851,7 +851,8 @@ namespace ElveZa
 		{
 			foreach (ButtonItem i in this.buttonList)
 			{
-				if (i.buttonType == b)
+				// As in SetButtonImage: a type AddButton makes no command for has none to tag.
+				if (i.buttonType == b && i.command != null)
                     i.command.Tag = tag;
 			}
 		}
