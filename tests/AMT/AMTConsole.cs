@@ -1,0 +1,194 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Crownwood.DotNetMagic.Menus;
+using ElveZa.Remote;
+
+namespace ElveZa.ConsoleTests
+{
+	/// <summary>
+	/// The console of an automation system (ConsoleProcess, in a domain of its own) and what its user does on the
+	/// Automation pages: menu commands of the AMT screen, the dialogs they open (answered by a timer as a user
+	/// would), the journal page and its filter.
+	/// </summary>
+	public class AMTConsole : ConsoleProcess
+	{
+		public static AMTConsole CreateAMT(out AppDomain domain)
+		{
+			domain = AppDomain.CreateDomain("AcquityConsole", null, AppDomain.CurrentDomain.SetupInformation);
+			return (AMTConsole)domain.CreateInstanceAndUnwrap(typeof(AMTConsole).Assembly.FullName, typeof(AMTConsole).FullName);
+		}
+
+		static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		static object Call(object owner, string name, params object[] args)
+		{
+			return owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+		}
+
+		static AMTForm Screen
+		{
+			get { return Globals.theParentForm.MdiChildren.OfType<AMTForm>().First(); }
+		}
+
+		static IAutomationServer Server
+		{
+			get { return ((IRemoteAutomation)Globals.Remote).AutomationServer; }
+		}
+
+		/// <summary>Runs the command at this menu path (texts as shown) of the AMT screen's menu bar.</summary>
+		static void Click(Form form, params string[] path)
+		{
+			MenuCommandCollection commands = Field<MenuControl>(form, "topMenu").MenuCommands;
+			MenuCommand command = null;
+			foreach (string text in path)
+			{
+				command = commands.Cast<MenuCommand>().First(c => c.Text == text);
+				commands = command.MenuCommands;
+			}
+			typeof(MenuCommand).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(command, new object[] { EventArgs.Empty });
+			Application.DoEvents();
+		}
+
+		/// <summary>When a dialog of type T shows, answer runs on it (as the user's input) on the UI thread.</summary>
+		static void WhenShown<T>(Action<T> answer) where T : Form
+		{
+			Timer timer = new Timer();
+			int ticks = 0;
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				if (dialog == null && ++ticks < 100)
+					return;
+				timer.Stop();
+				timer.Dispose();
+				if (dialog != null)
+					answer(dialog);
+			};
+			timer.Start();
+		}
+
+		static void PressOK(Form dialog)
+		{
+			dialog.ValidateChildren();
+			Button ok = Field<Button>(dialog, "okButton");
+			if (ok.DialogResult == DialogResult.OK)
+				ok.PerformClick();
+		}
+
+		/// <summary>The diagram the process view shows for this view and running state: name | running node | comment | timer.</summary>
+		public string ProcessView(string view, string state)
+		{
+			AMTForm form = Screen;
+			Click(form, "Configure", "Process");
+			Type viewType = typeof(AMTForm).GetNestedType("ProcessView", BindingFlags.NonPublic);
+			Call(form, "SelectProcess", Enum.Parse(viewType, view));
+			form.GetType().GetMethod("SetProcessState", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+				.Invoke(form, new object[] { state });
+			GraphDoc doc = (GraphDoc)Field<Northwoods.Go.GoView>(form, "goView1").Document;
+			return string.Join("|", doc.Location, doc.ActiveNode, doc.Comment, doc.GetTimer(state + "Time").IsRunning.ToString());
+		}
+
+		/// <summary>Chooses Enable Automation; the server's Enabled and Licensed and the stored setting.</summary>
+		public string EnableAutomation()
+		{
+			Click(Screen, "Configure", "Enable Automation");
+			return string.Join("|", Server.Enabled, Server.Licensed, AutomationSettings.LoadSystemSetting(null, "Enable"));
+		}
+
+		/// <summary>Whether the Control menu offers washing the column (its update handler decides).</summary>
+		public bool WashColumnOffered()
+		{
+			MenuCommand control = Field<MenuControl>(Screen, "topMenu").MenuCommands.Cast<MenuCommand>().First(c => c.Text == "Control");
+			MenuCommand wash = control.MenuCommands.Cast<MenuCommand>().First(c => c.Text == "Wash column");
+			typeof(MenuCommand).GetMethod("OnUpdate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wash, new object[] { EventArgs.Empty });
+			return wash.Enabled;
+		}
+
+		/// <summary>Configure > Equilibration: the user enters a time and presses OK; the stored time.</summary>
+		public string ConfigureEquilibration(float minutes)
+		{
+			WhenShown<EquilConfig>(d => { d.ByVolume = false; d.Time = minutes; PressOK(d); });
+			Click(Screen, "Configure", "Equilibration...");
+			return AutomationSettings.LoadSystemSetting("Equilibration", "EquilTime");
+		}
+
+		/// <summary>Configure > Solvent Select Valve: the user enters a flush time and presses OK; the stored time.</summary>
+		public string ConfigureSolventSelectValve(float minutes)
+		{
+			WhenShown<SSVConfig>(d => { d.ByVolume = false; d.Time = minutes; PressOK(d); });
+			Click(Screen, "Configure", "Solvent Select Valve...");
+			return AutomationSettings.LoadSystemSetting("SolventSelect", "SSVTime");
+		}
+
+		/// <summary>
+		/// Configure > Column Temperature: the user types a band and presses OK; the message beside the band
+		/// (empty when accepted) and the stored band.
+		/// </summary>
+		public string ConfigureColumnTemperature(string band)
+		{
+			string message = null;
+			WhenShown<ColTempConfig>(d =>
+			{
+				ConsoleTextBox2 box = Field<ConsoleTextBox2>(d, "band");
+				box.TextBox.Text = band;
+				d.ValidateChildren();
+				message = Field<ErrorProvider>(d, "errorProvider1").GetError(box);
+				if (message.Length == 0)
+					PressOK(d);
+				else
+					d.DialogResult = DialogResult.Cancel;
+			});
+			Click(Screen, "Configure", "Column Temperature...");
+			return message + "|" + AutomationSettings.LoadSystemSetting("TempEquilibration", "Band");
+		}
+
+		/// <summary>
+		/// Adds journal entries through the server, opens the Journal page and then its filter, where the user
+		/// clears the errors box; the entries the page holds before and after, whether it shows, and the journal's errors.
+		/// </summary>
+		public int[] JournalThroughFilter()
+		{
+			Server.JournalAdd("Journal_ManualWash", Journal.Group.Action);
+			Server.JournalAdd("Journal_ErrorMultipleCM", Journal.Group.Error);
+			Server.JournalAdd("Journal_ErrorMultipleCM", Journal.Group.Error);
+			TreeNode automation = NavigatorTree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Automation");
+			NavigatorTree.SelectNode(automation.Nodes[0]);
+			Application.DoEvents();
+			AMTLogForm page = Globals.theParentForm.MdiChildren.OfType<AMTLogForm>().First(f => f.Visible);
+			JournalFileCache journal = Field<JournalFileCache>(page, "journal");
+			journal.Reload();
+			int before = journal.Count;
+			WhenShown<JournalFilter>(d => { Field<CheckBox>(d, "errorNode").Checked = false; Field<Button>(d, "okButton").PerformClick(); });
+			Call(page, "filterButton_Click", null, EventArgs.Empty);
+			int after = journal.Count;
+			AutomationSettings.StoreSystemSetting("JournalFilters", "JournalFilter6", "true");
+			System.Xml.XmlDocument file = new System.Xml.XmlDocument();
+			file.Load(AMT.JournalFilePath);
+			int errors = file.SelectNodes("//Entry[@group=" + (int)Journal.Group.Error + "]").Count;
+			return new[] { before, after, page.Visible ? 1 : 0, errors };
+		}
+
+		/// <summary>Troubleshoot > Server Threads: whether the list opened, its rows, and the threads the server reports.</summary>
+		public int[] ThreadList()
+		{
+			ElveZa.ThreadList.ShowThreads();
+			Application.DoEvents();
+			ElveZa.ThreadList list = Application.OpenForms.OfType<ElveZa.ThreadList>().First();
+			int rows = Field<ListView>(list, "list").Items.Count;
+			int served = ((IRemoteAutomation)Globals.Remote).Threads.Length;
+			list.Hide();
+			return new[] { list.IsHandleCreated ? 1 : 0, rows, served };
+		}
+
+		ConsoleTreeView NavigatorTree
+		{
+			get { return ((ParentForm)Globals.theParentForm).NavigatorTree; }
+		}
+	}
+}

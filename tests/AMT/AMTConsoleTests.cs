@@ -1,0 +1,126 @@
+using System;
+using System.Globalization;
+using System.IO;
+using ElveZa.ColumnManagerTests;
+using Microsoft.Win32;
+using NUnit.Framework;
+
+namespace ElveZa.ConsoleTests
+{
+	/// <summary>
+	/// The automation plug-in in the console: a system listing "AMT" among its instruments (here with the column
+	/// manager), the installation's ConsoleComponents.xml naming the plug-in, automation supported (registry
+	/// value "AMT") but not licensed (ConsoleComponents.xml holds no AMT licence). The console loads
+	/// ElveZa.AutoMethodTransition, lists its node and opens its pages; its dialogs store their settings; the
+	/// server refuses to enable automation.
+	/// </summary>
+	[TestFixture]
+	public class AMTConsoleTests
+	{
+		AMTConsole console;
+		AppDomain domain;
+		bool connected;
+		string components, before;
+		object amtBefore;
+
+		[OneTimeSetUp]
+		public void StartConsole()
+		{
+			new RemoteCMTests().InstallIcsResources();
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Instruments"))
+			{
+				amtBefore = key.GetValue("AMT");
+				key.SetValue("AMT", "Yes");
+			}
+			// The column library an installation has in its Settings folder (the plug-in's factory copy; the
+			// catalog copies it there itself from the plug-in found in the Bin folder).
+			string library = Path.Combine(AcquitySettings.SettingsDirectory, "ColumnLibrary.xml");
+			if (!File.Exists(library))
+				using (Stream factory = typeof(AMTFormManager).Assembly.GetManifestResourceStream("ElveZa.ColumnLibrary.xml"))
+				using (Stream file = File.Create(library))
+					factory.CopyTo(file);
+			components = Path.Combine(ConsoleFolders.Bin, "ConsoleComponents.xml");
+			before = File.ReadAllText(components);
+			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
+			console = AMTConsole.CreateAMT(out domain);
+			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=AMT Test", "1=ACQ-CM#C08UPC003M", "2=AMT" });
+			if (connected)
+				console.Choose(0);
+		}
+
+		[OneTimeTearDown]
+		public void CloseConsole()
+		{
+			console.Close();
+			File.WriteAllText(components, before);
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Instruments"))
+			{
+				if (amtBefore == null)
+					key.DeleteValue("AMT", false);
+				else
+					key.SetValue("AMT", amtBefore);
+			}
+			AppDomain.Unload(domain);
+		}
+
+		[Test]
+		public void AutomationNodeIsListedAndShowsTheAutomationScreen()
+		{
+			Assert.IsTrue(connected);
+			CollectionAssert.AreEqual(new string[] { "AMT Test", "Automation" }, console.Navigator());
+			CollectionAssert.Contains(console.Choose(0), "AMTForm");
+		}
+
+		[Test]
+		public void ProcessViewShowsTheRunningStateOfItsDiagram()
+		{
+			Assert.AreEqual("Startup|Startup|Now running:\nStartup|True", console.ProcessView("Startup", "Startup"));
+		}
+
+		[Test]
+		public void EnablingAutomationIsRefusedWithoutALicence()
+		{
+			Assert.AreEqual("False|False|false", console.EnableAutomation());
+			Assert.IsFalse(console.WashColumnOffered());
+		}
+
+		[Test]
+		public void EquilibrationDialogStoresTheTimeEntered()
+		{
+			float minutes = 1 + DateTime.Now.Second / 10f;
+			Assert.AreEqual(minutes.ToString(CultureInfo.InvariantCulture), console.ConfigureEquilibration(minutes));
+		}
+
+		[Test]
+		public void SolventSelectValveDialogStoresTheFlushTimeEntered()
+		{
+			float minutes = 0.5f + DateTime.Now.Second / 10f;
+			Assert.AreEqual(minutes.ToString(CultureInfo.InvariantCulture), console.ConfigureSolventSelectValve(minutes));
+		}
+
+		[Test]
+		public void ColumnTemperatureDialogRefusesABandOutOfRangeWithItsMessage()
+		{
+			Assert.AreEqual("|2.5", console.ConfigureColumnTemperature("2.5"));
+			Assert.AreEqual("Enter a value from 0.1 to 5.0.|2.5", console.ConfigureColumnTemperature("9"), "the band stays as it was");
+		}
+
+		[Test]
+		public void JournalPageHidesTheGroupsItsFilterClears()
+		{
+			int[] counts = console.JournalThroughFilter();
+			Assert.AreEqual(1, counts[2], "the journal page is shown");
+			Assert.GreaterOrEqual(counts[3], 2);
+			Assert.AreEqual(counts[0] - counts[3], counts[1], "the error entries are filtered out");
+		}
+
+		[Test]
+		public void ThreadListShowsServerThreadsOnlyForAProcessNamedAsTheServer()
+		{
+			int[] list = console.ThreadList();
+			Assert.AreEqual(1, list[0], "the list opens");
+			Assert.Greater(list[2], 0, "the server reports the threads it keeps");
+			Assert.AreEqual(0, list[1], "under Mono no process carries the server's name");
+		}
+	}
+}
