@@ -81,6 +81,36 @@ namespace ElveZa.ConsoleTests
 				ok.PerformClick();
 		}
 
+		/// <summary>Gives the system's automation server a pump's solvent lines (AMTTestPump) as its players list.</summary>
+		public void AddPump()
+		{
+			object server = Server;
+			server.GetType().GetMethod("AddPlayer").Invoke(server, new object[] { new AMTTestPump() });
+			server.GetType().GetMethod("ClosePlayerList").Invoke(server, null);
+		}
+
+		/// <summary>
+		/// Configure > Solvents > Assign Solvents: the user picks the first solvent of the library for the first
+		/// line and presses OK; the stored solvent of that line (setting "ACQ-BSM_A1") and of every line.
+		/// </summary>
+		public string ConfigureSolvents()
+		{
+			AutomationSettings.StoreSystemSetting("Solvents", "ACQ-BSM_A1", "");
+			WhenShown<SolventConfig>(d => { d.SetSolventChoice(0, FirstSolvent()); Field<Button>(d, "okButton").PerformClick(); });
+			Click(Screen, "Configure", "Solvents...", "Assign solvents");
+			return AutomationSettings.LoadSystemSetting("Solvents", "ACQ-BSM_A1") + "|" + FirstSolvent();
+		}
+
+		static string FirstSolvent()
+		{
+			SolventCatalog catalog = new SolventCatalog();
+			catalog.Load(false);
+			foreach (SolventType solvent in catalog)
+				if (!string.IsNullOrEmpty(solvent.ID))
+					return solvent.ID;
+			return null;
+		}
+
 		/// <summary>The diagram the process view shows for this view and running state: name | running node | comment | timer.</summary>
 		public string ProcessView(string view, string state)
 		{

@@ -9,7 +9,7 @@ namespace ElveZa.ConsoleTests
 {
 	/// <summary>
 	/// The automation plug-in in the console: a system listing "AMT" among its instruments (here with the column
-	/// manager), the installation's ConsoleComponents.xml naming the plug-in, automation supported (registry
+	/// manager, and a pump's solvent lines given to its automation server), the installation's ConsoleComponents.xml naming the plug-in, automation supported (registry
 	/// value "AMT") but not licensed (ConsoleComponents.xml holds no AMT licence). The console loads
 	/// ElveZa.AutoMethodTransition, lists its node and opens its pages; its dialogs store their settings; the
 	/// server refuses to enable automation.
@@ -45,7 +45,10 @@ namespace ElveZa.ConsoleTests
 			console = AMTConsole.CreateAMT(out domain);
 			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=AMT Test", "1=ACQ-CM#C08UPC003M", "2=AMT" });
 			if (connected)
+			{
+				console.AddPump();
 				console.Choose(0);
+			}
 		}
 
 		[OneTimeTearDown]
@@ -103,6 +106,14 @@ namespace ElveZa.ConsoleTests
 		{
 			Assert.AreEqual("|2.5", console.ConfigureColumnTemperature("2.5"));
 			Assert.AreEqual("Enter a value from 0.1 to 5.0.|2.5", console.ConfigureColumnTemperature("9"), "the band stays as it was");
+		}
+
+		[Test]
+		public void SolventsDialogStoresTheSolventChosenForALine()
+		{
+			string[] stored = console.ConfigureSolvents().Split('|');
+			Assert.IsNotEmpty(stored[1]);
+			Assert.AreEqual(stored[1], stored[0]);
 		}
 
 		[Test]
