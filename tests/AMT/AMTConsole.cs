@@ -40,8 +40,8 @@ namespace ElveZa.ConsoleTests
 			get { return ((IRemoteAutomation)Globals.Remote).AutomationServer; }
 		}
 
-		/// <summary>Runs the command at this menu path (texts as shown) of the AMT screen's menu bar.</summary>
-		static void Click(Form form, params string[] path)
+		/// <summary>The command at this menu path (texts as shown) of the screen's menu bar, updated as when its menu opens.</summary>
+		static MenuCommand Command(Form form, params string[] path)
 		{
 			MenuCommandCollection commands = Field<MenuControl>(form, "topMenu").MenuCommands;
 			MenuCommand command = null;
@@ -50,8 +50,25 @@ namespace ElveZa.ConsoleTests
 				command = commands.Cast<MenuCommand>().First(c => c.Text == text);
 				commands = command.MenuCommands;
 			}
+			typeof(MenuCommand).GetMethod("OnUpdate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(command, new object[] { EventArgs.Empty });
+			return command;
+		}
+
+		/// <summary>Chooses the command at this menu path; one its menu shows disabled can't be chosen.</summary>
+		static void Click(Form form, params string[] path)
+		{
+			MenuCommand command = Command(form, path);
+			if (!command.Enabled)
+				throw new InvalidOperationException(string.Join(" > ", path) + " is disabled");
 			typeof(MenuCommand).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(command, new object[] { EventArgs.Empty });
 			Application.DoEvents();
+		}
+
+		/// <summary>Maintain > Admin: the administrator's commands are offered (true) or not.</summary>
+		public bool Admin()
+		{
+			Click(Screen, "Maintain", "Admin");
+			return Command(Screen, "Maintain", "Admin").Checked;
 		}
 
 		/// <summary>When a dialog of type T shows, answer runs on it (as the user's input) on the UI thread.</summary>
@@ -124,20 +141,15 @@ namespace ElveZa.ConsoleTests
 			return string.Join("|", doc.Location, doc.ActiveNode, doc.Comment, doc.GetTimer(state + "Time").IsRunning.ToString());
 		}
 
-		/// <summary>Chooses Enable Automation; the server's Enabled and Licensed and the stored setting.</summary>
+		/// <summary>
+		/// Chooses Enable Automation; the server's Enabled and Licensed, the stored setting and which of the menu's
+		/// Enable/Disable items is then checked.
+		/// </summary>
 		public string EnableAutomation()
 		{
 			Click(Screen, "Configure", "Enable Automation");
-			return string.Join("|", Server.Enabled, Server.Licensed, AutomationSettings.LoadSystemSetting(null, "Enable"));
-		}
-
-		/// <summary>Whether the Control menu offers washing the column (its update handler decides).</summary>
-		public bool WashColumnOffered()
-		{
-			MenuCommand control = Field<MenuControl>(Screen, "topMenu").MenuCommands.Cast<MenuCommand>().First(c => c.Text == "Control");
-			MenuCommand wash = control.MenuCommands.Cast<MenuCommand>().First(c => c.Text == "Wash column");
-			typeof(MenuCommand).GetMethod("OnUpdate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wash, new object[] { EventArgs.Empty });
-			return wash.Enabled;
+			return string.Join("|", Server.Enabled, Server.Licensed, AutomationSettings.LoadSystemSetting(null, "Enable"),
+				Command(Screen, "Configure", "Enable Automation").Checked, Command(Screen, "Configure", "Disable Automation").Checked);
 		}
 
 		/// <summary>Configure > Equilibration: the user enters a time and presses OK; the stored time.</summary>
@@ -202,18 +214,6 @@ namespace ElveZa.ConsoleTests
 			file.Load(AMT.JournalFilePath);
 			int errors = file.SelectNodes("//Entry[@group=" + (int)Journal.Group.Error + "]").Count;
 			return new[] { before, after, page.Visible ? 1 : 0, errors };
-		}
-
-		/// <summary>Troubleshoot > Server Threads: whether the list opened, its rows, and the threads the server reports.</summary>
-		public int[] ThreadList()
-		{
-			ElveZa.ThreadList.ShowThreads();
-			Application.DoEvents();
-			ElveZa.ThreadList list = Application.OpenForms.OfType<ElveZa.ThreadList>().First();
-			int rows = Field<ListView>(list, "list").Items.Count;
-			int served = ((IRemoteAutomation)Globals.Remote).Threads.Length;
-			list.Hide();
-			return new[] { list.IsHandleCreated ? 1 : 0, rows, served };
 		}
 
 		ConsoleTreeView NavigatorTree

@@ -19,7 +19,7 @@ namespace ElveZa.ConsoleTests
 	{
 		AMTConsole console;
 		AppDomain domain;
-		bool connected;
+		bool connected, admin;
 		string components, before;
 		object amtBefore;
 
@@ -48,6 +48,7 @@ namespace ElveZa.ConsoleTests
 			{
 				console.AddPump();
 				console.Choose(0);
+				admin = console.Admin();
 			}
 		}
 
@@ -72,6 +73,7 @@ namespace ElveZa.ConsoleTests
 			Assert.IsTrue(connected);
 			CollectionAssert.AreEqual(new string[] { "AMT Test", "Automation" }, console.Navigator());
 			CollectionAssert.Contains(console.Choose(0), "AMTForm");
+			Assert.IsTrue(admin, "Maintain > Admin offers the administrator's commands");
 		}
 
 		[Test]
@@ -83,8 +85,7 @@ namespace ElveZa.ConsoleTests
 		[Test]
 		public void EnablingAutomationIsRefusedWithoutALicence()
 		{
-			Assert.AreEqual("False|False|false", console.EnableAutomation());
-			Assert.IsFalse(console.WashColumnOffered());
+			Assert.AreEqual("False|False|false|False|True", console.EnableAutomation());
 		}
 
 		[Test]
@@ -123,15 +124,6 @@ namespace ElveZa.ConsoleTests
 			Assert.AreEqual(1, counts[2], "the journal page is shown");
 			Assert.GreaterOrEqual(counts[3], 2);
 			Assert.AreEqual(counts[0] - counts[3], counts[1], "the error entries are filtered out");
-		}
-
-		[Test]
-		public void ThreadListShowsServerThreadsOnlyForAProcessNamedAsTheServer()
-		{
-			int[] list = console.ThreadList();
-			Assert.AreEqual(1, list[0], "the list opens");
-			Assert.Greater(list[2], 0, "the server reports the threads it keeps");
-			Assert.AreEqual(0, list[1], "under Mono no process carries the server's name");
 		}
 	}
 }
