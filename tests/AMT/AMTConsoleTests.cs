@@ -20,6 +20,7 @@ namespace ElveZa.ConsoleTests
 		AMTConsole console;
 		AppDomain domain;
 		bool connected, admin;
+		int automation;
 		string components, before;
 		object amtBefore;
 
@@ -47,7 +48,8 @@ namespace ElveZa.ConsoleTests
 			if (connected)
 			{
 				console.AddPump();
-				console.Choose(0);
+				automation = Array.IndexOf(console.Navigator(), "Automation") - 1;
+				console.Choose(automation);
 				admin = console.Admin();
 			}
 		}
@@ -71,8 +73,10 @@ namespace ElveZa.ConsoleTests
 		public void AutomationNodeIsListedAndShowsTheAutomationScreen()
 		{
 			Assert.IsTrue(connected);
-			CollectionAssert.AreEqual(new string[] { "AMT Test", "Automation" }, console.Navigator());
-			CollectionAssert.Contains(console.Choose(0), "AMTForm");
+			string[] navigator = console.Navigator();
+			Assert.AreEqual("AMT Test", navigator[0]);
+			Assert.AreEqual("Automation", navigator[navigator.Length - 1], "the automation node comes last (tree order 9)");
+			CollectionAssert.Contains(console.Choose(automation), "AMTForm");
 			Assert.IsTrue(admin, "Maintain > Admin offers the administrator's commands");
 		}
 
