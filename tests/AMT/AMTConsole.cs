@@ -20,6 +20,15 @@ namespace ElveZa.ConsoleTests
 			return (AMTConsole)domain.CreateInstanceAndUnwrap(typeof(AMTConsole).Assembly.FullName, typeof(AMTConsole).FullName);
 		}
 
+		/// <summary>
+		/// Starts the console's log as its Main does, under a name of its own: a control panel's later start of
+		/// the log then finds it started and leaves the test host's log of that name in place.
+		/// </summary>
+		public void StartLog(string name)
+		{
+			TraceLog.Initialize(name, true);
+		}
+
 		static T Field<T>(object owner, string name)
 		{
 			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);

@@ -44,6 +44,7 @@ namespace ElveZa.ConsoleTests
 			before = File.ReadAllText(components);
 			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
 			console = AMTConsole.CreateAMT(out domain);
+			console.StartLog("AMTConsoleTestsLog.txt");
 			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=AMT Test", "1=ACQ-CM#C08UPC003M", "2=AMT" });
 			if (connected)
 			{
