@@ -263,6 +263,9 @@ namespace ElveZa.CompactUtilities
 			XmlNode node = statusXMLNode as XmlNode;
 			if (node is XmlDocument)
 				node = ((XmlDocument)node).DocumentElement;
+			// The page may sit inside an outer element (DocumentElement.FirstChild is then the page).
+			if (node != null && node["ControlsState"] == null && node.FirstChild is XmlElement)
+				node = node.FirstChild;
 			if (node == null)
 				return;
 			XmlElement general = node["GeneralStatus"];
