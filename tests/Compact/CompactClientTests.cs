@@ -6,10 +6,14 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using ElveZa.CompactUtilities;
+using ElveZa.Remote;
 using NUnit.Framework;
 
 namespace ElveZa.ServerTests.Compact
@@ -17,22 +21,72 @@ namespace ElveZa.ServerTests.Compact
 	/// <summary>
 	/// The compact clients (019 CM, 052 PDA, 053 TUV) as their host joins them: each instrument interface builds its
 	/// SOAP proxy and page, pointed at the web services that the xsp4 stand-in serves here (ICSWebServices, over
-	/// HTTP on 127.0.0.1); the services reach their back ends and the system of the web tests (published in this
+	/// HTTP on 127.0.0.1); the services reach their back ends and the server's system (published in this
 	/// process on Tcp://localhost:8584). The pages poll their status as on the device.
 	/// </summary>
 	[TestFixture, Apartment(ApartmentState.STA)]
 	public class CompactClientTests
 	{
-		const string System = "WebSystem";
-		readonly Web.WebServiceTests web = new Web.WebServiceTests();
+		const string System = "CompactSystem";
 		Process xsp;
 		string address;
 		readonly global::System.Collections.Generic.List<InstrumentPageInterface> shown = new global::System.Collections.Generic.List<InstrumentPageInterface>();
 
+		// Serial numbers of their own: the families keep per-instrument state by name across systems.
+		const string CM = "ACQ-CM#C08UPC013M", PDA = "ACQ-PDA#F08UPD013M", TUV = "W2489#W24U011M";
+		IRemote system;
+		IChannel channel;
+		readonly global::System.Collections.Generic.List<MarshalByRefObject> backEnds = new global::System.Collections.Generic.List<MarshalByRefObject>();
+
+		static string Driver(string type, string module, string client)
+		{
+			return string.Format("<{0}><Server><Module>{1}</Module><Class>{1}</Class><Version>1.60.0.0</Version>" +
+				"<PublicKeyToken>null</PublicKeyToken></Server>{2}</{0}>", type, module, client);
+		}
+
+		/// <summary>
+		/// The server's system of a column manager, a PDA and a TUV over the device stand-ins, as the web host's start
+		/// connects the console's Globals to it, and the back ends on Tcp://localhost:8584 as the web host publishes
+		/// them (here as objects this fixture can withdraw again; the web tests' published types, once there, serve).
+		/// </summary>
 		[OneTimeSetUp]
 		public void StartWebServices()
 		{
-			web.PublishBackEnds();
+			new ElveZa.ColumnManagerTests.RemoteCMTests().InstallIcsResources();
+			new ElveZa.PDATests.RemotePDATests().InstallIcsResources();
+			new ElveZa.TUVTests.TUVSetUp().InstallIcsResources();
+			ServerFolders.WriteComponents(Driver("ACQ-CM", "ElveZa.RemoteCM", "<Client><Module>ElveZa.ConsoleCM</Module>" +
+				"<FormManager>ElveZa.CMFormManager</FormManager><TreeOrder>4</TreeOrder><Version>0.0.0.0</Version>" +
+				"<PublicKeyToken>null</PublicKeyToken></Client>") + Driver("ACQ-PDA", "ElveZa.RemotePDA", "") +
+				Driver("W2489", "ElveZa.RemoteTUV", "<Client><Module>ElveZa.ConsoleTUV</Module>" +
+				"<FormManager>ElveZa.TUVFormManager</FormManager><TreeOrder>5</TreeOrder><Version>1.60.0.0</Version>" +
+				"<PublicKeyToken>null</PublicKeyToken></Client>") +
+				// The components the web tests' system has too (the server reads them once).
+				Driver("ACQ-ISM", "MisaFen.RemoteISM", ""));
+			system = new RemoteInstr(System, "<TalrelorInstruments><Instrument><ID>" + CM + "</ID></Instrument><Instrument><ID>" + PDA +
+				"</ID></Instrument><Instrument><ID>" + TUV + "</ID></Instrument></TalrelorInstruments>");
+			system.RemoteSystem.InitializeSystem();
+			Globals.s_IRemote = system;
+			Globals.instrumentFormList = null;
+			GlobalsField("systemConfigXml").SetValue(null, "");
+			bool published = false;
+			foreach (WellKnownServiceTypeEntry entry in RemotingConfiguration.GetRegisteredWellKnownServiceTypes())
+				published |= entry.ObjectUri == "CMCom";
+			if (!published)
+			{
+				backEnds.Add(new CMCom());
+				backEnds.Add(new PDACom());
+				backEnds.Add(new TUVCom());
+				foreach (MarshalByRefObject backEnd in backEnds)
+					RemotingServices.Marshal(backEnd, backEnd.GetType().Name);
+			}
+			global::System.Collections.Hashtable properties = new global::System.Collections.Hashtable();
+			properties["port"] = 8584;
+			BinaryServerFormatterSinkProvider formatter = new BinaryServerFormatterSinkProvider();
+			formatter.TypeFilterLevel = global::System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+			channel = new TcpChannel(properties, null, formatter);
+			ChannelServices.RegisterChannel(channel, false);
+
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 			free.Start();
 			int port = ((IPEndPoint)free.LocalEndpoint).Port;
@@ -82,7 +136,18 @@ namespace ElveZa.ServerTests.Compact
 				xsp.Kill();
 				xsp.WaitForExit(10000);
 			}
-			web.Unpublish();
+			foreach (MarshalByRefObject backEnd in backEnds)
+				RemotingServices.Disconnect(backEnd);
+			ChannelServices.UnregisterChannel(channel);
+			Globals.instrumentFormList = null;
+			Globals.s_IRemote = null;
+			GlobalsField("remoteSystemCreated").SetValue(null, false);
+			GlobalsField("consoleArgs").SetValue(null, "");
+		}
+
+		static global::System.Reflection.FieldInfo GlobalsField(string name)
+		{
+			return typeof(Globals).GetField(name, global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Static);
 		}
 
 		/// <summary>
