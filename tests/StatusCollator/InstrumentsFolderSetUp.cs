@@ -35,5 +35,8 @@ public class InstrumentsFolderSetUp
 			"<add key=\"Level Switch\" value=\"3\" /><add key=\"Remoting Port\" value=\"1581\" />" +
 			"<add key=\"Simulate\" value=\"true\" /><add key=\"Timeout.Seconds\" value=\"30\" />" +
 			"</appSettings></configuration>");
+		// The test host opens its trace log first, as a program's start does: the control panels' later
+		// Initialize calls leave it as it is, and consoles run in other domains open logs of their own names.
+		ElveZa.TraceLog.Initialize("CoreTraceLog.txt", true);
 	}
 }
