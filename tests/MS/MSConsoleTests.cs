@@ -159,7 +159,9 @@ namespace ElveZa.ServerTests.MS
 			Assert.That(Instrument().MSStatusXml, Does.Contain("<ION_MODE>APcI+</ION_MODE>"));
 		}
 
-		[Test, Explicit("the set-up's system check schedule reads a number the data files do not give yet")]
+		// Loading the settings selects the custom mass-range entry (the shipped type of analysis' range is not among
+		// the drop-down's custom ranges yet), which opens its editor modally.
+		[Test, Explicit("opens the custom mass-range editor; see comment")]
 		public void IntelliStartSetUpShowsTheConfiguredTypeOfAnalysis()
 		{
 			using (MS::ElveZa.IntelliStartConfigurationForm form = new MS::ElveZa.IntelliStartConfigurationForm())
@@ -171,6 +173,24 @@ namespace ElveZa.ServerTests.MS
 					System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
 				Assert.That(dropdown.Text, Is.EqualTo("Small Molecule"));
 			}
+		}
+
+		/// <summary>
+		/// IntelliStart follows a run through the tune page's progress: running with its tasks, then idle and OK.
+		/// </summary>
+		[Test]
+		public void AnIntelliStartRunIsFollowedUntilItEnds()
+		{
+			MSInterop.DocumentClass tunePage = new MSInterop.DocumentClass();
+			tunePage.RunIntelliStart("<IntelliStartRun><Tasks><Task><Type>Sample Tune</Type></Task></Tasks></IntelliStartRun>");
+			MS::ElveZa.IntelliStartProgress progress = new MS::ElveZa.IntelliStartProgress();
+			progress.Parse(tunePage.IntelliStartProgress());
+			Assert.That(progress.State, Is.EqualTo(MS::ElveZa.IntelliStartProgress.IntelliStartState.RUNNING));
+			Assert.That(progress.PercentComplete, Is.EqualTo(25));
+			for (int i = 0; i < 3; i++)
+				progress.Parse(tunePage.IntelliStartProgress());
+			Assert.That(progress.State, Is.EqualTo(MS::ElveZa.IntelliStartProgress.IntelliStartState.IDLE));
+			Assert.That(progress.Result, Is.EqualTo(MS::ElveZa.IntelliStartProgress.IntelliStartResult.OK));
 		}
 
 		[Test]
