@@ -151,9 +151,7 @@ namespace ElveZa.ServerTests.MS
 			WaitForText(top, "ionModeLabel", "ES-");
 		}
 
-		// Loading the settings selects the custom mass-range entry (the shipped type of analysis' range is not among
-		// the drop-down's custom ranges yet), which opens its editor modally.
-		[Test, Explicit("opens the custom mass-range editor; see comment")]
+		[Test]
 		public void IntelliStartSetUpShowsTheConfiguredTypeOfAnalysis()
 		{
 			using (MS::ElveZa.IntelliStartConfigurationForm form = new MS::ElveZa.IntelliStartConfigurationForm())
