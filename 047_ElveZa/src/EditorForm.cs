@@ -6,8 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Crownwood.DotNetMagic.Menus;
-using Talrelor.Console.Utilities;
-using Talrelor.Console.CommonForms;
 
 namespace ElveZa
 {
@@ -123,7 +121,7 @@ namespace ElveZa
         {
             // set up the toolbar
             Bitmap[] bmpSetupSamples = new Bitmap[2];
-            string prefix = "Talrelor.Console.Samples";
+            string prefix = "ElveZa.Samples";
             bmpSetupSamples[0] = ConsoleToolBar.LoadBitmap(prefix, "ElveZa.Images.StartSamplesOff.gif");
             bmpSetupSamples[1] = ConsoleToolBar.LoadBitmap(prefix, "ElveZa.Images.StartSamplesOn.gif");
 
@@ -135,11 +133,11 @@ namespace ElveZa
                 Properties.Resources.ToolBarButton_Setup,
                 Properties.Resources.ToolBarButton_Setup_Tooltip, "Setup");
             toolbar.AddButton(ConsoleToolBar.ToolButton.Separator);
-            toolbar.AddButton(ConsoleToolBar.ToolButton.HelpMode);
+            toolbar.AddButton(ConsoleToolBar.ToolButton.ReturnHome);
 
-            toolbar.SetButtonDelegate("Setup", new Talrelor.Console.Utilities.ConsoleToolBar.ToolButtonDelegate(this.OnSetupMethod));
-            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.Stop, new Talrelor.Console.Utilities.ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
-            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.HelpMode, new Talrelor.Console.Utilities.ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
+            toolbar.SetButtonDelegate("Setup", new ConsoleToolBar.ToolButtonDelegate(this.OnSetupMethod));
+            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow, new ConsoleToolBar.ToolButtonDelegate(Globals.StopFlow_click));
+            toolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome, new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
 
             // Setup starts disabled; timer1_Tick enables it once a saved, unmodified method is
             // loaded.
@@ -299,7 +297,7 @@ namespace ElveZa
                 // The caption is the bare file name. For example, "C:\Proj\Gradient.method"
                 // becomes "Gradient". A name with no dot makes Substring throw.
                 String fileNameOnly = fileName.Substring(
-                       fileName.LastIndexOf("\\") + 1);
+                       fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 fileNameOnly = fileNameOnly.Substring(
                        0, fileNameOnly.LastIndexOf("."));
 
@@ -399,7 +397,7 @@ namespace ElveZa
             if (outputXml != string.Empty)
             {
                 String fileNameOnly = fileName.Substring(
-                    fileName.LastIndexOf("\\") + 1);
+                    fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 fileNameOnly = fileNameOnly.Substring(0, fileNameOnly.LastIndexOf("."));
 
                 // Setting the caption to the bare name clears the modified indicator.
@@ -481,7 +479,7 @@ namespace ElveZa
                 // Failures here are swallowed so that the caption and Setup updates below still
                 // run on every tick.
                 bool flowOn = Globals.HasSystemFlow;
-                toolbar.EnableButton(ConsoleToolBar.ToolButton.Stop, flowOn);
+                toolbar.EnableButton(ConsoleToolBar.ToolButton.StopFlow, flowOn);
             }
             catch
             {
@@ -511,7 +509,7 @@ namespace ElveZa
             {
                 if (AcquityMessageBox.Show(global::ElveZa.Properties.Resources.SaveChanges,
                                global::ElveZa.Properties.Resources.SaveChangesCaption,
-                               MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Query) == DialogResult.Yes)
+                               MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Question) == DialogResult.Yes)
                     this.OnFileSave(null, null);
             }
 
@@ -534,7 +532,7 @@ namespace ElveZa
                     global::ElveZa.Properties.Resources.SaveChanges;
 
                 if (AcquityMessageBox.Show(msg, Properties.Resources.Caption_Editor,
-                                      MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Query) == DialogResult.Yes)
+                                      MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Question) == DialogResult.Yes)
                 {
                     this.OnFileSave(null, null);
                 }

@@ -27,6 +27,7 @@ namespace ElveZa
 		private Color headerBackColor = SystemColors.Control;
 		private ICustomScrollbar vScrollbar = null;
 		private HeaderControl header = null;
+		private string toolTipText = "";
 
 		/// <summary>
 		/// Raised while the header is painted by the owner, after its background is filled.
@@ -36,11 +37,6 @@ namespace ElveZa
 		public ConsoleListView()
 		{
 		}
-
-		/// <summary>
-		/// The tool tip text the designer gives the list (MS plug-in forms).
-		/// </summary>
-		public string ToolTip { get; set; }
 
 		protected override void OnHandleCreated( EventArgs e )
 		{
@@ -115,6 +111,12 @@ namespace ElveZa
 		{
 			get { return exclusive; }
 			set { exclusive = value; }
+		}
+
+		public string ToolTip
+		{
+			get { return toolTipText; }
+			set { toolTipText = value; }
 		}
 
 		/// <summary>

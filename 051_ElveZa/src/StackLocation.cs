@@ -13,6 +13,8 @@ namespace ElveZa
 		FourthStack,
 		FifthStack,
 		// The MS (073) stands apart from the stacks.
-		Center
+		Center,
+		// Named by the ISM image (060): the middle stack of a three-stack system.
+		Middle = SecondStack
 	}
 }

@@ -768,11 +768,11 @@ namespace ElveZa
 		public ConsoleToolBar AddToolbar(Form f)
 		{
 			// toolbar with full background
-			ConsoleToolBar tb = new ConsoleToolBar(Size,
-				ConsoleToolBar.ToolButton.Stop,
+			ConsoleToolBar tb = new ConsoleToolBar(Size, new ConsoleToolBar.ToolButton[] {
+				ConsoleToolBar.ToolButton.StopFlow,
 				ConsoleToolBar.ToolButton.Play,
-				ConsoleToolBar.ToolButton.Control,
-				ConsoleToolBar.ToolButton.Home);
+				ConsoleToolBar.ToolButton.ActivateSchematic,
+				ConsoleToolBar.ToolButton.ReturnHome });
 			// The toolbar takes the full height of the form.
 			tb.Size = new Size(tb.Width, Height);
 
@@ -780,11 +780,11 @@ namespace ElveZa
 			f.Controls.Add(tb);
 
 			// wire delegates
-			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Stop,
+			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.StopFlow,
 				new ConsoleToolBar.ToolButtonDelegate(StopFlowToolBarButton_Click));
-			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Home,
+			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome,
 				new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
-			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Control,
+			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.ActivateSchematic,
 				new ConsoleToolBar.ToolButtonDelegate(ControlToolBarButton_Click));
 			return tb;
 		}
@@ -833,7 +833,7 @@ namespace ElveZa
             // toward zero, so 179.9 sends 179. The range limit is 0 to 360 inclusive, with 180
             // offered first.
             if (InputDialogForm.ShowDialog() == DialogResult.OK)
-                iRemoterFTN.SetTrayPosition((int)Convert.ToSingle(InputDialogForm.Setting, DallenorResources.NumericFormat));
+                iRemoterFTN.SetTrayPosition((int)Convert.ToSingle(InputDialogForm.Setting, AcquityResources.NumericFormat));
 
         }
 
@@ -1010,7 +1010,7 @@ namespace ElveZa
 
                     topForm.SetLeds(this, root, powerLed, statusLed);
 
-                    toolbar.SetButtonImage(ConsoleToolBar.ToolButton.Control, Globals.Remote.RemoteSystem.IsExclusive ? 1 : 0);
+                    toolbar.SetButtonImage(ConsoleToolBar.ToolButton.ActivateSchematic, Globals.Remote.RemoteSystem.IsExclusive ? 1 : 0);
                     // Only an exact match against the localized "initializing" state string
                     // counts; any other state text leaves the Control button enabled.
                     bool bInit = (this.root["State"].InnerText == Resources.GetICSEnumeration("tSystemState", "SystemStateInitializing_0"));
@@ -1022,12 +1022,12 @@ namespace ElveZa
                     {
                         Exclusive = !Globals.Remote.RemoteSystem.IsExclusive;
 
-                        toolbar.EnableButton(ConsoleToolBar.ToolButton.Control, (!bInit && Globals.Remote.RemoteSystem.IsExclusive));
+                        toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, (!bInit && Globals.Remote.RemoteSystem.IsExclusive));
                     }
                     else
                     {
                         Exclusive = true;
-                        toolbar.EnableButton(ConsoleToolBar.ToolButton.Control, !bInit);
+                        toolbar.EnableButton(ConsoleToolBar.ToolButton.ActivateSchematic, !bInit);
                     }
 
                     // Each indexed element must exist in the status XML; a missing one throws a
@@ -1147,7 +1147,7 @@ namespace ElveZa
         private void SetLED(ConsoleStatusLED led, string s  )
         {
             if (s == "true")
-                led.Mode = ElveZa.LED.Mode.On;
+                led.Mode = ElveZa.LED.Mode.Green;
             else
                 led.Mode = ElveZa.LED.Mode.Off;
 
@@ -1182,7 +1182,7 @@ namespace ElveZa
             {
                 Globals.Remote.RemoteSystem.ReleaseInteractive();
                 iRemoterFTN.ResetAutosampler();
-                DallenorMessageBox.Show(sMsg, sTitle, MessageBoxButtons.OK, DallenorMessageBox.MessageType.Warning);
+                AcquityMessageBox.Show(sMsg, sTitle, MessageBoxButtons.OK, AcquityMessageBox.MessageType.Warning);
             }
         }
         private void ShowSafetyWarning()

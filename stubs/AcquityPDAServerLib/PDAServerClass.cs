@@ -72,10 +72,17 @@ namespace AcquityPDAServerLib
         /// <summary>The ICS enumeration texts the status carries (the same as the ICS resource file's).</summary>
         public const string StateInitializing = "Initializing", StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
         public const string FunctionNone = "None", FunctionCalibrate = "Calibrate", FunctionChromatogram = "LC Chromatogram";
+        public const string FunctionVerify = "Verify Calibration", FunctionZeroScan = "Zero Scan", FunctionSampleScan = "Sample Scan";
+        /// <summary>How long a calibration, verification or scan keeps the detector running (its results are ready at once).</summary>
+        const int FunctionMilliseconds = 3000;
         public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
+        public const string LampOffText = "Off", LampOnText = "On", NotActive = "Not Active";
+        public const string BooleanOff = "Off", BooleanOn = "On", DataSingle = "Single";
         public static readonly string[] FilterTexts = { "Erbium", "Shutter", "None", "Order" };
 
         const int diodes = 512;
+        /// <summary>The wavelength the status reports absorbance at (the autozero wavelength).</summary>
+        const float MonitorWavelength = 250.0f;
 
         readonly object sync = new object();
         string id = "";
@@ -110,6 +117,7 @@ namespace AcquityPDAServerLib
 
         object buffer;
         Timer statusTimer;
+        Timer functionTimer;
 
         #region IInstrument
 
@@ -312,7 +320,7 @@ namespace AcquityPDAServerLib
             lock (sync)
             {
                 autozeroed = lampOn;
-                autozeroEnergy = lampOn ? Energy(250.0f, 1.0f) : 0;
+                autozeroEnergy = lampOn ? Energy(MonitorWavelength, 1.0f) : 0;
             }
             SendStatus();
         }
@@ -343,7 +351,7 @@ namespace AcquityPDAServerLib
                 calibrationResults = string.Format(CultureInfo.InvariantCulture,
                     "<CalibrationResults><Result>Passed</Result><Lambda1>{0:F2}</Lambda1><Lambda512>{1:F2}</Lambda512></CalibrationResults>", lambda1, lambda512);
             }
-            SendStatus();
+            RunFunction(FunctionCalibrate);
         }
 
         public void PerformVerifyCalibration()
@@ -354,10 +362,38 @@ namespace AcquityPDAServerLib
                 float step = (lambda512 - lambda1) / (diodes - 1);
                 float found = lambda1 + (float)Math.Round((656.1f - lambda1) / step) * step;
                 float error = Math.Abs(found - 656.1f);
+                bool passed = lampOn && error <= 1.0f;
                 verifyResults = string.Format(CultureInfo.InvariantCulture,
-                    "<VerifyCalibrationResults><Result>{0}</Result><Wavelength>656.1</Wavelength><Error>{1:F2}</Error></VerifyCalibrationResults>",
-                    lampOn && error <= 1.0f ? "Passed" : "Failed", error);
+                    "<VerifyCalibrationResults><Result>{0}</Result><Wavelength>656.1</Wavelength><Error>{1:F2}</Error><CalPassed>{2}</CalPassed><CalErrorNm>{1:F2}</CalErrorNm></VerifyCalibrationResults>",
+                    passed ? "Passed" : "Failed", error, passed ? "true" : "false");
             }
+            RunFunction(FunctionVerify);
+        }
+
+        /// <summary>
+        /// The detector runs the function for a while (Running, with its function text in the status), then is idle again.
+        /// </summary>
+        void RunFunction(string functionText)
+        {
+            lock (sync)
+            {
+                state = StateRunning;
+                function = functionText;
+                if (functionTimer != null)
+                    functionTimer.Dispose();
+                functionTimer = new Timer(delegate
+                {
+                    lock (sync)
+                    {
+                        if (function != functionText)
+                            return;
+                        state = StateIdle;
+                        function = FunctionNone;
+                    }
+                    SendStatus();
+                }, null, FunctionMilliseconds, Timeout.Infinite);
+            }
+            SendStatus();
         }
 
         public void GetCalibrationResults(out string resultsXml)
@@ -388,6 +424,7 @@ namespace AcquityPDAServerLib
         {
             lock (sync)
                 zeroScan = Spectrum(startWavelength, endWavelength, scanRate, out scanWavelength);
+            RunFunction(FunctionZeroScan);
         }
 
         /// <summary>
@@ -407,6 +444,7 @@ namespace AcquityPDAServerLib
                 }
                 scanWavelength = wl;
             }
+            RunFunction(FunctionSampleScan);
         }
 
         public void GetSampleScanResults(out string resultsXml)
@@ -700,15 +738,33 @@ namespace AcquityPDAServerLib
             Element(sb, "State", state);
             Element(sb, "Function", function);
             Element(sb, "IsExclusive", exclusiveOwner != null ? "true" : "false");
+            Element(sb, "FunctionTextID", function == FunctionNone ? NotActive : function);
             Element(sb, "LampOn", lampOn ? "true" : "false");
+            Element(sb, "Lamp", lampOn ? LampOnText : LampOffText);
+            Element(sb, "LedState", state == StateError ? "Red" : state == StateRunning ? "Green Flashing" : lampOn ? "Green" : "Off");
+            sb.Append("<LedAlarm><Text></Text><TypeValue>0</TypeValue></LedAlarm>");
+            Element(sb, "MbfCountdown", "0");
             Element(sb, "Autozeroed", autozeroed ? "true" : "false");
             Element(sb, "AutozeroEnergy", autozeroEnergy.ToString("F0", CultureInfo.InvariantCulture));
             Element(sb, "FilterPosition", FilterTexts[filterPosition]);
+            Element(sb, "Wavelength", MonitorWavelength.ToString("F0", CultureInfo.InvariantCulture));
+            // Absorbance at the monitor wavelength against the autozero energy (or the full scale before an autozero).
+            Element(sb, "Absorbance", lampOn ? Math.Log10((autozeroed ? autozeroEnergy : 60000.0) / Energy(MonitorWavelength, 1.0f)).ToString("F4", CultureInfo.InvariantCulture) : "");
             Element(sb, "LeakDetectorState", LeakNone);
             Element(sb, "LeakDetectorConfig", leakEnabled ? LeakEnabled : LeakDisabled);
             Element(sb, "Switch1", switches[1] ? "true" : "false");
             Element(sb, "Switch2", switches[2] ? "true" : "false");
+            // The rear panel's view: the contact closures and the (unwired) inputs, as ICS booleans.
+            Element(sb, "SwitchState1", switches[1] ? BooleanOn : BooleanOff);
+            Element(sb, "SwitchState2", switches[2] ? BooleanOn : BooleanOff);
+            Element(sb, "RemoteInputState", BooleanOff);
+            Element(sb, "LampInputState", BooleanOff);
+            Element(sb, "ChartMarkInputState", BooleanOff);
+            Element(sb, "AutoZeroInputState", BooleanOff);
+            Element(sb, "DataMode", DataSingle);
+            Element(sb, "HasFlowCellID", flowCell.Length > 0 ? "true" : "false");
             Element(sb, "LampHours", lampHours.ToString("F1", CultureInfo.InvariantCulture));
+            Element(sb, "LampHoursThreshold", lampHoursThreshold.ToString("F0", CultureInfo.InvariantCulture));
             sb.Append("</PDAStatus>");
             return sb.ToString();
         }
