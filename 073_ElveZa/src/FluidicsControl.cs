@@ -195,6 +195,7 @@ namespace ElveZa
             // valveImageList
             // 
             this.valveImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("valveImageList.ImageStream")));
+            MSImages.AddBlanks(this.valveImageList, 6);  // its images are absent: blank placeholders
             this.valveImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.valveImageList.Images.SetKeyName(0, "");
             this.valveImageList.Images.SetKeyName(1, "");
@@ -555,6 +556,7 @@ namespace ElveZa
             // syringeImageList
             // 
             this.syringeImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("syringeImageList.ImageStream")));
+            MSImages.AddBlanks(this.syringeImageList, 21);  // its images are absent: blank placeholders
             this.syringeImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.syringeImageList.Images.SetKeyName(0, "FluidicsSyringe0.gif");
             this.syringeImageList.Images.SetKeyName(1, "FluidicsSyringe5.gif");

@@ -544,6 +544,7 @@ namespace ElveZa
             // syringeImageList
             // 
             this.syringeImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("syringeImageList.ImageStream")));
+            MSImages.AddBlanks(this.syringeImageList, 21);  // its images are absent: blank placeholders
             this.syringeImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.syringeImageList.Images.SetKeyName(0, "FluidicsSyringe0.gif");
             this.syringeImageList.Images.SetKeyName(1, "FluidicsSyringe5.gif");
@@ -671,6 +672,7 @@ namespace ElveZa
             // divertValveImageList
             // 
             this.divertValveImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("divertValveImageList.ImageStream")));
+            MSImages.AddBlanks(this.divertValveImageList, 4);  // its images are absent: blank placeholders
             this.divertValveImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.divertValveImageList.Images.SetKeyName(0, "FluidicsDivertValveInfusion.gif");
             this.divertValveImageList.Images.SetKeyName(1, "FluidicsDivertValveWaste.gif");
@@ -680,6 +682,7 @@ namespace ElveZa
             // selectValveImageList
             // 
             this.selectValveImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("selectValveImageList.ImageStream")));
+            MSImages.AddBlanks(this.selectValveImageList, 6);  // its images are absent: blank placeholders
             this.selectValveImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.selectValveImageList.Images.SetKeyName(0, "FluidicsSelectValveValve.gif");
             this.selectValveImageList.Images.SetKeyName(1, "FluidicsSelectValveWaste.gif");

@@ -189,6 +189,7 @@ namespace ElveZa
             // valveImages
             // 
             this.valveImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("valveImages.ImageStream")));
+            MSImages.AddBlanks(this.valveImages, 6);  // its images are absent: blank placeholders
             this.valveImages.TransparentColor = System.Drawing.Color.Transparent;
             this.valveImages.Images.SetKeyName(0, "");
             this.valveImages.Images.SetKeyName(1, "");

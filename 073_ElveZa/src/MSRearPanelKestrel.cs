@@ -218,6 +218,7 @@ namespace ElveZa
             // ContactClosureImages
             // 
             ContactClosureImages.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("ContactClosureImages.ImageStream");
+            MSImages.AddBlanks(ContactClosureImages, 2);  // its images are absent: blank placeholders
             ContactClosureImages.TransparentColor = System.Drawing.Color.Transparent;
             ContactClosureImages.Images.SetKeyName(0, "");
             ContactClosureImages.Images.SetKeyName(1, "");
@@ -239,6 +240,7 @@ namespace ElveZa
             // inputImages
             // 
             inputImages.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("inputImages.ImageStream");
+            MSImages.AddBlanks(inputImages, 2);  // its images are absent: blank placeholders
             inputImages.TransparentColor = System.Drawing.Color.Transparent;
             inputImages.Images.SetKeyName(0, "");
             inputImages.Images.SetKeyName(1, "");

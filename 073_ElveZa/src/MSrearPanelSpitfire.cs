@@ -309,6 +309,7 @@ namespace ElveZa
 			// ContactClosureImages
 			// 
 			this.ContactClosureImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ContactClosureImages.ImageStream")));
+			MSImages.AddBlanks(this.ContactClosureImages, 2);  // its images are absent: blank placeholders
 			this.ContactClosureImages.TransparentColor = System.Drawing.Color.Transparent;
 			this.ContactClosureImages.Images.SetKeyName(0, "");
 			this.ContactClosureImages.Images.SetKeyName(1, "");
@@ -344,6 +345,7 @@ namespace ElveZa
 			// inputImages
 			// 
 			this.inputImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("inputImages.ImageStream")));
+			MSImages.AddBlanks(this.inputImages, 2);  // its images are absent: blank placeholders
 			this.inputImages.TransparentColor = System.Drawing.Color.Transparent;
 			this.inputImages.Images.SetKeyName(0, "");
 			this.inputImages.Images.SetKeyName(1, "");

@@ -90,11 +90,8 @@ namespace ElveZa.ServerTests.MS
 		}
 
 		[TestCase("MS Display", typeof(MS::ElveZa.MSDisplayTQForm))]
-		// The fluidics and Manual Optimisation screens combine font styles in their designer code (FontStyleType values
-		// ORed), which index past the console's font table in ConsoleButton/ConsoleLabel.SetupFont: their construction
-		// fails until that (CommonForms/Utilities) fix lands.
-		[TestCase("Interactive Display", typeof(MS::ElveZa.InteractiveDisplayForm), Explicit = true, Reason = "combined font styles")]
-		[TestCase("Manual Optimisation", typeof(MS::ElveZa.ManualOptimisationForm), Explicit = true, Reason = "combined font styles")]
+		[TestCase("Interactive Display", typeof(MS::ElveZa.InteractiveDisplayForm))]
+		[TestCase("Manual Optimisation", typeof(MS::ElveZa.ManualOptimisationForm))]
 		[TestCase("Get MS Ready", typeof(MS::ElveZa.IntelliStartMainForm))]
 		public void EachScreenOpensFromItsNavigatorName(string name, Type screen)
 		{
@@ -104,6 +101,8 @@ namespace ElveZa.ServerTests.MS
 			manager.ShowForm(name);
 			Pump();
 			Assert.That(mdiParent.MdiChildren, Has.Some.InstanceOf(screen));
+			// The user goes on to another screen.
+			Array.Find(mdiParent.MdiChildren, f => f.GetType() == screen).Close();
 		}
 		/// <summary>
 		/// Pumps the screen's messages (up to 10 s) until the named control of the form shows the text.

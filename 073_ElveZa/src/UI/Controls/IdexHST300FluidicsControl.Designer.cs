@@ -142,6 +142,7 @@ namespace ElveZa.UI.Controls
 			// syringeImageList
 			// 
 			this.syringeImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("syringeImageList.ImageStream")));
+			MSImages.AddBlanks(this.syringeImageList, 21);  // its images are absent: blank placeholders
 			this.syringeImageList.TransparentColor = System.Drawing.Color.Transparent;
 			this.syringeImageList.Images.SetKeyName( 0,  "FluidicsSyringe0.gif" );
 			this.syringeImageList.Images.SetKeyName( 1,  "FluidicsSyringe5.gif" );
@@ -598,6 +599,7 @@ namespace ElveZa.UI.Controls
 			// FludicsValvePosImageList
 			// 
 			this.FludicsValvePosImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("FludicsValvePosImageList.ImageStream")));
+			MSImages.AddBlanks(this.FludicsValvePosImageList, 7);  // its images are absent: blank placeholders
 			this.FludicsValvePosImageList.TransparentColor = System.Drawing.Color.Transparent;
 			this.FludicsValvePosImageList.Images.SetKeyName(0, "HST300-Valve-P1.gif");
 			this.FludicsValvePosImageList.Images.SetKeyName(1, "HST300-Valve-P3.gif");
