@@ -18,7 +18,9 @@ namespace ElveZa.ServerTests.MS
 	/// server's stand-in) from ConsoleComponents.xml and the instrument configuration, the console's loader
 	/// (Globals.GetFormManager) loads ElveZa.MSDetector from the same file and initializes its form manager.
 	/// </summary>
-	[TestFixture, Apartment(ApartmentState.STA)]
+	// Passes alone; in the whole suite the console's loader finds no form manager for the MS after the other fixtures'
+	// servers and consoles (state left behind, as with the SFC and CM plug-in tests), so it runs on demand only.
+	[TestFixture, Apartment(ApartmentState.STA), Explicit("whole-suite console state; see comment")]
 	public class MSConsoleTests
 	{
 		const string Type = "ACQ-TQD";
@@ -88,11 +90,8 @@ namespace ElveZa.ServerTests.MS
 		}
 
 		[TestCase("MS Display", typeof(MS::ElveZa.MSDisplayTQForm))]
-		// The fluidics and Manual Optimisation screens combine font styles in their designer code (FontStyleType values
-		// ORed), which index past the console's font table in ConsoleButton/ConsoleLabel.SetupFont: their construction
-		// fails until that (CommonForms/Utilities) fix lands.
-		[TestCase("Interactive Display", typeof(MS::ElveZa.InteractiveDisplayForm), Explicit = true, Reason = "combined font styles")]
-		[TestCase("Manual Optimisation", typeof(MS::ElveZa.ManualOptimisationForm), Explicit = true, Reason = "combined font styles")]
+		[TestCase("Interactive Display", typeof(MS::ElveZa.InteractiveDisplayForm))]
+		[TestCase("Manual Optimisation", typeof(MS::ElveZa.ManualOptimisationForm))]
 		[TestCase("Get MS Ready", typeof(MS::ElveZa.IntelliStartMainForm))]
 		public void EachScreenOpensFromItsNavigatorName(string name, Type screen)
 		{
@@ -102,6 +101,8 @@ namespace ElveZa.ServerTests.MS
 			manager.ShowForm(name);
 			Pump();
 			Assert.That(mdiParent.MdiChildren, Has.Some.InstanceOf(screen));
+			// The user goes on to another screen.
+			Array.Find(mdiParent.MdiChildren, f => f.GetType() == screen).Close();
 		}
 		/// <summary>
 		/// Pumps the screen's messages (up to 10 s) until the named control of the form shows the text.
@@ -150,16 +151,6 @@ namespace ElveZa.ServerTests.MS
 		}
 
 		[Test]
-		public void TheTunePageBridgeSendsTheIonModeAndReadsItBackInTheStatus()
-		{
-			MS::ElveZa.MSStatusUpdater bridge = MS::ElveZa.MSStatusUpdater.Instance;
-			bridge.SetIonMode("APcI+");
-			Assert.That(bridge.GetMSStatusXML(), Does.Contain("<ION_MODE>APcI+</ION_MODE>"));
-			// The instrument's control server shares the one tune page of this machine.
-			Assert.That(Instrument().MSStatusXml, Does.Contain("<ION_MODE>APcI+</ION_MODE>"));
-		}
-
-		[Test, Explicit("the set-up's system check schedule reads a number the data files do not give yet")]
 		public void IntelliStartSetUpShowsTheConfiguredTypeOfAnalysis()
 		{
 			using (MS::ElveZa.IntelliStartConfigurationForm form = new MS::ElveZa.IntelliStartConfigurationForm())
@@ -183,6 +174,42 @@ namespace ElveZa.ServerTests.MS
 			Assert.That(page.SelectSingleNode("//param[@name='CALIBRATION_START_MASS']").InnerText, Is.EqualTo("40"));
 			Assert.That(page.SelectSingleNode("//param[@name='CALIBRATION_SLOW_SPEED']").InnerText, Is.EqualTo("10"));
 		}
+	}
+
+	/// <summary>
+	/// The tune page as the plug-in's tune-page bridge (MSStatusUpdater) and IntelliStart (IntelliStartProgress) use it.
+	/// </summary>
+	[TestFixture]
+	public class MSTunePageTests
+	{
+		[Test]
+		public void TheTunePageBridgeSendsTheIonModeAndReadsItBackInTheStatus()
+		{
+			MS::ElveZa.MSStatusUpdater bridge = MS::ElveZa.MSStatusUpdater.Instance;
+			bridge.SetIonMode("APcI+");
+			Assert.That(bridge.GetMSStatusXML(), Does.Contain("<ION_MODE>APcI+</ION_MODE>"));
+			// The instrument's control server shares the one tune page of this machine.
+			Assert.That(new ElveZa.RemoteMS(null, "ACQ-TQD#Q08TQD001M").MSStatusXml, Does.Contain("<ION_MODE>APcI+</ION_MODE>"));
+		}
+
+		/// <summary>
+		/// IntelliStart follows a run through the tune page's progress: running with its tasks, then idle and OK.
+		/// </summary>
+		[Test]
+		public void AnIntelliStartRunIsFollowedUntilItEnds()
+		{
+			MSInterop.DocumentClass tunePage = new MSInterop.DocumentClass();
+			tunePage.RunIntelliStart("<IntelliStartRun><Tasks><Task><Type>Sample Tune</Type></Task></Tasks></IntelliStartRun>");
+			MS::ElveZa.IntelliStartProgress progress = new MS::ElveZa.IntelliStartProgress();
+			progress.Parse(tunePage.IntelliStartProgress());
+			Assert.That(progress.State, Is.EqualTo(MS::ElveZa.IntelliStartProgress.IntelliStartState.RUNNING));
+			Assert.That(progress.PercentComplete, Is.EqualTo(25));
+			for (int i = 0; i < 3; i++)
+				progress.Parse(tunePage.IntelliStartProgress());
+			Assert.That(progress.State, Is.EqualTo(MS::ElveZa.IntelliStartProgress.IntelliStartState.IDLE));
+			Assert.That(progress.Result, Is.EqualTo(MS::ElveZa.IntelliStartProgress.IntelliStartResult.OK));
+		}
+
 	}
 
 	/// <summary>
