@@ -8,8 +8,8 @@ namespace ElveZa
 {
 	/// <summary>
 	/// Base of an instrument's web back end, published over remoting to its web service (CMCom, PDACom, TUVCom,
-	/// ISMCom). It keeps the page document the status calls fill in (XD: Page/Name, Page/GeneralStatus,
-	/// Page/ControlsState) and reaches the instrument through the console's connection to the system (Globals).
+	/// ISMCom). It keeps the page document the status calls fill in (XD: Pages/Page with Name, GeneralStatus,
+	/// ControlsState) and reaches the instrument through the console's connection to the system (Globals).
 	/// What an assembly's page serves comes from its page configuration file, PageConfigFilename + ".xml" beside
 	/// the assembly: the instrument type and its ICS resources (Instrument element) and each page's control
 	/// defaults (Page elements). The strings are the assembly's resources of the same name.
@@ -42,8 +42,9 @@ namespace ElveZa
 				instrument.GetAttribute("IcsToken"), instrument.GetAttribute("IcsFile"));
 
 			XD = new XmlDocument();
-			XD.LoadXml("<Page><Name /><GeneralStatus /><ControlsState /></Page>");
-			PageRoot = XD.DocumentElement;
+			// The page sits in an outer element, as the compact pages read it (DocumentElement.FirstChild is the page).
+			XD.LoadXml("<Pages><Page><Name /><GeneralStatus /><ControlsState /></Page></Pages>");
+			PageRoot = XD.DocumentElement.FirstChild;
 			PageGeneralStatus = PageRoot["GeneralStatus"];
 			PageControlsState = PageRoot["ControlsState"];
 			XmlInitialization();
@@ -102,8 +103,16 @@ namespace ElveZa
 		/// </summary>
 		protected object GetInstrumentInterface(string systemname)
 		{
+			return GetInstrumentInterface(systemname, instrumentType);
+		}
+
+		/// <summary>
+		/// The remote interface of an instrument (its type or full ID) in the system the host serves.
+		/// </summary>
+		protected object GetInstrumentInterface(string systemname, string instrumentid)
+		{
 			Globals.CreateRemoteSystem("System=\"" + systemname + "\"");
-			return Globals.s_IRemote.GetRemoteInterface(instrumentType);
+			return Globals.s_IRemote.GetRemoteInterface(instrumentid);
 		}
 
 		/// <summary>

@@ -31,5 +31,17 @@ namespace ElveZa
             return ((CMCom)BaseInstrCom).GetControlStatusXml(systemname);
         }
 
+        [WebMethod]
+        public string GetConfigXml(string systemname)
+        {
+            return ((CMCom)BaseInstrCom).GetConfigXml(systemname);
+        }
+
+        [WebMethod]
+        public string GetInstrumentStatusXml(string systemname, string instrumentid)
+        {
+            return ((CMCom)BaseInstrCom).GetInstrumentStatusXml(systemname, instrumentid);
+        }
+
     }
 }

@@ -60,8 +60,7 @@ namespace ElveZa
         }
 
         /// <summary>
-        /// The instrument's configuration XML (columns, column heaters, temperature limits). The CM web service
-        /// (011) declares no such method, so the call ends in a SOAP fault that the pages catch.
+        /// The instrument's configuration XML (columns, column heaters, temperature limits).
         /// </summary>
         [SoapDocumentMethod("http://tempuri.org/GetConfigXml", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string GetConfigXml(string systemname)
@@ -72,8 +71,7 @@ namespace ElveZa
         }
 
         /// <summary>
-        /// The instrument's own status XML (set point, temperature). Not declared by the CM web service (011)
-        /// either: the call ends in a SOAP fault that the system page catches.
+        /// The instrument's own status XML (set point, temperature).
         /// </summary>
         [SoapDocumentMethod("http://tempuri.org/GetInstrumentStatusXml", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string GetInstrumentStatusXml(string systemname, string instrumentid)

@@ -317,6 +317,42 @@ namespace ElveZa
     }
 
     /// <summary>
+    /// The column manager's configuration XML as its driver gives it (columns, column heaters,
+    /// temperature limits); "" when the system has no column manager or the call fails.
+    /// </summary>
+    public string GetConfigXml(string systemname)
+    {
+      try
+      {
+        IRemoteCM instr = (IRemoteCM)GetInstrumentInterface(systemname);
+        return instr == null ? "" : instr.ConfigurationXml;
+      }
+      catch (Exception ex)
+      {
+        LCCLogging.LogException(ex, "CMCom");
+        return ("");
+      }
+    }
+
+    /// <summary>
+    /// The column manager's own status XML (temperature set point and readback, valve, ...) of the
+    /// instrument instrumentid (its type or full ID) in the system; "" when there is none.
+    /// </summary>
+    public string GetInstrumentStatusXml(string systemname, string instrumentid)
+    {
+      try
+      {
+        IRemoteCM instr = (IRemoteCM)GetInstrumentInterface(systemname, instrumentid);
+        return instr == null ? "" : instr.ColumnManagerStatusXml;
+      }
+      catch (Exception ex)
+      {
+        LCCLogging.LogException(ex, "CMCom");
+        return ("");
+      }
+    }
+
+    /// <summary>
     /// Gets the specified webpage control’s default properties and returns them in an XML string.
     /// </summary>
     /// <param name="systemname">The instrument name</param>

@@ -199,7 +199,7 @@ namespace ElveZa.ServerTests.Compact
 		{
 			XmlDocument doc = new XmlDocument();
 			doc.LoadXml(statusXml);
-			return doc.DocumentElement["ControlsState"][control][property].InnerText;
+			return doc.DocumentElement["Page"]["ControlsState"][control][property].InnerText;
 		}
 
 		static BaseMenuItem Item(InstrumentPageInterface instrument, string text)

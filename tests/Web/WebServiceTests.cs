@@ -91,7 +91,8 @@ namespace ElveZa.ServerTests.Web
 			Assert.That(xml, Is.Not.Null.And.Not.Empty);
 			XmlDocument doc = new XmlDocument();
 			doc.LoadXml(xml);
-			return doc.DocumentElement;
+			// A status page sits in the back end's outer element; a page's defaults are the page itself.
+			return doc.SelectSingleNode("descendant-or-self::Page");
 		}
 
 		[Test]
