@@ -235,6 +235,22 @@ namespace ElveZa.ServerTests.Compact
 			Until(cm, () => valve.Text == "Column 4", "valve position shown from the status");
 		}
 
+		/// <summary>
+		/// The system page's column manager row reads its limits (GetConfigXml) and set point (GetInstrumentStatusXml)
+		/// from the column manager through the web service.
+		/// </summary>
+		[Test]
+		public void CMSystemRowTakesItsLimitsAndSetPointFromTheColumnManager()
+		{
+			var cm = new CompactCM::ElveZa.CMInterface(address);
+			CompactCM::ElveZa.CoreCMInterface.InstrumentControl.SetColumnTemp(System, 38f);
+			var row = new CompactCM::ElveZa.CMSystemControl();
+			row.InstrumentID = CM;
+			cm.PageControlInstance.Controls.Add(row);
+			ControllerWritableLabel setPoint = (ControllerWritableLabel)row.Controls.Find("cwl_ColumnTempSetPoint", true)[0];
+			Until(cm, () => setPoint.Minimum == 4 && setPoint.Maximum == 90 && setPoint.Value == "38.0", "limits and set point read");
+		}
+
 		[Test]
 		public void PDALampMenuSwitchesTheLampAndOffersTheOtherAction()
 		{
@@ -261,6 +277,35 @@ namespace ElveZa.ServerTests.Compact
 			Assert.IsTrue(wave.SetUserValue("280"));
 			Until(tuv, () => State(CompactTUV::ElveZa.CoreTUVInterface.InstrumentControl.GetControlStatusXml(System), "cwl_ChannelAWave", "Text") == "280",
 				"wavelength at the detector");
+		}
+
+		/// <summary>
+		/// The status page sits in the back end's outer element: the TUV page finds channel B hidden (single data
+		/// mode) and moves channel A to the middle.
+		/// </summary>
+		[Test]
+		public void TUVPageInSingleDataModeMovesChannelAToTheMiddle()
+		{
+			var tuv = new CompactTUV::ElveZa.TUVInterface(address);
+			ControllerLabel absorbance = Find<ControllerLabel>(tuv, "cwl_ChannelAAbsorbance");
+			int left = absorbance.Left;
+			Until(tuv, () => absorbance.Left == left + 80, "channel A moved");
+		}
+
+		/// <summary>
+		/// Auto Zero from the TUV page's menu zeroes the detector: its absorbance reads 0 at the set wavelength.
+		/// </summary>
+		[Test]
+		public void TUVAutoZeroFromThePageZeroesTheAbsorbance()
+		{
+			var tuv = new CompactTUV::ElveZa.TUVInterface(address);
+			var service = CompactTUV::ElveZa.CoreTUVInterface.InstrumentControl;
+			service.LampOn(System, true);
+			service.SetAWaveLength(System, 230f);
+			Until(tuv, () => State(service.GetControlStatusXml(System), "cwl_ChannelAWave", "Text") == "230"
+				&& State(service.GetControlStatusXml(System), "cwl_ChannelAAbsorbance", "Text") == "0.0527", "lamp on, absorbance before the zero");
+			Item(tuv, "Auto Zero").PerformSelect();
+			Until(tuv, () => State(service.GetControlStatusXml(System), "cwl_ChannelAAbsorbance", "Text") == "0.0000", "absorbance zeroed");
 		}
 	}
 }
