@@ -138,7 +138,7 @@ namespace ElveZa.CompactUtilities
 	/// <summary>
 	/// A page that follows its instrument. Once its window exists it polls, on a thread of its own, every
 	/// UpdateInterval ms: the page's defaults until InitializeDefaults succeeds, then the status
-	/// (instrumentSpecificUpdate), which UpdateControls shows on the page's thread. No status means offline.
+	/// (instrumentSpecificUpdate), which UpdateControls shows on the page's thread. A failed status call means offline.
 	/// The status is the web back end's page document: GeneralStatus (Offline, Exclusive, LampOn) and
 	/// ControlsState/control/property (Text, Selection, Visible, Error); the defaults are
 	/// Page/ControlsDefaults/control/property (Minimum, Maximum, ...).
@@ -228,15 +228,17 @@ namespace ElveZa.CompactUtilities
 					if (!defaultsRead)
 						defaultsRead = InitializeDefaults();
 					XmlNode xn = null;
+					bool failed = false;
 					try
 					{
 						instrumentSpecificUpdate(ref xn);
 					}
 					catch
 					{
-						xn = null;
+						failed = true;
 					}
-					if (!stopped && IsHandleCreated)
+					// A page that gives no status and no error keeps its state (it shows its status itself, or has none).
+					if (!stopped && IsHandleCreated && (xn != null || failed))
 						BeginInvoke(new Action<object>(ShowStatus), xn);
 				}
 				catch
