@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using ElveZa.ColumnManagerTests;
 using ElveZa.CommonFormsTests;
 using ElveZa.Remote;
 using NUnit.Framework;
@@ -17,7 +18,9 @@ using TemperatureControlForm = ConsoleCM::ElveZa.TemperatureControlForm;
 using CMValvePositionForm = ConsoleCM::ElveZa.CMValvePositionForm;
 using CMEcordForm = ConsoleCM::ElveZa.CMEcordForm;
 
-namespace ElveZa.ColumnManagerTests
+// Not under ElveZa.ColumnManagerTests: the control panel opens the console's trace log in this process, and its
+// status threads keep writing to it, so this fixture runs after the core trace log test (fixtures run in name order).
+namespace ElveZa.PlugInTests.ColumnManager
 {
 	/// <summary>
 	/// The column manager's console plug-in as the console joins it: the console's main window (ParentForm) loads

@@ -130,6 +130,9 @@ namespace ElveZa.ColumnManagerTests
 		public void BypassIsSetAsAPropertyAndReadFromTheStatus()
 		{
 			RemoteCMAMT cm = Driver();
+			// The configuration comes with the device's first answers.
+			for (int i = 0; i < 50 && !cm.IsBypassSupported; i++)
+				Thread.Sleep(100);
 			Assert.IsTrue(cm.IsBypassSupported);
 			cm.IsBypassEnabled = true;
 			WaitForStatus(cm, "UseBypass", "true");
