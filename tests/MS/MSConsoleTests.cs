@@ -1,0 +1,241 @@
+extern alias MS;
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using NUnit.Framework;
+using ElveZa.Remote;
+using MSFormManager = MS::ElveZa.MSFormManager;
+using MSDetectorTopForm = MS::ElveZa.MSDetectorTopForm;
+
+// Under ServerFolders (namespace ElveZa.ServerTests): the server's data files and folders point at this machine.
+namespace ElveZa.ServerTests.MS
+{
+	/// <summary>
+	/// The MS plug-in as the console loads it: the server in this process creates the MS instrument (the control
+	/// server's stand-in) from ConsoleComponents.xml and the instrument configuration, the console's loader
+	/// (Globals.GetFormManager) loads ElveZa.MSDetector from the same file and initializes its form manager.
+	/// </summary>
+	[TestFixture, Apartment(ApartmentState.STA)]
+	public class MSConsoleTests
+	{
+		const string Type = "ACQ-TQD";
+		ConsoleWindow mdiParent;
+
+		[OneTimeSetUp]
+		public void StartServer()
+		{
+			MSDataSystem.Install();
+			ServerFolders.WriteComponents("<ACQ-TQD><Server><Module>ElveZa.RemoteMS</Module><Class>ElveZa.RemoteMS</Class>" +
+				"<Version>0.0.0.0</Version><PublicKeyToken>null</PublicKeyToken></Server><Client><Module>ElveZa.MSDetector</Module>" +
+				"<FormManager>ElveZa.MSFormManager</FormManager><TreeOrder>7</TreeOrder><Version>0.0.0.0</Version>" +
+				"<PublicKeyToken>null</PublicKeyToken></Client></ACQ-TQD>");
+			File.WriteAllText(ServerFolders.InstrumentConfigFile, "<InstrumentConfiguration Standalone=\"Yes\">" +
+				"<ACQ-TQD SerialNumber=\"Q08TQD001M\" Use=\"True\" ReadOnly=\"false\" /></InstrumentConfiguration>");
+			Remote.IRemote system = new Broker().CreateRemoteSystem("MSSystem", "");
+			system.RemoteSystem.InitializeSystem();
+			Globals.s_IRemote = system;
+			Globals.instrumentFormList = null;
+			ForgetSystemConfig();
+			mdiParent = new ConsoleWindow { IsMdiContainer = true };
+			Globals.theParentForm = mdiParent;
+		}
+
+		[OneTimeTearDown]
+		public void StopConsole()
+		{
+			Globals.instrumentFormList = null;
+			Globals.s_IRemote = null;
+			Globals.theParentForm = null;
+			ForgetSystemConfig();
+			mdiParent.Dispose();
+		}
+
+		static void ForgetSystemConfig()
+		{
+			typeof(Globals).GetField("systemConfigXml", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, "");
+		}
+
+		static MSFormManager Manager()
+		{
+			MSFormManager manager = Globals.GetFormManager(Type) as MSFormManager;
+			Assert.That(manager, Is.Not.Null);
+			return manager;
+		}
+
+		[Test]
+		public void ConsoleLoadsThePluginWhoseNodeAndTopFormOpen()
+		{
+			MSFormManager manager = Manager();
+			TreeNode node = manager.GetSubSystemNavigatorNode(null);
+			Assert.That(node.Text, Is.EqualTo("TQ Detector"));
+			manager.LoadForms();
+			Assert.That(mdiParent.MdiChildren, Has.Some.InstanceOf<MSDetectorTopForm>());
+		}
+
+		/// <summary>
+		/// Runs the screens' workers: LoadForms builds the display and fluidics screens when its workers complete.
+		/// </summary>
+		static void Pump()
+		{
+			for (int i = 0; i < 20; i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+		}
+
+		[TestCase("MS Display", typeof(MS::ElveZa.MSDisplayTQForm))]
+		// The fluidics and Manual Optimisation screens combine font styles in their designer code (FontStyleType values
+		// ORed), which index past the console's font table in ConsoleButton/ConsoleLabel.SetupFont: their construction
+		// fails until that (CommonForms/Utilities) fix lands.
+		[TestCase("Interactive Display", typeof(MS::ElveZa.InteractiveDisplayForm), Explicit = true, Reason = "combined font styles")]
+		[TestCase("Manual Optimisation", typeof(MS::ElveZa.ManualOptimisationForm), Explicit = true, Reason = "combined font styles")]
+		[TestCase("Get MS Ready", typeof(MS::ElveZa.IntelliStartMainForm))]
+		public void EachScreenOpensFromItsNavigatorName(string name, Type screen)
+		{
+			MSFormManager manager = Manager();
+			manager.LoadForms();
+			Pump();
+			manager.ShowForm(name);
+			Pump();
+			Assert.That(mdiParent.MdiChildren, Has.Some.InstanceOf(screen));
+		}
+		/// <summary>
+		/// Pumps the screen's messages (up to 10 s) until the named control of the form shows the text.
+		/// </summary>
+		static void WaitForText(Control form, string control, string text)
+		{
+			Control c = form.Controls.Find(control, true)[0];
+			for (int i = 0; i < 200 && c.Text != text; i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(50);
+			}
+			Assert.That(c.Text, Is.EqualTo(text));
+		}
+
+		static IRemoteMS Instrument()
+		{
+			return (IRemoteMS)Globals.s_IRemote.GetRemoteInterface(Type);
+		}
+
+		[Test]
+		public void TheStatusPaneShowsTheSourceTemperatureAndValveTheInstrumentReports()
+		{
+			Control pane = (Control)Manager().StatusControl;
+			using (Form host = new Form())
+			{
+				host.Controls.Add(pane);
+				host.Show();
+				Instrument().SetInstrumentParameter("SOURCE_TEMPERATURE", 120);
+				Instrument().FluidicsFlowStateChange("Waste");
+				WaitForText(pane, "sourceTempReadbackLabel", "120");
+				WaitForText(pane, "valvePositionLabel", "Valve Pos Waste");
+			}
+		}
+
+		[Test]
+		public void TheDetectorPageShowsTheIonModeSetOnTheInstrument()
+		{
+			MSFormManager manager = Manager();
+			Instrument().SetIonMode("ES-");
+			mdiParent.Show();
+			manager.ShowForm("TQ Detector");
+			Form top = Array.Find(mdiParent.MdiChildren, f => f is MSDetectorTopForm);
+			top.Activate();
+			WaitForText(top, "ionModeLabel", "ES-");
+		}
+
+		[Test]
+		public void TheTunePageBridgeSendsTheIonModeAndReadsItBackInTheStatus()
+		{
+			MS::ElveZa.MSStatusUpdater bridge = MS::ElveZa.MSStatusUpdater.Instance;
+			bridge.SetIonMode("APcI+");
+			Assert.That(bridge.GetMSStatusXML(), Does.Contain("<ION_MODE>APcI+</ION_MODE>"));
+			// The instrument's control server shares the one tune page of this machine.
+			Assert.That(Instrument().MSStatusXml, Does.Contain("<ION_MODE>APcI+</ION_MODE>"));
+		}
+
+		[Test, Explicit("the set-up's system check schedule reads a number the data files do not give yet")]
+		public void IntelliStartSetUpShowsTheConfiguredTypeOfAnalysis()
+		{
+			using (MS::ElveZa.IntelliStartConfigurationForm form = new MS::ElveZa.IntelliStartConfigurationForm())
+			{
+				// As the IntelliStart page opens it: all tabs, no sequence run from here.
+				form.ConfigureDialog(false, true, true, false, true, true);
+				// The drop-down sits on a tab page of the set-up's tab control.
+				Control dropdown = (Control)typeof(MS::ElveZa.IntelliStartConfigurationForm).GetField("bRCTypeOfAnalysisDropdown",
+					System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+				Assert.That(dropdown.Text, Is.EqualTo("Small Molecule"));
+			}
+		}
+
+		[Test]
+		public void TheGetMSReadyCalibrationPageStartsATQAt40Da()
+		{
+			MS::ElveZa.GetMSReadyConfigForm form = MS::ElveZa.MSGlobals.intelliStartSetup;
+			form.LoadSettings();
+			System.Xml.XmlDocument page = new System.Xml.XmlDocument();
+			page.LoadXml(form.getCalibrationXML(false));
+			Assert.That(page.SelectSingleNode("//param[@name='CALIBRATION_START_MASS']").InnerText, Is.EqualTo("40"));
+			Assert.That(page.SelectSingleNode("//param[@name='CALIBRATION_SLOW_SPEED']").InnerText, Is.EqualTo("10"));
+		}
+	}
+
+	/// <summary>
+	/// The MS data system's folder on this machine (HKLM Software\Velrevel, MLynx): a copy of the IntelliStart
+	/// configuration the plug-in's project ships (bin/MassLynx); and the installation's MS.
+	/// </summary>
+	static class MSDataSystem
+	{
+		public static readonly string Root = Path.Combine(Path.GetTempPath(), "ElveZaTests", "MassLynx") + Path.DirectorySeparatorChar;
+
+		public static void Install()
+		{
+			string shipped = Path.Combine(Path.GetDirectoryName(typeof(MSFormManager).Assembly.Location), "MassLynx");
+			foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+			{
+				string target = Path.Combine(Root, file.Substring(shipped.Length + 1));
+				Directory.CreateDirectory(Path.GetDirectoryName(target));
+				File.Copy(file, target, true);
+			}
+			foreach (string dir in new[] { "AnalysisTypes", "SystemCheckTypes" })
+				Directory.CreateDirectory(Path.Combine(Root, "IntelliStart", "Configuration", dir));
+			// The data system runs standalone here (no embedded PC to ping).
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Velrevel"))
+			{
+				key.SetValue("MLynx", Root);
+				key.SetValue("Standalone", "true");
+			}
+			// The installation names its MS (MSGlobals.RemoteMS looks it up by this id).
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Talrelor\Instruments"))
+				key.SetValue("MSDetector", "ACQ-TQD");
+		}
+	}
+
+	/// <summary>The console's main window as the form managers use it (the navigator, the status bar).</summary>
+	class ConsoleWindow : ConsoleForm, IParentForm
+	{
+		public void SetFormCaption(string caption) { Text = caption; }
+		public bool FreezePainting { get; set; }
+		public void SetSchematicSize() { }
+		public SortedList InstrumentFormList { get { return Globals.instrumentFormList; } }
+		public PictureBox SystemLed { get; } = new PictureBox();
+		public ToolTip ToolTipOnParentForm { get; } = new ToolTip();
+		public ConsoleLabel SubStatus { get; } = new ConsoleLabel();
+		public Talrelor.Controls.CounterControl RuntimeCounter { get { return null; } }
+		public ConsoleLabel InjectionsRemainingValue { get; } = new ConsoleLabel();
+		public ConsoleLabel InjectionsRemainingText { get; } = new ConsoleLabel();
+		public void SetRuntimeCounter(double currentRuntime, double maxRuntime) { }
+		public Bitmap GetLed(string ledState, out int rank) { rank = 0; return null; }
+		public ConsoleTreeView NavigatorTree { get; } = new ConsoleTreeView();
+		public string SystemDesciption { get { return "MSSystem"; } }
+		public void ShowPage(object sender, EventArgs e) { }
+		public void ShowSystem(object sender, EventArgs e) { }
+		public void PopulateNavigator() { }
+		public void SetStatusBarText(string s) { SubStatus.Text = s; }
+	}
+}
