@@ -39,6 +39,7 @@ namespace ElveZa.PlugInTests.ColumnManager
 		string componentsFile;
 		byte[] savedComponents;
 		IRemote savedRemote;
+		ConsoleForm savedParentForm;
 		ParentForm console;
 		Form systemPage;
 		RemoteCMAMT cm;
@@ -66,6 +67,7 @@ namespace ElveZa.PlugInTests.ColumnManager
 				if (t.IsDefined(typeof(InitializeResourcesAttribute), false))
 					t.InvokeMember("Initialize", BindingFlags.InvokeMethod, null, null, new object[] { t.Assembly });
 
+			savedParentForm = Globals.theParentForm;
 			console = new ParentForm();
 			console.PopulateNavigator();
 			console.Show();
@@ -81,6 +83,7 @@ namespace ElveZa.PlugInTests.ColumnManager
 		{
 			systemPage.Dispose();
 			console.Dispose();
+			Globals.theParentForm = savedParentForm;
 			Application.ThreadException -= OnThreadException;
 			Globals.Remote = savedRemote;
 			ForgetSystem();
