@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using ElveZa.ColumnManagerTests;
 using ElveZa.CommonFormsTests;
 using ElveZa.Remote;
 using NUnit.Framework;
@@ -17,7 +18,9 @@ using TemperatureControlForm = ConsoleCM::ElveZa.TemperatureControlForm;
 using CMValvePositionForm = ConsoleCM::ElveZa.CMValvePositionForm;
 using CMEcordForm = ConsoleCM::ElveZa.CMEcordForm;
 
-namespace ElveZa.ColumnManagerTests
+// Not under ElveZa.ColumnManagerTests: the control panel opens the console's trace log in this process, and its
+// status threads keep writing to it, so this fixture runs after the core trace log test (fixtures run in name order).
+namespace ElveZa.PlugInTests.ColumnManager
 {
 	/// <summary>
 	/// The column manager's console plug-in as the console joins it: the console's main window (ParentForm) loads
@@ -36,6 +39,7 @@ namespace ElveZa.ColumnManagerTests
 		string componentsFile;
 		byte[] savedComponents;
 		IRemote savedRemote;
+		ConsoleForm savedParentForm;
 		ParentForm console;
 		Form systemPage;
 		RemoteCMAMT cm;
@@ -63,6 +67,7 @@ namespace ElveZa.ColumnManagerTests
 				if (t.IsDefined(typeof(InitializeResourcesAttribute), false))
 					t.InvokeMember("Initialize", BindingFlags.InvokeMethod, null, null, new object[] { t.Assembly });
 
+			savedParentForm = Globals.theParentForm;
 			console = new ParentForm();
 			console.PopulateNavigator();
 			console.Show();
@@ -78,6 +83,7 @@ namespace ElveZa.ColumnManagerTests
 		{
 			systemPage.Dispose();
 			console.Dispose();
+			Globals.theParentForm = savedParentForm;
 			Application.ThreadException -= OnThreadException;
 			Globals.Remote = savedRemote;
 			ForgetSystem();
