@@ -6,6 +6,7 @@ namespace ElveZa
     /// <summary>
     /// Shows the module's serial number, firmware version, checksum and the versions given
     /// (ICS, or client and server software); the serial number can be changed (NewSerialNumber on OK).
+    /// One dialog for every plug-in's top form (Configure > View Module Information).
     /// </summary>
     public class ModuleInformation : Form
     {
@@ -35,14 +36,15 @@ namespace ElveZa
                 AddRow(ref y, versions[i], Value(versions[i + 1]));
 
             Button ok = new Button();
-            ok.Text = Resources.GetString("Button_OK");
+            ok.Text = Resources.GetString("AcquityMessageBox_OK");
             ok.SetBounds(170, y + 6, 75, 28);
             ok.DialogResult = DialogResult.OK;
             Button cancel = new Button();
-            cancel.Text = Resources.GetString("Button_Cancel");
+            cancel.Text = Resources.GetString("AcquityMessageBox_Cancel");
             cancel.SetBounds(255, y + 6, 75, 28);
             cancel.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { ok, cancel });
+            AcceptButton = ok;
             CancelButton = cancel;
             ClientSize = new Size(340, y + 44);
         }
@@ -70,7 +72,7 @@ namespace ElveZa
         /// </summary>
         public string NewSerialNumber
         {
-            get { return serialNumber.Text; }
+            get { return serialNumber.Text.Trim(); }
         }
     }
 }

@@ -3,9 +3,10 @@ using ElveZa.Remote;
 namespace ElveZa
 {
     /// <summary>
-    /// What a navigator node stands for: the instrument, and whether the node is the instrument's own (top) node.
+    /// What a navigator node stands for (a form manager tags its nodes with it): the instrument, and whether the
+    /// node is the instrument's own (top) node.
     /// </summary>
-    internal class NavigatorTag
+    public class NavigatorTag
     {
         public NavigatorTag(IInstrumentBase2 instrument, bool isInstrumentNode)
         {
