@@ -610,8 +610,8 @@ namespace AcquityCMServerLib
             Element(sb, "Function", function);
             Element(sb, "FunctionTextID", functionText);
             Element(sb, "IsExclusive", exclusiveOwner != null ? "true" : "false");
-            Element(sb, "ColumnTemperature", temperature.ToString("F1", CultureInfo.InvariantCulture));
             Element(sb, "ColumnTemperatureSetPoint", (heaterOn ? setPoint : 0).ToString("F1", CultureInfo.InvariantCulture));
+            Element(sb, "ColumnTemperature", temperature.ToString("F1", CultureInfo.InvariantCulture));
             Element(sb, "ColumnTemperatureState", heaterOn ? (state == StateGettingReady ? "Heating" : "At Set Point") : "Off");
             Element(sb, "ValveCurrentPosition", ValvePositionText(valvePosition));
             Element(sb, "ValveCyclesCounter", valveCycles.ToString(CultureInfo.InvariantCulture));
