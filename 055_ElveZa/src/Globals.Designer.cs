@@ -1212,7 +1212,7 @@ namespace ElveZa
                 // InsightName is the same as the process name. Use this to get the path to Insight
                 System.Reflection.Assembly ass = System.Reflection.Assembly.GetEntryAssembly();
                 string path = System.IO.Path.GetDirectoryName(ass.Location);
-                int index = path.LastIndexOf('\\');
+                int index = path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                 string basePath = path.Substring(0, index);
 
                 // Add name since insight doesn't match appname
