@@ -1,4 +1,4 @@
-// An example of the compact device's host, which the project does not hold: it does the host's part for the
+// Stand-in for the compact device's host program, which the project does not hold (outside code): it does the host's part for the
 // compact clients (019 CM, 052 PDA, 053 TUV) so that their pages can be shown and used on this machine.
 using System;
 using System.Collections.Generic;
