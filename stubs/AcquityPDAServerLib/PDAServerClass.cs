@@ -7,6 +7,10 @@
 // creates it, so it writes to the collator's channel buffer directly).
 // Filter positions are numbered as the family's ServerLibEnum.PDAShutterPosition: 0 erbium, 1 shutter,
 // 2 open (no filter), 3 order filter.
+// The diodes see light through the optics' own wavelength scale (wider than the nominal range), not
+// through the calibration constants the detector holds: the deuterium lamp (continuum and its Balmer lines),
+// a mercury calibration lamp when one is fitted in the light path (MercuryLampFitted, a hand act with no
+// command), and the erbium filter's absorption bands when that filter is in the path.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -99,6 +103,7 @@ namespace AcquityPDAServerLib
         readonly List<string> lampHistory = new List<string>();
         int filterPosition = 2;
         float lambda1 = 190.0f, lambda512 = 800.0f;
+        bool mercuryLampFitted;
         int calType = 1;
         string calibrationResults = "", verifyResults = "";
         float[] zeroScan, scanWavelength, scanAbsorbance;
@@ -345,8 +350,8 @@ namespace AcquityPDAServerLib
                     calibrationResults = "<CalibrationResults><Result>Failed</Result><Reason>Lamp off</Reason></CalibrationResults>";
                     return;
                 }
-                lambda1 = 190.0f;
-                lambda512 = 800.0f;
+                lambda1 = (float)OpticalWavelength(0);
+                lambda512 = (float)OpticalWavelength(diodes - 1);
                 calType = filterPosition == 0 ? 2 : 1;
                 calibrationResults = string.Format(CultureInfo.InvariantCulture,
                     "<CalibrationResults><Result>Passed</Result><Lambda1>{0:F2}</Lambda1><Lambda512>{1:F2}</Lambda512></CalibrationResults>", lambda1, lambda512);
@@ -634,10 +639,17 @@ namespace AcquityPDAServerLib
             lock (sync)
             {
                 float[] e = new float[diodes];
-                for (int i = 0; i < diodes; i++)
+                for (int i = 0; shutterPosition != 1 && i < diodes; i++)
                 {
-                    float wl = lambda1 + (lambda512 - lambda1) * i / (diodes - 1);
-                    e[i] = lampOn && shutterPosition != 1 ? Energy(wl, exposureTime) * (shutterPosition == 0 ? 0.5f : 1.0f) : 0;
+                    // A diode collects the light over its width (five points across it).
+                    double light = 0;
+                    for (int k = -2; k <= 2; k++)
+                    {
+                        double wl = OpticalWavelength(i + k / 5.0);
+                        double l = (lampOn ? DeuteriumLight(wl) : 0) + (mercuryLampFitted ? MercuryLight(wl) : 0);
+                        light += l * (shutterPosition == 0 ? ErbiumTransmission(wl) : 1.0) / 5;
+                    }
+                    e[i] = (float)Math.Min(FullWell, light * exposureTime);
                 }
                 energy = e;
             }
@@ -706,9 +718,54 @@ namespace AcquityPDAServerLib
         /// </summary>
         static float Energy(float wavelength, float exposureTime)
         {
+            return (float)Math.Min(FullWell, DeuteriumLight(wavelength) * exposureTime);
+        }
+
+        /// <summary>A diode's full well (counts): brighter light saturates there.</summary>
+        const double FullWell = 262143;
+
+        /// <summary>The deuterium lamp's light (counts per ms): its continuum and its Balmer lines at 486.14 and 656.1 nm.</summary>
+        static double DeuteriumLight(double wavelength)
+        {
             double shape = Math.Exp(-Math.Pow((wavelength - 250.0) / 180.0, 2));
-            double line = Math.Exp(-Math.Pow((wavelength - 656.1) / 2.0, 2)) * 0.8;
-            return (float)(60000.0 * Math.Min(1.0, exposureTime / 50.0) * (shape + line + 0.05));
+            double line = Math.Exp(-Math.Pow((wavelength - 656.1) / 2.0, 2)) * 0.8 + Math.Exp(-Math.Pow((wavelength - 486.14) / 2.0, 2)) * 0.3;
+            return 1200.0 * (shape + line + 0.05);
+        }
+
+        /// <summary>The mercury lamp's emission lines (nm, counts per ms at the line's centre), as the optics blur them.</summary>
+        static readonly double[,] MercuryLines = { { 253.652, 12000 }, { 312.889, 1200 }, { 404.656, 1600 }, { 435.833, 2500 }, { 546.074, 2500 } };
+
+        static double MercuryLight(double wavelength)
+        {
+            double light = 0;
+            for (int i = 0; i < MercuryLines.GetLength(0); i++)
+                light += MercuryLines[i, 1] * Math.Exp(-0.5 * Math.Pow((wavelength - MercuryLines[i, 0]) / 0.4, 2));
+            return light;
+        }
+
+        /// <summary>The erbium filter's transmission: a grey half with the erbium absorption bands (nm, peak absorbance, width nm).</summary>
+        static readonly double[,] ErbiumBands = { { 256.46, 0.4, 3.0 }, { 378.914, 0.8, 2.5 }, { 521.4, 0.6, 3.0 } };
+
+        static double ErbiumTransmission(double wavelength)
+        {
+            double absorbance = 0;
+            for (int i = 0; i < ErbiumBands.GetLength(0); i++)
+                absorbance += ErbiumBands[i, 1] * Math.Exp(-0.5 * Math.Pow((wavelength - ErbiumBands[i, 0]) / ErbiumBands[i, 2], 2));
+            return 0.5 * Math.Pow(10, -absorbance);
+        }
+
+        /// <summary>The wavelength (nm) the optics put on a diode (fractional): 188 nm to 2 nm past the type's range.</summary>
+        double OpticalWavelength(double diode)
+        {
+            double last = detectorType == "DetectorType_0" ? 502.0 : 802.0;
+            return 188.0 + (last - 188.0) * diode / (diodes - 1);
+        }
+
+        /// <summary>Whether a mercury calibration lamp is fitted in the light path (done by hand at the detector).</summary>
+        public bool MercuryLampFitted
+        {
+            get { lock (sync) return mercuryLampFitted; }
+            set { lock (sync) mercuryLampFitted = value; }
         }
 
         float[] Spectrum(float start, float end, float rate, out float[] wavelengths)
