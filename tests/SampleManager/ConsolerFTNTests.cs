@@ -219,6 +219,18 @@ namespace ElveZa.ServerTests.SampleManager
 		}
 
 		[Test]
+		public void TheOrganizerConfigurationOffersTheOrganizerTheNetworkScanFinds()
+		{
+			// Configure > Sample organizer lists the organizers of the server's network scan (the scan stand-in's list).
+			using (SMConfiguration config = new SMConfiguration("M08UPS001M"))
+			{
+				config.SerialNumber = "S08UPO003M";
+				Assert.That(config.SerialNumber, Is.EqualTo("S08UPO003M"));
+				Assert.That(config.IpAddress, Is.EqualTo("127.0.0.13"));
+			}
+		}
+
+		[Test]
 		public void TheColumnPageLoadsForTheColumnModule()
 		{
 			ColumnFormManager manager = Manager<ColumnFormManager>("ACQ-rCOLUMNFTN");
