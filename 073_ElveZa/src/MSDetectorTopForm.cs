@@ -1041,6 +1041,7 @@ namespace ElveZa
 			this.modeLabel.Offline = true;
 			this.modeLabel.Tag = MSDetector.MSState_Ready;
 			this.modeLabel.WordWrap = false;
+			this.modeLabel.Click += new System.EventHandler(this.modeLabel_Click);
 			// 
 			// modeTitleLabel
 			// 

@@ -213,7 +213,8 @@ namespace ElveZa
                                                                              ,msDisplayNode
                                                                              ,idexFluidNode});
             }
-            toplevelNode  = new TreeNode(TopFormNodeName, new TreeNode[] { msDisplayNode});
+            else
+                toplevelNode  = new TreeNode(TopFormNodeName, new TreeNode[] { msDisplayNode});
             toplevelNode.Name = TopFormNodeName;
 
             // Update the diagnostic and mx labels (reset on language change)
