@@ -16,6 +16,18 @@ namespace ElveZa.ServerTests
 			TestPump.Created.Clear();
 		}
 
+		/// <summary>
+		/// As a server that stops: the configuration manager's system these tests' brokers made is let go, so that a
+		/// later fixture's broker builds its own (a kept collection of that name is initialized once, with these drivers).
+		/// </summary>
+		[TearDown]
+		public void ReleaseSystems()
+		{
+			new Broker().RemoveRemoteSystem("ConfigurationManager");
+			while (SystemCollection.Instance.Items["ConfigurationManager"] != null)
+				SystemCollection.Instance.ReleaseSystem("ConfigurationManager");
+		}
+
 		static void WriteInstrumentConfig(string entries)
 		{
 			File.WriteAllText(ServerFolders.InstrumentConfigFile,
