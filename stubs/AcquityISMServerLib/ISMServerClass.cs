@@ -71,6 +71,7 @@ namespace AcquityISMServerLib
         const float psiPerFlow = 4000.0f, strokeVolume = 40.0f;
 
         readonly object sync = new object();
+        readonly object sendSync = new object();
         string id = "";
         string exclusiveOwner = null;
         string serialNumber = "";
@@ -709,6 +710,13 @@ namespace AcquityISMServerLib
         /// Sends the status detail to the status collator's buffer for this instrument.
         /// </summary>
         void SendStatus()
+        {
+            // One status at a time: a status taken before a command is delivered before the command's own, never after it.
+            lock (sendSync)
+                SendStatusInOrder();
+        }
+
+        void SendStatusInOrder()
         {
             string xml;
             string current;

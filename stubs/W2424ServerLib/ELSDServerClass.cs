@@ -86,6 +86,7 @@ namespace W2424ServerLib
         public static int TestSeconds = 3;
 
         readonly object sync = new object();
+        readonly object sendSync = new object();
         string id = "";
         string exclusiveOwner = null;
         string state = StateIdle;
@@ -778,6 +779,13 @@ namespace W2424ServerLib
         /// Sends the status detail and the channels to the status collator's buffer for this instrument.
         /// </summary>
         void SendStatus()
+        {
+            // One status at a time: a status taken before a command is delivered before the command's own, never after it.
+            lock (sendSync)
+                SendStatusInOrder();
+        }
+
+        void SendStatusInOrder()
         {
             string xml, current;
             float[] channels;
