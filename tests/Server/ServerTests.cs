@@ -14,11 +14,13 @@ namespace ElveZa.ServerTests
 		public void ClearDrivers()
 		{
 			TestPump.Created.Clear();
+			ReleaseSystems();
 		}
 
 		/// <summary>
-		/// As a server that stops: the configuration manager's system these tests' brokers made is let go, so that a
-		/// later fixture's broker builds its own (a kept collection of that name is initialized once, with these drivers).
+		/// As a server that starts or stops: the configuration manager's system another fixture's or test's broker made
+		/// is let go, so that the next broker builds its own (a kept collection of that name is initialized once, with
+		/// the drivers of then).
 		/// </summary>
 		[TearDown]
 		public void ReleaseSystems()

@@ -2,6 +2,11 @@ using System.IO;
 using Microsoft.Win32;
 using NUnit.Framework;
 
+// Every fixture runs on the one STA thread of the run. Under Mono the WinForms synchronization context posts to the
+// thread that made the first control of the process: the plug-ins' BackgroundWorker completions (and any Post) of a
+// fixture on another thread would wait on a thread that no longer pumps messages.
+[assembly: Apartment(System.Threading.ApartmentState.STA)]
+
 /// <summary>
 /// Points the instruments folders at this machine through the setting AcquitySettings reads
 /// (HKLM\SOFTWARE\Talrelor\Instruments "HTMLDirectory"; Bin, Settings and Log sit beside it) before any test
