@@ -16,7 +16,9 @@ namespace ElveZa
 		{
 			this.update = update;
 			this.interval = interval;
-			this.timer = new Timer(Run, null, 0, Timeout.Infinite);
+			// Started once the field holds it: a run that came before would find no timer to set again.
+			this.timer = new Timer(Run, null, Timeout.Infinite, Timeout.Infinite);
+			this.timer.Change(0, Timeout.Infinite);
 		}
 
 		private void Run(object state)
