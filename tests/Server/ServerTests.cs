@@ -14,6 +14,20 @@ namespace ElveZa.ServerTests
 		public void ClearDrivers()
 		{
 			TestPump.Created.Clear();
+			ReleaseSystems();
+		}
+
+		/// <summary>
+		/// As a server that starts or stops: the configuration manager's system another fixture's or test's broker made
+		/// is let go, so that the next broker builds its own (a kept collection of that name is initialized once, with
+		/// the drivers of then).
+		/// </summary>
+		[TearDown]
+		public void ReleaseSystems()
+		{
+			new Broker().RemoveRemoteSystem("ConfigurationManager");
+			while (SystemCollection.Instance.Items["ConfigurationManager"] != null)
+				SystemCollection.Instance.ReleaseSystem("ConfigurationManager");
 		}
 
 		static void WriteInstrumentConfig(string entries)
