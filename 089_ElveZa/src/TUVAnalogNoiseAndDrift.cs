@@ -75,9 +75,10 @@ namespace ElveZa
 				//
 				// Required for Windows Form Designer support
 				//
-				InitializeComponent();
-
+				// The remote is kept before the layout is built: the base class's status thread
+				// polls GetStatusAndData as soon as the dialog has a handle.
 				this.iRemoteTUV = iRemote;
+				InitializeComponent();
 
 				ConsoleStyles.ChangeBackground(this, BackgroundStyleType.ScreenLabel);
 
