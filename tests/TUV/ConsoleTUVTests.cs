@@ -227,6 +227,21 @@ namespace ElveZa.TUVTests
 			StringAssert.Contains("Peak 2: 656.1 nm", text, "calibration results");
 			Assert.IsFalse(fm.XmlToText("<Other />", out text), "other XML is no result the TUV knows");
 		}
+
+		[Test]
+		public void NoiseAndDriftDialogRunsTheChosenTest()
+		{
+			driver.SetLamp(true);
+			using (TUVAnalogNoiseAndDrift dialog = new TUVAnalogNoiseAndDrift(driver))
+			{
+				ConsoleDropdown tests = (ConsoleDropdown)typeof(TUVAnalogNoiseAndDrift).GetField("testSelectInput",
+					System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog);
+				CollectionAssert.AreEqual(new[] { "Noise Test", "Drift Test" }, tests.Items.Cast<string>().ToArray());
+				Assert.IsTrue((bool)typeof(TUVAnalogNoiseAndDrift).GetMethod("Start", System.Reflection.BindingFlags.NonPublic
+					| System.Reflection.BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(dialog, null));
+				StringAssert.Contains("Noise Test", driver.TuvStatusXml, "the noise test runs on the detector");
+			}
+		}
 	}
 }
 
