@@ -18,13 +18,17 @@ namespace ElveZa.ServerTests.MS
 	/// server's stand-in) from ConsoleComponents.xml and the instrument configuration, the console's loader
 	/// (Globals.GetFormManager) loads ElveZa.MSDetector from the same file and initializes its form manager.
 	/// </summary>
-	// Passes alone; in the whole suite the console's loader finds no form manager for the MS after the other fixtures'
-	// servers and consoles (state left behind, as with the SFC and CM plug-in tests), so it runs on demand only.
-	[TestFixture, Apartment(ApartmentState.STA), Explicit("whole-suite console state; see comment")]
+	[TestFixture, Apartment(ApartmentState.STA)]
 	public class MSConsoleTests
 	{
 		const string Type = "ACQ-TQD";
 		ConsoleWindow mdiParent;
+		// Mono posts every worker's completion (LoadForms builds the screens in them) to one control, made on the thread
+		// that first used WinForms: another fixture's, ended by now. Here it is put on this fixture's thread.
+		static readonly System.Reflection.FieldInfo invokeControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control",
+			System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+		object savedInvokeControl;
+		Control invokeHere;
 
 		[OneTimeSetUp]
 		public void StartServer()
@@ -36,12 +40,22 @@ namespace ElveZa.ServerTests.MS
 				"<PublicKeyToken>null</PublicKeyToken></Client></ACQ-TQD>");
 			File.WriteAllText(ServerFolders.InstrumentConfigFile, "<InstrumentConfiguration Standalone=\"Yes\">" +
 				"<ACQ-TQD SerialNumber=\"Q08TQD001M\" Use=\"True\" ReadOnly=\"false\" /></InstrumentConfiguration>");
+			// As in a freshly started server: no system of the configuration manager's instruments yet.
+			while (SystemCollection.Instance.Items["ConfigurationManager"] != null)
+				SystemCollection.Instance.ReleaseSystem("ConfigurationManager");
 			Remote.IRemote system = new Broker().CreateRemoteSystem("MSSystem", "");
 			system.RemoteSystem.InitializeSystem();
 			Globals.s_IRemote = system;
 			Globals.instrumentFormList = null;
 			ForgetSystemConfig();
 			mdiParent = new ConsoleWindow { IsMdiContainer = true };
+			if (invokeControl != null)
+			{
+				savedInvokeControl = invokeControl.GetValue(null);
+				invokeHere = new Control();
+				invokeHere.Handle.ToString();
+				invokeControl.SetValue(null, invokeHere);
+			}
 			Globals.theParentForm = mdiParent;
 		}
 
@@ -53,6 +67,11 @@ namespace ElveZa.ServerTests.MS
 			Globals.theParentForm = null;
 			ForgetSystemConfig();
 			mdiParent.Dispose();
+			if (invokeControl != null)
+			{
+				invokeControl.SetValue(null, savedInvokeControl);
+				invokeHere.Dispose();
+			}
 		}
 
 		static void ForgetSystemConfig()
