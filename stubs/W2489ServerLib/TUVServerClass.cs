@@ -97,6 +97,7 @@ namespace W2489ServerLib
         public const float MinWavelength = 190.0f, MaxWavelength = 700.0f;
 
         readonly object sync = new object();
+        readonly object sendSync = new object();
         string id = "";
         string exclusiveOwner = null;
         string state = StateIdle;
@@ -821,6 +822,13 @@ namespace W2489ServerLib
         }
 
         void SendStatus()
+        {
+            // One status at a time: a status taken before a command is delivered before the command's own, never after it.
+            lock (sendSync)
+                SendStatusInOrder();
+        }
+
+        void SendStatusInOrder()
         {
             string xml;
             string current;

@@ -92,6 +92,8 @@ namespace ElveZa.ServerTests.MS
 			MSFormManager manager = Manager();
 			TreeNode node = manager.GetSubSystemNavigatorNode(null);
 			Assert.That(node.Text, Is.EqualTo("TQ Detector"));
+			// A TQ is no Kestrel: IntelliStart, Manual Optimisation, the MS display and the interactive display.
+			Assert.That(node.Nodes.Count, Is.EqualTo(4));
 			manager.LoadForms();
 			Assert.That(mdiParent.MdiChildren, Has.Some.InstanceOf<MSDetectorTopForm>());
 		}
