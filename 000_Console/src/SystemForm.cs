@@ -42,7 +42,7 @@ namespace ElveZa
 		}
 
 		/// <summary>
-		/// The system menu: Control (start up, shut down, log entry), Options (preferences),
+		/// The system menu: Control (start up, shut down, log entry), Options (preferences, leak sensors),
 		/// Troubleshoot (the service items) and Help, as CommonForms provides them.
 		/// </summary>
 		public override MenuControl AddMenu(Form f)
@@ -61,6 +61,7 @@ namespace ElveZa
 
 			MenuCommand options = new MenuCommand(Resources.GetString("Menu_Options"));
 			options.MenuCommands.Add(new MenuCommand(Resources.GetString("Menu_Preferences"), new EventHandler(OnPreferences)));
+			options.MenuCommands.Add(new MenuCommand(Resources.GetString("Menu_LeakSensors"), new EventHandler(OnLeakSensors)));
 			systemMenu.MenuCommands.Add(options);
 
 			MenuCommand troubleshoot = new MenuCommand(Resources.GetString("Menu_Troubleshoot"));
@@ -132,6 +133,13 @@ namespace ElveZa
 		{
 			using (PreferencesForm preferences = new PreferencesForm())
 				preferences.ShowDialog();
+		}
+
+		private void OnLeakSensors(object sender, EventArgs e)
+		{
+			// Not disposed: its sensor controls belong to the instruments' form managers, which
+			// hand the same controls to the next dialog.
+			new LeakDetectorForm(Globals.theParentForm).ShowDialog();
 		}
 
 		private void updateTimer_Tick(object sender, EventArgs e)
