@@ -1,6 +1,6 @@
 // Stand-in for the RI detector's COM server library (W2414ServerLib; compiled as AcquityRIServerLib too,
 // with ACQUITY_RI defined), written from the calls the RI drivers (083, 086) make. It keeps the state of
-// one refractive index detector (signal and autozero offset, polarity, purge and recycle valves, flow cell
+// one refractive index detector (signal and autozero offset, polarity, purge and recycle valves, rear panel switch, flow cell
 // and external column temperatures, lamp optics pot, leak detector) and answers from it: the configuration
 // XML (packed two ASCII bytes per UTF-16 char, IcsVersion 1.60), the status detail XML and the results of
 // its tests. Once identified it sends its status and signal to the instrument server's status collator
@@ -88,7 +88,7 @@ namespace W2414ServerLib
         string serialNumber = "";
         string state = StateIdle;
         string function = FunctionNone;
-        bool positive = true, purgeValve, recycleValve, leakDetector = true, led = true;
+        bool positive = true, purgeValve, recycleValve, leakDetector = true, led = true, switch1;
         bool flowCellOn, extColumnOn;
         float flowCellSet = MinFlowCellTemp, flowCellTemp = ambient, extColumnSet = MinColumnTemp, extColumnTemp = ambient;
         float raw = 1250f, offset, previousOffset, potPosition = 50f, energy = 0.82f;
@@ -306,7 +306,8 @@ namespace W2414ServerLib
             SendStatus();
         }
 
-        public void SetSwitchState(sbyte on) { lock (sync) led = on != 0; }
+        /// <summary>The rear panel's contact closure output (switch 1).</summary>
+        public void SetSwitchState(sbyte on) { lock (sync) switch1 = on != 0; SendStatus(); }
         public void SetSerialNumber(string serialNumber) { lock (sync) this.serialNumber = serialNumber ?? ""; }
         public void VisualID(int seconds) { }
         public void SetClockTime(uint time) { lock (sync) clock = time; }
@@ -621,6 +622,10 @@ namespace W2414ServerLib
             Element(sb, "ExtColumnTempSetpoint", extColumnSet.ToString("F1", CultureInfo.InvariantCulture));
             Element(sb, "ExtColumnTempCurrent", extColumnTemp.ToString("F1", CultureInfo.InvariantCulture));
 #endif
+            // The rear panel: its switch, and its inputs, which nothing drives here (no other instrument is wired to them).
+            Element(sb, "Switch1", switch1 ? "On" : "Off");
+            foreach (string input in new string[] { "InjectStart", "Purge", "Polarity", "ChartMark", "AutoZero", "RecycleValve", "PolarityEnable" })
+                Element(sb, input + "InputState", "Off");
             Element(sb, "LeakDetectorState", leakDetector ? LeakNone : "Not Present");
             Element(sb, "LeakDetectorConfig", leakDetector ? LeakEnabled : LeakDisabled);
             sb.Append("</RIStatus>");
