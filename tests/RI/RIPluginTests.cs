@@ -8,6 +8,8 @@ using NUnit.Framework;
 using IRemoteRI = RI::ElveZa.Remote.IRemoteRI;
 using LampOpticsAdjustForm = ConsoleW2414::ElveZa.LampOpticsAdjustForm;
 using OptimizeLamp = ConsoleW2414::ElveZa.OptimizeLamp;
+using RIAutoZeroOffset = ConsoleW2414::ElveZa.RIAutoZeroOffset;
+using W2414RearPanel = ConsoleW2414::ElveZa.W2414RearPanel;
 using RIFormManager = ConsoleRI::ElveZa.RIFormManager;
 using RIPurgeForm = ConsoleRI::ElveZa.RIPurgeForm;
 using W2414FormManager = ConsoleW2414::ElveZa.W2414FormManager;
@@ -94,6 +96,9 @@ namespace ElveZa.RITests
 				start.PerformClick();
 				ConsoleLabel verdict = FormTesting.Field<ConsoleLabel>(dialog, "passFailBox");
 				Assert.IsTrue(Pump(() => verdict.Text.StartsWith("Passed")), verdict.Text);
+				Control results = FormTesting.Field<ConsolePanel>(dialog, "resultsPanel");
+				Assert.IsTrue(results.ClientRectangle.Contains(verdict.Bounds), "the verdict shows within the results panel");
+				Assert.IsTrue(dialog.ClientRectangle.IntersectsWith(results.Bounds), "the results panel shows once the results came");
 				float pot;
 				driver.GetLampOpticsAdjustPotPosition(out pot);
 				Assert.AreEqual(50f, pot, "the lamp optics were balanced");
@@ -122,6 +127,80 @@ namespace ElveZa.RITests
 				Assert.Greater(imbalance, 0, "the pot off the middle unbalances the diodes");
 				// Shown with the culture's group separator.
 				Assert.IsTrue(Pump(() => System.Text.RegularExpressions.Regex.Replace(aMinusB.Text, "[^0-9-]", "") == imbalance.ToString()), aMinusB.Text);
+			}
+		}
+
+		/// <summary>The user brings the dialog to the front: it polls the status while it is the active window.</summary>
+		static void Activate(Form form)
+		{
+			typeof(Form).GetMethod("OnActivated", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
+		}
+
+		[Test]
+		public void AutozeroOffsetDialogShowsTheOffsetAndResetsIt()
+		{
+			RemoteW2414 driver = new RemoteW2414(null, "W2414#P6");
+			driver.Autozero();
+			using (RIAutoZeroOffset dialog = new RIAutoZeroOffset((IRemoteRI)driver))
+			{
+				dialog.Show();
+				Activate(dialog);
+				ConsoleLabel offset = FormTesting.Field<ConsoleLabel>(dialog, "RIValueLabel");
+				Assert.IsTrue(Pump(() => offset.Text.StartsWith("1250")), "the offset the autozero took: " + offset.Text);
+				FormTesting.Field<ConsoleButton>(dialog, "resetOffsetButton").PerformClick();
+				Assert.IsTrue(Pump(() => offset.Text == "0.000"), "back to the offset before the autozero: " + offset.Text);
+			}
+		}
+
+		[Test]
+		public void RearPanelSwitchReachesTheDetectorAndItsStateComesBack()
+		{
+			RemoteW2414 driver = new RemoteW2414(null, "W2414#P7");
+			using (W2414RearPanel panel = new W2414RearPanel((IRemoteRI)driver))
+			{
+				panel.Show();
+				Activate(panel);
+				PictureBox switch1 = FormTesting.Field<PictureBox>(panel, "switch1Image");
+				typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(switch1, new object[] { EventArgs.Empty });
+				System.Xml.XmlDocument status = new System.Xml.XmlDocument();
+				status.LoadXml(driver.RIStatusXml);
+				Assert.AreEqual("On", status.DocumentElement["Switch1"].InnerText, "the switch closed on the detector");
+				driver.SetSwitchState(false);
+				Assert.IsTrue(Pump(() => !FormTesting.Field<bool>(panel, "switch1On")), "the panel shows the switch the detector reports");
+			}
+		}
+
+		[Test]
+		public void LeakDetectorFormSetsTheSensorOfTheDetector()
+		{
+			RemoteW2414 driver = new RemoteW2414(null, "W2414#P8");
+			remote.Instruments.Add(driver);
+			System.Collections.SortedList before = Globals.instrumentFormList;
+			using (ParentForm parent = new ParentForm())
+			{
+				W2414FormManager manager = new W2414FormManager();
+				manager.Initialize(driver.Name, parent, null, null);
+				Globals.instrumentFormList = new System.Collections.SortedList(new FormKeyCompare());
+				Globals.instrumentFormList.Add(new FormKey(1, driver.Name), manager);
+				try
+				{
+					using (LeakDetectorForm form = new LeakDetectorForm(parent))
+					{
+						form.Show();
+						Activate(form);
+						LeakDetectorUserControl sensor = manager.LeakDetControls[0];
+						Assert.AreSame(form, sensor.LeakDetectorControl.FindForm(), "the detector's sensor is listed");
+						ConsoleLabel config = FormTesting.Field<ConsoleLabel>(sensor, "config");
+						Assert.IsTrue(Pump(() => config.Text == "Enabled"), config.Text);
+						sensor.SetLeakDetectConfig(false);
+						Assert.AreEqual(ElveZa.Remote.LeakDetectorConfig.Disabled, ((ElveZa.Remote.ILeakDetector)driver).Config(0));
+						Assert.IsTrue(Pump(() => config.Text == "Disabled"), config.Text);
+					}
+				}
+				finally
+				{
+					Globals.instrumentFormList = before;
+				}
 			}
 		}
 
