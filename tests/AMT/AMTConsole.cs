@@ -225,6 +225,25 @@ namespace ElveZa.ConsoleTests
 			return new[] { before, after, page.Visible ? 1 : 0, errors };
 		}
 
+		/// <summary>
+		/// Troubleshoot > Server Threads, shown in development mode (the service password's development code turns it
+		/// on; off again at once, before the screen's status poll takes it up): the names listed under "Server".
+		/// </summary>
+		public string[] ServerThreads()
+		{
+			AMTFlowModule.AMTDevelopmentMode = true;
+			bool shown = Command(Screen, "Troubleshoot", "Server Threads").Visible;
+			AMTFlowModule.AMTDevelopmentMode = false;
+			if (!shown)
+				throw new InvalidOperationException("Server Threads is hidden");
+			Click(Screen, "Troubleshoot", "Server Threads");
+			ThreadList threads = Application.OpenForms.OfType<ThreadList>().First();
+			ListView list = Field<ListView>(threads, "list");
+			string[] names = list.Items.Cast<ListViewItem>().Where(i => i.Group == list.Groups["server"]).Select(i => i.SubItems[1].Text).ToArray();
+			threads.Hide();
+			return names;
+		}
+
 		ConsoleTreeView NavigatorTree
 		{
 			get { return ((ParentForm)Globals.theParentForm).NavigatorTree; }

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using ElveZa.ColumnManagerTests;
@@ -120,6 +121,34 @@ namespace ElveZa.ConsoleTests
 			string[] stored = console.ConfigureSolvents().Split('|');
 			Assert.IsNotEmpty(stored[1]);
 			Assert.AreEqual(stored[1], stored[0]);
+		}
+
+		/// <summary>
+		/// The list finds the server by its process name, which Mono takes from the executable file: a process run by a
+		/// copy of this runtime named after the server (as the README starts the server) waiting on its input.
+		/// </summary>
+		[Test]
+		public void ServerThreadListShowsTheServersThreadsWhileAProcessOfItsNameRuns()
+		{
+			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "AMTServerName" + Process.GetCurrentProcess().Id)).FullName;
+			string runtime = Path.Combine(folder, CompanyBrand.ServerProcessName);
+			File.Copy("/proc/self/exe", runtime, true);
+			string shell = Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location), "csharp.exe");
+			using (Process server = Process.Start(new ProcessStartInfo(runtime, "\"" + shell + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true }))
+			{
+				try
+				{
+					for (int i = 0; i < 50 && Process.GetProcessById(server.Id).ProcessName != CompanyBrand.ServerProcessName; i++)
+						System.Threading.Thread.Sleep(100);
+					Assert.That(console.ServerThreads(), Has.Some.StartsWith("AutomationProc").And.Some.StartsWith("IdleWatcher"));
+				}
+				finally
+				{
+					server.Kill();
+					server.WaitForExit();
+					Directory.Delete(folder, true);
+				}
+			}
 		}
 
 		[Test]
