@@ -68,7 +68,8 @@ namespace ElveZa.ConsoleTests
 				else
 					key.SetValue("AMT", amtBefore);
 			}
-			AppDomain.Unload(domain);
+			// The console's domain stays loaded: once it is unloaded (with the column manager's status thread in it), Mono
+			// crashes natively when a later fixture (ConsoleCMTests) starts that status thread again.
 		}
 
 		[Test]
