@@ -107,7 +107,7 @@ namespace ElveZa
 				if ( versionInt == 1031 )
 				{
 					controlAssemblyName = "Talrelor.W2489.TUVDetector131";
-					controlName = "ElveZa.TUV131ControlPanel";
+					controlName = "ElveZa.TUVControlPanel";
 				}
 				else
 				{

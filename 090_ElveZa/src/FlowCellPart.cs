@@ -1,3 +1,5 @@
+using ElveZa.Remote;
+
 namespace ElveZa
 {
     // This class defines flow cell part information.

@@ -10,11 +10,6 @@ using System.IO;
 using INSTRUMENTIFCLib;
 using ElveZa;
 using ElveZa.Remote;
-using ElveZa.Utilities;
-using ElveZa.PlotControl;
-using ElveZa.Console;
-using ElveZa.CommonForms;
-using Talrelor.W2489.IRemote;
 
 namespace ElveZa
 {
@@ -181,7 +176,7 @@ namespace ElveZa
             get
             {
                 // Return a new instance since it gets parented
-                TUV131ControlPanel controlPanel = new TUV131ControlPanel();
+                TUVControlPanel controlPanel = new TUVControlPanel();
                 controlPanel.UseLongName = useLongName;
                 controlPanel.RoundedCorners = true;
                 controlPanel.ConnectToServer(ConsoleArguments);
@@ -724,10 +719,10 @@ namespace ElveZa
                 switch (ch)
                 {
                     case ServerLibEnum.TUVChannel.ChA:
-                        iRemoteTUV.SetWavelength(DetectorChannel.ChannelA, wavelength);
+                        iRemoteTUV.SetWavelength(ServerLibEnum.TUVChannel.ChA, wavelength);
                         break;
                     case ServerLibEnum.TUVChannel.ChB:
-                        iRemoteTUV.SetWavelength(DetectorChannel.ChannelB, wavelength);
+                        iRemoteTUV.SetWavelength(ServerLibEnum.TUVChannel.ChB, wavelength);
                         break;
                 }
             }
@@ -747,10 +742,10 @@ namespace ElveZa
                 switch (mode)
                 {
                     case ServerLibEnum.TUVWavelengthMode.DualWavelength:
-                        iRemoteTUV.SetMode(DetectorMode.DualChannel);
+                        iRemoteTUV.SetMode(ServerLibEnum.TUVWavelengthMode.DualWavelength);
                         break;
                     case ServerLibEnum.TUVWavelengthMode.SingleWavelength:
-                        iRemoteTUV.SetMode(DetectorMode.SingleChannel);
+                        iRemoteTUV.SetMode(ServerLibEnum.TUVWavelengthMode.SingleWavelength);
                         break;
                 }
             }
@@ -770,10 +765,10 @@ namespace ElveZa
                 switch (ch)
                 {
                     case ServerLibEnum.TUVChannel.ChA:
-                        iRemoteTUV.CancelAutoZero(DetectorChannel.ChannelA);
+                        iRemoteTUV.CancelAutoZero(ServerLibEnum.TUVChannel.ChA);
                         break;
                     case ServerLibEnum.TUVChannel.ChB:
-                        iRemoteTUV.CancelAutoZero(DetectorChannel.ChannelB);
+                        iRemoteTUV.CancelAutoZero(ServerLibEnum.TUVChannel.ChB);
                         break;
                 }
             }
@@ -793,10 +788,10 @@ namespace ElveZa
                 switch (sw)
                 {
                     case ServerLibEnum.TUVSwitches.eSw1:
-                        iRemoteTUV.SetSwitchState(ElveZa.Remote.TUVSwitches.eSw1, bOn);
+                        iRemoteTUV.SetSwitchState(ServerLibEnum.TUVSwitches.eSw1, bOn);
                         break;
                     case ServerLibEnum.TUVSwitches.eSW2:
-                        iRemoteTUV.SetSwitchState(ElveZa.Remote.TUVSwitches.eSw2, bOn);
+                        iRemoteTUV.SetSwitchState(ServerLibEnum.TUVSwitches.eSW2, bOn);
                         break;
                 }
             }

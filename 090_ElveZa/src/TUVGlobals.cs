@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Xml;
 using ElveZa;
 using ElveZa.Remote;
-using ServerLibEnum = W2489ServerLib.EnumsConstants;
 
 namespace ElveZa
 {    
@@ -437,7 +436,7 @@ namespace ElveZa
                 try
                 {
                     // Throws and is logged when no compatible form manager exists for this name.
-                    Compat(iRemote.Name).SetMode(isDualMode ? ServerLibEnum.TUVWavelengthMode.Single : ServerLibEnum.TUVWavelengthMode.Dual);
+                    Compat(iRemote.Name).SetMode(isDualMode ? ServerLibEnum.TUVWavelengthMode.SingleWavelength : ServerLibEnum.TUVWavelengthMode.DualWavelength);
                 }
                 catch (Exception ex)
                 {

@@ -2,7 +2,9 @@
 // UV/Vis detector (lamp, channels A and B, single/dual wavelength mode, optical filter, event
 // switches, leak detector), written from the calls the TUV driver (088) and console (090) make.
 // It keeps its state and answers from it: the configuration XML (packed two ASCII bytes per UTF-16
-// char, IcsVersion 1.60), the status detail XML, test, scan and lamp results. Like the real server it
+// char, IcsVersion 1.60, or the firmware's version set for the detector: the string value IcsVersion under
+// HKLM\SOFTWARE\Talrelor\Instruments\W2489\Configurations\<instrument id>), the status detail XML, test,
+// scan and lamp results. Like the real server it
 // sends its status to the instrument server's status collator once it is identified (it runs inside
 // the server process, where the driver creates it, so it writes to the collator's channel buffer).
 using System;
@@ -12,6 +14,7 @@ using System.Text;
 using System.Threading;
 using System.Xml;
 using INSTRUMENTIFCLib;
+using Microsoft.Win32;
 
 namespace W2489ServerLib
 {
@@ -103,6 +106,7 @@ namespace W2489ServerLib
         string state = StateIdle;
         string function = FunctionNone;
         string serialNumber = "";
+        string icsVersion = "1.60";
         string methodXml = "";
 
         bool lampOn;
@@ -145,6 +149,9 @@ namespace W2489ServerLib
                 id = instrumentId;
                 int hash = instrumentId.IndexOf('#');
                 serialNumber = hash >= 0 ? instrumentId.Substring(hash + 1) : instrumentId;
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Talrelor\Instruments\W2489\Configurations\" + instrumentId, false))
+                    if (key != null)
+                        icsVersion = (string)key.GetValue("IcsVersion", icsVersion);
             }
             statusTimer = new Timer(delegate { lock (sync) { if (lampOn) lampHours += 1.0f / 3600; Acquire(1.0f / 60); EndDiagnostic(); } SendStatus(); }, null, 0, 1000);
         }
@@ -773,10 +780,10 @@ namespace W2489ServerLib
             lock (sync)
             {
                 sb.Append("<TUVConfiguration>");
-                Element(sb, "IcsVersion", "1.60");
+                Element(sb, "IcsVersion", icsVersion);
                 Element(sb, "SerialNumber", serialNumber);
-                Element(sb, "FirmwareVersion", "1.60.0");
-                Element(sb, "Checksum", Checksum(serialNumber + "1.60.0"));
+                Element(sb, "FirmwareVersion", icsVersion + ".0");
+                Element(sb, "Checksum", Checksum(serialNumber + icsVersion + ".0"));
                 Element(sb, "ShutterIdleEnabled", shutterIdleEnabled ? "true" : "false");
                 Element(sb, "SupportsReducedIO", "false");
                 Element(sb, "SupportsTempControl", "false");
