@@ -89,8 +89,9 @@ namespace W2489ServerLib
         public const string FunctionNone = "None", FunctionDiagnostic = "Diagnostic", FunctionCalibrate = "Calibrate";
         /// <summary>The function texts of the detector's tests and scans while they run (as the console's dialogs name them).</summary>
         public const string FunctionNoiseTest = "Noise Test", FunctionDriftTest = "Drift Test", FunctionZeroScan = "Zero Scan", FunctionSampleScan = "Sample Scan";
-        /// <summary>How long a test, scan or calibration runs (ms).</summary>
-        public const int DiagnosticMilliseconds = 2000;
+        /// <summary>How long a test, scan or calibration runs (ms): past the console's diagnostic dialogs' first six seconds,
+        /// in which their Stop (a reset of the detector) stays disabled.</summary>
+        public const int DiagnosticMilliseconds = 12000;
         public const string NotActive = "Not Active";
         public const string LampOff = "Off", LampOn = "On";
         public const string DataSingle = "Single", DataDual = "Dual";
