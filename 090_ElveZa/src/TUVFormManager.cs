@@ -778,8 +778,8 @@ namespace ElveZa
         }
 
         /// <summary>
-        /// The ServerLibEnum and Remote switch enums are separate types, so each switch is mapped
-        /// by name. Unlisted values send nothing.
+        /// The remote call is made only for firmware 1.31 or 1.40 to 1.49. Each switch is sent by
+        /// name; unlisted values send nothing.
         /// </summary>
         public void SetSwitchState(ServerLibEnum.TUVSwitches sw, bool bOn)
         {
