@@ -982,6 +982,8 @@ namespace ElveZa {
 		/// the main thread.  Updating the display is done on the main thread. 
 		/// </summary>
 		/// <param name="statusObject">the status string</param>
+		private bool statusOffline, statusExclusive;
+
 		private void GetStatusThread(out object statusObject)
 		{
 			// A null status object tells DisplayStatusData to switch both LEDs off, which also
@@ -1001,10 +1003,11 @@ namespace ElveZa {
 					iRemoteELSD.GetColumnHeaterTemperature(out columnHeaterTemperature, out columnHeaterTemperatureLimit);
 
 					// Exclusive is refreshed only while online; when offline it keeps its last
-					// value, and DisplayStatusData treats offline as disabling regardless.
-					base.Offline = !iRemoteELSD.IsOnLine;
-					if (base.Offline == false)
-						base.Exclusive = iRemoteELSD.IsExclusive;
+					// value, and DisplayStatusData treats offline as disabling regardless. The flags
+					// reach the form's labels (fonts) in DisplayStatusData, on the form's own thread.
+					statusOffline = !iRemoteELSD.IsOnLine;
+					if (statusOffline == false)
+						statusExclusive = iRemoteELSD.IsExclusive;
 				}
 			}
 			catch (Exception ex) 
@@ -1028,6 +1031,9 @@ namespace ElveZa {
 			{
 				// Toolbar state is refreshed on every tick even when no status arrived, so the
 				// offline look follows the flags that GetStatusThread set.
+				base.Offline = statusOffline;
+				if (statusOffline == false)
+					base.Exclusive = statusExclusive;
 				toolbar.SetOffline("ELSD", base.Offline);
 
 				// These are the LCA buttons that need to be changed based on change

@@ -27,6 +27,7 @@ namespace ElveZa
 		private float nebulizerLimit, driftTubeSetPointValue, driftTubeLimit, columnHeaterSetPointValue, columnHeaterLimit;
 		private float nebulizerSetPointValue;
 		private bool initialized = false;
+		private bool statusOffline, statusExclusive;
 		private static IdentityInfo identityInfo = Identity.Info();
 
 		public ELSDSchematicForm(IRemoteELSD iRemote, ELSDDetectorTopForm topForm)
@@ -162,9 +163,9 @@ namespace ElveZa
 					iRemoteELSD.GetNebulizerTemperature(out nebulizerSetPointValue, out nebulizerLimit);
 					iRemoteELSD.GetDriftTubeTemperature(out driftTubeSetPointValue, out driftTubeLimit);
 					iRemoteELSD.GetColumnHeaterTemperature(out columnHeaterSetPointValue, out columnHeaterLimit);
-					base.Offline = !iRemoteELSD.IsOnLine;
-					if (!base.Offline)
-						base.Exclusive = iRemoteELSD.IsExclusive;
+					statusOffline = !iRemoteELSD.IsOnLine;
+					if (!statusOffline)
+						statusExclusive = iRemoteELSD.IsExclusive;
 				}
 			}
 			catch (Exception ex)
@@ -180,6 +181,10 @@ namespace ElveZa
 		{
 			try
 			{
+				// The flags change the labels' fonts: on the form's own thread, here.
+				base.Offline = statusOffline;
+				if (!statusOffline)
+					base.Exclusive = statusExclusive;
 				toolbar.SetOffline("ELSD", base.Offline);
 				if (oStatusXml == null)
 					return;
