@@ -97,12 +97,12 @@ namespace ElveZa
 			{
 				// Any failure after this point is swallowed, so the dialog may open with some
 				// base-class references left unset.
+				// The remote is kept before the layout is built: the base class's status thread
+				// polls GetStatusAndData as soon as the dialog has a handle.
+				iRemoteELSD = iRemote;
 				InitializeComponent();
 
 				ConsoleStyles.ChangeBackground( this, BackgroundStyleType.ChartLeadIn );
-				
-                // Save the remoting interface.
-				iRemoteELSD = iRemote;
 
 				// Intialize DiagDialogBaseClass references.
 				this.StartStopButton = startStopButton;

@@ -63,12 +63,12 @@ namespace ElveZa
 			//
 			// Required for Windows Form Designer support
 			//
-			InitializeComponent();
-
             //
-            // Keep interface pointers
+            // Keep interface pointers (before the layout is built: the base class's status thread
+            // polls GetStatusAndData as soon as the dialog has a handle)
             //
             iRemoteELSD = iRemote;
+			InitializeComponent();
 
             //
             // Base class stuff

@@ -72,8 +72,10 @@ namespace ElveZa
         {
             try
             {
-                InitializeComponent();
+                // The remote is kept before the layout is built: the base class's status thread
+                // polls GetStatusAndData as soon as the dialog has a handle.
                 iRemoteELSD = iRemote;
+                InitializeComponent();
                 FunctionStateLabel = functionState;
                 RuntimeCounter = runtimeCounter;
                 CloseButton = closeButton;

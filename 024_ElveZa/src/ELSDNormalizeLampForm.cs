@@ -65,9 +65,11 @@ namespace ElveZa
 		{
 			try
 			{
+				// The remote is kept before the layout is built: the base class's status thread
+				// polls GetStatusAndData as soon as the dialog has a handle.
+				iRemoteELSD			= iRemote;
 				InitializeComponent();
 
-				iRemoteELSD			= iRemote;
 				FunctionStateLabel	= functionState;
 				RuntimeCounter		= runtimeCounter;
 
