@@ -82,8 +82,8 @@ namespace W2424ServerLib
         /// <summary>The functions the tests run as (the console's names of them).</summary>
         public const string FunctionNoiseTest = "Noise Test", FunctionDriftTest = "Drift Test", FunctionPmtCalibration = "PMT Calibration",
             FunctionLampNormalization = "Lamp Normalization", FunctionLeakCalibration = "Calibrate Leak Detector", FunctionAutoZero = "Auto Zero";
-        /// <summary>Seconds a test runs.</summary>
-        public static int TestSeconds = 3;
+        /// <summary>Seconds a test runs (long enough for a console's Stop, which it enables a few seconds after Start).</summary>
+        public static int TestSeconds = 12;
 
         readonly object sync = new object();
         readonly object sendSync = new object();
@@ -714,6 +714,9 @@ namespace W2424ServerLib
             Element(sb, "State", state);
             Element(sb, "Function", function);
             Element(sb, "FunctionTextID", function);
+            // The running test's seconds so far and in all (0 when none runs).
+            Element(sb, "RunTime", (state == StateRunning ? TestSeconds - functionSeconds : 0).ToString(CultureInfo.InvariantCulture));
+            Element(sb, "TotalRunTime", (state == StateRunning ? TestSeconds : 0).ToString(CultureInfo.InvariantCulture));
             Element(sb, "IsExclusive", exclusiveOwner != null ? "true" : "false");
             Element(sb, "Lamp", lampOn ? LampOn : LampOff);
             Element(sb, "LedState", state == StateError ? "Red" : state == StateRunning ? "Green Flashing" : "Green");
