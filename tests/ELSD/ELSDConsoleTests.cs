@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ElveZa.CommonFormsTests;
@@ -113,6 +114,115 @@ namespace ElveZa.ELSDTests
 				Assert.IsTrue(FormTesting.PumpUntil(() => Text(schematic, "driftTubeSetPoint") == "50.0"), "the drift tube set point is shown");
 				Assert.AreEqual("Off", Text(schematic, "columnHeaterSetPoint"));
 				Assert.IsNotNull(schematic.toolbar);
+			}
+		}
+
+		/// <summary>
+		/// Calls a screen's own handler (a click on the control or menu item it serves).
+		/// </summary>
+		static void Click(object screen, string handler)
+		{
+			Type t = screen.GetType();
+			MethodInfo m = null;
+			for (; m == null && t != null; t = t.BaseType)
+				m = t.GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+			m.Invoke(screen, new object[] { null, EventArgs.Empty });
+		}
+
+		/// <summary>
+		/// Answers the next dialog of type T the screen opens (ShowDialog runs its own message loop, in which this timer
+		/// ticks) once it is ready; the dialog is closed with Cancel if the answer leaves it open unanswered.
+		/// </summary>
+		static void WhenShown<T>(Func<T, bool> ready, Action<T> answer) where T : Form
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
+				if (dialog == null || !ready(dialog))
+					return;
+				timer.Dispose();
+				answer(dialog);
+				if (dialog.Visible && dialog.DialogResult == DialogResult.None)
+					dialog.DialogResult = DialogResult.Cancel;
+			};
+			timer.Start();
+		}
+
+		[Test]
+		public void NebulizerDialogOffersCoolingAndTheDetectorCools()
+		{
+			using (ELSDDetectorTopForm top = new ELSDDetectorTopForm(driver))
+			using (ELSDSchematicForm schematic = new ELSDSchematicForm(driver, top))
+			{
+				ShowActive(schematic);
+				Assert.IsTrue(FormTesting.PumpUntil(() => Text(schematic, "nebulizerSetPoint") == "40.0"));
+				string[] modes = null;
+				WhenShown<ELSDNebulizerForm>(d => true, dialog =>
+				{
+					ConsoleDropdown mode = FormTesting.Field<ConsoleDropdown>(dialog, "mode");
+					modes = mode.Items.Cast<string>().ToArray();
+					mode.SelectedIndex = 2;
+					Click(dialog, "okButton_Click");
+				});
+				Click(schematic, "nebulizer_Click");
+				CollectionAssert.AreEqual(new[] { "Heating", "Off", "Cooling" }, modes, "the nebulizer's modes, cooling with them");
+				Assert.IsTrue(FormTesting.PumpUntil(() => Text(schematic, "nebulizerSetPoint") == "Cooling"), "the detector cools, as its status says");
+			}
+		}
+
+		[Test]
+		public void StopOfTheNoiseTestResetsTheDetector()
+		{
+			AcquityELSDServerLib.ELSDServerClass.TestSeconds = 60;
+			try
+			{
+				using (ELSDAnalogNoiseAndDrift dialog = new ELSDAnalogNoiseAndDrift(driver))
+				{
+					dialog.Show();
+					Button startStop = FormTesting.Field<Button>(dialog, "startStopButton");
+					Assert.IsTrue(FormTesting.PumpUntil(() => startStop.Enabled), "the dialog takes the detector's first status");
+					startStop.PerformClick();
+					Assert.IsTrue(FormTesting.PumpUntil(() => Text(dialog, "functionState") == "Noise Test"), "the running test shows with its run time");
+					// Stop is offered a few seconds after Start.
+					Assert.IsTrue(FormTesting.PumpUntil(() => startStop.Enabled));
+					startStop.PerformClick();
+					Assert.AreEqual("Idle", RemoteELSDTests.Status(driver, "State"), "Stop resets the detector");
+				}
+			}
+			finally
+			{
+				AcquityELSDServerLib.ELSDServerClass.TestSeconds = 2;
+			}
+		}
+
+		[Test]
+		public void PmtCalibrationFromTheDetectorWindowLeavesTheGainAndTakesTheCoefficients()
+		{
+			using (ELSDDetectorTopForm top = new ELSDDetectorTopForm(driver))
+			{
+				ShowActive(top);
+				Assert.IsTrue(FormTesting.PumpUntil(() => Number(top, "gain") == 1f));
+				float gainDuringCalibration = 0;
+				WhenShown<ELSDCalibratePmtSetupForm>(d => true, setup =>
+				{
+					gainDuringCalibration = driver.Gain;
+					setup.DialogResult = DialogResult.OK;
+				});
+				string passed = null;
+				WhenShown<ELSDCalibratePmtForm>(d => Text(d, "resultPassed") == "Yes" || Text(d, "resultPassed") == "No", calibration =>
+				{
+					passed = Text(calibration, "resultPassed");
+					calibration.Close();
+				});
+				Click(top, "OnCalibratePmt");
+				Assert.AreEqual(1000f, gainDuringCalibration, "the calibration runs at full gain");
+				Assert.AreEqual("Yes", passed);
+				Assert.AreEqual(1f, driver.Gain, "the gain shown before comes back");
+				float a0, a1, a2, a3, a4, n, f;
+				driver.GetPmtCalibration(out a0, out a1, out a2, out a3, out a4, out n, out f);
+				Assert.AreEqual(1.02f, a1);
+				Assert.IsFalse(driver.IsExclusive, "the detector is released");
 			}
 		}
 
