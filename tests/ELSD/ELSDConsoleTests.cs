@@ -227,6 +227,23 @@ namespace ElveZa.ELSDTests
 		}
 
 		[Test]
+		public void LeakSensorControlOfTheFormManagerDisablesTheDetectorsSensor()
+		{
+			ELSDFormManager manager = new ELSDFormManager();
+			manager.Initialize(driver.Name, null, null, null);
+			using (Form host = new Form())
+			{
+				LeakDetectorUserControl leak = manager.LeakDetControls.Single();
+				host.Controls.Add(leak);
+				host.Show();
+				leak.SetLeakDetectConfig(false);
+				leak.UpdateControl();
+				Assert.AreEqual(LeakDetectorConfig.Disabled, driver.Config(0), "the setting reaches the detector");
+				Assert.AreEqual("Disabled", Text(leak, "config"), "and comes back to the leak sensor's control");
+			}
+		}
+
+		[Test]
 		public void GainDialogKeepsOffAsZero()
 		{
 			ELSDGainForm dialog = new ELSDGainForm();
