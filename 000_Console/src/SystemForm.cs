@@ -84,6 +84,10 @@ namespace ElveZa
 			{
 				try
 				{
+					// A control panel connects with the console's arguments, which the manager needs first.
+					IConsoleArguments consoleArguments = formManager as IConsoleArguments;
+					if (consoleArguments != null)
+						consoleArguments.ConsoleArguments = Globals.ConsoleArgs;
 					UserControl panel = formManager.ControlPanel;
 					if (panel != null)
 						controlPanels.Controls.Add(panel);
