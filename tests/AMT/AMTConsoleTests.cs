@@ -46,7 +46,9 @@ namespace ElveZa.ConsoleTests
 			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
 			console = AMTConsole.CreateAMT(out domain);
 			console.StartLog("AMTConsoleTestsLog.txt");
-			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=AMT Test", "1=ACQ-CM#C08UPC003M", "2=AMT" });
+			// A column manager no other fixture uses: this console's domain stays loaded (see CloseConsole), and its
+			// device keeps reporting status under its id.
+			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=AMT Test", "1=ACQ-CM#C08UPC013M", "2=AMT" });
 			if (connected)
 			{
 				console.AddPump();
