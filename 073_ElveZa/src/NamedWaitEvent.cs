@@ -23,8 +23,17 @@ namespace ElveZa
         public static extern Boolean SetEvent(IntPtr hEvent);
         #endregion
 
+        // Where kernel32 is absent (not Windows): the runtime's own named event of that name.
+        private readonly EventWaitHandle runtimeEvent;
+
         public NamedWaitEvent(bool bManualReset, bool bInitialState, String strName)
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                runtimeEvent = new EventWaitHandle(bInitialState, bManualReset ? EventResetMode.ManualReset : EventResetMode.AutoReset, strName);
+                this.SafeWaitHandle = runtimeEvent.SafeWaitHandle;
+                return;
+            }
             Microsoft.Win32.SafeHandles.SafeWaitHandle ev 
                 = new Microsoft.Win32.SafeHandles.SafeWaitHandle(CreateEventA(IntPtr.Zero, bManualReset, bInitialState, strName), true);
             this.SafeWaitHandle = ev;
@@ -32,6 +41,8 @@ namespace ElveZa
 
         public Boolean Set()
         {
+            if (runtimeEvent != null)
+                return runtimeEvent.Set();
             // Returns false if the native SetEvent call fails; nothing is thrown.
             return SetEvent(this.SafeWaitHandle.DangerousGetHandle());
         }
