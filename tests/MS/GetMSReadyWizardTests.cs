@@ -180,5 +180,41 @@ namespace ElveZa.ServerTests.MS
 			Assert.That(Status("EXTERNAL_FN_TEXT"), Is.EqualTo(MSGlobals.intelliStartSetup.getInstrumentTuneXML(true)));
 			ms.StopProcess();
 		}
+
+		/// <summary>
+		/// A tune mass beyond the instrument's range: Start gives the page's own limits message and keeps the pages
+		/// open on that page; Cancel then starts nothing.
+		/// </summary>
+		[Test]
+		public void StartWithATuneMassOutOfRangeGivesThePagesOwnMessageAndCancelStartsNothing()
+		{
+			ms.StopProcess();
+			wizard.SequenceInstrumentSetup = true;
+			wizard.SequenceMethodDeveloper = false;
+			GetMSReadyConfigForm pages = null;
+			List<string> messages = Answering(() => ClickTool("Sequence"),
+				setUp =>
+				{
+					if (!(setUp is GetMSReadyConfigForm))
+						return false;
+					pages = (GetMSReadyConfigForm)setUp;
+					Field<TabControl>(setUp, "tabControl").SelectedIndex = 1;
+					Field<TextBox>(setUp, "mass1").Text = "3000";
+					return Press(setUp, "startButton");
+				},
+				AnswerOK,
+				setUp =>
+				{
+					if (!(setUp is GetMSReadyConfigForm))
+						return false;
+					// Still open, on the page of the wrong value.
+					Assert.That(Field<TabControl>(setUp, "tabControl").SelectedTab.Text, Is.EqualTo("Instrument Setup"));
+					return Press(setUp, "cancelButton");
+				});
+			Assert.That(messages, Is.EqualTo(new[] { string.Format(Text("GetMSReadyConfigDouble2dpValidationOutOfLimits"), 2.0, 2040.0) }));
+			Assert.That(pages.Visible, Is.False);
+			Assert.That(Status("EXTERNAL_FN_STATUS"), Is.EqualTo("Stopped"));
+			MSGlobals.intelliStartSetup.LoadSettings();
+		}
 	}
 }
