@@ -40,7 +40,7 @@ namespace ElveZa
 		/// <summary>
 		/// Registry key
 		/// </summary>
-        private const string keyName = @"Software\Micromass\IntelliStart\Configuration\";
+        private const string keyName = @"Software\Velrevel\IntelliStart\Configuration\";
         private const string TuneFileExtension = @".ipr";
         private const string CalFileExtension = @".cal";
         private const string ExpFileExtension = @".exp";
@@ -52,7 +52,7 @@ namespace ElveZa
         private double desolvationTemp = 250.0;
         private double desolvationGasFlow = 600.0;
         private double maxScanRate = 10000.0;
-        private const string maxScanRateKeyName = @"Software\Micromass\Trinity\";
+        private const string maxScanRateKeyName = @"Software\Velrevel\Trinity\";
         private const double defaultMaxScanRate = 10000.0;
         private Crownwood.DotNetMagic.Controls.TabPage masslynxSysCheckTab;
 		private Crownwood.DotNetMagic.Controls.TabPage empowerSysCheckTab;
