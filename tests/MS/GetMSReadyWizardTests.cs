@@ -178,6 +178,9 @@ namespace ElveZa.ServerTests.MS
 			Assert.That(messages, Is.EqualTo(new[] { Text("sequenceStartWarningText") }));
 			Assert.That(Status("EXTERNAL_FN_NAME"), Is.EqualTo("INSTRUMENT_TUNE"));
 			Assert.That(Status("EXTERNAL_FN_TEXT"), Is.EqualTo(MSGlobals.intelliStartSetup.getInstrumentTuneXML(true)));
+			// The wizard keeps its ticks in the data system's IntelliStart configuration.
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Velrevel\IntelliStart\Configuration"))
+				Assert.That(key.GetValue("SequenceMethodDeveloper"), Is.EqualTo("True"));
 			ms.StopProcess();
 		}
 
