@@ -2110,7 +2110,7 @@ namespace ElveZa
     }
 
     /// <summary>
-    /// Pings the controller at "epc" port 7600 and reports connected only when the reply echoes the
+    /// Pings the controller at "epc" (or the host set for it) port 7600 and reports connected only when the reply echoes the
     /// token sent. Every failure closes the socket, so the next check opens it again.
     /// </summary>
     private bool CheckTargetConnected()
@@ -2135,7 +2135,7 @@ namespace ElveZa
           // Two seconds, twice the monitor interval, so a slow connect can overlap the next tick.
           // That tick waits on the lock.
           socket.Timeout = 2000;
-          socket.Connect("epc", 7600);
+          socket.Connect(TargetHost(), 7600);
 
           if (!socket.IsOpen())
           {
@@ -2166,6 +2166,16 @@ namespace ElveZa
       }
 
       return isTargetConnected;
+    }
+
+    /// <summary>
+    /// The embedded PC's host: HKLM Software\Velrevel "EPCHost" where a machine names it there, else "epc" (the name
+    /// the hosts file gives the instrument's address).
+    /// </summary>
+    private static string TargetHost()
+    {
+      using (RegistryKey softwareKey = Registry.LocalMachine.OpenSubKey(@"Software\Velrevel", false))
+        return (softwareKey == null ? null : softwareKey.GetValue("EPCHost") as string) ?? "epc";
     }
 
     /// <summary>
