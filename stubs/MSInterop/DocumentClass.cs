@@ -3,7 +3,9 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Xml;
 
 namespace MSInterop
@@ -54,6 +56,10 @@ namespace MSInterop
         private static string runResult = "OK";
         private static double runPercent = 0;
         private static readonly List<string> runTasks = new List<string>();
+        // The tune page's link to the embedded PC (EPC_CONNECTED): its status socket (port 7600) at the host
+        // HKLM Software\Velrevel "EPCHost" names (else "epc"), tried once a second off the callers' threads.
+        private static readonly Timer epcLink = new Timer(CheckEmbeddedPC, null, 0, 1000);
+        private static int epcChecking = 0;
 
 
         private static Dictionary<string, string> NewStatus()
@@ -74,12 +80,14 @@ namespace MSInterop
             s["MS_HEALTH"] = "ready";
             s["MS_HEALTH_TRANSLATION_ID"] = string.Empty;
             s["LedState"] = "Green Flashing";
+            s["State"] = "Getting Ready";
             s["GAS_FAILED_STATE"] = "OK";
             s["CURRENT_VOLTAGE_MODE"] = "voltage";
             s["APPI_LAMP_STATE"] = "off";
             s["INSTRUMENT_SERIAL_NUMBER"] = string.Empty;
             s["FIRMWARE_PLD_VERSION"] = "1.0";
             s["EPC_VERSION"] = "1.0";
+            s["EPC_CONNECTED"] = "false";
             s["MASSLYNX_VERSION"] = "4.1";
             s["FLUIDICS_RESERVOIR"] = "A";
             s["FLUIDICS_ILLUMINATION"] = "Off";
@@ -122,6 +130,32 @@ namespace MSInterop
         {
             string led = !Is("PUMPING") ? "Off" : (Is("OPERATE") ? "Green" : "Green Flashing");
             Set("LedState", led);
+            Set("State", Is("PUMPING") && Is("OPERATE") ? "Ready" : "Getting Ready");
+        }
+
+        private static void CheckEmbeddedPC(object unused)
+        {
+            if (Interlocked.Exchange(ref epcChecking, 1) == 1)
+                return;
+            bool connected = false;
+            try
+            {
+                string host = "epc";
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Velrevel"))
+                    if (key != null && key.GetValue("EPCHost") is string)
+                        host = (string)key.GetValue("EPCHost");
+                using (TcpClient client = new TcpClient())
+                {
+                    IAsyncResult pending = client.BeginConnect(host, 7600, null, null);
+                    connected = pending.AsyncWaitHandle.WaitOne(500) && client.Connected;
+                }
+            }
+            catch (Exception)
+            {
+                connected = false;
+            }
+            Set("EPC_CONNECTED", connected);
+            epcChecking = 0;
         }
 
         // Status
