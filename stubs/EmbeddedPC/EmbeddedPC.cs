@@ -30,7 +30,6 @@ namespace EmbeddedPC
         public EmbeddedPC(string address, int port)
         {
             tcp = new TcpListener(IPAddress.Parse(address), port);
-            tcp.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             tcp.Start();
             Thread t = new Thread(AcceptLoop);
             t.IsBackground = true;

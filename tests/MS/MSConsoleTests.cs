@@ -214,6 +214,33 @@ namespace ElveZa.ServerTests.MS
 		}
 
 		/// <summary>
+		/// Outside stand-alone mode the bridge pings the embedded PC, at the host HKLM Software\Velrevel EPCHost names.
+		/// </summary>
+		[Test]
+		public void OutsideStandAloneModeTheBridgeFindsTheEmbeddedPCAtItsSetHost()
+		{
+			MS::ElveZa.MSStatusUpdater bridge = MS::ElveZa.MSStatusUpdater.Instance;
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Velrevel"))
+			using (EmbeddedPC.EmbeddedPC epc = new EmbeddedPC.EmbeddedPC("127.0.0.1", EmbeddedPC.EmbeddedPC.Port))
+			{
+				key.SetValue("EPCHost", "127.0.0.1");
+				try
+				{
+					bridge.IsStandalone = false;
+					for (int i = 0; i < 100 && !bridge.IsTargetConnected; i++)
+						Thread.Sleep(100);
+					Assert.That(bridge.IsTargetConnected, Is.True);
+					Assert.That(epc.Pings, Is.GreaterThan(0));
+				}
+				finally
+				{
+					bridge.IsStandalone = true;
+					key.DeleteValue("EPCHost");
+				}
+			}
+		}
+
+		/// <summary>
 		/// IntelliStart follows a run through the tune page's progress: running with its tasks, then idle and OK.
 		/// </summary>
 		[Test]
