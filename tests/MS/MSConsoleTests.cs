@@ -155,6 +155,7 @@ namespace ElveZa.ServerTests.MS
 				Instrument().SetInstrumentParameter("SOURCE_TEMPERATURE", 120);
 				Instrument().FluidicsFlowStateChange("Waste");
 				WaitForText(pane, "sourceTempReadbackLabel", "120");
+				WaitForText(pane, "sourceTempUnitsLabel", "\u00b0C");
 				WaitForText(pane, "valvePositionLabel", "Valve Pos Waste");
 			}
 		}
@@ -169,6 +170,28 @@ namespace ElveZa.ServerTests.MS
 			Form top = Array.Find(mdiParent.MdiChildren, f => f is MSDetectorTopForm);
 			top.Activate();
 			WaitForText(top, "ionModeLabel", "ES-");
+		}
+
+		/// <summary>
+		/// Another model's display page (an SQ's) as its designer resources lay it out: each readback beside its caption.
+		/// </summary>
+		[Test]
+		public void AnSQDisplayShowsEachReadbackBesideItsCaption()
+		{
+			MSFormManager manager = Manager();
+			manager.LoadForms();
+			Pump();
+			MSDetectorTopForm top = (MSDetectorTopForm)Array.Find(mdiParent.MdiChildren, f => f is MSDetectorTopForm);
+			using (Form display = new MS::ElveZa.MSDisplaySQForm(new ElveZa.RemoteMS(null, "ACQ-SQD#Q08TQD001M"), top))
+			{
+				foreach (string[] row in new[] { new[] { "sourceLabel", "sourceTempReadbackLabel" }, new[] { "coneLabel", "coneReadbackLabel" },
+					new[] { "analyserLabel", "analyserReadbackLabel" } })
+				{
+					Control caption = display.Controls.Find(row[0], true)[0], readback = display.Controls.Find(row[1], true)[0];
+					Assert.That(caption.Top, Is.EqualTo(readback.Top), row[1]);
+					Assert.That(caption.Right, Is.LessThanOrEqualTo(readback.Left), row[1]);
+				}
+			}
 		}
 
 		[Test]
