@@ -641,6 +641,16 @@ namespace ElveZa
             this.InitializeComponentPart6();
             this.InitializeComponentPart7();
             this.InitializeComponentPart8();
+            // The form's own controls (the parts lay out only the tabs' contents) and the basic resolution tab's panel.
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(IntelliStartConfigurationForm));
+            resources.ApplyResources(this.tabControl, "tabControl");
+            resources.ApplyResources(this.startButton, "startButton");
+            resources.ApplyResources(this.okButton, "okButton");
+            resources.ApplyResources(this.cancelButton, "cancelButton");
+            resources.ApplyResources(this.helpButton, "helpButton");
+            resources.ApplyResources(this.advancedButton, "advancedButton");
+            resources.ApplyResources(this.logoPictureBox, "logoPictureBox");
+            this.basicResolutionAndCalibrationTab.Controls.Add(this.bRCPanel);
         }
     }
 }

@@ -205,6 +205,12 @@ namespace ElveZa.ServerTests.MS
 				Control dropdown = (Control)typeof(MS::ElveZa.IntelliStartConfigurationForm).GetField("bRCTypeOfAnalysisDropdown",
 					System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
 				Assert.That(dropdown.Text, Is.EqualTo("Small Molecule"));
+				// Laid out: the tabs above the dialog's buttons.
+				Control tabs = (Control)typeof(MS::ElveZa.IntelliStartConfigurationForm).GetField("tabControl",
+					System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+				Control ok = (Control)typeof(MS::ElveZa.IntelliStartConfigurationForm).GetField("okButton",
+					System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+				Assert.That(tabs.Bottom, Is.LessThanOrEqualTo(ok.Top));
 			}
 		}
 
