@@ -194,6 +194,26 @@ namespace ElveZa.ServerTests.MS
 			}
 		}
 
+		/// <summary>
+		/// A service entered on the service form is recorded on the instrument and read back by the service history.
+		/// </summary>
+		[Test]
+		public void AServiceRecordedOnTheServiceFormShowsInTheServiceHistory()
+		{
+			Manager();
+			// Both forms are internal to the plug-in: made as its detector page makes them, with the instrument.
+			System.Reflection.Assembly plugin = typeof(MSFormManager).Assembly;
+			using (Form service = (Form)Activator.CreateInstance(plugin.GetType("ElveZa.ServiceForm"), Instrument()))
+			{
+				service.Show();
+				service.Controls.Find("engineerName", true)[0].Text = "Hill";
+				((DateTimePicker)service.Controls.Find("nextServiceDateTimePicker", true)[0]).Value = DateTime.Now.AddDays(180);
+				((Button)service.Controls.Find("recordServiceButton", true)[0]).PerformClick();
+			}
+			using (Form history = (Form)Activator.CreateInstance(plugin.GetType("ElveZa.ServiceHistoryForm"), Instrument()))
+				Assert.That(history.Controls.Find("serviceHistory", true)[0].Text, Does.Contain("Service performed by Hill"));
+		}
+
 		[Test]
 		public void IntelliStartSetUpShowsTheConfiguredTypeOfAnalysis()
 		{
