@@ -1025,6 +1025,7 @@ namespace ElveZa
 			this.msModeLabel.NumericFormat = ConsoleLabel.NumericFormatEnum.Fixed;
 			this.msModeLabel.Offline = true;
 			this.msModeLabel.WordWrap = false;
+			this.msModeLabel.Click += new System.EventHandler(this.msModeLabel_Click);
 			// 
 			// modeLabel
 			// 

@@ -76,7 +76,7 @@ namespace MSInterop
                 s[name] = "true";
             s["PUMPING"] = "true";
             s["ION_MODE"] = "ES+";
-            s["MS_MODE"] = "MS";
+            s["MS_MODE"] = "true";
             s["MS_HEALTH"] = "ready";
             s["MS_HEALTH_TRANSLATION_ID"] = string.Empty;
             s["LedState"] = "Green Flashing";
@@ -248,7 +248,8 @@ namespace MSInterop
             }
         }
 
-        public void SetMSMSMode(int msms) { Set("MS_MODE", msms != 0 ? "MSMS" : "MS"); }
+        /// <summary>MS_MODE is "true" in MS mode, "false" in MS/MS mode.</summary>
+        public void SetMSMSMode(int msms) { Set("MS_MODE", msms == 0); }
         public void SetCurrentVoltageMode(int voltageMode) { Set("CURRENT_VOLTAGE_MODE", voltageMode != 0 ? "voltage" : "current"); }
         public void SetNanoFlowCameraMode(int cameraOn) { Set("NANO_FLOW_CAMERA", cameraOn != 0); }
         public void SetSerialNumber(string serialNumber) { Set("INSTRUMENT_SERIAL_NUMBER", serialNumber); }
