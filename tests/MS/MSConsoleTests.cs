@@ -155,6 +155,7 @@ namespace ElveZa.ServerTests.MS
 				Instrument().SetInstrumentParameter("SOURCE_TEMPERATURE", 120);
 				Instrument().FluidicsFlowStateChange("Waste");
 				WaitForText(pane, "sourceTempReadbackLabel", "120");
+				WaitForText(pane, "sourceTempUnitsLabel", "\u00b0C");
 				WaitForText(pane, "valvePositionLabel", "Valve Pos Waste");
 			}
 		}
@@ -171,6 +172,48 @@ namespace ElveZa.ServerTests.MS
 			WaitForText(top, "ionModeLabel", "ES-");
 		}
 
+		/// <summary>
+		/// Another model's display page (an SQ's) as its designer resources lay it out: each readback beside its caption.
+		/// </summary>
+		[Test]
+		public void AnSQDisplayShowsEachReadbackBesideItsCaption()
+		{
+			MSFormManager manager = Manager();
+			manager.LoadForms();
+			Pump();
+			MSDetectorTopForm top = (MSDetectorTopForm)Array.Find(mdiParent.MdiChildren, f => f is MSDetectorTopForm);
+			using (Form display = new MS::ElveZa.MSDisplaySQForm(new ElveZa.RemoteMS(null, "ACQ-SQD#Q08TQD001M"), top))
+			{
+				foreach (string[] row in new[] { new[] { "sourceLabel", "sourceTempReadbackLabel" }, new[] { "coneLabel", "coneReadbackLabel" },
+					new[] { "analyserLabel", "analyserReadbackLabel" } })
+				{
+					Control caption = display.Controls.Find(row[0], true)[0], readback = display.Controls.Find(row[1], true)[0];
+					Assert.That(caption.Top, Is.EqualTo(readback.Top), row[1]);
+					Assert.That(caption.Right, Is.LessThanOrEqualTo(readback.Left), row[1]);
+				}
+			}
+		}
+
+		/// <summary>
+		/// A service entered on the service form is recorded on the instrument and read back by the service history.
+		/// </summary>
+		[Test]
+		public void AServiceRecordedOnTheServiceFormShowsInTheServiceHistory()
+		{
+			Manager();
+			// Both forms are internal to the plug-in: made as its detector page makes them, with the instrument.
+			System.Reflection.Assembly plugin = typeof(MSFormManager).Assembly;
+			using (Form service = (Form)Activator.CreateInstance(plugin.GetType("ElveZa.ServiceForm"), Instrument()))
+			{
+				service.Show();
+				service.Controls.Find("engineerName", true)[0].Text = "Hill";
+				((DateTimePicker)service.Controls.Find("nextServiceDateTimePicker", true)[0]).Value = DateTime.Now.AddDays(180);
+				((Button)service.Controls.Find("recordServiceButton", true)[0]).PerformClick();
+			}
+			using (Form history = (Form)Activator.CreateInstance(plugin.GetType("ElveZa.ServiceHistoryForm"), Instrument()))
+				Assert.That(history.Controls.Find("serviceHistory", true)[0].Text, Does.Contain("Service performed by Hill"));
+		}
+
 		[Test]
 		public void IntelliStartSetUpShowsTheConfiguredTypeOfAnalysis()
 		{
@@ -182,6 +225,12 @@ namespace ElveZa.ServerTests.MS
 				Control dropdown = (Control)typeof(MS::ElveZa.IntelliStartConfigurationForm).GetField("bRCTypeOfAnalysisDropdown",
 					System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
 				Assert.That(dropdown.Text, Is.EqualTo("Small Molecule"));
+				// Laid out: the tabs above the dialog's buttons.
+				Control tabs = (Control)typeof(MS::ElveZa.IntelliStartConfigurationForm).GetField("tabControl",
+					System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+				Control ok = (Control)typeof(MS::ElveZa.IntelliStartConfigurationForm).GetField("okButton",
+					System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+				Assert.That(tabs.Bottom, Is.LessThanOrEqualTo(ok.Top));
 			}
 		}
 
@@ -211,6 +260,33 @@ namespace ElveZa.ServerTests.MS
 			Assert.That(bridge.GetMSStatusXML(), Does.Contain("<ION_MODE>APcI+</ION_MODE>"));
 			// The instrument's control server shares the one tune page of this machine.
 			Assert.That(new ElveZa.RemoteMS(null, "ACQ-TQD#Q08TQD001M").MSStatusXml, Does.Contain("<ION_MODE>APcI+</ION_MODE>"));
+		}
+
+		/// <summary>
+		/// Outside stand-alone mode the bridge pings the embedded PC, at the host HKLM Software\Velrevel EPCHost names.
+		/// </summary>
+		[Test]
+		public void OutsideStandAloneModeTheBridgeFindsTheEmbeddedPCAtItsSetHost()
+		{
+			MS::ElveZa.MSStatusUpdater bridge = MS::ElveZa.MSStatusUpdater.Instance;
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Velrevel"))
+			using (EmbeddedPC.EmbeddedPC epc = new EmbeddedPC.EmbeddedPC("127.0.0.1", EmbeddedPC.EmbeddedPC.Port))
+			{
+				key.SetValue("EPCHost", "127.0.0.1");
+				try
+				{
+					bridge.IsStandalone = false;
+					for (int i = 0; i < 100 && !bridge.IsTargetConnected; i++)
+						Thread.Sleep(100);
+					Assert.That(bridge.IsTargetConnected, Is.True);
+					Assert.That(epc.Pings, Is.GreaterThan(0));
+				}
+				finally
+				{
+					bridge.IsStandalone = true;
+					key.DeleteValue("EPCHost");
+				}
+			}
 		}
 
 		/// <summary>
