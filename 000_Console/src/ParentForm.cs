@@ -216,6 +216,14 @@ namespace ElveZa
 		/// </summary>
 		public void ShowSystem(object sender, EventArgs e)
 		{
+			// The plug-ins hand this to their tool bars' ToolButtonClick, raised after any button's own
+			// delegate: only the Return Home button's (Globals.ReturnHome_Click) goes to the system page.
+			if (sender is Crownwood.DotNetMagic.Controls.Command.ButtonCommand)
+			{
+				if (!Globals.bGoHome)
+					return;
+				Globals.bGoHome = false;
+			}
 			if (systemForm == null)
 				return;
 			FreezePainting = true;

@@ -8,14 +8,15 @@ namespace ElveZa
 {
 	/// <summary>
 	/// The system view, the console's home page (Globals.theSystemForm): the system menu and tool
-	/// bar, to which every instrument's form manager adds its own commands, and the control panels
-	/// of the system's instruments. The form managers' system GUI is updated once a second.
+	/// bar, to which every instrument's form manager adds its own commands, the system's stack of
+	/// instrument images and the control panels of the system's instruments. The form managers' system GUI is updated once a second.
 	/// </summary>
 	public class SystemForm : ConsoleForm, ISystemForm
 	{
 		private MenuControl systemMenu;
 		private SystemToolBar systemToolBar;
 		private FlowLayoutPanel controlPanels;
+		private FlowLayoutPanel systemImage;
 		private Timer updateTimer;
 		private System.ComponentModel.IContainer components = null;
 
@@ -74,10 +75,26 @@ namespace ElveZa
 		}
 
 		/// <summary>
-		/// Shows the control panel of each instrument of the system, in tree order.
+		/// Shows the image and the control panel of each instrument of the system, in tree order.
 		/// </summary>
 		public void UpdateSystemImage()
 		{
+			systemImage.SuspendLayout();
+			systemImage.Controls.Clear();
+			foreach (IFormManager formManager in FormManagers)
+			{
+				try
+				{
+					InstrumentImage image = formManager.Image;
+					if (image != null)
+						systemImage.Controls.Add(image);
+				}
+				catch (Exception ex)
+				{
+					TraceLog.WriteException(ex, "SystemForm.UpdateSystemImage image " + formManager.InstrumentId);
+				}
+			}
+			systemImage.ResumeLayout(true);
 			controlPanels.SuspendLayout();
 			controlPanels.Controls.Clear();
 			foreach (IFormManager formManager in FormManagers)
@@ -180,6 +197,7 @@ namespace ElveZa
 			this.components = new System.ComponentModel.Container();
 			this.systemToolBar = new SystemToolBar();
 			this.controlPanels = new FlowLayoutPanel();
+			this.systemImage = new FlowLayoutPanel();
 			this.updateTimer = new Timer(this.components);
 			this.SuspendLayout();
 			//
@@ -195,6 +213,14 @@ namespace ElveZa
 			this.controlPanels.FlowDirection = FlowDirection.TopDown;
 			this.controlPanels.Name = "controlPanels";
 			//
+			// systemImage
+			//
+			this.systemImage.AutoScroll = true;
+			this.systemImage.AutoSize = true;
+			this.systemImage.Dock = DockStyle.Left;
+			this.systemImage.FlowDirection = FlowDirection.TopDown;
+			this.systemImage.Name = "systemImage";
+			//
 			// updateTimer
 			//
 			this.updateTimer.Interval = 1000;
@@ -204,6 +230,7 @@ namespace ElveZa
 			//
 			this.ControlBox = false;
 			this.Controls.Add(this.controlPanels);
+			this.Controls.Add(this.systemImage);
 			this.Controls.Add(this.systemToolBar);
 			this.Dock = DockStyle.Fill;
 			this.FormBorderStyle = FormBorderStyle.None;

@@ -48,7 +48,7 @@ namespace ElveZa.ConsoleTests
 			console.StartLog("AMTConsoleTestsLog.txt");
 			// A column manager no other fixture uses: this console's domain stays loaded (see CloseConsole), and its
 			// device keeps reporting status under its id.
-			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=AMT Test", "1=ACQ-CM#C08UPC013M", "2=AMT" });
+			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=AMT Test", "1=ACQ-CM#C08UPC023M", "2=AMT" });
 			if (connected)
 			{
 				console.AddPump();

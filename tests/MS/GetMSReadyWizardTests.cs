@@ -15,7 +15,7 @@ namespace ElveZa.ServerTests.MS
 {
 	/// <summary>
 	/// The older GetMSReady wizard as its own classes run it. No place of the current program opens it (the plug-in's
-	/// "Get MS Ready" node opens IntelliStart), so the wizard's page is made as it makes itself, over the detector page,
+	/// "IntelliStart" node opens IntelliStartMainForm), so the wizard's page is made as it makes itself, over the detector page,
 	/// against the MS the server creates: its Sequence button opens the set-up pages (MSGlobals.intelliStartSetup) for the
 	/// ticked steps; Start checks them, and the sequence's first step goes to the instrument.
 	/// </summary>

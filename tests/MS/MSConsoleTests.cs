@@ -113,7 +113,7 @@ namespace ElveZa.ServerTests.MS
 		[TestCase("MS Display", typeof(MS::ElveZa.MSDisplayTQForm))]
 		[TestCase("Interactive Display", typeof(MS::ElveZa.InteractiveDisplayForm))]
 		[TestCase("Manual Optimisation", typeof(MS::ElveZa.ManualOptimisationForm))]
-		[TestCase("Get MS Ready", typeof(MS::ElveZa.IntelliStartMainForm))]
+		[TestCase("IntelliStart", typeof(MS::ElveZa.IntelliStartMainForm))]
 		public void EachScreenOpensFromItsNavigatorName(string name, Type screen)
 		{
 			MSFormManager manager = Manager();
