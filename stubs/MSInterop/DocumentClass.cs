@@ -1,509 +1,140 @@
-// A stand-in for the mass spectrometer's tune-page COM library (MSInterop): the tune page (DocumentClass). Every
-// instance talks to the one tune page of the process, as the COM objects talk to the one running tune page.
+// A stand-in for the mass spectrometer's tune-page COM library (MSInterop): the tune page's COM object (DocumentClass).
+// As every COM object reaches the one tune page running on the machine, every DocumentClass of every process reaches
+// one TunePage: the first process to need it publishes its own over .NET remoting on 127.0.0.1 at the TCP port named
+// by HKLM Software\Velrevel "TunePagePort", later ones use that one. Without the setting each process has its own.
 using System;
-using System.Collections.Generic;
-using System.Globalization;
+using System.Collections;
 using System.Net.Sockets;
-using System.Text;
-using System.Threading;
-using System.Xml;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
 
 namespace MSInterop
 {
-    /// <summary>
-    /// The tune page: keeps the instrument's state and answers from it. Its status is the MS status XML
-    /// (&lt;MSStatus&gt; with one element per value), its IntelliStart progress the progress XML.
-    /// </summary>
     public class DocumentClass : IMSInst
     {
-        private static readonly object sync = new object();
-        // Declared before the status it fills (static fields start in their order).
-        private static readonly string[] numericElements =
+        private static readonly object linkSync = new object();
+        private static TunePage shared;
+
+        private static TunePage Page
         {
-            "AMBIENT_TEMPERATURE_RB", "ANALYSER_VACUUM_READING", "APCI_SAMPLE_CONE_VOLTAGE_RB", "APPI_SAMPLE_CONE_VOLTAGE_RB",
-            "CALIBRATION_TEMPERATURE_RB", "CAPILLARY_VOLTAGE_RB", "COLLISION_CELL_ENTRANCE_VOLTAGE_RB",
-            "COLLISION_CELL_EXIT_VOLTAGE_RB", "COLLISION_ENERGY_SETTING", "COLLISION_GAS_FLOW_RB", "COLLISION_VACUUM_READING",
-            "CONE_GAS_FLOW_RB", "CORONA_CURRENT_RB", "CORONA_VOLTAGE_RB", "DAYS_SINCE_LAST_SERVICE",
-            "DESOLVATION_GAS_FLOW_RB", "DESOLVATION_TEMPERATURE_RB", "DIGITAL_INPUT_1_STATUS", "DIGITAL_INPUT_2_STATUS",
-            "DIGITAL_OP1_STATUS", "DIGITAL_OP2_STATUS", "DIGITAL_OP3_STATUS", "DIGITAL_OP4_STATUS", "ES_SAMPLE_CONE_VOLTAGE_RB",
-            "EXTERNAL_FN_PROGRESS", "EXTRACTION_CONE_VOLTAGE_RB", "FLUIDICS_LEAK_STATUS_FIELD", "FLUIDICS_NUM_WASH_CYCLES",
-            "FLUIDICS_PERCENT_LEFT_RB", "FLUIDICS_SELECT_VALVE_STATUS", "FLUIDICS_STATUS", "FLUIDICS_TIME_LEFT_RB",
-            "FLUIDICS_VALVE_POSITION_STATUS", "FLUIDICS_VOLUME_LEFT_RB", "FLUIDICS_FILL_VOLUME_RB", "FLUIDICS_FLOW_RATE",
-            "FUNCTION1_TIC", "FUNCTION2_TIC", "FUNCTION3_TIC", "FUNCTION4_TIC", "ION_GUIDE_VACUUM_READING", "LC_FLOW_RATE",
-            "LEAK_DETECTOR_CONNECTED_STATUS", "LEAK_DETECTOR_LEAKED_STATUS", "LEAK_DETECTOR_LEAK_DETECTED_STATUS",
-            "LEAK_DETECTOR_PRESENT_STATUS", "LEAK_DETECTOR_SUPPORTED_STATUS", "LENS_UNIT_TEMPERATURE_INT_RB",
-            "NANOFLOW_GAS_PRESSURE_RB", "NANO_FLOW_RB", "NEBULISER_GAS_FLOW_RB", "OPERATE_SWITCHES", "OPERATE_TIME",
-            "POLARITY_SWITCHES", "PROBE_IDENTIFICATION_ID", "PROBE_TEMPERATURE_RB", "SAMPLE_CONE_VOLTAGE_RB",
-            "SOURCE_TEMPERATURE_RB", "SOURCE_TURBO_SPEED_RB", "STOR_ENTRANCE_RB", "SWAVE_ENTRANCE_RB",
-            "TURBO_SPEED_PERCENTAGE_RB", "TURBO_SPEED_RB", "TWAVE2_CH0_RB", "TWAVE2_CH10_RB", "VACUUM_TIME",
-            "VALVE_POSITION_STATUS"
-        };
-
-        private static readonly Dictionary<string, string> status = NewStatus();
-        private static readonly Dictionary<string, double> parameters = new Dictionary<string, double>();
-        private static readonly Dictionary<string, string> targetRegistry = new Dictionary<string, string>();
-        private static readonly bool[] switches = new bool[8];
-        private static readonly bool[] functionsOn = new bool[4];
-        private static readonly StringBuilder serviceRecord = new StringBuilder();
-        private static string hmcConfigXml = "<HealthMonitorChecks />";
-        private static string tuneFile = string.Empty;
-        private static string tuneData = string.Empty;
-        private static bool tuneFileModified = false;
-        private static bool locked = false;
-        private static string process = string.Empty;
-        private static string loginDetails = string.Empty;
-        private static string runState = "Idle";
-        private static string runResult = "OK";
-        private static double runPercent = 0;
-        private static readonly List<string> runTasks = new List<string>();
-        // The tune page's link to the embedded PC (EPC_CONNECTED): its status socket (port 7600) at the host
-        // HKLM Software\Velrevel "EPCHost" names (else "epc"), tried once a second off the callers' threads.
-        private static readonly Timer epcLink = new Timer(CheckEmbeddedPC, null, 0, 1000);
-        private static int epcChecking = 0;
-
-
-        private static Dictionary<string, string> NewStatus()
-        {
-            Dictionary<string, string> s = new Dictionary<string, string>();
-            foreach (string name in numericElements)
-                s[name] = "0";
-            foreach (string name in new string[] { "ACQUIRING", "COLLISIONGASON", "EMPOWER_BATCH_ACQUIRING", "GASON",
-                "MAINTAINANCE_THRESHOLD_REACHED", "NANO_FLOW_CAMERA", "OPERATE", "SYSTEM_QC_ERROR", "TUNEPAGE_VISIBLE",
-                "LC_PUMP_STATE", "StopFlowRequested", "MS_HEALTH_IS_START_ERROR_ACTION", "FLUIDICS_SOLENOID_A", "FLUIDICS_SOLENOID_B" })
-                s[name] = "false";
-            foreach (string name in new string[] { "ES_PLUS", "ES_MINUS", "APCI_PLUS", "APCI_MINUS", "APPI_PLUS", "APPI_MINUS",
-                "DUAL_ESCI_PLUS", "DUAL_ESCI_MINUS", "DUAL_APPI_PLUS", "DUAL_APPI_MINUS" })
-                s[name] = "true";
-            s["PUMPING"] = "true";
-            s["ION_MODE"] = "ES+";
-            s["MS_MODE"] = "true";
-            s["MS_HEALTH"] = "ready";
-            s["MS_HEALTH_TRANSLATION_ID"] = string.Empty;
-            s["LedState"] = "Green Flashing";
-            s["State"] = "Getting Ready";
-            s["GAS_FAILED_STATE"] = "OK";
-            s["CURRENT_VOLTAGE_MODE"] = "voltage";
-            s["APPI_LAMP_STATE"] = "off";
-            s["INSTRUMENT_SERIAL_NUMBER"] = string.Empty;
-            s["FIRMWARE_PLD_VERSION"] = "1.0";
-            s["EPC_VERSION"] = "1.0";
-            s["EPC_CONNECTED"] = "false";
-            s["MASSLYNX_VERSION"] = "4.1";
-            s["FLUIDICS_RESERVOIR"] = "A";
-            s["FLUIDICS_ILLUMINATION"] = "Off";
-            s["FLUIDICS_FILL_VOLUME_SETTINGS"] = "250";
-            s["FLUIDICS_CACHED_FILL_VOLUME_SETTING"] = "250";
-            s["FLUIDICS_FLOW_STATE"] = "Infusion";
-            s["TUNE_FILE"] = string.Empty;
-            s["CALIBRATION_FILE"] = "Uncal.cal";
-            s["PROJECT_PATH"] = string.Empty;
-            s["DAYS_SINCE_LAST_SERVICE_THRESHOLD"] = "365";
-            s["OPERATE_TIME_THRESHOLD"] = "8760";
-            s["VACUUM_TIME_THRESHOLD"] = "8760";
-            s["OPERATE_SWITCHES_THRESHOLD"] = "10000";
-            s["POLARITY_SWITCHES_THRESHOLD"] = "100000";
-            s["EXTERNAL_FN_NAME"] = string.Empty;
-            s["EXTERNAL_FN_STATUS"] = string.Empty;
-            s["EXTERNAL_FN_TEXT"] = string.Empty;
-            foreach (string name in new string[] { "EMPOWER_LOGIN_DATABASE", "EMPOWER_LOGIN_PROJECT", "EMPOWER_LOGIN_USER",
-                "EMPOWER_LOGIN_PASSWORD", "EMPOWER_LOGIN_PRIVILEGES", "EMPOWER_LOGIN_SYSTEM", "EMPOWER_LOGIN_USER_TYPE" })
-                s[name] = string.Empty;
-            return s;
+            get
+            {
+                lock (linkSync)
+                {
+                    if (shared == null)
+                        shared = Link();
+                    return shared;
+                }
+            }
         }
 
-        private static void Set(string name, string value)
+        private static TunePage Link()
         {
-            lock (sync) { status[name] = value; }
-        }
-
-        private static void Set(string name, bool value)
-        {
-            Set(name, value ? "true" : "false");
-        }
-
-        private static bool Is(string name)
-        {
-            lock (sync) { return status[name] == "true"; }
-        }
-
-        private static void UpdateLed()
-        {
-            string led = !Is("PUMPING") ? "Off" : (Is("OPERATE") ? "Green" : "Green Flashing");
-            Set("LedState", led);
-            Set("State", Is("PUMPING") && Is("OPERATE") ? "Ready" : "Getting Ready");
-        }
-
-        private static void CheckEmbeddedPC(object unused)
-        {
-            if (Interlocked.Exchange(ref epcChecking, 1) == 1)
-                return;
-            bool connected = false;
+            int port = 0;
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Velrevel"))
+                if (key != null && key.GetValue("TunePagePort") != null)
+                    port = Convert.ToInt32(key.GetValue("TunePagePort"));
+            if (port <= 0)
+                return new TunePage();
+            string url = "tcp://127.0.0.1:" + port + "/MSTunePage";
             try
             {
-                string host = "epc";
-                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Velrevel"))
-                    if (key != null && key.GetValue("EPCHost") is string)
-                        host = (string)key.GetValue("EPCHost");
-                using (TcpClient client = new TcpClient())
+                Hashtable properties = new Hashtable();
+                properties["name"] = "MSTunePage";
+                properties["port"] = port;
+                properties["bindTo"] = "127.0.0.1";
+                ChannelServices.RegisterChannel(new TcpChannel(properties, null, null), false);
+                TunePage page = new TunePage();
+                RemotingServices.Marshal(page, "MSTunePage");
+                return page;
+            }
+            catch (SocketException)
+            {
+                // Another process's tune page holds the port: use that one.
+                if (ChannelServices.GetChannel("MSTunePageClient") == null)
                 {
-                    IAsyncResult pending = client.BeginConnect(host, 7600, null, null);
-                    connected = pending.AsyncWaitHandle.WaitOne(500) && client.Connected;
+                    Hashtable properties = new Hashtable();
+                    properties["name"] = "MSTunePageClient";
+                    ChannelServices.RegisterChannel(new TcpClientChannel(properties, null), false);
                 }
-            }
-            catch (Exception)
-            {
-                connected = false;
-            }
-            Set("EPC_CONNECTED", connected);
-            epcChecking = 0;
-        }
-
-        // Status
-
-        public void GetStatusReport(ref string statusReport)
-        {
-            StringBuilder sb = new StringBuilder("<MSStatus>");
-            lock (sync)
-            {
-                foreach (KeyValuePair<string, string> e in status)
-                    sb.Append('<').Append(e.Key).Append('>').Append(System.Security.SecurityElement.Escape(e.Value))
-                      .Append("</").Append(e.Key).Append('>');
-            }
-            statusReport = sb.Append("</MSStatus>").ToString();
-        }
-
-        public bool GetHealthReport(ref string healthReport)
-        {
-            lock (sync)
-            {
-                healthReport = string.Format("<Health><MS_HEALTH>{0}</MS_HEALTH><MS_HEALTH_TRANSLATION_ID>{1}</MS_HEALTH_TRANSLATION_ID></Health>",
-                                             status["MS_HEALTH"], status["MS_HEALTH_TRANSLATION_ID"]);
-            }
-            return true;
-        }
-
-        public bool GetDiagnosticData(ref string report)
-        {
-            GetStatusReport(ref report);
-            return true;
-        }
-
-        public void GenericCommand(string command, string parameter)
-        {
-            if (command == "STOP_FLOW_REQUEST_CLEAR")
-                Set("StopFlowRequested", false);
-        }
-
-        // Tune page and instrument
-
-        public void ShowTunePage() { Set("TUNEPAGE_VISIBLE", !Is("TUNEPAGE_VISIBLE")); }
-        public void LockTunePage(int bLock) { lock (sync) { locked = bLock != 0; } }
-        public bool IsLocked { get { lock (sync) { return locked; } } }
-
-        public void InstrumentPower(int on)
-        {
-            bool operate = on != 0 && Is("PUMPING");
-            if (operate != Is("OPERATE"))
-                Count("OPERATE_SWITCHES");
-            Set("OPERATE", operate);
-            UpdateLed();
-        }
-
-        public void TurnGasOnOrOff() { Set("GASON", !Is("GASON")); }
-        public void TurnCollisionGasOnOrOff() { Set("COLLISIONGASON", !Is("COLLISIONGASON")); }
-
-        public void PumpOrVentInstrument()
-        {
-            bool pumping = !Is("PUMPING");
-            Set("PUMPING", pumping);
-            if (!pumping)
-                Set("OPERATE", false);
-            UpdateLed();
-        }
-
-        public void ResetGasFailure() { Set("GAS_FAILED_STATE", "OK"); }
-
-        public void ResetInstrument()
-        {
-            Set("MS_HEALTH", "ready");
-            Set("MS_HEALTH_TRANSLATION_ID", string.Empty);
-            UpdateLed();
-        }
-
-        public void SetIonMode(string ionMode)
-        {
-            string old;
-            lock (sync) { old = status["ION_MODE"]; }
-            if (old.EndsWith("+") != ionMode.EndsWith("+"))
-                Count("POLARITY_SWITCHES");
-            Set("ION_MODE", ionMode);
-        }
-
-        private static void Count(string counter)
-        {
-            lock (sync)
-            {
-                double n = double.Parse(status[counter], CultureInfo.InvariantCulture);
-                status[counter] = (n + 1).ToString(CultureInfo.InvariantCulture);
+                return (TunePage)Activator.GetObject(typeof(TunePage), url);
             }
         }
 
-        /// <summary>MS_MODE is "true" in MS mode, "false" in MS/MS mode.</summary>
-        public void SetMSMSMode(int msms) { Set("MS_MODE", msms == 0); }
-        public void SetCurrentVoltageMode(int voltageMode) { Set("CURRENT_VOLTAGE_MODE", voltageMode != 0 ? "voltage" : "current"); }
-        public void SetNanoFlowCameraMode(int cameraOn) { Set("NANO_FLOW_CAMERA", cameraOn != 0); }
-        public void SetSerialNumber(string serialNumber) { Set("INSTRUMENT_SERIAL_NUMBER", serialNumber); }
+        public bool IsLocked { get { return Page.IsLocked; } }
+        public string RunningProcess { get { return Page.RunningProcess; } }
+        public bool IdexFluidics { get { return Page.IdexFluidics; } set { Page.IdexFluidics = value; } }
 
-        public void SetSwitchState(int switchNumber, int on)
-        {
-            lock (sync) { switches[switchNumber] = on != 0; }
-            if (switchNumber >= 1 && switchNumber <= 4)
-                Set("DIGITAL_OP" + switchNumber + "_STATUS", on != 0 ? "1" : "0");
-        }
-
-        public bool GetSwitchState(int switchNumber) { lock (sync) { return switches[switchNumber]; } }
-
-        public void SetInstrumentLED(string ledState, int set)
-        {
-            if (set != 0)
-                Set("LedState", ledState == "SYSTEM_RECTIFYING" ? "Yellow" : ledState);
-            else
-                UpdateLed();
-        }
-
-        private static bool sourceLed = false;
-        public bool CheckSourceLedOnOrOff() { lock (sync) { return sourceLed; } }
-        public void SetSourceLedOnOrOff(int led) { lock (sync) { sourceLed = led != 0; } }
-
-        // Parameters: a set point shows as its read-back (NAME_RB) in the status.
-
-        public void SetInstrumentParameter(string parameterName, double value)
-        {
-            double min = 0, max = 0;
-            GetInstrumentParameterLimits(parameterName, ref min, ref max);
-            if (value < min || value > max)
-                throw new ArgumentOutOfRangeException(parameterName, value, "outside " + min + " to " + max);
-            lock (sync)
-            {
-                parameters[parameterName] = value;
-                if (status.ContainsKey(parameterName + "_RB"))
-                    status[parameterName + "_RB"] = value.ToString(CultureInfo.InvariantCulture);
-            }
-        }
-
-        public void SetPolarityInstrumentParameter(string parameterName, double value, string polarity)
-        {
-            SetInstrumentParameter(parameterName, value);
-            lock (sync) { parameters[parameterName + polarity] = value; }
-        }
-
-        public void GetInstrumentParameterLimits(string parameterName, ref double minLimit, ref double maxLimit)
-        {
-            string n = parameterName.ToUpperInvariant();
-            minLimit = 0;
-            if (n.Contains("TEMPERATURE")) maxLimit = 650;
-            else if (n.Contains("CAPILLARY") || n.Contains("CORONA")) { minLimit = 0; maxLimit = 5; }
-            else if (n.Contains("GAS")) maxLimit = 1200;
-            else maxLimit = 200;
-        }
-
-        public double GetInstrumentParameter(string parameterName)
-        {
-            lock (sync) { double v; return parameters.TryGetValue(parameterName, out v) ? v : 0; }
-        }
-
-        // The instrument's own registry
-
-        public bool TargetRegistryWrite(string group, string name, string value)
-        {
-            lock (sync)
-            {
-                targetRegistry[group + "\\" + name] = value;
-                if (group == "Maintenance Counters" && status.ContainsKey(name))
-                    status[name] = value;
-            }
-            return true;
-        }
-
-        public bool TargetRegistryReadStr(string group, string name, ref string value)
-        {
-            lock (sync)
-            {
-                string v;
-                if (group == "Fluidics" && name == "Flow State")
-                    v = status["FLUIDICS_FLOW_STATE"];
-                else if (!targetRegistry.TryGetValue(group + "\\" + name, out v))
-                    return false;
-                value = v;
-                return true;
-            }
-        }
-
-        // Processes, calibration and health checks
-
-        public void StartProcess(ref string processName, ref string processMethod)
-        {
-            Set("EXTERNAL_FN_NAME", processName);
-            Set("EXTERNAL_FN_STATUS", "Running");
-            Set("EXTERNAL_FN_TEXT", processMethod);
-            lock (sync) { process = processName; }
-        }
-
-        public void StopProcess()
-        {
-            Set("EXTERNAL_FN_STATUS", "Stopped");
-            lock (sync) { process = string.Empty; }
-        }
-
-        public string RunningProcess { get { lock (sync) { return process; } } }
-
-        public void RunCalibration(int calCheck) { Set("EXTERNAL_FN_NAME", calCheck != 0 ? "Calibration Check" : "Calibration"); Set("EXTERNAL_FN_STATUS", "Running"); }
-        public void SetupCalibration(int altCal, string fileName) { Set("CALIBRATION_FILE", fileName ?? string.Empty); }
-        public void RunResolution() { Set("EXTERNAL_FN_NAME", "Resolution"); Set("EXTERNAL_FN_STATUS", "Running"); }
-        public void SetupResolution(int altRes, string fileName, double referenceMass1, double referenceMass2, double referenceMass3, double referenceMass4) { }
-        public void RunSourcePressureTest() { Set("EXTERNAL_FN_NAME", "Source Pressure Test"); Set("EXTERNAL_FN_STATUS", "Running"); }
-        public void OverrideSourcePressureTest() { Set("EXTERNAL_FN_STATUS", "Overridden"); }
-        public void AutoRepair() { ResetInstrument(); }
-        public void LoadFactoryDefaults() { lock (sync) { parameters.Clear(); } }
-        public void ConfigureStartupBeamCheck(int enable) { lock (sync) { targetRegistry["Startup\\Beam Check"] = enable != 0 ? "1" : "0"; } }
-        public void ReloadHealthMonitorChecks() { }
-        public bool UpdateHealthMonitorChecks(int[] checkEnabled) { return checkEnabled != null; }
-        public bool GetHMCConfigXML(ref string configXml) { lock (sync) { configXml = hmcConfigXml; } return true; }
-        public void SaveHMCConfigXML(ref string configXml) { lock (sync) { hmcConfigXml = configXml; } }
-
-        // Fluidics
-
-        public void FluidicsCommand(string method) { Set("EXTERNAL_FN_TEXT", method); }
-        public void FluidicsStartStop() { Set("LC_PUMP_STATE", !Is("LC_PUMP_STATE")); }
-        public void FluidicsInjection() { Set("FLUIDICS_STATUS", "0"); }
-        public void FluidicsRefill() { Set("FLUIDICS_STATUS", "1"); Set("FLUIDICS_PERCENT_LEFT_RB", "100"); }
-        public void FluidicsPurge() { Set("FLUIDICS_STATUS", "2"); }
-        public void FluidicsWash(int numWashCycles) { Set("FLUIDICS_STATUS", "3"); Set("FLUIDICS_NUM_WASH_CYCLES", numWashCycles.ToString(CultureInfo.InvariantCulture)); }
-        public void FluidicsReset() { Set("FLUIDICS_STATUS", "0"); }
-        public void FluidicsReservoirChange(int reservoir) { Set("FLUIDICS_RESERVOIR", reservoir >= 1 && reservoir <= 3 ? "ABC".Substring(reservoir - 1, 1) : "Wash"); }
-        /// <summary>
-        /// The valve moves to the flow state's position: VALVE_POSITION_STATUS (0 infusion, 1 refill, 2 waste,
-        /// 4 combined, 5 combined refill, 6 LC) and, for IDEX fluidics, FLUIDICS_VALVE_POSITION_STATUS (7 infusion,
-        /// 1 waste, 3 combined, 5 LC; VALVE_POSITION_STATUS the same).
-        /// </summary>
-        public void FluidicsFlowStateChange(string flowState)
-        {
-            string[] names = { "Infusion", "Refill", "Waste", "Combined", "CombinedRefill", "LC" };
-            int[] standard = { 0, 1, 2, 4, 5, 6 };
-            int[] idex = { 7, -1, 1, 3, -1, 5 };
-            int i = Array.IndexOf(names, flowState);
-            if (i < 0 || (IdexFluidics && idex[i] < 0))
-                throw new ArgumentException("No valve position " + flowState, "flowState");
-            Set("FLUIDICS_FLOW_STATE", flowState);
-            Set("VALVE_POSITION_STATUS", (IdexFluidics ? idex[i] : standard[i]).ToString(CultureInfo.InvariantCulture));
-            if (IdexFluidics)
-                Set("FLUIDICS_VALVE_POSITION_STATUS", idex[i].ToString(CultureInfo.InvariantCulture));
-        }
-
-        private static bool idexFluidics = false;
-
-        /// <summary>
-        /// Whether the instrument's fluidics are IDEX ones (its build; the MS control server sets it).
-        /// </summary>
-        public bool IdexFluidics { get { lock (sync) { return idexFluidics; } } set { lock (sync) { idexFluidics = value; } } }
-        public void FluidicsFlowRateChange(double flowRate) { Set("FLUIDICS_FLOW_RATE", flowRate.ToString(CultureInfo.InvariantCulture)); }
-        public void FluidicsFillVolumeChange(double fillVolume) { Set("FLUIDICS_FILL_VOLUME_RB", fillVolume.ToString(CultureInfo.InvariantCulture)); Set("FLUIDICS_FILL_VOLUME_SETTINGS", fillVolume.ToString(CultureInfo.InvariantCulture)); }
-        public void FluidicsIlluminationChange(string illuminationMode) { Set("FLUIDICS_ILLUMINATION", illuminationMode); }
-
-        // Service record and data-system login
-
-        public bool AddServiceRecord(string record)
-        {
-            lock (sync) { serviceRecord.Append(record); }
-            Set("DAYS_SINCE_LAST_SERVICE", "0");
-            return true;
-        }
-
-        public bool GetServiceRecord(ref string record) { lock (sync) { record = serviceRecord.ToString(); } return true; }
-        public void LoginToEmpower(string details) { lock (sync) { loginDetails = details; } }
-
-        // Tune file and Manual Optimisation functions
-
-        public void OpenTuneFile(string fileName, ref string data)
-        {
-            lock (sync) { tuneFile = fileName; data = tuneData; tuneFileModified = false; status["TUNE_FILE"] = fileName; }
-        }
-
-        public void SaveTuneFile(string fileName, string data)
-        {
-            lock (sync) { tuneFile = fileName; if (data != null) tuneData = data; tuneFileModified = false; status["TUNE_FILE"] = fileName; }
-        }
-
-        public string GetTuneFile() { lock (sync) { return tuneFile; } }
-        public bool GetTuneFileModified() { lock (sync) { return tuneFileModified; } }
-        public void ResetToMSTuneFunctions() { lock (sync) { Array.Clear(functionsOn, 0, functionsOn.Length); } }
-        public void SwitchFunction(int functionIndex, int on) { lock (sync) { functionsOn[functionIndex] = on != 0; tuneFileModified = true; } }
-        public void ManualOptimizationInterchange(string functionDetails) { lock (sync) { tuneData = functionDetails; tuneFileModified = true; } }
-
-        public bool GetFunctionDescriptions(string experimentName, ref string functionDescriptions)
-        {
-            functionDescriptions = "<Functions><Function Number=\"1\">TIC</Function></Functions>";
-            return true;
-        }
-
-        public bool GetChannelDescriptions(string experimentName, int functionNumber, ref string channelDescriptions)
-        {
-            channelDescriptions = "<Channels />";
-            return true;
-        }
-
-        // IntelliStart: a run's tasks (the Type of each Task of the run XML) go from Running to Success, a quarter
-        // per progress poll.
-
-        public void RunIntelliStart(string runXml)
-        {
-            lock (sync)
-            {
-                runTasks.Clear();
-                if (runXml.TrimStart().StartsWith("<"))
-                {
-                    XmlDocument doc = new XmlDocument();
-                    doc.LoadXml(runXml);
-                    foreach (XmlNode type in doc.SelectNodes("//Task/Type"))
-                        runTasks.Add(type.InnerText);
-                }
-                runState = "Running";
-                runResult = "OK";
-                runPercent = 0;
-            }
-        }
-
-        public void AbortIntelliStart()
-        {
-            lock (sync)
-            {
-                if (runState == "Running")
-                {
-                    runState = "Idle";
-                    runResult = "Aborted";
-                }
-            }
-        }
-
-        public string IntelliStartProgress()
-        {
-            lock (sync)
-            {
-                if (runState == "Running")
-                {
-                    runPercent = Math.Min(100, runPercent + 25);
-                    if (runPercent >= 100)
-                        runState = "Idle";
-                }
-                string taskState = runState == "Running" ? "Running" : (runResult == "Aborted" ? "Aborted" : "Success");
-                StringBuilder sb = new StringBuilder("<IntelliStartProgress>");
-                sb.AppendFormat("<State>{0}</State><Result>{1}</Result>", runState, runResult);
-                sb.AppendFormat(CultureInfo.CurrentCulture, "<Progress><PercentComplete>{0}</PercentComplete><Details>{1}</Details></Progress><Tasks>", runPercent, runState);
-                foreach (string task in runTasks)
-                    sb.AppendFormat("<Task><TaskId>{0}</TaskId><State>{1}</State><Tooltip>{0}</Tooltip><Details /></Task>",
-                                    System.Security.SecurityElement.Escape(task), taskState);
-                return sb.Append("</Tasks></IntelliStartProgress>").ToString();
-            }
-        }
+        public void GetStatusReport(ref string statusReport) { Page.GetStatusReport(ref statusReport); }
+        public bool GetHealthReport(ref string healthReport) { return Page.GetHealthReport(ref healthReport); }
+        public bool GetDiagnosticData(ref string report) { return Page.GetDiagnosticData(ref report); }
+        public void GenericCommand(string command, string parameter) { Page.GenericCommand(command, parameter); }
+        public void ShowTunePage() { Page.ShowTunePage(); }
+        public void LockTunePage(int bLock) { Page.LockTunePage(bLock); }
+        public void InstrumentPower(int on) { Page.InstrumentPower(on); }
+        public void TurnGasOnOrOff() { Page.TurnGasOnOrOff(); }
+        public void TurnCollisionGasOnOrOff() { Page.TurnCollisionGasOnOrOff(); }
+        public void PumpOrVentInstrument() { Page.PumpOrVentInstrument(); }
+        public void ResetGasFailure() { Page.ResetGasFailure(); }
+        public void ResetInstrument() { Page.ResetInstrument(); }
+        public void SetIonMode(string ionMode) { Page.SetIonMode(ionMode); }
+        public void SetMSMSMode(int msms) { Page.SetMSMSMode(msms); }
+        public void SetCurrentVoltageMode(int voltageMode) { Page.SetCurrentVoltageMode(voltageMode); }
+        public void SetNanoFlowCameraMode(int cameraOn) { Page.SetNanoFlowCameraMode(cameraOn); }
+        public void SetSerialNumber(string serialNumber) { Page.SetSerialNumber(serialNumber); }
+        public void SetSwitchState(int switchNumber, int on) { Page.SetSwitchState(switchNumber, on); }
+        public bool GetSwitchState(int switchNumber) { return Page.GetSwitchState(switchNumber); }
+        public void SetInstrumentLED(string ledState, int set) { Page.SetInstrumentLED(ledState, set); }
+        public bool CheckSourceLedOnOrOff() { return Page.CheckSourceLedOnOrOff(); }
+        public void SetSourceLedOnOrOff(int led) { Page.SetSourceLedOnOrOff(led); }
+        public void SetInstrumentParameter(string parameterName, double value) { Page.SetInstrumentParameter(parameterName, value); }
+        public void SetPolarityInstrumentParameter(string parameterName, double value, string polarity) { Page.SetPolarityInstrumentParameter(parameterName, value, polarity); }
+        public void GetInstrumentParameterLimits(string parameterName, ref double minLimit, ref double maxLimit) { Page.GetInstrumentParameterLimits(parameterName, ref minLimit, ref maxLimit); }
+        public double GetInstrumentParameter(string parameterName) { return Page.GetInstrumentParameter(parameterName); }
+        public bool TargetRegistryWrite(string group, string name, string value) { return Page.TargetRegistryWrite(group, name, value); }
+        public bool TargetRegistryReadStr(string group, string name, ref string value) { return Page.TargetRegistryReadStr(group, name, ref value); }
+        public void StartProcess(ref string processName, ref string processMethod) { Page.StartProcess(ref processName, ref processMethod); }
+        public void StopProcess() { Page.StopProcess(); }
+        public void RunCalibration(int calCheck) { Page.RunCalibration(calCheck); }
+        public void SetupCalibration(int altCal, string fileName) { Page.SetupCalibration(altCal, fileName); }
+        public void RunResolution() { Page.RunResolution(); }
+        public void SetupResolution(int altRes, string fileName, double referenceMass1, double referenceMass2, double referenceMass3, double referenceMass4) { Page.SetupResolution(altRes, fileName, referenceMass1, referenceMass2, referenceMass3, referenceMass4); }
+        public void RunSourcePressureTest() { Page.RunSourcePressureTest(); }
+        public void OverrideSourcePressureTest() { Page.OverrideSourcePressureTest(); }
+        public void AutoRepair() { Page.AutoRepair(); }
+        public void LoadFactoryDefaults() { Page.LoadFactoryDefaults(); }
+        public void ConfigureStartupBeamCheck(int enable) { Page.ConfigureStartupBeamCheck(enable); }
+        public void ReloadHealthMonitorChecks() { Page.ReloadHealthMonitorChecks(); }
+        public bool UpdateHealthMonitorChecks(int[] checkEnabled) { return Page.UpdateHealthMonitorChecks(checkEnabled); }
+        public bool GetHMCConfigXML(ref string configXml) { return Page.GetHMCConfigXML(ref configXml); }
+        public void SaveHMCConfigXML(ref string configXml) { Page.SaveHMCConfigXML(ref configXml); }
+        public void FluidicsCommand(string method) { Page.FluidicsCommand(method); }
+        public void FluidicsStartStop() { Page.FluidicsStartStop(); }
+        public void FluidicsInjection() { Page.FluidicsInjection(); }
+        public void FluidicsRefill() { Page.FluidicsRefill(); }
+        public void FluidicsPurge() { Page.FluidicsPurge(); }
+        public void FluidicsWash(int numWashCycles) { Page.FluidicsWash(numWashCycles); }
+        public void FluidicsReset() { Page.FluidicsReset(); }
+        public void FluidicsReservoirChange(int reservoir) { Page.FluidicsReservoirChange(reservoir); }
+        public void FluidicsFlowStateChange(string flowState) { Page.FluidicsFlowStateChange(flowState); }
+        public void FluidicsFlowRateChange(double flowRate) { Page.FluidicsFlowRateChange(flowRate); }
+        public void FluidicsFillVolumeChange(double fillVolume) { Page.FluidicsFillVolumeChange(fillVolume); }
+        public void FluidicsIlluminationChange(string illuminationMode) { Page.FluidicsIlluminationChange(illuminationMode); }
+        public bool AddServiceRecord(string record) { return Page.AddServiceRecord(record); }
+        public bool GetServiceRecord(ref string record) { return Page.GetServiceRecord(ref record); }
+        public void LoginToEmpower(string details) { Page.LoginToEmpower(details); }
+        public void OpenTuneFile(string fileName, ref string data) { Page.OpenTuneFile(fileName, ref data); }
+        public void SaveTuneFile(string fileName, string data) { Page.SaveTuneFile(fileName, data); }
+        public string GetTuneFile() { return Page.GetTuneFile(); }
+        public bool GetTuneFileModified() { return Page.GetTuneFileModified(); }
+        public void ResetToMSTuneFunctions() { Page.ResetToMSTuneFunctions(); }
+        public void SwitchFunction(int functionIndex, int on) { Page.SwitchFunction(functionIndex, on); }
+        public void ManualOptimizationInterchange(string functionDetails) { Page.ManualOptimizationInterchange(functionDetails); }
+        public bool GetFunctionDescriptions(string experimentName, ref string functionDescriptions) { return Page.GetFunctionDescriptions(experimentName, ref functionDescriptions); }
+        public bool GetChannelDescriptions(string experimentName, int functionNumber, ref string channelDescriptions) { return Page.GetChannelDescriptions(experimentName, functionNumber, ref channelDescriptions); }
+        public void RunIntelliStart(string runXml) { Page.RunIntelliStart(runXml); }
+        public void AbortIntelliStart() { Page.AbortIntelliStart(); }
+        public string IntelliStartProgress() { return Page.IntelliStartProgress(); }
     }
 }
