@@ -1664,7 +1664,10 @@ namespace ElveZa
 
 		private void MSDetectorTopForm_Deactivate(object sender, System.EventArgs e)
 		{
-			// Plot and status polling stop while the form is inactive and restart in Activated.
+			// Plot and status polling stop while another page is active and restart in Activated (this page
+			// stays the active one while the plug-in's other pages join the main window hidden).
+			if (MdiParent != null && MdiParent.ActiveMdiChild == this)
+				return;
 			msPlot.EnableUpdates = false;
 			realtimeThread.EnableUpdates = false;
 			F1HelpFilter.SetDefaultHelpID();
