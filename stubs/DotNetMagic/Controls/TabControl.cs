@@ -1,6 +1,7 @@
 // Stand-in for the outside UI library's TabControl (no registry serves the library).
 // Built on the Windows Forms TabControl; pages are the library's TabPage, selection changes are reported
-// through SelectionChanging/SelectionChanged with the old and new page, and tabs are drawn in the set colours.
+// through SelectionChanging/SelectionChanged with the old and new page, and tabs are drawn in the set colours
+// (the selected one framed).
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -209,6 +210,9 @@ namespace Crownwood.DotNetMagic.Controls
 
             using (Brush b = new SolidBrush(back))
                 e.Graphics.FillRectangle(b, e.Bounds);
+            // The selected tab is framed, so it shows even when every tab has the same colours.
+            if (selected)
+                ControlPaint.DrawBorder(e.Graphics, e.Bounds, SystemColors.ControlDark, ButtonBorderStyle.Solid);
 
             Font font = (selected && boldSelectedPage) ? new Font(Font, FontStyle.Bold) : Font;
             TextRenderer.DrawText(e.Graphics, page.Text, font, e.Bounds, fore,
