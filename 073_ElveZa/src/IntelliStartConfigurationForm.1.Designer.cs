@@ -650,6 +650,7 @@ namespace ElveZa
             resources.ApplyResources(this.helpButton, "helpButton");
             resources.ApplyResources(this.advancedButton, "advancedButton");
             resources.ApplyResources(this.logoPictureBox, "logoPictureBox");
+            resources.ApplyResources(this.basicResolutionAndCalibrationTab, "basicResolutionAndCalibrationTab");
             this.basicResolutionAndCalibrationTab.Controls.Add(this.bRCPanel);
         }
     }
