@@ -118,6 +118,10 @@ namespace ElveZa
                 serialNumber = instrumentId.Remove(0, loc + 1);
             }
 
+            // The status updater registers the instrument's plot and TIC buffers (the Manual
+            // Optimisation plot's curves) under this id from its next tick on.
+            MSStatusUpdater.Instance.MSID = instrumentId;
+
             // From here on iRemoteMS is dereferenced without a check, so the instrument id must
             // resolve to an IRemoteMS. ProductName takes the short or long name depending on
             // UseLongName at this moment, so UseLongName must be set before Initialize.
