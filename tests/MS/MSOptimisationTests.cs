@@ -85,7 +85,8 @@ namespace ElveZa.ServerTests.MS
 			Pump(20);
 			Form form = Array.Find(mdiParent.MdiChildren, f => f is MS::ElveZa.ManualOptimisationForm);
 			Assert.DoesNotThrow(() => typeof(MS::ElveZa.ManualOptimisationForm).GetMethod("LoadIonModes",
-				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, null));
+				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, null),
+				form.Controls.Find("ionModeLabel", true)[0].Text);
 			form.Close();
 		}
 
