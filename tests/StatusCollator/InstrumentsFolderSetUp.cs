@@ -43,5 +43,8 @@ public class InstrumentsFolderSetUp
 		// The test host opens its trace log first, as a program's start does: the control panels' later
 		// Initialize calls leave it as it is, and consoles run in other domains open logs of their own names.
 		ElveZa.TraceLog.Initialize("CoreTraceLog.txt", true);
+		// A window's message handler that throws (libgdiplus has failed a label's paint) leaves the program's
+		// console running: under Mono a host that is not interactive would instead close every open form of the run.
+		System.Windows.Forms.Application.ThreadException += (sender, e) => TestContext.Progress.WriteLine(e.Exception);
 	}
 }
