@@ -945,7 +945,7 @@ namespace ElveZa
             {
                 // Tags are compared as objects here, not as strings, so two equal tag strings that
                 // are distinct instances do not match.
-                if (i.command.Tag == ds.Tag &&
+                if (i.command != null && i.command.Tag == ds.Tag &&
                     (buttonInstId == i.instID || buttonInstId == string.Empty))
                 {
                     if (i.OnToolButton.Count > 0)
