@@ -368,7 +368,7 @@ namespace ElveZa
 				tb = new ConsoleToolBar( this.Size, new ConsoleToolBar.ToolButton[] {
 					ConsoleToolBar.ToolButton.Print,
 					ConsoleToolBar.ToolButton.PlotZoomFullView,
-					ConsoleToolBar.ToolButton.PlotUpdateEnabled,
+					ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
 					ConsoleToolBar.ToolButton.PlotFullView,
 					ConsoleToolBar.ToolButton.PlotZoomOut
 				} );
@@ -379,7 +379,7 @@ namespace ElveZa
 					ConsoleToolBar.ToolButton.Print,
 					ConsoleToolBar.ToolButton.ReturnHome,
 					ConsoleToolBar.ToolButton.PlotZoomFullView,
-					ConsoleToolBar.ToolButton.PlotUpdateEnabled,
+					ConsoleToolBar.ToolButton.PlotRealtimeUpdate,
 					ConsoleToolBar.ToolButton.PlotFullView,
 					ConsoleToolBar.ToolButton.PlotZoomOut
 				} );
@@ -389,7 +389,7 @@ namespace ElveZa
 			f.Controls.Add(tb);
 
 			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.ReturnHome,           new ConsoleToolBar.ToolButtonDelegate(Globals.ReturnHome_Click));
-			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotUpdateEnabled,    new ConsoleToolBar.ToolButtonDelegate(realtimeUpdate_Click));
+			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotRealtimeUpdate,    new ConsoleToolBar.ToolButtonDelegate(realtimeUpdate_Click));
 			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotFullView,         new ConsoleToolBar.ToolButtonDelegate(fullView_Click));
 			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotZoomOut,          new ConsoleToolBar.ToolButtonDelegate(zoomOut_Click));
 			tb.SetButtonDelegate(ConsoleToolBar.ToolButton.Print,                 new ConsoleToolBar.ToolButtonDelegate(print_Click));
@@ -463,7 +463,7 @@ namespace ElveZa
         private void SetupPlotButtons()
 		{
 			// Image index 1 shows that updates are enabled; index 0 shows that they are paused.
-			toolbar.SetButtonImage(ConsoleToolBar.ToolButton.PlotUpdateEnabled, plotsFormPlot.EnableUpdates ? 1 : 0);
+			toolbar.SetButtonImage(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, plotsFormPlot.EnableUpdates ? 1 : 0);
 		}
 
 		private void realtimeThread_DisplayStatusDataEvent(object statusObject)
