@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using Microsoft.Win32;
 using NUnit.Framework;
 
 namespace ElveZa.ConsoleTests
@@ -15,10 +16,15 @@ namespace ElveZa.ConsoleTests
 
 		/// <summary>
 		/// The console components of the test system: two pages whose form managers are the console's
-		/// own (Module "ACQUITYConsole"), in tree order Counters, Plots.
+		/// own (Module "ACQUITYConsole"), in tree order Counters, Plots, and a W2489 TUV detector (driver over
+		/// the device stand-in, console plug-in) whose lamp counter the Counters page lists.
 		/// </summary>
 		const string Components =
 			"<AcquityComponents><InstrumentConfig>" +
+			"<W2489><Server><Module>ElveZa.RemoteTUV</Module><Class>ElveZa.RemoteTUV</Class><Version>1.60.0.0</Version>" +
+			"<PublicKeyToken>null</PublicKeyToken></Server><Client><Module>ElveZa.ConsoleTUV</Module>" +
+			"<FormManager>ElveZa.TUVFormManager</FormManager><TreeOrder>5</TreeOrder><Version>1.60.0.0</Version>" +
+			"<PublicKeyToken>null</PublicKeyToken></Client></W2489>" +
 			"<Plots><Client><Module>ACQUITYConsole</Module><FormManager>ElveZa.PlotsFormManager</FormManager>" +
 			"<TreeOrder>2</TreeOrder><Version>0.0.0.0</Version><PublicKeyToken>null</PublicKeyToken></Client></Plots>" +
 			"<Counters><Client><Module>ACQUITYConsole</Module><FormManager>ElveZa.CountersFormManager</FormManager>" +
@@ -34,6 +40,11 @@ namespace ElveZa.ConsoleTests
 			foreach (string file in new string[] { ConfigFile, ComponentsFile })
 				saved[file] = File.Exists(file) ? File.ReadAllBytes(file) : null;
 			File.WriteAllText(ComponentsFile, Components);
+			// The TUV driver's settings key and ICS resource file.
+			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Instruments\W2489").Close();
+			string en = Directory.CreateDirectory(Path.Combine(AcquitySettings.ReadHTMLDirectory(), "W2489", "en")).FullName;
+			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "HTML", "W2489", "en", "W2489-Resource-r100.xml"),
+				Path.Combine(en, "W2489-Resource-r100.xml"), true);
 		}
 
 		[OneTimeTearDown]

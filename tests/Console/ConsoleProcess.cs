@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -71,6 +72,41 @@ namespace ElveZa.ConsoleTests
 			parentForm.NavigatorTree.SelectNode(parentForm.NavigatorTree.Nodes[0].Nodes[instrument]);
 			Application.DoEvents();
 			return parentForm.MdiChildren.Where(f => f.Visible).Select(f => f.GetType().Name).ToArray();
+		}
+
+		/// <summary>
+		/// The captions of every instrument's maintenance counters; with <paramref name="shownWhole"/>, those the
+		/// Counters page shows whole (their caption inside the counter and every panel around it).
+		/// </summary>
+		public string[] CounterCaptions(bool shownWhole)
+		{
+			ICounterControl[] counters = parentForm.InstrumentFormList.Values.Cast<IFormManager>()
+				.Where(m => m.CounterControls != null).SelectMany(m => m.CounterControls).ToArray();
+			Form page = parentForm.MdiChildren.OfType<CountersForm>().Single();
+			return counters.Where(c => !shownWhole || (c.CounterControl.FindForm() == page &&
+				ShownWhole(c.CounterControl.Controls.OfType<ConsoleLabel>().Single(l => l.Text == c.Caption), page)))
+				.Select(c => c.Caption).ToArray();
+		}
+
+		static bool ShownWhole(Control control, Control page)
+		{
+			Rectangle whole = control.RectangleToScreen(control.ClientRectangle), shown = whole;
+			for (Control c = control.Parent; c != page; c = c.Parent)
+				shown.Intersect(c.RectangleToScreen(c.ClientRectangle));
+			return control.Visible && shown == whole;
+		}
+
+		/// <summary>
+		/// Pauses or resumes the Plots page's plot as its context menu does; the texts of the page's tool buttons
+		/// whose image changed with it.
+		/// </summary>
+		public string[] PlotToolButtonsChangedBy(bool enableUpdates)
+		{
+			Form page = parentForm.MdiChildren.OfType<PlotsForm>().Single();
+			ToolStripItem[] buttons = page.Controls.OfType<ConsoleToolBar>().Single().Items.Cast<ToolStripItem>().ToArray();
+			Image[] before = buttons.Select(b => b.Image).ToArray();
+			page.Controls.OfType<StatusPlot>().Single().EnableUpdates = enableUpdates;
+			return buttons.Where((b, i) => b.Image != before[i]).Select(b => b.Text).ToArray();
 		}
 
 		public bool ChooseSystem()

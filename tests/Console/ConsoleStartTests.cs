@@ -19,7 +19,7 @@ namespace ElveZa.ConsoleTests
 		public void StartConsole()
 		{
 			console = ConsoleProcess.Create(out domain);
-			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=Console Test", "1=Plots#1", "2=Counters#1" });
+			connected = console.Start(ConsoleFolders.ConfigFile, new string[] { "System=Console Test", "1=Plots#1", "2=Counters#1", "3=W2489#W24C001M" });
 		}
 
 		[OneTimeTearDown]
@@ -35,8 +35,8 @@ namespace ElveZa.ConsoleTests
 		{
 			Assert.IsTrue(connected);
 			Assert.IsTrue(console.IsParentForm);
-			CollectionAssert.AreEqual(new string[] { "Console Test", new CountersFormManager().TopFormNodeName, new PlotsFormManager().TopFormNodeName },
-				console.Navigator());
+			CollectionAssert.AreEqual(new string[] { "Console Test", new CountersFormManager().TopFormNodeName, new PlotsFormManager().TopFormNodeName,
+				new TUVFormManager().TopFormNodeName }, console.Navigator());
 			Assert.IsTrue(console.SystemViewShown, "the system view is the first page");
 			Assert.AreEqual("Console Test", console.Caption);
 		}
@@ -48,6 +48,26 @@ namespace ElveZa.ConsoleTests
 			Assert.AreEqual("Console Test - " + new CountersFormManager().TopFormNodeName, console.Caption);
 
 			Assert.IsTrue(console.ChooseSystem(), "the system node is selected again");
+		}
+
+		[Test]
+		public void TheCountersPageListsEveryInstrumentsCountersWithTheirCaptionsInView()
+		{
+			console.Choose(0);
+			string[] captions = console.CounterCaptions(false);
+			CollectionAssert.IsNotEmpty(captions);
+			CollectionAssert.AreEqual(captions, console.CounterCaptions(true));
+			console.ChooseSystem();
+		}
+
+		[Test]
+		public void ThePlotsPagesRealTimeButtonFollowsThePlotsUpdates()
+		{
+			console.Choose(1);
+			string[] paused = console.PlotToolButtonsChangedBy(false);
+			Assert.AreEqual(1, paused.Length, "one tool button shows whether the plot updates");
+			CollectionAssert.AreEqual(paused, console.PlotToolButtonsChangedBy(true));
+			console.ChooseSystem();
 		}
 
 		[Test]
