@@ -85,6 +85,28 @@ namespace Crownwood.DotNetMagic.Controls
             set { AutoSize = value; }
         }
 
+        /// <summary>
+        /// An auto-sized bar keeps the height its buttons need (a vertical one, their width), whatever bounds its
+        /// owner gives it.
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (AutoSize && Items.Count > 0)
+            {
+                Size largest = Size.Empty;
+                foreach (ToolStripItem item in Items)
+                {
+                    Size s = item.GetPreferredSize(Size.Empty);
+                    largest = new Size(Math.Max(largest.Width, s.Width + item.Margin.Horizontal), Math.Max(largest.Height, s.Height + item.Margin.Vertical));
+                }
+                if (direction == Direction.Horizontal)
+                    height = largest.Height + Padding.Vertical;
+                else
+                    width = largest.Width + Padding.Horizontal;
+            }
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
+
         private TextImageRelation Relation
         {
             get
@@ -135,6 +157,8 @@ namespace Crownwood.DotNetMagic.Controls
                 Items.Add(item);
             }
             EqualiseButtons();
+            if (AutoSize)
+                SetBounds(Left, Top, Width, Height);
         }
 
         private static void Apply(ToolStripItem item, CommandBase command)
