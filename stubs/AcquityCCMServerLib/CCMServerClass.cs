@@ -55,6 +55,7 @@ namespace AcquityCCMServerLib
         const float supplyPressure = 850.0f, minimumPressure = 1450.0f, ambientTemperature = 22.0f, heaterTemperature = 60.0f;
 
         readonly object sync = new object();
+        readonly object sendSync = new object();
         string id = "";
         string exclusiveOwner = null;
         string serialNumber = "";
@@ -474,6 +475,13 @@ namespace AcquityCCMServerLib
         /// Sends the status detail to the status collator's buffer for this instrument.
         /// </summary>
         void SendStatus()
+        {
+            // One status at a time: a status taken before a command is delivered before the command's own, never after it.
+            lock (sendSync)
+                SendStatusInOrder();
+        }
+
+        void SendStatusInOrder()
         {
             string xml;
             string current;

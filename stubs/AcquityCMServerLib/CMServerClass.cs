@@ -88,6 +88,7 @@ namespace AcquityCMServerLib
         const int maxEcords = 8;
 
         readonly object sync = new object();
+        readonly object sendSync = new object();
         string id = "";
         string exclusiveOwner = null;
         string state = StateIdle;
@@ -707,6 +708,13 @@ namespace AcquityCMServerLib
         /// to the status collator's buffer for this instrument.
         /// </summary>
         void SendStatus()
+        {
+            // One status at a time: a status taken before a command is delivered before the command's own, never after it.
+            lock (sendSync)
+                SendStatusInOrder();
+        }
+
+        void SendStatusInOrder()
         {
             string xml;
             string current;

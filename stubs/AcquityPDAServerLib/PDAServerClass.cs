@@ -89,6 +89,7 @@ namespace AcquityPDAServerLib
         const float MonitorWavelength = 250.0f;
 
         readonly object sync = new object();
+        readonly object sendSync = new object();
         string id = "";
         string exclusiveOwner = null;
         string state = StateIdle;
@@ -871,6 +872,13 @@ namespace AcquityPDAServerLib
         /// Sends the status detail to the status collator's buffer for this instrument.
         /// </summary>
         void SendStatus()
+        {
+            // One status at a time: a status taken before a command is delivered before the command's own, never after it.
+            lock (sendSync)
+                SendStatusInOrder();
+        }
+
+        void SendStatusInOrder()
         {
             string xml;
             string current;

@@ -47,6 +47,7 @@ namespace BGMLib
         }
 
         readonly object sync = new object();
+        readonly object sendSync = new object();
         readonly List<Module> modules = new List<Module>();
         string id = "";
         string serialNumber = "";
@@ -398,6 +399,13 @@ namespace BGMLib
         /// Sends the status detail to the status collator's buffer for this instrument.
         /// </summary>
         void SendStatus()
+        {
+            // One status at a time: a status taken before a command is delivered before the command's own, never after it.
+            lock (sendSync)
+                SendStatusInOrder();
+        }
+
+        void SendStatusInOrder()
         {
             string xml, current;
             lock (sync)

@@ -82,6 +82,7 @@ namespace W2414ServerLib
         const float ambient = 25f;
 
         readonly object sync = new object();
+        readonly object sendSync = new object();
         readonly Random noise = new Random(2414);
         string id = "";
         string exclusiveOwner;
@@ -666,6 +667,13 @@ namespace W2414ServerLib
 
         /// <summary>Sends the status detail and the signal to the status collator's buffer for this instrument.</summary>
         void SendStatus()
+        {
+            // One status at a time: a status taken before a command is delivered before the command's own, never after it.
+            lock (sendSync)
+                SendStatusInOrder();
+        }
+
+        void SendStatusInOrder()
         {
             string xml, current;
             float signal, cellTemp;

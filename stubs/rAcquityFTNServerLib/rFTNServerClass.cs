@@ -136,6 +136,7 @@ namespace rAcquityFTNServerLib
         const float ambient = 22.0f;
 
         readonly object sync = new object();
+        readonly object sendSync = new object();
         string id = "";
         string exclusiveOwner;
         string serialNumber = "", firmwareVersion = "1.60.21", context = "";
@@ -1077,6 +1078,13 @@ namespace rAcquityFTNServerLib
         /// Sends the status detail to the status collator's buffer for this instrument.
         /// </summary>
         void SendStatus()
+        {
+            // One status at a time: a status taken before a command is delivered before the command's own, never after it.
+            lock (sendSync)
+                SendStatusInOrder();
+        }
+
+        void SendStatusInOrder()
         {
             string xml, current;
             float column, sample;
