@@ -904,7 +904,14 @@ namespace ElveZa
 		/// </summary>
 		private void LastSelectedFile()
 		{
-			WritePrivateProfileString("Manual Optimisation", "Current", this.currIprFileLoaded, this.iniFile);
+			try
+			{
+				WritePrivateProfileString("Manual Optimisation", "Current", this.currIprFileLoaded, this.iniFile);
+			}
+			catch (DllNotFoundException)
+			{
+				// No kernel32 away from Windows: the choice is not kept.
+			}
 		}
 
 		/// <summary>
@@ -929,11 +936,11 @@ namespace ElveZa
 
 			DirectoryInfo dir = new DirectoryInfo(this.dirName);
 
-			// Only files directly in the tune file's directory are listed. FileInfo items show
-			// their file name in the dropdown.
+			// Only files directly in the tune file's directory are listed, by file name (a FileInfo
+			// shows its full path on some runtimes).
 			foreach (FileInfo fileInfo in dir.GetFiles("*.ipr"))
 			{
-				this.tuneDropdown.Items.Add(fileInfo);
+				this.tuneDropdown.Items.Add(fileInfo.Name);
 			}
 
 			return true;

@@ -597,13 +597,13 @@ namespace ElveZa
                         }
 
 
-                        // On Ready, the settings are reloaded from the tune file and every
-                        // function and switch is resent. This brings the instrument back in line
-                        // with the form.
-                        if (msState == MSState.Ready)
+                        // On leaving Acquiring, the settings are reloaded from the tune file and
+                        // every function and switch is resent. This brings the instrument back in
+                        // line with the form.
+                        if (msState == MSState.Acquiring)
                         {
                             msState = MSState.Ready;
-                            ReInitialize();
+                            this.Invoke(new ManualOptimisationMethod(ReInitialize));
                             if (this.formDisabled)
                             {
                                 this.Invoke(new ManualOptimisationMethod(EnableControls));

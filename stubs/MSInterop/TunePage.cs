@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -164,12 +165,20 @@ namespace MSInterop
 
         public void GetStatusReport(ref string statusReport)
         {
+            CurrentTuneFile();
             StringBuilder sb = new StringBuilder("<MSStatus>");
             lock (sync)
             {
                 foreach (KeyValuePair<string, string> e in status)
                     sb.Append('<').Append(e.Key).Append('>').Append(System.Security.SecurityElement.Escape(e.Value))
                       .Append("</").Append(e.Key).Append('>');
+            }
+            // Each function's TIC buffer: a switched-on function's reading, empty for one that is off.
+            lock (sync)
+            {
+                for (int i = 1; i <= functionsOn.Length; i++)
+                    sb.Append("<TIC_BUFFER").Append(i).Append('>').Append(functionsOn[i - 1] ? status["FUNCTION" + i + "_TIC"] : string.Empty)
+                      .Append("</TIC_BUFFER").Append(i).Append('>');
             }
             statusReport = sb.Append("</MSStatus>").ToString();
         }
@@ -424,23 +433,64 @@ namespace MSInterop
         public bool GetServiceRecord(ref string record) { lock (sync) { record = serviceRecord.ToString(); } return true; }
         public void LoginToEmpower(string details) { lock (sync) { loginDetails = details; } }
 
-        // Tune file and Manual Optimisation functions
+        // Tune file and Manual Optimisation functions. The tune page keeps its tune files (*.ipr) on disk, in the
+        // Acqudb folder of its project Default.pro under the data system's folder (HKLM Software\Velrevel "MLynx"),
+        // and starts with default.ipr there. It names them as its callers take them apart: the file after the last backslash.
+
+        private static string CurrentTuneFile()
+        {
+            lock (sync)
+            {
+                if (tuneFile.Length == 0)
+                    using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Velrevel"))
+                        if (key != null && key.GetValue("MLynx") is string)
+                        {
+                            string name = Path.Combine((string)key.GetValue("MLynx"), "Default.pro", "Acqudb") + "\\default.ipr";
+                            if (File.Exists(OnDisk(name)))
+                            {
+                                tuneData = File.ReadAllText(OnDisk(name));
+                                tuneFile = status["TUNE_FILE"] = name;
+                            }
+                        }
+                return tuneFile;
+            }
+        }
+
+        private static string OnDisk(string fileName) { return fileName.Replace('\\', Path.DirectorySeparatorChar); }
 
         public void OpenTuneFile(string fileName, ref string data)
         {
-            lock (sync) { tuneFile = fileName; data = tuneData; tuneFileModified = false; status["TUNE_FILE"] = fileName; }
+            lock (sync) { tuneData = File.ReadAllText(OnDisk(fileName)); tuneFile = fileName; data = tuneData; tuneFileModified = false; status["TUNE_FILE"] = fileName; }
         }
 
         public void SaveTuneFile(string fileName, string data)
         {
-            lock (sync) { tuneFile = fileName; if (data != null) tuneData = data; tuneFileModified = false; status["TUNE_FILE"] = fileName; }
+            lock (sync) { if (data != null) tuneData = data; File.WriteAllText(OnDisk(fileName), tuneData); tuneFile = fileName; tuneFileModified = false; status["TUNE_FILE"] = fileName; }
         }
 
-        public string GetTuneFile() { lock (sync) { return tuneFile; } }
+        public string GetTuneFile() { return CurrentTuneFile(); }
         public bool GetTuneFileModified() { lock (sync) { return tuneFileModified; } }
         public void ResetToMSTuneFunctions() { lock (sync) { Array.Clear(functionsOn, 0, functionsOn.Length); } }
-        public void SwitchFunction(int functionIndex, int on) { lock (sync) { functionsOn[functionIndex] = on != 0; tuneFileModified = true; } }
-        public void ManualOptimizationInterchange(string functionDetails) { lock (sync) { tuneData = functionDetails; tuneFileModified = true; } }
+        /// <summary>Functions are numbered from 1.</summary>
+        public void SwitchFunction(int functionIndex, int on) { lock (sync) { functionsOn[functionIndex - 1] = on != 0; tuneFileModified = true; } }
+
+        // Manual Optimisation's function settings (ModifyFunction): each channel's source settings show as their read-backs.
+        private static readonly string[,] channelReadbacks = { { "Capillary", "CAPILLARY_VOLTAGE_RB" }, { "Cone", "SAMPLE_CONE_VOLTAGE_RB" },
+            { "DesolvationTemp", "DESOLVATION_TEMPERATURE_RB" }, { "DesolvationGas", "DESOLVATION_GAS_FLOW_RB" }, { "ConeGas", "CONE_GAS_FLOW_RB" } };
+
+        public void ManualOptimizationInterchange(string functionDetails)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(functionDetails);
+            lock (sync)
+            {
+                foreach (XmlNode channel in doc.SelectNodes("//Channel"))
+                    for (int i = 0; i < channelReadbacks.GetLength(0); i++)
+                        if (channel[channelReadbacks[i, 0]] != null)
+                            status[channelReadbacks[i, 1]] = channel[channelReadbacks[i, 0]].InnerText;
+                tuneFileModified = true;
+            }
+        }
 
         public bool GetFunctionDescriptions(string experimentName, ref string functionDescriptions)
         {
