@@ -474,7 +474,7 @@ namespace MSInterop
         /// <summary>Functions are numbered from 1.</summary>
         public void SwitchFunction(int functionIndex, int on) { lock (sync) { functionsOn[functionIndex - 1] = on != 0; tuneFileModified = true; } }
 
-        // Manual Optimisation's function settings (ModifyFunction): each channel's source settings show as their read-backs.
+        // Manual Optimisation's function settings (ModifyFunction, each channel's Setting Name/Value): the source settings show as their read-backs.
         private static readonly string[,] channelReadbacks = { { "Capillary", "CAPILLARY_VOLTAGE_RB" }, { "Cone", "SAMPLE_CONE_VOLTAGE_RB" },
             { "DesolvationTemp", "DESOLVATION_TEMPERATURE_RB" }, { "DesolvationGas", "DESOLVATION_GAS_FLOW_RB" }, { "ConeGas", "CONE_GAS_FLOW_RB" } };
 
@@ -484,10 +484,10 @@ namespace MSInterop
             doc.LoadXml(functionDetails);
             lock (sync)
             {
-                foreach (XmlNode channel in doc.SelectNodes("//Channel"))
+                foreach (XmlNode setting in doc.SelectNodes("//Channel/Setting"))
                     for (int i = 0; i < channelReadbacks.GetLength(0); i++)
-                        if (channel[channelReadbacks[i, 0]] != null)
-                            status[channelReadbacks[i, 1]] = channel[channelReadbacks[i, 0]].InnerText;
+                        if (setting["Name"].InnerText == channelReadbacks[i, 0])
+                            status[channelReadbacks[i, 1]] = setting["Value"].InnerText;
                 tuneFileModified = true;
             }
         }

@@ -74,6 +74,7 @@ namespace ElveZa.ServerTests.MS
 
 		/// <summary>
 		/// The screen loads its ion modes on activation, before any status has named the source's mode.
+		/// (The screen stays open: the console switches screens without closing them.)
 		/// </summary>
 		[Test]
 		public void ManualOptimisationLoadsItsIonModesBeforeTheStatusNamesOne()
@@ -87,7 +88,102 @@ namespace ElveZa.ServerTests.MS
 			Assert.DoesNotThrow(() => typeof(MS::ElveZa.ManualOptimisationForm).GetMethod("LoadIonModes",
 				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, null),
 				form.Controls.Find("ionModeLabel", true)[0].Text);
-			form.Close();
+		}
+
+		/// <summary>
+		/// The screen opens on the tune page's current tune file, with its settings loaded and its controls enabled; a
+		/// capillary voltage entered on it reaches the instrument, whose status reads it back.
+		/// </summary>
+		[Test]
+		public void ManualOptimisationLoadsTheTuneFileAndSendsTheCapillaryVoltage()
+		{
+			MSFormManager manager = Manager();
+			manager.LoadForms();
+			Pump(20);
+			BridgeBuffers();
+			manager.ShowForm("Manual Optimisation");
+			Pump(20);
+			Form form = Array.Find(mdiParent.MdiChildren, f => f is MS::ElveZa.ManualOptimisationForm);
+			// As the screen's first activation and showing run it (the console's window is not shown here).
+			Invoke(form, "ManualOptimisationForm_Activated", form, EventArgs.Empty);
+			Invoke(form, "ManualOptimisationForm_Shown", form, EventArgs.Empty);
+			Assert.That(form.Controls.Find("tuneDropdown", true)[0].Text, Is.EqualTo("default.ipr"));
+			Control capillary = form.Controls.Find("capillaryPositiveTextBox", true)[0];
+			Assert.That(capillary.Enabled, Is.True);
+			// The tune file's ES+ capillary voltage, once the status has named the source's mode (as the screen's
+			// realtime thread hands it the instrument's status).
+			IRemoteMS ms = (IRemoteMS)Globals.s_IRemote.GetRemoteInterface(Type);
+			Invoke(form, "DisplayStatusData", ms.MSStatusXml);
+			Assert.That(capillary.Text, Is.EqualTo("3.00"));
+			capillary.Text = "2.5";
+			Invoke(form, "polarityInstParam_KeyDown", capillary, new KeyEventArgs(Keys.Return));
+			System.Xml.XmlDocument status = new System.Xml.XmlDocument();
+			for (int i = 0; i < 100; i++)
+			{
+				status.LoadXml(ms.MSStatusXml);
+				if (status.DocumentElement["CAPILLARY_VOLTAGE_RB"].InnerText == "2.5")
+					break;
+				Pump(1);
+			}
+			Assert.That(status.DocumentElement["CAPILLARY_VOLTAGE_RB"].InnerText, Is.EqualTo("2.5"));
+		}
+
+		/// <summary>
+		/// The bridge's status tick reads each function's TIC buffer (a switched-on function's readings, an empty one for
+		/// a function that is off) and goes on to the instrument's plots: a source temperature reaches the plot buffer.
+		/// </summary>
+		[Test]
+		public void TheBridgesStatusTickReadsTheTICBuffersAndFeedsThePlots()
+		{
+			Manager();
+			MS::ElveZa.MSStatusUpdater bridge = MS::ElveZa.MSStatusUpdater.Instance;
+			Recorder plots = new Recorder(), tics = new Recorder();
+			Buffer(bridge, "msPlots", "m_curSetMSType", "m_curSetMSID", bridge.MSID, "m_iRemoteBuffer", plots);
+			Buffer(bridge, "ticPlots", "curSetTICType", "curSetTICID", "TICplots", "iTicRemoteBuffer", tics);
+			bridge.SwitchFunction(1, 1);
+			((IRemoteMS)Globals.s_IRemote.GetRemoteInterface(Type)).SetInstrumentParameter("SOURCE_TEMPERATURE", 135);
+			for (int i = 0; i < 100 && !plots.Has(135f); i++)
+				Thread.Sleep(50);
+			Assert.That(plots.Has(135f), Is.True);
+			Assert.That(tics.Data, Is.Not.Null);
+		}
+
+		class Recorder : MarshalByRefObject, ElveZa.RemoteStatus.IRemoteBuffer
+		{
+			public volatile object[] Data;
+			public void OnStatusDetail(string currentState, string statusDetail) { }
+			public void OnSingleChannelStatusData(int channelIndex, float[] data) { }
+			public void OnChannelStatusData(object[] data) { Data = data; }
+			public bool Has(float value) { object[] d = Data; return d != null && Array.Exists(d, c => Array.IndexOf((float[])c, value) >= 0); }
+		}
+
+		/// <summary>
+		/// The tune-page bridge's plot and TIC buffers as the server's status server makes them (the bridge asks for
+		/// them over remoting, which nothing publishes in this process): its plots' channels, under the MS's id and "TICplots".
+		/// </summary>
+		static void BridgeBuffers()
+		{
+			MS::ElveZa.MSStatusUpdater bridge = MS::ElveZa.MSStatusUpdater.Instance;
+			Buffer(bridge, "msPlots", "m_curSetMSType", "m_curSetMSID", bridge.MSID, "m_iRemoteBuffer");
+			Buffer(bridge, "ticPlots", "curSetTICType", "curSetTICID", "TICplots", "iTicRemoteBuffer");
+		}
+
+		static void Buffer(object bridge, string plots, string typeField, string idField, string id, string bufferField,
+			ElveZa.RemoteStatus.IRemoteBuffer buffer = null)
+		{
+			System.Reflection.BindingFlags f = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			object p = bridge.GetType().GetField(plots, f).GetValue(bridge);
+			Func<string, object> get = m => p.GetType().GetMethod(m).Invoke(p, null);
+			bridge.GetType().GetField(typeField, f).SetValue(bridge, p.GetType().GetProperty("MSType").GetValue(p));
+			bridge.GetType().GetField(idField, f).SetValue(bridge, id);
+			bridge.GetType().GetField(bufferField, f).SetValue(bridge, buffer ?? new RemoteStatusServer().GetBuffer(id, false,
+				(string[])get("GetPlotNames"), (string[])get("GetPlotIds"), (int[])get("GetPlotResolutions"), (string[])get("GetPlotUnits")));
+		}
+
+		static void Invoke(Form form, string handler, params object[] args)
+		{
+			typeof(MS::ElveZa.ManualOptimisationForm).GetMethod(handler, System.Reflection.BindingFlags.NonPublic |
+				System.Reflection.BindingFlags.Instance).Invoke(form, args);
 		}
 
 		static ButtonCommand Button(ConsoleToolBar toolBar, string tag)
