@@ -160,10 +160,12 @@ namespace ElveZa
         }
 
         /// <summary>
-        /// A click on a function's check box toggles the function as a double click does.
+        /// A click on a function's check box toggles the function as a double click does, with the box's new value
+        /// committed first (the click comes before the grid commits it).
         /// </summary>
         private void functionParameterDataGridView_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
+            functionParameterDataGridView.CommitEdit(DataGridViewDataErrorContexts.Commit);
             functionParameterDataGridView_CellContentDoubleClick(sender, e);
         }
     }
