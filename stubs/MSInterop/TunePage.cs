@@ -172,10 +172,7 @@ namespace MSInterop
                 foreach (KeyValuePair<string, string> e in status)
                     sb.Append('<').Append(e.Key).Append('>').Append(System.Security.SecurityElement.Escape(e.Value))
                       .Append("</").Append(e.Key).Append('>');
-            }
-            // Each function's TIC buffer: a switched-on function's reading, empty for one that is off.
-            lock (sync)
-            {
+                // Each function's TIC buffer: a switched-on function's reading, empty for one that is off.
                 for (int i = 1; i <= functionsOn.Length; i++)
                     sb.Append("<TIC_BUFFER").Append(i).Append('>').Append(functionsOn[i - 1] ? status["FUNCTION" + i + "_TIC"] : string.Empty)
                       .Append("</TIC_BUFFER").Append(i).Append('>');
