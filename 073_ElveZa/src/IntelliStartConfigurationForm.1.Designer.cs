@@ -649,6 +649,11 @@ namespace ElveZa
             resources.ApplyResources(this.cancelButton, "cancelButton");
             resources.ApplyResources(this.helpButton, "helpButton");
             resources.ApplyResources(this.advancedButton, "advancedButton");
+            this.startButton.Click += new System.EventHandler(this.startButton_Click);
+            this.okButton.Click += new System.EventHandler(this.okButton_Click);
+            this.cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
+            this.helpButton.Click += new System.EventHandler(this.helpButton_Click);
+            this.advancedButton.Click += new System.EventHandler(this.advancedButton_Click);
             resources.ApplyResources(this.logoPictureBox, "logoPictureBox");
             resources.ApplyResources(this.basicResolutionAndCalibrationTab, "basicResolutionAndCalibrationTab");
             this.basicResolutionAndCalibrationTab.Controls.Add(this.bRCPanel);
