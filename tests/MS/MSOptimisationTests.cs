@@ -74,7 +74,7 @@ namespace ElveZa.ServerTests.MS
 
 		/// <summary>
 		/// The screen loads its ion modes on activation, before any status has named the source's mode.
-		/// (The screen stays open: the console switches screens without closing them.)
+		/// (The screen stays open for the next test, as the console switches screens without closing them.)
 		/// </summary>
 		[Test]
 		public void ManualOptimisationLoadsItsIonModesBeforeTheStatusNamesOne()
@@ -126,6 +126,7 @@ namespace ElveZa.ServerTests.MS
 				Pump(1);
 			}
 			Assert.That(status.DocumentElement["CAPILLARY_VOLTAGE_RB"].InnerText, Is.EqualTo("2.5"));
+			form.Close();
 		}
 
 		/// <summary>
