@@ -432,7 +432,7 @@ namespace MSInterop
 
         // Tune file and Manual Optimisation functions. The tune page keeps its tune files (*.ipr) on disk, in the
         // Acqudb folder of its project Default.pro under the data system's folder (HKLM Software\Velrevel "MLynx"),
-        // and starts with default.ipr there. It names them as its callers take them apart: the file after the last backslash.
+        // and starts with default.ipr there, in that project (PROJECT_PATH). It names them as its callers take them apart: the file after the last backslash.
 
         private static string CurrentTuneFile()
         {
@@ -447,6 +447,7 @@ namespace MSInterop
                             {
                                 tuneData = File.ReadAllText(OnDisk(name));
                                 tuneFile = status["TUNE_FILE"] = name;
+                                status["PROJECT_PATH"] = Path.Combine((string)key.GetValue("MLynx"), "Default.pro");
                             }
                         }
                 return tuneFile;
