@@ -558,7 +558,8 @@ namespace Talrelor.Controls
 					if (m_orientation == Orientation.Vertical)
 						g.DrawString(s, Font, text, bar.Right - g.MeasureString(s, Font).Width, pos);
 					else
-						g.DrawString(s, Font, text, pos, bar.Bottom + 1);
+						// Kept inside the bar's span: a point at the bar's end (a threshold the value has not reached) shows whole.
+						g.DrawString(s, Font, text, Math.Max(bar.Left, Math.Min(pos, bar.Right - g.MeasureString(s, Font).Width)), bar.Bottom + 1);
 				}
 			}
 		}
