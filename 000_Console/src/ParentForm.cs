@@ -44,6 +44,28 @@ namespace ElveZa
 		{
 			InitializeComponent();
 			Globals.theParentForm = this;
+			foreach (Control control in Controls)
+				if (control is MdiClient)
+					control.ControlAdded += MdiClient_ControlAdded;
+		}
+
+		// Under Mono a screen that joins the window hidden (its MdiParent set before it is shown) becomes the
+		// active screen, and the screen shown gets its Deactivate (screens poll their status only while active);
+		// the screen shown is activated again once the joining is done.
+		private void MdiClient_ControlAdded(object sender, ControlEventArgs e)
+		{
+			if (!e.Control.Visible && IsHandleCreated)
+				BeginInvoke(new MethodInvoker(delegate
+				{
+					foreach (Control control in ((Control)sender).Controls)
+						if (control.Visible)
+						{
+							// Mono raises Activated only for a screen that is not the window's active control.
+							ActiveControl = navigatorTree;
+							((Form)control).Activate();
+							return;
+						}
+				}));
 		}
 
 		#endregion

@@ -509,14 +509,14 @@ namespace MSInterop
         {
             lock (sync)
             {
+                // A plain command (LOAD_TYPE_OF_ANALYSIS) starts no run.
+                if (!runXml.TrimStart().StartsWith("<"))
+                    return;
                 runTasks.Clear();
-                if (runXml.TrimStart().StartsWith("<"))
-                {
-                    XmlDocument doc = new XmlDocument();
-                    doc.LoadXml(runXml);
-                    foreach (XmlNode type in doc.SelectNodes("//Task/Type"))
-                        runTasks.Add(type.InnerText);
-                }
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml(runXml);
+                foreach (XmlNode type in doc.SelectNodes("//Task/Type"))
+                    runTasks.Add(type.InnerText);
                 runState = "Running";
                 runResult = "OK";
                 runPercent = 0;

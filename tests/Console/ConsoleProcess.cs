@@ -109,6 +109,25 @@ namespace ElveZa.ConsoleTests
 			return buttons.Where((b, i) => b.Image != before[i]).Select(b => b.Text).ToArray();
 		}
 
+		/// <summary>
+		/// Joins a hidden page to the window as a plug-in's background loading does; whether the page shown is active
+		/// afterwards (pages poll their status only while active).
+		/// </summary>
+		public bool ShownPageActiveAfterAHiddenPageJoins()
+		{
+			Form shown = parentForm.ActiveMdiChild;
+			shown.Activate();
+			bool active = true;
+			shown.Activated += delegate { active = true; };
+			shown.Deactivate += delegate { active = false; };
+			using (Form hidden = new Form())
+			{
+				hidden.MdiParent = parentForm;
+				Application.DoEvents();
+				return active && parentForm.ActiveMdiChild == shown;
+			}
+		}
+
 		public bool ChooseSystem()
 		{
 			parentForm.ShowSystem(this, EventArgs.Empty);

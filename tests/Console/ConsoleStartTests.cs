@@ -51,6 +51,14 @@ namespace ElveZa.ConsoleTests
 		}
 
 		[Test]
+		public void APageJoiningTheWindowHiddenLeavesTheShownPageActive()
+		{
+			console.Choose(0);
+			Assert.IsTrue(console.ShownPageActiveAfterAHiddenPageJoins());
+			console.ChooseSystem();
+		}
+
+		[Test]
 		public void TheCountersPageListsEveryInstrumentsCountersWithTheirCaptionsInView()
 		{
 			console.Choose(0);

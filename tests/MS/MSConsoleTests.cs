@@ -290,21 +290,28 @@ namespace ElveZa.ServerTests.MS
 		}
 
 		/// <summary>
-		/// IntelliStart follows a run through the tune page's progress: running with its tasks, then idle and OK.
+		/// IntelliStart's sequence as its page starts it: the runner writes the run from the shipped settings (tune and
+		/// method development for one compound, its adduct, losses and ranges) and follows it on the tune page to its end.
 		/// </summary>
 		[Test]
-		public void AnIntelliStartRunIsFollowedUntilItEnds()
+		public void AnIntelliStartSequenceRunsFromTheShippedSettings()
 		{
-			MSInterop.DocumentClass tunePage = new MSInterop.DocumentClass();
-			tunePage.RunIntelliStart("<IntelliStartRun><Tasks><Task><Type>Sample Tune</Type></Task></Tasks></IntelliStartRun>");
-			MS::ElveZa.IntelliStartProgress progress = new MS::ElveZa.IntelliStartProgress();
-			progress.Parse(tunePage.IntelliStartProgress());
-			Assert.That(progress.State, Is.EqualTo(MS::ElveZa.IntelliStartProgress.IntelliStartState.RUNNING));
-			Assert.That(progress.PercentComplete, Is.EqualTo(25));
-			for (int i = 0; i < 3; i++)
-				progress.Parse(tunePage.IntelliStartProgress());
-			Assert.That(progress.State, Is.EqualTo(MS::ElveZa.IntelliStartProgress.IntelliStartState.IDLE));
-			Assert.That(progress.Result, Is.EqualTo(MS::ElveZa.IntelliStartProgress.IntelliStartResult.OK));
+			MSDataSystem.Install();
+			MS::ElveZa.IntelliStartConfiguration settings = MS::ElveZa.IntelliStartConfiguration.Instance;
+			settings.SetSetting("Compound Setting 1 Enabled", true);
+			settings.SetSetting("Compound Setting 1 Name", "Caffeine");
+			settings.SetSetting("Compound Setting 1 Mass", "195.1");
+			settings.SetSetting("Compound Setting 1 Ion Mode", "ES+");
+			MS::ElveZa.IntelliStartRunner runner = new MS::ElveZa.IntelliStartRunner();
+			bool ended = false;
+			runner.OnCompleteEvent += delegate { ended = true; };
+			runner.StartSequence();
+			Assert.That(runner.RunXml, Does.Contain("<Adduct>1.0073</Adduct>").And.Contain("<Loss>18.0106</Loss>"));
+			Assert.That(runner.Progress.RunningSequence, Is.True);
+			for (int i = 0; i < 10 && !ended; i++)
+				runner.UpdateProgress();
+			Assert.That(runner.Progress.Result, Is.EqualTo(MS::ElveZa.IntelliStartProgress.IntelliStartResult.OK));
+			Assert.That(runner.Progress["Develop Method"].succeeded, Is.True);
 		}
 
 	}
