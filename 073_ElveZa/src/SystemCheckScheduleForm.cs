@@ -26,8 +26,8 @@ namespace ElveZa
 
         public SystemCheckScheduleForm()
         {
-            MSDialogLayout.Begin(this, Resources.GetString("SystemCheckScheduleWeekly"));
             schedule.LoadFromRegistry();
+            MSDialogLayout.Begin(this, schedule.GetScheduleString());
 
             typeDropdown.Name = "typeDropdown";
             typeDropdown.DropDownStyle = ComboBoxStyle.DropDownList;
