@@ -101,8 +101,9 @@ namespace MSInterop
             s["CALIBRATION_FILE"] = "Uncal.cal";
             s["PROJECT_PATH"] = string.Empty;
             s["DAYS_SINCE_LAST_SERVICE_THRESHOLD"] = "365";
-            s["OPERATE_TIME_THRESHOLD"] = "8760";
-            s["VACUUM_TIME_THRESHOLD"] = "8760";
+            // The times and their thresholds are in seconds (a year each).
+            s["OPERATE_TIME_THRESHOLD"] = "31536000";
+            s["VACUUM_TIME_THRESHOLD"] = "31536000";
             s["OPERATE_SWITCHES_THRESHOLD"] = "10000";
             s["POLARITY_SWITCHES_THRESHOLD"] = "100000";
             s["EXTERNAL_FN_NAME"] = string.Empty;
