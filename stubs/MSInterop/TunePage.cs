@@ -59,6 +59,7 @@ namespace MSInterop
         private static string runResult = "OK";
         private static double runPercent = 0;
         private static readonly List<string> runTasks = new List<string>();
+        private static XmlDocument runDocument;
         // The tune page's link to the embedded PC (EPC_CONNECTED): its status socket (port 7600) at the host
         // HKLM Software\Velrevel "EPCHost" names (else "epc"), tried once a second off the callers' threads.
         private static readonly Timer epcLink = new Timer(CheckEmbeddedPC, null, 0, 1000);
@@ -491,20 +492,66 @@ namespace MSInterop
             }
         }
 
+        // MS methods (experiments) are files the develop-method task writes: one function per compound, its mass the
+        // channel. Descriptions are '|'-separated, as the callers split them; the function is the caller's 0-based index.
+
         public bool GetFunctionDescriptions(string experimentName, ref string functionDescriptions)
         {
-            functionDescriptions = "<Functions><Function Number=\"1\">TIC</Function></Functions>";
+            XmlDocument experiment = Experiment(experimentName);
+            if (experiment == null)
+                return false;
+            List<string> names = new List<string>();
+            foreach (XmlElement function in experiment.SelectNodes("/Experiment/Function"))
+                names.Add(function.GetAttribute("Name"));
+            functionDescriptions = string.Join("|", names.ToArray());
             return true;
         }
 
         public bool GetChannelDescriptions(string experimentName, int functionNumber, ref string channelDescriptions)
         {
-            channelDescriptions = "<Channels />";
+            XmlDocument experiment = Experiment(experimentName);
+            XmlNodeList functions = experiment == null ? null : experiment.SelectNodes("/Experiment/Function");
+            if (functions == null || functionNumber < 0 || functionNumber >= functions.Count)
+                return false;
+            List<string> channels = new List<string>();
+            foreach (XmlNode channel in functions[functionNumber].SelectNodes("Channel"))
+                channels.Add(channel.InnerText);
+            channelDescriptions = string.Join("|", channels.ToArray());
             return true;
         }
 
+        private static XmlDocument Experiment(string experimentName)
+        {
+            if (!File.Exists(OnDisk(experimentName)))
+                return null;
+            XmlDocument experiment = new XmlDocument();
+            experiment.Load(OnDisk(experimentName));
+            return experiment;
+        }
+
+        /// <summary>Writes the SIR/MRM methods a finished run's develop-method task names (a bare name in the project's Acqudb).</summary>
+        private static void WriteDevelopedMethods(XmlDocument run)
+        {
+            foreach (XmlNode method in run.SelectNodes("//Task[Type='Develop Method']/ExperimentDetails/*[Name]"))
+            {
+                string name = method["Name"].InnerText;
+                if (name.IndexOf('\\') < 0 && name.IndexOf('/') < 0)
+                    name = status["PROJECT_PATH"] + "\\Acqudb\\" + name;
+                if (Path.GetExtension(name).Length == 0)
+                    name += ".exp";
+                if (!Directory.Exists(Path.GetDirectoryName(OnDisk(name))))
+                    continue;
+                StringBuilder experiment = new StringBuilder("<Experiment Type=\"" + method.Name + "\">");
+                foreach (XmlNode compound in method.SelectNodes("../../Compounds/Compound"))
+                    experiment.AppendFormat("<Function Name=\"{0}\"><Channel>{1}</Channel></Function>",
+                                            System.Security.SecurityElement.Escape(compound["Name"].InnerText),
+                                            System.Security.SecurityElement.Escape(compound["Mass"].InnerText));
+                File.WriteAllText(OnDisk(name), experiment.Append("</Experiment>").ToString());
+            }
+        }
+
         // IntelliStart: a run's tasks (the Type of each Task of the run XML) go from Running to Success, a quarter
-        // per progress poll.
+        // per progress poll; at its end the methods its develop-method task names are written.
 
         public void RunIntelliStart(string runXml)
         {
@@ -514,7 +561,7 @@ namespace MSInterop
                 if (!runXml.TrimStart().StartsWith("<"))
                     return;
                 runTasks.Clear();
-                XmlDocument doc = new XmlDocument();
+                XmlDocument doc = runDocument = new XmlDocument();
                 doc.LoadXml(runXml);
                 foreach (XmlNode type in doc.SelectNodes("//Task/Type"))
                     runTasks.Add(type.InnerText);
@@ -544,7 +591,10 @@ namespace MSInterop
                 {
                     runPercent = Math.Min(100, runPercent + 25);
                     if (runPercent >= 100)
+                    {
                         runState = "Idle";
+                        WriteDevelopedMethods(runDocument);
+                    }
                 }
                 string taskState = runState == "Running" ? "Running" : (runResult == "Aborted" ? "Aborted" : "Success");
                 StringBuilder sb = new StringBuilder("<IntelliStartProgress>");
