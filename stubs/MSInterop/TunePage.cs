@@ -497,11 +497,11 @@ namespace MSInterop
 
         public bool GetFunctionDescriptions(string experimentName, ref string functionDescriptions)
         {
-            XmlDocument experiment = Experiment(experimentName);
-            if (experiment == null)
+            XmlNodeList functions = ExperimentFunctions(experimentName);
+            if (functions == null)
                 return false;
             List<string> names = new List<string>();
-            foreach (XmlElement function in experiment.SelectNodes("/Experiment/Function"))
+            foreach (XmlElement function in functions)
                 names.Add(function.GetAttribute("Name"));
             functionDescriptions = string.Join("|", names.ToArray());
             return true;
@@ -509,8 +509,7 @@ namespace MSInterop
 
         public bool GetChannelDescriptions(string experimentName, int functionNumber, ref string channelDescriptions)
         {
-            XmlDocument experiment = Experiment(experimentName);
-            XmlNodeList functions = experiment == null ? null : experiment.SelectNodes("/Experiment/Function");
+            XmlNodeList functions = ExperimentFunctions(experimentName);
             if (functions == null || functionNumber < 0 || functionNumber >= functions.Count)
                 return false;
             List<string> channels = new List<string>();
@@ -520,13 +519,14 @@ namespace MSInterop
             return true;
         }
 
-        private static XmlDocument Experiment(string experimentName)
+        /// <summary>The functions of the method file; null when there is no such file.</summary>
+        private static XmlNodeList ExperimentFunctions(string experimentName)
         {
             if (!File.Exists(OnDisk(experimentName)))
                 return null;
             XmlDocument experiment = new XmlDocument();
             experiment.Load(OnDisk(experimentName));
-            return experiment;
+            return experiment.SelectNodes("/Experiment/Function");
         }
 
         /// <summary>Writes the SIR/MRM methods a finished run's develop-method task names (a bare name in the project's Acqudb).</summary>
@@ -561,9 +561,9 @@ namespace MSInterop
                 if (!runXml.TrimStart().StartsWith("<"))
                     return;
                 runTasks.Clear();
-                XmlDocument doc = runDocument = new XmlDocument();
-                doc.LoadXml(runXml);
-                foreach (XmlNode type in doc.SelectNodes("//Task/Type"))
+                runDocument = new XmlDocument();
+                runDocument.LoadXml(runXml);
+                foreach (XmlNode type in runDocument.SelectNodes("//Task/Type"))
                     runTasks.Add(type.InnerText);
                 runState = "Running";
                 runResult = "OK";
