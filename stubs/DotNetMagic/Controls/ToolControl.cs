@@ -107,6 +107,24 @@ namespace Crownwood.DotNetMagic.Controls
             base.SetBoundsCore(x, y, width, height, specified);
         }
 
+        /// <summary>
+        /// Equalised buttons keep the size given to them, so the bar's length is the sum of those sizes.
+        /// </summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            Size size = base.GetPreferredSize(proposedSize);
+            if (!equalButtonHorz && !equalButtonVert)
+                return size;
+            int length = 0;
+            foreach (ToolStripItem item in Items)
+            {
+                Size s = item.AutoSize ? item.GetPreferredSize(Size.Empty) : item.Size;
+                length += direction == Direction.Horizontal ? s.Width + item.Margin.Horizontal : s.Height + item.Margin.Vertical;
+            }
+            return direction == Direction.Horizontal ? new Size(length + Padding.Horizontal, size.Height)
+                                                     : new Size(size.Width, length + Padding.Vertical);
+        }
+
         private TextImageRelation Relation
         {
             get
@@ -209,6 +227,7 @@ namespace Crownwood.DotNetMagic.Controls
                     item.Size = new Size(equalButtonHorz ? largest.Width : s.Width, equalButtonVert ? largest.Height : s.Height);
                 }
             }
+            PerformLayout();
         }
     }
 }
