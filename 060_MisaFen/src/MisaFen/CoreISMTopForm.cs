@@ -34,6 +34,7 @@ namespace MisaFen
         {
             iRemoteISM = iRemote;
             Text = Resources.GetString("BRADERELName");
+            FormBorderStyle = FormBorderStyle.None;
             Size = new Size(ConsoleStyles.Width_DefaultScreen, ConsoleStyles.Height_DefaultScreen);
             BackColor = ConsoleStyles.GetColor(BackgroundStyleType.Background1);
 
