@@ -40,6 +40,8 @@ namespace MisaFen
 
             topMenu = AddMenu(this, iRemote);
             toolbar = AddToolbar(this);
+            ConsoleStyles.ChangeBackground(topMenu, BackgroundStyleType.Control1);
+            ConsoleStyles.ChangeFont(topMenu, FontStyleType.Small);
 
             powerLed = new ConsoleStatusLED();
             statusLed = new ConsoleStatusLED();
