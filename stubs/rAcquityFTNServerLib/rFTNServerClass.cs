@@ -405,9 +405,12 @@ namespace rAcquityFTNServerLib
         public void SetInjCnt(int count) { Set(() => injections = count); }
         public void SetColumnModuleValveCyclesThreshold(int threshold) { Set(() => valveThreshold = threshold); }
         public void SetColumnModuleValveCyclesCnt(int count) { Set(() => valveCycles = count); }
-        public void SetNeedleSize(float size) { Set(() => needleSize = size); }
-        public void SetLoopSize(float size) { Set(() => loopSize = size); }
-        public void SetSampSyrSize(int size) { Set(() => syringeSize = size); }
+        // The sizes come as the index of the size in its list (the driver sends its size enumeration); the status gives uL.
+        static readonly float[] NeedleSizesUl = { 15, 30 }, LoopSizesUl = { 0, 50, 100, 250, 1000 };
+        static readonly int[] SyringeSizesUl = { 100, 250, 500 };
+        public void SetNeedleSize(float size) { Set(() => needleSize = NeedleSizesUl[(int)size]); }
+        public void SetLoopSize(float size) { Set(() => loopSize = LoopSizesUl[(int)size]); }
+        public void SetSampSyrSize(int size) { Set(() => syringeSize = SyringeSizesUl[size]); }
         public void SetSwitchState(int sw, sbyte on) { Set(() => switches[Math.Max(0, Math.Min(switches.Length - 1, sw))] = on != 0); }
 
         /// <summary>

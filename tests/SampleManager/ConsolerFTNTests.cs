@@ -182,6 +182,21 @@ namespace ElveZa.ServerTests.SampleManager
 		}
 
 		[Test]
+		public void TheVolumeConfigurationShowsTheDevicesLoopSize()
+		{
+			rFTNFormManager manager = Manager<rFTNFormManager>(Type);
+			driver.SetLoopSize(ServerLibEnum.LoopSize.VLoop250uL_3);
+			using (VolumeConfigurationForm form = new VolumeConfigurationForm((IRemoteSM)Field(manager, "iRemoterFTN")))
+			{
+				form.Show();
+				ComboBox loop = (ComboBox)Field(form, "loopSize");
+				// OK parses the chosen size as a number; the device's size comes back through its status.
+				Assert.That(loop.Items, Is.EqualTo(new[] { "0", "50", "100", "250", "1000" }));
+				WaitFor(() => loop.Text == "250");
+			}
+		}
+
+		[Test]
 		public void PlateSetupAndNumericReferencingDialogs()
 		{
 			rFTNFormManager manager = Manager<rFTNFormManager>(Type);
