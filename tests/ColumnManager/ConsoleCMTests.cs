@@ -288,6 +288,15 @@ namespace ElveZa.PlugInTests.ColumnManager
 	
 
 		[Test]
+		public void SystemStartupsEquilibrateTabListsTheModulesColumns()
+		{
+			// Control > Start up system... puts each module's equilibrate control on its Equilibrate tab.
+			UserControl equil = manager.EquilControl;
+			ComboBox columns = (ComboBox)equil.Controls.Find("columnSelectionDropDown", true)[0];
+			Assert.That(columns.Items.Count, Is.GreaterThan(0));
+		}
+
+		[Test]
 		public void TheConfigureMenusDialogsOpen()
 		{
 			Form top = Choose<ColumnManagerTopForm>(null);
