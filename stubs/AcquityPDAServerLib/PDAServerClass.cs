@@ -821,6 +821,8 @@ namespace AcquityPDAServerLib
             Element(sb, "AutoZeroInputState", BooleanOff);
             Element(sb, "DataMode", DataSingle);
             Element(sb, "HasFlowCellID", flowCell.Length > 0 ? "true" : "false");
+            // The lamp has no memory device: its serial number and ignitions are entered by hand (Change Lamp's Install).
+            Element(sb, "HasLampMemDevice", "false");
             Element(sb, "LampHours", lampHours.ToString("F1", CultureInfo.InvariantCulture));
             Element(sb, "LampHoursThreshold", lampHoursThreshold.ToString("F0", CultureInfo.InvariantCulture));
             sb.Append("</PDAStatus>");
@@ -835,6 +837,7 @@ namespace AcquityPDAServerLib
                 Element(sb, "IcsVersion", "1.60");
                 Element(sb, "SerialNumber", serialNumber);
                 Element(sb, "FirmwareVersion", "1.60");
+                Element(sb, "Checksum", Checksum(serialNumber + "1.60"));
                 Element(sb, "DetectorType", detectorType);
                 Element(sb, "ShutterIdleEnabled", "true");
                 Element(sb, "SupportsReducedIO", "false");
@@ -846,6 +849,15 @@ namespace AcquityPDAServerLib
             }
             sb.Append("</PDAConfiguration>");
             return sb.ToString();
+        }
+
+        /// <summary>The firmware's checksum as the module information shows it (a 16-bit sum over its identification).</summary>
+        static string Checksum(string text)
+        {
+            int sum = 0;
+            foreach (char c in text ?? "")
+                sum = (sum + c) & 0xFFFF;
+            return "0x" + sum.ToString("X4", CultureInfo.InvariantCulture);
         }
 
         static void Element(StringBuilder sb, string name, string value)
