@@ -45,6 +45,10 @@ namespace AcquityCCMServerLib
         /// <summary>The ICS enumeration texts the status carries (the same as the ICS resource file's).</summary>
         public const string StateInitializing = "Initializing", StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
         public const string FunctionNone = "None", FunctionDiagnostic = "Diagnostic", FunctionChromatogram = "LC Chromatogram";
+        /// <summary>The function the health test runs as (tFunction Fid_BPRPowerVsPressure_1009), which its dialog follows.</summary>
+        public const string FunctionHealthTest = "BPR Power vs Pressure";
+        /// <summary>How long the health test runs (ms).</summary>
+        const int healthTestTime = 12000;
         public const string ActivityNotActive = "Not Active", ActivityDiagnostic = "Diagnostic Mode", ActivityHealthTest = "Health Test";
         public const string Off = "Off", On = "On", Open = "Open", Closed = "Closed";
         public const string Vented = "Vented", NotVented = "Not Vented", Injection = "Injection", SystemPosition = "System";
@@ -74,6 +78,7 @@ namespace AcquityCCMServerLib
         bool leakEnabled = true;
         int visualIdUntil;
         string healthResults = "";
+        int healthTestEnd;
         object buffer;
         Timer statusTimer;
 
@@ -329,13 +334,13 @@ namespace AcquityCCMServerLib
         /// <summary>
         /// Measures the regulator's pressure with no power and with full power; it passes when CO2 flows
         /// and the regulator reaches its minimum pressure without power and more than that with power.
+        /// The results are there at once; the module then shows the test running (state Running,
+        /// function FunctionHealthTest) for healthTestTime and is idle again, which its dialog waits for.
         /// </summary>
         public void HealthTest()
         {
             lock (sync)
             {
-                function = FunctionDiagnostic;
-                activity = ActivityHealthTest;
                 bool flow = co2Valve == ServerLibEnum.CO2ValveStatesEnum.RMT_C02V_OPEN;
                 float noPower = flow ? RegulatedPressure(0) : 0;
                 float fullPower = flow ? RegulatedPressure(100) : 0;
@@ -343,8 +348,10 @@ namespace AcquityCCMServerLib
                     "<HealthTestResults><ZeroPowerTestPass>{0}</ZeroPowerTestPass><PowerTestPass>{1}</PowerTestPass>" +
                     "<MinPressurePSI>{2:F1}</MinPressurePSI><ABPRPressurePSI>{3:F1}</ABPRPressurePSI></HealthTestResults>",
                     flow && noPower >= minimumPressure ? "true" : "false", flow && fullPower > noPower ? "true" : "false", noPower, fullPower);
-                function = FunctionNone;
-                activity = diagMode ? ActivityDiagnostic : ActivityNotActive;
+                state = StateRunning;
+                function = FunctionHealthTest;
+                activity = ActivityHealthTest;
+                healthTestEnd = Environment.TickCount + healthTestTime;
             }
             SendStatus();
         }
@@ -403,6 +410,12 @@ namespace AcquityCCMServerLib
         {
             lock (sync)
             {
+                if (function == FunctionHealthTest && Environment.TickCount - healthTestEnd >= 0)
+                {
+                    state = StateIdle;
+                    function = FunctionNone;
+                    activity = diagMode ? ActivityDiagnostic : ActivityNotActive;
+                }
                 bool flow = co2Valve == ServerLibEnum.CO2ValveStatesEnum.RMT_C02V_OPEN
                     && ventValve == ServerLibEnum.VentValveStatesEnum.RMT_VV_NOTVENTED;
                 float target = !flow ? 0 : pressureControl ? pressureSetpoint : RegulatedPressure(bprPower);
@@ -427,6 +440,8 @@ namespace AcquityCCMServerLib
             bool co2Open = co2Valve == ServerLibEnum.CO2ValveStatesEnum.RMT_C02V_OPEN;
             float inlet = co2Open ? supplyPressure : 0;
             bool identifying = Environment.TickCount - visualIdUntil < 0;
+            // The run time of what runs and its length (minutes), which the health test's dialog shows.
+            bool testing = function == FunctionHealthTest;
             return string.Format(CultureInfo.InvariantCulture,
                 "<SFCManagerStatus><State>{0}</State><Function>{1}</Function><FunctionTextID>{2}</FunctionTextID>" +
                 "<IsExclusive>{3}</IsExclusive><LedState>{4}</LedState><LedAlarm><Type></Type><TypeValue>0</TypeValue></LedAlarm>" +
@@ -436,7 +451,8 @@ namespace AcquityCCMServerLib
                 "<HeaterTemperature>{11:F1}</HeaterTemperature><HeaterControlActive>{12}</HeaterControlActive>" +
                 "<CO2Concentration>{13}</CO2Concentration><SolenoidDutyCyclePercentPower>{14:F1}</SolenoidDutyCyclePercentPower>" +
                 "<CO2ValveState>{15}</CO2ValveState><AuxValvePosition>{16}</AuxValvePosition><VentValveState>{17}</VentValveState>" +
-                "<LeakDetectorState>{18}</LeakDetectorState><LeakDetectorConfig>{19}</LeakDetectorConfig></SFCManagerStatus>",
+                "<LeakDetectorState>{18}</LeakDetectorState><LeakDetectorConfig>{19}</LeakDetectorConfig>" +
+                "<RunTime>{20:F3}</RunTime><TotalRunTime>{21:F3}</TotalRunTime></SFCManagerStatus>",
                 state, function, activity, exclusiveOwner != null ? "true" : "false",
                 identifying ? "Green Flashing" : state == StateError ? "Red" : "Green",
                 pressure, pressureSetpoint, pressureControl ? On : Off, inlet,
@@ -445,7 +461,9 @@ namespace AcquityCCMServerLib
                 bprPower, co2Open ? Open : Closed,
                 auxValve == ServerLibEnum.AuxValvePositionEnum.RMT_AUXVALVE_INJECT ? Injection : SystemPosition,
                 ventValve == ServerLibEnum.VentValveStatesEnum.RMT_VV_VENTED ? Vented : NotVented,
-                LeakNone, leakEnabled ? LeakEnabled : LeakDisabled);
+                LeakNone, leakEnabled ? LeakEnabled : LeakDisabled,
+                testing ? (healthTestTime - Math.Max(0, healthTestEnd - Environment.TickCount)) / 60000.0 : 0,
+                testing ? healthTestTime / 60000.0 : 0);
         }
 
         static int Checksum(string text)
