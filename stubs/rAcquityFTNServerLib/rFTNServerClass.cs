@@ -225,9 +225,10 @@ namespace rAcquityFTNServerLib
                     "<MinSampleSupTempDegC>4.0</MinSampleSupTempDegC><MaxSampleSupTempDegC>40.0</MaxSampleSupTempDegC>" +
                     "<HasAspirationPump>True</HasAspirationPump><PressXDucerPresent>True</PressXDucerPresent>" +
                     "<Elevator>{3}</Elevator><ElevatorSerialNumber>{4}</ElevatorSerialNumber><ElevatorFirmwareVersion>1.20.4</ElevatorFirmwareVersion>" +
-                    "<NeedleSizeUl>{5}</NeedleSizeUl><LoopSizeUl>{6}</LoopSizeUl><SampleSyrSizeUl>{7}</SampleSyrSizeUl></AutosamplerConfig>",
+                    "<NeedleSizeUl>{5}</NeedleSizeUl><LoopSizeUl>{6}</LoopSizeUl><SampleSyrSizeUl>{7}</SampleSyrSizeUl>" +
+                    "<WarnOnMissingVial>{8}</WarnOnMissingVial><ChamberLight>{9}</ChamberLight></AutosamplerConfig>",
                     Escape(serialNumber), firmwareVersion, Checksum(firmwareVersion), soSerialNumber != "" ? "True" : "False",
-                    Escape(soSerialNumber), needleSize, loopSize, syringeSize);
+                    Escape(soSerialNumber), needleSize, loopSize, syringeSize, Bool(warnMissingVial), Bool(chamberLight));
             configuration = Pack(xml);
         }
 
@@ -505,9 +506,17 @@ namespace rAcquityFTNServerLib
             Set(() => { needle = 2; Busy(FunctionWash, Math.Max(1, (int)Math.Ceiling(washTime))); });
         }
 
-        public void ChangeNeedle() { Set(() => { zAxis = 2; needle = 0; }); }
-        public void ChangeSeal() { Set(() => { zAxis = 2; needle = 3; }); }
-        public void ChangeSampleSyringe() { Set(() => syringeMotor = 2); }
+        // A part's replacement holds the module in its diagnostic function (the parts at their replacement positions)
+        // until it is reset.
+        public void ChangeNeedle() { Set(() => { zAxis = 2; needle = 0; Hold(); }); }
+        public void ChangeSeal() { Set(() => { zAxis = 2; needle = 3; Hold(); }); }
+        public void ChangeSampleSyringe() { Set(() => { syringeMotor = 2; Hold(); }); }
+
+        void Hold()
+        {
+            Busy(FunctionDiagnostic, 0);
+            busyUntil = 0;
+        }
         public void DisableMotors() { Set(() => rAxis = tAxis = zAxis = zPrime = 0); }
         public void ParkInjectValve() { Set(() => injectValve = 1); }
 
