@@ -226,9 +226,9 @@ namespace rAcquityFTNServerLib
                     "<HasAspirationPump>True</HasAspirationPump><PressXDucerPresent>True</PressXDucerPresent>" +
                     "<Elevator>{3}</Elevator><ElevatorSerialNumber>{4}</ElevatorSerialNumber><ElevatorFirmwareVersion>1.20.4</ElevatorFirmwareVersion>" +
                     "<NeedleSizeUl>{5}</NeedleSizeUl><LoopSizeUl>{6}</LoopSizeUl><SampleSyrSizeUl>{7}</SampleSyrSizeUl>" +
-                    "<WarnOnMissingVial>{8}</WarnOnMissingVial><ChamberLight>{9}</ChamberLight></AutosamplerConfig>",
+                    "<WarnOnMissingVial>{8}</WarnOnMissingVial><ChamberLight>{9}</ChamberLight><RequireEcord>{10}</RequireEcord></AutosamplerConfig>",
                     Escape(serialNumber), firmwareVersion, Checksum(firmwareVersion), soSerialNumber != "" ? "True" : "False",
-                    Escape(soSerialNumber), needleSize, loopSize, syringeSize, Bool(warnMissingVial), Bool(chamberLight));
+                    Escape(soSerialNumber), needleSize, loopSize, syringeSize, Bool(warnMissingVial), Bool(chamberLight), Bool(requireEcord));
             configuration = Pack(xml);
         }
 
