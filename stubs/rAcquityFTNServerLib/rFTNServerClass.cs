@@ -480,13 +480,19 @@ namespace rAcquityFTNServerLib
             });
         }
 
+        /// <summary>
+        /// The module's diagnostic report: "name: value" lines, as the console's summary reads them.
+        /// </summary>
         public void GetDiagnosticData(out string resultsXml)
         {
             lock (sync)
                 resultsXml = string.Format(CultureInfo.InvariantCulture,
-                    "<DiagnosticData><Injections>{0}</Injections><ValveCycles>{1}</ValveCycles><ClockTime>{2}</ClockTime>" +
-                    "<LastDiagnostic>{3}</LastDiagnostic><ROffset>{4:F2}</ROffset><TOffset>{5:F2}</TOffset><ZOffset>{6:F2}</ZOffset></DiagnosticData>",
-                    injections, valveCycles, clock, Escape(lastDiagnostic), rOffset, tOffset, zOffset);
+                    "Version: {0} CS: {1:X4}\r\nSM sn: {2}\r\nInjections: {3}\r\nRun cnt. threshold: {4}\r\n" +
+                    "External column manager valve moves: {5}\r\nExternal column manager valve move threshold: {6}\r\n" +
+                    "Configured Instrument Volumes:\r\nSample syringe volume: {7}\r\nExtension loop volume: {8}\r\nNeedle volume: {9}\r\n" +
+                    "Clock time: {10}\r\nR offset: {11:F2}\r\nT offset: {12:F2}\r\nZ offset: {13:F2}\r\nLast diagnostic: {14}\r\n",
+                    firmwareVersion, Checksum(firmwareVersion), serialNumber, injections, injectionThreshold, valveCycles, valveThreshold,
+                    syringeSize, loopSize, needleSize, clock, rOffset, tOffset, zOffset, lastDiagnostic);
         }
 
         #endregion
