@@ -225,9 +225,10 @@ namespace rAcquityFTNServerLib
                     "<MinSampleSupTempDegC>4.0</MinSampleSupTempDegC><MaxSampleSupTempDegC>40.0</MaxSampleSupTempDegC>" +
                     "<HasAspirationPump>True</HasAspirationPump><PressXDucerPresent>True</PressXDucerPresent>" +
                     "<Elevator>{3}</Elevator><ElevatorSerialNumber>{4}</ElevatorSerialNumber><ElevatorFirmwareVersion>1.20.4</ElevatorFirmwareVersion>" +
-                    "<NeedleSizeUl>{5}</NeedleSizeUl><LoopSizeUl>{6}</LoopSizeUl><SampleSyrSizeUl>{7}</SampleSyrSizeUl></AutosamplerConfig>",
+                    "<NeedleSizeUl>{5}</NeedleSizeUl><LoopSizeUl>{6}</LoopSizeUl><SampleSyrSizeUl>{7}</SampleSyrSizeUl>" +
+                    "<WarnOnMissingVial>{8}</WarnOnMissingVial><ChamberLight>{9}</ChamberLight><RequireEcord>{10}</RequireEcord></AutosamplerConfig>",
                     Escape(serialNumber), firmwareVersion, Checksum(firmwareVersion), soSerialNumber != "" ? "True" : "False",
-                    Escape(soSerialNumber), needleSize, loopSize, syringeSize);
+                    Escape(soSerialNumber), needleSize, loopSize, syringeSize, Bool(warnMissingVial), Bool(chamberLight), Bool(requireEcord));
             configuration = Pack(xml);
         }
 
@@ -479,13 +480,19 @@ namespace rAcquityFTNServerLib
             });
         }
 
+        /// <summary>
+        /// The module's diagnostic report: "name: value" lines, as the console's summary reads them.
+        /// </summary>
         public void GetDiagnosticData(out string resultsXml)
         {
             lock (sync)
                 resultsXml = string.Format(CultureInfo.InvariantCulture,
-                    "<DiagnosticData><Injections>{0}</Injections><ValveCycles>{1}</ValveCycles><ClockTime>{2}</ClockTime>" +
-                    "<LastDiagnostic>{3}</LastDiagnostic><ROffset>{4:F2}</ROffset><TOffset>{5:F2}</TOffset><ZOffset>{6:F2}</ZOffset></DiagnosticData>",
-                    injections, valveCycles, clock, Escape(lastDiagnostic), rOffset, tOffset, zOffset);
+                    "Version: {0} CS: {1:X4}\r\nSM sn: {2}\r\nInjections: {3}\r\nRun cnt. threshold: {4}\r\n" +
+                    "External column manager valve moves: {5}\r\nExternal column manager valve move threshold: {6}\r\n" +
+                    "Configured Instrument Volumes:\r\nSample syringe volume: {7}\r\nExtension loop volume: {8}\r\nNeedle volume: {9}\r\n" +
+                    "Clock time: {10}\r\nR offset: {11:F2}\r\nT offset: {12:F2}\r\nZ offset: {13:F2}\r\nLast diagnostic: {14}\r\n",
+                    firmwareVersion, Checksum(firmwareVersion), serialNumber, injections, injectionThreshold, valveCycles, valveThreshold,
+                    syringeSize, loopSize, needleSize, clock, rOffset, tOffset, zOffset, lastDiagnostic);
         }
 
         #endregion
@@ -505,9 +512,17 @@ namespace rAcquityFTNServerLib
             Set(() => { needle = 2; Busy(FunctionWash, Math.Max(1, (int)Math.Ceiling(washTime))); });
         }
 
-        public void ChangeNeedle() { Set(() => { zAxis = 2; needle = 0; }); }
-        public void ChangeSeal() { Set(() => { zAxis = 2; needle = 3; }); }
-        public void ChangeSampleSyringe() { Set(() => syringeMotor = 2); }
+        // A part's replacement holds the module in its diagnostic function (the parts at their replacement positions)
+        // until it is reset.
+        public void ChangeNeedle() { Set(() => { zAxis = 2; needle = 0; Hold(); }); }
+        public void ChangeSeal() { Set(() => { zAxis = 2; needle = 3; Hold(); }); }
+        public void ChangeSampleSyringe() { Set(() => { syringeMotor = 2; Hold(); }); }
+
+        void Hold()
+        {
+            Busy(FunctionDiagnostic, 0);
+            busyUntil = 0;
+        }
         public void DisableMotors() { Set(() => rAxis = tAxis = zAxis = zPrime = 0); }
         public void ParkInjectValve() { Set(() => injectValve = 1); }
 
