@@ -227,7 +227,11 @@ namespace Crownwood.DotNetMagic.Controls
                     item.Size = new Size(equalButtonHorz ? largest.Width : s.Width, equalButtonVert ? largest.Height : s.Height);
                 }
             }
-            PerformLayout();
+            // Laid out on the bar's own thread: a command's state can change on a status thread.
+            if (InvokeRequired)
+                BeginInvoke((MethodInvoker)PerformLayout);
+            else
+                PerformLayout();
         }
     }
 }
