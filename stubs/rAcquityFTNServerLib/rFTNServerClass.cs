@@ -520,7 +520,8 @@ namespace rAcquityFTNServerLib
 
         void Hold()
         {
-            Busy(FunctionDiagnostic, 0);
+            state = StateRunning;
+            function = FunctionDiagnostic;
             busyUntil = 0;
         }
         public void DisableMotors() { Set(() => rAxis = tAxis = zAxis = zPrime = 0); }
