@@ -206,10 +206,15 @@ namespace W2489ServerLib
             SendStatus();
         }
 
+        /// <summary>Keeps the method and goes to its initial conditions: each channel's wavelength.</summary>
         public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
         {
             lock (sync)
                 this.methodXml = methodXml;
+            float value;
+            for (int ch = 0; ch < 2; ch++)
+                if (MethodWavelength(ch, out value))
+                    SetWavelength(ch, value);
         }
 
         public void RetrieveMethod(out string methodXml)
@@ -282,13 +287,10 @@ namespace W2489ServerLib
             lock (sync)
             {
                 bool at = lampOn;
+                float value;
                 for (int ch = 0; ch < 2 && at; ch++)
-                {
-                    string wl = MethodValue(ch == 0 ? "ChannelA" : "ChannelB", "Wavelength");
-                    float value;
-                    if (wl != null && float.TryParse(wl, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                    if (MethodWavelength(ch, out value))
                         at = value == wavelength[ch];
-                }
                 atConditions = (sbyte)(at ? 1 : 0);
             }
         }
@@ -685,6 +687,14 @@ namespace W2489ServerLib
             runElapsed += minutes;
             if (runElapsed >= runTime)
                 state = StateIdle;
+        }
+
+        /// <summary>The wavelength the method set up last asks of a channel, where it gives one.</summary>
+        bool MethodWavelength(int ch, out float value)
+        {
+            string wl = MethodValue(ch == 0 ? "ChannelA" : "ChannelB", "Wavelength");
+            value = 0.0f;
+            return wl != null && float.TryParse(wl, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
         }
 
         string MethodValue(string parent, string name)

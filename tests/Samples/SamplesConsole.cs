@@ -1,7 +1,9 @@
+extern alias TUV;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -12,6 +14,7 @@ using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Serialization.Formatters;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using INSTRUMENTIFCLib;
 using ElveZa.Remote;
 
@@ -162,11 +165,14 @@ namespace ElveZa.SamplesTests
 			return ToolButton(text).Enabled;
 		}
 
-		/// <summary>Clicks a tool-bar button (an enabled one: a user cannot click a disabled button).</summary>
+		/// <summary>Clicks a tool-bar button (an enabled one that no other control of the page covers: a user cannot
+		/// click a disabled or hidden button).</summary>
 		public bool Click(string toolButton)
 		{
 			ToolStripItem button = ToolButton(toolButton);
-			if (!button.Enabled)
+			Control bar = button.Owner;
+			Point centre = page.PointToClient(bar.PointToScreen(new Point(button.Bounds.X + button.Width / 2, button.Bounds.Y + button.Height / 2)));
+			if (!button.Enabled || page.GetChildAtPoint(centre) != bar)
 				return false;
 			button.PerformClick();
 			Pump(() => false, 100);
@@ -272,6 +278,14 @@ namespace ElveZa.SamplesTests
 		public bool WaitForDeviceMethod(string instrument, string method, int milliseconds)
 		{
 			return Pump(() => DeviceMethod(instrument) == method, milliseconds);
+		}
+
+		/// <summary>Pumps the console's messages until the TUV's status shows the wavelength on channel A.</summary>
+		public bool WaitForWavelength(string instrument, string wavelength, int milliseconds)
+		{
+			TUV::ElveZa.Remote.IRemoteTUV tuv = (TUV::ElveZa.Remote.IRemoteTUV)Globals.s_IRemote.GetRemoteInterface(instrument);
+			XmlDocument status = new XmlDocument();
+			return Pump(() => { status.LoadXml(tuv.TuvStatusXml); return status.SelectSingleNode("//ChannelA/Wavelength").InnerText == wavelength; }, milliseconds);
 		}
 
 		/// <summary>

@@ -253,6 +253,7 @@ namespace ElveZa.SamplesTests
 			Assert.IsTrue(console.WaitForToolButton("Setup", true, 5000), "a saved method can be set up");
 			Assert.IsTrue(console.Click("Setup"));
 			Assert.IsTrue(console.WaitForDeviceMethod(Tuv, Section("280"), 10000));
+			Assert.IsTrue(console.WaitForWavelength(Tuv, "280", 10000), "the detector goes to the method's wavelength");
 		}
 
 		[Test]
