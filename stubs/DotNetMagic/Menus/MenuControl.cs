@@ -121,13 +121,17 @@ namespace Crownwood.DotNetMagic.Menus
             {
                 MenuCommand c = old.Tag as MenuCommand;
                 if (c != null)
+                {
                     c.Changed -= Command_Changed;
+                    c.MenuCommands.Inserted -= Children_Inserted;
+                }
             }
             Items.Clear();
             foreach (MenuCommand command in menuCommands)
             {
                 ToolStripItem item = MenuItemBuilder.Create(command, Chosen, null, null);
                 command.Changed += Command_Changed;
+                command.MenuCommands.Inserted += Children_Inserted;
                 Items.Add(item);
             }
             ApplyColors();
@@ -143,6 +147,12 @@ namespace Crownwood.DotNetMagic.Menus
             foreach (ToolStripItem item in Items)
                 if (item.Tag == sender)
                     MenuItemBuilder.Apply(item, (MenuCommand)sender);
+        }
+
+        /// <summary>An entry added to a command of the bar after its item was built: the item opens a sub-menu.</summary>
+        private void Children_Inserted(int index, object value)
+        {
+            MenuItemBuilder.AddPlaceholders(Items);
         }
 
         private void ApplyColors()

@@ -34,30 +34,38 @@ namespace Crownwood.DotNetMagic.Menus
             item.Tag = command;
             Apply(item, command);
 
-            if (command.MenuCommands.Count > 0)
+            // A placeholder child makes the item show a sub-menu arrow; the real children are built on opening.
+            // Children may come after the item was built (a bar's command added before its entries): the bar then
+            // adds the placeholder (AddPlaceholders), so both handlers are joined.
+            AddPlaceholders(new ToolStripItem[] { item });
+            item.DropDownOpening += delegate
             {
-                // A placeholder child makes the item show a sub-menu arrow; the real children are built on opening.
-                item.DropDownItems.Add(new ToolStripMenuItem());
-                item.DropDownOpening += delegate
-                {
-                    command.OnPopupStart();
-                    Fill(item.DropDownItems, command.MenuCommands, chosen, selected, deselected);
-                };
-            }
-            else
+                command.OnPopupStart();
+                Fill(item.DropDownItems, command.MenuCommands, chosen, selected, deselected);
+            };
+            item.Click += delegate
             {
-                item.Click += delegate
-                {
-                    if (command.Enabled)
-                        chosen(command);
-                };
-            }
+                if (command.Enabled && command.MenuCommands.Count == 0)
+                    chosen(command);
+            };
 
             if (selected != null)
                 item.MouseEnter += delegate { selected(command); };
             if (deselected != null)
                 item.MouseLeave += delegate { deselected(command); };
             return item;
+        }
+
+        /// <summary>Gives each item whose command has children but no sub-menu yet the placeholder child.</summary>
+        public static void AddPlaceholders(System.Collections.IEnumerable items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+                MenuCommand command = item.Tag as MenuCommand;
+                if (menuItem != null && command != null && command.MenuCommands.Count > 0 && menuItem.DropDownItems.Count == 0)
+                    menuItem.DropDownItems.Add(new ToolStripMenuItem());
+            }
         }
 
         /// <summary>Copies the shown state of a command to its item.</summary>
