@@ -1269,7 +1269,7 @@ namespace ElveZa
 
         // Without a valid identity the interface stays null. Every command method then does
         // nothing and returns false.
-        iRemoteELSD = validIdentity ? (IRemoteELSD)instrumentsystem.GetControlPanelRemoteInterface( identityInfo.InstrumentType ) : null;
+        iRemoteELSD = validIdentity ? (IRemoteELSD)instrumentsystem.GetControlPanelRemoteInterface( configID != null ? configID : identityInfo.InstrumentType ) : null;
         succeeded = iRemoteELSD != null;
         TraceLog.Write( TraceLevel.Info, "ConnectToServer : " + succeeded.ToString(), "ELSD Control Panel" );
 

@@ -675,10 +675,11 @@ namespace W2489ServerLib
             state = StateRunning;
         }
 
-        /// <summary>A run collects one absorbance per channel each step (minutes) until its run time is over.</summary>
+        /// <summary>A run collects one absorbance per channel each step (minutes) until its run time is over; a test, scan
+        /// or calibration running under its function is no run (it ends in EndDiagnostic).</summary>
         void Acquire(float minutes)
         {
-            if (state != StateRunning)
+            if (state != StateRunning || function != FunctionNone)
                 return;
             for (int ch = 0; ch < 2; ch++)
                 runData[ch].Add(Absorbance(ch));
@@ -755,7 +756,8 @@ namespace W2489ServerLib
             Element(sb, "FunctionTextID", NotActive);
             Element(sb, "IsExclusive", exclusiveOwner != null ? "true" : "false");
             Element(sb, "Lamp", lampOn ? LampOn : LampOff);
-            Element(sb, "LedState", lampOn ? "On" : "Off");
+            // The lamp's light: green while the lamp is on.
+            Element(sb, "LedState", lampOn ? "Green" : "Off");
             Element(sb, "LampHours", lampHours.ToString("F1", CultureInfo.InvariantCulture));
             Element(sb, "LampHoursThreshold", lampHoursThreshold.ToString("F1", CultureInfo.InvariantCulture));
             Element(sb, "DataMode", mode == 2 ? DataDual : DataSingle);
@@ -771,6 +773,10 @@ namespace W2489ServerLib
             Element(sb, "Switch2", switches[1] ? "On" : "Off");
             Element(sb, "LeakDetectorState", LeakNone);
             Element(sb, "LeakDetectorConfig", leakDetector ? LeakEnabled : LeakDisabled);
+            // The run time of the test, scan or calibration that runs and its length (minutes), which its dialog shows.
+            bool testing = state == StateRunning && function != FunctionNone;
+            Element(sb, "RunTime", (testing ? (DiagnosticMilliseconds - Math.Max(0, (diagnosticEnds - DateTime.Now).TotalMilliseconds)) / 60000.0 : 0).ToString("F3", CultureInfo.InvariantCulture));
+            Element(sb, "TotalRunTime", (testing ? DiagnosticMilliseconds / 60000.0 : 0).ToString("F3", CultureInfo.InvariantCulture));
             sb.Append("</TUVStatus>");
             return sb.ToString();
         }
