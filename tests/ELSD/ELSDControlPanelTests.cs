@@ -43,7 +43,8 @@ namespace ElveZa.ELSDTests
 			{
 				File.WriteAllText(config, "<configuration><appSettings><add key=\"Remoting Port\" value=\"" + port + "\" /></appSettings></configuration>");
 				File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
-				string id = "ACQ-ELSD#P" + RemoteELSDTests.Run;
+				// A W2424: the plug-in serves it besides the ACQ-ELSD its identity names.
+				string id = "W2424#P" + RemoteELSDTests.Run;
 				RemotingServices.Marshal(broker, CompanyBrand.ServerProcessName + ".Broker");
 				RemoteELSDTests.InstallIcsFile();
 

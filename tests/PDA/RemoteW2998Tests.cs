@@ -1,6 +1,7 @@
 extern alias PDA;
 extern alias W2998;
 using System;
+using System.IO;
 using NUnit.Framework;
 using ServerLibEnum = PDA::ElveZa.Remote.ServerLibEnum;
 using W2998Driver = W2998::ElveZa.RemotePDA;
@@ -17,6 +18,25 @@ namespace ElveZa.PDATests
 		static W2998Driver Driver()
 		{
 			return new W2998Driver(null, "W2998#T" + DateTime.Now.Ticks % 1000000);
+		}
+
+		[Test]
+		public void TheServerCreatesTheW2998DriverFromTheInstallationsComponents()
+		{
+			string components = AcquitySettings.AcquityComponentsFile;
+			byte[] saved = File.Exists(components) ? File.ReadAllBytes(components) : null;
+			try
+			{
+				File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
+				string id = "W2998#S" + DateTime.Now.Ticks % 1000000;
+				InstrumentCollection system = new InstrumentCollection("W2998 Bench");
+				system.Initialize("<TalrelorInstruments><Instrument><ID>" + id + "</ID></Instrument></TalrelorInstruments>", null);
+				Assert.That(system.GetRemoteInterface(id), Is.InstanceOf<W2998Driver>());
+			}
+			finally
+			{
+				if (saved != null) File.WriteAllBytes(components, saved); else File.Delete(components);
+			}
 		}
 
 		[Test]
