@@ -35,6 +35,7 @@ namespace ElveZa
 		private SystemForm systemForm = null;
 		private TreeNode systemNode = null;
 		private bool freezePainting = false;
+		private Form activeScreen = null;
 
 		#endregion
 
@@ -117,7 +118,8 @@ namespace ElveZa
 		}
 
 		/// <summary>
-		/// Layout is suspended while set, so a form can be shown and brought to front in one step.
+		/// Layout is suspended while set, so a form can be shown and brought to front in one step; once
+		/// released, the screen in front is the active one.
 		/// </summary>
 		public bool FreezePainting
 		{
@@ -128,9 +130,23 @@ namespace ElveZa
 					return;
 				freezePainting = value;
 				if (value)
+				{
+					activeScreen = ActiveMdiChild;
 					SuspendLayout();
+				}
 				else
+				{
 					ResumeLayout(true);
+					// Under Mono, Show and BringToFront of a screen already shown raise no Activated (screens poll
+					// their status only while active): the screen left is deactivated and the one shown activated.
+					Form shown = ActiveMdiChild;
+					if (shown != null && activeScreen != null && shown != activeScreen && ActiveControl != shown)
+					{
+						activeScreen.BringToFront();
+						ActiveControl = activeScreen;
+						shown.Activate();
+					}
+				}
 			}
 		}
 
