@@ -128,6 +128,23 @@ namespace ElveZa.ConsoleTests
 			}
 		}
 
+		/// <summary>
+		/// Chooses a page, another, then the first again in the navigator; whether the first page is activated again
+		/// and the other deactivated (pages poll their status only while active).
+		/// </summary>
+		public bool PageChosenAgainIsActivated(int page, int other)
+		{
+			Choose(page);
+			Form first = parentForm.ActiveMdiChild;
+			Choose(other);
+			Form second = parentForm.ActiveMdiChild;
+			bool activated = false, deactivated = false;
+			first.Activated += delegate { activated = true; };
+			second.Deactivate += delegate { deactivated = true; };
+			Choose(page);
+			return activated && deactivated;
+		}
+
 		public bool ChooseSystem()
 		{
 			parentForm.ShowSystem(this, EventArgs.Empty);

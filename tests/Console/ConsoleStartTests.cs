@@ -59,6 +59,13 @@ namespace ElveZa.ConsoleTests
 		}
 
 		[Test]
+		public void APageChosenAgainIsActivatedAgain()
+		{
+			Assert.IsTrue(console.PageChosenAgainIsActivated(0, 1));
+			console.ChooseSystem();
+		}
+
+		[Test]
 		public void TheCountersPageListsEveryInstrumentsCountersWithTheirCaptionsInView()
 		{
 			console.Choose(0);
