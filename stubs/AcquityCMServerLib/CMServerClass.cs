@@ -1,5 +1,5 @@
 // Stand-in for the column manager's COM server library (AcquityCMServerLib): one column manager
-// (column compartment with temperature zones, a column selection valve, eCords on the columns),
+// (column compartment, its one temperature zone, a column selection valve, eCords on the columns),
 // written from the calls the CM driver (077/076) makes. It keeps its state and answers from it:
 // the configuration XML (packed two ASCII bytes per UTF-16 char, IcsVersion 1.60), the status
 // detail XML and the eCord records. Like the real server it sends its status and channel values to
@@ -86,6 +86,8 @@ namespace AcquityCMServerLib
         /// <summary>The firmware's checksum, as the module information shows it.</summary>
         public const string Checksum = "0x3C7A";
         const int maxEcords = 8;
+        /// <summary>The temperature zones, numbered from 1 as the driver and the console name them: zone 1 is the compartment.</summary>
+        const int numZones = 1;
 
         readonly object sync = new object();
         readonly object sendSync = new object();
@@ -101,8 +103,7 @@ namespace AcquityCMServerLib
         bool heaterOn;
         float setPoint;
         float temperature = ambient;
-        float[] zoneSetPoints = new float[] { 0, 0, 0, 0 };
-        float[] zoneInactive = new float[] { 0, 0, 0, 0 };
+        readonly float[] zoneInactive = new float[numZones];
         int[] preHeaterConfig = new int[] { 0, 0, 0, 0 };
         int[] columnsMap = new int[] { 0, 0, 1, 0, 2, 0, 0, 0 };
         int valvePosition = 1;
@@ -369,18 +370,24 @@ namespace AcquityCMServerLib
 
         public void SetCM_ANumColumns(int numColumns) { lock (sync) cmANumColumns = numColumns; }
 
+        /// <summary>
+        /// A zone's set point, 0 for its heater off. The driver writes every slot of its column map
+        /// (shutdown, method temperatures), and a slot naming no zone this column manager has (0 for
+        /// an empty slot) sets nothing.
+        /// </summary>
         public void SetTempZone(int zone, float temp)
         {
-            CheckTemperature(temp);
-            lock (sync)
-                zoneSetPoints[zone] = temp;
-            SendStatus();
+            if (zone == 1)
+                SetColumnTemp((sbyte)(temp != 0 ? 1 : 0), temp);
         }
 
+        /// <summary>A zone's holding set point (the zone's temperature while its column is not in use).</summary>
         public void SetTempInactiveZone(int zone, float temp)
         {
+            if (zone < 1 || zone > numZones)
+                return;
             lock (sync)
-                zoneInactive[zone] = temp;
+                zoneInactive[zone - 1] = temp;
         }
 
         public void SetAdvancedMode(sbyte isAdvanced) { lock (sync) advancedMode = isAdvanced != 0; }
@@ -507,7 +514,6 @@ namespace AcquityCMServerLib
                 valveCycles = 0;
                 valveCyclesThreshold = 30000;
                 advancedMode = methodTempToAll = eCordRequired = bypass = waste = linked = false;
-                Array.Clear(zoneSetPoints, 0, zoneSetPoints.Length);
                 Array.Clear(zoneInactive, 0, zoneInactive.Length);
                 Array.Clear(preHeaterConfig, 0, preHeaterConfig.Length);
                 Array.Clear(injectionThresholds, 0, injectionThresholds.Length);
@@ -613,12 +619,13 @@ namespace AcquityCMServerLib
             Element(sb, "IsExclusive", exclusiveOwner != null ? "true" : "false");
             Element(sb, "ColumnTemperatureSetPoint", (heaterOn ? setPoint : 0).ToString("F1", CultureInfo.InvariantCulture));
             Element(sb, "ColumnTemperature", temperature.ToString("F1", CultureInfo.InvariantCulture));
-            Element(sb, "ColumnTemperatureState", heaterOn ? (state == StateGettingReady ? "Heating" : "At Set Point") : "Off");
+            string temperatureState = heaterOn ? (state == StateGettingReady ? "Heating" : "At Set Point") : "Off";
+            Element(sb, "ColumnTemperatureState", temperatureState);
             Element(sb, "ValveCurrentPosition", ValvePositionText(valvePosition));
             Element(sb, "ValveCyclesCounter", valveCycles.ToString(CultureInfo.InvariantCulture));
             Element(sb, "ValveCyclesThreshold", valveCyclesThreshold.ToString(CultureInfo.InvariantCulture));
             Element(sb, "NumColumns", numColumns.ToString(CultureInfo.InvariantCulture));
-            Element(sb, "NumTemperatureZones", "1");
+            Element(sb, "NumTemperatureZones", numZones.ToString(CultureInfo.InvariantCulture));
             Element(sb, "NumECords", numColumns.ToString(CultureInfo.InvariantCulture));
             Element(sb, "UseBypass", bypass ? "true" : "false");
             Element(sb, "UseWaste", waste ? "true" : "false");
@@ -636,9 +643,11 @@ namespace AcquityCMServerLib
                     "<ColumnInjectionCount>0</ColumnInjectionCount><ColumnInjectionCountThreshold>{2}</ColumnInjectionCountThreshold>" +
                     "<SampleCount>0</SampleCount><SampleSetCount>0</SampleSetCount></eCord{0}>", c + 1, Escape(serialNumber), injectionThresholds[c]);
             }
+            // Zone 1, the compartment.
             sb.Append("<TemperatureZones><Zone>");
             Element(sb, "ZoneTemperature", temperature.ToString("F1", CultureInfo.InvariantCulture));
-            Element(sb, "ZoneTemperatureSetPoint", (heaterOn ? setPoint : zoneSetPoints[0]).ToString("F1", CultureInfo.InvariantCulture));
+            Element(sb, "ZoneTemperatureSetPoint", (heaterOn ? setPoint : 0).ToString("F1", CultureInfo.InvariantCulture));
+            Element(sb, "ZoneTemperatureState", temperatureState);
             Element(sb, "ZoneHoldingTempSetPoint", zoneInactive[0].ToString("F1", CultureInfo.InvariantCulture));
             sb.Append("</Zone></TemperatureZones>");
             sb.Append("</ColumnManagerStatus>");

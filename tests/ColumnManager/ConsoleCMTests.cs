@@ -207,6 +207,24 @@ namespace ElveZa.PlugInTests.ColumnManager
 				"the top form shows the state the command brought: " + Text(top, "stateText"));
 			cm.SetTemperature("OFF");
 		}
+
+		[Test]
+		public void ThePagesSetPointComesBackOnTheControlPanel()
+		{
+			// The page's set point (its zone 1: the CM has one) goes to the device through the driver's SetTempZone.
+			Form top = Choose<ColumnManagerTopForm>(null);
+			WhenShown<ParameterForm>(dialog =>
+			{
+				dialog.Setting = "40";
+				((Button)dialog.AcceptButton).PerformClick();
+			});
+			ConsoleLabel setPoint = FormTesting.Field<ConsoleLabel>(top, "setpoint1");
+			Assert.That(FormTesting.PumpUntil(() => !setPoint.Offline), Is.True, "the page is on line");
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(setPoint, new object[] { EventArgs.Empty });
+			Assert.That(FormTesting.PumpUntil(() => Text(manager.ControlPanel, "columnTempSet") == "40.0"), Is.True,
+				"the control panel shows the page's set point: " + Text(manager.ControlPanel, "columnTempSet"));
+			cm.SetTemperature("OFF");
+		}
 	
 
 		[Test]
