@@ -1,5 +1,5 @@
 // Stand-in for the column manager's COM server library (AcquityCMServerLib): one column manager
-// (column compartment, its one temperature zone, a column selection valve, eCords on the columns),
+// (column compartment with temperature zones, a column selection valve, eCords on the columns),
 // written from the calls the CM driver (077/076) makes. It keeps its state and answers from it:
 // the configuration XML (packed two ASCII bytes per UTF-16 char, IcsVersion 1.60), the status
 // detail XML and the eCord records. Like the real server it sends its status and channel values to
@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Xml;
@@ -86,8 +87,6 @@ namespace AcquityCMServerLib
         /// <summary>The firmware's checksum, as the module information shows it.</summary>
         public const string Checksum = "0x3C7A";
         const int maxEcords = 8;
-        /// <summary>The temperature zones, numbered from 1 as the driver and the console name them: zone 1 is the compartment.</summary>
-        const int numZones = 1;
 
         readonly object sync = new object();
         readonly object sendSync = new object();
@@ -100,10 +99,11 @@ namespace AcquityCMServerLib
         string columnManagerType = "ColumnManagerType_3";
         int numColumns = 4;
 
-        bool heaterOn;
-        float setPoint;
-        float temperature = ambient;
-        readonly float[] zoneInactive = new float[numZones];
+        // Per temperature zone (index: zone number - 1): heater, set point, temperature, holding set point.
+        readonly bool[] heaterOn = new bool[maxEcords];
+        readonly float[] setPoint = new float[maxEcords];
+        readonly float[] temperature = new float[] { ambient, ambient, ambient, ambient, ambient, ambient, ambient, ambient };
+        readonly float[] zoneInactive = new float[maxEcords];
         int[] preHeaterConfig = new int[] { 0, 0, 0, 0 };
         int[] columnsMap = new int[] { 0, 0, 1, 0, 2, 0, 0, 0 };
         int valvePosition = 1;
@@ -212,11 +212,11 @@ namespace AcquityCMServerLib
                 if (t != null)
                 {
                     if (t.InnerText.StartsWith("HeaterOff"))
-                        heaterOn = false;
+                        SetZones(false, 0);
                     else
                     {
-                        setPoint = Convert.ToSingle(t.InnerText, CultureInfo.InvariantCulture);
-                        heaterOn = setPoint != 0;
+                        float temp = Convert.ToSingle(t.InnerText, CultureInfo.InvariantCulture);
+                        SetZones(temp != 0, temp);
                     }
                 }
                 XmlNode v = doc.SelectSingleNode("//ValvePosition");
@@ -305,11 +305,11 @@ namespace AcquityCMServerLib
                 systemComponents = instruments ?? new string[0];
         }
 
-        /// <summary>At method conditions: the heater is off or the compartment is within 0.5 degC of the set point.</summary>
+        /// <summary>At method conditions: every zone's heater is off or the zone is within 0.5 degC of its set point.</summary>
         public void AtMethodConditions(out sbyte atConditions)
         {
             lock (sync)
-                atConditions = (sbyte)(!heaterOn || Math.Abs(setPoint - temperature) <= 0.5f ? 1 : 0);
+                atConditions = (sbyte)(Heating() ? 0 : 1);
         }
 
         /// <summary>The column manager keeps no error list: none is reported.</summary>
@@ -371,30 +371,40 @@ namespace AcquityCMServerLib
         public void SetCM_ANumColumns(int numColumns) { lock (sync) cmANumColumns = numColumns; }
 
         /// <summary>
-        /// A zone's set point, 0 for its heater off. The driver writes every slot of its column map
-        /// (shutdown, method temperatures), and a slot naming no zone this column manager has (0 for
-        /// an empty slot) sets nothing.
+        /// A zone's set point (4..90 degC), 0 for its heater off. The driver writes every slot of its
+        /// column map (shutdown, method temperatures), and a slot naming no zone this column manager
+        /// has (0 for an empty slot) sets nothing.
         /// </summary>
         public void SetTempZone(int zone, float temp)
         {
-            if (zone == 1)
-                SetColumnTemp((sbyte)(temp != 0 ? 1 : 0), temp);
+            if (temp != 0)
+                CheckTemperature(temp);
+            lock (sync)
+            {
+                if (zone < 1 || zone > NumZones)
+                    return;
+                heaterOn[zone - 1] = temp != 0;
+                if (temp != 0)
+                    setPoint[zone - 1] = temp;
+            }
+            SendStatus();
         }
 
-        /// <summary>A zone's holding set point (the zone's temperature while its column is not in use).</summary>
+        /// <summary>A zone's holding set point (its temperature while its column is not in use).</summary>
         public void SetTempInactiveZone(int zone, float temp)
         {
-            if (zone < 1 || zone > numZones)
-                return;
             lock (sync)
-                zoneInactive[zone - 1] = temp;
+            {
+                if (zone >= 1 && zone <= NumZones)
+                    zoneInactive[zone - 1] = temp;
+            }
         }
 
         public void SetAdvancedMode(sbyte isAdvanced) { lock (sync) advancedMode = isAdvanced != 0; }
         public void SetMethodTempToAllColumns(sbyte enable) { lock (sync) methodTempToAll = enable != 0; }
 
         /// <summary>
-        /// Heater on at the set point (4..90 degC) or off; the compartment reaches the set point
+        /// Heater on at the set point (4..90 degC) or off, in every zone; the zones reach the set point
         /// over the next status ticks.
         /// </summary>
         public void SetColumnTemp(sbyte on, float temp)
@@ -402,11 +412,7 @@ namespace AcquityCMServerLib
             if (on != 0)
                 CheckTemperature(temp);
             lock (sync)
-            {
-                heaterOn = on != 0;
-                if (heaterOn)
-                    setPoint = temp;
-            }
+                SetZones(on != 0, temp);
             SendStatus();
         }
 
@@ -427,7 +433,7 @@ namespace AcquityCMServerLib
                             "<ColumnSummary><MaxPressure>0</MaxPressure><MaxTemperature>{0:F1}</MaxTemperature><LastMaxPressure></LastMaxPressure>" +
                             "<LastMaxTemperature></LastMaxTemperature><FirstInjection></FirstInjection><LastInjection></LastInjection>" +
                             "<TotalInjections>0</TotalInjections><TotalSamples>0</TotalSamples><TotalSampleSets>0</TotalSampleSets>" +
-                            "<InjectionThreshold>{1}</InjectionThreshold></ColumnSummary>", temperature, injectionThresholds[c]);
+                            "<InjectionThreshold>{1}</InjectionThreshold></ColumnSummary>", temperature[ColumnZone - 1], injectionThresholds[c]);
                         break;
                     case 3:
                         data = string.Format("<ColumnSampleSets><SampleSets /><Comment>{0}</Comment></ColumnSampleSets>", Escape(comments[c]));
@@ -508,8 +514,8 @@ namespace AcquityCMServerLib
         {
             lock (sync)
             {
-                heaterOn = false;
-                setPoint = 0;
+                Array.Clear(heaterOn, 0, heaterOn.Length);
+                Array.Clear(setPoint, 0, setPoint.Length);
                 valvePosition = 1;
                 valveCycles = 0;
                 valveCyclesThreshold = 30000;
@@ -542,7 +548,7 @@ namespace AcquityCMServerLib
                 resultsXml = string.Format(CultureInfo.InvariantCulture,
                     "<DiagnosticData><Item name=\"ColumnTemperature\">{0:F1}</Item><Item name=\"ColumnTemperatureSetPoint\">{1:F1}</Item>" +
                     "<Item name=\"ValveCyclesCounter\">{2}</Item><Item name=\"ValveCyclesThreshold\">{3}</Item></DiagnosticData>",
-                    temperature, heaterOn ? setPoint : 0, valveCycles, valveCyclesThreshold);
+                    temperature[ColumnZone - 1], SetPoint(ColumnZone), valveCycles, valveCyclesThreshold);
         }
 
         public void SetLeakDetectConfig(sbyte enable, int index)
@@ -580,15 +586,63 @@ namespace AcquityCMServerLib
         }
 
         /// <summary>
-        /// One status tick: the compartment moves up to 5 degC toward its target (the set point,
-        /// or the ambient with the heater off).
+        /// The temperature zones: a CM with CM-A heats each column in its own zone (zone n for column n,
+        /// the numbers its column map gives the slots); the other types have one, the compartment.
+        /// </summary>
+        int NumZones
+        {
+            get { return columnManagerType == "ColumnManagerType_1" ? Math.Max(1, Math.Min(maxEcords, columnsMap.Max())) : 1; }
+        }
+
+        /// <summary>The zone whose temperature is the column temperature: the selected column's (else zone 1).</summary>
+        int ColumnZone
+        {
+            get { return valvePosition >= 1 && valvePosition <= NumZones ? valvePosition : 1; }
+        }
+
+        /// <summary>A zone's set point as reported: 0 with its heater off.</summary>
+        float SetPoint(int zone)
+        {
+            return heaterOn[zone - 1] ? setPoint[zone - 1] : 0;
+        }
+
+        string TemperatureState(int zone)
+        {
+            return heaterOn[zone - 1] ? (state == StateGettingReady ? "Heating" : "At Set Point") : "Off";
+        }
+
+        void SetZones(bool on, float temp)
+        {
+            for (int z = 0; z < NumZones; z++)
+            {
+                heaterOn[z] = on;
+                if (on)
+                    setPoint[z] = temp;
+            }
+        }
+
+        /// <summary>A zone's heater is on and the zone is more than 0.5 degC from its set point.</summary>
+        bool Heating()
+        {
+            for (int z = 0; z < NumZones; z++)
+                if (heaterOn[z] && Math.Abs(setPoint[z] - temperature[z]) > 0.5f)
+                    return true;
+            return false;
+        }
+
+        /// <summary>
+        /// One status tick: each zone moves up to 5 degC toward its target (the set point, or the
+        /// ambient with its heater off).
         /// </summary>
         void Tick()
         {
-            float target = heaterOn ? setPoint : ambient;
-            float step = Math.Min(5.0f, Math.Abs(target - temperature));
-            temperature += Math.Sign(target - temperature) * step;
-            bool waiting = heaterOn && Math.Abs(setPoint - temperature) > 0.5f;
+            for (int z = 0; z < NumZones; z++)
+            {
+                float target = heaterOn[z] ? setPoint[z] : ambient;
+                float step = Math.Min(5.0f, Math.Abs(target - temperature[z]));
+                temperature[z] += Math.Sign(target - temperature[z]) * step;
+            }
+            bool waiting = Heating();
             if (state == StateIdle || state == StateGettingReady)
             {
                 state = waiting ? StateGettingReady : StateIdle;
@@ -617,15 +671,14 @@ namespace AcquityCMServerLib
             Element(sb, "Function", function);
             Element(sb, "FunctionTextID", functionText);
             Element(sb, "IsExclusive", exclusiveOwner != null ? "true" : "false");
-            Element(sb, "ColumnTemperatureSetPoint", (heaterOn ? setPoint : 0).ToString("F1", CultureInfo.InvariantCulture));
-            Element(sb, "ColumnTemperature", temperature.ToString("F1", CultureInfo.InvariantCulture));
-            string temperatureState = heaterOn ? (state == StateGettingReady ? "Heating" : "At Set Point") : "Off";
-            Element(sb, "ColumnTemperatureState", temperatureState);
+            Element(sb, "ColumnTemperatureSetPoint", SetPoint(ColumnZone).ToString("F1", CultureInfo.InvariantCulture));
+            Element(sb, "ColumnTemperature", temperature[ColumnZone - 1].ToString("F1", CultureInfo.InvariantCulture));
+            Element(sb, "ColumnTemperatureState", TemperatureState(ColumnZone));
             Element(sb, "ValveCurrentPosition", ValvePositionText(valvePosition));
             Element(sb, "ValveCyclesCounter", valveCycles.ToString(CultureInfo.InvariantCulture));
             Element(sb, "ValveCyclesThreshold", valveCyclesThreshold.ToString(CultureInfo.InvariantCulture));
             Element(sb, "NumColumns", numColumns.ToString(CultureInfo.InvariantCulture));
-            Element(sb, "NumTemperatureZones", numZones.ToString(CultureInfo.InvariantCulture));
+            Element(sb, "NumTemperatureZones", NumZones.ToString(CultureInfo.InvariantCulture));
             Element(sb, "NumECords", numColumns.ToString(CultureInfo.InvariantCulture));
             Element(sb, "UseBypass", bypass ? "true" : "false");
             Element(sb, "UseWaste", waste ? "true" : "false");
@@ -643,13 +696,17 @@ namespace AcquityCMServerLib
                     "<ColumnInjectionCount>0</ColumnInjectionCount><ColumnInjectionCountThreshold>{2}</ColumnInjectionCountThreshold>" +
                     "<SampleCount>0</SampleCount><SampleSetCount>0</SampleSetCount></eCord{0}>", c + 1, Escape(serialNumber), injectionThresholds[c]);
             }
-            // Zone 1, the compartment.
-            sb.Append("<TemperatureZones><Zone>");
-            Element(sb, "ZoneTemperature", temperature.ToString("F1", CultureInfo.InvariantCulture));
-            Element(sb, "ZoneTemperatureSetPoint", (heaterOn ? setPoint : 0).ToString("F1", CultureInfo.InvariantCulture));
-            Element(sb, "ZoneTemperatureState", temperatureState);
-            Element(sb, "ZoneHoldingTempSetPoint", zoneInactive[0].ToString("F1", CultureInfo.InvariantCulture));
-            sb.Append("</Zone></TemperatureZones>");
+            sb.Append("<TemperatureZones>");
+            for (int z = 1; z <= NumZones; z++)
+            {
+                sb.Append("<Zone>");
+                Element(sb, "ZoneTemperature", temperature[z - 1].ToString("F1", CultureInfo.InvariantCulture));
+                Element(sb, "ZoneTemperatureSetPoint", SetPoint(z).ToString("F1", CultureInfo.InvariantCulture));
+                Element(sb, "ZoneTemperatureState", TemperatureState(z));
+                Element(sb, "ZoneHoldingTempSetPoint", zoneInactive[z - 1].ToString("F1", CultureInfo.InvariantCulture));
+                sb.Append("</Zone>");
+            }
+            sb.Append("</TemperatureZones>");
             sb.Append("</ColumnManagerStatus>");
             return sb.ToString();
         }
@@ -735,7 +792,7 @@ namespace AcquityCMServerLib
                     return;
                 xml = StatusXml();
                 current = state == StateError ? _InstrStatus.InstrStatus_Error.ToString() : _InstrStatus.InstrStatus_Ready.ToString();
-                temp = temperature;
+                temp = temperature[ColumnZone - 1];
                 position = valvePosition;
             }
             try
