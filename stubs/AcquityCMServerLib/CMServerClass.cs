@@ -6,7 +6,7 @@
 // the instrument server's status collator once it is identified (it runs inside the server process,
 // where the driver creates it, so it writes to the collator's channel buffer directly).
 // The hardware it describes comes from HKLM Software\Talrelor\Instruments\ACQ-CM\Configurations\<id>:
-// ColumnManagerType (ColumnManagerType_0..4, default ColumnManagerType_3, the eCord CM) and NumColumns (default 4).
+// ColumnManagerType (ColumnManagerType_0..4, default ColumnManagerType_1, the 1.0 CM with CM-A) and NumColumns (default 2).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -96,8 +96,8 @@ namespace AcquityCMServerLib
         string function = FunctionNone;
         string functionText = NotActive;
         string serialNumber = "";
-        string columnManagerType = "ColumnManagerType_3";
-        int numColumns = 4;
+        string columnManagerType = "ColumnManagerType_1";
+        int numColumns = 2;
 
         // Per temperature zone (index: zone number - 1): heater, set point, temperature, holding set point.
         readonly bool[] heaterOn = new bool[maxEcords];

@@ -183,7 +183,7 @@ namespace ElveZa.PlugInTests.ColumnManager
 			Assert.That(manager, Is.Not.Null, "the console loaded the plug-in named in the components file");
 			TreeNode node = console.NavigatorTree.Nodes[0].Nodes[0];
 			Assert.That(node.Text, Does.StartWith("Column Manager"));
-			Assert.That(node.Nodes.Cast<TreeNode>().Select(n => n.Text), Is.EqualTo(new[] { "eCord 1", "eCord 2", "eCord 3", "eCord 4", "Care and Use" }));
+			Assert.That(node.Nodes.Cast<TreeNode>().Select(n => n.Text), Is.EqualTo(new[] { "eCord 1", "eCord 2", "Care and Use" }));
 			Assert.That(manager.Image, Is.Not.Null);
 		}
 
@@ -211,18 +211,21 @@ namespace ElveZa.PlugInTests.ColumnManager
 		[Test]
 		public void ThePagesSetPointComesBackOnTheControlPanel()
 		{
-			// The page's set point (its zone 1: the CM has one) goes to the device through the driver's SetTempZone.
+			// The page's set point (the row of column 1, in zone 1 by the column map) goes to the device through the
+			// driver's SetTempZone; the control panel shows the selected column's.
+			cm.SetValvePosition(3, 1);
 			Form top = Choose<ColumnManagerTopForm>(null);
 			WhenShown<ParameterForm>(dialog =>
 			{
 				dialog.Setting = "40";
 				((Button)dialog.AcceptButton).PerformClick();
 			});
-			ConsoleLabel setPoint = FormTesting.Field<ConsoleLabel>(top, "setpoint1");
+			ConsoleLabel setPoint = FormTesting.Field<ConsoleLabel>(top, "setpoint3");
 			Assert.That(FormTesting.PumpUntil(() => !setPoint.Offline), Is.True, "the page is on line");
 			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(setPoint, new object[] { EventArgs.Empty });
 			Assert.That(FormTesting.PumpUntil(() => Text(manager.ControlPanel, "columnTempSet") == "40.0"), Is.True,
 				"the control panel shows the page's set point: " + Text(manager.ControlPanel, "columnTempSet"));
+			Assert.That(FormTesting.PumpUntil(() => setPoint.Text == "40.0"), Is.True, "the page's row shows it: " + setPoint.Text);
 			cm.SetTemperature("OFF");
 		}
 	
@@ -246,12 +249,12 @@ namespace ElveZa.PlugInTests.ColumnManager
 			CMControlPanel panel = (CMControlPanel)manager.ControlPanel;
 			WhenShown<CMValvePositionForm>(dialog =>
 			{
-				dialog.Controls.OfType<ListBox>().First().SelectedIndex = 2;
+				dialog.Controls.OfType<ListBox>().First().SelectedIndex = 1;
 				((Button)dialog.AcceptButton).PerformClick();
 			});
 			panel.ShowSetColumnSelection();
-			Assert.That(FormTesting.PumpUntil(() => Status(cm, "ValveCurrentPosition") == "Column 3"), Is.True, "the device moved the valve");
-			Assert.That(FormTesting.PumpUntil(() => Text(panel, "columnSelectionLabel") == "Column 3"), Is.True, "the panel shows the column");
+			Assert.That(FormTesting.PumpUntil(() => Status(cm, "ValveCurrentPosition") == "Column 2"), Is.True, "the device moved the valve");
+			Assert.That(FormTesting.PumpUntil(() => Text(panel, "columnSelectionLabel") == "Column 2"), Is.True, "the panel shows the column");
 		}
 
 		[Test]

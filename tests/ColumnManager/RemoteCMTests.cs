@@ -91,9 +91,9 @@ namespace ElveZa.ColumnManagerTests
 		public void SelectingAColumnMovesTheValve()
 		{
 			RemoteCMAMT cm = Driver();
-			cm.SetValvePosition(3, 3);
-			WaitForStatus(cm, "ValveCurrentPosition", "Column 3");
-			Assert.AreEqual(3, cm.ColumnPosition, "the active column is read back from the ICS valve texts");
+			cm.SetValvePosition(3, 2);
+			WaitForStatus(cm, "ValveCurrentPosition", "Column 2");
+			Assert.AreEqual(2, cm.ColumnPosition, "the active column is read back from the ICS valve texts");
 		}
 
 		[Test]
@@ -102,9 +102,9 @@ namespace ElveZa.ColumnManagerTests
 			RemoteCMAMT cm = Driver();
 			StringAssert.EndsWith("CM" + next, cm.SerialNumber);
 			Assert.AreEqual("1.60", new Func<string>(() => { XmlDocument d = new XmlDocument(); d.LoadXml(cm.ConfigurationXml); return d.DocumentElement["IcsVersion"].InnerText; })());
-			Assert.AreEqual(ServerLibEnum.ColumnManagerTypes.ColumnManagerType_Ecord, cm.ColumnManagerType);
-			Assert.IsTrue(cm.HasValves, "an eCord CM reports its valves as ValvesDetected");
-			Assert.AreEqual(4, cm.NumColumns);
+			Assert.AreEqual(ServerLibEnum.ColumnManagerTypes.ColumnManagerType_1020, cm.ColumnManagerType);
+			Assert.IsTrue(cm.HasValves, "a CM with CM-A reports its valves as HasValves");
+			Assert.AreEqual(2, cm.NumColumns);
 			Assert.AreEqual(4.0f, cm.MinColumnManagerTemp);
 			Assert.AreEqual(90.0f, cm.MaxColumnManagerTemp);
 		}

@@ -30,6 +30,8 @@ namespace ElveZa.Remote
 			// The console plug-in's names: the original CM (also its type before 1.60 servers report one) ...
 			columnManagerType_CM = CM,
 			NoTrap = CM,
+			// ... the 1.0 CM with CM-A, its column selection ...
+			ColumnSelection = CMA,
 			// ... and types no driver here reports (the plug-in's branches for them stay unused).
 			Adapter = 5,
 			LCBA,
@@ -39,8 +41,7 @@ namespace ElveZa.Remote
 			HCDualLeftRight,
 			Manual,
 			Passive,
-			ColumnSelection,
-			ColumnSelector,
+			ColumnSelector = 14,
 			IntelligentColumnManager,
 			eConnectCM,
 			eVerticalColumnManager,
