@@ -230,9 +230,9 @@ namespace ElveZa.ServerTests.Compact
 			var cm = new CompactCM::ElveZa.CMInterface(address);
 			ControllerSelectorLabel valve = Find<ControllerSelectorLabel>(cm, "csl_ValveStatus");
 			Item(cm, "Parameter Entry").PerformSelect();
-			valve.SelectItem(3);
+			valve.SelectItem(1);
 			valve.Text = "";
-			Until(cm, () => valve.Text == "Column 4", "valve position shown from the status");
+			Until(cm, () => valve.Text == "Column 2", "valve position shown from the status");
 		}
 
 		/// <summary>

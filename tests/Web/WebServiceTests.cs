@@ -123,12 +123,12 @@ namespace ElveZa.ServerTests.Web
 		{
 			CMService service = new CMService();
 			service.SetColumnTemp(System, 45f);
-			service.SetValvePosition(System, 3);
-			WaitForStatus(CM, "ValveCurrentPosition", "Column 3");
+			service.SetValvePosition(System, 2);
+			WaitForStatus(CM, "ValveCurrentPosition", "Column 2");
 			WaitForStatus(CM, "ColumnTemperatureSetPoint", "45.0");
 			XmlNode page = Page(service.GetControlStatusXml(System));
 			Assert.AreEqual("CMControl", page["Name"].InnerText);
-			Assert.AreEqual("2", page["ControlsState"]["csl_ValveStatus"]["Selection"].InnerText);
+			Assert.AreEqual("1", page["ControlsState"]["csl_ValveStatus"]["Selection"].InnerText);
 			Assert.AreEqual("true", page["ControlsState"]["csl_ValveStatus"]["Visible"].InnerText);
 			Assert.AreEqual("45.0", page["ControlsState"]["cwl_TempSetPoint"]["Text"].InnerText);
 			Assert.AreEqual("false", page["GeneralStatus"]["Offline"].InnerText);
