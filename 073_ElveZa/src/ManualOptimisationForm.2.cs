@@ -854,8 +854,9 @@ namespace ElveZa
                 }
 
 				this.LoadScanTypes();
-				this.LoadIonModes();
 				this.SetFunctionTableDefaultValues();
+				// After the tables are read (their defaults name no ion mode), so they take the instrument's once a status named it.
+				this.LoadIonModes();
 			}
 		}
 

@@ -92,7 +92,8 @@ namespace ElveZa.ServerTests.MS
 
 		/// <summary>
 		/// The screen opens on the tune page's current tune file, with its settings loaded and its controls enabled; a
-		/// capillary voltage entered on it reaches the instrument, whose status reads it back.
+		/// capillary voltage entered on it reaches the instrument, whose status reads it back, also when the screen's
+		/// realtime thread handed it the instrument's status before its first activation and showing had loaded it.
 		/// </summary>
 		[Test]
 		public void ManualOptimisationLoadsTheTuneFileAndSendsTheCapillaryVoltage()
@@ -104,6 +105,8 @@ namespace ElveZa.ServerTests.MS
 			manager.ShowForm("Manual Optimisation");
 			Pump(20);
 			Form form = Array.Find(mdiParent.MdiChildren, f => f is MS::ElveZa.ManualOptimisationForm);
+			IRemoteMS ms = (IRemoteMS)Globals.s_IRemote.GetRemoteInterface(Type);
+			Invoke(form, "DisplayStatusData", ms.MSStatusXml);
 			// As the screen's first activation and showing run it (the console's window is not shown here).
 			Invoke(form, "ManualOptimisationForm_Activated", form, EventArgs.Empty);
 			Invoke(form, "ManualOptimisationForm_Shown", form, EventArgs.Empty);
@@ -112,7 +115,6 @@ namespace ElveZa.ServerTests.MS
 			Assert.That(capillary.Enabled, Is.True);
 			// The tune file's ES+ capillary voltage, once the status has named the source's mode (as the screen's
 			// realtime thread hands it the instrument's status).
-			IRemoteMS ms = (IRemoteMS)Globals.s_IRemote.GetRemoteInterface(Type);
 			Invoke(form, "DisplayStatusData", ms.MSStatusXml);
 			Assert.That(capillary.Text, Is.EqualTo("3.00"));
 			capillary.Text = "2.5";
