@@ -47,6 +47,10 @@ namespace MSInterop
         private static readonly Dictionary<string, string> targetRegistry = new Dictionary<string, string>();
         private static readonly bool[] switches = new bool[8];
         private static readonly bool[] functionsOn = new bool[4];
+        // Each function's settings as Manual Optimisation last sent them (its channel's Setting Name/Value).
+        private static readonly Dictionary<string, string>[] functionSettings =
+            { new Dictionary<string, string>(), new Dictionary<string, string>(), new Dictionary<string, string>(), new Dictionary<string, string>() };
+        private static readonly Random counting = new Random();
         private static readonly StringBuilder serviceRecord = new StringBuilder();
         private static string hmcConfigXml = "<HealthMonitorChecks />";
         private static string tuneFile = string.Empty;
@@ -171,6 +175,8 @@ namespace MSInterop
             StringBuilder sb = new StringBuilder("<MSStatus>");
             lock (sync)
             {
+                for (int i = 1; i <= functionsOn.Length; i++)
+                    status["FUNCTION" + i + "_TIC"] = Tic(i - 1).ToString("0", CultureInfo.InvariantCulture);
                 foreach (KeyValuePair<string, string> e in status)
                     sb.Append('<').Append(e.Key).Append('>').Append(System.Security.SecurityElement.Escape(e.Value))
                       .Append("</").Append(e.Key).Append('>');
@@ -432,6 +438,49 @@ namespace MSInterop
         public bool GetServiceRecord(ref string record) { lock (sync) { record = serviceRecord.ToString(); } return true; }
         public void LoginToEmpower(string details) { lock (sync) { loginDetails = details; } }
 
+        /// <summary>
+        /// The ion count of a function (0-based) this reading: none unless it is switched on while the instrument
+        /// operates with its gas on. Otherwise its compound's response (falling with its mass), greatest at the
+        /// capillary voltage, cone voltage and collision energy that suit that mass, and lowered by the cone gas,
+        /// raised by the desolvation temperature and gas; with the counting spread of about its square root.
+        /// Called under the lock.
+        /// </summary>
+        private static double Tic(int function)
+        {
+            if (!functionsOn[function] || status["OPERATE"] != "true" || status["GASON"] != "true")
+                return 0;
+            Dictionary<string, string> f = functionSettings[function];
+            double mass = Setting(f, "Parent", Setting(f, "Mass", 0));
+            if (mass <= 0)
+                return 0;
+            double capillary = Setting(f, "Capillary", Setting(status, "CAPILLARY_VOLTAGE_RB", 0));
+            double cone = Setting(f, "Cone", 0);
+            double coneGas = Setting(status, "CONE_GAS_FLOW_RB", 0);
+            double desolvationTemp = Setting(status, "DESOLVATION_TEMPERATURE_RB", 0);
+            double desolvationGas = Setting(status, "DESOLVATION_GAS_FLOW_RB", 0);
+            double ions = 5e6 * Math.Exp(-mass / 1500)
+                * Peak(capillary, 3.0, 1.2) * Peak(cone, 10 + mass / 20, 15)
+                * 150 / (150 + coneGas)
+                * (1 - Math.Exp(-desolvationTemp / 200)) * (1 - Math.Exp(-desolvationGas / 400));
+            // A product ion (MRM, daughter scan) is made by the collision energy that suits its precursor.
+            if (f.ContainsKey("Daughter"))
+                ions *= 0.3 * Peak(Setting(f, "Collision", 0), 5 + mass / 40, 10);
+            double spread = Math.Sqrt(-2 * Math.Log(1 - counting.NextDouble())) * Math.Cos(2 * Math.PI * counting.NextDouble());
+            return Math.Max(0, ions + spread * Math.Sqrt(ions));
+        }
+
+        private static double Peak(double value, double best, double width)
+        {
+            return Math.Exp(-Math.Pow((value - best) / width, 2));
+        }
+
+        private static double Setting(Dictionary<string, string> settings, string name, double otherwise)
+        {
+            string text;
+            double value;
+            return settings.TryGetValue(name, out text) && double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : otherwise;
+        }
+
         // Tune file and Manual Optimisation functions. The tune page keeps its tune files (*.ipr) on disk, in the
         // Acqudb folder of its project Default.pro under the data system's folder (HKLM Software\Velrevel "MLynx"),
         // and starts with default.ipr there, in that project (PROJECT_PATH). It names them as its callers take them apart: the file after the last backslash.
@@ -474,7 +523,8 @@ namespace MSInterop
         /// <summary>Functions are numbered from 1.</summary>
         public void SwitchFunction(int functionIndex, int on) { lock (sync) { functionsOn[functionIndex - 1] = on != 0; tuneFileModified = true; } }
 
-        // Manual Optimisation's function settings (ModifyFunction, each channel's Setting Name/Value): the source settings show as their read-backs.
+        // Manual Optimisation's function settings (ModifyFunction, each channel's Setting Name/Value): each channel's are its
+        // function's (Number from 1), and the source settings show as their read-backs.
         private static readonly string[,] channelReadbacks = { { "Capillary", "CAPILLARY_VOLTAGE_RB" }, { "Cone", "SAMPLE_CONE_VOLTAGE_RB" },
             { "DesolvationTemp", "DESOLVATION_TEMPERATURE_RB" }, { "DesolvationGas", "DESOLVATION_GAS_FLOW_RB" }, { "ConeGas", "CONE_GAS_FLOW_RB" } };
 
@@ -484,10 +534,22 @@ namespace MSInterop
             doc.LoadXml(functionDetails);
             lock (sync)
             {
-                foreach (XmlNode setting in doc.SelectNodes("//Channel/Setting"))
-                    for (int i = 0; i < channelReadbacks.GetLength(0); i++)
-                        if (setting["Name"].InnerText == channelReadbacks[i, 0])
-                            status[channelReadbacks[i, 1]] = setting["Value"].InnerText;
+                foreach (XmlElement channel in doc.SelectNodes("//Channel"))
+                {
+                    int function;
+                    bool numbered = int.TryParse(channel.GetAttribute("Number"), out function) && function >= 1 && function <= functionSettings.Length;
+                    // A channel carries all of its function's settings.
+                    if (numbered)
+                        functionSettings[function - 1].Clear();
+                    foreach (XmlNode setting in channel.SelectNodes("Setting"))
+                    {
+                        if (numbered)
+                            functionSettings[function - 1][setting["Name"].InnerText] = setting["Value"].InnerText;
+                        for (int i = 0; i < channelReadbacks.GetLength(0); i++)
+                            if (setting["Name"].InnerText == channelReadbacks[i, 0])
+                                status[channelReadbacks[i, 1]] = setting["Value"].InnerText;
+                    }
+                }
                 tuneFileModified = true;
             }
         }
