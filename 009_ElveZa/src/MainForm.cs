@@ -336,9 +336,11 @@ namespace ElveZa
 		static void Main(string[] args) 
 		{
 			// Subscribed first so that resource classes in every assembly loaded from here on get
-			// initialized. Assemblies already loaded, this one included, raise no event, so
-			// Resources.GetString initializes itself.
+			// initialized. Assemblies already loaded (under Mono, all those this exe references) raise
+			// no event, so they go through the same handler here.
 			Thread.GetDomain().AssemblyLoad += new AssemblyLoadEventHandler(AcquityServer_AssemblyLoad);
+			foreach (Assembly loaded in Thread.GetDomain().GetAssemblies())
+				AcquityServer_AssemblyLoad(null, new AssemblyLoadEventArgs(loaded));
 
 			// Set path etc ...
 			Utilities.DemandLoad();

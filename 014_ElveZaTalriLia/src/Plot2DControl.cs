@@ -980,8 +980,8 @@ namespace ElveZa.TalriLia
         }
 
         Graphics g = pe.Graphics;
-        // The rectangle comes back in points rather than pixels because PrepareGraphics sets
-        // PageUnit to Point; everything handed to plotDrawable2D is in that unit.
+        // The rectangle comes back in the unit PrepareGraphics sets (pixels); everything handed to
+        // plotDrawable2D is in that unit.
         plotDrawable2D.rectControl = PrepareGraphics(g);
         Rectangle rectControl = plotDrawable2D.rectControl;
         // The bounding rect has to be set before Draw, since Draw and the scrollbar resizing below
@@ -2446,9 +2446,9 @@ namespace ElveZa.TalriLia
 
       Bitmap iconBmp = new Bitmap(iconSize.X, iconSize.Y);
       Graphics gBmp = Graphics.FromImage(iconBmp);
-      // Drawing is done in points so the logical layout of boundingLP and rectControl matches the
-      // screen render.
-      gBmp.PageUnit = GraphicsUnit.Point;
+      // Drawing is done in the screen's unit so the logical layout of boundingLP and rectControl
+      // matches the screen render.
+      gBmp.PageUnit = GraphicsUnit.Pixel;
 
       // DS1 defect #27940 when trying to draw to an EMF or WMF format the
       // graphic is always rendered with a white background. In order to
@@ -2728,8 +2728,9 @@ namespace ElveZa.TalriLia
     }
 
     /// <summary>
-    /// Sets the Graphics to points and returns the client area in points. The second point holds
-    /// the size, so the result is (origin, width, height).
+    /// Sets the Graphics to pixels, the unit Mono's GDI+ places and measures text in (it has no
+    /// TransformPoints), and returns the client area in it. The second point holds the size, so the
+    /// result is (origin, width, height).
     /// </summary>
     protected Rectangle PrepareGraphics(Graphics g)
     {
@@ -2739,7 +2740,7 @@ namespace ElveZa.TalriLia
       pntList[1].X = rcV.Size.Width;
       pntList[1].Y = rcV.Size.Height;
 
-      g.PageUnit = GraphicsUnit.Point;
+      g.PageUnit = GraphicsUnit.Pixel;
       g.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, pntList);
 
       return new Rectangle(pntList[0].X, pntList[0].Y, pntList[1].X, pntList[1].Y);
@@ -3500,9 +3501,11 @@ namespace ElveZa.TalriLia
         float yMax = grob.data2D.YMax;
 
         // Limits are tracked only when not zoomed, so a zoomed view gets only partial invalidates.
+        // A curve laid out before it had data (NaN view) is scaled on its first data, even when
+        // its limits equal the last ones seen (a steady reading, e.g. 0 AU on a second channel).
         if (plotDrawable2D.isZoomed == false)
         {
-          if ((YMin != yMin) || (YMax != yMax))
+          if ((YMin != yMin) || (YMax != yMax) || float.IsNaN(grob.currentAxis.Height))
           {
             YMin = yMin;
             YMax = yMax;
