@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using ElveZa.TalriLia;
 using NUnit.Framework;
@@ -78,6 +83,108 @@ namespace ElveZa.PlotTests
 					// The plot spreads the points read evenly over the range, so its last point lies within two
 					// samples of the end.
 					Assert.AreEqual(last.Ticks, data.LatestPointTime(), 2 * TimeSpan.TicksPerSecond, id);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Writes an instrument's two channels as the server does: the device stand-in's buffer made by
+		/// CreateChannelBuffer, fed one steady reading a second through OnChannelStatusData; returns its file.
+		/// </summary>
+		static string WriteAsTheServer(string instrument, string[] names, string[] ids, string[] units, float[] values)
+		{
+			ChannelBuffer cb = StatusCollator.TheCollator.CreateChannelBuffer(instrument, false, names, ids,
+				new int[] { 1000, 1000 }, units);
+			cb.ClearFile();
+			for (int i = 0; i < 3; i++)
+			{
+				cb.OnChannelStatusData(new object[] { new float[] { values[0] }, new float[] { values[1] } });
+				Thread.Sleep(1000);
+			}
+			StatusCollator.TheCollator.CloseInstrument(instrument);
+			return Path.Combine(AcquitySettings.LogDirectory, instrument + ".status");
+		}
+
+		[Test]
+		public void TheViewerStartedOnTheServersFilePlotsItsChannels()
+		{
+			string path = WriteAsTheServer("ACQ-CM#V38", new string[] { "Column Temperature", "Valve Position" },
+				new string[] { "ColumnTemp", "ValvePosition" }, new string[] { "\u00b0C", "" }, new float[] { 25f, 1f });
+
+			string[] curves = ViewerProcess.Run(path, false);
+			CollectionAssert.AreEqual(new string[] { "ACQ-CM#V38.ColumnTemp", "ACQ-CM#V38.ValvePosition" }, curves);
+		}
+
+		[Test]
+		public void SteadyChannelsDrawAsLinesInTheirPanes()
+		{
+			string path = WriteAsTheServer("W2489#V38", new string[] { "Channel A Absorbance", "Channel B Absorbance" },
+				new string[] { "ChannelAAbsorbance", "ChannelBAbsorbance" }, new string[] { "AU", "AU" }, new float[] { 0f, 0f });
+
+			// Down a column near the plot's right end: each curve's line (blue), then the axis closing its pane (black).
+			CollectionAssert.AreEqual(new string[] { "line", "axis", "line", "axis" }, ViewerProcess.Run(path, true));
+		}
+	}
+
+	/// <summary>
+	/// The viewer as its own process has it: its Main, in an application domain of its own, given a file as its
+	/// argument; the plot is looked at once the window is open, and the window closed.
+	/// </summary>
+	public class ViewerProcess : MarshalByRefObject
+	{
+		List<string> seen = new List<string>();
+
+		/// <summary>The plot's curves, or (<paramref name="column"/>) its lines and axes down a column near its right end.</summary>
+		public static string[] Run(string file, bool column)
+		{
+			AppDomain domain = AppDomain.CreateDomain("TalriLiaViewer", null, AppDomain.CurrentDomain.SetupInformation);
+			try
+			{
+				ViewerProcess viewer = (ViewerProcess)domain.CreateInstanceAndUnwrap(typeof(ViewerProcess).Assembly.FullName,
+					typeof(ViewerProcess).FullName);
+				return viewer.Start(file, column);
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+			}
+		}
+
+		public string[] Start(string file, bool column)
+		{
+			using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 500 })
+			{
+				closer.Tick += delegate
+				{
+					foreach (MainForm form in Application.OpenForms.OfType<MainForm>().ToList())
+					{
+						StatusPlot plot = (StatusPlot)form.Controls["m_statusPlot1"];
+						if (column)
+							LookDown(plot);
+						else
+							seen.AddRange(plot.plotDrawable2D.grobs.Cast<Grob>().Select(g => g.id));
+						form.Close();
+					}
+				};
+				closer.Start();
+				typeof(MainForm).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null,
+					new object[] { new string[] { file } });
+			}
+			return seen.ToArray();
+		}
+
+		void LookDown(StatusPlot plot)
+		{
+			using (Bitmap bitmap = new Bitmap(plot.Width, plot.Height))
+			{
+				plot.DrawToBitmap(bitmap, new Rectangle(0, 0, plot.Width, plot.Height));
+				int x = plot.Width * 17 / 20;
+				for (int y = 0; y < plot.Height; y++)
+				{
+					Color c = bitmap.GetPixel(x, y);
+					string what = c.B > 200 && c.R < 60 && c.G < 60 ? "line" : c.R + c.G + c.B == 0 ? "axis" : null;
+					if (what != null && (seen.Count == 0 || seen[seen.Count - 1] != what))
+						seen.Add(what);
 				}
 			}
 		}
