@@ -791,14 +791,16 @@ namespace W2424ServerLib
         void SendStatusInOrder()
         {
             string xml, current;
-            float[] channels;
+            object[] channels;
             lock (sync)
             {
                 if (id == "")
                     return;
                 xml = StatusXml();
                 current = IcsStatus().ToString();
-                channels = new float[] { Signal(), gasPressure, nebulizerTemp, driftTubeTemp, columnTemp };
+                // One array of readings per channel, in the buffer's channel order.
+                channels = new object[] { new float[] { Signal() }, new float[] { gasPressure }, new float[] { nebulizerTemp },
+                    new float[] { driftTubeTemp }, new float[] { columnTemp } };
             }
             try
             {
@@ -812,7 +814,7 @@ namespace W2424ServerLib
                     buffer = b;
                 }
                 b.OnStatusDetail(current, xml);
-                b.OnChannelStatusData(new object[] { channels });
+                b.OnChannelStatusData(channels);
             }
             catch (Exception)
             {
