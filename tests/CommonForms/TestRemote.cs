@@ -20,10 +20,11 @@ namespace ElveZa.CommonFormsTests
 
 		public void InitializeSystem() { }
 		public object GetInstrumentSystem() { return null; }
-		public bool IsInteractive { get { return true; } }
+		// Interactive control is held from a request to its release, as the server keeps it.
+		public bool IsInteractive { get; private set; }
 		public bool IsExclusive { get { return false; } }
-		public bool RequestInteractive() { return true; }
-		public void ReleaseInteractive() { }
+		public bool RequestInteractive() { return IsInteractive = true; }
+		public void ReleaseInteractive() { IsInteractive = false; }
 		public bool RequestExclusive() { return true; }
 		public void ReleaseExclusive() { }
 		public ExclusiveOperationState ExclusiveOperation { get; set; }
