@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using AAOBatchLib;
 using SampleStatusServerLib;
@@ -180,12 +181,10 @@ namespace AAOLib
                     AAOEventMethodInfo2?.Invoke(string.Empty, null, Encoding.ASCII.GetBytes(rest));
                     break;
                 case "BATCH":
+                    // A plate code may hold spaces ("96 well"), so the samples are read by their commas.
                     List<AAO_BatchObjClass.Sample> samples = new List<AAO_BatchObjClass.Sample>();
-                    for (int i = 2; i < args.Length; i++)
-                    {
-                        string[] s = args[i].Split(',');
-                        samples.Add(new AAO_BatchObjClass.Sample { Position = s[0], Volume = float.Parse(s[1], CultureInfo.InvariantCulture), PlateCode = s[2], PlatePosition = s[3] });
-                    }
+                    foreach (Match s in Regex.Matches(rest, @"([^,\s]+),([^,\s]+),([^,]+),([^,\s]+)"))
+                        samples.Add(new AAO_BatchObjClass.Sample { Position = s.Groups[1].Value, Volume = float.Parse(s.Groups[2].Value, CultureInfo.InvariantCulture), PlateCode = s.Groups[3].Value, PlatePosition = s.Groups[4].Value });
                     AAOEventDriverSampleInfo2?.Invoke(new AAO_BatchObjClass(args[1], samples),
                         (AAO_ENUM_BATCHFLAG)Enum.Parse(typeof(AAO_ENUM_BATCHFLAG), "AAO_ENUM_BATCHFLAG_" + args[0].ToUpperInvariant()));
                     break;
