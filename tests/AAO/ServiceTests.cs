@@ -122,7 +122,7 @@ namespace ElveZa.AAOTests
 		{
 			string plates = Path.Combine(AcquitySettings.InstrumentsDirectory, "Plates");
 			Directory.CreateDirectory(plates);
-			File.WriteAllText(Path.Combine(plates, "96 well.plate"), "<Plate><Position>0</Position><PlateDef><Name>96 well</Name></PlateDef></Plate>");
+			File.WriteAllText(Path.Combine(plates, "PLATE 1.plate"), "<Plate><Position>0</Position><PlateDef><Name>PLATE 1</Name></PlateDef></Plate>");
 			system.Channels = "<Channels>" +
 				Channel("A", "InstrData_2D_Uniform", 2, "") +
 				Channel("B", "InstrData_3D_Uniform", 1, "<ZStart>190</ZStart><ZEnd>193</ZEnd>") + "</Channels>";
@@ -130,13 +130,13 @@ namespace ElveZa.AAOTests
 			system.Data["B"] = Concat(Header3D(190, 191, 192, 193), Floats(0, 1, 2, 3, 4));
 			LogOn();
 			AcquityAAOConnection.AAOObject.Raise("METHODXML " + Method);
-			// The shipped plate type's name holds a space.
-			AcquityAAOConnection.AAOObject.Raise("BATCH BEGIN Batch1 A1,10,96 well,2");
+			// A plate type's name may hold a space, as the shipped "96 well" does.
+			AcquityAAOConnection.AAOObject.Raise("BATCH BEGIN Batch1 A1,10,PLATE 1,2");
 
 			AcquityAAOConnection.AAOObject.Raise("SYNC INJECT");
 
 			Assert.That(() => AccessObjectCalls(), Has.Some.StartsWith("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_READY").After(10000, 100));
-			Assert.That(system.PlateSetup, Does.Contain("<Position>2</Position><PlateDef><Name>96 well</Name>"));
+			Assert.That(system.PlateSetup, Does.Contain("<Position>2</Position><PlateDef><Name>PLATE 1</Name>"));
 			Assert.That(system.Calls, Does.Contain("StartSampleList Batch1 " + user + " Analyst"));
 			Assert.That(system.Calls, Does.Contain("Run <RunInformation><Injection><Volume>10.0</Volume><Location>2:A1</Location></Injection></RunInformation>"));
 			Assert.That(system.Calls.Last(), Is.EqualTo("EndSampleList"));
