@@ -59,6 +59,7 @@ namespace AcquityCCMServerLib
         const float supplyPressure = 850.0f, minimumPressure = 1450.0f, ambientTemperature = 22.0f, heaterTemperature = 60.0f;
 
         readonly object sync = new object();
+        readonly InjectStart injectStart = new InjectStart();
         readonly object sendSync = new object();
         string id = "";
         string exclusiveOwner = null;
@@ -137,7 +138,7 @@ namespace AcquityCCMServerLib
         {
             lock (sync)
             {
-                status = IcsStatus();
+                status = injectStart.Status(IcsStatus());
                 isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
             }
         }
@@ -147,6 +148,7 @@ namespace AcquityCCMServerLib
         /// </summary>
         public void Stop(_InstrStopType stopType)
         {
+            injectStart.Disarm();
             lock (sync)
             {
                 Idle();
@@ -157,6 +159,7 @@ namespace AcquityCCMServerLib
 
         public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
         {
+            injectStart.Method(methodXml);
         }
 
         public void RetrieveMethod(out string methodXml)
@@ -177,13 +180,16 @@ namespace AcquityCCMServerLib
             lock (sync)
                 if (waitForExternalTrigger == 0)
                     StartRun();
+                else
+                    injectStart.Arm(runTime, null);
             SendStatus();
         }
 
         public void TriggerMethod()
         {
             lock (sync)
-                StartRun();
+                if (!injectStart.Start())
+                    StartRun();
             SendStatus();
         }
 

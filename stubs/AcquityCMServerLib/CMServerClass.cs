@@ -88,6 +88,7 @@ namespace AcquityCMServerLib
         const int maxEcords = 8;
 
         readonly object sync = new object();
+        readonly InjectStart injectStart = new InjectStart();
         readonly object sendSync = new object();
         string id = "";
         string exclusiveOwner = null;
@@ -184,6 +185,7 @@ namespace AcquityCMServerLib
 
         public void Stop(_InstrStopType stopType)
         {
+            injectStart.Disarm();
             lock (sync)
             {
                 state = StateIdle;
@@ -199,6 +201,7 @@ namespace AcquityCMServerLib
         /// </summary>
         public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
         {
+            injectStart.Method(methodXml);
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.LoadXml(methodXml);
@@ -275,6 +278,8 @@ namespace AcquityCMServerLib
                 function = FunctionRun;
                 if (waitForExternalTrigger == 0)
                     state = StateRunning;
+                else
+                    injectStart.Arm(runTime, null);
             }
             SendStatus();
         }
@@ -282,10 +287,11 @@ namespace AcquityCMServerLib
         public void TriggerMethod()
         {
             lock (sync)
-            {
-                function = FunctionRun;
-                state = StateRunning;
-            }
+                if (!injectStart.Start())
+                {
+                    function = FunctionRun;
+                    state = StateRunning;
+                }
             SendStatus();
         }
 
@@ -293,7 +299,7 @@ namespace AcquityCMServerLib
         {
             lock (sync)
             {
-                status = state == StateError ? _InstrStatus.InstrStatus_Error : _InstrStatus.InstrStatus_Ready;
+                status = injectStart.Status(state == StateError ? _InstrStatus.InstrStatus_Error : _InstrStatus.InstrStatus_Ready);
                 isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
             }
         }

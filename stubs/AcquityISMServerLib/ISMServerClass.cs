@@ -71,6 +71,7 @@ namespace AcquityISMServerLib
         const float psiPerFlow = 4000.0f, strokeVolume = 40.0f;
 
         readonly object sync = new object();
+        readonly InjectStart injectStart = new InjectStart();
         readonly object sendSync = new object();
         string id = "";
         string exclusiveOwner = null;
@@ -163,7 +164,7 @@ namespace AcquityISMServerLib
         {
             lock (sync)
             {
-                status = IcsStatus();
+                status = injectStart.Status(IcsStatus());
                 isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
             }
         }
@@ -173,6 +174,7 @@ namespace AcquityISMServerLib
         /// </summary>
         public void Stop(_InstrStopType stopType)
         {
+            injectStart.Disarm();
             lock (sync)
             {
                 StopFlow();
@@ -183,6 +185,7 @@ namespace AcquityISMServerLib
 
         public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
         {
+            injectStart.Method(methodXml);
         }
 
         public void RetrieveMethod(out string methodXml)
@@ -219,10 +222,13 @@ namespace AcquityISMServerLib
         {
             lock (sync)
                 runs++;
+            if (waitForExternalTrigger != 0)
+                injectStart.Arm(runTime, null);
         }
 
         public void TriggerMethod()
         {
+            injectStart.Start();
         }
 
         public void SetSystemComponents(string systemName, string machineName, int count, string[] instruments)

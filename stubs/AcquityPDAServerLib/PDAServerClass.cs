@@ -89,6 +89,7 @@ namespace AcquityPDAServerLib
         const float MonitorWavelength = 250.0f;
 
         readonly object sync = new object();
+        readonly InjectStart injectStart = new InjectStart();
         readonly object sendSync = new object();
         string id = "";
         string exclusiveOwner = null;
@@ -175,13 +176,14 @@ namespace AcquityPDAServerLib
         {
             lock (sync)
             {
-                status = IcsStatus();
+                status = injectStart.Status(IcsStatus());
                 isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
             }
         }
 
         public void Stop(_InstrStopType stopType)
         {
+            injectStart.Disarm();
             lock (sync)
             {
                 state = StateIdle;
@@ -192,6 +194,7 @@ namespace AcquityPDAServerLib
 
         public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
         {
+            injectStart.Method(methodXml);
             lock (sync)
                 channels = methodXml == null ? 0 : CountOf(methodXml, "<Channel");
         }
@@ -218,7 +221,7 @@ namespace AcquityPDAServerLib
             {
                 this.runTime = runTime;
                 if (waitForExternalTrigger != 0)
-                    exclusiveOwner = exclusiveOwner ?? "System";
+                    injectStart.Arm(runTime, null);
                 else
                     StartRun();
             }
@@ -228,7 +231,8 @@ namespace AcquityPDAServerLib
         public void TriggerMethod()
         {
             lock (sync)
-                StartRun();
+                if (!injectStart.Start())
+                    StartRun();
             SendStatus();
         }
 

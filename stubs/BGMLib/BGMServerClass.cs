@@ -47,6 +47,7 @@ namespace BGMLib
         }
 
         readonly object sync = new object();
+        readonly InjectStart injectStart = new InjectStart();
         readonly object sendSync = new object();
         readonly List<Module> modules = new List<Module>();
         string id = "";
@@ -114,7 +115,7 @@ namespace BGMLib
         {
             lock (sync)
             {
-                status = IcsStatus();
+                status = injectStart.Status(IcsStatus());
                 isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
             }
         }
@@ -124,6 +125,7 @@ namespace BGMLib
         /// </summary>
         public void Stop(_InstrStopType stopType)
         {
+            injectStart.Disarm();
             lock (sync)
             {
                 state = StateIdle;
@@ -136,6 +138,7 @@ namespace BGMLib
 
         public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
         {
+            injectStart.Method(methodXml);
             lock (sync)
                 method = methodXml ?? "";
         }
@@ -176,7 +179,7 @@ namespace BGMLib
             lock (sync)
             {
                 if (waitForExternalTrigger != 0)
-                    exclusiveOwner = exclusiveOwner ?? "System";
+                    injectStart.Arm(runTime, null);
                 else
                     StartRun();
             }
@@ -186,7 +189,8 @@ namespace BGMLib
         public void TriggerMethod()
         {
             lock (sync)
-                StartRun();
+                if (!injectStart.Start())
+                    StartRun();
             SendStatus();
         }
 

@@ -18,18 +18,24 @@ namespace INSTRUMENTIFCLib
         [MarshalAs(UnmanagedType.BStr)] public string text;
     }
 
+    /// <summary>The form of a channel's data (GetData): the service of the access object reads it by these names.</summary>
     public enum _eInstrDataType
     {
-        InstrData_FLOAT,
+        InstrData_Undefined,
+        InstrData_2D_Uniform,
+        InstrData_2D_Sparse,
+        InstrData_3D_Uniform,
+        InstrData_3D_Sparse,
     }
 
-    /// <summary>A data channel as an instrument describes it (GetChannels).</summary>
+    /// <summary>A data channel as an instrument describes it (GetChannels); its texts are wide-character strings
+    /// (Mono marshals no BSTR fields).</summary>
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
     public struct _InstrChannel
     {
         public uint number;
-        [MarshalAs(UnmanagedType.BStr)] public string displayName;
-        [MarshalAs(UnmanagedType.BStr)] public string description;
+        [MarshalAs(UnmanagedType.LPWStr)] public string displayName;
+        [MarshalAs(UnmanagedType.LPWStr)] public string description;
         public _eInstrDataType dataType;
         public int bXIsRate;
         public float samplingIntervalX;
@@ -38,9 +44,9 @@ namespace INSTRUMENTIFCLib
         public int bDiscrete;
         public float startZ;
         public float endZ;
-        [MarshalAs(UnmanagedType.BStr)] public string unitsX;
-        [MarshalAs(UnmanagedType.BStr)] public string unitsY;
-        [MarshalAs(UnmanagedType.BStr)] public string unitsZ;
+        [MarshalAs(UnmanagedType.LPWStr)] public string unitsX;
+        [MarshalAs(UnmanagedType.LPWStr)] public string unitsY;
+        [MarshalAs(UnmanagedType.LPWStr)] public string unitsZ;
     }
 
     public enum _InstrPrintType

@@ -82,6 +82,7 @@ namespace W2414ServerLib
         const float ambient = 25f;
 
         readonly object sync = new object();
+        readonly InjectStart injectStart = new InjectStart();
         readonly object sendSync = new object();
         readonly Random noise = new Random(2414);
         string id = "";
@@ -158,6 +159,7 @@ namespace W2414ServerLib
         /// <summary>Stops whatever runs (a purge ends with the purge valve closed).</summary>
         public void Stop(_InstrStopType stopType)
         {
+            injectStart.Disarm();
             lock (sync)
                 EndRun();
             SendStatus();
@@ -165,6 +167,7 @@ namespace W2414ServerLib
 
         public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
         {
+            injectStart.Method(methodXml);
             lock (sync)
                 this.methodXml = methodXml;
         }
@@ -200,6 +203,8 @@ namespace W2414ServerLib
                 function = FunctionRun;
                 if (waitForExternalTrigger == 0)
                     StartRun();
+                else
+                    injectStart.Arm(runTime, delegate (float minutes) { lock (sync) { runMinutes = minutes; StartRun(); } SendStatus(); });
             }
             SendStatus();
         }
@@ -207,7 +212,8 @@ namespace W2414ServerLib
         public void TriggerMethod()
         {
             lock (sync)
-                StartRun();
+                if (!injectStart.Start())
+                    StartRun();
             SendStatus();
         }
 
@@ -215,7 +221,7 @@ namespace W2414ServerLib
         {
             lock (sync)
             {
-                status = state == StateError ? _InstrStatus.InstrStatus_Error : _InstrStatus.InstrStatus_Ready;
+                status = injectStart.Status(state == StateError ? _InstrStatus.InstrStatus_Error : _InstrStatus.InstrStatus_Ready);
                 isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
             }
         }

@@ -86,6 +86,7 @@ namespace W2424ServerLib
         public static int TestSeconds = 12;
 
         readonly object sync = new object();
+        readonly InjectStart injectStart = new InjectStart();
         readonly object sendSync = new object();
         string id = "";
         string exclusiveOwner = null;
@@ -166,13 +167,14 @@ namespace W2424ServerLib
         {
             lock (sync)
             {
-                status = IcsStatus();
+                status = injectStart.Status(IcsStatus());
                 isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
             }
         }
 
         public void Stop(_InstrStopType stopType)
         {
+            injectStart.Disarm();
             lock (sync)
             {
                 state = StateIdle;
@@ -183,6 +185,7 @@ namespace W2424ServerLib
 
         public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
         {
+            injectStart.Method(methodXml);
             lock (sync)
                 this.methodXml = methodXml ?? "";
         }
@@ -198,14 +201,17 @@ namespace W2424ServerLib
             throw new NotSupportedException();
         }
 
+        /// <summary>The detector has no run of its own: it is armed for the run time, which starts at once without run-time control.</summary>
         public void EnableRun(sbyte waitForExternalTrigger, float runTime)
         {
-            throw new NotSupportedException();
+            injectStart.Arm(runTime, null);
+            if (waitForExternalTrigger == 0)
+                injectStart.Start();
         }
 
         public void TriggerMethod()
         {
-            throw new NotSupportedException();
+            injectStart.Start();
         }
 
         public void SetSystemComponents(string systemName, string machineName, int count, string[] instruments)

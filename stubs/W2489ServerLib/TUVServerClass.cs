@@ -132,10 +132,11 @@ namespace W2489ServerLib
         float scanStart;
 
         DateTime diagnosticEnds;
-        bool armed;
+        readonly InjectStart injectStart = new InjectStart();
         float runTime, runElapsed;
         int channelCount;
         readonly List<float>[] runData = { new List<float>(), new List<float>() };
+        readonly bool[] headerSent = new bool[2];
         List<string> systemComponents = new List<string>();
 
         object buffer;
@@ -199,7 +200,7 @@ namespace W2489ServerLib
         {
             lock (sync)
             {
-                armed = false;
+                injectStart.Disarm();
                 state = StateIdle;
                 function = FunctionNone;
             }
@@ -209,6 +210,7 @@ namespace W2489ServerLib
         /// <summary>Keeps the method and goes to its initial conditions: each channel's wavelength.</summary>
         public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
         {
+            injectStart.Method(methodXml);
             lock (sync)
                 this.methodXml = methodXml;
             float value;
@@ -237,7 +239,7 @@ namespace W2489ServerLib
             SetLamp((sbyte)(on ? 1 : 0));
         }
 
-        /// <summary>Arms a run of runTime minutes; without an external trigger it starts at once.</summary>
+        /// <summary>Arms a run of runTime minutes that starts at the inject start; without run-time control it starts at once.</summary>
         public void EnableRun(sbyte waitForExternalTrigger, float runTime)
         {
             lock (sync)
@@ -246,31 +248,27 @@ namespace W2489ServerLib
                 this.runTime = runTime;
                 runData[0].Clear();
                 runData[1].Clear();
-                armed = true;
+                headerSent[0] = headerSent[1] = false;
                 if (waitForExternalTrigger == 0)
                     StartRun();
+                else
+                    injectStart.Arm(runTime, delegate (float minutes) { lock (sync) { this.runTime = minutes; StartRun(); } SendStatus(); });
             }
             SendStatus();
         }
 
         public void TriggerMethod()
         {
-            lock (sync)
-            {
-                if (!armed)
-                    throw new InvalidOperationException("No run is armed.");
-                StartRun();
-            }
-            SendStatus();
+            if (!injectStart.Start())
+                throw new InvalidOperationException("No run is armed.");
         }
 
         public void GetStatus(out _InstrStatus status, out sbyte isExclusive)
         {
             lock (sync)
             {
-                status = state == StateError ? _InstrStatus.InstrStatus_Error
-                    : state == StateRunning ? _InstrStatus.InstrStatus_Acquiring
-                    : armed ? _InstrStatus.InstrStatus_READYTOTRIGGER : _InstrStatus.InstrStatus_Ready;
+                status = injectStart.Status(state == StateError ? _InstrStatus.InstrStatus_Error
+                    : state == StateRunning ? _InstrStatus.InstrStatus_Acquiring : _InstrStatus.InstrStatus_Ready);
                 isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
             }
         }
@@ -318,26 +316,55 @@ namespace W2489ServerLib
 
         #region IDetector
 
-        /// <summary>One data channel in single wavelength mode, two in dual.</summary>
+        /// <summary>One data channel in single wavelength mode, two in dual: absorbances over minutes, one a second.</summary>
         public void GetChannels(string methodXml, out int count, out IntPtr channels)
         {
             lock (sync)
                 count = channelCount > 0 ? channelCount : mode;
-            channels = IntPtr.Zero;
+            int size = System.Runtime.InteropServices.Marshal.SizeOf(typeof(_InstrChannel));
+            channels = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(size * count);
+            for (int ch = 0; ch < count; ch++)
+            {
+                _InstrChannel channel = new _InstrChannel();
+                channel.number = (uint)ch;
+                channel.displayName = ch == 0 ? "ChA" : "ChB";
+                channel.description = "TUV Channel " + (ch == 0 ? "A" : "B");
+                channel.dataType = _eInstrDataType.InstrData_2D_Uniform;
+                channel.bXIsRate = 1;
+                channel.samplingIntervalX = 1;
+                channel.unitsX = "min";
+                channel.unitsY = "AU";
+                System.Runtime.InteropServices.Marshal.StructureToPtr(channel, channels + ch * size, false);
+            }
         }
 
-        /// <summary>Copies the absorbances (floats) the run has collected on the channel, and drops them.</summary>
+        /// <summary>Copies the absorbances (floats) the run has collected on the channel, and drops them; a run's
+        /// first data start with the 2D uniform header: its length, type, version, rate flag and rate, the run's
+        /// start and end (minutes), and the x and y units.</summary>
         public void GetData(uint channel, ref int numberOfBytes, byte[] data)
         {
             if (channel > 1)
                 throw new ArgumentOutOfRangeException("channel", channel, "No such channel.");
             lock (sync)
             {
+                byte[] header = new byte[0];
+                if (!headerSent[channel])
+                {
+                    List<byte> fields = new List<byte> { (byte)_eInstrDataType.InstrData_2D_Uniform, 1, 1 };
+                    fields.AddRange(BitConverter.GetBytes(1));
+                    fields.AddRange(BitConverter.GetBytes(0.0f));
+                    fields.AddRange(BitConverter.GetBytes(runTime));
+                    fields.AddRange(Encoding.Unicode.GetBytes("min\0AU\0"));
+                    fields.InsertRange(0, BitConverter.GetBytes((ushort)(fields.Count + 2)));
+                    header = fields.ToArray();
+                    headerSent[channel] = true;
+                }
                 List<float> points = runData[channel];
-                int n = Math.Min(Math.Min(numberOfBytes, data.Length) / 4, points.Count);
-                Buffer.BlockCopy(points.ToArray(), 0, data, 0, n * 4);
+                int n = Math.Max(0, Math.Min((Math.Min(numberOfBytes, data.Length) - header.Length) / 4, points.Count));
+                Buffer.BlockCopy(header, 0, data, 0, header.Length);
+                Buffer.BlockCopy(points.ToArray(), 0, data, header.Length, n * 4);
                 points.RemoveRange(0, n);
-                numberOfBytes = n * 4;
+                numberOfBytes = header.Length + n * 4;
             }
         }
 
@@ -672,7 +699,6 @@ namespace W2489ServerLib
 
         void StartRun()
         {
-            armed = false;
             runElapsed = 0;
             state = StateRunning;
         }

@@ -136,6 +136,7 @@ namespace rAcquityFTNServerLib
         const float ambient = 22.0f;
 
         readonly object sync = new object();
+        readonly InjectStart injectStart = new InjectStart();
         readonly object sendSync = new object();
         string id = "";
         string exclusiveOwner;
@@ -246,13 +247,14 @@ namespace rAcquityFTNServerLib
         {
             lock (sync)
             {
-                status = IcsStatus();
+                status = injectStart.Status(IcsStatus());
                 isExclusive = (sbyte)(exclusiveOwner != null ? 1 : 0);
             }
         }
 
         public void Stop(_InstrStopType stopType)
         {
+            injectStart.Disarm();
             lock (sync)
                 Idle();
             SendStatus();
@@ -260,6 +262,7 @@ namespace rAcquityFTNServerLib
 
         public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
         {
+            injectStart.Method(methodXml);
         }
 
         public void RetrieveMethod(out string methodXml)
@@ -276,15 +279,28 @@ namespace rAcquityFTNServerLib
         }
 
         /// <summary>
-        /// A run is one injection: the counters go up.
+        /// A run is one injection: the counters go up. Under run-time control the run is armed; the injection
+        /// (DrawSample) starts it.
         /// </summary>
         public void EnableRun(sbyte waitForExternalTrigger, float runTime)
         {
             if (waitForExternalTrigger == 0)
                 TriggerMethod();
+            else
+                injectStart.Arm(runTime, null);
         }
 
         public void TriggerMethod()
+        {
+            Inject();
+            injectStart.Start();
+            SendStatus();
+        }
+
+        /// <summary>
+        /// An injection: the injector is busy a while, the counters go up.
+        /// </summary>
+        void Inject()
         {
             lock (sync)
             {
@@ -307,7 +323,6 @@ namespace rAcquityFTNServerLib
                     columnMaxTemperatureDate = now;
                 }
             }
-            SendStatus();
         }
 
         public void SetSystemComponents(string systemName, string machineName, int count, string[] instruments)
@@ -350,9 +365,12 @@ namespace rAcquityFTNServerLib
                 bedLayout = bedLayoutXml ?? "";
         }
 
+        /// <summary>The injection, as TriggerMethod's; it gives the inject start to the instruments armed for the run.</summary>
         public void DrawSample(_InstrSampleInjection source, int flags, _InstrSampleInjection destination)
         {
-            throw new NotSupportedException("DrawSample");
+            Inject();
+            InjectStart.Close();
+            SendStatus();
         }
 
         #endregion
