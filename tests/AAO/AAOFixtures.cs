@@ -66,8 +66,14 @@ namespace ElveZa.AAOTests
 		/// <summary>Installs this fake as the service's instrument system and printer.</summary>
 		public void Install()
 		{
+			Install(this);
+		}
+
+		/// <summary>Installs the instrument system as the service's instrument system and printer.</summary>
+		public static void Install(IInstrumentSystem system)
+		{
 			InstrumentSystemClient client = new InstrumentSystemClient();
-			typeof(InstrumentSystemClient).GetField("instrumentSystem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(client, this);
+			typeof(InstrumentSystemClient).GetField("instrumentSystem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(client, system);
 			foreach (string name in new[] { "system", "printer" })
 				typeof(AcquityAAOConnection).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, client);
 		}

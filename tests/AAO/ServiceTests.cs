@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using AAOLib;
+using ElveZa.CommonFormsTests;
+using ElveZa.Remote;
 using NUnit.Framework;
 
 namespace ElveZa.AAOTests
@@ -146,6 +148,37 @@ namespace ElveZa.AAOTests
 			// The 2D channel's first block (interval 2) and the 3D channel's spectrum on whole wavelengths.
 			Assert.That(calls, Does.Contain("LogExtADCData(AAO1, 1, 2, A channel, 2, 2 values: 1.5 2.5)"));
 			Assert.That(calls, Does.Contain("LogExtDADData(AAO1, 190, 193, 1, 1, 0, 1, 4 values: 1 2 3 4)"));
+		}
+
+		[Test]
+		public void InjectOnTheServersSystemRunsTheSampleManagerAndDetectorAndSendsTheDetectorsData()
+		{
+			new TUVTests.TUVSetUp().InstallIcsResources();
+			new SampleManagerTests.RemoteRFTNTests().InstallIcsResources();
+			RemoteTUV tuv = TUVTests.RemoteTUVTests.Driver();
+			tuv.SetLamp(true);
+			TestRemote remote = new TestRemote();
+			remote.Instruments.Add(SampleManagerTests.RemoteRFTNTests.Driver());
+			remote.Instruments.Add(tuv);
+			// The server's instrument system over the sample manager's and the TUV's drivers and their devices.
+			Globals.s_IRemote = remote;
+			InstrumentSystem instruments = new InstrumentSystem();
+			instruments.InitializeRemote(remote);
+			instruments.Initialize("<Options><RunTimeInMethod>true</RunTimeInMethod><HideAdditionalDataTabs>true</HideAdditionalDataTabs></Options>");
+			FakeInstrumentSystem.Install(instruments);
+			string plates = Path.Combine(AcquitySettings.InstrumentsDirectory, "Plates");
+			Directory.CreateDirectory(plates);
+			File.WriteAllText(Path.Combine(plates, "PLATE 1.plate"), "<Plate><Position>0</Position><PlateDef><Name>PLATE 1</Name></PlateDef></Plate>");
+			LogOn();
+			AcquityAAOConnection.AAOObject.Raise(string.Format("METHODXML <Method><RunTime>0.1</RunTime><{0}><RunTime>0.1</RunTime></{0}></Method>", tuv.RootXmlElement));
+			AcquityAAOConnection.AAOObject.Raise("BATCH BEGIN Batch1 A1,10,PLATE 1,1");
+
+			AcquityAAOConnection.AAOObject.Raise("SYNC INJECT");
+
+			Assert.That(() => AccessObjectCalls(), Has.Some.StartsWith("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_READY").After(40000, 200));
+			string[] calls = AccessObjectCalls();
+			Assert.That(calls, Does.Contain("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_INJECT, 0)"));
+			Assert.That(calls, Has.Some.StartsWith("LogExtADCData(AAO1, 1, 1, TUV Channel A, 1, 1 values: "));
 		}
 
 		[Test]
