@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using AAOLib;
 using ElveZa.CommonFormsTests;
 using ElveZa.Remote;
@@ -173,9 +174,17 @@ namespace ElveZa.AAOTests
 			AcquityAAOConnection.AAOObject.Raise(string.Format("METHODXML <Method><RunTime>0.1</RunTime><{0}><RunTime>0.1</RunTime></{0}></Method>", tuv.RootXmlElement));
 			AcquityAAOConnection.AAOObject.Raise("BATCH BEGIN Batch1 A1,10,PLATE 1,1");
 
-			AcquityAAOConnection.AAOObject.Raise("SYNC INJECT");
+			// The service runs the injection in its event; a run that never injects is stopped at the end.
+			new Thread(() => AcquityAAOConnection.AAOObject.Raise("SYNC INJECT")) { IsBackground = true }.Start();
 
-			Assert.That(() => AccessObjectCalls(), Has.Some.StartsWith("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_READY").After(40000, 200));
+			try
+			{
+				Assert.That(() => AccessObjectCalls(), Has.Some.StartsWith("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_READY").After(40000, 200));
+			}
+			finally
+			{
+				instruments.Stop();
+			}
 			string[] calls = AccessObjectCalls();
 			Assert.That(calls, Does.Contain("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_INJECT, 0)"));
 			Assert.That(calls, Has.Some.StartsWith("LogExtADCData(AAO1, 1, 1, TUV Channel A, 1, 1 values: "));
