@@ -4,7 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using AAOLib;
+using ElveZa.CommonFormsTests;
+using ElveZa.Remote;
 using NUnit.Framework;
 
 namespace ElveZa.AAOTests
@@ -122,7 +125,7 @@ namespace ElveZa.AAOTests
 		{
 			string plates = Path.Combine(AcquitySettings.InstrumentsDirectory, "Plates");
 			Directory.CreateDirectory(plates);
-			File.WriteAllText(Path.Combine(plates, "PLATE1.plate"), "<Plate><Position>0</Position><PlateDef><Name>PLATE1</Name></PlateDef></Plate>");
+			File.WriteAllText(Path.Combine(plates, "PLATE 1.plate"), "<Plate><Position>0</Position><PlateDef><Name>PLATE 1</Name></PlateDef></Plate>");
 			system.Channels = "<Channels>" +
 				Channel("A", "InstrData_2D_Uniform", 2, "") +
 				Channel("B", "InstrData_3D_Uniform", 1, "<ZStart>190</ZStart><ZEnd>193</ZEnd>") + "</Channels>";
@@ -130,12 +133,13 @@ namespace ElveZa.AAOTests
 			system.Data["B"] = Concat(Header3D(190, 191, 192, 193), Floats(0, 1, 2, 3, 4));
 			LogOn();
 			AcquityAAOConnection.AAOObject.Raise("METHODXML " + Method);
-			AcquityAAOConnection.AAOObject.Raise("BATCH BEGIN Batch1 A1,10,PLATE1,2");
+			// A plate type's name may hold a space, as the shipped "96 well" does.
+			AcquityAAOConnection.AAOObject.Raise("BATCH BEGIN Batch1 A1,10,PLATE 1,2");
 
 			AcquityAAOConnection.AAOObject.Raise("SYNC INJECT");
 
 			Assert.That(() => AccessObjectCalls(), Has.Some.StartsWith("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_READY").After(10000, 100));
-			Assert.That(system.PlateSetup, Does.Contain("<Position>2</Position><PlateDef><Name>PLATE1</Name>"));
+			Assert.That(system.PlateSetup, Does.Contain("<Position>2</Position><PlateDef><Name>PLATE 1</Name>"));
 			Assert.That(system.Calls, Does.Contain("StartSampleList Batch1 " + user + " Analyst"));
 			Assert.That(system.Calls, Does.Contain("Run <RunInformation><Injection><Volume>10.0</Volume><Location>2:A1</Location></Injection></RunInformation>"));
 			Assert.That(system.Calls.Last(), Is.EqualTo("EndSampleList"));
@@ -145,6 +149,45 @@ namespace ElveZa.AAOTests
 			// The 2D channel's first block (interval 2) and the 3D channel's spectrum on whole wavelengths.
 			Assert.That(calls, Does.Contain("LogExtADCData(AAO1, 1, 2, A channel, 2, 2 values: 1.5 2.5)"));
 			Assert.That(calls, Does.Contain("LogExtDADData(AAO1, 190, 193, 1, 1, 0, 1, 4 values: 1 2 3 4)"));
+		}
+
+		[Test]
+		public void InjectOnTheServersSystemRunsTheSampleManagerAndDetectorAndSendsTheDetectorsData()
+		{
+			new TUVTests.TUVSetUp().InstallIcsResources();
+			new SampleManagerTests.RemoteRFTNTests().InstallIcsResources();
+			RemoteTUV tuv = TUVTests.RemoteTUVTests.Driver();
+			tuv.SetLamp(true);
+			TestRemote remote = new TestRemote();
+			remote.Instruments.Add(SampleManagerTests.RemoteRFTNTests.Driver());
+			remote.Instruments.Add(tuv);
+			// The server's instrument system over the sample manager's and the TUV's drivers and their devices.
+			Globals.s_IRemote = remote;
+			InstrumentSystem instruments = new InstrumentSystem();
+			instruments.InitializeRemote(remote);
+			instruments.Initialize("<Options><RunTimeInMethod>true</RunTimeInMethod><HideAdditionalDataTabs>true</HideAdditionalDataTabs></Options>");
+			FakeInstrumentSystem.Install(instruments);
+			string plates = Path.Combine(AcquitySettings.InstrumentsDirectory, "Plates");
+			Directory.CreateDirectory(plates);
+			File.WriteAllText(Path.Combine(plates, "PLATE 1.plate"), "<Plate><Position>0</Position><PlateDef><Name>PLATE 1</Name></PlateDef></Plate>");
+			LogOn();
+			AcquityAAOConnection.AAOObject.Raise(string.Format("METHODXML <Method><RunTime>0.1</RunTime><{0}><RunTime>0.1</RunTime></{0}></Method>", tuv.RootXmlElement));
+			AcquityAAOConnection.AAOObject.Raise("BATCH BEGIN Batch1 A1,10,PLATE 1,1");
+
+			// The service runs the injection in its event; a run that never injects is stopped at the end.
+			new Thread(() => AcquityAAOConnection.AAOObject.Raise("SYNC INJECT")) { IsBackground = true }.Start();
+
+			try
+			{
+				Assert.That(() => AccessObjectCalls(), Has.Some.StartsWith("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_READY").After(40000, 200));
+			}
+			finally
+			{
+				instruments.Stop();
+			}
+			string[] calls = AccessObjectCalls();
+			Assert.That(calls, Does.Contain("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_INJECT, 0)"));
+			Assert.That(calls, Has.Some.StartsWith("LogExtADCData(AAO1, 1, 1, TUV Channel A, 1, 1 values: "));
 		}
 
 		[Test]
