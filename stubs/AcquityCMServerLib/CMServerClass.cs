@@ -103,7 +103,7 @@ namespace AcquityCMServerLib
         // Per temperature zone (index: zone number - 1): heater, set point, temperature, holding set point.
         readonly bool[] heaterOn = new bool[maxEcords];
         readonly float[] setPoint = new float[maxEcords];
-        readonly float[] temperature = new float[] { ambient, ambient, ambient, ambient, ambient, ambient, ambient, ambient };
+        readonly float[] temperature = Enumerable.Repeat(ambient, maxEcords).ToArray();
         readonly float[] zoneInactive = new float[maxEcords];
         int[] preHeaterConfig = new int[] { 0, 0, 0, 0 };
         int[] columnsMap = new int[] { 0, 0, 1, 0, 2, 0, 0, 0 };
