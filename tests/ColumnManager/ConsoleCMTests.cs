@@ -14,6 +14,7 @@ using CMFormManager = ConsoleCM::ElveZa.CMFormManager;
 using CMControlPanel = ConsoleCM::ElveZa.CMControlPanel;
 using CMSchematicForm = ConsoleCM::ElveZa.CMSchematicForm;
 using ColumnManagerTopForm = ConsoleCM::ElveZa.ColumnManagerTopForm;
+using ColumnManagerTopFormOriginal = ConsoleCM::ElveZa.ColumnManagerTopFormOriginal;
 using TemperatureControlForm = ConsoleCM::ElveZa.TemperatureControlForm;
 using CMValvePositionForm = ConsoleCM::ElveZa.CMValvePositionForm;
 using CMEcordForm = ConsoleCM::ElveZa.CMEcordForm;
@@ -206,6 +207,22 @@ namespace ElveZa.PlugInTests.ColumnManager
 			Assert.That(FormTesting.PumpUntil(() => Text(top, "stateText") == "Waiting for column temperature"), Is.True,
 				"the top form shows the state the command brought: " + Text(top, "stateText"));
 			cm.SetTemperature("OFF");
+		}
+
+		[Test]
+		public void ThePagesRowsStandLevelAndTheOriginalPagesPlotIsTheCMAPagesSize()
+		{
+			// Column n's number stands on its zone's line (columns 3+4 share zone 3, 5+6 zone 4); the original CM's
+			// page plots across the page as the CM-A page does.
+			Form top = Choose<ColumnManagerTopForm>(null);
+			int[] zoneOfColumn = { 1, 2, 3, 0, 4, 0, 5, 6 };
+			for (int n = 1; n <= 8; n++)
+				if (zoneOfColumn[n - 1] != 0)
+					foreach (string value in new[] { "readback", "setpoint" })
+						Assert.That(FormTesting.Field<Control>(top, value + zoneOfColumn[n - 1]).Top,
+							Is.EqualTo(FormTesting.Field<Control>(top, "num" + n).Top), value + zoneOfColumn[n - 1] + " beside column " + n);
+			using (Form original = new ColumnManagerTopFormOriginal(cm))
+				Assert.That(FormTesting.Field<Control>(original, "cmPlot").Size, Is.EqualTo(FormTesting.Field<Control>(top, "cmPlot").Size));
 		}
 
 		[Test]
