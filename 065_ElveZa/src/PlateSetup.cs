@@ -46,7 +46,7 @@ namespace ElveZa
         }
 
         /// <summary>
-        /// The plates the bed layout holds, by position (/BedLayout/Plates/Plate: Position, and the plate's Name).
+        /// The plates the bed layout holds, by position (/BedLayout/Plates/Plate: Position, and PlateDef/Name).
         /// </summary>
         public static Dictionary<int, string> CurrentPlates(string bedLayout)
         {
@@ -59,7 +59,7 @@ namespace ElveZa
             foreach (XmlNode plate in doc.SelectNodes("/BedLayout/Plates/Plate"))
             {
                 int position;
-                XmlNode name = plate["Name"];
+                XmlNode name = plate.SelectSingleNode("PlateDef/Name");
                 if (plate["Position"] != null && int.TryParse(plate["Position"].InnerText, out position) && name != null)
                     plates[position] = name.InnerText;
             }

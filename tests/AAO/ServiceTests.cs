@@ -152,6 +152,26 @@ namespace ElveZa.AAOTests
 		}
 
 		[Test]
+		public void ASecondSampleOnTheShippedPlateInjectsAfterTheFirst()
+		{
+			string plates = Directory.CreateDirectory(Path.Combine(AcquitySettings.InstrumentsDirectory, "Plates")).FullName;
+			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "Plates", "96 well.plate"), Path.Combine(plates, "96 well.plate"), true);
+			system.Channels = "<Channels>" + Channel("A", "InstrData_2D_Uniform", 1, "") + "</Channels>";
+			LogOn();
+			AcquityAAOConnection.AAOObject.Raise("METHODXML " + Method);
+			AcquityAAOConnection.AAOObject.Raise("BATCH BEGIN Batch1 A1,10,96 well,1 A2,20,96 well,1");
+
+			// The first sample sets the plate up at its position; the second finds it there.
+			foreach (int sample in new[] { 1, 2 })
+			{
+				system.Data["A"] = Concat(Header2D(), Floats(0, 1.5f));
+				AcquityAAOConnection.AAOObject.Raise("SYNC INJECT");
+				Assert.That(() => AccessObjectCalls().Count(c => c.StartsWith("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_READY")), Is.EqualTo(sample).After(10000, 100));
+			}
+			Assert.That(system.Calls, Does.Contain("Run <RunInformation><Injection><Volume>20.0</Volume><Location>1:A2</Location></Injection></RunInformation>"));
+		}
+
+		[Test]
 		public void InjectOnTheServersSystemRunsTheSampleManagerAndDetectorAndSendsTheDetectorsData()
 		{
 			new TUVTests.TUVSetUp().InstallIcsResources();

@@ -205,8 +205,8 @@ namespace ElveZa.ServerTests.SampleManager
 			File.WriteAllText(Path.Combine(plates, "Current Plate Setup.xml"), "<PlateSetup />");
 			// The module's own plate setup starts as a copy of the system's.
 			File.Delete(Path.Combine(plates, Id + " Plate Setup.xml"));
-			File.WriteAllText(Path.Combine(plates, "384 well.plate"), "<Plate><Name>384 well</Name><Position>0</Position>" +
-				"<PlateDef><Referencing><PlateTraversal>HorizontalDiscontinuous</PlateTraversal></Referencing></PlateDef></Plate>");
+			File.WriteAllText(Path.Combine(plates, "384 well.plate"), "<Plate><Position>0</Position><PlateDef><Name>384 well</Name>" +
+				"<Referencing><PlateTraversal>HorizontalDiscontinuous</PlateTraversal></Referencing></PlateDef></Plate>");
 			using (NumericReferencing form = new NumericReferencing(sm))
 			{
 				Assert.That(form.Traversal, Is.EqualTo("HorizontalDiscontinuous"));

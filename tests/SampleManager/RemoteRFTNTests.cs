@@ -177,8 +177,7 @@ namespace ElveZa.SampleManagerTests
 			RemoteRFTN sm = Driver();
 			string plates = Directory.CreateDirectory(Path.Combine(AcquitySettings.InstrumentsDirectory, "Plates")).FullName;
 			File.WriteAllText(Path.Combine(plates, "Current Plate Setup.xml"), "<PlateSetup />");
-			File.WriteAllText(Path.Combine(plates, "96 well.plate"), "<Plate><Name>96 well</Name><Position>0</Position>" +
-				"<PlateDef><Referencing><PlateTraversal>HorizontalDiscontinuous</PlateTraversal></Referencing></PlateDef></Plate>");
+			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "Plates", "96 well.plate"), Path.Combine(plates, "96 well.plate"), true);
 			// The first look at the module's plate setup copies the system's.
 			Assert.AreEqual("HorizontalDiscontinuous", sm.PlateTraversal);
 			CollectionAssert.Contains(sm.GetPlateNames(), "96 well");
