@@ -484,6 +484,7 @@ namespace MSInterop
         // Tune file and Manual Optimisation functions. The tune page keeps its tune files (*.ipr) on disk, in the
         // Acqudb folder of its project Default.pro under the data system's folder (HKLM Software\Velrevel "MLynx"),
         // and starts with default.ipr there, in that project (PROJECT_PATH). It names them as its callers take them apart: the file after the last backslash.
+        // The tune file loaded (at start or by OpenTuneFile) sets the instrument's source settings.
 
         private static string CurrentTuneFile()
         {
@@ -499,6 +500,7 @@ namespace MSInterop
                                 tuneData = File.ReadAllText(OnDisk(name));
                                 tuneFile = status["TUNE_FILE"] = name;
                                 status["PROJECT_PATH"] = Path.Combine((string)key.GetValue("MLynx"), "Default.pro");
+                                ApplyTuneFile();
                             }
                         }
                 return tuneFile;
@@ -509,7 +511,31 @@ namespace MSInterop
 
         public void OpenTuneFile(string fileName, ref string data)
         {
-            lock (sync) { tuneData = File.ReadAllText(OnDisk(fileName)); tuneFile = fileName; data = tuneData; tuneFileModified = false; status["TUNE_FILE"] = fileName; }
+            lock (sync) { tuneData = File.ReadAllText(OnDisk(fileName)); tuneFile = fileName; data = tuneData; tuneFileModified = false; status["TUNE_FILE"] = fileName; ApplyTuneFile(); }
+        }
+
+        /// <summary>
+        /// The loaded tune file's settings for the instrument's ion mode (its section, as Manual Optimisation reads it:
+        /// ES_PLUS for ES+, APCI_MINUS for APcI-, DUAL_APPI_PLUS for APPI+/APcI+ ...) become the instrument's set points,
+        /// which the source read-backs follow. Called under the lock.
+        /// </summary>
+        private static void ApplyTuneFile()
+        {
+            string mode = status["ION_MODE"];
+            string source = mode.Replace("Dual ", string.Empty).Replace("+", string.Empty).Replace("-", string.Empty);
+            string[,] sections = { { "APcI", "APCI" }, { "ESCi", "DUAL_ESCI" }, { "APPI/APcI", "DUAL_APPI" } };
+            for (int i = 0; i < sections.GetLength(0); i++)
+                if (source == sections[i, 0])
+                    source = sections[i, 1];
+            XmlDocument tune = new XmlDocument();
+            tune.LoadXml(tuneData);
+            XmlElement section = tune.DocumentElement[source + (mode.EndsWith("+") ? "_PLUS" : "_MINUS")];
+            if (section == null)
+                return;
+            foreach (XmlNode setting in section.ChildNodes)
+                for (int i = 0; i < channelReadbacks.GetLength(0); i++)
+                    if (setting.Name == channelReadbacks[i, 0])
+                        status[channelReadbacks[i, 1]] = setting.InnerText;
         }
 
         public void SaveTuneFile(string fileName, string data)
@@ -524,9 +550,10 @@ namespace MSInterop
         public void SwitchFunction(int functionIndex, int on) { lock (sync) { functionsOn[functionIndex - 1] = on != 0; tuneFileModified = true; } }
 
         // Manual Optimisation's function settings (ModifyFunction, each channel's Setting Name/Value): each channel's are its
-        // function's (Number from 1), and the source settings show as their read-backs.
+        // function's (Number from 1), and the source settings (named as in the tune file) show as their read-backs.
         private static readonly string[,] channelReadbacks = { { "Capillary", "CAPILLARY_VOLTAGE_RB" }, { "Cone", "SAMPLE_CONE_VOLTAGE_RB" },
-            { "DesolvationTemp", "DESOLVATION_TEMPERATURE_RB" }, { "DesolvationGas", "DESOLVATION_GAS_FLOW_RB" }, { "ConeGas", "CONE_GAS_FLOW_RB" } };
+            { "DesolvationTemp", "DESOLVATION_TEMPERATURE_RB" }, { "DesolvationGas", "DESOLVATION_GAS_FLOW_RB" }, { "ConeGas", "CONE_GAS_FLOW_RB" },
+            { "SourceTemp", "SOURCE_TEMPERATURE_RB" } };
 
         public void ManualOptimizationInterchange(string functionDetails)
         {

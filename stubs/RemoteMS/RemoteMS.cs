@@ -1,7 +1,7 @@
 // A stand-in for the mass spectrometer's control server (outside code): the MS instrument the server creates
 // (ctor (object, instrument id)) and the console reaches through remoting as ElveZa.Remote.IRemoteMS. It keeps
 // the instrument's state in its tune page (MSInterop.DocumentClass, the tune-page stand-in of this process) and
-// answers from it; the model comes from the instrument id ("XEVO-TQD#serial" ...).
+// answers from it; the model comes from the instrument id ("XEVO-TQD#serial" ...), which is also its name (MSName).
 using System;
 using System.Globalization;
 using System.Text;
@@ -23,7 +23,7 @@ namespace ElveZa
         private bool exclusive = false;
         private bool serviceActive = true;
         private string connectionArguments = string.Empty;
-        private string roleRoot = string.Empty, roleId = string.Empty, roleName = string.Empty;
+        private string roleRoot = "MS", roleId = "MS", roleName = string.Empty;
         private int roleIndex = 0, roleCount = 0;
 
         public RemoteMS(object unused, string instrumentId)
@@ -130,7 +130,14 @@ namespace ElveZa
         public string RoleName { get { return roleName; } set { roleName = value; } }
         public int RoleIndex { get { return roleIndex; } set { roleIndex = value; } }
         public int RoleCount { get { return roleCount; } set { roleCount = value; } }
-        public void ApplyRole(int roleNumber) { roleIndex = roleNumber; }
+        /// <summary>
+        /// Role n (from 1) of the system's MSs: index n-1, id "MS" for the first, "MS-n" after it.
+        /// </summary>
+        public void ApplyRole(int roleNumber)
+        {
+            roleIndex = Math.Max(roleNumber, 1) - 1;
+            roleId = roleNumber <= 1 ? roleRoot : roleRoot + "-" + roleNumber;
+        }
         public void ApplyRole(string name) { roleName = name; }
 
         // IStatusProvider
@@ -148,7 +155,7 @@ namespace ElveZa
         // Model
 
         public string MSType { get { return type; } }
-        public string MSName { get { return type; } }
+        public string MSName { get { return id; } }
         public bool IsSQ { get { return type == "ACQ-SQD"; } }
         public bool Is3100 { get { return type == "W3100"; } }
         public bool IsTQ { get { return type == "ACQ-TQD"; } }

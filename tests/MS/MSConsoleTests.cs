@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -170,6 +171,28 @@ namespace ElveZa.ServerTests.MS
 			Form top = Array.Find(mdiParent.MdiChildren, f => f is MSDetectorTopForm);
 			top.Activate();
 			WaitForText(top, "ionModeLabel", "ES-");
+		}
+
+		/// <summary>
+		/// The status page as the console opens it: its plot draws the channels the tune-page bridge keeps for the
+		/// instrument, and it reads back the loaded tune file's source settings (its cone gas, 50 L/hr).
+		/// </summary>
+		[Test]
+		public void TheStatusPagePlotsTheInstrumentsChannelsAndReadsBackTheTuneFile()
+		{
+			Manager();
+			MSOptimisationTests.BridgeBuffers();
+			using (MSDetectorTopForm top = new MSDetectorTopForm(Instrument()))
+			{
+				top.Show();
+				// As the console's window activates it.
+				typeof(MSDetectorTopForm).GetMethod("MSDetectorTopForm_Activated", System.Reflection.BindingFlags.NonPublic |
+					System.Reflection.BindingFlags.Instance).Invoke(top, new object[] { top, EventArgs.Empty });
+				WaitForText(top, "parameter3ReadbackLabel", "50");
+				StatusPlot plot = (StatusPlot)top.Controls.Find("msPlot", true)[0];
+				Assert.That(plot.plotDrawable2D.grobs.Cast<TalriLia.Grob>().Select(g => g.id),
+					Has.Some.StartsWith(MS::ElveZa.MSStatusUpdater.Instance.MSID + "."));
+			}
 		}
 
 		/// <summary>

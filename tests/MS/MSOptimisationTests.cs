@@ -164,7 +164,7 @@ namespace ElveZa.ServerTests.MS
 		/// The tune-page bridge's plot and TIC buffers as the server's status server makes them (the bridge asks for
 		/// them over remoting, which nothing publishes in this process): its plots' channels, under the MS's id and "TICplots".
 		/// </summary>
-		static void BridgeBuffers()
+		internal static void BridgeBuffers()
 		{
 			MS::ElveZa.MSStatusUpdater bridge = MS::ElveZa.MSStatusUpdater.Instance;
 			Buffer(bridge, "msPlots", "m_curSetMSType", "m_curSetMSID", bridge.MSID, "m_iRemoteBuffer");
