@@ -797,9 +797,8 @@ namespace ElveZa
                                     errorFound = true;
 
                                 // This advances the unmanaged pointer by one marshalled struct
-                                // size to reach the next array element. The cast to int truncates
-                                // the address to 32 bits.
-                                structPtr = (IntPtr)((int)structPtr + Marshal.SizeOf(errors[j]));
+                                // size to reach the next array element.
+                                structPtr = (IntPtr)((long)structPtr + Marshal.SizeOf(errors[j]));
                             }
                         }
                     }
@@ -989,9 +988,8 @@ namespace ElveZa
                                 }
 
                                 // This steps the unmanaged pointer one marshalled _InstrChannel at
-                                // a time, in the same way as the error walk in GetState. It casts
-                                // through int.
-                                structurePtr = (IntPtr)((int)structurePtr + Marshal.SizeOf(channels[i]));
+                                // a time, in the same way as the error walk in GetState.
+                                structurePtr = (IntPtr)((long)structurePtr + Marshal.SizeOf(channels[i]));
                             }
                         }
                     }

@@ -468,7 +468,7 @@ namespace ElveZa
                     IntPtr a = Marshal.ReadIntPtr(addr);
                     string s = Marshal.PtrToStringAuto(a);
                     list.Add(s);
-                    addr = (IntPtr)((int)addr + Marshal.SizeOf(a));
+                    addr = (IntPtr)((long)addr + Marshal.SizeOf(a));
                 }
             }
             return list;

@@ -79,9 +79,7 @@ namespace ElveZa
                     string name = (string)Marshal.PtrToStringAuto(up);
                     refs.Add(name);
                     // Steps one pointer width at a time through a native array of string pointers.
-                    // The pointer is narrowed to int before the add, so an address above the
-                    // 32-bit range would overflow or truncate here.
-                    sptr = (IntPtr)((int)(IntPtr)sptr + Marshal.SizeOf(up));
+                    sptr = (IntPtr)((long)(IntPtr)sptr + Marshal.SizeOf(up));
                 }
             }
             return refs;

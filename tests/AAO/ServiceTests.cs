@@ -1,3 +1,4 @@
+extern alias TUV;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -158,6 +159,8 @@ namespace ElveZa.AAOTests
 			new SampleManagerTests.RemoteRFTNTests().InstallIcsResources();
 			RemoteTUV tuv = TUVTests.RemoteTUVTests.Driver();
 			tuv.SetLamp(true);
+			// In dual wavelength mode the TUV gives two channels, A and B.
+			tuv.SetMode(TUV::ElveZa.Remote.ServerLibEnum.TUVWavelengthMode.DualMode);
 			TestRemote remote = new TestRemote();
 			remote.Instruments.Add(SampleManagerTests.RemoteRFTNTests.Driver());
 			remote.Instruments.Add(tuv);
@@ -187,7 +190,7 @@ namespace ElveZa.AAOTests
 			}
 			string[] calls = AccessObjectCalls();
 			Assert.That(calls, Does.Contain("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_INJECT, 0)"));
-			Assert.That(calls, Has.Some.StartsWith("LogExtADCData(AAO1, 1, 1, TUV Channel A, 1, 1 values: "));
+			Assert.That(calls, Has.Some.StartsWith("LogExtADCData(AAO1, 2, 1, TUV Channel A;TUV Channel B, 1, 2 values: "));
 		}
 
 		[Test]
