@@ -58,7 +58,6 @@ namespace MSInterop
         private static bool tuneFileModified = false;
         private static bool locked = false;
         private static string process = string.Empty;
-        private static string loginDetails = string.Empty;
         private static string runState = "Idle";
         private static string runResult = "OK";
         private static double runPercent = 0;
@@ -114,9 +113,12 @@ namespace MSInterop
             s["EXTERNAL_FN_NAME"] = string.Empty;
             s["EXTERNAL_FN_STATUS"] = string.Empty;
             s["EXTERNAL_FN_TEXT"] = string.Empty;
+            // The calibrant a calibration uses: the instrument's own ("Internal") until SetupCalibration names a reference file.
+            s["AlternativeCalRefFile"] = "Internal";
+            // The data-system login, "NOT SET" (as the callers read an unset one) until the data system logs the tune page in.
             foreach (string name in new string[] { "EMPOWER_LOGIN_DATABASE", "EMPOWER_LOGIN_PROJECT", "EMPOWER_LOGIN_USER",
                 "EMPOWER_LOGIN_PASSWORD", "EMPOWER_LOGIN_PRIVILEGES", "EMPOWER_LOGIN_SYSTEM", "EMPOWER_LOGIN_USER_TYPE" })
-                s[name] = string.Empty;
+                s[name] = "NOT SET";
             return s;
         }
 
@@ -374,7 +376,8 @@ namespace MSInterop
         public string RunningProcess { get { lock (sync) { return process; } } }
 
         public void RunCalibration(int calCheck) { Set("EXTERNAL_FN_NAME", calCheck != 0 ? "Calibration Check" : "Calibration"); Set("EXTERNAL_FN_STATUS", "Running"); }
-        public void SetupCalibration(int altCal, string fileName) { Set("CALIBRATION_FILE", fileName ?? string.Empty); }
+        /// <summary>An alternative calibrant needs its reference file; without one the calibrant is the internal one.</summary>
+        public void SetupCalibration(int altCal, string fileName) { Set("AlternativeCalRefFile", altCal != 0 && !string.IsNullOrEmpty(fileName) ? fileName : "Internal"); }
         public void RunResolution() { Set("EXTERNAL_FN_NAME", "Resolution"); Set("EXTERNAL_FN_STATUS", "Running"); }
         public void SetupResolution(int altRes, string fileName, double referenceMass1, double referenceMass2, double referenceMass3, double referenceMass4) { }
         public void RunSourcePressureTest() { Set("EXTERNAL_FN_NAME", "Source Pressure Test"); Set("EXTERNAL_FN_STATUS", "Running"); }
@@ -436,7 +439,25 @@ namespace MSInterop
         }
 
         public bool GetServiceRecord(ref string record) { lock (sync) { record = serviceRecord.ToString(); } return true; }
-        public void LoginToEmpower(string details) { lock (sync) { loginDetails = details; } }
+        /// <summary>
+        /// The data system logs the tune page in to its database: the details are an XML element whose children name
+        /// the login's parts as the status does after EMPOWER_LOGIN_ (DATABASE, PROJECT, USER, PASSWORD, PRIVILEGES,
+        /// SYSTEM, USER_TYPE); the status then reports them, a part not given as "NOT SET".
+        /// </summary>
+        public void LoginToEmpower(string details)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(details);
+            lock (sync)
+            {
+                foreach (string name in new List<string>(status.Keys))
+                    if (name.StartsWith("EMPOWER_LOGIN_"))
+                    {
+                        XmlElement part = doc.DocumentElement[name.Substring("EMPOWER_LOGIN_".Length)];
+                        status[name] = part == null ? "NOT SET" : part.InnerText;
+                    }
+            }
+        }
 
         /// <summary>
         /// The ion count of a function (0-based) this reading: none unless it is switched on while the instrument

@@ -257,9 +257,16 @@ namespace ElveZa
 
         public bool NeedToLoginToEmpower { get { return EmpowerDatabaseName.Length == 0; } }
         public bool GotEmpowerLoginDetails { get { return EmpowerDatabaseName.Length > 0; } }
-        public string EmpowerDatabaseName { get { return Status("EMPOWER_LOGIN_DATABASE"); } }
-        public string EmpowerProjectName { get { return Status("EMPOWER_LOGIN_PROJECT"); } }
-        public string EmpowerUserName { get { return Status("EMPOWER_LOGIN_USER"); } }
-        public string EmpowerPasswordName { get { return Status("EMPOWER_LOGIN_PASSWORD"); } }
+        public string EmpowerDatabaseName { get { return Login("DATABASE"); } }
+        public string EmpowerProjectName { get { return Login("PROJECT"); } }
+        public string EmpowerUserName { get { return Login("USER"); } }
+        public string EmpowerPasswordName { get { return Login("PASSWORD"); } }
+
+        /// <summary>A part of the login; empty while the tune page reports it "NOT SET".</summary>
+        private string Login(string part)
+        {
+            string value = Status("EMPOWER_LOGIN_" + part);
+            return value == "NOT SET" ? string.Empty : value;
+        }
     }
 }

@@ -196,6 +196,52 @@ namespace ElveZa.ServerTests.MS
 		}
 
 		/// <summary>
+		/// Under the chromatography data system (its folder set, its server running), which logs the tune page in to a
+		/// database whose storage holds two reference files: a QDa's page builds its advanced calibration dialog from
+		/// the instrument's status, and the dialog lists both files.
+		/// </summary>
+		[Test]
+		public void UnderTheDataSystemTheAdvancedCalibrationDialogListsTheDatabasesReferenceFiles()
+		{
+			Manager();
+			string storage = Path.Combine(Path.GetTempPath(), "ElveZaTests", "Storage"), refs = Path.Combine(storage, "Lab", "MsCalRef");
+			Directory.CreateDirectory(refs);
+			foreach (string name in new[] { "Sodium Formate", "Leucine Enkephalin" })
+				File.WriteAllText(Path.Combine(refs, name + ".ref"), "556.2771\t100\n");
+			// The data system's server, known by its process name.
+			string server = Path.Combine(Path.GetTempPath(), "ElveZaTests", "QuickSet");
+			File.Copy("/bin/sleep", server, true);
+			System.Reflection.FieldInfo firstCheck = typeof(DataSystemCheck).GetField("isFirstTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			using (System.Diagnostics.Process dataSystem = System.Diagnostics.Process.Start(server, "60"))
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talrelor\Empower"))
+			{
+				try
+				{
+					key.SetValue("BinDirectory", Path.GetDirectoryName(server));
+					key.SetValue("StorageDirectory", storage);
+					// As in a process started now.
+					firstCheck.SetValue(null, true);
+					new MSInterop.DocumentClass().LoginToEmpower("<Login><DATABASE>Lab</DATABASE><PROJECT>Default</PROJECT><USER>System</USER><PASSWORD>manager</PASSWORD></Login>");
+					IRemoteMS qda = new ElveZa.RemoteMS(null, "ACQ-QDA#Q08QDA001M");
+					using (MSDetectorTopForm top = new MSDetectorTopForm(qda))
+					using (MS::ElveZa.ConfigureAdvancedCalibrationForm dialog = new MS::ElveZa.ConfigureAdvancedCalibrationForm())
+					{
+						dialog.ConfigureDialog(new MS::ElveZa.StatusUpdate(qda, qda.MSStatusXml).AlternativeCalRefFile, top);
+						Assert.That(((ComboBox)dialog.Controls.Find("referenceFileDropDown", true)[0]).Items,
+							Is.EqualTo(new[] { "Leucine Enkephalin", "Sodium Formate" }));
+					}
+				}
+				finally
+				{
+					new MSInterop.DocumentClass().LoginToEmpower("<Login />");
+					key.DeleteValue("BinDirectory");
+					dataSystem.Kill();
+					firstCheck.SetValue(null, true);
+				}
+			}
+		}
+
+		/// <summary>
 		/// Another model's display page (an SQ's) as its designer resources lay it out: each readback beside its caption.
 		/// </summary>
 		[Test]
