@@ -32,6 +32,9 @@ namespace ElveZa
 				{
 					formManager.SetSystemToolBar(systemToolBar);
 					formManager.SetSystemMenu(systemMenu);
+					// The manager's forms (IFormManager's order: after Initialize, which loading the managers did): its
+					// system menu and tool bar entries ask them for their state.
+					formManager.LoadForms();
 				}
 				catch (Exception ex)
 				{
