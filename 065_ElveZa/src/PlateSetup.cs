@@ -46,7 +46,8 @@ namespace ElveZa
         }
 
         /// <summary>
-        /// The plates the bed layout holds, by position (/BedLayout/Plates/Plate: Position, and PlateDef/Name).
+        /// The plates the bed layout holds, by position (Plates/Plate: Position, and PlateDef/Name), under its root: BedLayout
+        /// as the driver writes it, PlateSetup as the instrument system's plate setup (an automation run) writes it.
         /// </summary>
         public static Dictionary<int, string> CurrentPlates(string bedLayout)
         {
@@ -56,7 +57,7 @@ namespace ElveZa
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.LoadXml(bedLayout);
-            foreach (XmlNode plate in doc.SelectNodes("/BedLayout/Plates/Plate"))
+            foreach (XmlNode plate in doc.SelectNodes("/*/Plates/Plate"))
             {
                 int position;
                 XmlNode name = plate.SelectSingleNode("PlateDef/Name");
