@@ -48,6 +48,8 @@ namespace ElveZa.CommonFormsTests
 				Assert.AreEqual(100, adapter.Pressure);
 				Assert.AreEqual("<Status>Idle</Status>", adapter.StatusXml);
 				Assert.IsTrue(adapter.IsOnLine);
+				// The single update is read on the adapter's background queue.
+				Assert.IsTrue(WaitFor(() => adapter.Firmware == "1.20"), "a [SingleUpdate] property is read at initialisation");
 
 				pump.Pressure = 250;
 				pump.StatusXml = "<Status>Running</Status>";
