@@ -47,7 +47,17 @@ namespace ElveZa.AAOTests
 
 		public static void ClearConnections()
 		{
-			((System.Collections.IDictionary)ServiceType.GetField("AACObjects").GetValue(null)).Clear();
+			System.Collections.IDictionary connections = (System.Collections.IDictionary)ServiceType.GetField("AACObjects").GetValue(null);
+			// An earlier test's connection stops its status timer: each tick reads the service's registry key, and under
+			// Mono closing that key closes the handle another thread (a later test's logon) reads it through.
+			FieldInfo statusTimer = typeof(ElveZa.AcquityAAOConnection).GetField("statusTimer", BindingFlags.NonPublic | BindingFlags.Instance);
+			foreach (object connection in connections.Values)
+			{
+				System.Threading.Timer timer = (System.Threading.Timer)statusTimer.GetValue(connection);
+				if (timer != null)
+					timer.Dispose();
+			}
+			connections.Clear();
 		}
 	}
 
