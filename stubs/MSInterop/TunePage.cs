@@ -554,9 +554,7 @@ namespace MSInterop
             if (section == null)
                 return;
             foreach (XmlNode setting in section.ChildNodes)
-                for (int i = 0; i < channelReadbacks.GetLength(0); i++)
-                    if (setting.Name == channelReadbacks[i, 0])
-                        status[channelReadbacks[i, 1]] = setting.InnerText;
+                SetReadback(setting.Name, setting.InnerText);
         }
 
         public void SaveTuneFile(string fileName, string data)
@@ -576,6 +574,14 @@ namespace MSInterop
             { "DesolvationTemp", "DESOLVATION_TEMPERATURE_RB" }, { "DesolvationGas", "DESOLVATION_GAS_FLOW_RB" }, { "ConeGas", "CONE_GAS_FLOW_RB" },
             { "SourceTemp", "SOURCE_TEMPERATURE_RB" } };
 
+        /// <summary>A source setting (named as in the tune file) shows as its read-back. Called under the lock.</summary>
+        private static void SetReadback(string name, string value)
+        {
+            for (int i = 0; i < channelReadbacks.GetLength(0); i++)
+                if (name == channelReadbacks[i, 0])
+                    status[channelReadbacks[i, 1]] = value;
+        }
+
         public void ManualOptimizationInterchange(string functionDetails)
         {
             XmlDocument doc = new XmlDocument();
@@ -593,9 +599,7 @@ namespace MSInterop
                     {
                         if (numbered)
                             functionSettings[function - 1][setting["Name"].InnerText] = setting["Value"].InnerText;
-                        for (int i = 0; i < channelReadbacks.GetLength(0); i++)
-                            if (setting["Name"].InnerText == channelReadbacks[i, 0])
-                                status[channelReadbacks[i, 1]] = setting["Value"].InnerText;
+                        SetReadback(setting["Name"].InnerText, setting["Value"].InnerText);
                     }
                 }
                 tuneFileModified = true;

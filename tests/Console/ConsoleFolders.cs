@@ -64,7 +64,7 @@ namespace ElveZa.ConsoleTests
 			get { return Path.Combine(Bin, CompanyBrand.ClientProcessName + ".exe.config"); }
 		}
 
-		static string ComponentsFile
+		public static string ComponentsFile
 		{
 			get { return Path.Combine(Bin, "ConsoleComponents.xml"); }
 		}

@@ -20,7 +20,7 @@ namespace ElveZa.ConsoleTests
 		public void TheControlMenuOpensBeforeAnyPageAndItsStopFlowFollowsTheSolventManager()
 		{
 			RemoteISMTests.InstallIcsFile();
-			string components = Path.Combine(ConsoleFolders.Bin, "ConsoleComponents.xml");
+			string components = ConsoleFolders.ComponentsFile;
 			string before = File.ReadAllText(components);
 			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
 			AppDomain domain;

@@ -20,7 +20,7 @@ namespace ElveZa.ConsoleTests
 		[OneTimeSetUp]
 		public void StartConsole()
 		{
-			components = Path.Combine(ConsoleFolders.Bin, "ConsoleComponents.xml");
+			components = ConsoleFolders.ComponentsFile;
 			before = File.ReadAllText(components);
 			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
 			console = ConsoleProcess.Create(out domain);
