@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using ElveZa.CommonFormsTests;
 using NUnit.Framework;
 
 namespace ElveZa.ConsoleTests
@@ -27,7 +28,7 @@ namespace ElveZa.ConsoleTests
 		{
 			console.Close();
 			// Ends the console's and the server's threads, as the end of the process does.
-			AppDomain.Unload(domain);
+			FormTesting.UnloadDomain(domain);
 		}
 
 		[Test]

@@ -32,7 +32,7 @@ namespace ElveZa.ConsoleTests
 		{
 			console.Close();
 			File.WriteAllText(components, before);
-			AppDomain.Unload(domain);
+			FormTesting.UnloadDomain(domain);
 		}
 
 		[Test]

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using ElveZa.CommonFormsTests;
 using NUnit.Framework;
 
 namespace ElveZa.ConsoleTests
@@ -33,7 +34,7 @@ namespace ElveZa.ConsoleTests
 		public void CloseConsole()
 		{
 			console.Close();
-			AppDomain.Unload(domain);
+			FormTesting.UnloadDomain(domain);
 		}
 
 		[Test]

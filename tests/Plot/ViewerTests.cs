@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ElveZa.TalriLia;
+using ElveZa.CommonFormsTests;
 using NUnit.Framework;
 
 namespace ElveZa.PlotTests
@@ -146,7 +147,7 @@ namespace ElveZa.PlotTests
 			}
 			finally
 			{
-				AppDomain.Unload(domain);
+				FormTesting.UnloadDomain(domain);
 			}
 		}
 

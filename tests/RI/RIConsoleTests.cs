@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using ElveZa.RITests;
+using ElveZa.CommonFormsTests;
 using NUnit.Framework;
 
 namespace ElveZa.ConsoleTests
@@ -35,7 +36,7 @@ namespace ElveZa.ConsoleTests
 			console.Close();
 			File.WriteAllText(components, before);
 			// Ends the console's and the server's threads, as the end of the process does.
-			AppDomain.Unload(domain);
+			FormTesting.UnloadDomain(domain);
 		}
 
 		[Test]

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Xml;
 using Microsoft.Win32;
+using ElveZa.CommonFormsTests;
 using NUnit.Framework;
 
 namespace ElveZa.SamplesTests
@@ -61,7 +62,7 @@ namespace ElveZa.SamplesTests
 			if (console != null)
 				console.Close();
 			if (domain != null)
-				AppDomain.Unload(domain);
+				FormTesting.UnloadDomain(domain);
 			ForgetRecentFiles();
 			foreach (KeyValuePair<string, byte[]> file in saved)
 			{
