@@ -30,6 +30,11 @@ namespace ElveZa
 			{
 				try
 				{
+					// A control panel, the system page's or one its forms make, connects with the console's arguments,
+					// which the manager needs first.
+					IConsoleArguments consoleArguments = formManager as IConsoleArguments;
+					if (consoleArguments != null)
+						consoleArguments.ConsoleArguments = Globals.ConsoleArgs;
 					formManager.SetSystemToolBar(systemToolBar);
 					formManager.SetSystemMenu(systemMenu);
 					// The manager's forms (IFormManager's order: after Initialize, which loading the managers did): its
@@ -104,10 +109,6 @@ namespace ElveZa
 			{
 				try
 				{
-					// A control panel connects with the console's arguments, which the manager needs first.
-					IConsoleArguments consoleArguments = formManager as IConsoleArguments;
-					if (consoleArguments != null)
-						consoleArguments.ConsoleArguments = Globals.ConsoleArgs;
 					UserControl panel = formManager.ControlPanel;
 					if (panel != null)
 						controlPanels.Controls.Add(panel);

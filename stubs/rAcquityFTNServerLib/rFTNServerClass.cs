@@ -3,9 +3,9 @@
 // (elevator with shelves, shuttle axes, plate latch, dump valve), written from the calls the driver (082) makes.
 // It keeps its state and answers from it: the configuration XML (packed two ASCII bytes per UTF-16 char,
 // IcsVersion 1.60), the status detail XML (with the ICS texts of the module's ICS resource file), the results of
-// its tests and calibrations, the bed layout and the organizer's plate status. Like the real server it sends its
-// status to the instrument server's status collator once it is identified (it runs inside the server process,
-// where the driver creates it, so it writes to the collator's channel buffer directly).
+// its tests and calibrations, the bed layout (one for each instrument id) and the organizer's plate status. Like
+// the real server it sends its status to the instrument server's status collator once it is identified (it runs
+// inside the server process, where the driver creates it, so it writes to the collator's channel buffer directly).
 // Temperatures are in degrees C, lengths in mm, volumes in microlitres.
 using System;
 using System.Collections.Generic;
@@ -178,7 +178,9 @@ namespace rAcquityFTNServerLib
         float soZ;
         bool soLatch, soDumpValve, soPlateSensor, soShelfCheckDisabled;
         int soTransfers;
-        string bedLayout = "<BedLayout><Plates></Plates></BedLayout>";
+        // The bed layout is the device's: every object of one instrument id in the process (a driver each for the
+        // server's systems) answers with the same.
+        static readonly Dictionary<string, string> bedLayouts = new Dictionary<string, string>();
         object buffer;
         Timer statusTimer;
 
@@ -355,14 +357,15 @@ namespace rAcquityFTNServerLib
 
         public void GetBedLayout(out string bedLayoutXml)
         {
-            lock (sync)
-                bedLayoutXml = bedLayout;
+            lock (bedLayouts)
+                if (!bedLayouts.TryGetValue(id, out bedLayoutXml))
+                    bedLayoutXml = "<BedLayout><Plates></Plates></BedLayout>";
         }
 
         public void SetBedLayout(string bedLayoutXml)
         {
-            lock (sync)
-                bedLayout = bedLayoutXml ?? "";
+            lock (bedLayouts)
+                bedLayouts[id] = bedLayoutXml ?? "";
         }
 
         /// <summary>The injection, as TriggerMethod's; it gives the inject start to the instruments armed for the run.</summary>
