@@ -28,6 +28,34 @@ namespace ElveZa.ConsoleTests
 			return (ConsoleProcess)domain.CreateInstanceAndUnwrap(typeof(ConsoleProcess).Assembly.FullName, typeof(ConsoleProcess).FullName);
 		}
 
+		/// <summary>
+		/// A console of the shipped components file started with the arguments given, in a domain of its own:
+		/// <paramref name="beforeStart"/> (if any) runs in that domain before the start, <paramref name="connected"/> once it
+		/// is connected; the domain's data named <paramref name="result"/> is returned. The components file is put back.
+		/// </summary>
+		public static object Run(string[] args, CrossAppDomainDelegate beforeStart, CrossAppDomainDelegate connected, string result)
+		{
+			string components = ConsoleFolders.ComponentsFile;
+			string before = File.ReadAllText(components);
+			File.Copy(Path.Combine(NUnit.Framework.TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
+			AppDomain domain;
+			ConsoleProcess console = Create(out domain);
+			try
+			{
+				if (beforeStart != null)
+					domain.DoCallBack(beforeStart);
+				NUnit.Framework.Assert.IsTrue(console.Start(ConsoleFolders.ConfigFile, args));
+				domain.DoCallBack(connected);
+				return domain.GetData(result);
+			}
+			finally
+			{
+				console.Close();
+				File.WriteAllText(components, before);
+				CommonFormsTests.FormTesting.UnloadDomain(domain);
+			}
+		}
+
 		public bool Start(string configFile, string[] args)
 		{
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);

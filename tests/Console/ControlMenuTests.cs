@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Menus;
@@ -20,23 +19,9 @@ namespace ElveZa.ConsoleTests
 		public void TheControlMenuOpensBeforeAnyPageAndItsStopFlowFollowsTheSolventManager()
 		{
 			RemoteISMTests.InstallIcsFile();
-			string components = ConsoleFolders.ComponentsFile;
-			string before = File.ReadAllText(components);
-			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
-			AppDomain domain;
-			ConsoleProcess console = ConsoleProcess.Create(out domain);
-			try
-			{
-				Assert.IsTrue(console.Start(ConsoleFolders.ConfigFile, new string[] { "System=Menu Test", "1=ACQ-ISM#I08UPI001M" }));
-				domain.DoCallBack(OpenTheControlMenu);
-				Assert.IsTrue((bool)domain.GetData("StopFlowEnabled"), "Stop Flow is enabled while the solvent manager is on line");
-			}
-			finally
-			{
-				console.Close();
-				File.WriteAllText(components, before);
-				FormTesting.UnloadDomain(domain);
-			}
+			object stopFlowEnabled = ConsoleProcess.Run(new string[] { "System=Menu Test", "1=ACQ-ISM#I08UPI001M" }, null, OpenTheControlMenu,
+				"StopFlowEnabled");
+			Assert.IsTrue((bool)stopFlowEnabled, "Stop Flow is enabled while the solvent manager is on line");
 		}
 
 		/// <summary>

@@ -29,24 +29,9 @@ namespace ElveZa.ConsoleTests
 				File.Copy(file, Path.Combine(plates, Path.GetFileName(file)), true);
 			// No plates yet: a driver made later would read them from the sample manager's plate setup file.
 			File.Delete(Path.Combine(plates, "ACQ-rFTN#M08UPS001M Plate Setup.xml"));
-			string components = ConsoleFolders.ComponentsFile;
-			string before = File.ReadAllText(components);
-			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "ConsoleComponents.xml"), components, true);
-			AppDomain domain;
-			ConsoleProcess console = ConsoleProcess.Create(out domain);
-			try
-			{
-				domain.DoCallBack(InitializeDriverResources);
-				Assert.IsTrue(console.Start(ConsoleFolders.ConfigFile, new string[] { "System=Plate Test", "1=ACQ-rFTN#M08UPS001M", "2=Samples#1" }));
-				domain.DoCallBack(SetUpAPlateAndTypeLocations);
-				CollectionAssert.AreEqual(new[] { "The location is not valid for the plates set up.", "" }, (string[])domain.GetData("Errors"));
-			}
-			finally
-			{
-				console.Close();
-				File.WriteAllText(components, before);
-				FormTesting.UnloadDomain(domain);
-			}
+			object errors = ConsoleProcess.Run(new string[] { "System=Plate Test", "1=ACQ-rFTN#M08UPS001M", "2=Samples#1" },
+				InitializeDriverResources, SetUpAPlateAndTypeLocations, "Errors");
+			CollectionAssert.AreEqual(new[] { "The location is not valid for the plates set up.", "" }, (string[])errors);
 		}
 
 		/// <summary>In the console's domain: the driver's resources, as the server initializes them on loading it.</summary>
