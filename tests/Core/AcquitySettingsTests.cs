@@ -49,7 +49,8 @@ namespace ElveZa.CoreTests
 			Assert.IsTrue(settings.GetConfig("Simulate", false));
 			Assert.AreEqual(new TimeSpan(0, 0, 1, 30), settings.GetConfig("Timeout", TimeSpan.FromMinutes(1)));
 			Assert.AreEqual("none", settings.GetConfig("Missing", "none"));
-			Assert.AreEqual(7, new AcquitySettings(false).GetConfig("Remoting Port", 7), "the server reads its own config file");
+			// The server's file, shipped or not there, sets no Simulate.
+			Assert.IsFalse(new AcquitySettings(false).GetConfig("Simulate", false), "the server reads its own config file");
 		}
 	}
 }
