@@ -69,28 +69,15 @@ namespace ElveZa.ConsoleTests
 					"<Injections>1</Injections><SampleType>Samples</SampleType><RunTime>0.50</RunTime><RowNumber>1</RowNumber></Injection></RunInformation>");
 				((IMRUClient)page).OpenMRUFile(list);
 				FormTesting.PumpUntil(() => false, 100);
-				DataGridView grid = (DataGridView)typeof(SamplesForm).GetField("dataGridView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+				DataGridView grid = FormTesting.Field<DataGridView>(page, "dataGridView1");
 				List<string> errors = new List<string>();
 				foreach (string location in new[] { "1:97", "1:96" })
 				{
-					TypeInto(grid, 0, 0, location);
+					SamplesTests.SamplesConsole.Type(grid, 0, 0, location);
 					errors.Add(grid[0, 0].ErrorText);
 				}
 				AppDomain.CurrentDomain.SetData("Errors", errors.ToArray());
 			}
-		}
-
-		/// <summary>Types a value into a cell and leaves the cell, as a user does.</summary>
-		static void TypeInto(DataGridView grid, int row, int column, string text)
-		{
-			grid.CurrentCell = grid[column, row];
-			grid.BeginEdit(true);
-			grid.EditingControl.Text = text;
-			((IDataGridViewEditingControl)grid.EditingControl).EditingControlValueChanged = true;
-			grid.NotifyCurrentCellDirty(true);
-			FormTesting.PumpUntil(() => false, 50);
-			grid.CurrentCell = grid[column == 0 ? 1 : 0, row];
-			FormTesting.PumpUntil(() => false, 50);
 		}
 	}
 }

@@ -198,7 +198,12 @@ namespace ElveZa.SamplesTests
 		/// <summary>Types a value into a cell and leaves the cell, as a user does.</summary>
 		public void Type(int column, int row, string text)
 		{
-			DataGridView grid = Grid;
+			Type(Grid, column, row, text);
+		}
+
+		/// <summary>Types a value into a cell of the grid and leaves the cell, as a user does.</summary>
+		public static void Type(DataGridView grid, int column, int row, string text)
+		{
 			grid.CurrentCell = grid[column, row];
 			grid.BeginEdit(true);
 			Control editor = grid.EditingControl;
