@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.Drawing;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
 using System.Windows.Forms;
 
 using Talrelor.Controls;
@@ -81,6 +83,12 @@ namespace ElveZa
 		public bool Connect(string consoleArgs)
 		{
 			TraceLog.Write(TraceLevel.Info, "Connect " + consoleArgs, "ParentForm");
+			// A channel that listens on a free port, so that the server can call back into what the console hands it (the
+			// file a status plot is saved to); the connection's own channels only make calls.
+			IDictionary channelProperties = new Hashtable();
+			channelProperties["name"] = "";
+			channelProperties["port"] = 0;
+			ChannelServices.RegisterChannel(new TcpChannel(channelProperties, null, null), false);
 			Globals.CreateRemoteSystem(consoleArgs);
 			if (Globals.Remote == null)
 				return false;

@@ -56,14 +56,31 @@ namespace ElveZa.ConsoleTests
 			}
 		}
 
-		public bool Start(string configFile, string[] args)
+		/// <summary>
+		/// Starts the console connected to the server of this domain, or (<paramref name="serverPort"/> given) to the server
+		/// serving on that port.
+		/// </summary>
+		public bool Start(string configFile, string[] args, int serverPort = 0)
+		{
+			if (serverPort == 0)
+				serverPort = Serve();
+			File.WriteAllText(configFile, "<configuration><appSettings><add key=\"Remoting Port\" value=\"" + serverPort + "\" />" +
+				"<add key=\"Remoting Protocol\" value=\"Tcp\" /></appSettings></configuration>");
+
+			parentForm = new ParentForm();
+			bool connected = parentForm.Connect(AcquityConsole.ConsoleArgs(args));
+			parentForm.Show();
+			Application.DoEvents();
+			return connected;
+		}
+
+		/// <summary>The server's part: its Broker published on a free port, as the server publishes it; the port.</summary>
+		int Serve()
 		{
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 			free.Start();
 			int port = ((IPEndPoint)free.LocalEndpoint).Port;
 			free.Stop();
-			File.WriteAllText(configFile, "<configuration><appSettings><add key=\"Remoting Port\" value=\"" + port + "\" />" +
-				"<add key=\"Remoting Protocol\" value=\"Tcp\" /></appSettings></configuration>");
 
 			IDictionary properties = new Hashtable();
 			properties["name"] = "ConsoleTestsServer";
@@ -73,12 +90,7 @@ namespace ElveZa.ConsoleTests
 			ChannelServices.RegisterChannel(new TcpChannel(properties, null, sink), false);
 			RemotingConfiguration.RegisterWellKnownServiceType(typeof(Broker), CompanyBrand.ServerProcessName + ".Broker",
 				WellKnownObjectMode.Singleton);
-
-			parentForm = new ParentForm();
-			bool connected = parentForm.Connect(AcquityConsole.ConsoleArgs(args));
-			parentForm.Show();
-			Application.DoEvents();
-			return connected;
+			return port;
 		}
 
 		/// <summary>The navigator's nodes: the system node's text, then its children's.</summary>

@@ -1,5 +1,9 @@
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.Remoting.Messaging;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -48,6 +52,78 @@ namespace ElveZa.ConsoleTests
 		}
 	}
 
+	/// <summary>
+	/// Save Plot As on the Plots page: the console opens the file and the server's status collator writes into it through
+	/// remoting, calling back into the console. The server runs as the program it is, a process of its own, on the port
+	/// its config in Bin names.
+	/// </summary>
+	[TestFixture]
+	public class PlotSaveTests
+	{
+		[Test]
+		public void SavePlotAsWritesARowForEachStoredPointOfTheDetectorsTraces()
+		{
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			string serverConfig = Path.Combine(ConsoleFolders.Bin, CompanyBrand.ServerProcessName + ".exe.config");
+			File.WriteAllText(serverConfig, "<configuration><appSettings><add key=\"Remoting Port\" value=\"" + port + "\" /></appSettings></configuration>");
+			AppDomain domain;
+			ConsoleProcess console = ConsoleProcess.Create(out domain);
+			using (Process server = Process.Start(new ProcessStartInfo(Path.Combine(TestContext.CurrentContext.TestDirectory,
+				CompanyBrand.ServerProcessName + ".exe")) { UseShellExecute = false }))
+			{
+				try
+				{
+					Assert.IsTrue(FormTesting.PumpUntil(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } }, 30000),
+						"the server listens");
+					FormTesting.PumpUntil(() => false, 5000); // the time the console's start gives a server it starts to initialize
+					PlotsPageProbe probe = (PlotsPageProbe)domain.CreateInstanceAndUnwrap(typeof(PlotsPageProbe).Assembly.FullName, typeof(PlotsPageProbe).FullName);
+					probe.InitializeResourcesAsTheConsoleDoes();
+					string file = Path.Combine(Path.GetTempPath(), "PlotSaveTest.csv");
+					string[] lines = WithoutTestContext(() =>
+					{
+						if (!console.Start(ConsoleFolders.ConfigFile, new string[] { "System=Plot Save Test", "1=Plots#1", "2=W2489#W24S001M" }, port))
+							return null;
+						return probe.SaveThePlotsPage("W2489#W24S001M", file);
+					});
+					File.Delete(file);
+					Assert.IsNotNull(lines, "the console connects");
+					Assert.AreEqual("Time MS,,", lines[2], "the header of the two traces");
+					Assert.GreaterOrEqual(lines.Count(l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^\d+,[-.\dE]+,[-.\dE]+$")), 3,
+						"a row of both traces for each second stored");
+				}
+				finally
+				{
+					WithoutTestContext(() => { console.Close(); return true; });
+					FormTesting.UnloadDomain(domain);
+					server.Kill();
+					server.WaitForExit();
+					File.Delete(serverConfig);
+				}
+			}
+		}
+		/// <summary>
+		/// NUnit keeps its test context in the thread's call context, with which it travels on every remoting call: from the
+		/// console to a server process, which can't call back into the test's domain. The calls into the console go without it.
+		/// </summary>
+		static T WithoutTestContext<T>(Func<T> call)
+		{
+			const string slot = "NUnit.Framework.TestExecutionContext";
+			object context = CallContext.LogicalGetData(slot);
+			CallContext.LogicalSetData(slot, null);
+			try
+			{
+				return call();
+			}
+			finally
+			{
+				CallContext.LogicalSetData(slot, context);
+			}
+		}
+	}
+
 	/// <summary>In the console's application domain: its start's resource set-up, the status collator, the Plots page.</summary>
 	public class PlotsPageProbe : MarshalByRefObject
 	{
@@ -73,6 +149,37 @@ namespace ElveZa.ConsoleTests
 				Thread.Sleep(100);
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// Once the server's status collator holds a few seconds of the instrument's channels, the Plots page (the first in the
+		/// navigator) is chosen and its Save Plot As answered as a user would: the file name typed, OK with every trace
+		/// ticked. The file's lines (none when the save's failure message is shown).
+		/// </summary>
+		public string[] SaveThePlotsPage(string instrument, string file)
+		{
+			Remote.IRemoteStatusCollator collator = Globals.Remote.RemoteStatusCollator;
+			FormTesting.PumpUntil(() => collator.GetInstrumentNames().Contains(instrument) && collator.GetChannelIds(instrument).Length > 0 &&
+				collator.GetLatestDataTime() - collator.GetEarliestDataTime() > TimeSpan.FromSeconds(3), 20000);
+			ParentForm parentForm = (ParentForm)Globals.theParentForm;
+			parentForm.NavigatorTree.SelectNode(parentForm.NavigatorTree.Nodes[0].Nodes[0]);
+			StatusPlot plot = parentForm.MdiChildren.OfType<PlotsForm>().Single().Controls.OfType<StatusPlot>().Single();
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (Form shown in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
+					if (shown is SaveAsForm)
+					{
+						FormTesting.Field<Control>(shown, "filenameTextBox").Text = file;
+						FormTesting.Field<Button>(shown, "okButton").PerformClick();
+					}
+					else
+						shown.Close();
+			};
+			timer.Start();
+			plot.MenuClickSaveAs(null, EventArgs.Empty);
+			timer.Dispose();
+			return File.ReadAllLines(file);
 		}
 
 		/// <summary>The ids of the curves on the Plots page's plot.</summary>
