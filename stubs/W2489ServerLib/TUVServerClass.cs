@@ -130,6 +130,7 @@ namespace W2489ServerLib
         bool calibrated, noiseDone, driftDone;
         float[] zeroScan, sampleScan;
         float scanStart;
+        int scanRead;
 
         DateTime diagnosticEnds;
         readonly InjectStart injectStart = new InjectStart();
@@ -537,6 +538,7 @@ namespace W2489ServerLib
                 zeroScan = Scan(startWavelength, endWavelength);
                 scanStart = startWavelength;
                 sampleScan = null;
+                scanRead = 0;
                 StartDiagnostic(FunctionZeroScan);
             }
             SendStatus();
@@ -557,6 +559,7 @@ namespace W2489ServerLib
                     scan[i] += 0.5f * (float)Math.Exp(-(wl - 260.0f) * (wl - 260.0f) / 200.0f);
                 }
                 sampleScan = scan;
+                scanRead = 0;
                 StartDiagnostic(FunctionSampleScan);
             }
             SendStatus();
@@ -578,15 +581,23 @@ namespace W2489ServerLib
             }
         }
 
+        /// <summary>The points the last scan, zero (the light path's absorbance) or sample (against the zero scan), has measured
+        /// since the last call: a scan measures its range evenly over its run, none before the first scan.</summary>
         public void GetScanData(out Array wavelengths, out Array absorbances)
         {
             lock (sync)
             {
-                CheckDone(sampleScan != null, "sample scan");
-                float[] abs = ScanAbsorbance();
-                float[] wl = new float[abs.Length];
+                float[] scan = sampleScan != null ? ScanAbsorbance() : zeroScan ?? new float[0];
+                bool scanning = state == StateRunning && (function == FunctionZeroScan || function == FunctionSampleScan);
+                int measured = scanning ? (int)(scan.Length * (1 - (diagnosticEnds - DateTime.Now).TotalMilliseconds / DiagnosticMilliseconds)) : scan.Length;
+                measured = Math.Max(scanRead, Math.Min(measured, scan.Length));
+                float[] wl = new float[measured - scanRead], abs = new float[wl.Length];
                 for (int i = 0; i < wl.Length; i++)
-                    wl[i] = scanStart + i;
+                {
+                    wl[i] = scanStart + scanRead + i;
+                    abs[i] = scan[scanRead + i];
+                }
+                scanRead = measured;
                 wavelengths = wl;
                 absorbances = abs;
             }
@@ -809,6 +820,7 @@ namespace W2489ServerLib
             Element(sb, "Switch2", switches[1] ? "On" : "Off");
             Element(sb, "LeakDetectorState", LeakNone);
             Element(sb, "LeakDetectorConfig", leakDetector ? LeakEnabled : LeakDisabled);
+            Element(sb, "HasFlowCellID", "true");
             // The run time of the test, scan or calibration that runs and its length (minutes), which its dialog shows.
             bool testing = state == StateRunning && function != FunctionNone;
             Element(sb, "RunTime", (testing ? (DiagnosticMilliseconds - Math.Max(0, (diagnosticEnds - DateTime.Now).TotalMilliseconds)) / 60000.0 : 0).ToString("F3", CultureInfo.InvariantCulture));
@@ -838,7 +850,6 @@ namespace W2489ServerLib
                 Element(sb, "FlowCellMemDevRequired", flowCellMemDevRequired ? "true" : "false");
                 Element(sb, "LampSerialNumber", lampSerial);
                 Element(sb, "MinimizedInitialization", minimized ? "true" : "false");
-                Element(sb, "HasFlowCellID", "true");
                 sb.Append(flowCell);
                 sb.Append("</TUVConfiguration>");
             }

@@ -242,6 +242,25 @@ namespace ElveZa.TUVTests
 				StringAssert.Contains("Noise Test", driver.TuvStatusXml, "the noise test runs on the detector");
 			}
 		}
+
+		[Test]
+		public void ScanDialogGetsTheZeroScanAsItRuns()
+		{
+			driver.SetLamp(true);
+			using (TUVNewScan dialog = new TUVNewScan(driver))
+			{
+				System.Reflection.BindingFlags f = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+				Assert.IsTrue((bool)typeof(TUVNewScan).GetMethod("Start", f, null, Type.EmptyTypes, null).Invoke(dialog, null), "a zero scan from 190 to 600 nm");
+				float[] x = new float[0];
+				for (int i = 0; i < 50 && x.Length == 0; i++, System.Threading.Thread.Sleep(100))
+				{
+					Queue polled = (Queue)typeof(TUVNewScan).GetMethod("GetStatusAndData", f).Invoke(dialog, null);
+					x = polled.Count == 3 ? (float[])polled.ToArray()[1] : x;
+				}
+				Assert.AreEqual(190.0f, x.FirstOrDefault(), "the dialog's poll gets the zero scan's first points");
+				Assert.Less(x.Length, 411, "while the scan runs");
+			}
+		}
 	}
 }
 
