@@ -1,9 +1,11 @@
 // Written for the TUV plug-in from its caller (the top form's Configure > Flow Cell, service mode with the flow
-// cell's memory device present): the flow cell's data written to its memory device (IRemoteTUV.SetFlowCellData).
+// cell's memory device present): the flow cell's data, as the detector's configuration gives them, written to its memory
+// device (IRemoteTUV.SetFlowCellData).
 using System;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
+using System.Xml;
 using ElveZa.Remote;
 
 namespace ElveZa
@@ -31,6 +33,18 @@ namespace ElveZa
 			type.SelectedItem = ServerLibEnum.TUVFlowCellType.ANALYTICAL_LG;
 			pathLength.Text = "10.0";
 			volume.Text = "10.0";
+			XmlDocument config = new XmlDocument();
+			config.LoadXml(iRemoteTUV.TuvConfig);
+			XmlNode cell = config.DocumentElement["FlowCell"];
+			if (cell != null)
+			{
+				type.SelectedItem = (ServerLibEnum.TUVFlowCellType)Convert.ToInt32(cell["TypeValue"].InnerText, CultureInfo.InvariantCulture);
+				description.Text = cell["Description"].InnerText;
+				partNumber.Text = cell["PartNumber"].InnerText;
+				serialNumber.Text = cell["SerialNumber"].InnerText;
+				pathLength.Text = Convert.ToSingle(cell["PathLength"].InnerText, CultureInfo.InvariantCulture).ToString("0.0", CultureInfo.CurrentCulture);
+				volume.Text = Convert.ToSingle(cell["Volume"].InnerText, CultureInfo.InvariantCulture).ToString("0.0", CultureInfo.CurrentCulture);
+			}
 			int y = 10;
 			AddRow(ref y, "FlowCellData_Type", type);
 			AddRow(ref y, "FlowCellData_Description", description);
