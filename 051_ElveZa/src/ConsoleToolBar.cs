@@ -266,6 +266,7 @@ namespace ElveZa
               this.Commands.Add(new SeparatorCommand());
               break;
             case ToolButton.StopFlow:
+            case ToolButton.btnFlowStop:
                 // Bitmaps are loaded once per process into the static fields, and the instance
                 // table is updated only on that first load.
                 if (stopFlowBm == null) {
@@ -280,10 +281,11 @@ namespace ElveZa
                                         Resources.GetString("ToolBar_StopFlow"),
                                         null, new EventHandler(OnToolClick)
                                        );
-                // Only StopFlow starts disabled among the enum buttons.
+                // Only the stop flow buttons start disabled among the enum buttons.
                 cmd.Enabled = false;        // default disabled
                 break;
             case ToolButton.ChangeFlow:
+            case ToolButton.btnFlowSetStop:
                 if (changeFlowOffBm == null) {
                     changeFlowOffBm = this.LoadBitmap("ElveZa.Images.ChangeFlowToolOff_large.gif");
                     bm[1, 0] = changeFlowOffBm;
@@ -506,10 +508,12 @@ namespace ElveZa
                 case ToolButton.Separator:
                     break;
                 case ToolButton.StopFlow:
+                case ToolButton.btnFlowStop:
                     tooltip = Resources.GetString("ToolBar_StopFlowTooltip");
                     tag = "ExclusivePump";
                     break;
                 case ToolButton.ChangeFlow:
+                case ToolButton.btnFlowSetStop:
                     tooltip = Resources.GetString("ToolBar_FlowTooltip");
                     tag = "Pump";
                     break;

@@ -181,6 +181,8 @@ namespace MisaFen
             bool isOnline = iRemote.IsOnLine;
             bool systemFlow = Globals.HasSystemFlow;
             toolbar.EnableButton(ConsoleToolBar.ToolButton.StopFlow, isOnline);
+            // The system tool bar's stop flow button (ISMFormManager.SetSystemToolBar) follows the same rule.
+            toolbar.EnableButton(ConsoleToolBar.ToolButton.btnFlowStop, isOnline);
             // The Stop Flow image index is 1 with system flow and 0 without it.
             toolbar.SetButtonImage(ConsoleToolBar.ToolButton.StopFlow, systemFlow ? 1 : 0);
 
