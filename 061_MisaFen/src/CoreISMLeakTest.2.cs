@@ -219,7 +219,7 @@ namespace MisaFen
 				statusPlotToolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotFullView, new ConsoleToolBar.ToolButtonDelegate(this.statusPlotToolbarFullViewButton_Click));
 				statusPlotToolbar.SetButtonDelegate(ConsoleToolBar.ToolButton.PlotZoomOut, new ConsoleToolBar.ToolButtonDelegate(this.statusPlotToolbarUnzoomButton_Click));
 
-				tabControl.Controls.Add(statusPlotToolbar);
+				statusTab.Controls.Add(statusPlotToolbar);
 				statusPlotToolbar.BringToFront();
 				// The toolbar is hidden until the status tab is selected.
 				statusPlotToolbar.Hide();

@@ -79,6 +79,8 @@ namespace AcquityISMServerLib
         string firmwareVersion = "1.60.20";
         string system = "";
         string state = StateIdle, function = FunctionNone;
+        /// <summary>The step of the function under way (FunctionTextID): the plunger a head maintenance moves and its direction.</summary>
+        string functionText = "";
         float flowSetpoint, flow;
         float[] composition = { 100, 0, 0, 0 };
         int[] ssv = { 1, notInstalled, notInstalled, notInstalled };
@@ -94,6 +96,8 @@ namespace AcquityISMServerLib
         /// <summary>Plunger positions in percent of stroke (0 = back, 100 = fully forward).</summary>
         float primaryPlunger = 50, accumulatorPlunger = 50;
         int secondsLeft;
+        /// <summary>Seconds the timed function has run (RunTime; with secondsLeft its TotalRunTime).</summary>
+        int runSeconds;
         bool primingSealWash;
         int ventValveCycles, flowStops, runs;
         uint clock;
@@ -472,6 +476,7 @@ namespace AcquityISMServerLib
                 function = FunctionHeadMaintenance;
                 secondsLeft = 2;
                 float step = direction == ServerLibEnum.ISM_PLUNGER_DIRECTIONS.ISM_PLUNGER_DIRECTION_FORWARD ? 10 : -10;
+                functionText = (plunger == ServerLibEnum.ISM_PLUNGERS.ISM_PLUNGER_PRIMARY ? "Primary A" : "Accumulator A") + (step > 0 ? " forward" : " back");
                 if (plunger == ServerLibEnum.ISM_PLUNGERS.ISM_PLUNGER_PRIMARY)
                     primaryPlunger = Math.Max(0, Math.Min(100, primaryPlunger + step));
                 else
@@ -566,7 +571,9 @@ namespace AcquityISMServerLib
                 StopFlow();
             state = StateIdle;
             function = FunctionNone;
+            functionText = "";
             secondsLeft = 0;
+            runSeconds = 0;
             if (primingSealWash)
                 sealWash = ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.ISM_SEAL_WASH_PUMP_STATE_OFF;
             primingSealWash = false;
@@ -583,6 +590,12 @@ namespace AcquityISMServerLib
         float Pressure
         {
             get { return ventValve == ServerLibEnum.ISM_VENT_VALVE_STATES.ISM_VENT_VALVE_STATE_VENT_POSITION ? flow * 50 : flow * psiPerFlow; }
+        }
+
+        /// <summary>The heads' pressure: a leak test holds them at its target (a tight pump), else the flow's.</summary>
+        float HeadPressure
+        {
+            get { return function == FunctionLeakTest ? leakTarget : Pressure; }
         }
 
         /// <summary>
@@ -607,6 +620,8 @@ namespace AcquityISMServerLib
                 noFlowSeconds = flow > 0 ? 0 : noFlowSeconds + 1;
                 if (noFlowSeconds > noFlowShutdownMinutes * 60 && sealWash == ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.ISM_SEAL_WASH_PUMP_STATE_ON)
                     sealWash = ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.ISM_SEAL_WASH_PUMP_STATE_OFF;
+                if (secondsLeft > 0)
+                    runSeconds++;
                 if (secondsLeft > 0 && --secondsLeft == 0)
                 {
                     if (function == FunctionLeakTest)
@@ -655,11 +670,11 @@ namespace AcquityISMServerLib
         string StatusXml()
         {
             bool identifying = Environment.TickCount - visualIdUntil < 0;
-            float p = Pressure;
+            float p = HeadPressure;
             string wash = sealWash == ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.ISM_SEAL_WASH_PUMP_STATE_PRIMING ? Priming
                 : sealWash == ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.ISM_SEAL_WASH_PUMP_STATE_ON ? On : Off;
             return string.Format(CultureInfo.InvariantCulture,
-                "<ISMStatus><State>{0}</State><Function>{1}</Function><IsExclusive>{2}</IsExclusive><LedState>{3}</LedState>" +
+                "<ISMStatus><State>{0}</State><Function>{1}</Function><FunctionTextID>{34}</FunctionTextID><RunTime>{35:F3}</RunTime><TotalRunTime>{36:F3}</TotalRunTime><IsExclusive>{2}</IsExclusive><LedState>{3}</LedState>" +
                 "<Flow>{4:F3}</Flow><TargetFlowRate>{24:F3}</TargetFlowRate><Pressure>{5:F0}</Pressure><PrimaryPressure>{5:F0}</PrimaryPressure><AccumulatorPressure>{5:F0}</AccumulatorPressure>" +
                 "<CompositionA>{6:F1}</CompositionA><CompositionB>{7:F1}</CompositionB><CompositionC>{8:F1}</CompositionC><CompositionD>{9:F1}</CompositionD>" +
                 "<SolventSelectionValveAPosition>{10}</SolventSelectionValveAPosition><SolventSelectionValveBPosition>{11}</SolventSelectionValveBPosition>" +
@@ -686,7 +701,8 @@ namespace AcquityISMServerLib
                 sealWash == ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.ISM_SEAL_WASH_PUMP_STATE_PRIMING ? 30f : sealWash == ServerLibEnum.ISM_SEAL_WASH_PUMP_STATES.ISM_SEAL_WASH_PUMP_STATE_ON ? 6f : 0f,
                 function == FunctionLeakTest ? 1 : 0, function == FunctionLeakTest ? "0.10" : "0.00", function == FunctionLeakTest ? "Test not run" : "",
                 // The heads compress the solvent (about 4.6 % per 10000 psi) before delivering; the pressure ripples by 1 %.
-                flow > 0 ? 1 + p * 4.6e-6 : 0, p * 4.6e-4, p * 0.99, p * 1.01, p * 0.02);
+                flow > 0 ? 1 + p * 4.6e-6 : 0, p * 4.6e-4, p * 0.99, p * 1.01, p * 0.02, functionText,
+                runSeconds / 60f, (runSeconds + secondsLeft) / 60f);
         }
 
         static int Checksum(string text)
@@ -733,7 +749,7 @@ namespace AcquityISMServerLib
                     return;
                 xml = StatusXml();
                 current = IcsStatus().ToString();
-                p = Pressure;
+                p = HeadPressure;
                 f = flow;
             }
             try
