@@ -82,6 +82,7 @@ namespace AcquityCMServerLib
         public const string FunctionNone = "None", FunctionRun = "Run";
         public const string NotActive = "Not Active", WaitColumnTemp = "Waiting for column temperature";
         public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
+        public const string PreHeaterActive = "Active", PreHeaterDisabled = "Disabled";
 
         const float ambient = 25.0f;
         /// <summary>The firmware's checksum, as the module information shows it.</summary>
@@ -105,7 +106,8 @@ namespace AcquityCMServerLib
         readonly float[] setPoint = new float[maxEcords];
         readonly float[] temperature = Enumerable.Repeat(ambient, maxEcords).ToArray();
         readonly float[] zoneInactive = new float[maxEcords];
-        int[] preHeaterConfig = new int[] { 0, 0, 0, 0 };
+        // Per column (index: column number - 1): its preheater's configuration, 1 active, 2 active but disabled.
+        readonly int[] preHeaterConfig = Enumerable.Repeat(1, maxEcords).ToArray();
         int[] columnsMap = new int[] { 0, 0, 1, 0, 2, 0, 0, 0 };
         int valvePosition = 1;
         int valveCycles;
@@ -368,10 +370,14 @@ namespace AcquityCMServerLib
         public void SetUpperModuleEnabled(sbyte enabled) { lock (sync) upperEnabled = enabled != 0; }
         public void SetLowerModuleEnabled(sbyte enabled) { lock (sync) lowerEnabled = enabled != 0; }
 
+        /// <summary>The preheater of column <paramref name="index"/> (1..8): 1 active, 2 active but disabled.</summary>
         public void SetPreHeaterConfig(int config, int index)
         {
+            if (index < 1 || index > maxEcords || config < 1 || config > 2)
+                throw new ArgumentOutOfRangeException("index", index, "No such preheater or configuration.");
             lock (sync)
-                preHeaterConfig[index] = config;
+                preHeaterConfig[index - 1] = config;
+            SendStatus();
         }
 
         public void SetCM_ANumColumns(int numColumns) { lock (sync) cmANumColumns = numColumns; }
@@ -527,7 +533,8 @@ namespace AcquityCMServerLib
                 valveCyclesThreshold = 30000;
                 advancedMode = methodTempToAll = eCordRequired = bypass = waste = linked = false;
                 Array.Clear(zoneInactive, 0, zoneInactive.Length);
-                Array.Clear(preHeaterConfig, 0, preHeaterConfig.Length);
+                for (int c = 0; c < maxEcords; c++)
+                    preHeaterConfig[c] = 1;
                 Array.Clear(injectionThresholds, 0, injectionThresholds.Length);
                 valveTypes.Clear();
             }
@@ -713,6 +720,16 @@ namespace AcquityCMServerLib
                 sb.Append("</Zone>");
             }
             sb.Append("</TemperatureZones>");
+            // The preheaters, one for each column number: one is fitted at each column the column map places.
+            sb.Append("<PreHeaters>");
+            for (int c = 1; c <= maxEcords; c++)
+            {
+                sb.Append("<PH>");
+                Element(sb, "PreHeaterConfig", preHeaterConfig[c - 1] == 2 ? PreHeaterDisabled : PreHeaterActive);
+                Element(sb, "IsPreHeaterPresent", columnsMap.Contains(c) ? "true" : "false");
+                sb.Append("</PH>");
+            }
+            sb.Append("</PreHeaters>");
             sb.Append("</ColumnManagerStatus>");
             return sb.ToString();
         }

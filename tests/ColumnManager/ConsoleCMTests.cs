@@ -18,6 +18,8 @@ using ColumnManagerTopFormOriginal = ConsoleCM::ElveZa.ColumnManagerTopFormOrigi
 using TemperatureControlForm = ConsoleCM::ElveZa.TemperatureControlForm;
 using CMValvePositionForm = ConsoleCM::ElveZa.CMValvePositionForm;
 using CMEcordForm = ConsoleCM::ElveZa.CMEcordForm;
+using CMConfigPreheater = ConsoleCM::ElveZa.CMConfigPreheater;
+using CMGlobals = ConsoleCM::ElveZa.CMGlobals;
 
 // Not under ElveZa.ColumnManagerTests: the control panel opens the console's trace log in this process, and its
 // status threads keep writing to it, so this fixture runs after the core trace log test (fixtures run in name order).
@@ -332,6 +334,24 @@ namespace ElveZa.PlugInTests.ColumnManager
 			UserControl equil = manager.EquilControl;
 			ComboBox columns = (ComboBox)equil.Controls.Find("columnSelectionDropDown", true)[0];
 			Assert.That(columns.Items.Count, Is.GreaterThan(0));
+		}
+
+		[Test]
+		public void ThePreheaterDialogShowsEachColumnsPreheaterAsTheModuleHasIt()
+		{
+			// Column 1 sits in slot 3, column 2 in slot 5 (the stand-in's column map); column 2's preheater is disabled.
+			cm.SetPreheaterConfig(2, 2);
+			Assert.That(FormTesting.PumpUntil(() => CMGlobals.StatusXml(cm.Name) != null && CMGlobals.GetPreHeaterConfig(cm.Name, 2) == "Disabled"), Is.True, "the console's status has it");
+			string[] rows = null;
+			WhenShown<CMConfigPreheater>(dialog =>
+			{
+				typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { EventArgs.Empty });
+				FormTesting.PumpUntil(() => Text(dialog, "readback5") == "Present");
+				rows = new[] { Text(dialog, "readback3"), dialog.dropdown3.Text, Text(dialog, "readback5"), dialog.dropdown5.Text };
+			});
+			typeof(ColumnManagerTopForm).GetMethod("preheater_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Choose<ColumnManagerTopForm>(null), new object[] { null, EventArgs.Empty });
+			cm.SetPreheaterConfig(1, 2);
+			Assert.That(rows, Is.EqualTo(new[] { "Present", "Active", "Present", "Disabled" }));
 		}
 
 		[Test]
