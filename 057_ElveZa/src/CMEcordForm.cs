@@ -1817,7 +1817,7 @@ namespace ElveZa
                     partNumber = mdoc.DocumentElement.SelectSingleNode(String.Format("eCord{0}/PartNumber", eCordNumber + 1)).InnerText;
                     serialNumber = mdoc.DocumentElement.SelectSingleNode(String.Format("eCord{0}/SerialNumber", eCordNumber + 1)).InnerText;
 
-                    String documentPath = Path.Combine(tempFolderSystem, Convert.ToString(eCordNumber - 1));
+                    String documentPath = Path.Combine(tempFolderSystem, Convert.ToString(eCordNumber));
                     documentPath = Path.Combine(documentPath, "columnQC.html");
                     // The document is only replaced when the file exists. Otherwise the form keeps
                     // whatever document it already had.

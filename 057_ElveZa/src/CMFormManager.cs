@@ -286,9 +286,8 @@ namespace ElveZa
                         columnqcDocumentForm = new CMDocumentForm[NumEcords];
                         for (int i = 0; i < NumEcords; i++)
                         {
+                            // Not an MDI child: the eCord page's Troubleshoot menu shows it as a dialog.
                             columnqcDocumentForm[i] = new CMDocumentForm(ecordForm[i]);
-                            columnqcDocumentForm[i].MdiParent = parentForm;
-                            columnqcDocumentForm[i].Dock = DockStyle.Fill;
                             columnqcDocumentForm[i].toolbar.ToolButtonClick += showSystem;
                             ecordForm[i].columnqcDocumentForm = columnqcDocumentForm[i];
                         }
@@ -301,8 +300,6 @@ namespace ElveZa
                         for (int i = 0; i < NumEcords; i++)
                         {
                             batchqcDocumentForm[i] = new CMDocumentForm(ecordForm[i]);
-                            batchqcDocumentForm[i].MdiParent = parentForm;
-                            batchqcDocumentForm[i].Dock = DockStyle.Fill;
                             batchqcDocumentForm[i].toolbar.ToolButtonClick += showSystem;
                             ecordForm[i].batchqcDocumentForm = batchqcDocumentForm[i];
                         }
