@@ -83,6 +83,9 @@ namespace AcquityCMServerLib
         public const string NotActive = "Not Active", WaitColumnTemp = "Waiting for column temperature";
         public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
         public const string PreHeaterActive = "Active", PreHeaterDisabled = "Disabled";
+        /// <summary>The valves by number (the driver's ValveEnum: 1 left, 2 right, 4..6 external) and the ICS texts naming them.</summary>
+        static readonly int[] ValveNumbers = { 1, 2, 4, 5, 6 };
+        static readonly string[] ValveNames = { "Left", "Right", "External 1", "External 2", "External 3" };
 
         const float ambient = 25.0f;
         /// <summary>The firmware's checksum, as the module information shows it.</summary>
@@ -720,6 +723,21 @@ namespace AcquityCMServerLib
                 sb.Append("</Zone>");
             }
             sb.Append("</TemperatureZones>");
+            // The valves' types as SetValveType sets them; unset, the left and right column selection valves have a
+            // position for each column (an even count) and 2 ports, and no external valve is fitted.
+            sb.Append("<Valves2>");
+            for (int v = 0; v < ValveNumbers.Length; v++)
+            {
+                int[] type;
+                if (!valveTypes.TryGetValue(ValveNumbers[v], out type))
+                    type = v < 2 ? new int[] { numColumns + numColumns % 2, 2 } : new int[] { 0, 0 };
+                sb.Append("<Valve>");
+                Element(sb, "ID", ValveNames[v]);
+                Element(sb, "NumPositions", type[0].ToString(CultureInfo.InvariantCulture));
+                Element(sb, "NumPorts", type[1].ToString(CultureInfo.InvariantCulture));
+                sb.Append("</Valve>");
+            }
+            sb.Append("</Valves2>");
             // The preheaters, one for each column number: one is fitted at each column the column map places.
             sb.Append("<PreHeaters>");
             for (int c = 1; c <= maxEcords; c++)
