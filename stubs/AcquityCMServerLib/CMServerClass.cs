@@ -82,6 +82,10 @@ namespace AcquityCMServerLib
         public const string FunctionNone = "None", FunctionRun = "Run";
         public const string NotActive = "Not Active", WaitColumnTemp = "Waiting for column temperature";
         public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
+        public const string PreHeaterActive = "Active", PreHeaterDisabled = "Disabled";
+        /// <summary>The valves by number (the driver's ValveEnum: 1 left, 2 right, 4..6 external) and the ICS texts naming them.</summary>
+        static readonly int[] ValveNumbers = { 1, 2, 4, 5, 6 };
+        static readonly string[] ValveNames = { "Left", "Right", "External 1", "External 2", "External 3" };
 
         const float ambient = 25.0f;
         /// <summary>The firmware's checksum, as the module information shows it.</summary>
@@ -105,7 +109,8 @@ namespace AcquityCMServerLib
         readonly float[] setPoint = new float[maxEcords];
         readonly float[] temperature = Enumerable.Repeat(ambient, maxEcords).ToArray();
         readonly float[] zoneInactive = new float[maxEcords];
-        int[] preHeaterConfig = new int[] { 0, 0, 0, 0 };
+        // Per column (index: column number - 1): its preheater's configuration, 1 active, 2 active but disabled.
+        readonly int[] preHeaterConfig = Enumerable.Repeat(1, maxEcords).ToArray();
         int[] columnsMap = new int[] { 0, 0, 1, 0, 2, 0, 0, 0 };
         int valvePosition = 1;
         int valveCycles;
@@ -368,10 +373,14 @@ namespace AcquityCMServerLib
         public void SetUpperModuleEnabled(sbyte enabled) { lock (sync) upperEnabled = enabled != 0; }
         public void SetLowerModuleEnabled(sbyte enabled) { lock (sync) lowerEnabled = enabled != 0; }
 
+        /// <summary>The preheater of column <paramref name="index"/> (1..8): 1 active, 2 active but disabled.</summary>
         public void SetPreHeaterConfig(int config, int index)
         {
+            if (index < 1 || index > maxEcords || config < 1 || config > 2)
+                throw new ArgumentOutOfRangeException("index", index, "No such preheater or configuration.");
             lock (sync)
-                preHeaterConfig[index] = config;
+                preHeaterConfig[index - 1] = config;
+            SendStatus();
         }
 
         public void SetCM_ANumColumns(int numColumns) { lock (sync) cmANumColumns = numColumns; }
@@ -527,7 +536,8 @@ namespace AcquityCMServerLib
                 valveCyclesThreshold = 30000;
                 advancedMode = methodTempToAll = eCordRequired = bypass = waste = linked = false;
                 Array.Clear(zoneInactive, 0, zoneInactive.Length);
-                Array.Clear(preHeaterConfig, 0, preHeaterConfig.Length);
+                for (int c = 0; c < maxEcords; c++)
+                    preHeaterConfig[c] = 1;
                 Array.Clear(injectionThresholds, 0, injectionThresholds.Length);
                 valveTypes.Clear();
             }
@@ -713,6 +723,31 @@ namespace AcquityCMServerLib
                 sb.Append("</Zone>");
             }
             sb.Append("</TemperatureZones>");
+            // The valves' types as SetValveType sets them; unset, the left and right column selection valves have a
+            // position for each column (an even count) and 2 ports, and no external valve is fitted.
+            sb.Append("<Valves2>");
+            for (int v = 0; v < ValveNumbers.Length; v++)
+            {
+                int[] type;
+                if (!valveTypes.TryGetValue(ValveNumbers[v], out type))
+                    type = v < 2 ? new int[] { numColumns + numColumns % 2, 2 } : new int[] { 0, 0 };
+                sb.Append("<Valve>");
+                Element(sb, "ID", ValveNames[v]);
+                Element(sb, "NumPositions", type[0].ToString(CultureInfo.InvariantCulture));
+                Element(sb, "NumPorts", type[1].ToString(CultureInfo.InvariantCulture));
+                sb.Append("</Valve>");
+            }
+            sb.Append("</Valves2>");
+            // The preheaters, one for each column number: one is fitted at each column the column map places.
+            sb.Append("<PreHeaters>");
+            for (int c = 1; c <= maxEcords; c++)
+            {
+                sb.Append("<PH>");
+                Element(sb, "PreHeaterConfig", preHeaterConfig[c - 1] == 2 ? PreHeaterDisabled : PreHeaterActive);
+                Element(sb, "IsPreHeaterPresent", columnsMap.Contains(c) ? "true" : "false");
+                sb.Append("</PH>");
+            }
+            sb.Append("</PreHeaters>");
             sb.Append("</ColumnManagerStatus>");
             return sb.ToString();
         }
