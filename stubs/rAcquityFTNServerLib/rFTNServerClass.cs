@@ -229,9 +229,10 @@ namespace rAcquityFTNServerLib
                     "<HasAspirationPump>True</HasAspirationPump><PressXDucerPresent>True</PressXDucerPresent>" +
                     "<Elevator>{3}</Elevator><ElevatorSerialNumber>{4}</ElevatorSerialNumber><ElevatorFirmwareVersion>1.20.4</ElevatorFirmwareVersion>" +
                     "<NeedleSizeUl>{5}</NeedleSizeUl><LoopSizeUl>{6}</LoopSizeUl><SampleSyrSizeUl>{7}</SampleSyrSizeUl>" +
-                    "<WarnOnMissingVial>{8}</WarnOnMissingVial><ChamberLight>{9}</ChamberLight><RequireEcord>{10}</RequireEcord></AutosamplerConfig>",
+                    "<WarnOnMissingVial>{8}</WarnOnMissingVial><ChamberLight>{9}</ChamberLight><RequireEcord>{10}</RequireEcord>" +
+                    "<PreHeaterConfig>PreHeaterConfig_{11}</PreHeaterConfig></AutosamplerConfig>",
                     Escape(serialNumber), firmwareVersion, Checksum(firmwareVersion), soSerialNumber != "" ? "True" : "False",
-                    Escape(soSerialNumber), needleSize, loopSize, syringeSize, Bool(warnMissingVial), Bool(chamberLight), Bool(requireEcord));
+                    Escape(soSerialNumber), needleSize, loopSize, syringeSize, Bool(warnMissingVial), Bool(chamberLight), Bool(requireEcord), preheater);
             configuration = Pack(xml);
         }
 

@@ -182,6 +182,19 @@ namespace ElveZa.ServerTests.SampleManager
 		}
 
 		[Test]
+		public void ThePreheaterSettingComesBackWhenItsDialogReopens()
+		{
+			IRemoteSM sm = (IRemoteSM)Field(Manager<rFTNFormManager>(Type), "iRemoterFTN");
+			using (SMConfigPreheater form = new SMConfigPreheater(sm))
+			{
+				form.Show();
+				((RadioButton)Field(form, "preheaterDisabled")).Checked = true;
+				((Button)Field(form, "okButton")).PerformClick();
+			}
+			WaitFor(() => { using (SMConfigPreheater form = new SMConfigPreheater(sm)) return ((RadioButton)Field(form, "preheaterDisabled")).Checked; });
+		}
+
+		[Test]
 		public void TheVolumeConfigurationShowsTheDevicesLoopSize()
 		{
 			rFTNFormManager manager = Manager<rFTNFormManager>(Type);
