@@ -6,12 +6,15 @@
 // its tests and calibrations, the bed layout (one for each instrument id) and the organizer's plate status. Like
 // the real server it sends its status to the instrument server's status collator once it is identified (it runs
 // inside the server process, where the driver creates it, so it writes to the collator's channel buffer directly).
+// The objects of one instrument id in the process are one module with one state, as the server's systems and the
+// instrument system each make their own.
 // Temperatures are in degrees C, lengths in mm, volumes in microlitres.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.IO.Compression;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using INSTRUMENTIFCLib;
@@ -183,6 +186,11 @@ namespace rAcquityFTNServerLib
         static readonly Dictionary<string, string> bedLayouts = new Dictionary<string, string>();
         object buffer;
         Timer statusTimer;
+        // The objects of one instrument id in the process (a driver each for the server's systems) are one module: each
+        // hands what it changes to the others with its status, and the first one alone runs the module's clock.
+        static readonly Dictionary<string, List<rFTNServerClass>> modules = new Dictionary<string, List<rFTNServerClass>>();
+        static readonly FieldInfo[] moduleFields = Array.FindAll(typeof(rFTNServerClass).GetFields(BindingFlags.Instance | BindingFlags.NonPublic),
+            f => f.Name != "statusTimer");
 
         #region IInstrument
 
@@ -194,25 +202,44 @@ namespace rAcquityFTNServerLib
                 int hash = instrumentId.IndexOf('#');
                 serialNumber = hash >= 0 ? instrumentId.Substring(hash + 1) : instrumentId;
             }
-            statusTimer = new Timer(delegate { Tick(); }, null, 0, 1000);
+            rFTNServerClass first;
+            lock (modules)
+            {
+                if (!modules.ContainsKey(instrumentId))
+                    modules[instrumentId] = new List<rFTNServerClass>();
+                if (!modules[instrumentId].Contains(this))
+                    modules[instrumentId].Add(this);
+                first = modules[instrumentId][0];
+            }
+            if (first != this)
+                lock (first.sendSync)
+                    lock (first.sync)
+                        first.Share(this);
+            else if (statusTimer == null)
+                statusTimer = new Timer(delegate { Tick(); }, null, 0, 1000);
+        }
+
+        void Share(rFTNServerClass peer)
+        {
+            foreach (FieldInfo field in moduleFields)
+                field.SetValue(peer, field.GetValue(this));
         }
 
         public void RequestExclusive(string client, out sbyte granted)
         {
-            lock (sync)
+            sbyte given = 0;
+            Set(() =>
             {
-                granted = (sbyte)(exclusiveOwner == null || exclusiveOwner == client ? 1 : 0);
-                if (granted != 0)
+                given = (sbyte)(exclusiveOwner == null || exclusiveOwner == client ? 1 : 0);
+                if (given != 0)
                     exclusiveOwner = client;
-            }
-            SendStatus();
+            });
+            granted = given;
         }
 
         public void ReleaseExclusive()
         {
-            lock (sync)
-                exclusiveOwner = null;
-            SendStatus();
+            Set(() => exclusiveOwner = null);
         }
 
         public void GetConfiguration(out string configuration)
@@ -258,9 +285,7 @@ namespace rAcquityFTNServerLib
         public void Stop(_InstrStopType stopType)
         {
             injectStart.Disarm();
-            lock (sync)
-                Idle();
-            SendStatus();
+            Set(Idle);
         }
 
         public void SetupMethod(string methodXml, sbyte applyInitialConditions, sbyte doNotRunEvents, string methodParametersXml)
@@ -295,9 +320,8 @@ namespace rAcquityFTNServerLib
 
         public void TriggerMethod()
         {
-            Inject();
+            Set(Inject);
             injectStart.Start();
-            SendStatus();
         }
 
         /// <summary>
@@ -372,9 +396,8 @@ namespace rAcquityFTNServerLib
         /// <summary>The injection, as TriggerMethod's; it gives the inject start to the instruments armed for the run.</summary>
         public void DrawSample(_InstrSampleInjection source, int flags, _InstrSampleInjection destination)
         {
-            Inject();
+            Set(Inject);
             InjectStart.Close();
-            SendStatus();
         }
 
         #endregion
@@ -894,9 +917,13 @@ namespace rAcquityFTNServerLib
 
         void Set(Action change)
         {
-            lock (sync)
-                change();
-            SendStatus();
+            // The change and the status that hands it to the module's other objects go together.
+            lock (sendSync)
+            {
+                lock (sync)
+                    change();
+                SendStatus();
+            }
         }
 
         void Busy(string what, int seconds)
@@ -919,7 +946,7 @@ namespace rAcquityFTNServerLib
         /// </summary>
         void Tick()
         {
-            lock (sync)
+            Set(() =>
             {
                 if (busyUntil != 0 && Environment.TickCount - busyUntil >= 0)
                 {
@@ -929,8 +956,7 @@ namespace rAcquityFTNServerLib
                 }
                 columnTemp = Approach(columnTemp, columnOn ? columnSet : ambient, 2);
                 sampleTemp = Approach(sampleTemp, sampleOn ? sampleSet : ambient, 2);
-            }
-            SendStatus();
+            });
         }
 
         static float Approach(float value, float target, float step)
@@ -1129,10 +1155,16 @@ namespace rAcquityFTNServerLib
         {
             string xml, current;
             float column, sample;
+            rFTNServerClass[] module;
+            lock (modules)
+                module = modules.ContainsKey(id) ? modules[id].ToArray() : new rFTNServerClass[0];
             lock (sync)
             {
                 if (id == "")
                     return;
+                foreach (rFTNServerClass peer in module)
+                    if (peer != this)
+                        Share(peer);
                 xml = StatusXml();
                 current = IcsStatus().ToString();
                 column = columnTemp;
