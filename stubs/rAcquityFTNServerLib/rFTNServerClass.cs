@@ -131,7 +131,13 @@ namespace rAcquityFTNServerLib
         public const string StateInitializing = "Initializing", StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
         public const string FunctionNone = "None", FunctionInject = "Inject", FunctionPrime = "Prime", FunctionWash = "Wash Needle",
             FunctionDiagnostic = "Diagnostic", FunctionCalibrate = "Calibrate", FunctionStartup = "Startup";
+        // The tests run as their own functions, which their dialogs watch for.
+        public const string FunctionSealTest = "Seal Readiness Test", FunctionStaticTest = "Static Sample Syringe Test",
+            FunctionCalibrateTray = "Calibrate Tray", FunctionHeaterCheck = "Sample Heater Cooler Check",
+            FunctionHeaterServiceTest = "Sample Heater Cooler Service Test";
+        const int TestSeconds = 5;
         public const string FunctionScan = "Scan", NotActive = "Not Active", Scanning = "Scanning";
+        public const string InjectValveParked = "Inject Valve Parked", MotorCurrentDisabled = "Motor Current Disabled";
         public const string Off = "Off", Controlling = "Controlling";
         public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
         public const int Shelves = 21;
@@ -145,7 +151,7 @@ namespace rAcquityFTNServerLib
         string exclusiveOwner;
         string serialNumber = "", firmwareVersion = "1.60.21", context = "";
         string state = StateIdle, function = FunctionNone;
-        int busyUntil;
+        int busyUntil, busySeconds;
         bool columnOn, sampleOn;
         float columnSet = 30, sampleSet = 10, columnTemp = ambient, sampleTemp = ambient;
         int preheater = 1;
@@ -476,7 +482,13 @@ namespace rAcquityFTNServerLib
         public void WarnOnMissingVial(sbyte on) { Set(() => warnMissingVial = on != 0); }
         public void RequireEcord(sbyte on) { Set(() => requireEcord = on != 0); }
         public void VisualID(int seconds) { Set(() => visualIdUntil = Environment.TickCount + seconds * 1000); }
-        public void ResetInstrument() { Set(Idle); }
+        /// <summary>
+        /// Ends what runs; the motors are powered and homed, a parked inject valve goes to load.
+        /// </summary>
+        public void ResetInstrument()
+        {
+            Set(() => { Idle(); rAxis = tAxis = zAxis = zPrime = 1; injectValve = injectValve == 1 ? 2 : injectValve; });
+        }
 
         /// <summary>
         /// Back to the factory settings: temperatures off, counters and calibrations cleared, axes home.
@@ -577,7 +589,8 @@ namespace rAcquityFTNServerLib
         #region IrFTNDiagnostics: calibrations and tests
 
         /// <summary>
-        /// The tray calibration goes by steps (1, 2, ...); each step turns the tray a quarter and records its offset.
+        /// The tray calibration goes by steps (1, 2, ...); each step turns the tray a quarter and records its offset
+        /// (degrees).
         /// </summary>
         public void CalibrateTray(int stepNumber)
         {
@@ -586,8 +599,9 @@ namespace rAcquityFTNServerLib
                 trayStep = stepNumber;
                 tray = (stepNumber * 90) % 360;
                 trayResults = string.Format(CultureInfo.InvariantCulture,
-                    "<CalibrateTrayResults><Step>{0}</Step><TrayPosition>{1}</TrayPosition><Passed>{2}</Passed></CalibrateTrayResults>",
-                    stepNumber, tray, stepNumber > 0 ? "true" : "false");
+                    "<CalibrateTrayResults><Step>{0}</Step><TrayPosition>{1}</TrayPosition><RotaryTrayOffset>{2:F1}</RotaryTrayOffset></CalibrateTrayResults>",
+                    stepNumber, tray, 0.4f * stepNumber);
+                Busy(FunctionCalibrateTray, TestSeconds);
             });
         }
 
@@ -658,51 +672,67 @@ namespace rAcquityFTNServerLib
             {
                 bool passed = injectValve != 1;
                 sealResults = string.Format(CultureInfo.InvariantCulture,
-                    "<NeedleSealReadinessResults><Passed>{0}</Passed><DecayPsiPerMin>{1:F1}</DecayPsiPerMin></NeedleSealReadinessResults>",
-                    passed ? "true" : "false", passed ? 12.5 : 900.0);
-                Busy(FunctionDiagnostic, 2);
+                    "<NeedleSealReadinessResults><PassNeedleSealReadiness>{0}</PassNeedleSealReadiness>" +
+                    "<PressureDifferentialFlowing_PSI>{1:F1}</PressureDifferentialFlowing_PSI><FlowRateUsed_MLperMIN>0.500</FlowRateUsed_MLperMIN>" +
+                    "</NeedleSealReadinessResults>", Bool(passed), passed ? 12.5 : 900.0);
+                Busy(FunctionSealTest, TestSeconds);
             });
         }
 
         public void GetNeedleSealReadinessResults(out string resultsXml) { lock (sync) resultsXml = sealResults; }
 
         /// <summary>
-        /// The sample syringe holds pressure when its valve is closed toward the needle.
+        /// The sample syringe holds pressure (psi; volumes in uL) when its valve is closed toward the needle.
         /// </summary>
         public void StaticTestSampleSyr()
         {
             Set(() =>
             {
                 bool passed = syringeValve != 2;
+                float end = passed ? 4985 : 1200;
                 staticResults = string.Format(CultureInfo.InvariantCulture,
-                    "<StaticTestSampleSyrResults><Passed>{0}</Passed><SyringeSizeUl>{1}</SyringeSizeUl></StaticTestSampleSyrResults>",
-                    passed ? "true" : "false", syringeSize);
-                Busy(FunctionDiagnostic, 2);
+                    "<StaticTestSampleSyrResults><PressFinished>{0}</PressFinished><TestPressPsi>5000</TestPressPsi>" +
+                    "<CompressVolUl>{1:F1}</CompressVolUl><DecompressVolUl>{2:F1}</DecompressVolUl><StarPressPsi>5000</StarPressPsi>" +
+                    "<EndPressPsi>{3:F0}</EndPressPsi><DeltaPressPsi>{4:F0}</DeltaPressPsi><AvrLeakPsiSec>{5:F2}</AvrLeakPsiSec></StaticTestSampleSyrResults>",
+                    Bool(passed), syringeSize * 0.04, syringeSize * 0.039, end, 5000 - end, (5000 - end) / 30);
+                Busy(FunctionStaticTest, TestSeconds);
             });
         }
 
         public void GetStaticTestSampleSyrResults(out string resultsXml) { lock (sync) resultsXml = staticResults; }
 
+        /// <summary>
+        /// The compartment holds its set point within 2 degrees (off: the supported range).
+        /// </summary>
         public void HeaterCoolerUserCheck()
         {
-            Set(() => heaterCheckResults = HeaterResults("HeaterCoolerUserCheckResults"));
+            Set(() =>
+            {
+                heaterCheckResults = string.Format(CultureInfo.InvariantCulture,
+                    "<HeaterCoolerUserCheckResults><ActualCompartmentDegC>{0:F1}</ActualCompartmentDegC><CompartmentSetPointDegC>{1:F1}</CompartmentSetPointDegC>" +
+                    "<AmbientDegC>{2:F1}</AmbientDegC><MinSampleSupTempDegC>{3:F1}</MinSampleSupTempDegC><MaxSampleSupTempDegC>{4:F1}</MaxSampleSupTempDegC>" +
+                    "</HeaterCoolerUserCheckResults>", sampleTemp, sampleOn ? sampleSet : ambient, ambient, sampleOn ? sampleSet - 2 : 4, sampleOn ? sampleSet + 2 : 40);
+                Busy(FunctionHeaterCheck, TestSeconds);
+            });
         }
 
         public void GetHeaterCoolerUserCheckResults(out string resultsXml) { lock (sync) resultsXml = heaterCheckResults; }
 
+        /// <summary>
+        /// The cooler's service test: the compartment cools from ambient at its rate (degrees C a minute).
+        /// </summary>
         public void HeaterCoolerServDiagTest()
         {
-            Set(() => heaterServResults = HeaterResults("HeaterCoolerServDiagTestResults"));
+            Set(() =>
+            {
+                heaterServResults = string.Format(CultureInfo.InvariantCulture,
+                    "<HeaterCoolerServDiagTestResults><Pass>true</Pass><AmbientDegC>{0:F1}</AmbientDegC><PassCoolRateCriteriaDegCpMin>0.5</PassCoolRateCriteriaDegCpMin>" +
+                    "<SampleCompTempDropDegC>6.0</SampleCompTempDropDegC><HeatSinkCoolingRateDegCpMin>1.2</HeatSinkCoolingRateDegCpMin></HeaterCoolerServDiagTestResults>", ambient);
+                Busy(FunctionHeaterServiceTest, TestSeconds);
+            });
         }
 
         public void GetHeaterCoolerServDiagTestResults(out string resultsXml) { lock (sync) resultsXml = heaterServResults; }
-
-        string HeaterResults(string name)
-        {
-            return string.Format(CultureInfo.InvariantCulture,
-                "<{0}><Passed>{1}</Passed><SampleTemperatureDegC>{2:F1}</SampleTemperatureDegC><ColumnTemperatureDegC>{3:F1}</ColumnTemperatureDegC></{0}>",
-                name, !sampleOn || Math.Abs(sampleTemp - sampleSet) < 2 ? "true" : "false", sampleTemp, columnTemp);
-        }
 
         #endregion
 
@@ -931,6 +961,7 @@ namespace rAcquityFTNServerLib
             state = StateRunning;
             function = what;
             busyUntil = Environment.TickCount + seconds * 1000;
+            busySeconds = seconds;
         }
 
         void Idle()
@@ -952,7 +983,11 @@ namespace rAcquityFTNServerLib
                 {
                     if (function == FunctionWash)
                         needle = 0;
-                    Idle();
+                    // A tray calibration step waits in the diagnostic function for the next step or a reset.
+                    if (function == FunctionCalibrateTray)
+                        Hold();
+                    else
+                        Idle();
                 }
                 columnTemp = Approach(columnTemp, columnOn ? columnSet : ambient, 2);
                 sampleTemp = Approach(sampleTemp, sampleOn ? sampleSet : ambient, 2);
@@ -995,7 +1030,10 @@ namespace rAcquityFTNServerLib
             StringBuilder xml = new StringBuilder("<AutosamplerStatus>");
             Add(xml, "State", state);
             Add(xml, "Function", function);
-            Add(xml, "FunctionTextID", function == FunctionNone ? NotActive : function);
+            Add(xml, "FunctionTextID", function != FunctionNone ? function : rAxis == 0 ? MotorCurrentDisabled : injectValve == 1 ? InjectValveParked : NotActive);
+            // Minutes of the function that runs for a known time.
+            Add(xml, "RunTime", (busyUntil == 0 ? 0 : busySeconds / 60.0 - (busyUntil - Environment.TickCount) / 60000.0).ToString("F3", CultureInfo.InvariantCulture));
+            Add(xml, "TotalRunTime", (busyUntil == 0 ? 0 : busySeconds / 60.0).ToString("F3", CultureInfo.InvariantCulture));
             Add(xml, "IsExclusive", Bool(exclusiveOwner != null));
             Add(xml, "LedState", identifying ? "Green Flashing" : state == StateError ? "Red" : "Green");
             xml.Append("<LedAlarm><Text></Text><Type></Type><TypeValue>0</TypeValue></LedAlarm>");
