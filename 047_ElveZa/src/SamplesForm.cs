@@ -891,7 +891,9 @@ namespace ElveZa
 
             // The edited XML is bound through a reader, so the grid sees the converted values.
             StringReader samplesReader = new StringReader(xmlDociment.OuterXml);
-            // Bound afresh: under Mono the grid misses rows read into the table it is bound to.
+            // Bound afresh: under Mono the grid misses rows read into the table it is bound to. No cell stays current
+            // over the rebinding (Mono's grid would leave the old cell on the next click and fail).
+            dataGridView1.CurrentCell = null;
             dataGridView1.DataSource = null;
             dataSet1.Clear();
             dataSet1.ReadXml(samplesReader);
@@ -2504,6 +2506,7 @@ namespace ElveZa
             // scroll position.
             int topDisplayedRow = dataGridView1.FirstDisplayedScrollingRowIndex;
             // Bound afresh, as LoadSampleList does (Mono).
+            dataGridView1.CurrentCell = null;
             dataGridView1.DataSource = null;
             dataSet1.Clear();
             dataSet1.ReadXml(new StringReader(xml));
