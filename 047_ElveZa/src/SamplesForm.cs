@@ -891,7 +891,9 @@ namespace ElveZa
 
             // The edited XML is bound through a reader, so the grid sees the converted values.
             StringReader samplesReader = new StringReader(xmlDociment.OuterXml);
-            // Bound afresh: under Mono the grid misses rows read into the table it is bound to.
+            // Bound afresh: under Mono the grid misses rows read into the table it is bound to. No cell stays current
+            // over the rebinding (Mono's grid would leave the old cell on the next click and fail).
+            dataGridView1.CurrentCell = null;
             dataGridView1.DataSource = null;
             dataSet1.Clear();
             dataSet1.ReadXml(samplesReader);
@@ -1479,6 +1481,17 @@ namespace ElveZa
         /// <summary>
         /// Handle the mouse button on the grid row header.
         /// </summary>
+        /// <summary>
+        /// A click on a row header goes to dataGridView1_RowHeaderMouseClick (the grid under Mono raises no
+        /// RowHeaderMouseClick of its own).
+        /// </summary>
+        private void dataGridView1_MouseClick(object sender, MouseEventArgs e)
+        {
+            DataGridView.HitTestInfo hit = dataGridView1.HitTest(e.X, e.Y);
+            if (hit.Type == DataGridViewHitTestType.RowHeader)
+                dataGridView1_RowHeaderMouseClick(sender, new DataGridViewCellMouseEventArgs(-1, hit.RowIndex, e.X - hit.ColumnX, e.Y - hit.RowY, e));
+        }
+
         private void dataGridView1_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             try
@@ -2504,6 +2517,7 @@ namespace ElveZa
             // scroll position.
             int topDisplayedRow = dataGridView1.FirstDisplayedScrollingRowIndex;
             // Bound afresh, as LoadSampleList does (Mono).
+            dataGridView1.CurrentCell = null;
             dataGridView1.DataSource = null;
             dataSet1.Clear();
             dataSet1.ReadXml(new StringReader(xml));
@@ -2532,10 +2546,11 @@ namespace ElveZa
             Crownwood.DotNetMagic.Menus.MenuCommand mc =
                 ((Crownwood.DotNetMagic.Menus.MenuCommand)(sender));
             bool pasteEnabled = false;
-            IDataObject clipboardObject = Clipboard.GetDataObject();
-            string clipboardData = (string)clipboardObject.GetData(DataFormats.Text);
             try
             {
+                // Mono's clipboard gives no data object while it holds nothing: no paste then.
+                IDataObject clipboardObject = Clipboard.GetDataObject();
+                string clipboardData = (string)clipboardObject.GetData(DataFormats.Text);
                 // Paste is offered whenever the clipboard text is not the empty string.
                 if (clipboardData != string.Empty)
                 {
@@ -3076,7 +3091,7 @@ namespace ElveZa
             this.dataGridView1.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dataGridView1_EditingControlShowing);
             this.dataGridView1.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridView1_DataError);
             this.dataGridView1.NewRowNeeded += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridView1_NewRowNeeded);
-            this.dataGridView1.RowHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView1_RowHeaderMouseClick);
+            this.dataGridView1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.dataGridView1_MouseClick);
             this.dataGridView1.DragDrop += new System.Windows.Forms.DragEventHandler(this.dataGridView1_DragDrop);
             // 
             // location
