@@ -150,40 +150,96 @@ namespace ElveZa
 
 		#endregion
 
-		#region What the W2998 server has no command for
+		#region The preferences the configuration says the detector supports
 
 		public void SetTemperatureControllerSetting(int tempControllerSetting)
 		{
-			throw new NotSupportedException("SetTemperatureControllerSetting");
+			try
+			{
+				iW2998Diag.SetTemperatureControllerSetting(tempControllerSetting);
+			}
+			catch (Exception e)
+			{
+				TraceLog.Write(TraceLevel.Error, "Exception :" + e.Message, "RemotePDA.SetTemperatureControllerSetting");
+			}
 		}
 
 		public bool GetTemperatureControllerSetting(out int tempControllerSetting)
 		{
-			tempControllerSetting = 0;
-			return false;
+			tempControllerSetting = -1;
+			try
+			{
+				iW2998Diag.GetTemperatureControllerSetting(out tempControllerSetting);
+				return true;
+			}
+			catch (Exception e)
+			{
+				TraceLog.Write(TraceLevel.Error, "Exception :" + e.Message, "RemotePDA.GetTemperatureControllerSetting");
+				return false;
+			}
 		}
 
 		public void SetLampMemDevRequired(bool lampMemDevReq)
 		{
-			throw new NotSupportedException("SetLampMemDevRequired");
+			try
+			{
+				iW2998Diag.SetLampMemDevRequired(Convert.ToSByte(lampMemDevReq));
+			}
+			catch (Exception e)
+			{
+				TraceLog.Write(TraceLevel.Error, "Exception :" + e.Message, "RemotePDA.SetLampMemDevRequired");
+			}
 		}
 
 		public bool GetLampMemDevRequired(out bool lampMemDevReq)
 		{
 			lampMemDevReq = false;
-			return false;
+			try
+			{
+				sbyte required;
+				iW2998Diag.GetLampMemDevRequired(out required);
+				lampMemDevReq = Convert.ToBoolean(required);
+				return true;
+			}
+			catch (Exception e)
+			{
+				TraceLog.Write(TraceLevel.Error, "Exception :" + e.Message, "RemotePDA.GetLampMemDevRequired");
+				return false;
+			}
 		}
 
 		public void SetFlowCellMemDevRequired(bool flowCellMemDevReq)
 		{
-			throw new NotSupportedException("SetFlowCellMemDevRequired");
+			try
+			{
+				iW2998Diag.SetFlowCellMemDevRequired(Convert.ToSByte(flowCellMemDevReq));
+			}
+			catch (Exception e)
+			{
+				TraceLog.Write(TraceLevel.Error, "Exception :" + e.Message, "RemotePDA.SetFlowCellMemDevRequired");
+			}
 		}
 
 		public bool GetFlowCellMemDevRequired(out bool flowCellMemDevReq)
 		{
 			flowCellMemDevReq = false;
-			return false;
+			try
+			{
+				sbyte required;
+				iW2998Diag.GetFlowCellMemDevRequired(out required);
+				flowCellMemDevReq = Convert.ToBoolean(required);
+				return true;
+			}
+			catch (Exception e)
+			{
+				TraceLog.Write(TraceLevel.Error, "Exception :" + e.Message, "RemotePDA.GetFlowCellMemDevRequired");
+				return false;
+			}
 		}
+
+		#endregion
+
+		#region What the W2998 server has no command for
 
 		public void SetFlowCellData(int type, string description, string partNumber, string serialNumber, float pathLength, float volume)
 		{

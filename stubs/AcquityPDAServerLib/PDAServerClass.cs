@@ -77,6 +77,8 @@ namespace AcquityPDAServerLib
         public const string StateInitializing = "Initializing", StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
         public const string FunctionNone = "None", FunctionCalibrate = "Calibrate", FunctionChromatogram = "LC Chromatogram";
         public const string FunctionVerify = "Verify Calibration", FunctionZeroScan = "Zero Scan", FunctionSampleScan = "Sample Scan";
+        /// <summary>The exposure (ms) of the detector's own spectra and the rate (Hz) of its run data.</summary>
+        const float ExposureTime = 25.0f, SamplingRate = 1.0f;
         /// <summary>How long a calibration, verification or scan keeps the detector running (its results are ready at once).</summary>
         const int FunctionMilliseconds = 3000;
         public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
@@ -102,7 +104,9 @@ namespace AcquityPDAServerLib
         bool lampOn = true;
         int goodIgnitions = 1, totalIgnitions = 1;
         float lampHours, lampHoursThreshold = 2000;
+        // Each lamp fitted by Install ("install date,serial number", the console's fields) and the hours of each one taken out.
         readonly List<string> lampHistory = new List<string>();
+        readonly List<float> lampHistoryHours = new List<float>();
         int filterPosition = 2;
         float lambda1 = 190.0f, lambda512 = 800.0f;
         bool mercuryLampFitted;
@@ -117,7 +121,11 @@ namespace AcquityPDAServerLib
         bool lampMemDevRequired, flowCellMemDevRequired;
         readonly bool[] switches = new bool[3];
         uint clockTime;
-        string flowCell = "";
+        // The fitted flow cell, as its memory device holds it (the flow-cell dialog's defaults until Configure > Flow Cell writes it).
+        int flowCellType = 1;
+        string flowCellDescription = "ANALYTICAL_LG", flowCellPartNumber = "", flowCellSerialNumber = "";
+        float flowCellPathLength = 10, flowCellVolume = 0.5f;
+        string lampSerialNumber = "";
         float runTime;
         int channels;
         float[] runData = new float[0];
@@ -512,7 +520,9 @@ namespace AcquityPDAServerLib
             {
                 calibrationResults = verifyResults = "";
                 zeroScan = scanWavelength = scanAbsorbance = null;
+                filterPosition = 2;
             }
+            SendStatus();
         }
 
         public void ResetInstrument()
@@ -522,6 +532,7 @@ namespace AcquityPDAServerLib
                 state = StateIdle;
                 function = FunctionNone;
                 exclusiveOwner = null;
+                filterPosition = 2;
             }
             SendStatus();
         }
@@ -568,7 +579,14 @@ namespace AcquityPDAServerLib
                 lampState = lampOn ? "On" : "Off";
                 goodIgnitions = this.goodIgnitions.ToString(CultureInfo.InvariantCulture);
                 totalIgnitions = this.totalIgnitions.ToString(CultureInfo.InvariantCulture);
-                history = lampHistory.ToArray();
+                string[] h = new string[lampHistory.Count];
+                for (int i = 0; i < h.Length; i++)
+                {
+                    // The hours as the console reads them: whole hours, then minutes.
+                    float hours = i < lampHistoryHours.Count ? lampHistoryHours[i] : lampHours;
+                    h[i] = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", lampHistory[i], Math.Floor(hours), Math.Round((hours - Math.Floor(hours)) * 60));
+                }
+                history = h;
             }
         }
 
@@ -579,7 +597,10 @@ namespace AcquityPDAServerLib
         {
             lock (sync)
             {
-                lampHistory.Add(string.Format(CultureInfo.InvariantCulture, "{0} {1:00}/{2:00}/{3:0000} {4:F1} h", serialNumber, month, day, year, lampHours));
+                if (lampHistory.Count > 0)
+                    lampHistoryHours.Add(lampHours);
+                lampHistory.Add(string.Format(CultureInfo.InvariantCulture, "{0:0000}-{1:00}-{2:00},{3}", year, month, day, serialNumber));
+                lampSerialNumber = serialNumber;
                 lampHours = 0;
                 goodIgnitions = totalIgnitions = lampOn ? 1 : 0;
             }
@@ -660,6 +681,12 @@ namespace AcquityPDAServerLib
             }
         }
 
+        /// <summary>The filter position now in the light path.</summary>
+        protected int FilterPosition
+        {
+            get { lock (sync) return filterPosition; }
+        }
+
         public void SetShutterPosition(int position)
         {
             if (position < 0 || position >= FilterTexts.Length)
@@ -694,9 +721,14 @@ namespace AcquityPDAServerLib
         public void SetFlowCellData(int type, string description, string partNumber, string serialNumber, float pathLength, float volume)
         {
             lock (sync)
-                flowCell = string.Format(CultureInfo.InvariantCulture,
-                    "<FlowCellType>{0}</FlowCellType><FlowCellDescription>{1}</FlowCellDescription><FlowCellPartNumber>{2}</FlowCellPartNumber><FlowCellSerialNumber>{3}</FlowCellSerialNumber><FlowCellPathLength>{4}</FlowCellPathLength><FlowCellVolume>{5}</FlowCellVolume>",
-                    type, Escape(description), Escape(partNumber), Escape(serialNumber), pathLength, volume);
+            {
+                flowCellType = type;
+                flowCellDescription = description;
+                flowCellPartNumber = partNumber;
+                flowCellSerialNumber = serialNumber;
+                flowCellPathLength = pathLength;
+                flowCellVolume = volume;
+            }
         }
 
         #endregion
@@ -712,7 +744,7 @@ namespace AcquityPDAServerLib
         {
             state = StateRunning;
             function = FunctionChromatogram;
-            int points = (int)Math.Max(0, runTime * 60);
+            int points = (int)Math.Max(0, runTime * 60 * SamplingRate);
             runData = new float[points];
             for (int i = 0; i < points; i++)
                 runData[i] = lampOn ? (float)Math.Exp(-Math.Pow((i - points / 2.0) / (points / 10.0 + 1), 2)) : 0;
@@ -781,7 +813,7 @@ namespace AcquityPDAServerLib
             for (int i = 0; i < n; i++)
             {
                 wavelengths[i] = start + Math.Sign(end - start) * i;
-                e[i] = lampOn ? Energy(wavelengths[i], 25.0f) : 0;
+                e[i] = lampOn ? Energy(wavelengths[i], ExposureTime) : 0;
             }
             return e;
         }
@@ -824,7 +856,17 @@ namespace AcquityPDAServerLib
             Element(sb, "ChartMarkInputState", BooleanOff);
             Element(sb, "AutoZeroInputState", BooleanOff);
             Element(sb, "DataMode", DataSingle);
-            Element(sb, "HasFlowCellID", flowCell.Length > 0 ? "true" : "false");
+            Element(sb, "HasFlowCellID", "true");
+            Element(sb, "FlowCellType", flowCellType.ToString(CultureInfo.InvariantCulture));
+            Element(sb, "FlowCellTypeStr", flowCellDescription);
+            Element(sb, "FlowCellSerialNumberStr", flowCellSerialNumber);
+            Element(sb, "FlowCellPathLengthMM", flowCellPathLength.ToString("F1", CultureInfo.InvariantCulture));
+            Element(sb, "FlowCellVolumeUL", flowCellVolume.ToString("F1", CultureInfo.InvariantCulture));
+            Element(sb, "LampSerialNumber", lampSerialNumber);
+            Element(sb, "ActualExposureTime", ExposureTime.ToString(CultureInfo.InvariantCulture));
+            Element(sb, "ActualSamplingRate", SamplingRate.ToString(CultureInfo.InvariantCulture));
+            Element(sb, "Lambda1", lambda1.ToString("F2", CultureInfo.InvariantCulture));
+            Element(sb, "Lambda512", lambda512.ToString("F2", CultureInfo.InvariantCulture));
             // The lamp has no memory device: its serial number and ignitions are entered by hand (Change Lamp's Install).
             Element(sb, "HasLampMemDevice", "false");
             Element(sb, "LampHours", lampHours.ToString("F1", CultureInfo.InvariantCulture));
@@ -849,7 +891,9 @@ namespace AcquityPDAServerLib
                 Element(sb, "SupportsLampMemDevice", "true");
                 Element(sb, "SupportsFlowCellMemDevice", "true");
                 Element(sb, "SupportsCoolerHardware", "false");
-                sb.Append(flowCell);
+                sb.AppendFormat(CultureInfo.InvariantCulture,
+                    "<FlowCellType>{0}</FlowCellType><FlowCellDescription>{1}</FlowCellDescription><FlowCellPartNumber>{2}</FlowCellPartNumber><FlowCellSerialNumber>{3}</FlowCellSerialNumber><FlowCellPathLength>{4}</FlowCellPathLength><FlowCellVolume>{5}</FlowCellVolume>",
+                    flowCellType, Escape(flowCellDescription), Escape(flowCellPartNumber), Escape(flowCellSerialNumber), flowCellPathLength, flowCellVolume);
             }
             sb.Append("</PDAConfiguration>");
             return sb.ToString();

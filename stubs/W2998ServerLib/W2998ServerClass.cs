@@ -57,6 +57,12 @@ namespace W2998ServerLib
         void SetSerialNumber(string serialNumber);
         void SetSwitchState(int sw, sbyte on);
         void VisualID(int seconds);
+        void SetTemperatureControllerSetting(int setting);
+        void GetTemperatureControllerSetting(out int setting);
+        void SetLampMemDevRequired(sbyte required);
+        void GetLampMemDevRequired(out sbyte required);
+        void SetFlowCellMemDevRequired(sbyte required);
+        void GetFlowCellMemDevRequired(out sbyte required);
     }
 
     /// <summary>
@@ -66,7 +72,6 @@ namespace W2998ServerLib
     {
         // The PDA stand-in's filter positions (0 erbium, 1 shutter, 2 open) of each W2998 position; -1: unchanged.
         static readonly int[] positions = { 1, -1, 2, 0 };
-        _ShutterPosition position = _ShutterPosition.SHUTPOSITIONSOLVENT;
 
         public void GetCalibrationConstants(out float lambda1, out float lambda512, out _CalibrationType calType)
         {
@@ -83,17 +88,14 @@ namespace W2998ServerLib
         public void ReadEnergy(out Array energy, float exposureTime, _ShutterPosition position)
         {
             int p = positions[(int)position];
-            ReadEnergy(out energy, exposureTime, p < 0 ? positions[(int)this.position] : p);
+            ReadEnergy(out energy, exposureTime, p < 0 ? FilterPosition : p);
         }
 
         public void SetShutterPosition(_ShutterPosition position)
         {
             int p = positions[(int)position];
             if (p >= 0)
-            {
                 SetShutterPosition(p);
-                this.position = position;
-            }
         }
     }
 }
