@@ -658,10 +658,13 @@ namespace AcquityPDAServerLib
         }
 
         /// <summary>
-        /// The energy on each of the 512 diodes for the exposure (ms), with the filter at the position given.
+        /// The energy on each of the 512 diodes for the exposure (ms), with the filter at the position given;
+        /// no exposure (0, as the console sends before it has optimized one) is the detector's own.
         /// </summary>
         public void ReadEnergy(out Array energy, float exposureTime, int shutterPosition)
         {
+            if (exposureTime <= 0)
+                exposureTime = ExposureTime;
             lock (sync)
             {
                 float[] e = new float[diodes];

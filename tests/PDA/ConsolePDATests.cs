@@ -120,6 +120,21 @@ namespace ElveZa.ServerTests.PDA
 		}
 
 		[Test]
+		public void InteractiveDisplayShowsTheDetectorsValues()
+		{
+			PDAFormManager manager = Globals.GetFormManager(Type) as PDAFormManager;
+			manager.LoadForms();
+			Assert.IsTrue(((PDA::ElveZa.Remote.IRemotePDA)manager.Instrument).ChangeLamp("L65", 12f, 15f, 2026f));
+			Form schematic = Array.Find(mdiParent.MdiChildren, f => f is PDASchematicForm);
+			mdiParent.Show();
+			schematic.Show();
+			schematic.Activate();
+			Assert.IsTrue(FormTesting.PumpUntil(() => FormTesting.Field<Control>(schematic, "lampSerialNumber").Text.EndsWith("L65")), "the new lamp's serial number comes to the page");
+			Assert.That(FormTesting.Field<Control>(schematic, "wavelength1").Text, Does.StartWith(Status("Lambda1")));
+			Assert.That(FormTesting.Field<Control>(schematic, "exposureTime").Text, Does.StartWith(Status("ActualExposureTime")));
+		}
+
+		[Test]
 		public void EnergyReadFromTheConsoleIsDarkBehindTheShutter()
 		{
 			IPDAFormManagerCompatibility compat = PDAGlobals.Compat(Id);
