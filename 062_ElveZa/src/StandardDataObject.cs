@@ -195,9 +195,9 @@ namespace ElveZa
                     position += System.Runtime.InteropServices.Marshal.SizeOf(xEnd);
                     unitQueue.Clear();
                     c1 = '.';
-                    // Each unit character takes 4 bytes: two chars are read and the second is
-                    // ignored. The string ends at a zero first char, so "nm" occupies 12 bytes
-                    // including the terminator.
+                    // Marshal.SizeOf of a char is 1, so each read advances one byte: a unit is
+                    // UTF-16 text (the second, overlapping char read is ignored) ending at a zero
+                    // char, so "nm" occupies 6 bytes including the terminator.
                     while (c1 != '\0')
                     {
                         c1 = BitConverter.ToChar(currentData, position);

@@ -129,6 +129,13 @@ namespace AcquityPDAServerLib
         float runTime;
         int channels;
         float[] runData = new float[0];
+        // The spectral (3D) channel: the method's range, resolution (nm) and data rate (Hz); the run's spectra sent so far.
+        float spectraStart = 190, spectraEnd = 800, spectraResolution = 1.2f, spectraRate = SamplingRate;
+        bool spectra;
+        int spectraSent = -1;
+        DateTime runStart;
+        Timer runTimer;
+        readonly Random shotNoise = new Random(1);
 
         object buffer;
         Timer statusTimer;
@@ -204,7 +211,19 @@ namespace AcquityPDAServerLib
         {
             injectStart.Method(methodXml);
             lock (sync)
+            {
                 channels = methodXml == null ? 0 : CountOf(methodXml, "<Channel");
+                if (methodXml == null || !methodXml.Contains("<SpectralChannel>"))
+                    return;
+                System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+                doc.LoadXml(methodXml);
+                System.Xml.XmlElement root = doc.DocumentElement, channel = root["SpectralChannel"];
+                spectraStart = float.Parse(channel["StartWavelength"].InnerText, CultureInfo.InvariantCulture);
+                spectraEnd = float.Parse(channel["EndWavelength"].InnerText, CultureInfo.InvariantCulture);
+                spectraResolution = float.Parse(channel["Resolution"].InnerText, CultureInfo.InvariantCulture);
+                if (root["DataRate"] != null)
+                    spectraRate = float.Parse(root["DataRate"].InnerText, CultureInfo.InvariantCulture);
+            }
         }
 
         public void RetrieveMethod(out string methodXml)
@@ -296,6 +315,11 @@ namespace AcquityPDAServerLib
         {
             lock (sync)
             {
+                if (spectra && channel == 0)
+                {
+                    numberOfBytes = SpectraData(Math.Min(numberOfBytes, data.Length) - 1, data);
+                    return;
+                }
                 int n = Math.Min(Math.Min(numberOfBytes, data.Length), runData.Length * 4);
                 Buffer.BlockCopy(runData, 0, data, 0, n);
                 numberOfBytes = n;
@@ -308,6 +332,7 @@ namespace AcquityPDAServerLib
             {
                 channels = count;
                 runTime = range.dataEnd - range.dataStart;
+                spectra = range.channel == 0;
             }
         }
 
@@ -751,6 +776,89 @@ namespace AcquityPDAServerLib
             runData = new float[points];
             for (int i = 0; i < points; i++)
                 runData[i] = lampOn ? (float)Math.Exp(-Math.Pow((i - points / 2.0) / (points / 10.0 + 1), 2)) : 0;
+            // The run ends after its run time.
+            runStart = DateTime.Now;
+            spectraSent = -1;
+            if (runTimer != null)
+                runTimer.Dispose();
+            runTimer = runTime <= 0 ? null : new Timer(delegate
+            {
+                lock (sync)
+                {
+                    if (state != StateRunning || function != FunctionChromatogram)
+                        return;
+                    state = StateIdle;
+                    function = FunctionNone;
+                }
+                SendStatus();
+            }, null, (int)(runTime * 60000), Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// The spectral channel's data acquired since the last read, as much as fits: first its header (the format
+        /// Uniform3D_ZandX, units as UTF-16 text ending in a null, the wavelengths), then each spectrum (its time in minutes, the absorbance (AU) at each
+        /// wavelength: the shot noise of the light one sample collects). Returns the number of bytes.
+        /// </summary>
+        int SpectraData(int room, byte[] data)
+        {
+            int points = (int)Math.Round((spectraEnd - spectraStart) / spectraResolution) + 1;
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
+            System.IO.BinaryWriter writer = new System.IO.BinaryWriter(stream);
+            if (spectraSent < 0)
+            {
+                byte[] units = Encoding.Unicode.GetBytes("nm\0" + "AU\0" + "nm\0");
+                // Its auxiliary data: the detector, its calibration and the run's reference energies, as UTF-16 XML.
+                StringBuilder aux = new StringBuilder("<PDASpectrum><Instrument>");
+                Element(aux, "Model", detectorType);
+                Element(aux, "Firmware", "1.60");
+                Element(aux, "SerialNumber", serialNumber);
+                Element(aux, "LampSN", lampSerialNumber);
+                Element(aux, "LampHours", lampHours.ToString("F1", CultureInfo.InvariantCulture));
+                aux.Append("</Instrument><Calibration>");
+                Element(aux, "Lambda1", lambda1.ToString("F2", CultureInfo.InvariantCulture));
+                Element(aux, "Lambda512", lambda512.ToString("F2", CultureInfo.InvariantCulture));
+                Element(aux, "CalibrationType", calType.ToString(CultureInfo.InvariantCulture));
+                aux.Append("</Calibration><AcquisitionParameters>");
+                Element(aux, "SamplingRate", spectraRate.ToString(CultureInfo.InvariantCulture));
+                aux.Append("</AcquisitionParameters><Spectra><Point3D><Data>");
+                for (int i = 0; i < points; i++)
+                    aux.AppendFormat(CultureInfo.InvariantCulture, "<Point><Y>{0:F0}</Y><Z>{1}</Z></Point>",
+                        lampOn ? Energy(spectraStart + i * spectraResolution, ExposureTime) : 0, spectraStart + i * spectraResolution);
+                aux.Append("</Data></Point3D></Spectra></PDASpectrum>");
+                byte[] auxiliary = Encoding.Unicode.GetBytes(aux.ToString());
+                int length = 2 + 2 + 8 + 6 + 6 + 2 + 12 + 6 + 2 + points * 4 + auxiliary.Length;
+                writer.Write((ushort)length);
+                writer.Write((byte)3);
+                writer.Write((byte)1);
+                writer.Write(0f);
+                writer.Write(runTime);
+                writer.Write(units, 0, 12);
+                writer.Write((byte)1);
+                writer.Write((byte)1);
+                writer.Write(spectraRate);
+                writer.Write(spectraStart);
+                writer.Write(spectraEnd);
+                writer.Write(units, 12, 6);
+                writer.Write((ushort)points);
+                for (int i = 0; i < points; i++)
+                    writer.Write(spectraStart + i * spectraResolution);
+                writer.Write(auxiliary);
+                spectraSent = 0;
+            }
+            int acquired = (int)(Math.Min((DateTime.Now - runStart).TotalMinutes, runTime) * 60 * spectraRate);
+            for (; spectraSent < acquired && stream.Length + 4 * (points + 1) <= room; spectraSent++)
+            {
+                writer.Write(spectraSent / spectraRate / 60);
+                for (int i = 0; i < points; i++)
+                {
+                    double counts = Math.Max(1, (lampOn ? DeuteriumLight(spectraStart + i * spectraResolution) : 0) * 1000 / spectraRate);
+                    double gauss = Math.Sqrt(-2 * Math.Log(1 - shotNoise.NextDouble())) * Math.Cos(2 * Math.PI * shotNoise.NextDouble());
+                    writer.Write((float)(gauss / Math.Sqrt(counts) / Math.Log(10)));
+                }
+            }
+            writer.Flush();
+            stream.Position = 0;
+            return stream.Read(data, 0, (int)stream.Length);
         }
 
         /// <summary>
@@ -870,6 +978,9 @@ namespace AcquityPDAServerLib
             Element(sb, "ActualSamplingRate", SamplingRate.ToString(CultureInfo.InvariantCulture));
             Element(sb, "Lambda1", lambda1.ToString("F2", CultureInfo.InvariantCulture));
             Element(sb, "Lambda512", lambda512.ToString("F2", CultureInfo.InvariantCulture));
+            // The run's time so far and its length (minutes).
+            Element(sb, "RunTime", (function == FunctionChromatogram ? Math.Min((DateTime.Now - runStart).TotalMinutes, runTime) : 0).ToString("F2", CultureInfo.InvariantCulture));
+            Element(sb, "TotalRunTime", runTime.ToString("F2", CultureInfo.InvariantCulture));
             // The lamp has no memory device: its serial number and ignitions are entered by hand (Change Lamp's Install).
             Element(sb, "HasLampMemDevice", "false");
             Element(sb, "LampHours", lampHours.ToString("F1", CultureInfo.InvariantCulture));
