@@ -18,6 +18,16 @@ namespace ElveZa
 		private int roleIndex, roleCount = 1;
 		private ServerLibEnum.PDAShutterPosition shutterPosition = ServerLibEnum.PDAShutterPosition.OPEN;
 
+		/// <summary>
+		/// The status texts the driver compares the detector's status with: the W2998's own ("W2998") and the PDA
+		/// family's ("AcquityPDA"), registered as the UPLC driver's Resources registers its identity's.
+		/// </summary>
+		static RemotePDA()
+		{
+			AcquityResources.AddICSResources("W2998", "W2998", "W2998-Resource-r100.xml");
+			AcquityResources.AddICSResources("ACQ-PDA", "AcquityPDA", "AcquityPDA-Resource-r100.xml");
+		}
+
 		public string PdaName { get { return PDAName; } }
 		public string PdaConfig { get { return PDAConfig; } }
 		public string PdaStatusXml { get { return PDAStatusXml; } }
