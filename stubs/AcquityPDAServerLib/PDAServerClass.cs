@@ -2,7 +2,7 @@
 // detector (deuterium lamp, 512 diodes, filter wheel, leak detector), written from the calls the PDA
 // driver (081) makes. It keeps its state and answers from it: the configuration XML (packed two
 // ASCII bytes per UTF-16 char, IcsVersion 1.60), the status detail XML, energies, scans, calibration
-// constants and the lamp history. Like the real server it sends its status to the instrument
+// constants, the lamp history, the fitted flow cell and a run's spectra (a method's spectral channel). Like the real server it sends its status to the instrument
 // server's status collator once it is identified (it runs inside the server process, where the driver
 // creates it, so it writes to the collator's channel buffer directly).
 // Filter positions are numbered as the family's ServerLibEnum.PDAShutterPosition: 0 erbium, 1 shutter,
