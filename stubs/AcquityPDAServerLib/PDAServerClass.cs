@@ -2,7 +2,7 @@
 // detector (deuterium lamp, 512 diodes, filter wheel, leak detector), written from the calls the PDA
 // driver (081) makes. It keeps its state and answers from it: the configuration XML (packed two
 // ASCII bytes per UTF-16 char, IcsVersion 1.60), the status detail XML, energies, scans, calibration
-// constants and the lamp history. Like the real server it sends its status to the instrument
+// constants, the lamp history, the fitted flow cell and a run's spectra (a method's spectral channel). Like the real server it sends its status to the instrument
 // server's status collator once it is identified (it runs inside the server process, where the driver
 // creates it, so it writes to the collator's channel buffer directly).
 // Filter positions are numbered as the family's ServerLibEnum.PDAShutterPosition: 0 erbium, 1 shutter,
@@ -77,6 +77,8 @@ namespace AcquityPDAServerLib
         public const string StateInitializing = "Initializing", StateIdle = "Idle", StateRunning = "Running", StateError = "Error";
         public const string FunctionNone = "None", FunctionCalibrate = "Calibrate", FunctionChromatogram = "LC Chromatogram";
         public const string FunctionVerify = "Verify Calibration", FunctionZeroScan = "Zero Scan", FunctionSampleScan = "Sample Scan";
+        /// <summary>The exposure (ms) of the detector's own spectra and the rate (Hz) of its run data.</summary>
+        const float ExposureTime = 25.0f, SamplingRate = 1.0f;
         /// <summary>How long a calibration, verification or scan keeps the detector running (its results are ready at once).</summary>
         const int FunctionMilliseconds = 3000;
         public const string LeakNone = "No Leak", LeakDisabled = "Disabled", LeakEnabled = "Enabled";
@@ -102,7 +104,9 @@ namespace AcquityPDAServerLib
         bool lampOn = true;
         int goodIgnitions = 1, totalIgnitions = 1;
         float lampHours, lampHoursThreshold = 2000;
+        // Each lamp fitted by Install ("install date,serial number", the console's fields) and the hours of each one taken out.
         readonly List<string> lampHistory = new List<string>();
+        readonly List<float> lampHistoryHours = new List<float>();
         int filterPosition = 2;
         float lambda1 = 190.0f, lambda512 = 800.0f;
         bool mercuryLampFitted;
@@ -117,10 +121,21 @@ namespace AcquityPDAServerLib
         bool lampMemDevRequired, flowCellMemDevRequired;
         readonly bool[] switches = new bool[3];
         uint clockTime;
-        string flowCell = "";
+        // The fitted flow cell, as its memory device holds it (the flow-cell dialog's defaults until Configure > Flow Cell writes it).
+        int flowCellType = 1;
+        string flowCellDescription = "ANALYTICAL_LG", flowCellPartNumber = "", flowCellSerialNumber = "";
+        float flowCellPathLength = 10, flowCellVolume = 0.5f;
+        string lampSerialNumber = "";
         float runTime;
         int channels;
         float[] runData = new float[0];
+        // The spectral (3D) channel: the method's range, resolution (nm) and data rate (Hz); the run's spectra sent so far.
+        float spectraStart = 190, spectraEnd = 800, spectraResolution = 1.2f, spectraRate = SamplingRate;
+        bool spectra;
+        int spectraSent = -1;
+        DateTime runStart;
+        Timer runTimer;
+        readonly Random shotNoise = new Random(1);
 
         object buffer;
         Timer statusTimer;
@@ -196,7 +211,19 @@ namespace AcquityPDAServerLib
         {
             injectStart.Method(methodXml);
             lock (sync)
+            {
                 channels = methodXml == null ? 0 : CountOf(methodXml, "<Channel");
+                if (methodXml == null || !methodXml.Contains("<SpectralChannel>"))
+                    return;
+                System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+                doc.LoadXml(methodXml);
+                System.Xml.XmlElement root = doc.DocumentElement, channel = root["SpectralChannel"];
+                spectraStart = float.Parse(channel["StartWavelength"].InnerText, CultureInfo.InvariantCulture);
+                spectraEnd = float.Parse(channel["EndWavelength"].InnerText, CultureInfo.InvariantCulture);
+                spectraResolution = float.Parse(channel["Resolution"].InnerText, CultureInfo.InvariantCulture);
+                if (root["DataRate"] != null)
+                    spectraRate = float.Parse(root["DataRate"].InnerText, CultureInfo.InvariantCulture);
+            }
         }
 
         public void RetrieveMethod(out string methodXml)
@@ -288,6 +315,11 @@ namespace AcquityPDAServerLib
         {
             lock (sync)
             {
+                if (spectra && channel == 0)
+                {
+                    numberOfBytes = SpectraData(Math.Min(numberOfBytes, data.Length) - 1, data);
+                    return;
+                }
                 int n = Math.Min(Math.Min(numberOfBytes, data.Length), runData.Length * 4);
                 Buffer.BlockCopy(runData, 0, data, 0, n);
                 numberOfBytes = n;
@@ -300,6 +332,7 @@ namespace AcquityPDAServerLib
             {
                 channels = count;
                 runTime = range.dataEnd - range.dataStart;
+                spectra = range.channel == 0;
             }
         }
 
@@ -512,7 +545,9 @@ namespace AcquityPDAServerLib
             {
                 calibrationResults = verifyResults = "";
                 zeroScan = scanWavelength = scanAbsorbance = null;
+                filterPosition = 2;
             }
+            SendStatus();
         }
 
         public void ResetInstrument()
@@ -522,6 +557,7 @@ namespace AcquityPDAServerLib
                 state = StateIdle;
                 function = FunctionNone;
                 exclusiveOwner = null;
+                filterPosition = 2;
             }
             SendStatus();
         }
@@ -568,7 +604,14 @@ namespace AcquityPDAServerLib
                 lampState = lampOn ? "On" : "Off";
                 goodIgnitions = this.goodIgnitions.ToString(CultureInfo.InvariantCulture);
                 totalIgnitions = this.totalIgnitions.ToString(CultureInfo.InvariantCulture);
-                history = lampHistory.ToArray();
+                string[] h = new string[lampHistory.Count];
+                for (int i = 0; i < h.Length; i++)
+                {
+                    // The hours as the console reads them: whole hours, then minutes.
+                    float hours = i < lampHistoryHours.Count ? lampHistoryHours[i] : lampHours;
+                    h[i] = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", lampHistory[i], Math.Floor(hours), Math.Round((hours - Math.Floor(hours)) * 60));
+                }
+                history = h;
             }
         }
 
@@ -579,7 +622,10 @@ namespace AcquityPDAServerLib
         {
             lock (sync)
             {
-                lampHistory.Add(string.Format(CultureInfo.InvariantCulture, "{0} {1:00}/{2:00}/{3:0000} {4:F1} h", serialNumber, month, day, year, lampHours));
+                if (lampHistory.Count > 0)
+                    lampHistoryHours.Add(lampHours);
+                lampHistory.Add(string.Format(CultureInfo.InvariantCulture, "{0:0000}-{1:00}-{2:00},{3}", year, month, day, serialNumber));
+                lampSerialNumber = serialNumber;
                 lampHours = 0;
                 goodIgnitions = totalIgnitions = lampOn ? 1 : 0;
             }
@@ -637,10 +683,13 @@ namespace AcquityPDAServerLib
         }
 
         /// <summary>
-        /// The energy on each of the 512 diodes for the exposure (ms), with the filter at the position given.
+        /// The energy on each of the 512 diodes for the exposure (ms), with the filter at the position given;
+        /// no exposure (0, as the console sends before it has optimized one) is the detector's own.
         /// </summary>
         public void ReadEnergy(out Array energy, float exposureTime, int shutterPosition)
         {
+            if (exposureTime <= 0)
+                exposureTime = ExposureTime;
             lock (sync)
             {
                 float[] e = new float[diodes];
@@ -658,6 +707,12 @@ namespace AcquityPDAServerLib
                 }
                 energy = e;
             }
+        }
+
+        /// <summary>The filter position now in the light path.</summary>
+        protected int FilterPosition
+        {
+            get { lock (sync) return filterPosition; }
         }
 
         public void SetShutterPosition(int position)
@@ -694,9 +749,14 @@ namespace AcquityPDAServerLib
         public void SetFlowCellData(int type, string description, string partNumber, string serialNumber, float pathLength, float volume)
         {
             lock (sync)
-                flowCell = string.Format(CultureInfo.InvariantCulture,
-                    "<FlowCellType>{0}</FlowCellType><FlowCellDescription>{1}</FlowCellDescription><FlowCellPartNumber>{2}</FlowCellPartNumber><FlowCellSerialNumber>{3}</FlowCellSerialNumber><FlowCellPathLength>{4}</FlowCellPathLength><FlowCellVolume>{5}</FlowCellVolume>",
-                    type, Escape(description), Escape(partNumber), Escape(serialNumber), pathLength, volume);
+            {
+                flowCellType = type;
+                flowCellDescription = description;
+                flowCellPartNumber = partNumber;
+                flowCellSerialNumber = serialNumber;
+                flowCellPathLength = pathLength;
+                flowCellVolume = volume;
+            }
         }
 
         #endregion
@@ -712,10 +772,93 @@ namespace AcquityPDAServerLib
         {
             state = StateRunning;
             function = FunctionChromatogram;
-            int points = (int)Math.Max(0, runTime * 60);
+            int points = (int)Math.Max(0, runTime * 60 * SamplingRate);
             runData = new float[points];
             for (int i = 0; i < points; i++)
                 runData[i] = lampOn ? (float)Math.Exp(-Math.Pow((i - points / 2.0) / (points / 10.0 + 1), 2)) : 0;
+            // The run ends after its run time.
+            runStart = DateTime.Now;
+            spectraSent = -1;
+            if (runTimer != null)
+                runTimer.Dispose();
+            runTimer = runTime <= 0 ? null : new Timer(delegate
+            {
+                lock (sync)
+                {
+                    if (state != StateRunning || function != FunctionChromatogram)
+                        return;
+                    state = StateIdle;
+                    function = FunctionNone;
+                }
+                SendStatus();
+            }, null, (int)(runTime * 60000), Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// The spectral channel's data acquired since the last read, as much as fits: first its header (the format
+        /// Uniform3D_ZandX, units as UTF-16 text ending in a null, the wavelengths), then each spectrum (its time in minutes, the absorbance (AU) at each
+        /// wavelength: the shot noise of the light one sample collects). Returns the number of bytes.
+        /// </summary>
+        int SpectraData(int room, byte[] data)
+        {
+            int points = (int)Math.Round((spectraEnd - spectraStart) / spectraResolution) + 1;
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
+            System.IO.BinaryWriter writer = new System.IO.BinaryWriter(stream);
+            if (spectraSent < 0)
+            {
+                byte[] units = Encoding.Unicode.GetBytes("nm\0" + "AU\0" + "nm\0");
+                // Its auxiliary data: the detector, its calibration and the run's reference energies, as UTF-16 XML.
+                StringBuilder aux = new StringBuilder("<PDASpectrum><Instrument>");
+                Element(aux, "Model", detectorType);
+                Element(aux, "Firmware", "1.60");
+                Element(aux, "SerialNumber", serialNumber);
+                Element(aux, "LampSN", lampSerialNumber);
+                Element(aux, "LampHours", lampHours.ToString("F1", CultureInfo.InvariantCulture));
+                aux.Append("</Instrument><Calibration>");
+                Element(aux, "Lambda1", lambda1.ToString("F2", CultureInfo.InvariantCulture));
+                Element(aux, "Lambda512", lambda512.ToString("F2", CultureInfo.InvariantCulture));
+                Element(aux, "CalibrationType", calType.ToString(CultureInfo.InvariantCulture));
+                aux.Append("</Calibration><AcquisitionParameters>");
+                Element(aux, "SamplingRate", spectraRate.ToString(CultureInfo.InvariantCulture));
+                aux.Append("</AcquisitionParameters><Spectra><Point3D><Data>");
+                for (int i = 0; i < points; i++)
+                    aux.AppendFormat(CultureInfo.InvariantCulture, "<Point><Y>{0:F0}</Y><Z>{1}</Z></Point>",
+                        lampOn ? Energy(spectraStart + i * spectraResolution, ExposureTime) : 0, spectraStart + i * spectraResolution);
+                aux.Append("</Data></Point3D></Spectra></PDASpectrum>");
+                byte[] auxiliary = Encoding.Unicode.GetBytes(aux.ToString());
+                int length = 2 + 2 + 8 + 6 + 6 + 2 + 12 + 6 + 2 + points * 4 + auxiliary.Length;
+                writer.Write((ushort)length);
+                writer.Write((byte)3);
+                writer.Write((byte)1);
+                writer.Write(0f);
+                writer.Write(runTime);
+                writer.Write(units, 0, 12);
+                writer.Write((byte)1);
+                writer.Write((byte)1);
+                writer.Write(spectraRate);
+                writer.Write(spectraStart);
+                writer.Write(spectraEnd);
+                writer.Write(units, 12, 6);
+                writer.Write((ushort)points);
+                for (int i = 0; i < points; i++)
+                    writer.Write(spectraStart + i * spectraResolution);
+                writer.Write(auxiliary);
+                spectraSent = 0;
+            }
+            int acquired = (int)(Math.Min((DateTime.Now - runStart).TotalMinutes, runTime) * 60 * spectraRate);
+            for (; spectraSent < acquired && stream.Length + 4 * (points + 1) <= room; spectraSent++)
+            {
+                writer.Write(spectraSent / spectraRate / 60);
+                for (int i = 0; i < points; i++)
+                {
+                    double counts = Math.Max(1, (lampOn ? DeuteriumLight(spectraStart + i * spectraResolution) : 0) * 1000 / spectraRate);
+                    double gauss = Math.Sqrt(-2 * Math.Log(1 - shotNoise.NextDouble())) * Math.Cos(2 * Math.PI * shotNoise.NextDouble());
+                    writer.Write((float)(gauss / Math.Sqrt(counts) / Math.Log(10)));
+                }
+            }
+            writer.Flush();
+            stream.Position = 0;
+            return stream.Read(data, 0, (int)stream.Length);
         }
 
         /// <summary>
@@ -781,7 +924,7 @@ namespace AcquityPDAServerLib
             for (int i = 0; i < n; i++)
             {
                 wavelengths[i] = start + Math.Sign(end - start) * i;
-                e[i] = lampOn ? Energy(wavelengths[i], 25.0f) : 0;
+                e[i] = lampOn ? Energy(wavelengths[i], ExposureTime) : 0;
             }
             return e;
         }
@@ -824,7 +967,20 @@ namespace AcquityPDAServerLib
             Element(sb, "ChartMarkInputState", BooleanOff);
             Element(sb, "AutoZeroInputState", BooleanOff);
             Element(sb, "DataMode", DataSingle);
-            Element(sb, "HasFlowCellID", flowCell.Length > 0 ? "true" : "false");
+            Element(sb, "HasFlowCellID", "true");
+            Element(sb, "FlowCellType", flowCellType.ToString(CultureInfo.InvariantCulture));
+            Element(sb, "FlowCellTypeStr", flowCellDescription);
+            Element(sb, "FlowCellSerialNumberStr", flowCellSerialNumber);
+            Element(sb, "FlowCellPathLengthMM", flowCellPathLength.ToString("F1", CultureInfo.InvariantCulture));
+            Element(sb, "FlowCellVolumeUL", flowCellVolume.ToString("F1", CultureInfo.InvariantCulture));
+            Element(sb, "LampSerialNumber", lampSerialNumber);
+            Element(sb, "ActualExposureTime", ExposureTime.ToString(CultureInfo.InvariantCulture));
+            Element(sb, "ActualSamplingRate", SamplingRate.ToString(CultureInfo.InvariantCulture));
+            Element(sb, "Lambda1", lambda1.ToString("F2", CultureInfo.InvariantCulture));
+            Element(sb, "Lambda512", lambda512.ToString("F2", CultureInfo.InvariantCulture));
+            // The run's time so far and its length (minutes).
+            Element(sb, "RunTime", (function == FunctionChromatogram ? Math.Min((DateTime.Now - runStart).TotalMinutes, runTime) : 0).ToString("F2", CultureInfo.InvariantCulture));
+            Element(sb, "TotalRunTime", runTime.ToString("F2", CultureInfo.InvariantCulture));
             // The lamp has no memory device: its serial number and ignitions are entered by hand (Change Lamp's Install).
             Element(sb, "HasLampMemDevice", "false");
             Element(sb, "LampHours", lampHours.ToString("F1", CultureInfo.InvariantCulture));
@@ -849,7 +1005,9 @@ namespace AcquityPDAServerLib
                 Element(sb, "SupportsLampMemDevice", "true");
                 Element(sb, "SupportsFlowCellMemDevice", "true");
                 Element(sb, "SupportsCoolerHardware", "false");
-                sb.Append(flowCell);
+                sb.AppendFormat(CultureInfo.InvariantCulture,
+                    "<FlowCellType>{0}</FlowCellType><FlowCellDescription>{1}</FlowCellDescription><FlowCellPartNumber>{2}</FlowCellPartNumber><FlowCellSerialNumber>{3}</FlowCellSerialNumber><FlowCellPathLength>{4}</FlowCellPathLength><FlowCellVolume>{5}</FlowCellVolume>",
+                    flowCellType, Escape(flowCellDescription), Escape(flowCellPartNumber), Escape(flowCellSerialNumber), flowCellPathLength, flowCellVolume);
             }
             sb.Append("</PDAConfiguration>");
             return sb.ToString();
