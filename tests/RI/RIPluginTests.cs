@@ -11,6 +11,7 @@ using OptimizeLamp = ConsoleW2414::ElveZa.OptimizeLamp;
 using RIAutoZeroOffset = ConsoleW2414::ElveZa.RIAutoZeroOffset;
 using W2414RearPanel = ConsoleW2414::ElveZa.W2414RearPanel;
 using RIFormManager = ConsoleRI::ElveZa.RIFormManager;
+using RIOffsetDialog = ConsoleRI::ElveZa.RIAutoZeroOffset;
 using RIPurgeForm = ConsoleRI::ElveZa.RIPurgeForm;
 using W2414FormManager = ConsoleW2414::ElveZa.W2414FormManager;
 
@@ -149,6 +150,40 @@ namespace ElveZa.RITests
 				Assert.IsTrue(Pump(() => offset.Text.StartsWith("1250")), "the offset the autozero took: " + offset.Text);
 				FormTesting.Field<ConsoleButton>(dialog, "resetOffsetButton").PerformClick();
 				Assert.IsTrue(Pump(() => offset.Text == "0.000"), "back to the offset before the autozero: " + offset.Text);
+			}
+		}
+
+		[Test]
+		public void AutozeroOffsetResetIsLoggedAsTheOffsetResult()
+		{
+			RemoteRI driver = new RemoteRI(null, "ACQ-RI#P9");
+			driver.Autozero();
+			string start = DateTime.Now.AddSeconds(-1).ToString("yyyy-MM-dd HH:mm:ss.fff");
+			using (RIOffsetDialog dialog = new RIOffsetDialog((IRemoteRI)driver))
+			{
+				dialog.Show();
+				Activate(dialog);
+				ConsoleLabel offset = FormTesting.Field<ConsoleLabel>(dialog, "RIValueLabel");
+				Assert.IsTrue(Pump(() => offset.Text.StartsWith("1250")), offset.Text);
+				FormTesting.Field<ConsoleButton>(dialog, "resetOffsetButton").PerformClick();
+				FormTesting.Field<ConsoleButton>(dialog, "cancelButton").PerformClick();
+			}
+			// The diagnostic log entry the dialog wrote, read back as the console's log viewer reads it.
+			using (System.Data.IDbCommand command = new LogWriter().GetNewCommand("SELECT DATA FROM ACQUITYDATA WHERE CLASS='Diagnostic' AND SOURCE=@s AND DATETIMETZ>=@t"))
+			{
+				System.Data.IDbDataParameter source = command.CreateParameter();
+				source.ParameterName = "@s";
+				source.Value = driver.RIName;
+				command.Parameters.Add(source);
+				System.Data.IDbDataParameter since = command.CreateParameter();
+				since.ParameterName = "@t";
+				since.Value = start;
+				command.Parameters.Add(since);
+				command.Connection.Open();
+				string entry = (string)command.ExecuteScalar(), text;
+				command.Connection.Close();
+				Assert.IsTrue(new RIFormManager().XmlToText(entry, out text), "the entry is the offset's result: " + entry);
+				StringAssert.Contains("1250", text, "the offset before the reset");
 			}
 		}
 
