@@ -8,7 +8,8 @@
 // Running, Function the test's name) and then leave their results. Like the real server it sends
 // its status to the instrument server's status collator once it is identified (it runs inside the
 // server process, where the driver creates it).
-// Set points of -1 mean off (the nebulizer's -2 means cooling); a gain of 0 means off.
+// Set points of -1 mean off (the heaters take 0 or below as off, as the console sends it; the nebulizer's -2 means cooling);
+// the heaters' limits are the +/- band the console allows (5 to 25); a gain of 0 means off.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -103,8 +104,8 @@ namespace W2424ServerLib
         float gain = 1.0f;
         float gasPressure, gasPressureSetPoint = 3.5f;
         float nebulizerTemp = 25, nebulizerSetPoint = 40, nebulizerLimit = 50;
-        float driftTubeTemp = 25, driftTubeSetPoint = 50, driftTubeLimit = 60;
-        float columnTemp = 25, columnSetPoint = -1, columnLimit = 90;
+        float driftTubeTemp = 25, driftTubeSetPoint = 50, driftTubeLimit = 25;
+        float columnTemp = 25, columnSetPoint = -1, columnLimit = 25;
         readonly bool[] switches = new bool[3];
         readonly bool[] inputs = new bool[5];
         float[] pmt = { 0, 1, 0, 0, 0, 1, 1 };
@@ -337,7 +338,7 @@ namespace W2424ServerLib
         {
             lock (sync)
             {
-                driftTubeSetPoint = temperature;
+                driftTubeSetPoint = temperature > 0 ? temperature : -1;
                 driftTubeLimit = limit;
             }
             SendStatus();
@@ -356,7 +357,7 @@ namespace W2424ServerLib
         {
             lock (sync)
             {
-                columnSetPoint = temperature;
+                columnSetPoint = temperature > 0 ? temperature : -1;
                 columnLimit = limit;
             }
             SendStatus();
@@ -535,8 +536,8 @@ namespace W2424ServerLib
                     gain = 1.0f;
                     gasPressureSetPoint = 3.5f;
                     nebulizerSetPoint = 40; nebulizerLimit = 50;
-                    driftTubeSetPoint = 50; driftTubeLimit = 60;
-                    columnSetPoint = -1; columnLimit = 90;
+                    driftTubeSetPoint = 50; driftTubeLimit = 25;
+                    columnSetPoint = -1; columnLimit = 25;
                 }
                 if (all || parameter == 7)
                     methodXml = "";
