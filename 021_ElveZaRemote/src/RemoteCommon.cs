@@ -99,11 +99,16 @@ namespace ElveZa.Remote
         Idle = 0,
         Running,
         Waiting,
-        // States the startup participants of the parts report.
-        Null, Stopped, Ready, Priming, Active, Starting, Paused, OffLine, Offline, WaitingForAdvanceStartup,
-        NotRunning, Equilibrating, Configured, AutoPriming, AdvanceReady, SettledIn, IdleNotReady, Done,
-        Complete, CommandingInstrument, Busy, Aborted, PA,
-        ssIdle, ssBusy, ssPaused, stIdle, stPriming, stConnectVerify,
+        // Other names the startup forms and participants give these three states: at rest,
+        // busy with a startup step, waiting to be advanced.
+        Complete = Idle, Ready = Idle, Stopped = Idle, ssIdle = Idle,
+        Priming = Running, Starting = Running, Active = Running, ssBusy = Running,
+        Equilibrating = Waiting, Paused = Waiting, AdvanceReady = Waiting, ssPaused = Waiting,
+        // Other states the startup participants of the parts report.
+        Null, OffLine, Offline, WaitingForAdvanceStartup,
+        NotRunning, Configured, AutoPriming, SettledIn, IdleNotReady, Done,
+        CommandingInstrument, Busy, Aborted, PA,
+        stIdle, stPriming, stConnectVerify,
     }
 
     /// <summary>
@@ -115,10 +120,10 @@ namespace ElveZa.Remote
     public enum SystemRole
     {
         Autosampler, Pump, Detector, Column, FractionCollector, Other,
-        System, Standalone, Source, Primary, NONE, LampController, Hybrid, DiagnosticsOnly,
+        System, Standalone, Source, NONE, LampController, Hybrid, DiagnosticsOnly,
         // Other names the parts use for the same roles (SimilarModules compares by value).
         SampleManager = Autosampler,
-        Solvent = Pump,
+        Solvent = Pump, Primary = Pump,
         UV = Detector, TUV = Detector, PDA = Detector,
         ColumnManager = Column, ColumnInstrument = Column, Oven = Column, ColorCell = Column, SR_COLUMN = Column,
     };

@@ -13,7 +13,7 @@ using ElveZa.Remote;
 
 namespace ElveZa
 {
-	internal class AutomationServer : System.MarshalByRefObject, IAutomationServer2
+	internal class AutomationServer : System.MarshalByRefObject, IAutomationServer2, IAutomationJournal
 	{
 		private static bool threadEnabled = true;
 		private static int instance = 1;

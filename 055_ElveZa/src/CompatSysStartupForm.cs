@@ -1046,11 +1046,12 @@ namespace ElveZa
         delegate void StartButtonTextCallback();
 
         /// <summary>
-        /// Startup-thread callers are marshalled to the UI thread with a blocking Invoke.
+        /// Startup-thread callers are marshalled to the UI thread with a blocking Invoke, while
+        /// the closed form has no window the text is set directly.
         /// </summary>
         private void ResetStartButtonText()
         {
-            if (this.startButton.InvokeRequired)
+            if (this.startButton.InvokeRequired && this.IsHandleCreated)
             {
                 StartButtonTextCallback startButtonTextCallback = new StartButtonTextCallback(ResetStartButtonText);
                 this.Invoke(startButtonTextCallback);

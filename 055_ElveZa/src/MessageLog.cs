@@ -21,8 +21,9 @@ namespace ElveZa
         private void PostText(String text)
         {
             // Calls from other threads are re-run on the UI thread, and Invoke waits until the
-            // item is added.
-            if (list.InvokeRequired)
+            // item is added. A log never shown has no window to invoke on (Mono's InvokeRequired
+            // does not check it), so the item is added directly.
+            if (list.InvokeRequired && list.IsHandleCreated)
             {
                 PostTextCallback callback = new PostTextCallback(PostText);
                 Invoke(callback, new object[] { text });
