@@ -63,9 +63,9 @@ namespace ElveZa
             for (int i = 1; i <= numColumns; i++)
                 Add(i);
             if (iRemoteCM.IsBypassSupported)
-                Add(-1);
-            if (iRemoteCM.IsWasteSupported)
                 Add(-2);
+            if (iRemoteCM.IsWasteSupported)
+                Add(-1);
             if (positions.Items.Count > 0)
                 positions.SelectedIndex = 0;
 

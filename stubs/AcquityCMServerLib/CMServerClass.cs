@@ -489,8 +489,8 @@ namespace AcquityCMServerLib
         }
 
         /// <summary>
-        /// Moves the column selection valve: 1..NumColumns selects a column, 0 home, -1 bypass,
-        /// -2 waste, -5 none. Each move counts one valve cycle.
+        /// Moves the column selection valve: 1..NumColumns selects a column, 0 home, -1 waste,
+        /// -2 bypass, -5 none. Each move counts one valve cycle.
         /// </summary>
         public void SetValvePosition(int valve, int position)
         {
@@ -661,8 +661,8 @@ namespace AcquityCMServerLib
             switch (position)
             {
                 case 0: return "Home";
-                case -1: return "Bypass";
-                case -2: return "Waste";
+                case -1: return "Waste";
+                case -2: return "Bypass";
                 case -3: return "Reservoir";
                 case -5: return "None";
                 default: return "Column " + position.ToString(CultureInfo.InvariantCulture);
