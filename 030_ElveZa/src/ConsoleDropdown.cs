@@ -20,6 +20,16 @@ namespace ElveZa
         private System.Windows.Forms.ImageList imageList = null;
 
         public ComboBoxEx() : base() { }
+
+        /// <summary>
+        /// A list the system draws takes its item height from the font, as on Windows; only an owner
+        /// drawn list takes the height set (under Mono a height set on the other draws no items).
+        /// </summary>
+        public new int ItemHeight
+        {
+            get { return base.ItemHeight; }
+            set { if (this.DrawMode != DrawMode.Normal) base.ItemHeight = value; }
+        }
         public System.Windows.Forms.ImageList Images
         {
             get { return this.imageList; }
