@@ -127,11 +127,11 @@ namespace ElveZa
 		/// <returns>true if successful, false otherwise.</returns>
 		static public bool WriteFileTimeAsQWORD(string key, string keyvalue, DateTime sTime)
 		{
-			// Away from Windows (no advapi32) the runtime's own registry holds the QWORD.
+			// Away from Windows (no advapi32) the runtime's own registry holds the QWORD. The key is left open:
+			// Mono's closing of one handle of a key breaks every other open handle of it (a caller's).
 			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 			{
-				using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key))
-					k.SetValue(keyvalue, sTime.ToFileTimeUtc(), Microsoft.Win32.RegistryValueKind.QWord);
+				Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key).SetValue(keyvalue, sTime.ToFileTimeUtc(), Microsoft.Win32.RegistryValueKind.QWord);
 				return true;
 			}
 			IntPtr hk = IntPtr.Zero;
@@ -183,12 +183,10 @@ namespace ElveZa
 			// Away from Windows (no advapi32) the runtime's own registry holds the QWORD.
 			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 			{
-				using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key, false))
-				{
-					object value = (k == null) ? null : k.GetValue(keyvalue);
-					if (value is long)
-						retVal = DateTime.FromFileTimeUtc((long)value);
-				}
+				Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key, false);  // left open, as above
+				object value = (k == null) ? null : k.GetValue(keyvalue);
+				if (value is long)
+					retVal = DateTime.FromFileTimeUtc((long)value);
 				return retVal;
 			}
 			IntPtr hk = IntPtr.Zero;

@@ -31,37 +31,47 @@ namespace ElveZa
 
             typeDropdown.Name = "typeDropdown";
             typeDropdown.DropDownStyle = ComboBoxStyle.DropDownList;
-            foreach (TypeOfSystemCheck type in IntelliStartConfiguration.Instance.TypesOfSystemCheck)
-                typeDropdown.Items.Add(type.Name);
+            IntelliStartConfiguration.Instance.LoadCustomConfiguration("Type of system check", typeDropdown.Items, false);
             typeDropdown.SelectedItem = schedule.TypeOfSystemCheckName;
-            MSDialogLayout.AddRow(this, typeDropdown);
+            AddRow("Type", typeDropdown);
+            // A schedule that is off starts from the vials and reports the System Check tab shows.
+            if (schedule.Frequency == SystemCheckSchedule.eScheduleFrequency.Off)
+            {
+                IntelliStartConfiguration settings = IntelliStartConfiguration.Instance;
+                schedule.PreRunVial = settings.GetSetting<string>("System Check Pre-Run Vial");
+                schedule.RunVial = settings.GetSetting<string>("System Check Run Vial");
+                schedule.PrintReport = settings.GetSetting<bool>("System Check Print Report");
+                schedule.PrintPDFReport = settings.GetSetting<bool>("System Check Print PDF Report");
+                schedule.KeepHTMLReport = settings.GetSetting<bool>("System Check Keep HTML Report");
+            }
 
             preRunVialBox.Name = "preRunVialBox";
             preRunVialBox.Text = schedule.PreRunVial;
-            MSDialogLayout.AddRow(this, preRunVialBox);
+            AddRow("Pre-run vial", preRunVialBox);
             runVialBox.Name = "runVialBox";
             runVialBox.Text = schedule.RunVial;
-            MSDialogLayout.AddRow(this, runVialBox);
+            AddRow("Run vial", runVialBox);
 
-            AddCheck(printReportBox, "printReportBox", "Print", schedule.PrintReport);
-            AddCheck(printPDFReportBox, "printPDFReportBox", "PrintPDF", schedule.PrintPDFReport);
-            AddCheck(keepHTMLReportBox, "keepHTMLReportBox", "KeepHTML", schedule.KeepHTMLReport);
+            AddCheck(printReportBox, "printReportBox", "Print report", schedule.PrintReport);
+            AddCheck(printPDFReportBox, "printPDFReportBox", "Print PDF report", schedule.PrintPDFReport);
+            AddCheck(keepHTMLReportBox, "keepHTMLReportBox", "Keep HTML report", schedule.KeepHTMLReport);
 
             frequencyDropdown.Name = "frequencyDropdown";
             frequencyDropdown.DropDownStyle = ComboBoxStyle.DropDownList;
             foreach (SystemCheckSchedule.eScheduleFrequency f in Enum.GetValues(typeof(SystemCheckSchedule.eScheduleFrequency)))
                 frequencyDropdown.Items.Add(f);
             frequencyDropdown.SelectedItem = schedule.Frequency;
-            MSDialogLayout.AddRow(this, frequencyDropdown);
+            AddRow("Frequency", frequencyDropdown);
 
             dayPicker.Name = "dayPicker";
-            dayPicker.Value = schedule.DayOfMonth < dayPicker.MinDate ? DateTime.Today : schedule.DayOfMonth;
-            MSDialogLayout.AddRow(this, dayPicker);
+            dayPicker.Format = DateTimePickerFormat.Short;
+            dayPicker.Value = schedule.DayOfMonth <= dayPicker.MinDate ? DateTime.Today : schedule.DayOfMonth;
+            AddRow("Day of the month", dayPicker);
             timePicker.Name = "timePicker";
             timePicker.Format = DateTimePickerFormat.Time;
             timePicker.ShowUpDown = true;
-            timePicker.Value = schedule.Time < timePicker.MinDate ? DateTime.Today : schedule.Time;
-            MSDialogLayout.AddRow(this, timePicker);
+            timePicker.Value = schedule.Time <= timePicker.MinDate ? DateTime.Today : schedule.Time;
+            AddRow("Time", timePicker);
 
             bool[] days = { schedule.Monday, schedule.Tuesday, schedule.Wednesday, schedule.Thursday, schedule.Friday, schedule.Saturday, schedule.Sunday };
             for (int i = 0; i < 7; i++)
@@ -71,6 +81,15 @@ namespace ElveZa
                 dayBoxes[i].Text = Resources.GetString(dayKeys[i]);
             }
             MSDialogLayout.End(this, new EventHandler(okButton_Click));
+        }
+
+        private void AddRow(string caption, Control control)
+        {
+            MSDialogLayout.AddRow(this, control);
+            control.SetBounds(128, control.Top, 160, control.Height);
+            Label label = MSDialogLayout.NewLabel(caption);
+            label.SetBounds(12, control.Top + 3, 112, 20);
+            Controls.Add(label);
         }
 
         private void AddCheck(CheckBox box, string name, string text, bool value)

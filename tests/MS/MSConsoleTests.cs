@@ -303,6 +303,48 @@ namespace ElveZa.ServerTests.MS
 			}
 		}
 
+		/// <summary>
+		/// IntelliStart set-up, System Check > Set schedule...: a weekly schedule of a saved type of system check is kept
+		/// and shown again when the dialog reopens; its reports as the tab names them.
+		/// </summary>
+		[Test]
+		public void AWeeklySystemCheckScheduleIsKeptAndShownAgain()
+		{
+			MSDataSystem.Install();
+			MS::ElveZa.IntelliStartConfiguration settings = MS::ElveZa.IntelliStartConfiguration.Instance;
+			// As the tab's Save type keeps one.
+			MS::ElveZa.TypeOfSystemCheck check = new MS::ElveZa.TypeOfSystemCheck { Name = "Weekly check", Comment = "",
+				TuneMethod = MSDataSystem.Root + "default.ipr", LCMethod = MSDataSystem.Root + "check.olp", MSMethod = MSDataSystem.Root + "check.exp" };
+			check.PreRunInjections.Vial = "1:A,1";
+			check.RunInjections.Vial = "1:A,2";
+			settings.TypesOfSystemCheck.Save(check);
+			settings.SyncTypeOfSystemCheckToCustomConfiguration();
+			try
+			{
+				using (MS::ElveZa.SystemCheckScheduleForm form = new MS::ElveZa.SystemCheckScheduleForm())
+				{
+					form.Show();
+					((ComboBox)form.Controls.Find("typeDropdown", true)[0]).SelectedItem = "Weekly check";
+					((ComboBox)form.Controls.Find("frequencyDropdown", true)[0]).SelectedIndex = (int)MS::ElveZa.SystemCheckSchedule.eScheduleFrequency.Weekly;
+					((CheckBox)form.Controls.Find("SystemCheckScheduleWed", true)[0]).Checked = true;
+					Assert.That(form.Controls.Find("printReportBox", true)[0].Text, Is.EqualTo("Print report"));
+					((Button)form.Controls.Find("okButton", true)[0]).PerformClick();
+					Assert.That(form.DialogResult, Is.EqualTo(DialogResult.OK));
+				}
+				using (MS::ElveZa.SystemCheckScheduleForm form = new MS::ElveZa.SystemCheckScheduleForm())
+				{
+					Assert.That(form.Text, Does.StartWith("Weekly at").And.EndWith("Wed "));
+					Assert.That(((ComboBox)form.Controls.Find("typeDropdown", true)[0]).SelectedItem, Is.EqualTo("Weekly check"));
+					Assert.That(((CheckBox)form.Controls.Find("SystemCheckScheduleWed", true)[0]).Checked, Is.True);
+				}
+			}
+			finally
+			{
+				settings.TypesOfSystemCheck.Delete("Weekly check");
+				settings.SyncTypeOfSystemCheckToCustomConfiguration();
+			}
+		}
+
 		[Test]
 		public void TheGetMSReadyCalibrationPageStartsATQAt40Da()
 		{
