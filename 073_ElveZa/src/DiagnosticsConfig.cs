@@ -16,8 +16,8 @@ namespace ElveZa
         public bool service_only = false;
         public bool log = true;
         public int period = 0;
-        public string slStartErrorAction = string.Empty;
-        public string slErrorAction = string.Empty;
+        public string slStartErrorAction = "NONE";
+        public string slErrorAction = "NONE";
         public string repairFn = "None";
         public string repairMethod = string.Empty;
         public bool configurable = false;

@@ -177,6 +177,7 @@ namespace MSInterop
             StringBuilder sb = new StringBuilder("<MSStatus>");
             lock (sync)
             {
+                AdvanceCalibration();
                 for (int i = 1; i <= functionsOn.Length; i++)
                     status["FUNCTION" + i + "_TIC"] = Tic(i - 1).ToString("0", CultureInfo.InvariantCulture);
                 foreach (KeyValuePair<string, string> e in status)
@@ -375,7 +376,33 @@ namespace MSInterop
 
         public string RunningProcess { get { lock (sync) { return process; } } }
 
-        public void RunCalibration(int calCheck) { Set("EXTERNAL_FN_NAME", calCheck != 0 ? "Calibration Check" : "Calibration"); Set("EXTERNAL_FN_STATUS", "Running"); }
+        // A calibration or its check runs a quarter per status report (RESOLVER_PROGRESS_COUNT, the progress the QDa's
+        // page shows); at its end the MS is calibrated with its calibrant (CalibrationState) on that day.
+        public void RunCalibration(int calCheck)
+        {
+            Set("EXTERNAL_FN_NAME", calCheck != 0 ? "Calibration Check" : "Calibration");
+            Set("EXTERNAL_FN_STATUS", "Running");
+            Set("RESOLVER_PROGRESS_COUNT", "1");
+        }
+
+        private static void AdvanceCalibration()
+        {
+            int progress;
+            if (!status.ContainsKey("RESOLVER_PROGRESS_COUNT") || (progress = int.Parse(status["RESOLVER_PROGRESS_COUNT"])) == 0)
+                return;
+            progress = progress >= 75 ? 0 : progress + 25;
+            status["RESOLVER_PROGRESS_COUNT"] = progress.ToString(CultureInfo.InvariantCulture);
+            if (progress > 0)
+                return;
+            status["EXTERNAL_FN_STATUS"] = "Complete";
+            string today = DateTime.Now.ToString("MM/dd/yy", CultureInfo.InvariantCulture);
+            status["CalibrationCheckDate"] = today;
+            if (status["EXTERNAL_FN_NAME"] == "Calibration")
+            {
+                status["CalibrationCreatedDate"] = today;
+                status["CalibrationState"] = status["AlternativeCalRefFile"] == "Internal" ? "1" : "2";
+            }
+        }
         /// <summary>An alternative calibrant needs its reference file; without one the calibrant is the internal one.</summary>
         public void SetupCalibration(int altCal, string fileName) { Set("AlternativeCalRefFile", altCal != 0 && !string.IsNullOrEmpty(fileName) ? fileName : "Internal"); }
         public void RunResolution() { Set("EXTERNAL_FN_NAME", "Resolution"); Set("EXTERNAL_FN_STATUS", "Running"); }
