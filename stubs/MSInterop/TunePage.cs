@@ -178,6 +178,7 @@ namespace MSInterop
             lock (sync)
             {
                 AdvanceCalibration();
+                AdvanceFluidics();
                 for (int i = 1; i <= functionsOn.Length; i++)
                     status["FUNCTION" + i + "_TIC"] = Tic(i - 1).ToString("0", CultureInfo.InvariantCulture);
                 foreach (KeyValuePair<string, string> e in status)
@@ -422,7 +423,20 @@ namespace MSInterop
         public void FluidicsCommand(string method) { Set("EXTERNAL_FN_TEXT", method); }
         public void FluidicsStartStop() { Set("LC_PUMP_STATE", !Is("LC_PUMP_STATE")); }
         public void FluidicsInjection() { Set("FLUIDICS_STATUS", "0"); }
-        public void FluidicsRefill() { Set("FLUIDICS_STATUS", "1"); Set("FLUIDICS_PERCENT_LEFT_RB", "100"); }
+        public void FluidicsRefill() { Set("FLUIDICS_STATUS", "1"); }
+
+        // A refill or a purge (priming the tubing) ends at the next status report: the fluidics are ready again, a
+        // refilled syringe full at its fill volume.
+        private static void AdvanceFluidics()
+        {
+            if (status["FLUIDICS_STATUS"] == "1")
+            {
+                status["FLUIDICS_FILL_VOLUME_RB"] = status["FLUIDICS_FILL_VOLUME_SETTINGS"];
+                status["FLUIDICS_PERCENT_LEFT_RB"] = "100";
+            }
+            if (status["FLUIDICS_STATUS"] == "1" || status["FLUIDICS_STATUS"] == "2")
+                status["FLUIDICS_STATUS"] = "0";
+        }
         public void FluidicsPurge() { Set("FLUIDICS_STATUS", "2"); }
         public void FluidicsWash(int numWashCycles) { Set("FLUIDICS_STATUS", "3"); Set("FLUIDICS_NUM_WASH_CYCLES", numWashCycles.ToString(CultureInfo.InvariantCulture)); }
         public void FluidicsReset() { Set("FLUIDICS_STATUS", "0"); }
