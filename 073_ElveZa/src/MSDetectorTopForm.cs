@@ -1202,6 +1202,7 @@ namespace ElveZa
 			this.ionModeLabel.Offline = true;
 			this.ionModeLabel.Tag = MSDetector.MSState_Ready;
 			this.ionModeLabel.WordWrap = false;
+			this.ionModeLabel.Click += new System.EventHandler(this.ionModeLabel_Click);
 			// 
 			// ionModeTitleLabel
 			// 
