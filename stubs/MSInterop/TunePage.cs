@@ -142,6 +142,8 @@ namespace MSInterop
             string led = !Is("PUMPING") ? "Off" : (Is("OPERATE") ? "Green" : "Green Flashing");
             Set("LedState", led);
             Set("State", Is("PUMPING") && Is("OPERATE") ? "Ready" : "Getting Ready");
+            // A resolution check (and the startup checks that begin with one) needs the MS ready.
+            Set("CanRunResolutionCheck", Is("PUMPING") && Is("OPERATE"));
         }
 
         private static void CheckEmbeddedPC(object unused)
@@ -377,8 +379,9 @@ namespace MSInterop
 
         public string RunningProcess { get { lock (sync) { return process; } } }
 
-        // A calibration or its check runs a quarter per status report (RESOLVER_PROGRESS_COUNT, the progress the QDa's
-        // page shows); at its end the MS is calibrated with its calibrant (CalibrationState) on that day.
+        // A calibration, its check or a resolution check runs a quarter per status report (RESOLVER_PROGRESS_COUNT, the
+        // progress the QDa's page shows); at its end the MS is calibrated with its calibrant (CalibrationState) on that day,
+        // or its resolution checked.
         public void RunCalibration(int calCheck)
         {
             Set("EXTERNAL_FN_NAME", calCheck != 0 ? "Calibration Check" : "Calibration");
@@ -397,7 +400,7 @@ namespace MSInterop
                 return;
             status["EXTERNAL_FN_STATUS"] = "Complete";
             string today = DateTime.Now.ToString("MM/dd/yy", CultureInfo.InvariantCulture);
-            status["CalibrationCheckDate"] = today;
+            status[status["EXTERNAL_FN_NAME"] == "Resolution" ? "ResolutionCheckDate" : "CalibrationCheckDate"] = today;
             if (status["EXTERNAL_FN_NAME"] == "Calibration")
             {
                 status["CalibrationCreatedDate"] = today;
@@ -406,13 +409,18 @@ namespace MSInterop
         }
         /// <summary>An alternative calibrant needs its reference file; without one the calibrant is the internal one.</summary>
         public void SetupCalibration(int altCal, string fileName) { Set("AlternativeCalRefFile", altCal != 0 && !string.IsNullOrEmpty(fileName) ? fileName : "Internal"); }
-        public void RunResolution() { Set("EXTERNAL_FN_NAME", "Resolution"); Set("EXTERNAL_FN_STATUS", "Running"); }
+        public void RunResolution() { Set("EXTERNAL_FN_NAME", "Resolution"); Set("EXTERNAL_FN_STATUS", "Running"); Set("RESOLVER_PROGRESS_COUNT", "1"); }
         public void SetupResolution(int altRes, string fileName, double referenceMass1, double referenceMass2, double referenceMass3, double referenceMass4) { }
         public void RunSourcePressureTest() { Set("EXTERNAL_FN_NAME", "Source Pressure Test"); Set("EXTERNAL_FN_STATUS", "Running"); }
         public void OverrideSourcePressureTest() { Set("EXTERNAL_FN_STATUS", "Overridden"); }
         public void AutoRepair() { ResetInstrument(); }
         public void LoadFactoryDefaults() { lock (sync) { parameters.Clear(); } }
-        public void ConfigureStartupBeamCheck(int enable) { lock (sync) { targetRegistry["Startup\\Beam Check"] = enable != 0 ? "1" : "0"; } }
+        // Kept in the target registry and reported in the status (StartupBeamCheck), which the start-up dialog shows.
+        public void ConfigureStartupBeamCheck(int enable)
+        {
+            lock (sync) { targetRegistry["Startup\\Beam Check"] = enable != 0 ? "1" : "0"; }
+            Set("StartupBeamCheck", enable != 0);
+        }
         public void ReloadHealthMonitorChecks() { }
         public bool UpdateHealthMonitorChecks(int[] checkEnabled) { return checkEnabled != null; }
         public bool GetHMCConfigXML(ref string configXml) { lock (sync) { configXml = hmcConfigXml; } return true; }
