@@ -142,6 +142,8 @@ namespace MSInterop
             string led = !Is("PUMPING") ? "Off" : (Is("OPERATE") ? "Green" : "Green Flashing");
             Set("LedState", led);
             Set("State", Is("PUMPING") && Is("OPERATE") ? "Ready" : "Getting Ready");
+            // A resolution check (and the startup checks that begin with one) needs the MS ready.
+            Set("CanRunResolutionCheck", Is("PUMPING") && Is("OPERATE"));
         }
 
         private static void CheckEmbeddedPC(object unused)
@@ -177,6 +179,8 @@ namespace MSInterop
             StringBuilder sb = new StringBuilder("<MSStatus>");
             lock (sync)
             {
+                AdvanceCalibration();
+                AdvanceFluidics();
                 for (int i = 1; i <= functionsOn.Length; i++)
                     status["FUNCTION" + i + "_TIC"] = Tic(i - 1).ToString("0", CultureInfo.InvariantCulture);
                 foreach (KeyValuePair<string, string> e in status)
@@ -375,16 +379,48 @@ namespace MSInterop
 
         public string RunningProcess { get { lock (sync) { return process; } } }
 
-        public void RunCalibration(int calCheck) { Set("EXTERNAL_FN_NAME", calCheck != 0 ? "Calibration Check" : "Calibration"); Set("EXTERNAL_FN_STATUS", "Running"); }
+        // A calibration, its check or a resolution check runs a quarter per status report (RESOLVER_PROGRESS_COUNT, the
+        // progress the QDa's page shows); at its end the MS is calibrated with its calibrant (CalibrationState) on that day,
+        // or its resolution checked.
+        public void RunCalibration(int calCheck)
+        {
+            Set("EXTERNAL_FN_NAME", calCheck != 0 ? "Calibration Check" : "Calibration");
+            Set("EXTERNAL_FN_STATUS", "Running");
+            Set("RESOLVER_PROGRESS_COUNT", "1");
+        }
+
+        private static void AdvanceCalibration()
+        {
+            int progress;
+            if (!status.ContainsKey("RESOLVER_PROGRESS_COUNT") || (progress = int.Parse(status["RESOLVER_PROGRESS_COUNT"])) == 0)
+                return;
+            progress = progress >= 75 ? 0 : progress + 25;
+            status["RESOLVER_PROGRESS_COUNT"] = progress.ToString(CultureInfo.InvariantCulture);
+            if (progress > 0)
+                return;
+            status["EXTERNAL_FN_STATUS"] = "Complete";
+            string today = DateTime.Now.ToString("MM/dd/yy", CultureInfo.InvariantCulture);
+            status[status["EXTERNAL_FN_NAME"] == "Resolution" ? "ResolutionCheckDate" : "CalibrationCheckDate"] = today;
+            if (status["EXTERNAL_FN_NAME"] == "Calibration")
+            {
+                status["CalibrationCreatedDate"] = today;
+                status["CalibrationState"] = status["AlternativeCalRefFile"] == "Internal" ? "1" : "2";
+            }
+        }
         /// <summary>An alternative calibrant needs its reference file; without one the calibrant is the internal one.</summary>
         public void SetupCalibration(int altCal, string fileName) { Set("AlternativeCalRefFile", altCal != 0 && !string.IsNullOrEmpty(fileName) ? fileName : "Internal"); }
-        public void RunResolution() { Set("EXTERNAL_FN_NAME", "Resolution"); Set("EXTERNAL_FN_STATUS", "Running"); }
+        public void RunResolution() { Set("EXTERNAL_FN_NAME", "Resolution"); Set("EXTERNAL_FN_STATUS", "Running"); Set("RESOLVER_PROGRESS_COUNT", "1"); }
         public void SetupResolution(int altRes, string fileName, double referenceMass1, double referenceMass2, double referenceMass3, double referenceMass4) { }
         public void RunSourcePressureTest() { Set("EXTERNAL_FN_NAME", "Source Pressure Test"); Set("EXTERNAL_FN_STATUS", "Running"); }
         public void OverrideSourcePressureTest() { Set("EXTERNAL_FN_STATUS", "Overridden"); }
         public void AutoRepair() { ResetInstrument(); }
         public void LoadFactoryDefaults() { lock (sync) { parameters.Clear(); } }
-        public void ConfigureStartupBeamCheck(int enable) { lock (sync) { targetRegistry["Startup\\Beam Check"] = enable != 0 ? "1" : "0"; } }
+        // Kept in the target registry and reported in the status (StartupBeamCheck), which the start-up dialog shows.
+        public void ConfigureStartupBeamCheck(int enable)
+        {
+            lock (sync) { targetRegistry["Startup\\Beam Check"] = enable != 0 ? "1" : "0"; }
+            Set("StartupBeamCheck", enable != 0);
+        }
         public void ReloadHealthMonitorChecks() { }
         public bool UpdateHealthMonitorChecks(int[] checkEnabled) { return checkEnabled != null; }
         public bool GetHMCConfigXML(ref string configXml) { lock (sync) { configXml = hmcConfigXml; } return true; }
@@ -395,7 +431,20 @@ namespace MSInterop
         public void FluidicsCommand(string method) { Set("EXTERNAL_FN_TEXT", method); }
         public void FluidicsStartStop() { Set("LC_PUMP_STATE", !Is("LC_PUMP_STATE")); }
         public void FluidicsInjection() { Set("FLUIDICS_STATUS", "0"); }
-        public void FluidicsRefill() { Set("FLUIDICS_STATUS", "1"); Set("FLUIDICS_PERCENT_LEFT_RB", "100"); }
+        public void FluidicsRefill() { Set("FLUIDICS_STATUS", "1"); }
+
+        // A refill or a purge (priming the tubing) ends at the next status report: the fluidics are ready again, a
+        // refilled syringe full at its fill volume.
+        private static void AdvanceFluidics()
+        {
+            if (status["FLUIDICS_STATUS"] == "1")
+            {
+                status["FLUIDICS_FILL_VOLUME_RB"] = status["FLUIDICS_FILL_VOLUME_SETTINGS"];
+                status["FLUIDICS_PERCENT_LEFT_RB"] = "100";
+            }
+            if (status["FLUIDICS_STATUS"] == "1" || status["FLUIDICS_STATUS"] == "2")
+                status["FLUIDICS_STATUS"] = "0";
+        }
         public void FluidicsPurge() { Set("FLUIDICS_STATUS", "2"); }
         public void FluidicsWash(int numWashCycles) { Set("FLUIDICS_STATUS", "3"); Set("FLUIDICS_NUM_WASH_CYCLES", numWashCycles.ToString(CultureInfo.InvariantCulture)); }
         public void FluidicsReset() { Set("FLUIDICS_STATUS", "0"); }
