@@ -1481,17 +1481,6 @@ namespace ElveZa
         /// <summary>
         /// Handle the mouse button on the grid row header.
         /// </summary>
-        /// <summary>
-        /// A click on a row header goes to dataGridView1_RowHeaderMouseClick (the grid under Mono raises no
-        /// RowHeaderMouseClick of its own).
-        /// </summary>
-        private void dataGridView1_MouseClick(object sender, MouseEventArgs e)
-        {
-            DataGridView.HitTestInfo hit = dataGridView1.HitTest(e.X, e.Y);
-            if (hit.Type == DataGridViewHitTestType.RowHeader)
-                dataGridView1_RowHeaderMouseClick(sender, new DataGridViewCellMouseEventArgs(-1, hit.RowIndex, e.X - hit.ColumnX, e.Y - hit.RowY, e));
-        }
-
         private void dataGridView1_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             try
@@ -2546,11 +2535,10 @@ namespace ElveZa
             Crownwood.DotNetMagic.Menus.MenuCommand mc =
                 ((Crownwood.DotNetMagic.Menus.MenuCommand)(sender));
             bool pasteEnabled = false;
+            IDataObject clipboardObject = Clipboard.GetDataObject();
+            string clipboardData = (string)clipboardObject.GetData(DataFormats.Text);
             try
             {
-                // Mono's clipboard gives no data object while it holds nothing: no paste then.
-                IDataObject clipboardObject = Clipboard.GetDataObject();
-                string clipboardData = (string)clipboardObject.GetData(DataFormats.Text);
                 // Paste is offered whenever the clipboard text is not the empty string.
                 if (clipboardData != string.Empty)
                 {
@@ -3091,7 +3079,7 @@ namespace ElveZa
             this.dataGridView1.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dataGridView1_EditingControlShowing);
             this.dataGridView1.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridView1_DataError);
             this.dataGridView1.NewRowNeeded += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridView1_NewRowNeeded);
-            this.dataGridView1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.dataGridView1_MouseClick);
+            this.dataGridView1.RowHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView1_RowHeaderMouseClick);
             this.dataGridView1.DragDrop += new System.Windows.Forms.DragEventHandler(this.dataGridView1_DragDrop);
             // 
             // location
