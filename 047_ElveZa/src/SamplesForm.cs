@@ -2532,10 +2532,11 @@ namespace ElveZa
             Crownwood.DotNetMagic.Menus.MenuCommand mc =
                 ((Crownwood.DotNetMagic.Menus.MenuCommand)(sender));
             bool pasteEnabled = false;
-            IDataObject clipboardObject = Clipboard.GetDataObject();
-            string clipboardData = (string)clipboardObject.GetData(DataFormats.Text);
             try
             {
+                // Mono gives no data object for an empty clipboard: Paste then stays disabled.
+                IDataObject clipboardObject = Clipboard.GetDataObject();
+                string clipboardData = (string)clipboardObject.GetData(DataFormats.Text);
                 // Paste is offered whenever the clipboard text is not the empty string.
                 if (clipboardData != string.Empty)
                 {
@@ -2599,7 +2600,17 @@ namespace ElveZa
         private void dataGridView1_MouseUp(object sender, MouseEventArgs e)
         {
             isMouseDown = false;
-
+            // A click on a row header opens the row menu from here: Mono's grid raises no RowHeaderMouseClick
+            // and leaves the current cell in another row, while the menu's commands work on the current row.
+            DataGridView.HitTestInfo hit = dataGridView1.HitTest(e.X, e.Y);
+            if (hit.Type == DataGridViewHitTestType.RowHeader)
+            {
+                bool selected = dataGridView1.Rows[hit.RowIndex].Selected;
+                dataGridView1.CurrentCell = dataGridView1[0, hit.RowIndex];
+                dataGridView1.Rows[hit.RowIndex].Selected = selected;
+                dataGridView1.Capture = false;  // the menu gets the next click, not the grid
+                dataGridView1_RowHeaderMouseClick(sender, new DataGridViewCellMouseEventArgs(-1, hit.RowIndex, e.X, e.Y, e));
+            }
         }
 
         #region Restore Grid State Visibility
@@ -3076,7 +3087,6 @@ namespace ElveZa
             this.dataGridView1.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dataGridView1_EditingControlShowing);
             this.dataGridView1.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridView1_DataError);
             this.dataGridView1.NewRowNeeded += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridView1_NewRowNeeded);
-            this.dataGridView1.RowHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView1_RowHeaderMouseClick);
             this.dataGridView1.DragDrop += new System.Windows.Forms.DragEventHandler(this.dataGridView1_DragDrop);
             // 
             // location
