@@ -2508,6 +2508,7 @@ namespace ElveZa
             dataSet1.Clear();
             dataSet1.ReadXml(new StringReader(xml));
             dataGridView1.DataSource = dataSet1;
+            dataGridView1.DataMember = "Injection";
             dataGridView1.Update();
             dataGridView1.RefreshEdit();
             // Count - 1 skips the blank add row, which has no path to read.
