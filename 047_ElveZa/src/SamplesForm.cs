@@ -2230,6 +2230,8 @@ namespace ElveZa
             }
             UpdateGrid(newCollection.OuterXml);
             dataGridView1.CurrentCell = dataGridView1[0, rowIndexFromMouseDown];
+            // The current cell's editor is closed: its empty text would be read back over the default location (Mono).
+            dataGridView1.EndEdit();
 
             SetRowDefaults(rowIndexFromMouseDown);
         }
