@@ -195,6 +195,32 @@ namespace ElveZa.SamplesTests
 			return Grid[column, row].ErrorText;
 		}
 
+		/// <summary>Right-clicks the header of a selected row, as a user does, and chooses an item of the row menu it opens.</summary>
+		public void ChooseRowMenu(int row, string item)
+		{
+			DataGridView grid = Grid;
+			grid.Rows[row].Selected = true;
+			Crownwood.DotNetMagic.Menus.PopupMenu menu = (Crownwood.DotNetMagic.Menus.PopupMenu)page.GetType().GetField("rowHeaderPopupMenu", Any).GetValue(page);
+			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+			{
+				timer.Tick += delegate
+				{
+					ContextMenuStrip strip = (ContextMenuStrip)menu.GetType().GetField("strip", Any).GetValue(menu);
+					if (strip == null || !strip.Visible)
+						return;
+					timer.Stop();
+					strip.Items.Cast<ToolStripItem>().First(i => i.Text == item).PerformClick();
+					menu.Dismiss();
+				};
+				timer.Start();
+				Rectangle header = grid.GetCellDisplayRectangle(-1, row, false);
+				MouseEventArgs click = new MouseEventArgs(MouseButtons.Right, 1, header.X + 5, header.Y + 5, 0);
+				foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
+					grid.GetType().GetMethod(raise, Any).Invoke(grid, new object[] { click });
+			}
+			Pump(() => false, 100);
+		}
+
 		/// <summary>Types a value into a cell and leaves the cell, as a user does.</summary>
 		public void Type(int column, int row, string text)
 		{

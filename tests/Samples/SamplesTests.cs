@@ -171,6 +171,19 @@ namespace ElveZa.SamplesTests
 		}
 
 		[Test]
+		public void ARowCopiedFromTheRowMenuIsPastedOverAnother()
+		{
+			string file = WriteSampleList("RowMenu", WriteMethod("RowMenuMethod", "254"), "Sample 1", "Sample 2", "Sample 3");
+			console.OpenSamplesPage();
+			console.OpenFile(file);
+
+			console.ChooseRowMenu(0, "&Copy Row");
+			console.ChooseRowMenu(2, "&Paste Row");
+			CollectionAssert.AreEqual(new[] { "Sample 1", "Sample 2", "Sample 1" }, new[] { 0, 1, 2 }.Select(r => console.Cell(1, r)).ToArray());
+			Assert.AreEqual("Samples Test - Samples - RowMenu*", console.Caption);
+		}
+
+		[Test]
 		public void ValuesOutsideTheirRangesAreMarkedWithTheirRulesAndBlockNothingElse()
 		{
 			string file = WriteSampleList("Ranges", WriteMethod("RangesMethod", "254"), "Sample 1");
