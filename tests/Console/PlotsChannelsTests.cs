@@ -96,11 +96,11 @@ namespace ElveZa.ConsoleTests
 				}
 				finally
 				{
-					WithoutTestContext(() => { console.Close(); return true; });
-					FormTesting.UnloadDomain(domain);
 					server.Kill();
 					server.WaitForExit();
 					File.Delete(serverConfig);
+					WithoutTestContext(() => { console.Close(); return true; });
+					FormTesting.UnloadDomain(domain);
 				}
 			}
 		}
