@@ -74,13 +74,20 @@ namespace ElveZa.ConsoleTests
 			return connected;
 		}
 
-		/// <summary>The server's part: its Broker published on a free port, as the server publishes it; the port.</summary>
-		int Serve()
+		/// <summary>A TCP port of this machine that nothing listens on.</summary>
+		public static int FreePort()
 		{
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 			free.Start();
 			int port = ((IPEndPoint)free.LocalEndpoint).Port;
 			free.Stop();
+			return port;
+		}
+
+		/// <summary>The server's part: its Broker published on a free port, as the server publishes it; the port.</summary>
+		int Serve()
+		{
+			int port = FreePort();
 
 			IDictionary properties = new Hashtable();
 			properties["name"] = "ConsoleTestsServer";

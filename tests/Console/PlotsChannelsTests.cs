@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using System.Runtime.Remoting.Messaging;
 using System.Linq;
@@ -63,10 +62,7 @@ namespace ElveZa.ConsoleTests
 		[Test]
 		public void SavePlotAsWritesARowForEachStoredPointOfTheDetectorsTraces()
 		{
-			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-			free.Start();
-			int port = ((IPEndPoint)free.LocalEndpoint).Port;
-			free.Stop();
+			int port = ConsoleProcess.FreePort();
 			string serverConfig = Path.Combine(ConsoleFolders.Bin, CompanyBrand.ServerProcessName + ".exe.config");
 			File.WriteAllText(serverConfig, "<configuration><appSettings><add key=\"Remoting Port\" value=\"" + port + "\" /></appSettings></configuration>");
 			AppDomain domain;
