@@ -155,8 +155,10 @@ namespace ElveZa.ConsoleTests
 		public string[] SaveThePlotsPage(string instrument, string file)
 		{
 			Remote.IRemoteStatusCollator collator = Globals.Remote.RemoteStatusCollator;
-			FormTesting.PumpUntil(() => collator.GetInstrumentNames().Contains(instrument) && collator.GetChannelIds(instrument).Length > 0 &&
-				collator.GetLatestDataTime() - collator.GetEarliestDataTime() > TimeSpan.FromSeconds(3), 20000);
+			FormTesting.PumpUntil(() => collator.GetInstrumentNames().Contains(instrument) && collator.GetChannelIds(instrument).Length > 0, 20000);
+			// Counted from this run's first status: the collator's earliest time can be a status file an earlier run left.
+			DateTime first = collator.GetLatestDataTime();
+			FormTesting.PumpUntil(() => collator.GetLatestDataTime() - first > TimeSpan.FromSeconds(3), 20000);
 			ParentForm parentForm = (ParentForm)Globals.theParentForm;
 			parentForm.NavigatorTree.SelectNode(parentForm.NavigatorTree.Nodes[0].Nodes[0]);
 			StatusPlot plot = parentForm.MdiChildren.OfType<PlotsForm>().Single().Controls.OfType<StatusPlot>().Single();
