@@ -891,16 +891,23 @@ namespace ElveZa
 
             // The edited XML is bound through a reader, so the grid sees the converted values.
             StringReader samplesReader = new StringReader(xmlDociment.OuterXml);
-            // Bound afresh: under Mono the grid misses rows read into the table it is bound to. No cell stays current
-            // over the rebinding (Mono's grid would leave the old cell on the next click and fail).
+            BindSamples(samplesReader);
+        }
+
+        /// <summary>
+        /// Binds the grid afresh to the samples read: under Mono the grid misses rows read into the table it is bound
+        /// to. No cell stays current over the rebinding (Mono's grid would leave the old cell on the next click and
+        /// fail), and the current cell's editor shows the value read in.
+        /// </summary>
+        private void BindSamples(TextReader samples)
+        {
             dataGridView1.CurrentCell = null;
             dataGridView1.DataSource = null;
             dataSet1.Clear();
-            dataSet1.ReadXml(samplesReader);
+            dataSet1.ReadXml(samples);
             dataGridView1.DataSource = dataSet1;
             dataGridView1.DataMember = "Injection";
             dataGridView1.Update();
-            // The current cell's editor shows the value read in (Mono).
             dataGridView1.RefreshEdit();
         }
 
@@ -2507,15 +2514,7 @@ namespace ElveZa
             // The top row is captured before the reload, because clearing the data set resets the
             // scroll position.
             int topDisplayedRow = dataGridView1.FirstDisplayedScrollingRowIndex;
-            // Bound afresh, as LoadSampleList does (Mono).
-            dataGridView1.CurrentCell = null;
-            dataGridView1.DataSource = null;
-            dataSet1.Clear();
-            dataSet1.ReadXml(new StringReader(xml));
-            dataGridView1.DataSource = dataSet1;
-            dataGridView1.DataMember = "Injection";
-            dataGridView1.Update();
-            dataGridView1.RefreshEdit();
+            BindSamples(new StringReader(xml));
             // Count - 1 skips the blank add row, which has no path to read.
             for( int i =0; i< (dataGridView1.Rows.Count - 1);i++)
             {
