@@ -18,7 +18,7 @@ namespace ElveZa
         public int period = 0;
         public string slStartErrorAction = "NONE";
         public string slErrorAction = "NONE";
-        public string repairFn = "None";
+        public string repairFn = "NONE";
         public string repairMethod = string.Empty;
         public bool configurable = false;
         public string confVal = string.Empty;
@@ -73,7 +73,7 @@ namespace ElveZa
                 int.TryParse(e.GetAttribute("period"), out item.period);
                 item.slStartErrorAction = e.GetAttribute("slStartErrorAction");
                 item.slErrorAction = e.GetAttribute("slErrorAction");
-                item.repairFn = e.HasAttribute("repairFn") ? e.GetAttribute("repairFn") : "None";
+                item.repairFn = e.HasAttribute("repairFn") ? e.GetAttribute("repairFn") : "NONE";
                 item.repairMethod = e.GetAttribute("repairMethod");
                 item.configurable = e.GetAttribute("configurable") == "true";
                 item.confVal = e.GetAttribute("confVal");

@@ -142,8 +142,10 @@ namespace MSInterop
             string led = !Is("PUMPING") ? "Off" : (Is("OPERATE") ? "Green" : "Green Flashing");
             Set("LedState", led);
             Set("State", Is("PUMPING") && Is("OPERATE") ? "Ready" : "Getting Ready");
-            // A resolution check (and the startup checks that begin with one) needs the MS ready.
-            Set("CanRunResolutionCheck", Is("PUMPING") && Is("OPERATE"));
+            // A resolution check (and the startup checks that begin with one) needs the MS ready and its internal calibrant.
+            string calibrant;
+            lock (sync) { calibrant = status["AlternativeCalRefFile"]; }
+            Set("CanRunResolutionCheck", Is("PUMPING") && Is("OPERATE") && calibrant == "Internal");
         }
 
         private static void CheckEmbeddedPC(object unused)
@@ -408,7 +410,7 @@ namespace MSInterop
             }
         }
         /// <summary>An alternative calibrant needs its reference file; without one the calibrant is the internal one.</summary>
-        public void SetupCalibration(int altCal, string fileName) { Set("AlternativeCalRefFile", altCal != 0 && !string.IsNullOrEmpty(fileName) ? fileName : "Internal"); }
+        public void SetupCalibration(int altCal, string fileName) { Set("AlternativeCalRefFile", altCal != 0 && !string.IsNullOrEmpty(fileName) ? fileName : "Internal"); UpdateLed(); }
         public void RunResolution() { Set("EXTERNAL_FN_NAME", "Resolution"); Set("EXTERNAL_FN_STATUS", "Running"); Set("RESOLVER_PROGRESS_COUNT", "1"); }
         public void SetupResolution(int altRes, string fileName, double referenceMass1, double referenceMass2, double referenceMass3, double referenceMass4) { }
         public void RunSourcePressureTest() { Set("EXTERNAL_FN_NAME", "Source Pressure Test"); Set("EXTERNAL_FN_STATUS", "Running"); }
