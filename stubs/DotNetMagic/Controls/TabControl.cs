@@ -266,7 +266,9 @@ namespace Crownwood.DotNetMagic.Controls
 
         public void Clear()
         {
-            Pages.Clear();
+            // One page at a time: Mono's Clear fails while the focus is on a page's control.
+            while (Pages.Count > 0)
+                Pages.RemoveAt(0);
         }
 
         public IEnumerator GetEnumerator()
