@@ -26,9 +26,9 @@ namespace ElveZa
 
 			Button autoZero = Button(Resources.GetString("ELSDControlPanel_AutoZero"), 12, 72);
 			autoZero.Click += delegate { iRemoteELSD.Autozero(); Refresh(); };
-			Button cancelAutoZero = Button(Resources.GetString("ELSDAutoZeroOffsets_CancelAutoZero"), 120, 72);
+			Button cancelAutoZero = Button(Resources.GetString("ELSDAutoZeroOffsets_CancelAutoZero"), 128, 72);
 			cancelAutoZero.Click += delegate { iRemoteELSD.CancelAutoZero(); Refresh(); };
-			Button close = Button(Resources.GetString("Close"), 228, 72);
+			Button close = Button(Resources.GetString("Close"), 244, 72);
 			close.DialogResult = DialogResult.Cancel;
 			CancelButton = close;
 
@@ -38,7 +38,7 @@ namespace ElveZa
 			Load += delegate { Refresh(); timer.Start(); };
 			FormClosed += delegate { timer.Stop(); };
 
-			ClientSize = new Size(320, 108);
+			ClientSize = new Size(366, 108);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;
@@ -69,7 +69,7 @@ namespace ElveZa
 			Button button = new Button();
 			button.Text = text;
 			button.Location = new Point(x, y);
-			button.Size = new Size(100, 24);
+			button.Size = new Size(110, 24);
 			Controls.Add(button);
 			return button;
 		}
