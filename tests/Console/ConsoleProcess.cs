@@ -200,6 +200,9 @@ namespace ElveZa.ConsoleTests
 
 		public void Close()
 		{
+			// A start that threw before the form was made leaves nothing to close (and its exception stands).
+			if (parentForm == null)
+				return;
 			parentForm.Close();
 			parentForm.Dispose();
 		}
