@@ -1105,7 +1105,8 @@ namespace ElveZa.TalriLia
             int xLoc = 0;
             int yLoc = 0;
 
-            StringFormat sf = StringFormat.GenericDefault;
+            // A copy: under Mono GenericDefault is the one default every DrawString without a format uses.
+            StringFormat sf = (StringFormat)StringFormat.GenericDefault.Clone();
             sf.Alignment = StringAlignment.Far; // Right text alignment
             sf.LineAlignment = StringAlignment.Center;
 
