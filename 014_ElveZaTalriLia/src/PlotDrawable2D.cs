@@ -817,15 +817,16 @@ namespace ElveZa.TalriLia
                     break;
                 case ScaleType.ScaleBottom:
                     xLoc = viewport.Left + viewport.Width / 2;
-                    // The bottom title moves up a further 10 pixels when pointer text is shown,
-                    // leaving room for that text under it.
+                    // The bottom title moves up a further 10 points when pointer text is shown,
+                    // leaving room for that text under it. The plot draws in pixels, so the 10 and
+                    // 20 points of the offsets are converted at the screen's resolution.
                     if (mousePositionString == null || mousePositionString == "" || mousePositionDisplayType == "NONE")
                     {
-                        yLoc = rectControl.Bottom - iScrollBarWidth - 10;
+                        yLoc = rectControl.Bottom - iScrollBarWidth - (int)(10 * g.DpiY / 72);
                     }
                     else
                     {
-                        yLoc = rectControl.Bottom - iScrollBarWidth - 20;
+                        yLoc = rectControl.Bottom - iScrollBarWidth - (int)(20 * g.DpiY / 72);
                     }
                     break;
                 case ScaleType.ScaleTop:
