@@ -28,6 +28,9 @@ namespace ElveZa
 			MaximizeBox = MinimizeBox = false;
 			StartPosition = FormStartPosition.CenterParent;
 			type.DropDownStyle = ComboBoxStyle.DropDownList;
+			// Each type reads as its FlowCell_Type_<code> name, as the PDA's display names flow cell types.
+			type.FormattingEnabled = true;
+			type.Format += delegate(object sender, ListControlConvertEventArgs e) { e.Value = Resources.GetString("FlowCell_Type_" + (int)e.ListItem); };
 			foreach (ServerLibEnum.TUVFlowCellType t in Enum.GetValues(typeof(ServerLibEnum.TUVFlowCellType)))
 				type.Items.Add(t);
 			type.SelectedItem = ServerLibEnum.TUVFlowCellType.ANALYTICAL_LG;
@@ -54,16 +57,16 @@ namespace ElveZa
 			AddRow(ref y, "FlowCellData_Volume", volume);
 			Button ok = new Button();
 			ok.Text = Resources.GetString("Button_OK");
-			ok.SetBounds(170, y + 6, 75, 28);
+			ok.SetBounds(215, y + 6, 75, 28);
 			ok.Click += new EventHandler(ok_Click);
 			Button cancel = new Button();
 			cancel.Text = Resources.GetString("Button_Cancel");
-			cancel.SetBounds(255, y + 6, 75, 28);
+			cancel.SetBounds(300, y + 6, 75, 28);
 			cancel.DialogResult = DialogResult.Cancel;
 			Controls.AddRange(new Control[] { ok, cancel });
 			AcceptButton = ok;
 			CancelButton = cancel;
-			ClientSize = new Size(340, y + 44);
+			ClientSize = new Size(385, y + 44);
 		}
 
 		private void AddRow(ref int y, string resourceName, Control value)
@@ -71,7 +74,7 @@ namespace ElveZa
 			Label name = new Label();
 			name.Text = Resources.GetString(resourceName);
 			name.SetBounds(10, y + 3, 140, 20);
-			value.SetBounds(155, y, 175, 22);
+			value.SetBounds(155, y, 220, 22);
 			Controls.Add(name);
 			Controls.Add(value);
 			y += 28;

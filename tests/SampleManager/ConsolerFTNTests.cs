@@ -195,6 +195,13 @@ namespace ElveZa.ServerTests.SampleManager
 		}
 
 		[Test]
+		public void TheNeedleSealTestsInstructionsSayWhatToDo()
+		{
+			using (SMNeedleSealReadinessTest form = new SMNeedleSealReadinessTest((IRemoteSM)Field(Manager<rFTNFormManager>(Type), "iRemoterFTN")))
+				StringAssert.StartsWith("Press Start", ((Control)Field(form, "userInstructions")).Text);
+		}
+
+		[Test]
 		public void TheVolumeConfigurationShowsTheDevicesLoopSize()
 		{
 			rFTNFormManager manager = Manager<rFTNFormManager>(Type);

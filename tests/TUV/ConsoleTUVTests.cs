@@ -189,6 +189,16 @@ namespace ElveZa.TUVTests
 		}
 
 		[Test]
+		public void FlowCellDialogNamesTheTypeAsThePDADoes()
+		{
+			using (FlowCellData dialog = new FlowCellData(driver))
+			{
+				dialog.Show();
+				Assert.AreEqual("Analytical LG", Find<ComboBox>(dialog).Text);
+			}
+		}
+
+		[Test]
 		public void RearPanelSwitchReachesTheDevice()
 		{
 			using (TUVRearPanel dialog = new TUVRearPanel(driver))
