@@ -195,10 +195,14 @@ namespace ElveZa.ServerTests.SampleManager
 		}
 
 		[Test]
-		public void TheNeedleSealTestsInstructionsSayWhatToDo()
+		public void TheCompartmentTestTellsWhatToDoWhileTheSampleTemperatureIsOff()
 		{
-			using (SMNeedleSealReadinessTest form = new SMNeedleSealReadinessTest((IRemoteSM)Field(Manager<rFTNFormManager>(Type), "iRemoterFTN")))
-				StringAssert.StartsWith("Press Start", ((Control)Field(form, "userInstructions")).Text);
+			using (CompartmentTemperatureTestForm form = new CompartmentTemperatureTestForm(driver))
+			{
+				form.Show();
+				WaitFor(() => ((Control)Field(form, "instructions")).Text != "");
+				StringAssert.StartsWith("Set a sample temperature", ((Control)Field(form, "instructions")).Text);
+			}
 		}
 
 		[Test]
