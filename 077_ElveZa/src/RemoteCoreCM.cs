@@ -646,7 +646,8 @@ namespace ElveZa
         }
 
         /// <summary>
-        /// Follows the same rules as IsBypassEnabled, using the UseWaste element.
+        /// Follows the rules of IsBypassEnabled, using the UseWaste element, except that only the 00 type
+        /// always reports waste as enabled: the 1020's is set in its valves configuration and read back.
         /// </summary>
         public bool IsWasteEnabled
         {
@@ -656,8 +657,7 @@ namespace ElveZa
                 {
                     XmlDocument doc = new XmlDocument();
                     doc.LoadXml(ColumnManagerStatusXml);
-                    if (ColumnManagerType == ServerLibEnum.ColumnManagerTypes.ColumnManagerType_1020 ||
-                        ColumnManagerType == ServerLibEnum.ColumnManagerTypes.ColumnManagerType_00)
+                    if (ColumnManagerType == ServerLibEnum.ColumnManagerTypes.ColumnManagerType_00)
                         isWasteEnabled = true;
                     else if (!string.IsNullOrEmpty(doc.DocumentElement["UseWaste"].InnerText))
                         isWasteEnabled = Convert.ToBoolean(doc.DocumentElement["UseWaste"].InnerText);

@@ -724,7 +724,8 @@ namespace AcquityCMServerLib
             }
             sb.Append("</TemperatureZones>");
             // The valves' types as SetValveType sets them; unset, the left and right column selection valves have a
-            // position for each column (an even count) and 2 ports, and no external valve is fitted.
+            // position for each column (an even count) and 2 ports, and no external valve is fitted. The left and right
+            // valves stand at the column selection valve's position, the external valves at 0.
             sb.Append("<Valves2>");
             for (int v = 0; v < ValveNumbers.Length; v++)
             {
@@ -735,6 +736,7 @@ namespace AcquityCMServerLib
                 Element(sb, "ID", ValveNames[v]);
                 Element(sb, "NumPositions", type[0].ToString(CultureInfo.InvariantCulture));
                 Element(sb, "NumPorts", type[1].ToString(CultureInfo.InvariantCulture));
+                Element(sb, "CurrentPosition", (v < 2 ? valvePosition : 0).ToString(CultureInfo.InvariantCulture));
                 sb.Append("</Valve>");
             }
             sb.Append("</Valves2>");

@@ -250,6 +250,25 @@ namespace ElveZa.PlugInTests.ColumnManager
 	
 
 		[Test]
+		public void InAdvancedModeThePageShowsTheLeftAndRightValvesPositions()
+		{
+			// Valves Configuration's Advanced mode: the page reads each valve's position from the status's valve list.
+			cm.SetValvePosition(3, 2);
+			cm.SetAdvancedMode(true);
+			try
+			{
+				Form top = Choose<ColumnManagerTopForm>(null);
+				Assert.That(FormTesting.PumpUntil(() => Text(top, "leftValvePosition") == "Position 2" && Text(top, "rightValvePosition") == "Position 2"),
+					Is.True, "the page shows the valves' positions: " + Text(top, "leftValvePosition") + " / " + Text(top, "rightValvePosition"));
+			}
+			finally
+			{
+				cm.SetAdvancedMode(false);
+				cm.SetValvePosition(3, 1);
+			}
+		}
+
+		[Test]
 		public void TheControlPanelsTemperatureDialogSetsTheDevice()
 		{
 			CMControlPanel panel = (CMControlPanel)manager.ControlPanel;
