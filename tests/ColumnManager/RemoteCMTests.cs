@@ -140,6 +140,15 @@ namespace ElveZa.ColumnManagerTests
 		}
 
 		[Test]
+		public void TheCMAsWasteSettingIsReadBackFromTheStatus()
+		{
+			RemoteCMAMT cm = Driver();
+			cm.IsWasteEnabled = false;
+			WaitForStatus(cm, "UseWaste", "false");
+			Assert.IsFalse(cm.IsWasteEnabled);
+		}
+
+		[Test]
 		public void ECordCommentAndManufacturingData()
 		{
 			RemoteCMAMT cm = Driver();
