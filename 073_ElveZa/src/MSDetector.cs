@@ -837,9 +837,9 @@ namespace ElveZa {
         }
         
         /// <summary>
-        /// The FluidicsStatus keys use a number as the last part of the key, 0 to 8. A caller that
-        /// builds the key from a status code can only find codes inside that range. Any other code
-        /// makes GetString return null rather than throw.
+        /// The FluidicsStatus keys use a number as the last part of the key, 0 to 11 (1, 2 and 5 have
+        /// no text). A caller that builds the key from a status code can only find codes inside that
+        /// range. Any other code makes GetString return null rather than throw.
         /// </summary>
         internal static string FluidicsStatus0 {
             get {
@@ -890,8 +890,8 @@ namespace ElveZa {
         }
         
         /// <summary>
-        /// This is the highest numbered FluidicsStatus key here. A status value of 9 or more has no
-        /// matching key.
+        /// This is the highest numbered FluidicsStatus key with a property here; 9 to 11 are read by
+        /// their keys only.
         /// </summary>
         internal static string FluidicsStatus8 {
             get {

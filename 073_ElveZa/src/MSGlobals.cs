@@ -1400,18 +1400,19 @@ namespace ElveZa
         }
 
         /// <summary>
-        /// The fluidics status number of the status XML (its text is the resource "FluidicsStatus" + number).
+        /// The fluidics status number of the status XML (its text is the resource "FluidicsStatus" + number): the
+        /// number MiniFluidicsControl gives the same state (3 idle, 4 purging, 6 error, 7 refilling), the others their own.
         /// </summary>
         public enum FluidicsStatus
         {
-            Ready = 0,
-            Refill = 1,
-            PrimeTubing = 2,
-            WashDown = 3,
-            WashDownComplete = 4,
-            Error = 5,
-            ResetNeeded = 6,
-            InvalidIntegratedSyringe = 7
+            Ready = 3,
+            Refill = 7,
+            PrimeTubing = 4,
+            WashDown = 0,
+            WashDownComplete = 9,
+            Error = 6,
+            ResetNeeded = 10,
+            InvalidIntegratedSyringe = 11
         }
 
         /// <summary>

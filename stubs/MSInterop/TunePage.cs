@@ -61,6 +61,7 @@ namespace MSInterop
         private static string runState = "Idle";
         private static string runResult = "OK";
         private static double runPercent = 0;
+        private static DateTime fluidicsStarted;
         private static readonly List<string> runTasks = new List<string>();
         private static XmlDocument runDocument;
         // The tune page's link to the embedded PC (EPC_CONNECTED): its status socket (port 7600) at the host
@@ -96,6 +97,7 @@ namespace MSInterop
             s["EPC_VERSION"] = "1.0";
             s["EPC_CONNECTED"] = "false";
             s["MASSLYNX_VERSION"] = "4.1";
+            s["FLUIDICS_STATUS"] = "3";
             s["FLUIDICS_RESERVOIR"] = "A";
             s["FLUIDICS_ILLUMINATION"] = "Off";
             s["FLUIDICS_FILL_VOLUME_SETTINGS"] = "250";
@@ -432,24 +434,32 @@ namespace MSInterop
 
         public void FluidicsCommand(string method) { Set("EXTERNAL_FN_TEXT", method); }
         public void FluidicsStartStop() { Set("LC_PUMP_STATE", !Is("LC_PUMP_STATE")); }
-        public void FluidicsInjection() { Set("FLUIDICS_STATUS", "0"); }
-        public void FluidicsRefill() { Set("FLUIDICS_STATUS", "1"); }
+        // FLUIDICS_STATUS as the plug-in numbers it: 3 idle (Ready), 7 refilling, 4 purging (priming the tubing), 0 washing down.
+        public void FluidicsInjection() { Set("FLUIDICS_STATUS", "3"); }
+        public void FluidicsRefill() { StartFluidics("7"); }
 
-        // A refill or a purge (priming the tubing) ends at the next status report: the fluidics are ready again, a
-        // refilled syringe full at its fill volume.
+        private static void StartFluidics(string state)
+        {
+            lock (sync) { status["FLUIDICS_STATUS"] = state; fluidicsStarted = DateTime.Now; }
+        }
+
+        // A refill or a purge (priming the tubing) ends at the first status report two seconds after it began (so a screen
+        // reading the status each second sees it running): the fluidics are idle again, a refilled syringe full at its fill volume.
         private static void AdvanceFluidics()
         {
-            if (status["FLUIDICS_STATUS"] == "1")
+            if ((DateTime.Now - fluidicsStarted).TotalSeconds < 2)
+                return;
+            if (status["FLUIDICS_STATUS"] == "7")
             {
                 status["FLUIDICS_FILL_VOLUME_RB"] = status["FLUIDICS_FILL_VOLUME_SETTINGS"];
                 status["FLUIDICS_PERCENT_LEFT_RB"] = "100";
             }
-            if (status["FLUIDICS_STATUS"] == "1" || status["FLUIDICS_STATUS"] == "2")
-                status["FLUIDICS_STATUS"] = "0";
+            if (status["FLUIDICS_STATUS"] == "7" || status["FLUIDICS_STATUS"] == "4")
+                status["FLUIDICS_STATUS"] = "3";
         }
-        public void FluidicsPurge() { Set("FLUIDICS_STATUS", "2"); }
-        public void FluidicsWash(int numWashCycles) { Set("FLUIDICS_STATUS", "3"); Set("FLUIDICS_NUM_WASH_CYCLES", numWashCycles.ToString(CultureInfo.InvariantCulture)); }
-        public void FluidicsReset() { Set("FLUIDICS_STATUS", "0"); }
+        public void FluidicsPurge() { StartFluidics("4"); }
+        public void FluidicsWash(int numWashCycles) { Set("FLUIDICS_STATUS", "0"); Set("FLUIDICS_NUM_WASH_CYCLES", numWashCycles.ToString(CultureInfo.InvariantCulture)); }
+        public void FluidicsReset() { Set("FLUIDICS_STATUS", "3"); }
         public void FluidicsReservoirChange(int reservoir) { Set("FLUIDICS_RESERVOIR", reservoir >= 1 && reservoir <= 3 ? "ABC".Substring(reservoir - 1, 1) : "Wash"); }
         /// <summary>
         /// The valve moves to the flow state's position: VALVE_POSITION_STATUS (0 infusion, 1 refill, 2 waste,

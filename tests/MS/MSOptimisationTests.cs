@@ -132,6 +132,29 @@ namespace ElveZa.ServerTests.MS
 		}
 
 		/// <summary>
+		/// The screen's fluidics panel as the instrument's status sets it: the idle fluidics read Ready and offer the purge,
+		/// on the panel and in the Control menu (with the reservoir change). (The screen stays open for the next tests.)
+		/// </summary>
+		[Test]
+		public void ManualOptimisationFluidicsPanelOffersThePurgeWhenTheFluidicsAreIdle()
+		{
+			MSFormManager manager = Manager();
+			manager.LoadForms();
+			Pump(20);
+			BridgeBuffers();
+			manager.ShowForm("Manual Optimisation");
+			Pump(20);
+			Form form = Array.Find(mdiParent.MdiChildren, f => f is MS::ElveZa.ManualOptimisationForm);
+			// As the screen's realtime thread hands it the instrument's status, each second.
+			for (int i = 0; i < 2; i++)
+				Invoke(form, "DisplayStatusData", ((IRemoteMS)Globals.s_IRemote.GetRemoteInterface(Type)).MSStatusXml);
+			Control panel = form.Controls.Find("miniFluidicsControl1", true)[0];
+			Assert.That(panel.Controls.Find("statusLabel", true)[0].Text, Does.StartWith("Ready"));
+			Assert.That(panel.Controls.Find("purgeButton", true)[0].Enabled, Is.True);
+			Assert.That(MS::ElveZa.MSGlobals.purgeAvailable && MS::ElveZa.MSGlobals.changeReservoirAvailable, Is.True);
+		}
+
+		/// <summary>
 		/// The bridge's status tick reads each function's TIC buffer (a switched-on function's readings, an empty one for
 		/// a function that is off) and goes on to the instrument's plots: a source temperature reaches the plot buffer.
 		/// </summary>
