@@ -163,6 +163,30 @@ namespace ElveZa.ServerTests.PDA
 		}
 
 		[Test]
+		public void NoiseAndDriftShowsEachResultBesideItsCaptionWithinTheDialog()
+		{
+			PDAFormManager manager = Globals.GetFormManager(Type) as PDAFormManager;
+			using (NoiseDriftDiagSimplified dialog = new NoiseDriftDiagSimplified((PDA::ElveZa.Remote.IRemotePDA)manager.Instrument))
+			{
+				dialog.Show();
+				Assert.That(dialog.Text, Is.Not.Empty);
+				FormTesting.Field<Button>(dialog, "resultsButton").PerformClick();
+				foreach (string[] pair in new[] { new[] { "consoleLabel5", "totalDrift" }, new[] { "consoleLabel45", "segmentPeakNoise" } })
+				{
+					Control caption = FormTesting.Field<Control>(dialog, pair[0]), value = FormTesting.Field<Control>(dialog, pair[1]);
+					Assert.That(caption.Text, Is.Not.Empty, pair[0]);
+					Assert.That(caption.Top, Is.EqualTo(value.Top), pair[0] + " beside " + pair[1]);
+				}
+				// What the dialog shows after Results: its own controls and the results panel's, in its client area.
+				Control panel = FormTesting.Field<Control>(dialog, "resultsPanel");
+				foreach (Control c in dialog.Controls)
+					Assert.That(!c.Visible || c == panel || dialog.ClientRectangle.Contains(c.Bounds), c.Name + " within the dialog");
+				foreach (Control c in panel.Controls)
+					Assert.That(dialog.ClientRectangle.Contains(new Rectangle(c.Left + panel.Left, c.Top + panel.Top, c.Width, c.Height)), c.Name + " within the dialog");
+			}
+		}
+
+		[Test]
 		public void ContainerConnectsTheControlPanelOfTheDetectorsVersion()
 		{
 			// The container sizes itself from the instrument type's registry values.
