@@ -195,13 +195,26 @@ namespace ElveZa.ServerTests.SampleManager
 		}
 
 		[Test]
-		public void TheCompartmentTestTellsWhatToDoWhileTheSampleTemperatureIsOff()
+		public void TheCompartmentTestTellsWhatToDoWhileTheSampleTemperatureIsOffAndCaptionsEachValue()
 		{
 			using (CompartmentTemperatureTestForm form = new CompartmentTemperatureTestForm(driver))
 			{
 				form.Show();
 				WaitFor(() => ((Control)Field(form, "instructions")).Text != "");
 				StringAssert.StartsWith("Set a sample temperature", ((Control)Field(form, "instructions")).Text);
+				StringAssert.StartsWith("Checks that the sample compartment temperature", ((Control)Field(form, "functionState")).Text);
+				((Button)Field(form, "resultsButton")).PerformClick();
+				foreach (string[] pair in new[] { new[] { "consoleLabel8", "sampleSetpointBox" }, new[] { "consoleLabel16", "sampleTempBox" },
+					new[] { "consoleLabel1", "roomTempBox" }, new[] { "consoleLabel7", "testPassed" }, new[] { "sampleCompTempDrop", "minSpec" } })
+				{
+					Control caption = (Control)Field(form, pair[0]), value = (Control)Field(form, pair[1]);
+					Assert.That(caption.Text, Is.Not.Empty, pair[0]);
+					Assert.That(caption.Parent == value.Parent && caption.Top == value.Top && caption.Right <= value.Left, pair[0] + " beside " + pair[1]);
+				}
+				// The results panel's captions, values and Print button lie within the dialog once Results shows them.
+				Control panel = (Control)Field(form, "resultsPanel");
+				foreach (Control c in panel.Controls)
+					Assert.That(form.ClientRectangle.Contains(new Rectangle(c.Left + panel.Left, c.Top + panel.Top, c.Width, c.Height)), c.Name + " within the dialog");
 			}
 		}
 
