@@ -279,6 +279,28 @@ namespace ElveZa.ServerTests.SampleManager
 			Assert.That(mdiParent.MdiChildren, Has.Some.InstanceOf<ColumnTopForm>());
 			Assert.That(manager.Image, Is.InstanceOf<CH30AInstrumentImage>());
 		}
+
+		[Test]
+		public void TheSealTestsResultsShowBesideTheirCaptionsWithinTheDialog()
+		{
+			using (SMNeedleSealReadinessTest form = new SMNeedleSealReadinessTest(driver))
+			{
+				form.Show();
+				((Button)Field(form, "resultsButton")).PerformClick();
+				Application.DoEvents();
+				Control panel = (Control)Field(form, "resultsPanel");
+				foreach (string[] row in new[] { new[] { "passedLabel", "testPassed" }, new[] { "pressureDiffLabel", "pressureDifference" }, new[] { "flowLabel", "flow" } })
+				{
+					Control caption = (Control)Field(form, row[0]), value = (Control)Field(form, row[1]);
+					Assert.That(caption.Text, Is.Not.Empty);
+					Assert.That(caption.Right, Is.LessThanOrEqualTo(value.Left), row[0]);
+					Assert.That(caption.Top + caption.Height / 2, Is.InRange(value.Top, value.Bottom), row[0]);
+				}
+				foreach (Control c in panel.Controls)
+					if (c.Visible)
+						Assert.That(form.ClientRectangle.Contains(form.RectangleToClient(panel.RectangleToScreen(c.Bounds))), Is.True, c.Name);
+			}
+		}
 	}
 
 	/// <summary>The console's main window as the form managers use it (the navigator, the status bar).</summary>
