@@ -73,6 +73,20 @@ namespace ElveZa.ServerTests.MS
 		}
 
 		/// <summary>
+		/// Manual Optimisation as the console shows it, its status-plot buffers bridged to the instrument.
+		/// </summary>
+		Form ShowManualOptimisation()
+		{
+			MSFormManager manager = Manager();
+			manager.LoadForms();
+			Pump(20);
+			BridgeBuffers();
+			manager.ShowForm("Manual Optimisation");
+			Pump(20);
+			return Array.Find(mdiParent.MdiChildren, f => f is MS::ElveZa.ManualOptimisationForm);
+		}
+
+		/// <summary>
 		/// The screen loads its ion modes on activation, before any status has named the source's mode.
 		/// (The screen stays open for the next test, as the console switches screens without closing them.)
 		/// </summary>
@@ -98,13 +112,7 @@ namespace ElveZa.ServerTests.MS
 		[Test]
 		public void ManualOptimisationLoadsTheTuneFileAndSendsTheCapillaryVoltage()
 		{
-			MSFormManager manager = Manager();
-			manager.LoadForms();
-			Pump(20);
-			BridgeBuffers();
-			manager.ShowForm("Manual Optimisation");
-			Pump(20);
-			Form form = Array.Find(mdiParent.MdiChildren, f => f is MS::ElveZa.ManualOptimisationForm);
+			Form form = ShowManualOptimisation();
 			IRemoteMS ms = (IRemoteMS)Globals.s_IRemote.GetRemoteInterface(Type);
 			Invoke(form, "DisplayStatusData", ms.MSStatusXml);
 			// As the screen's first activation and showing run it (the console's window is not shown here).
@@ -138,13 +146,7 @@ namespace ElveZa.ServerTests.MS
 		[Test]
 		public void ManualOptimisationFluidicsPanelOffersThePurgeWhenTheFluidicsAreIdle()
 		{
-			MSFormManager manager = Manager();
-			manager.LoadForms();
-			Pump(20);
-			BridgeBuffers();
-			manager.ShowForm("Manual Optimisation");
-			Pump(20);
-			Form form = Array.Find(mdiParent.MdiChildren, f => f is MS::ElveZa.ManualOptimisationForm);
+			Form form = ShowManualOptimisation();
 			// As the screen's realtime thread hands it the instrument's status, each second.
 			for (int i = 0; i < 2; i++)
 				Invoke(form, "DisplayStatusData", ((IRemoteMS)Globals.s_IRemote.GetRemoteInterface(Type)).MSStatusXml);
