@@ -1416,16 +1416,16 @@ namespace ElveZa
         }
 
         /// <summary>
-        /// The fluidics valve position number of the status XML (VALVE_POSITION_STATUS, as the status pane reads it).
+        /// The fluidics valve position number as the screens read it: the status XML's VALVE_POSITION_STATUS plus 1.
         /// </summary>
         public enum MSValvePositions
         {
-            Infusion = 0,
-            ReFill = 1,
-            Waste = 2,
-            CombinedInfusion = 4,
-            CombinedRefill = 5,
-            LC = 6
+            Infusion = 1,
+            ReFill = 2,
+            Waste = 3,
+            CombinedInfusion = 5,
+            CombinedRefill = 6,
+            LC = 7
         }
 
         /// <summary>

@@ -161,6 +161,28 @@ namespace ElveZa.ServerTests.MS
 			}
 		}
 
+		/// <summary>
+		/// The Interactive Display's fluidics control names the valve from the form's own status code: the stand-in's
+		/// idle valve (VALVE_POSITION_STATUS 0) is at Infusion.
+		/// </summary>
+		[Test]
+		public void TheInteractiveDisplayReadsTheIdleValveAsInfusion()
+		{
+			Manager();
+			Instrument().FluidicsFlowStateChange("Infusion");
+			using (MSDetectorTopForm top = new MSDetectorTopForm(Instrument()))
+			using (Form display = new MS::ElveZa.InteractiveDisplayForm(Instrument(), top))
+			{
+				display.Show();
+				// Only the status code writes the label again (its designer text is Infusion).
+				display.Controls.Find("valvePositionLabel", true)[0].Text = "";
+				// As the console's window activates it.
+				typeof(MS::ElveZa.InteractiveDisplayForm).GetMethod("InteractiveDisplayForm_Activated", System.Reflection.BindingFlags.NonPublic |
+					System.Reflection.BindingFlags.Instance).Invoke(display, new object[] { display, EventArgs.Empty });
+				WaitForText(display, "valvePositionLabel", "Infusion");
+			}
+		}
+
 		[Test]
 		public void TheDetectorPageShowsTheIonModeSetOnTheInstrument()
 		{
