@@ -177,8 +177,7 @@ namespace ElveZa.ServerTests.MS
 				// Only the status code writes the label again (its designer text is Infusion).
 				display.Controls.Find("valvePositionLabel", true)[0].Text = "";
 				// As the console's window activates it.
-				typeof(MS::ElveZa.InteractiveDisplayForm).GetMethod("InteractiveDisplayForm_Activated", System.Reflection.BindingFlags.NonPublic |
-					System.Reflection.BindingFlags.Instance).Invoke(display, new object[] { display, EventArgs.Empty });
+				MSOptimisationTests.Invoke(display, "InteractiveDisplayForm_Activated", display, EventArgs.Empty);
 				WaitForText(display, "valvePositionLabel", "Infusion");
 			}
 		}
@@ -208,8 +207,7 @@ namespace ElveZa.ServerTests.MS
 			{
 				top.Show();
 				// As the console's window activates it.
-				typeof(MSDetectorTopForm).GetMethod("MSDetectorTopForm_Activated", System.Reflection.BindingFlags.NonPublic |
-					System.Reflection.BindingFlags.Instance).Invoke(top, new object[] { top, EventArgs.Empty });
+				MSOptimisationTests.Invoke(top, "MSDetectorTopForm_Activated", top, EventArgs.Empty);
 				WaitForText(top, "parameter3ReadbackLabel", "50");
 				StatusPlot plot = (StatusPlot)top.Controls.Find("msPlot", true)[0];
 				Assert.That(plot.plotDrawable2D.grobs.Cast<TalriLia.Grob>().Select(g => g.id),

@@ -208,9 +208,12 @@ namespace ElveZa.ServerTests.MS
 				(string[])get("GetPlotNames"), (string[])get("GetPlotIds"), (int[])get("GetPlotResolutions"), (string[])get("GetPlotUnits")));
 		}
 
-		static void Invoke(Form form, string handler, params object[] args)
+		/// <summary>
+		/// Runs one of the screen's own handlers, as its window or its realtime thread would.
+		/// </summary>
+		internal static void Invoke(Form form, string handler, params object[] args)
 		{
-			typeof(MS::ElveZa.ManualOptimisationForm).GetMethod(handler, System.Reflection.BindingFlags.NonPublic |
+			form.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic |
 				System.Reflection.BindingFlags.Instance).Invoke(form, args);
 		}
 
