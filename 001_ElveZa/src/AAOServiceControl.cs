@@ -21,6 +21,7 @@ namespace ElveZa
             {
                 try
                 {
+                    svcController.Refresh();
                     ServiceControllerStatus status = svcController.Status;
                     return !(status == ServiceControllerStatus.Stopped);
                 }
