@@ -1030,7 +1030,7 @@ SciexAnalystDetailedStatus.xsd""><version_1><Category><Title>For ACQUITY UPLC Sy
                 }
             }
 
-            if (AcquityAAOConnection.SystemLock.WaitOne(5000))
+            if (!string.IsNullOrEmpty(rInjection.PlatePosition) && AcquityAAOConnection.SystemLock.WaitOne(5000))
             {
                 try
                 {
@@ -1152,7 +1152,7 @@ SciexAnalystDetailedStatus.xsd""><version_1><Category><Title>For ACQUITY UPLC Sy
                 XmlElement root = method2.DocumentElement;
                 // The method's root element must have a RunTime child holding a number, which
                 // becomes the run time in the data channels.
-                this.currentRuntime = System.Convert.ToSingle(root["RunTime"].InnerText);
+                if (root != null) this.currentRuntime = System.Convert.ToSingle(root["RunTime"].InnerText);
             }
             elapsed.Stop();
             TraceLog.Write(TraceLevel.Info, string.Format("Duration={0}, MSG={1}", elapsed.ElapsedMilliseconds / 1000, "AAO_AAOEventMethodInfo2"), "AnalystServer");
@@ -1412,6 +1412,7 @@ SciexAnalystDetailedStatus.xsd""><version_1><Category><Title>For ACQUITY UPLC Sy
                 TraceLog.WriteException(ex, "dataThread could not GetChannels");
                 return;
             }
+            if (string.IsNullOrEmpty(xmlOut)) return;
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(xmlOut);
             XmlElement root = doc.DocumentElement;
