@@ -207,12 +207,12 @@ namespace ElveZa
 
         /// <summary>
         /// The marker moves before the read, so the float comes from the 4 bytes after the old
-        /// position. Returns -1 when fewer than 4 unread bytes remain, so a sample equal to -1
+        /// position. Returns -1 when fewer than 8 unread bytes remain, so a sample equal to -1
         /// cannot be told apart from that.
         /// </summary>
         public double ReadPoint()
         {
-            if (readMarker + 4 <= writeMarker)
+            if (readMarker + 8 <= writeMarker)
             {
                 readMarker += 4;
                 return (System.BitConverter.ToSingle(buffer, readMarker));
@@ -268,10 +268,9 @@ namespace ElveZa
                 }
                 ++firstIndex;
             }
-            // The output holds Length - firstIndex - 1 entries. Example: 190.4, 191.6, 192.8,
-            // 194.0 becomes 191, 191.6. If every sample lies below the rounded start, the count is
-            // negative and the allocation throws.
-            int numPts = (wavelength.Length - firstIndex) - 1;
+            // The output holds Length - firstIndex + 1 entries. Example: 190.4, 191.6, 192.8,
+            // 194.0 becomes 191, 191.6, 192.8, 194.0.
+            int numPts = (wavelength.Length - firstIndex) + 1;
             wavelengthOut = new Single[numPts];
             dataOut = new Single[numPts];
             
@@ -304,7 +303,7 @@ namespace ElveZa
 
             int oldMarker = readMarker;
             // Each spectrum is a 4-byte prefix, which is skipped, plus 4 bytes per z sample.
-            while (readMarker + (zNumberOfSamples * 4) < writeMarker)
+            while (readMarker + 4 + (zNumberOfSamples * 4) <= writeMarker)
             {
                 readMarker += 4;
                 for (int i = 0; i < zNumberOfSamples; ++i, readMarker += 4)
@@ -358,7 +357,7 @@ namespace ElveZa
         public bool ParseHeader()
         {
             headerLength = (System.BitConverter.ToUInt16(buffer, readMarker));
-            if (headerLength > writeMarker)
+            if (writeMarker < 2 || headerLength > writeMarker)
                 return false;
             readMarker += 2;
             // Replaces the type set by the constructor with the one in the header. Types other
