@@ -92,7 +92,7 @@ namespace ElveZa
             FileStream fsIn = new FileStream(fileIn,
                 FileMode.Open, FileAccess.Read);
             FileStream fsOut = new FileStream(fileOut,
-                FileMode.OpenOrCreate, FileAccess.Write);
+                FileMode.Create, FileAccess.Write);
 
             // Then, we need to turn the password into Key and IV 
             // We are using salt to make it harder to guess our key
@@ -209,7 +209,7 @@ namespace ElveZa
             FileStream fsIn = new FileStream(fileIn,
                 FileMode.Open, FileAccess.Read);
             FileStream fsOut = new FileStream(fileOut,
-                FileMode.OpenOrCreate, FileAccess.Write);
+                FileMode.Create, FileAccess.Write);
 
             // Then, we need to turn the password into Key and IV.
             // We are using salt to make it harder to guess our key
