@@ -19,6 +19,7 @@ namespace ElveZa
 
             output = new float[numOrdinates];
             output[0] = data[0];
+            staticIndex = 0;
             for (int i = 1; i < numOrdinates; ++i)
             {
                 float point = wavelengths[0] + (delta * i);
