@@ -70,8 +70,10 @@ namespace ElveZa
                         userDomains.Add(processDomain);
                     }
 
-                    // Log off the interactive connection when the application exits.
+                    // Log off the interactive connection when the application or process exits, or the session ends.
                     Application.ApplicationExit += new EventHandler(Application_ApplicationExit);
+                    AppDomain.CurrentDomain.ProcessExit += new EventHandler(Application_ApplicationExit);
+                    Microsoft.Win32.SystemEvents.SessionEnded += delegate { Application_ApplicationExit(null, EventArgs.Empty); };
 
                     int securityMode = AcquityAAOConnection.GetAAOSecurityMode();
                     if (securityMode == InteractiveSecurityMode)
