@@ -182,7 +182,7 @@ namespace ElveZa {
       try
       {
         DateTime dt;
-        string s = entry["UTC"].InnerText;
+        string s = entry["UTC"].InnerText.TrimEnd('*');
         if (DateTime.TryParse(s, DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out dt))
           return dt;
       }
@@ -502,7 +502,7 @@ namespace ElveZa {
       bool emptyOK = (msgResID == "Journal_ReceivedMethod" || msgResID == "Journal_InitialConditions");
       // Received-method and initial-conditions messages never get the simulation mark, even in
       // simulation mode.
-      return iAutomation.AutomationServer.SimulationMode && !emptyOK;
+      return iAutomation.AutomationServer != null && iAutomation.AutomationServer.SimulationMode && !emptyOK;
     }
 
     //insert new message into XML document
@@ -577,7 +577,7 @@ namespace ElveZa {
     /// <returns></returns>
     public static string BackupFilePath(XmlNode entry)
     {
-      string prefix = entry["UTC"].InnerText;
+      string prefix = entry["UTC"].InnerText.TrimEnd('*');
       prefix = prefix.Replace(' ', '_');
       prefix = prefix.Replace(':', '-');
       IO.Directory.CreateDirectory(AMT.JournalBackupFolder);
