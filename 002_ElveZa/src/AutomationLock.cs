@@ -53,7 +53,8 @@ namespace ElveZa
             caller = String.Format("{0}:{1}",
                    Thread.CurrentThread.Name,
                    caller);
-            callers.Push(caller);
+            lock (callers)
+                callers.Push(caller);
 
             if (msec == 0)
                 isLocked = m.WaitOne();     // forever
@@ -74,7 +75,9 @@ namespace ElveZa
             String c = "";
             if (callers.Count > 0)
             {
-                String[] lc = callers.ToArray();
+                String[] lc;
+                lock (callers)
+                    lc = callers.ToArray();
                 foreach (String caller in lc)
                 {
                     if (c.Length > 0)
@@ -95,7 +98,8 @@ namespace ElveZa
         /// </summary>
         public void Dispose()
         {
-            callers.Pop();
+            lock (callers)
+                callers.Pop();
 
             if (isLocked)
                 m.ReleaseMutex();
