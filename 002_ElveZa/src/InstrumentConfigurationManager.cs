@@ -218,6 +218,7 @@ namespace ElveZa
 
         private void UpdateConfigurationXml(string systemXml)
         {
+            correlation = Correlation.Unknown;
             // Capacity is capped; installed or observed instruments beyond instrumentConfigCount
             // are ignored.
             Module[] arrModule = new Module[instrumentConfigCount];
