@@ -257,7 +257,7 @@ namespace ElveZa {
           {
             // A name without a handle matches the first key whose part before '#' equals it.
             // Hashtable order is unspecified, so with "Pump#1" and "Pump#2" either may be
-            // returned. Keys stored without '#' are never matched by this branch.
+            // returned. Keys stored without '#' must equal the name exactly.
             foreach (String key in _instrumentList.Keys)
             {
               int keyPos = key.IndexOf("#");
@@ -270,6 +270,11 @@ namespace ElveZa {
                   instr = (IInstrumentBase)_instrumentList[key];
                   break;
                 }
+              }
+              else if (key == instrument)
+              {
+                instr = (IInstrumentBase)_instrumentList[key];
+                break;
               }
             }
           }
