@@ -637,6 +637,7 @@ namespace ElveZa
                                         for (int j = countSeenSoFar; j > i; j--) sortedInstruments[j] = sortedInstruments[j - 1];
                                         sortedInstruments[i] = item;
                                         inserted = false;
+                                        break;
                                     }
                                 }
                                 if (inserted) sortedInstruments[countSeenSoFar] = item;
