@@ -32,8 +32,8 @@ internal class Startup : MarshalByRefObject , IStartupEngine , IDisposable
 	private IInstrumentBase[] colInstrs = null ; 
 	private Thread			startupThread = null;
 	/// <summary>
-	/// Cleared by Interrupt and never set back, so after one interrupt the busy-wait loop in
-	/// StartupProc ends at once on later runs.
+	/// Cleared by Interrupt and set again by Run before each startup thread starts, so an
+	/// interrupt ends the busy-wait loop in StartupProc only for the run it stops.
 	/// </summary>
 	private bool				enableStartupThread = true;
     private IAutomationServer2 automationServer;
@@ -124,6 +124,7 @@ internal class Startup : MarshalByRefObject , IStartupEngine , IDisposable
 				automationJournal.JournalAdd(journalKey, ElveZa.Remote.Journal.Group.System, ElveZa.Remote.Journal.Detail(null, (string[])journalList.ToArray(typeof(string))));
 				// The thread is only started when the automation server also implements
 				// IAutomationJournal.
+				enableStartupThread = true;
 				startupThread = new Thread(new ParameterizedThreadStart(StartupProc));
 				startupThread.Name = "StartupThread" ;
 				startupThread.Start(startupMode);
@@ -165,14 +166,16 @@ internal class Startup : MarshalByRefObject , IStartupEngine , IDisposable
 
 	private void StartupProc(object _startupMode) 
 	{
+        IRemoteSystem2 remoteSystem2 = remote as IRemoteSystem2;
+        bool exclusiveHeld = false;
         try
         {
-            IRemoteSystem2 remoteSystem2 = remote as IRemoteSystem2;
             // Exclusive access is only taken, and later released, when nobody held it before, so
             // an existing owner keeps it.
-            bool alreadyExclusive = (remoteSystem2 != null) && (remoteSystem2.IsAnyInstrumentExclusive || remoteSystem2.IsExclusive);
+            bool alreadyExclusive = (remoteSystem2 == null) || (remoteSystem2.IsAnyInstrumentExclusive || remoteSystem2.IsExclusive);
             if (!alreadyExclusive)
                 remoteSystem2.RequestExclusive();
+            exclusiveHeld = !alreadyExclusive;
 		    string startupMode = _startupMode as string;
             // Any mode other than manual, including a null mode, counts as AMT only if non-null:
             // "timer" and "batch" give true.
@@ -184,8 +187,8 @@ internal class Startup : MarshalByRefObject , IStartupEngine , IDisposable
 
 		    // Advance startup in all modules
 		    bool startOK = true;
-            // On an interrupt or other exception this flag is not reset, and exclusive access is
-            // not released.
+            // On an interrupt or other exception the finally block resets this flag and releases
+            // exclusive access.
             automationServer.IsSystemStartupRunning = true;
 		    foreach(IInstrumentBase ib in remote.RemoteInterfaces)
 		    {
@@ -321,8 +324,6 @@ internal class Startup : MarshalByRefObject , IStartupEngine , IDisposable
 		    }
 		    else
 			    ApplyMethod(isAMT);
-            if (!alreadyExclusive)
-                remoteSystem2.ReleaseExclusive();
 		}
         catch (StartupInterruptedException exc)
         {
@@ -333,6 +334,12 @@ internal class Startup : MarshalByRefObject , IStartupEngine , IDisposable
         catch (Exception exc)
         {
             TraceLog.Write(TraceLevel.Error, "Exception :" + exc.Message, "AcquityServer - Startup.StartupProc()");            
+        }
+        finally
+        {
+            automationServer.IsSystemStartupRunning = false;
+            if (exclusiveHeld)
+                remoteSystem2.ReleaseExclusive();
         }
     }
 
@@ -350,9 +357,13 @@ internal class Startup : MarshalByRefObject , IStartupEngine , IDisposable
 	private void ShutdownProc(object _shutdownMode) 
 	{
         IRemoteSystem2 remoteSystem2 = remote as IRemoteSystem2;
-        bool alreadyExclusive = (remoteSystem2 != null) && (remoteSystem2.IsAnyInstrumentExclusive || remoteSystem2.IsExclusive);
+        bool exclusiveHeld = false;
+        try
+        {
+        bool alreadyExclusive = (remoteSystem2 == null) || (remoteSystem2.IsAnyInstrumentExclusive || remoteSystem2.IsExclusive);
         if (!alreadyExclusive)
             remoteSystem2.RequestExclusive();
+        exclusiveHeld = !alreadyExclusive;
 		string startupMode = _shutdownMode as string;
         bool isAMT = (startupMode != null && startupMode != "manual");
 
@@ -396,9 +407,9 @@ internal class Startup : MarshalByRefObject , IStartupEngine , IDisposable
 			shutdownXml += "<Functions>";
             // The current column takes precedence, so only one store function is ever sent, even
             // when both flags are set.
-            if (shutdownStoreCurrent)
+            if (storeColCurrent)
                 shutdownXml += string.Format("<Function name=\"{0}\"/>", "ShutdownStoreCurrent");
-            else if (shutdownStoreAll)
+            else if (storeColAll)
                 shutdownXml += string.Format("<Function name=\"{0}\"/>", "ShutdownStoreAll");
 			shutdownXml += "</Functions>";
 			shutdownXml += "</RunFunctions>";
@@ -418,8 +429,16 @@ internal class Startup : MarshalByRefObject , IStartupEngine , IDisposable
 				// flag unchanged.
 				automationServer.IsShutdownCompleted = true;
 		}
-        if (!alreadyExclusive)
-            remoteSystem2.ReleaseExclusive();            
+        }
+        catch (Exception exc)
+        {
+            TraceLog.Write(TraceLevel.Error, "Exception :" + exc.Message, "AcquityServer - Startup.ShutdownProc()");
+        }
+        finally
+        {
+            if (exclusiveHeld)
+                remoteSystem2.ReleaseExclusive();
+        }
 	}
 
 	public void Interrupt()
@@ -454,7 +473,7 @@ internal class Startup : MarshalByRefObject , IStartupEngine , IDisposable
 
 	/// <summary>
 	/// After each sleep the scan starts again from the first module, until none is in waitState; a
-	/// stop request interrupts and returns.
+	/// stop request throws StartupInterruptedException.
 	/// </summary>
 	private void WaitWhileAny(StState waitState, int msec)
 	{
@@ -469,8 +488,7 @@ internal class Startup : MarshalByRefObject , IStartupEngine , IDisposable
 					waitNow = true;
 					if(Globals.stoppedFlow || Globals.stoppedStartup) 
 					{
-						Interrupt();
-						return ;
+						throw new StartupInterruptedException("Startup interrupted by stop flow/stop startup button");
 					}
 					Thread.Sleep(msec);
 					break;
@@ -496,8 +514,7 @@ internal class Startup : MarshalByRefObject , IStartupEngine , IDisposable
 						waitNow = true;
 						if(Globals.stoppedFlow || Globals.stoppedStartup) 
 						{
-							Interrupt();
-							return ;
+							throw new StartupInterruptedException("Startup interrupted by stop flow/stop startup button");
 						}
 						Thread.Sleep(msec);
 						break;
