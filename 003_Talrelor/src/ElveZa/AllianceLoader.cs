@@ -1016,7 +1016,7 @@ namespace ElveZa
         /// <returns>bool of command success</returns>
         private bool SendCommand(Byte[] dataBytes)
         {
-            if (instrumentStream.CanWrite)
+            if (instrumentStream != null && instrumentStream.CanWrite)
             {
                 instrumentStream.Write(dataBytes, 0, dataBytes.Length);
             }
