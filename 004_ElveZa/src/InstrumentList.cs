@@ -327,8 +327,9 @@ namespace ElveZa
             return false;
         }
         /// <summary>
-        /// Finds the first digit followed by '.' within the first 8 characters of each version and
-        /// parses 4 characters from there. For example, "V1.23b" gives index 1 and the value 1.23.
+        /// Finds the first run of one or two digits followed by '.' within the first 8 characters
+        /// of each version and parses from there up to two characters past the '.'. For example,
+        /// "V1.23b" gives index 1 and the value 1.23.
         /// If no such digit is found, the index stays 0.
         /// </summary>
         public bool IsCurrent(InstrumentInformation ii)
@@ -340,7 +341,7 @@ namespace ElveZa
             {
                 for (int i = 0; i < 8; i ++)
                 {
-                    if (Char.IsNumber(ii.imageversion[i]) && ii.imageversion[i + 1] == '.')
+                    if (Char.IsNumber(ii.imageversion[i]) && (ii.imageversion[i + 1] == '.' || (Char.IsNumber(ii.imageversion[i + 1]) && ii.imageversion[i + 2] == '.')))
                     {
                         imageversionindex = i;
                         break;
@@ -348,7 +349,7 @@ namespace ElveZa
                 }
                 for (int i = 0; i < 8; i++)
                 {
-                    if (Char.IsNumber(ii.fileversion[i]) && ii.fileversion[i + 1] == '.')
+                    if (Char.IsNumber(ii.fileversion[i]) && (ii.fileversion[i + 1] == '.' || (Char.IsNumber(ii.fileversion[i + 1]) && ii.fileversion[i + 2] == '.')))
                     {
                         fileversionindex = i;
                         break;
@@ -359,8 +360,8 @@ namespace ElveZa
                 // checksums alone.
                 try
                 {
-                    fileversion = float.Parse(ii.fileversion.Substring(fileversionindex, 4));
-                    imageversion = float.Parse(ii.imageversion.Substring(imageversionindex, 4));
+                    fileversion = float.Parse(ii.fileversion.Substring(fileversionindex, ii.fileversion.IndexOf('.', fileversionindex) - fileversionindex + 3));
+                    imageversion = float.Parse(ii.imageversion.Substring(imageversionindex, ii.imageversion.IndexOf('.', imageversionindex) - imageversionindex + 3));
                 }
                 catch (Exception exp)
                 {
@@ -405,15 +406,14 @@ namespace ElveZa
 
         }
         /// <summary>
-        /// Collects the flagged entries through a 20-slot buffer, so more than 20 flagged
-        /// instruments throws IndexOutOfRangeException. The returned array is sized to the actual
-        /// number.
+        /// Collects the flagged entries through a buffer sized to the whole list. The returned
+        /// array is sized to the actual number.
         /// </summary>
         public InstrumentInformation[] InstrumentsToUpdate
         {
             get
             {
-                InstrumentInformation[] tmp = new InstrumentInformation[20];
+                InstrumentInformation[] tmp = new InstrumentInformation[this.instruments.Count];
                 int i = 0;
                 foreach (InstrumentInformation s in this.instruments)
                 {
@@ -494,7 +494,7 @@ namespace ElveZa
             {
                 string[] arr = new string[8];
                 arr[0] = i.instrumentname;
-                if (i.sftfilename[0] == '_')
+                if (i.sftfilename == null || i.sftfilename[0] == '_')
                 {
                     arr[1] = Resources.GetString("Status_Unknown");
                 }
