@@ -71,7 +71,7 @@ namespace ElveZa
 
 			AssemblyName name = new AssemblyName( args.Name );
 
-			if ( name.Version.ToString().Equals( "1.31.0.0" ) )
+			if ( name.Version != null && name.Version.ToString().Equals( "1.31.0.0" ) )
 			{
 				string path = string.Format( @"{0}\v131\{1}.dll", AcquitySettings.BinDirectory, name.Name );
 				if ( File.Exists( path ) )
