@@ -256,7 +256,7 @@ namespace ElveZa {
 		private static void menuStoreAll_Update(object sender, EventArgs e) {
 			Remote.IRemoteAutomation iAutomation_ = Globals.Remote as Remote.IRemoteAutomation;
 			// Store All is enabled while any column is not yet stored.
-			if (iAutomation_.AutomationServer.Columns != null) {
+			if (iAutomation_ != null && iAutomation_.AutomationServer.Columns != null) {
 				foreach (Remote.AutomationColumn c in iAutomation_.AutomationServer.Columns) {
 					if (!c.Stored) {
 						((MenuCommand)sender).Enabled = true;
@@ -277,6 +277,8 @@ namespace ElveZa {
 			if (sender is MenuCommand) {
 				MenuCommand m = (MenuCommand)sender;
 				Remote.IRemoteAutomation iAutomation_ = Globals.Remote as Remote.IRemoteAutomation;
+				if (iAutomation_ == null)
+					return;
 				Remote.IAutomationServer automationServer_ = iAutomation_.AutomationServer;
 				// All three automation items share this handler, so the item is told apart by its
 				// localized caption; changing a caption resource changes which state it shows.
@@ -625,7 +627,7 @@ namespace ElveZa {
 				// Polled from the realtime thread so a change in development mode is applied on
 				// the next tick.
 				if (developmentMode != AMTFlowModule.AMTDevelopmentMode) {
-					SetDevelopmentMode(AMTFlowModule.AMTDevelopmentMode);
+					Invoke(new MethodInvoker(delegate { SetDevelopmentMode(AMTFlowModule.AMTDevelopmentMode); }));
 				}
 				if (iAutomation != null) {
 					string ss = iAutomation.StatusXml;
