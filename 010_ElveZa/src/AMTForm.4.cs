@@ -869,7 +869,9 @@ namespace ElveZa
 
         private void automationEnable_Click(object sender, EventArgs e)
         {
-            configureEnableAMT_Click(null, null);
+            IRemoteAutomation remote = Globals.Remote as IRemoteAutomation;
+            string key = remote.AutomationServer.Enabled ? "MenuDisableAMT" : "MenuEnableAMT";
+            configureEnableAMT_Click(new Crownwood.DotNetMagic.Menus.MenuCommand(Resources.GetString(key)), e);
         }
 	}
 }
