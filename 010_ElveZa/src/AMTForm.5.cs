@@ -225,6 +225,7 @@ namespace ElveZa
                             // The list is rebuilt from disk on every open, so solvents edited
                             // elsewhere show up without reopening the form.
                             PopulateSolventList(solventSelector);
+                            solventSelector.SelectedItem = item.SubItems[1].Text;
                             solventSelector.DroppedDown = true;
                         }
                     }
@@ -241,7 +242,7 @@ namespace ElveZa
                     // can never pass and no columns menu opens.
                     int columnRegionTop = -1;
                     if (inventory.Groups.Count > 1 && inventory.Groups[1].Items.Count > 0)
-                        columnRegionTop = inventory.Groups[1].Items[1].Bounds.Top;
+                        columnRegionTop = inventory.Groups[1].Items[0].Bounds.Top;
 
                     // The gaps above each group act as headers: a click above the solvents opens
                     // the solvent configuration, and a click between the two groups opens the
