@@ -673,16 +673,16 @@ namespace ElveZa
                     switch (e.KeyCode)
                     {
                         case Keys.Next:
-                            vScrollBar1.Value += journal.PageSize;
+                            vScrollBar1.Value = Math.Min(vScrollBar1.Maximum, vScrollBar1.Value + journal.PageSize);
                             break;
                         case Keys.Prior:
-                            vScrollBar1.Value -= journal.PageSize;
+                            vScrollBar1.Value = Math.Max(vScrollBar1.Minimum, vScrollBar1.Value - journal.PageSize);
                             break;
                         case Keys.Down:
-                            vScrollBar1.Value += 1;
+                            vScrollBar1.Value = Math.Min(vScrollBar1.Maximum, vScrollBar1.Value + 1);
                             break;
                         case Keys.Up:
-                            vScrollBar1.Value -= 1;
+                            vScrollBar1.Value = Math.Max(vScrollBar1.Minimum, vScrollBar1.Value - 1);
                             break;
                     }
 
