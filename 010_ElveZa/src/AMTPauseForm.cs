@@ -117,7 +117,7 @@ namespace ElveZa
 
 				String functionString = xml["CurrentFunction"].InnerText;
 				String errorString = xml["Error"].InnerText;
-				float timeRemaining = Convert.ToSingle(xml["TimeRemaining"].InnerText);
+				float timeRemaining = Convert.ToSingle(xml["TimeRemaining"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
 
 				AutomationFunction functionEnum = AutomationFunction.None;
 				// An error overrides the reported function. The label is blanked and the state
