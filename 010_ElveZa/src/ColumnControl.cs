@@ -153,8 +153,7 @@ namespace ElveZa
             // the event is cancelled, which keeps focus in the box until a length of 1 to 200 mm
             // is entered.
             double old = length;
-            length = Convert.ToDouble(columnLength.Text);
-            if (length < 1 || length > 200 || !CalculateVolume())
+            if (!double.TryParse(columnLength.Text, out length) || length < 1 || length > 200 || !CalculateVolume())
             {
                 length = old;
                 e.Cancel = true;
@@ -165,8 +164,7 @@ namespace ElveZa
         {
             // The accepted range is 1 to 50 mm, with the same restore-and-cancel rule as length.
             double old = diameter;
-            diameter = Convert.ToDouble(columnDiameter.Text);
-            if (diameter < 1 || diameter > 50 || !CalculateVolume())
+            if (!double.TryParse(columnDiameter.Text, out diameter) || diameter < 1 || diameter > 50 || !CalculateVolume())
             {
                 diameter = old;
                 e.Cancel = true;
@@ -178,8 +176,7 @@ namespace ElveZa
             // Void is a percentage from 0.1 to 100; ColumnVolume divides it by 100 to get a
             // fraction.
             double old = pctMobile;
-            pctMobile = Convert.ToDouble(columnPctVoid.Text);
-            if (pctMobile < .1 || pctMobile > 100 || !CalculateVolume())
+            if (!double.TryParse(columnPctVoid.Text, out pctMobile) || pctMobile < .1 || pctMobile > 100 || !CalculateVolume())
             {
                 pctMobile = old;
                 e.Cancel = true;
@@ -446,14 +443,24 @@ namespace ElveZa
             if (oldPage != null)
             {
                 foreach (Control control in oldPage.Controls)
+                {
                     if (control is IFlowControlAMT)
                         ((IFlowControlAMT)control).EndEdit();
+                    foreach (Control child in control.Controls)
+                        if (child is IFlowControlAMT)
+                            ((IFlowControlAMT)child).EndEdit();
+                }
             }
             if (newPage != null)
             {
                 foreach (Control control in newPage.Controls)
+                {
                     if (control is IFlowControlAMT)
                         ((IFlowControlAMT)control).BeginEdit();
+                    foreach (Control child in control.Controls)
+                        if (child is IFlowControlAMT)
+                            ((IFlowControlAMT)child).BeginEdit();
+                }
             }
         }
 
