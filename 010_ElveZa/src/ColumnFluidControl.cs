@@ -199,7 +199,10 @@ namespace ElveZa
                     ssvD.Visible = false;
                 }
                 else
+                {
                     QuaternaryMode = true;
+                    return;
+                }
 
                 pctC.ReadOnly = true;
                 pctD.ReadOnly = true;
@@ -224,7 +227,10 @@ namespace ElveZa
                     ssvD.Visible = true;
                 }
                 else
+                {
                     BinaryMode = true;
+                    return;
+                }
 
                 pctC.ReadOnly = ReadOnly;
                 pctD.ReadOnly = ReadOnly;
@@ -372,9 +378,9 @@ namespace ElveZa
                         f_pctB = (float)(100.0 - f_pctA);
                         f_pctC = (float)0.0;
                         f_pctD = (float)0.0;
-                        PctB = f_pctB.ToString();
-                        PctC = f_pctC.ToString();
-                        PctD = f_pctD.ToString();
+                        PctB = f_pctB.ToString(NumberFormatInfo.InvariantInfo);
+                        PctC = f_pctC.ToString(NumberFormatInfo.InvariantInfo);
+                        PctD = f_pctD.ToString(NumberFormatInfo.InvariantInfo);
                     }
                     else
                     {
@@ -397,9 +403,9 @@ namespace ElveZa
                                 f_pctB = (float)(100.0 - f_pctA);
                                 f_pctC = (float)0.0;
                                 f_pctD = (float)0.0;
-                                PctB = f_pctB.ToString();
-                                PctC = f_pctC.ToString();
-                                PctD = f_pctD.ToString();
+                                PctB = f_pctB.ToString(NumberFormatInfo.InvariantInfo);
+                                PctC = f_pctC.ToString(NumberFormatInfo.InvariantInfo);
+                                PctD = f_pctD.ToString(NumberFormatInfo.InvariantInfo);
                                 break;    
                         }
                     }
@@ -437,9 +443,9 @@ namespace ElveZa
                         f_pctA = (float)(100.0 - f_pctB);
                         f_pctC = (float)0.0;
                         f_pctD = (float)0.0;
-                        PctA = f_pctA.ToString();
-                        PctC = f_pctC.ToString();
-                        PctD = f_pctD.ToString();
+                        PctA = f_pctA.ToString(NumberFormatInfo.InvariantInfo);
+                        PctC = f_pctC.ToString(NumberFormatInfo.InvariantInfo);
+                        PctD = f_pctD.ToString(NumberFormatInfo.InvariantInfo);
                     }
                     else
                     {
@@ -454,7 +460,7 @@ namespace ElveZa
                                 // = 10 gives A = 40; B = 60, C = 30, D = 30 gives A = 0.
                                 f_pctA = (float)(100.0 - (f_pctB + f_pctC + f_pctD));
                                 if (f_pctA < 0.0) f_pctA = (float)0.0;
-                                PctA = f_pctA.ToString();
+                                PctA = f_pctA.ToString(NumberFormatInfo.InvariantInfo);
                                 break;
 
                             case AutoComplete.AutoCompleteComposition.ComputeBC:
@@ -479,9 +485,9 @@ namespace ElveZa
                                         else if(forceValidComposition)
                                             f_pctA = (float)(100.0 - f_pctB);
                                     }
-                                PctA = f_pctA.ToString();
-                                PctC = f_pctC.ToString();
-                                PctD = f_pctD.ToString();
+                                PctA = f_pctA.ToString(NumberFormatInfo.InvariantInfo);
+                                PctC = f_pctC.ToString(NumberFormatInfo.InvariantInfo);
+                                PctD = f_pctD.ToString(NumberFormatInfo.InvariantInfo);
                                 break;                                                    
                         }
                     }
@@ -519,7 +525,7 @@ namespace ElveZa
                             f_pctD = Convert.ToSingle(PctD, NumberFormatInfo.InvariantInfo);
                             f_pctA = (float)(100.0 - (f_pctB + f_pctC + f_pctD));
                             if (f_pctA < 0.0) f_pctA = (float)0.0;
-                            PctA = f_pctA.ToString();
+                            PctA = f_pctA.ToString(NumberFormatInfo.InvariantInfo);
                             break;
 
                         case AutoComplete.AutoCompleteComposition.ComputeBC:
@@ -542,9 +548,9 @@ namespace ElveZa
                                 f_pctA = (float)(100.0 - f_pctC);
                                 f_pctB = (float)0.0;
                             }
-                            PctA = f_pctA.ToString();
-                            PctB = f_pctB.ToString();
-                            PctD = f_pctD.ToString();
+                            PctA = f_pctA.ToString(NumberFormatInfo.InvariantInfo);
+                            PctB = f_pctB.ToString(NumberFormatInfo.InvariantInfo);
+                            PctD = f_pctD.ToString(NumberFormatInfo.InvariantInfo);
                             break;                                                    
                     }
                 }
@@ -581,7 +587,7 @@ namespace ElveZa
                             f_pctD = Convert.ToSingle(PctD, NumberFormatInfo.InvariantInfo);
                             f_pctA = (float)(100.0 - (f_pctB + f_pctC + f_pctD));
                             if (f_pctA < 0.0) f_pctA = (float)0.0;
-                            PctA = f_pctA.ToString();
+                            PctA = f_pctA.ToString(NumberFormatInfo.InvariantInfo);
                             break;
 
                         case AutoComplete.AutoCompleteComposition.ComputeBC:
@@ -616,9 +622,9 @@ namespace ElveZa
                                 }
                             }
                             
-                            PctA = f_pctA.ToString();
-                            PctB = f_pctB.ToString();
-                            PctC = f_pctC.ToString();
+                            PctA = f_pctA.ToString(NumberFormatInfo.InvariantInfo);
+                            PctB = f_pctB.ToString(NumberFormatInfo.InvariantInfo);
+                            PctC = f_pctC.ToString(NumberFormatInfo.InvariantInfo);
                             
                             break;                                                    
                     }
