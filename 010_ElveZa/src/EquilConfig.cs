@@ -182,8 +182,8 @@ namespace ElveZa
         /// </summary>
         private void value_Validating(object sender, CancelEventArgs e)
         {
-            // Block OK closing the dialog until this box passes. Only the most recently validated
-            // box decides whether OK closes the dialog.
+            // Block OK closing the dialog until this box passes. OK closes the dialog only when
+            // no box of the chosen mode shows an error.
             okButton.DialogResult = DialogResult.None;
 
             ConsoleTextBox2 textBox2 = null;
@@ -209,7 +209,13 @@ namespace ElveZa
                 {
                     // validation passed
                     errorProvider1.SetError(textBox2, string.Empty);
-                    okButton.DialogResult = DialogResult.OK;
+                    bool blocked = false;
+                    // A disabled box belongs to the mode not chosen, so its error does not block OK.
+                    foreach (ConsoleTextBox2 box in new ConsoleTextBox2[] { equilTime, systemVolume, systemVolumes, columnVolumes })
+                        if (box.Enabled && !string.IsNullOrEmpty(errorProvider1.GetError(box)))
+                            blocked = true;
+                    if (!blocked)
+                        okButton.DialogResult = DialogResult.OK;
                 }
             }
         }
