@@ -158,8 +158,22 @@ namespace MisaFen
 			
 					if(propertyElement == null)
 					{
-						propertyElement = settingsDoc.CreateElement(propertyName);
-						formElement.AppendChild(propertyElement);
+						XmlElement parentNode = formElement;
+
+						foreach(string name in propertyName.Split('/'))
+						{
+							XmlElement element = (XmlElement)parentNode.SelectSingleNode(name);
+
+							if(element == null)
+							{
+								element = settingsDoc.CreateElement(name);
+								parentNode.AppendChild(element);
+							}
+
+							parentNode = element;
+						}
+
+						propertyElement = parentNode;
 					}
 				}
 				else
