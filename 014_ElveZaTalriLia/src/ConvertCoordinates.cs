@@ -47,8 +47,8 @@ namespace ElveZa.TalriLia
         {
             PointF wpPrime = new PointF(wp.X, wp.Y);
             CalcWPOffset(ref wpPrime);
-            int lpX = (int) (wpPrime.X * xScale) + lpOrig.X;
-            int lpY = (int) (wpPrime.Y * yScale) + lpOrig.Y;
+            int lpX = ToIntSaturated(System.Math.Truncate(wpPrime.X * xScale) + lpOrig.X);
+            int lpY = ToIntSaturated(System.Math.Truncate(wpPrime.Y * yScale) + lpOrig.Y);
             // Far off-screen points are pulled in to about one hundredth of the int range so later
             // drawing arithmetic has room left. For example, 3e9 after the cast becomes 21470000.
             if (lpX >= 2147000000)
@@ -62,6 +62,15 @@ namespace ElveZa.TalriLia
 
             Point lp = new Point(lpX, lpY);
             return lp;
+        }
+
+        private static int ToIntSaturated(double v)
+        {
+            if (v >= int.MaxValue)
+                return int.MaxValue;
+            if (v <= int.MinValue)
+                return int.MinValue;
+            return (int)v;
         }
 
         /// <summary>
