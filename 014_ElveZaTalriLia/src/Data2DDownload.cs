@@ -143,7 +143,7 @@ namespace ElveZa.TalriLia
         public override float Y(double x)
         {
             int ndx = 0;
-            for (int i = 0; i < Count - 1; i++)
+            for (int i = 0; i < Count; i++)
             {
                 if (X(i) > x)
                 {
@@ -152,7 +152,7 @@ namespace ElveZa.TalriLia
                 }
             }
             --ndx;
-            if (ndx <= 0)
+            if (ndx < 0)
                 return float.NaN;
             if (ndx >= points.Length)
                 return points[points.Length].Y;
@@ -222,12 +222,12 @@ namespace ElveZa.TalriLia
         /// </summary>
         public override int LowIndexOfValue(double x)
         {
-            for (int i = 0; i < Count - 1; i++)
+            for (int i = 0; i < Count; i++)
             {
                 if (X(i) > x)
                     return Math.Max(0 ,i - 1);
             }
-            return 0;
+            return Count - 1;
         }
         public override int HighIndexOfValue(double x)
         {
@@ -236,7 +236,7 @@ namespace ElveZa.TalriLia
                 if (X(i) > x)
                     return i;
             }
-            return 0;
+            return Count - 1;
         }
         /// <summary>
         /// Picks the nearer of the two bracketing points; ties go to the high one.
