@@ -286,29 +286,38 @@ namespace ElveZa.TalriLia
                         double hackCount = (stream.Length - stream.Position) / (4 + 8); // time, signal value (so far)
                         long countP = Convert.ToInt64(Math.Floor(hackCount));
 
-                        points = new PointF[countP];
-                        pointTimes = new long[countP];
+                        points = new PointF[countSpan];
+                        pointTimes = new long[countSpan];
 
-                        // The count must stay strictly below countSpan; note the arrays have
+                        // The count must not exceed countSpan; note the arrays have
                         // already been replaced at this point even when this throws.
-                        if (countP >= countSpan)
+                        if (countP > countSpan)
                         {
                             throw (new Exception("Stream size exceeds bounds of Data2DSparseRingDownloadStream ring buffer span (window size)"));
                         }
 
-                        // Places the loaded points so the last one lands at x = 0, e.g. 3 points
-                        // at interval 0.5 give -1, -0.5, 0.
-                        float xVal = -xInterval * (countP - 1);
-                        for (long i = 0; i < countP; i++)
+                        // Places the loaded points at the tail of the ring so the last one lands at
+                        // x = 0, e.g. 3 points at interval 0.5 give -1, -0.5, 0.
+                        long offset = countSpan - countP;
+                        float xVal = -xInterval * (countSpan - 1);
+                        for (long i = 0; i < countSpan; i++)
                         {
-                            pointTimes[i] = reader.ReadInt64();
                             points[i].X = xVal;
-                            points[i].Y = reader.ReadSingle();
+                            if (i < offset)
+                            {
+                                pointTimes[i] = (long)0;
+                                points[i].Y = float.NaN;
+                            }
+                            else
+                            {
+                                pointTimes[i] = reader.ReadInt64();
+                                points[i].Y = reader.ReadSingle();
+                            }
                             xVal += xInterval;
                         }
 
                         CreateStreamOverflow(stream);
-                        indexPointArray = (int)countP;
+                        indexPointArray = countSpan;
                     }
                     break;
                 case Data2D.SerializeDir.ToStream:
