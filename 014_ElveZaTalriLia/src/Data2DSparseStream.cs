@@ -264,7 +264,7 @@ namespace ElveZa.TalriLia
         public override float Y(double x)
         {
             int ndx = 0;
-            for (int i = 0; i < Count - 1; i++)
+            for (int i = 0; i < Count; i++)
             {
                 if (X(i) > x)
                 {
@@ -273,7 +273,7 @@ namespace ElveZa.TalriLia
                 }
             }
             --ndx;
-            if (ndx <= 0)
+            if (ndx < 0)
                 return float.NaN;
             if (ndx >= points.Length)
                 return points[points.Length].Y;
@@ -295,7 +295,7 @@ namespace ElveZa.TalriLia
 
         public override int LowIndexOfValue(double x)
         {
-            for (int i = 0; i < Count - 1; i++)
+            for (int i = 0; i < Count; i++)
             {
                 if (X(i) > x)
                     return i-1;
@@ -304,7 +304,7 @@ namespace ElveZa.TalriLia
         }
         public override int HighIndexOfValue(double x)
         {
-            for (int i = 0; i < Count - 1; i++)
+            for (int i = 0; i < Count; i++)
             {
                 if (X(i) > x)
                     return i;
