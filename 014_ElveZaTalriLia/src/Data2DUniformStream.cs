@@ -161,8 +161,8 @@ namespace ElveZa.TalriLia
                 BinaryReader reader = new BinaryReader(stream);
                 PointF[] oldPoints = points;
                 int offset = oldPoints.Length;
-                // Assumes earlier points exist; with none, indexing OldNdx at -1 throws.
-                int OldNdx = offset - 1;
+                // With no earlier points, the bounds start at the first new point.
+                int OldNdx = Math.Max(offset - 1, 0);
                 points = new PointF[numPts + oldPoints.Length];
                 points.Initialize();
                 Array.Copy(oldPoints, points, oldPoints.Length);
@@ -332,35 +332,39 @@ namespace ElveZa.TalriLia
             return points[x].X;
         }
         /// <summary>
-        /// Linear scans for the first X greater than x; the last point is never checked, and 0 is
-        /// returned when none is found.
+        /// Linear scans for the first X greater than x; the index before it (never below 0) is
+        /// returned, and the last index when none is found.
         /// </summary>
         public override int LowIndexOfValue(double x)
         {
-            for (int i = 0; i < Count - 1; i++)
+            for (int i = 0; i < Count; i++)
             {
                 if (X(i) > x)
-                    return i - 1;
+                    return Math.Max(i - 1, 0);
             }
-            return 0;
+            return Math.Max(Count - 1, 0);
         }
         public override int HighIndexOfValue(double x)
         {
-            for (int i = 0; i < Count - 1; i++)
+            for (int i = 0; i < Count; i++)
             {
                 if (X(i) > x)
                     return i;
             }
-            return 0;
+            return Math.Max(Count - 1, 0);
         }
         public override int ClosestIndexOfValue(double x)
         {
-            for (int i = 0; i < Count - 1; i++)
+            for (int i = 0; i < Count; i++)
             {
                 if (X(i) > x)
+                {
+                    if (i > 0 && (x - X(i - 1)) <= (X(i) - x))
+                        return i - 1;
                     return i;
+                }
             }
-            return 0;
+            return Math.Max(Count - 1, 0);
          }
         #endregion
     }
