@@ -67,7 +67,8 @@ namespace ElveZa.TalriLia
                     yMin = 0;
                 if (float.IsNaN(yMax))
                     yMax = 1;
-                RectangleF defaultSansDataView = new RectangleF(xMin, yMax, xMin - xMax, yMax - yMin);
+                RectangleF defaultSansDataView = new RectangleF(xMin, yMax, xMax - xMin, yMax - yMin);
+                autoscaleView = defaultSansDataView;
                 base.GetMinMax(defaultSansDataView);
                 currentView = autoscaleView;
             }
@@ -206,7 +207,7 @@ namespace ElveZa.TalriLia
 
         public override bool Picked(Graphics g, ConvertCoordinates convert, PickRegion pr, bool doRealPick)
         {
-            if (data2D.Count < 2)
+            if (data2D == null || data2D.Count < 2)
                 return false;
 
             float minX = data2D.X(0);
