@@ -19,7 +19,7 @@ namespace ElveZa.TalriLia
 		//Constructor
 		public IsolatedStorageUtilsControl()
 		{
-			// Every construction wipes all user-scoped isolated storage, not only this assembly's.
+			// Every construction wipes this assembly's user-scoped isolated storage.
 			// Failures are logged and swallowed, so the control is still created.
 			try
 			{
@@ -27,7 +27,7 @@ namespace ElveZa.TalriLia
 				InitializeComponent();
 
 				//Remove old files
-				IsolatedStorageFile.Remove(System.IO.IsolatedStorage.IsolatedStorageScope.User);
+				IsolatedStorageFile.GetUserStoreForAssembly().Remove();
 			}
 			catch(Exception ex)
 			{
