@@ -43,10 +43,10 @@ namespace ElveZa.TalriLia
         {
             basePeakMass = ticPt.basePeakMass;
             basePeakIntensity = ticPt.basePeakIntensity;
-            ticValue = ticPt.ticValue;
             // Spectra are located in the shared stream by the offset stored on the TIC point.
             stream.Seek(ticPt.spectrumOffset, SeekOrigin.Begin);
             FillFrom3DData(stream);
+            ticValue = ticPt.ticValue;
         }
 
         // <summary>
@@ -85,7 +85,7 @@ namespace ElveZa.TalriLia
             int numpoints = ReadPointCount(reader);
             points = new FlaggedPoint[numpoints];
 
-            // The TIC value copied by the stream constructor is reset to 0 here.
+            // The TIC value is reset to 0 here; the stream constructor sets it afterwards.
             ticValue = 0;
             points.Initialize();
             for (int i = 0; i < numpoints; ++i)
@@ -333,14 +333,14 @@ namespace ElveZa.TalriLia
         // 
         public override int LowIndexOfValue(double x)
         {
-            for (int i = 0; i < this.Count - 1; ++i)
+            for (int i = 0; i < this.Count; ++i)
             {
                 if (this.X(i) > x)
                 {
                     return Math.Max(0, i - 1);
                 }
             }
-            return 0;
+            return Math.Max(0, this.Count - 1);
         }
 
         // <summary>
@@ -354,14 +354,14 @@ namespace ElveZa.TalriLia
         // 
         public override int HighIndexOfValue(double x)
         {
-            for (int i = 0; i < this.Count - 1; ++i)
+            for (int i = 0; i < this.Count; ++i)
             {
                 if (this.X(i) > x)
                 {
                     return i;
                 }
             }
-            return 0;
+            return Math.Max(0, this.Count - 1);
         }
 
         // <summary>
