@@ -942,9 +942,8 @@ namespace ElveZa.TalriLia
 
     protected virtual void OnPaint(object sender, System.Windows.Forms.PaintEventArgs pe)
     {
-      // The lock only guards against re-entry on the UI thread; AppendData polls bBusyDrawing
-      // rather than taking this lock, so the flag is what keeps data appends from running during a
-      // paint.
+      // The lock guards against re-entry on the UI thread; AppendData also takes this lock around
+      // the data change, so data appends cannot run during a paint.
       lock (this)
       {
         if (bBusyDrawing == true)
@@ -3169,13 +3168,16 @@ namespace ElveZa.TalriLia
       {
         byte[] sData = new byte[1];
         sData[0] = (byte) memoryStream.ReadByte();
-        xmlData += ((char) sData[0]).ToString();
         // Reading stops at a 0xFF byte. Past the end, ReadByte returns -1, which casts to 0xFF, so
         // the loop ends there too; each byte is mapped to one char, so only single-byte text comes
         // out unchanged.
         if (sData[0] == 0xFF) 
         {
           more = false;
+        }
+        else
+        {
+          xmlData += ((char) sData[0]).ToString();
         }
       }
 
@@ -3188,6 +3190,7 @@ namespace ElveZa.TalriLia
     {
       MemoryStream memoryStream = new MemoryStream();
       ConvertStringToMemoryStream(xmlZoomStack, memoryStream);
+      memoryStream.Position = 0;
 
       Type[] types = new Type[1];
       types[0] = typeof(PlotDrawable2D.ZoomAxisInfo);
@@ -3272,8 +3275,10 @@ namespace ElveZa.TalriLia
 
         ArrayList myArray = new ArrayList();
 
+        bool wasZoomed = plotDrawable2D.isZoomed;
         // The current view is pushed first so that the Fetch call's PopZoom restores it.
         PushZoom("", new Rectangle(0, 0, 0, 0));
+        plotDrawable2D.isZoomed = wasZoomed;
         object[] trayArray = zoomStack.ToArray();
 
         for (int i = trayArray.Length - 1; i > -1; i--)
@@ -3451,7 +3456,11 @@ namespace ElveZa.TalriLia
 
       if (grob != null)
       {
-        RectangleF range = grob.data2D.Append(stream);
+        RectangleF range;
+        lock (this)
+        {
+          range = grob.data2D.Append(stream);
+        }
 
         Rectangle invalidRect = new Rectangle(0, 0, 0, 0);
 
