@@ -193,11 +193,11 @@ namespace ElveZa.TalriLia
 		                               if (!isMajor){  //For this we need to add a little bit
 		                                     multiplier -= iMulti;
 		                                     double tmpVal = pValue + dir * fMajorStep * multiplier;
-		                                     // Minor tick values pass through a float conversion,
-		                                     // so they can differ slightly from an exact multiple
-		                                     // of the step; the range check below uses
+		                                     // Minor tick values are built from a fraction of the
+		                                     // major step, so they can differ slightly from an exact
+		                                     // multiple of the step; the range check below uses
 		                                     // PLTAXIS_ZERO_TOL for that.
-		                                     pValue = Convert.ToSingle(tmpVal);
+		                                     pValue = tmpVal;
 		                               }
 		        	               }
 		        	               //Determine if this tick should be labelled
@@ -517,7 +517,7 @@ namespace ElveZa.TalriLia
 		// If the only thing that changed is the starting point, then shift the values
 		bool bShift = (fRangeEnd-fRangeStart) == (fEnd-fStart) && iRangeP   == iRangePLast &&
 		               iMin      == iMinLast &&
-			   nMinorTicks == nMinorTicksLast && iExFlag == iExFlagLast;
+			   nMinorTicks == nMinorTicksLast && iExFlag == iExFlagLast && !bRefresh;
 
 
 		if( bShift )
@@ -737,9 +737,9 @@ namespace ElveZa.TalriLia
 		     else
 		     {
 		     if( shift > 0 )
-			     j = (int)Math.Ceiling( (((shift-mi)*nMinor + PLTAXIS_ZERO_TOL) / fMajorStep) );
+			     j = (int)Math.Ceiling( (((shift-mi*fMajorStep)*nMinor + PLTAXIS_ZERO_TOL) / fMajorStep) );
 			     else
-			     j = (int)Math.Floor( (((shift-ma)*nMinor + PLTAXIS_ZERO_TOL) / fMajorStep) );
+			     j = (int)Math.Floor( (((shift-ma*fMajorStep)*nMinor + PLTAXIS_ZERO_TOL) / fMajorStep) );
 		     }
 		  return( Shift( ref fRangeStart, ref fRangeEnd, i, j, fMinimum, fMaximum ) );
 		}
@@ -1016,10 +1016,8 @@ namespace ElveZa.TalriLia
 			   if( !double.IsNaN( max ) && oend > max+PLTAXIS_ZERO_TOL )
 			      oend = max;
 
-			   // A scratch index holds the end's minor index, which is not kept here; the end is
-			   // recomputed on the next format.
-			   int junk = 0;       // End ticks while holding start ticks constant
-			   FindLastTicks ( ostart , ref oend,  fMajorStep, nMinor, ref oml, ref oml_minor, ref junk, align );
+			   // The end's minor index is taken from the end ticks found here.
+			   FindLastTicks ( ostart , ref oend,  fMajorStep, nMinor, ref oml, ref oml_minor, ref ofml, align );
 			   // The start is derived from the new end so that the span stays the same length.
 			   ostart = oend - fz; // Start ticks from declared range
 			   FindFirstTicks( ref ostart, ref oend, fMajorStep, nMinor, ref omf, ref omf_minor, ref ofmi, align );
@@ -1229,7 +1227,7 @@ namespace ElveZa.TalriLia
 				else
 				{
 					index--;
-					mi_start = mj_start + step*(index-1)/n;
+					mi_start = mj_start + step*index/n;
 					start    = mi_start;
 				}
 				shifted = true;
@@ -1320,7 +1318,7 @@ namespace ElveZa.TalriLia
 				else
 				{
 					index--;
-					mi_last = mj_last - step*(index-1)/n;
+					mi_last = mj_last - step*index/n;
 					end     = mi_last;
 				}
 				shifted = true;
@@ -1825,9 +1823,9 @@ namespace ElveZa.TalriLia
 					ref fMajorStep, ref fMinorStep,
 					ref fMajorLast, ref fMajorFirst,
 					ref fMinorLast, ref fMinorFirst,
-					ref iMinorFirst, ref iMinorLast,
+					ref iMinorLast, ref iMinorFirst,
 					ref iFormat, ref iPrecisionMin,
-					iExFlag );
+					tmpflag );
 		     }
 
 		 /*   Count the number of major plot tick marks  */
