@@ -2004,6 +2004,12 @@ namespace ElveZa.TalriLia
                     spectrumHeight = XmlConvert.ToInt32(xmlDrawDefPlot2D["autoStackSize"].InnerText);
                 }
 
+                if (nVisible == 0)
+                {
+                    SubtractFeature(GFF_RIGHT_SCROLLBAR);
+                    return;
+                }
+
                 // E.g. a 600 pixel area and 4 visible curves give 150 pixels each.
                 int heightPerOverlay = boundingLP.Height / nVisible;
 
@@ -2014,7 +2020,7 @@ namespace ElveZa.TalriLia
                     AddFeature(GFF_RIGHT_SCROLLBAR);
                     // E.g. 600 / 150 gives 4 curves in view, at least 1; with autoStack off
                     // stackCount from the definition is used instead.
-                    int stackCount = boundingLP.Height / spectrumHeight;
+                    int stackCount = spectrumHeight != 0 ? boundingLP.Height / spectrumHeight : 1;
                     if (stackCount < 1)
                     {
                         stackCount = 1;
