@@ -17,9 +17,9 @@ namespace ElveZa.TalriLia {
         public static ArrayList GetValidationTypes(XmlNode xNode) {
             ArrayList result = new ArrayList();
                         
-            // Searches from the document root, so every named element in xNode's document is
-            // returned, not only its children.
-            string xPathQuery = @"//element[@name]";
+            // Searches from xNode downward, so only named elements under xNode are
+            // returned.
+            string xPathQuery = @".//element[@name]";
         
             //Setup a manager and assign it a namespace
             XmlNamespaceManager nsmgr = new XmlNamespaceManager(xNode.OwnerDocument.NameTable);
@@ -63,7 +63,7 @@ namespace ElveZa.TalriLia {
                     xBase = xRestrictNode.Attributes["base"].Value;
                 }
                 else
-                    xBase = xn.Attributes["type"].Value;
+                    xBase = xn.Attributes["type"] != null ? xn.Attributes["type"].Value : "";
 
                 ValidationParams pMatch = null;
                 // The labels are compared against the exact base string, so a prefixed base such
