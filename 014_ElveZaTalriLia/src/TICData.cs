@@ -44,8 +44,9 @@ namespace ElveZa.TalriLia
                 ticPoints[bin].basePeakIntensity = reader.ReadSingle();
                 ticPoints[bin].spectrumOffset = reader.ReadInt64();
                   
-                // Time range is not computed here, so XMin and XMax stay NaN after this
-                // constructor.
+                // Time and intensity ranges are tracked as each record is read.
+                minTime = float.IsNaN(minTime) ? ticPoints[bin].time : Math.Min(minTime, ticPoints[bin].time);
+                maxTime = float.IsNaN(maxTime) ? ticPoints[bin].time : Math.Max(maxTime, ticPoints[bin].time);
                 minIntensity = float.IsNaN(minIntensity) ? ticPoints[bin].ticValue : Math.Min(minIntensity, ticPoints[bin].ticValue);
                 maxIntensity = float.IsNaN(maxIntensity) ? ticPoints[bin].ticValue : Math.Max(maxIntensity, ticPoints[bin].ticValue);
             }
@@ -281,14 +282,14 @@ namespace ElveZa.TalriLia
         // 
         public override int LowIndexOfValue(double x)
         {
-            for (int i = 0; i < this.Count - 1; ++i)
+            for (int i = 0; i < this.Count; ++i)
             {
                 if (this.X(i) > x)
                 {
                     return Math.Max(0, i - 1);
                 }
             }
-            return 0;
+            return Math.Max(0, this.Count - 1);
         }
 
         // <summary>
@@ -302,14 +303,14 @@ namespace ElveZa.TalriLia
         // 
         public override int HighIndexOfValue(double x)
         {
-            for (int i = 0; i < this.Count - 1; ++i)
+            for (int i = 0; i < this.Count; ++i)
             {
                 if (this.X(i) > x)
                 {
                     return i;
                 }
             }
-            return 0;
+            return Math.Max(0, this.Count - 1);
         }
 
         // <summary>
