@@ -146,6 +146,8 @@ namespace ElveZa.TalriLia
 
             this.cached = false;
             this.fetched = false;
+            this.plotData.SetLength(0);
+            this.plotDataIsoStorage.SetLength(0);
 
             try
             {
@@ -180,15 +182,12 @@ namespace ElveZa.TalriLia
                 // that requires some of the other queued messages be reposted to the
                 // server, however the way this is implmemented here we cannot.
             }
-
-            // Runs after BeginGetResponse has been issued, so it can race with a ReadCallback that
-            // has already written data.
-            this.plotData.SetLength(0);
         }
 
         public void Abort()
         {
-            webRequest.Abort();
+            if (webRequest != null)
+                webRequest.Abort();
         }
 
         void GetResponseCallback(IAsyncResult ar)
@@ -204,6 +203,10 @@ namespace ElveZa.TalriLia
             }
             catch (Exception e)
             {
+                // The final event fires with fetched still false, so handlers can tell the fetch failed.
+                requestChunksLast = true;
+                if (EventDataRecieved != null)
+                    EventDataRecieved(this);
             }
         }
 
