@@ -259,9 +259,10 @@ public class BufferSystemSolvent : Solvent
 
             // Clearing before copying means a null value throws at the Count check above and
             // leaves the table unchanged.
+            List<PhCalibrationTableRow> rows = new List<PhCalibrationTableRow>(value);
             phCalibrationTable.Clear();
 
-            foreach (PhCalibrationTableRow phCalibrationTableRow in value)
+            foreach (PhCalibrationTableRow phCalibrationTableRow in rows)
                 phCalibrationTable.Add((PhCalibrationTableRow)phCalibrationTableRow.Clone());
         }
         get
@@ -531,10 +532,9 @@ public class BufferSystemSolvent : Solvent
         xw.WriteAttributeString("prefix", SolventTypes.GetLocalizedSolventType(Type));
         xw.WriteElementString("Title", Name);
         SolventManager solventManager = new SolventManager();
-        // GetSolventByName may return null, and the Type access below then throws. Here there is
-        // no null check, unlike in PrintSpecializedTables.
+        // GetSolventByName may return null, and the gradient type then follows UseOrganic.
         Solvent saltOrOrganicSolvent = solventManager.GetSolventByName(SaltOrOrganicName);
-        AddPrintRow(xw, Resources.GetString("PrintSolvent_GradientType"), Resources.GetString(saltOrOrganicSolvent.Type.Equals("Salt") ? "PrintSolvent_SaltGradient" : "PrintSolvent_OrganicGradient"));
+        AddPrintRow(xw, Resources.GetString("PrintSolvent_GradientType"), Resources.GetString((saltOrOrganicSolvent != null ? saltOrOrganicSolvent.Type.Equals("Salt") : !UseOrganic) ? "PrintSolvent_SaltGradient" : "PrintSolvent_OrganicGradient"));
         AddPrintRow(xw, Resources.GetString("PrintSolvent_BufferConc"), Concentration.ToString(), false, Resources.GetString("PrintSolvent_UnitsConc"));
         string calibration = UsePka ? String.Format(Resources.GetString("PrintSolvent_UsepKa"), Pka) : Resources.GetString("PrintSolvent_CalTable");
         AddPrintRow(xw, Resources.GetString("PrintSolvent_Calibration"), calibration);
@@ -568,9 +568,8 @@ public class BufferSystemSolvent : Solvent
             xw.WriteStartElement("Row");
             xw.WriteElementString("Value", Resources.GetString("PrintSolvent_PctAcid"));
             xw.WriteElementString("Value", Resources.GetString("PrintSolvent_PctBase"));
-            // The salt-or-organic solvent is dereferenced without the null check used a few lines
-            // above, so an unknown name throws here.
-            xw.WriteElementString("Value", Resources.GetString(saltOrOrganicSolvent.Type.Equals("Salt") ? "PrintSolvent_PctSalt" : "PrintSolvent_PctOrganic"));
+            // If the salt-or-organic solvent name is unknown, the heading follows UseOrganic.
+            xw.WriteElementString("Value", Resources.GetString((saltOrOrganicSolvent != null ? saltOrOrganicSolvent.Type.Equals("Salt") : !UseOrganic) ? "PrintSolvent_PctSalt" : "PrintSolvent_PctOrganic"));
             xw.WriteElementString("Value", Resources.GetString("PrintSolvent_PctAqueous"));
             xw.WriteElementString("Value", Resources.GetString("PrintSolvent_pH"));
             xw.WriteEndElement();
