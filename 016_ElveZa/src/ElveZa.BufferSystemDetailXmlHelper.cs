@@ -45,23 +45,23 @@ namespace ElveZa
 
         XmlElement root = doc.DocumentElement;
 
-        acidXml = root["AcidXml"].InnerXml;
-        baseXml = root["BaseXml"].InnerXml;
-        saltXml = root["SaltXml"].InnerXml;
-        aqueousXml = root["AqueousXml"].InnerXml;
+        acidXml = root["AcidXml"].InnerText;
+        baseXml = root["BaseXml"].InnerText;
+        saltXml = root["SaltXml"].InnerText;
+        aqueousXml = root["AqueousXml"].InnerText;
         usePka = Convert.ToBoolean(root["UsePka"].InnerText);
-        pka = Convert.ToSingle(root["Pka"].InnerText);
+        pka = Convert.ToSingle(root["Pka"].InnerText, AcquityResources.NumericFormat);
 
         phCalibrationTable.Clear();
         XmlNodeList phTableNodes = doc.SelectNodes("//PhCalibrationTableRow");
         foreach (XmlElement phTableRowNode in phTableNodes)
         {
           PhCalibrationTableRow phTableRow = new PhCalibrationTableRow();
-          phTableRow.percentAcid = Convert.ToSingle(phTableRowNode["PercentAcid"].InnerText);
-          phTableRow.percentBase = Convert.ToSingle(phTableRowNode["PercentBase"].InnerText);
-          phTableRow.percentSalt = Convert.ToSingle(phTableRowNode["PercentSalt"].InnerText);
-          phTableRow.percentAqueous = Convert.ToSingle(phTableRowNode["PercentAqueous"].InnerText);
-          phTableRow.ph = Convert.ToSingle(phTableRowNode["Ph"].InnerText);
+          phTableRow.percentAcid = Convert.ToSingle(phTableRowNode["PercentAcid"].InnerText, AcquityResources.NumericFormat);
+          phTableRow.percentBase = Convert.ToSingle(phTableRowNode["PercentBase"].InnerText, AcquityResources.NumericFormat);
+          phTableRow.percentSalt = Convert.ToSingle(phTableRowNode["PercentSalt"].InnerText, AcquityResources.NumericFormat);
+          phTableRow.percentAqueous = Convert.ToSingle(phTableRowNode["PercentAqueous"].InnerText, AcquityResources.NumericFormat);
+          phTableRow.ph = Convert.ToSingle(phTableRowNode["Ph"].InnerText, AcquityResources.NumericFormat);
 
           phCalibrationTable.Add(phTableRow);
         }
