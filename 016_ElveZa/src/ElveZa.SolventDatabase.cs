@@ -28,7 +28,7 @@ namespace ElveZa
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(xml);
 
-        solvents.Clear();
+        List<Solvent> loaded = new List<Solvent>();
 
         XmlNodeList solventNodes = doc.SelectNodes("//Solvent");
         foreach (XmlElement el in solventNodes)
@@ -47,11 +47,14 @@ namespace ElveZa
               return false;
           }
 
-          solvents.Add(solvent);
+          loaded.Add(solvent);
         }
 
         // Sorting relies on Solvent implementing IComparable.
-        solvents.Sort();
+        loaded.Sort();
+
+        solvents.Clear();
+        solvents.AddRange(loaded);
 
         return true;
       } catch(Exception)
