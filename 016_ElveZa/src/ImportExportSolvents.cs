@@ -172,6 +172,8 @@ namespace ElveZa
 			if ( IsImport )
 			{
 				// read it in now so we can clear it later if we want
+				try
+				{
 				importXml = File.ReadAllText(fileName);
 				if(null != importXml && importXml.Length > 0)
 				{
@@ -193,8 +195,21 @@ namespace ElveZa
 						AutoSizeColumns();
 					}
 				}
+				}
+				catch (IOException)
+				{
+					solventList.Items.Clear();
+				}
+				catch (UnauthorizedAccessException)
+				{
+					solventList.Items.Clear();
+				}
+				catch (XmlException)
+				{
+					solventList.Items.Clear();
+				}
 
-				// False when the file is empty or holds no enabled solvent, which makes
+				// False when the file is empty, unreadable or holds no enabled solvent, which makes
 				// ChooseImportFile report an error.
 				selected = solventList.Items.Count > 0;
 			}
