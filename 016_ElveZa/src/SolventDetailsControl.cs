@@ -1662,7 +1662,13 @@ namespace ElveZa
             }
 
             foreach (DataGridViewRow row in empiricalDataGridCopiedRows)
-                empiricalDataGrid.Rows.Insert(lowestSelectedRowIndex, row);
+            {
+                DataGridViewRow newRow = new DataGridViewRow();
+                newRow.CreateCells(empiricalDataGrid);
+                for (int columnIndex = 0; columnIndex < 5; ++columnIndex)
+                    newRow.Cells[columnIndex].Value = row.Cells[columnIndex].Value;
+                empiricalDataGrid.Rows.Insert(lowestSelectedRowIndex, newRow);
+            }
 
             UpdatePhCalibrationTableRowNumbers();
 
