@@ -88,8 +88,9 @@ namespace ElveZa
         {
             // The held solvent is replaced even when the overwrite is then declined, so GetSolvent
             // afterwards returns the edited values.
-            solvent = solventDetailsControl.GetSolvent();
-            if (solvent == null) return;
+            Solvent resultSolvent = solventDetailsControl.GetSolvent();
+            if (resultSolvent == null) return;
+            solvent = resultSolvent;
             if (solventManager.GetSolventByName(solvent.Name) != null)
             {
                 DialogResult dialogRes = SolMessageBox.Show(2f, Resources.GetString("Question_OverwriteSolvent"), Resources.GetString("SolventDetails"),
