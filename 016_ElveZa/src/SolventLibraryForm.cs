@@ -239,8 +239,9 @@ namespace ElveZa
 
 			FillSolventList(false);
 			ApplyFilter();
-			// Requires the filtered list to hold at least one row; with none, Items[0] throws.
-			solventList.Items[0].Selected = true;
+			// Selects the first row when the filtered list holds any.
+			if (solventList.Items.Count > 0)
+				solventList.Items[0].Selected = true;
 		}
 
 		public void ClearFilters()
@@ -391,6 +392,7 @@ namespace ElveZa
 			{
 				solvent = new BufferSystemSolvent();
 				solvent.Name = Resources.GetString("NewBufferSystemName");
+				solventType = "BufferSystem";
 			}
 			else
 			{
@@ -539,6 +541,7 @@ namespace ElveZa
 						ignoreSelectedIndexChanged = false;
 						currentSolvent = (Solvent)solventList.Items[index].Tag;
 					}
+					ignoreSelectedIndexChanged = false;
 					EnableDisableButtons();
 				}
 			}
@@ -961,6 +964,8 @@ namespace ElveZa
 							solventManager.AddSolvent(solvent, true);
 						}
 						RefreshSolventList();
+						// The rebuilt list already shows the current names.
+						e.CancelEdit = true;
 					}
 					solventList.LabelEdit = false;
 				}
