@@ -504,7 +504,7 @@ namespace ElveZa
 				addSolvent.SpecifiedName = newName;
 				if( addSolvent.ShowDialog() == DialogResult.OK ) {
 					if( addSolvent.AddAlias ) {
-						AddSolventAlias( addSolvent.SolventNameForAlias, addSolvent.SpecifiedName );
+						return AddSolventAlias( addSolvent.SolventNameForAlias, addSolvent.SpecifiedName );
 					} else {
 						Solvent s = new Solvent();
 						s.Type = addSolvent.SolventType;
