@@ -599,14 +599,16 @@ namespace ElveZa
 
 					if (iRemoteStatusCollator != null)
 					{
-						Stream stream = new FileStream(filename, FileMode.Create, FileAccess.ReadWrite, FileShare.None);
-						if (extension == ".csv")
+						using (Stream stream = new FileStream(filename, FileMode.Create, FileAccess.ReadWrite, FileShare.None))
 						{
-							iRemoteStatusCollator.SaveChannelsAsText(scopes, channels, start, end, stream);
-						}
-						else
-						{
-							iRemoteStatusCollator.SaveChannelsAs(scopes, channels, ids, start, end, stream);
+							if (extension == ".csv")
+							{
+								iRemoteStatusCollator.SaveChannelsAsText(scopes, channels, start, end, stream);
+							}
+							else
+							{
+								iRemoteStatusCollator.SaveChannelsAs(scopes, channels, ids, start, end, stream);
+							}
 						}
 					}
 	            }
@@ -1259,11 +1261,10 @@ namespace ElveZa
 									{
 										endPoint[channelName] = endDataTime;
 									}
-									// The unit index advances only for channels that have
-									// properties, so units and end times are looked up by that
-									// count, not by position in ids.
-									index++;
 								}
+								// The unit index advances for every id, so units and end times
+								// are looked up by position in ids.
+								index++;
 							}
 						}
 					}
@@ -1375,6 +1376,7 @@ namespace ElveZa
 			dialog.SetChannelProperties(plotDrawable2D, channelProperties, iRemote);
 			dialog.AllPlotProperties = _plotProperties;
 			// Updates are paused while the dialog is open so the plot does not move under it.
+			bool wasEnabled = EnableUpdates;
 			EnableUpdates = false;
 			if (dialog.ShowDialog() == DialogResult.OK)
 			{
@@ -1429,7 +1431,7 @@ namespace ElveZa
 						XmlNode node = settings2.ImportNode(doc.DocumentElement, true);
 						// Must replace the same characters as AddChannel or saved properties land
 						// under a different node.
-						string name = properties.name.Replace(' ', '_').Replace('#', '_').Replace(';', '_');
+						string name = properties.name.Replace(' ', '_').Replace('#', '_').Replace(';', '_').Replace('(', '_').Replace(')', '_');
 						XmlElement element = (XmlElement)channels.SelectSingleNode(name);
 						if (element == null)
 						{
@@ -1497,6 +1499,10 @@ namespace ElveZa
 					default:
 			            break;
 				}
+			}
+			else
+			{
+				EnableUpdates = wasEnabled;
 			}
 		}
 
