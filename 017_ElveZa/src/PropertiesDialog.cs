@@ -690,7 +690,11 @@ namespace
 		{
 			ChannelProperties p = null;
 			// Returns null when no tab or no entry matches the curve id.
-			string roleID = GetRoleIDFromChannel(curve);
+			string roleID = null;
+			if (curve.iRemote != null)
+				roleID = GetRoleIDFromChannel(curve);
+			if (roleID == null || !m_tabData.Contains(roleID))
+				roleID = GetModelFromChannel(curve.id);
 			if (m_tabData.Contains(roleID))
 			{
 				TabData t = m_tabData[roleID] as TabData;
