@@ -57,6 +57,12 @@ namespace Distinction.Printing
 
         private void printDocument_BeginPrint(object sender, PrintEventArgs e)
         {
+            foreach (PrintItemBase p in printItems)
+            {
+                p.ResetItem();
+            }
+            CurrentPage = 0;
+            CurrentInstance = 1;
             if (BeginPrint != null)
             {
                 BeginPrint(sender, e);
