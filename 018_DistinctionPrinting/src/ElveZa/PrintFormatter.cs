@@ -208,9 +208,10 @@ namespace ElveZa
                     List<string> temprow = new List<string>();
                     for (int j = 0; j < ColumnNo; j++)
                     {
-                        // The cast throws if a cell is not a string, and GetValue throws past the
-                        // array bounds. Either ends the copy, leaving the remaining rows null.
-                        temprow.Add((string)data.GetValue(j, fromRow + i));
+                        // Non-string cells are converted to text. GetValue throws past the array
+                        // bounds, which ends the copy, leaving the remaining rows null.
+                        object cell = data.GetValue(j, fromRow + i);
+                        temprow.Add(cell == null ? null : Convert.ToString(cell, CultureInfo.CurrentCulture));
                     }
                     t.Rows[i] = temprow.ToArray();
                 }
