@@ -25,7 +25,7 @@ namespace Distinction.Printing.PrintItems
         }
 
         /// <summary>
-        /// Scales the image to HeightInInches, keeping the aspect ratio, at 200 units per inch,
+        /// Scales the image to HeightInInches, keeping the aspect ratio, at 100 units per inch,
         /// which is then multiplied by DPI/100 in pixel mode. If it does not fit, it reports the
         /// required height and draws nothing.
         /// </summary>
@@ -37,8 +37,8 @@ namespace Distinction.Printing.PrintItems
             float ht = HeightInInches;
 
             float imageWidthPixels = ((float)Image.Width / (float)Image.HorizontalResolution) * hRatio;
-            float h = ht * 200;
-            float w = imageWidthPixels * 200;
+            float h = ht * 100;
+            float w = imageWidthPixels * 100;
 
             // Find out the resolution ratio
             if (e.Graphics.PageUnit == GraphicsUnit.Pixel)
