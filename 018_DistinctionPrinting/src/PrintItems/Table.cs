@@ -105,8 +105,8 @@ namespace Distinction.Printing.PrintItems
                                 {
                                     // Each other column gives up its DecreasePercentage share of
                                     // the shortfall, plus one unit; if all those percentages are
-                                    // zero this divides by zero.
-                                    int decreasedWidth = (int)(columnDescription.DecreasePercentage * extraWidth / 100d / (decreasePercentages / 100d)) + 1;
+                                    // zero no column gives up anything.
+                                    int decreasedWidth = decreasePercentages == 0 ? 0 : (int)(columnDescription.DecreasePercentage * extraWidth / 100d / (decreasePercentages / 100d)) + 1;
                                     columnDescription.ActualWidth -= decreasedWidth;
                                     totalDecreasedWidth += decreasedWidth;
                                 }
