@@ -30,7 +30,7 @@ namespace ElveZa
 			name						= id;
 			parent						= p;
 
-			ConsoleBackStyle			= BackgroundStyleType.Transparent;
+			consoleBackStyle			= BackgroundStyleType.Transparent;
 			ConsoleFontStyle			= FontStyleType.LabelDefaultY;
 			AutoResizes					= false;
 			AutoRescales				= false;
