@@ -366,6 +366,8 @@ namespace ElveZa
                 System.Xml.XmlDocument d = new System.Xml.XmlDocument();
                 d.Load(DallenorSettings.SettingsFilePath);
                 XmlNode solventParentNode = d.SelectSingleNode(String.Format("//Automation/System_{0}/Solvents", DallenorSettings.ElementName(DallenorSettings.SystemName)));
+                if (solventParentNode == null)
+                    return null;
                 XmlNodeList solventList = solventParentNode.ChildNodes;
                 foreach (XmlNode getNode in solventList)
                 {
