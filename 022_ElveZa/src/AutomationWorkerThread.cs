@@ -67,6 +67,7 @@ namespace ElveZa
                     if (DoWork != null) DoWork();
                     Thread.Sleep(sleepMsec);
                 }
+                return;
             }
             else
             {
@@ -80,8 +81,8 @@ namespace ElveZa
                     Thread.Sleep(sleepMsec);
                 }
             }
-            // In the unlimited mode this is also reached when ContinueWorking stops it, so
-            // TimedOut is true then too.
+            // Reached when the retries run out, or when MaxRetries is 0 and no delegate is
+            // set, so TimedOut is true then.
             timeout = true;
         }
 
