@@ -496,7 +496,8 @@ namespace ElveZa
 
 		public void Dispose()
 		{
-			Save();
+			if (isLoaded)
+				Save();
 			if (instance > 0)
 				instances.Remove(instance);
 		}
@@ -696,6 +697,7 @@ namespace ElveZa
 			col.AppendChild(cat.Xml.CreateElement("Temperature"));
 			col.AppendChild(cat.Xml.CreateElement("EnableTemperature"));
 			col.AppendChild(cat.Xml.CreateElement("Comment"));
+			col.AppendChild(cat.Xml.CreateElement("Detail"));
 
 			// Storage and Flush each start enabled with 100% on channel A, 0% on B, C and D, all
 			// at position 1, a flow of 0.1 and a ramp of 1.0, timed by duration.
@@ -983,6 +985,7 @@ namespace ElveZa
 			{
 				SolventChange sc = new SolventChange(xml["Flush"]);
 				sc.Enable = value.Enable;
+				sc.DurationMode = value.DurationMode;
 				sc.FlowRate = value.FlowRate;
 				sc.FlowRamp = value.FlowRamp;
 				sc.A = value.A;
@@ -1005,6 +1008,7 @@ namespace ElveZa
 			{
 				SolventChange sc = new SolventChange(xml["Storage"]);
 				sc.Enable = value.Enable;
+				sc.DurationMode = value.DurationMode;
 				sc.FlowRate = value.FlowRate;
 				sc.FlowRamp = value.FlowRamp;
 				sc.A = value.A;
