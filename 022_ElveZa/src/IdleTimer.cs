@@ -138,6 +138,13 @@ namespace ElveZa
 								// An idle trigger skips the schedule check for this pass.
 								triggered = true;
 							}
+							else
+							{
+								// No countdown configured, so raise the event at once
+								countdownSecs = 0;
+								OnThresholdReached(this, new IdleTimerEventArgs(countdownSecs));
+								triggered = true;
+							}
 						}
 					}
 				}
@@ -232,6 +239,7 @@ namespace ElveZa
 			if (timer == null)
 			{
 				timer = new Thread(TimerProc);
+				timer.IsBackground = true;
 				timer.CurrentUICulture =
 					new System.Globalization.CultureInfo(AcquityResources.NeutralCulture, true);
 				timer.Start();
