@@ -39,12 +39,12 @@ namespace ElveZa
             // the regional decimal separator is.
             if (s != null) maxMB = Convert.ToSingle(s, System.Globalization.NumberFormatInfo.InvariantInfo);
             s = AutomationSettings.LoadSharedSetting(group, "MaxDays");
-            // Values above 32767 overflow Int16 and throw, which aborts the remaining loads.
-            if (s != null) maxDays = Convert.ToInt16(s);
+            // Values outside the Int32 range throw, which aborts the remaining loads.
+            if (s != null) maxDays = Convert.ToInt32(s);
             s = AutomationSettings.LoadSharedSetting(group, "MaxLines");
-            if (s != null) maxLines = Convert.ToInt16(s);
+            if (s != null) maxLines = Convert.ToInt32(s);
             s = AutomationSettings.LoadSharedSetting(group, "Margin");
-            if (s != null) margin = Convert.ToInt16(s);
+            if (s != null) margin = Convert.ToInt32(s);
             s = AutomationSettings.LoadSharedSetting(group, "Criterion");
             // The text must name a Criterion member, as written by StoreSettings with "g".
             // Otherwise Enum.Parse throws.
