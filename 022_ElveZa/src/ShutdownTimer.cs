@@ -36,7 +36,7 @@ namespace ElveZa
             base.LoadLastReset();
             string s = AutomationSettings.LoadSystemSetting(settingsGroup, "LastShutdown");
             if (!string.IsNullOrEmpty(s))
-                lastShutdownReset = ParseTime(s);
+                lastReset = ParseTime(s);
             else
             {
                 // With no stored value, lastReset goes back to MinValue and is written under
