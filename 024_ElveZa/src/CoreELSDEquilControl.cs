@@ -60,7 +60,7 @@ namespace ElveZa
             // Gas Pressure
             GasPressureOn.Checked = startupParameters.gasPressureOn;
             // One decimal place, so 42.37 is shown as "42.4".
-            GasPressure.Text = startupParameters.gasPressure.ToString("0.0");
+            GasPressure.Text = startupParameters.gasPressure.ToString("0.0", System.Globalization.NumberFormatInfo.InvariantInfo);
             // Set Nebulizer Mode before Nebulizer PowerLevel
             switch (startupParameters.nebulizerMode)
             {
@@ -82,15 +82,15 @@ namespace ElveZa
             }
             // This must follow the mode switch, because choosing OFF or COOLING resets the power
             // text to "0.0" and would overwrite the stored level.
-            PowerLevel.Text = startupParameters.nebulizerPowerLevel.ToString("0.0");
+            PowerLevel.Text = startupParameters.nebulizerPowerLevel.ToString("0.0", System.Globalization.NumberFormatInfo.InvariantInfo);
             // Drift Tube
             DriftTubeOn.Checked = startupParameters.driftTubeOn;
-            DriftTubeTemperature.Text = startupParameters.driftTubeTemperature.ToString("0.0");
-            DriftTubeAlarmLimit.Text = startupParameters.driftTubeTemperatureLimit.ToString("0.0");
+            DriftTubeTemperature.Text = startupParameters.driftTubeTemperature.ToString("0.0", System.Globalization.NumberFormatInfo.InvariantInfo);
+            DriftTubeAlarmLimit.Text = startupParameters.driftTubeTemperatureLimit.ToString("0.0", System.Globalization.NumberFormatInfo.InvariantInfo);
             // Column Heater
             ColumnHeaterOn.Checked = startupParameters.columnHeaterOn;
-            ColumnHeaterTemperature.Text = startupParameters.columnHeaterTemperature.ToString("0.0");
-            ColumnHeaterAlarmLimit.Text = startupParameters.columnHeaterTemperatureLimit.ToString("0.0");
+            ColumnHeaterTemperature.Text = startupParameters.columnHeaterTemperature.ToString("0.0", System.Globalization.NumberFormatInfo.InvariantInfo);
+            ColumnHeaterAlarmLimit.Text = startupParameters.columnHeaterTemperatureLimit.ToString("0.0", System.Globalization.NumberFormatInfo.InvariantInfo);
         }
 
         /// <summary />
