@@ -435,7 +435,7 @@ namespace ElveZa
           gain.Text = gainValue;
           // The reported pressure is scaled by Globals.PressureConversionFactor and shown with six
           // decimals. For example, "0.5" with factor 2 shows "1.000000".
-          double pressureValue = Double.Parse(node["GasPressure"].InnerText) * Globals.PressureConversionFactor;
+          double pressureValue = Double.Parse(node["GasPressure"].InnerText, NumberFormatInfo.InvariantInfo) * Globals.PressureConversionFactor;
           gasPressure.Text = String.Format("{0:0.000000}", pressureValue);
 
           string gasPressureSetPointValue = node["GasPressureSetPoint"].InnerText;
@@ -447,7 +447,7 @@ namespace ElveZa
           }
           else
           {
-            pressureValue = Double.Parse(node["GasPressureSetPoint"].InnerText) * Globals.PressureConversionFactor;
+            pressureValue = Double.Parse(node["GasPressureSetPoint"].InnerText, NumberFormatInfo.InvariantInfo) * Globals.PressureConversionFactor;
             gasPressureSetPointValue = String.Format("{0:0.000000}", pressureValue);
           }
           gasPressureSetPoint.Text = gasPressureSetPointValue;
@@ -571,6 +571,8 @@ namespace ElveZa
           }
           else if(state==Resources.GetString("State_GettingReady"))
           {
+            stateText.Visible = true;
+            errorText.Visible = false;
             alarmHelp.Visible = false;
             stateText.TruncatedText = state;
           }
@@ -1454,7 +1456,7 @@ namespace ElveZa
       if( this.gain.Text == Resources.GetString( "ELSD_Off" ) )
         dialogGain.Gain = 0.0f;
       else
-        dialogGain.Gain = Convert.ToSingle( this.gain.Text );
+        dialogGain.Gain = Convert.ToSingle( this.gain.Text, NumberFormatInfo.InvariantInfo );
 
       if( dialogGain.ShowDialog() == DialogResult.OK )
         this.iRemoteELSD.Gain = dialogGain.Gain;
