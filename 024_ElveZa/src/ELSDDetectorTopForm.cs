@@ -1084,9 +1084,9 @@ namespace ElveZa {
 					signal.Text = ELSD["CurrentSignal"].InnerText;
 
 					// Raw pressure is scaled by the global conversion factor before display, e.g.
-					// 80 with a factor of 0.0689476 shows 5.515808. double.Parse uses the current
-					// culture, unlike the lamp-hours fields, which use the invariant culture.
-					double pressure = double.Parse(ELSD["GasPressure"].InnerText) * Globals.PressureConversionFactor;
+					// 80 with a factor of 0.0689476 shows 5.515808. double.Parse uses the invariant
+					// culture, like the lamp-hours fields.
+					double pressure = double.Parse(ELSD["GasPressure"].InnerText, NumberFormatInfo.InvariantInfo) * Globals.PressureConversionFactor;
 					gasPressure.Text = String.Format("{0:0.000000}", pressure);
 
 					string sp = ELSD["GasPressureSetPoint"].InnerText;
@@ -1099,7 +1099,7 @@ namespace ElveZa {
 					}
 					else
 					{
-						pressure = double.Parse(ELSD["GasPressureSetPoint"].InnerText) * Globals.PressureConversionFactor;
+						pressure = double.Parse(ELSD["GasPressureSetPoint"].InnerText, NumberFormatInfo.InvariantInfo) * Globals.PressureConversionFactor;
 						sp = String.Format("{0:0.000000}", pressure);
 					}
 					gasPressureSetPoint.Text = sp;
@@ -1611,23 +1611,34 @@ namespace ElveZa {
 			// status 1; the setup dialog reference is still dropped.
 			if (RequestExStatus == 1)
 			{
-				if (gain.Text == Resources.GetString("ELSD_Off"))
-					currentGain = 0;
-				else
-					currentGain = Convert.ToSingle(gain.Text);
-				// Gain is forced to 1000 for calibration and restored afterwards from the value
-				// shown before; "off" is restored as 0.
-				iRemoteELSD.Gain = 1000.0f;
-				if (calibratePmtSetupDialog.ShowDialog() == DialogResult.OK)
+				try
 				{
-					iRemoteELSD.CalibratePmt();
-					ELSDCalibratePmtForm dialog = new ELSDCalibratePmtForm(iRemoteELSD);
-					dialog.ShowDialog();
+					if (gain.Text == Resources.GetString("ELSD_Off"))
+						currentGain = 0;
+					else
+						currentGain = Convert.ToSingle(gain.Text);
+					// Gain is forced to 1000 for calibration and restored afterwards from the value
+					// shown before; "off" is restored as 0.
+					iRemoteELSD.Gain = 1000.0f;
+					try
+					{
+						if (calibratePmtSetupDialog.ShowDialog() == DialogResult.OK)
+						{
+							iRemoteELSD.CalibratePmt();
+							ELSDCalibratePmtForm dialog = new ELSDCalibratePmtForm(iRemoteELSD);
+							dialog.ShowDialog();
+						}
+					}
+					finally
+					{
+						// The restore and release run even if the dialogs or CalibratePmt throw.
+						iRemoteELSD.Gain = currentGain;
+					}
 				}
-				// The restore and release run only if nothing above throws; an exception from the
-				// dialogs or CalibratePmt leaves the gain at 1000 and exclusive access held.
-				iRemoteELSD.Gain = currentGain;
-				iRemoteELSD.ReleaseExclusive();
+				finally
+				{
+					iRemoteELSD.ReleaseExclusive();
+				}
 			}
 			calibratePmtSetupDialog = null;
 		}
