@@ -189,7 +189,7 @@ namespace ElveZa
             this.cancelButton.TabStop = false;
             this.cancelButton.Click += new EventHandler(this.cancelButton_Click);
             this.okButton.Cursor = Cursors.Hand;
-            this.okButton.DialogResult = DialogResult.OK;
+            this.okButton.DialogResult = DialogResult.None;
             manager2.ApplyResources(this.okButton, "okButton");
             this.okButton.ForeColor = Color.FromArgb(0xef, 0xef, 0xde);
             this.okButton.Name = "okButton";
