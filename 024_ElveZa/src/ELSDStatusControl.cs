@@ -54,9 +54,9 @@ namespace ElveZa
 				realtimeThread.RealTimeThreadEvent	+= new RealtimeThread.RealTimeThreadHandler(this.realtimeThread_RealTimeThreadEvent);
 				realtimeThread.DisplayStatusDataEvent += new RealtimeThread.DisplayStatusDataHandler(this.realtimeThread_DisplayStatusDataEvent);
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
-				// just in case, base class might need this
+				TraceLog.WriteException(ex);
 			}
 		}
 
@@ -752,7 +752,7 @@ namespace ElveZa
 		private void gasPressureSetPoint_Click(object sender, EventArgs e)
 		{
 			ELSDGasFlowForm gasFlowDlg = new ELSDGasFlowForm();
-			gasFlowDlg.GasPressure = Convert.ToSingle(this.gasPressure.Text);
+			gasFlowDlg.GasPressure = Convert.ToSingle(this.gasPressure.Text) / (float)Globals.PressureConversionFactor;
 			if (gasFlowDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
 				this.iRemoteELSD.GasPressure = gasFlowDlg.GasPressure;
