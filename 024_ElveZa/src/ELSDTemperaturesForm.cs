@@ -415,7 +415,10 @@ namespace ElveZa
 		private void okButton_Click(object sender, System.EventArgs e)
 		{
 			if (setPoint.HasError || temperatureLimit.HasError)
+			{
+				DialogResult = DialogResult.None;
 				return;
+			}
 
 			// A blank field ends the dialog as a cancel and keeps the stored values.
 			if ((setPoint.IsBlank) || (temperatureLimit.IsBlank))
