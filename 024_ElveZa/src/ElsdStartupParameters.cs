@@ -123,9 +123,9 @@ namespace ElveZa
                 this.gasPressureOn = string.Equals(startupElement["gasPressureOn"].InnerText, "true", StringComparison.OrdinalIgnoreCase);
                 String valString = startupElement["gasPressure"].InnerText;
                 // A number that cannot be parsed falls back to the field's initial default (50 psi
-                // here), not to its current value. Parsing uses the current culture's number
-                // format.
-                if (double.TryParse(valString, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.CurrentInfo, out n))
+                // here), not to its current value. Parsing uses the invariant number format,
+                // matching ToString.
+                if (double.TryParse(valString, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out n))
                     this.gasPressure = (float)n;
                 else
                     this.gasPressure = 50;
@@ -137,7 +137,7 @@ namespace ElveZa
 
                 valString = startupElement["nebulizerPowerLevel"].InnerText;
                 // An unreadable power level falls back to 0.
-                if (double.TryParse(valString, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.CurrentInfo, out n))
+                if (double.TryParse(valString, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out n))
                     this.nebulizerPowerLevel = (float)n;
                 else
                     this.nebulizerPowerLevel = 0;
@@ -147,13 +147,13 @@ namespace ElveZa
                 valString = startupElement["driftTubeTemperature"].InnerText;
                 // An unreadable drift tube temperature falls back to 50, and on the next line an
                 // unreadable limit falls back to 25.
-                if (double.TryParse(valString, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.CurrentInfo, out n))
+                if (double.TryParse(valString, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out n))
                     this.driftTubeTemperature = (float)n;
                 else
                     this.driftTubeTemperature = 50;
 
                 valString = startupElement["driftTubeTemperatureLimit"].InnerText;
-                if (double.TryParse(valString, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.CurrentInfo, out n))
+                if (double.TryParse(valString, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out n))
                     this.driftTubeTemperatureLimit = (float)n;
                 else
                     this.driftTubeTemperatureLimit = 25;
@@ -163,13 +163,13 @@ namespace ElveZa
                 valString = startupElement["columnHeaterTemperature"].InnerText;
                 // An unreadable column heater temperature falls back to 50, and its limit below
                 // falls back to 25.
-                if (double.TryParse(valString, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.CurrentInfo, out n))
+                if (double.TryParse(valString, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out n))
                     this.columnHeaterTemperature = (float)n;
                 else
                     this.columnHeaterTemperature = 50;
 
                 valString = startupElement["columnHeaterTemperatureLimit"].InnerText;
-                if (double.TryParse(valString, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.CurrentInfo, out n))
+                if (double.TryParse(valString, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out n))
                     this.columnHeaterTemperatureLimit = (float)n;
                 else
                     this.columnHeaterTemperatureLimit = 25;
