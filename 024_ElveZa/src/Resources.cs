@@ -38,7 +38,7 @@ namespace ElveZa
 				assy = a;
 				// The resource base name is the namespace plus the console assembly name from the
 				// identity.
-				name = "ElveZa." + identityInfo.ConsoleAssy;
+				name = "ElveZa." + ( ( identityInfo != null ) ? identityInfo.ConsoleAssy : string.Empty );
 				rm = _Initialize( name, assy );
 				if( ( identityInfo != null ) && ( identityInfo.IsValid == true ) )
 					AddICSResources( identityInfo.InstrumentType, identityInfo.FilenameRoot, identityInfo.CoreResources, identityInfo.Resources );
