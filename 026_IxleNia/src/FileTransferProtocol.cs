@@ -115,11 +115,13 @@ namespace IxleNia
             timer.Elapsed += new ElapsedEventHandler(OnTimerEventHandler);
             while (true) 
             {
+                Socket handler = null;
                 try 
                 {
                     CheckInvariants();
                     ResetProtocol();
-                    Socket handler = listener.Accept();
+                    handler = listener.Accept();
+                    handler.ReceiveTimeout = (int)timer.Interval;
                     hasWatchdogTimerTimedOut = false;
                     timer.Start();
                     while ((protocolState != ProtocolState.Reset) && (!hasWatchdogTimerTimedOut))
@@ -147,6 +149,14 @@ namespace IxleNia
                     Console.Error.WriteLine("Error - {0}.", x);
                     Console.Error.WriteLine("Service should recover from this exception.");
                 }
+                finally
+                {
+                    timer.Stop();
+                    if (handler != null)
+                    {
+                        handler.Close();
+                    }
+                }
             }
         }
 
@@ -166,6 +176,11 @@ namespace IxleNia
         private void GetDataFromSocket(Socket handler)
         {
             int recievedLength = handler.Receive(receiveBuffer);
+            if (recievedLength == 0)
+            {
+                protocolState = ProtocolState.Reset;
+                return;
+            }
             if (protocolBufferSize + recievedLength > maxProtocolBufferSize)
             {
                 protocolState = ProtocolState.Reset;
