@@ -276,7 +276,7 @@ namespace IxleNia
         /// <param name="destination">Buffer being copied to.</param>
         /// <param name="source">Buffer being copied from.</param>
         /// <param name="byteLength">Length of source information to copy.</param>
-        [DllImport("kernel32.dll")]
+        [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory")]
         public static extern void CopyMemory(
           IntPtr destination,
           ServiceControlAction[] source,
