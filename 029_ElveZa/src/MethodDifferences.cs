@@ -366,7 +366,7 @@ namespace ElveZa
 					// list is kept.
 					if ((double)cFieldNames.Intersect(oFieldNames).Count() / (double)unionCount > 0.7)
 					{
-						if (!newPairList.ContainsKey(oUnion))
+						if (!newPairList.ContainsKey(oUnion) && !newPairList.ContainsValue(cUnion))
 							newPairList.Add(oUnion, cUnion);
 					}
 				}
