@@ -71,9 +71,11 @@ namespace ElveZa
 
 				//We need to back up on indenting because we don't want close tags
 				//showing up indented.
+				bool bBackedUp = false;
 				if (bEnter && indent > 0 && tmpStr.StartsWith("</"))
 				{	
 					indent--;
+					bBackedUp = true;
 				}
 
 				if (bEnter && indent != 0)
@@ -84,7 +86,7 @@ namespace ElveZa
 
 				//Move onto the next line
 				if (bStartTag) indent++;
-				if (bEndTag) indent--;
+				if (bEndTag && !bBackedUp) indent--;
 				if (i < count - 1)
 				{
 					// A new line starts before an opening tag, comment or declaration, or before a
