@@ -711,7 +711,7 @@ namespace ElveZa
 
                     foreach (System.Xml.XmlNode typeNode in xmlTypeNodes)
                     {
-                        System.Xml.XmlNode newTypeNode = typeNode.CloneNode(true);
+                        System.Xml.XmlNode newTypeNode = _Xml.ImportNode(typeNode, true);
                         xmlRootNode.AppendChild(newTypeNode);
                     }
                 }
