@@ -88,10 +88,10 @@ namespace ElveZa
                 SystemNodeText = GetString(brand, "SystemNode");
 
                 string helpFileString = GetString(brand, "HelpFile");
-                // A brand without a HelpFile entry still gets acqconsl.chm, so helpFile is never
-                // empty after Set reaches this point.
+                // A brand without a HelpFile entry leaves helpFile empty, so HelpFile falls back
+                // to the system-specific file.
                 if (string.IsNullOrEmpty(helpFileString))
-                    helpFile = "acqconsl.chm";
+                    helpFile = "";
                 else
                     helpFile = helpFileString;
                 // The same SystemNode resource is read again under EnglishResourceContext, which
@@ -119,8 +119,8 @@ namespace ElveZa
         {
             get
             {
-                // The SystemParameters fallbacks are reached only while helpFile is still empty,
-                // which means before Set has run.
+                // The SystemParameters fallbacks are reached only while helpFile is empty, which
+                // means before Set has run or when the brand has no HelpFile entry.
                 if (!string.IsNullOrEmpty(helpFile))
                     return helpFile;
                 else if (SystemParameters.ToBool("IsTalrelorConsole"))
