@@ -180,7 +180,11 @@ namespace ElveZa
             {
                 return toolTipText;
             }
-            set { toolTipText = value; }
+            set
+            {
+                toolTipText = value;
+                this.toolTip.SetToolTip(this, toolTipText);
+            }
         }
 
         /// <summary>
