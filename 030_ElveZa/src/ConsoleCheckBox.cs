@@ -180,7 +180,7 @@ namespace ElveZa
             {
                 return toolTipText;
             }
-            set { toolTipText = value; }
+            set { toolTipText = value; toolTip.SetToolTip(this, value); }
         }
 
         /// <summary>
