@@ -130,7 +130,11 @@ namespace ElveZa
         public string ToolTip
         {
             get { return this.toolTipText; }
-            set { this.toolTipText = value; }
+            set
+            {
+                this.toolTipText = value;
+                if (this.toolTip != null) this.toolTip.SetToolTip(this, value);
+            }
         }
 
         public void BeginInit()
