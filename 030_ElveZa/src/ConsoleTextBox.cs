@@ -308,6 +308,10 @@ namespace ElveZa
 			{
 				TraceLog.WriteException(ex, "Error in ConsoleTextBox.Initialize");
 			}
+			catch (NullReferenceException ex)
+			{
+				TraceLog.WriteException(ex, "Error in ConsoleTextBox.Initialize");
+			}
 		}
 
 		private void ConsoleTextBox_Enter(object sender, System.EventArgs e)
