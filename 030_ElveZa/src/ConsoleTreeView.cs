@@ -276,7 +276,7 @@ namespace ElveZa
         {
             if ( this.customizeMouseWheel )
             {
-                int virtualKey = m.WParam.ToInt32();
+                int virtualKey = unchecked((int)m.WParam.ToInt64());
                 
                 // Any intercepted windows message should be decorated here with custom behavior unique
                 // to the board mode page states in Op Mode
