@@ -191,8 +191,7 @@ namespace ElveZa
         Singleton.HelpParentControl = c;
         Singleton.filename = identInfo.HelpFileFullName(helpTopicIdentifier);
         Singleton.keyword = identInfo.HelpKeyword(helpTopicIdentifier);
-        // An empty chmFileName makes ShowContextHelp fall back to Brand.HelpFile.
-        Singleton.chmFileName = string.Empty;
+        Singleton.chmFileName = identInfo.HelpFile + ".chm";
       }   
     }
 
@@ -299,6 +298,8 @@ namespace ElveZa
         Singleton.filename = htmlFilename + "::";
         Singleton.chmFileName = CompanyBrand.HelpFile + ".chm";
         Singleton.keyword = defaultKeyword;
+        extractedFilename = Singleton.chmFileName;
+        helpPath = string.Format("{0}\\{1}\\{2}\\{3}", htmldir, "Help", AcquityResources.TwoCharLanguageCode, extractedFilename);
       }
 
       string keyword;
