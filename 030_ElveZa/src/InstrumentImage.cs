@@ -173,9 +173,10 @@ namespace ElveZa
             ledStates = new string[numberOfLeds];
             for (int i = 0; i < numberOfLeds; i++)
             {
-                // All LEDs start as "Red" without an image being assigned. A later UpdateLedStates
+                // All LEDs start as "Red" with the red image assigned. A later UpdateLedStates
                 // that passes "Red" for an LED leaves its image unchanged.
                 ledStates[i] = "Red";
+                leds[i].Image = ledRed;
                 leds[i].Region = ledMaskRegion;
             }
 
@@ -573,13 +574,17 @@ namespace ElveZa
                 // Near-matching edge pixels are kept.
                 cmbitBmp[0].OldColor = m.GetPixel(0, 0);
                 cmbitBmp[0].NewColor = ConsoleStyles.GetColor(background);
-                ImageAttributes pbufia = new ImageAttributes();
-                pbufia.SetRemapTable(cmbitBmp);
+                using (ImageAttributes pbufia = new ImageAttributes())
+                {
+                    pbufia.SetRemapTable(cmbitBmp);
 
 
-                // Draw our new pixel-perfect image back into our output.
-                Graphics dcb = Graphics.FromImage(m);
-                dcb.DrawImage(picImage, new Rectangle(0, 0, m.Width, m.Height), 0, 0, m.Width, m.Height, GraphicsUnit.Pixel, pbufia);
+                    // Draw our new pixel-perfect image back into our output.
+                    using (Graphics dcb = Graphics.FromImage(m))
+                    {
+                        dcb.DrawImage(picImage, new Rectangle(0, 0, m.Width, m.Height), 0, 0, m.Width, m.Height, GraphicsUnit.Pixel, pbufia);
+                    }
+                }
                 pictureBox.Image = m;
             }
         }
