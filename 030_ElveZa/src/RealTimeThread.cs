@@ -176,7 +176,16 @@ namespace ElveZa
             {
                 // The status is gathered even when UI updates are switched off; only the display
                 // step is skipped.
-                RealTimeThreadEvent(out statusObject);
+                try
+                {
+                    RealTimeThreadEvent(out statusObject);
+                }
+                catch (Exception ex)
+                {
+                    TraceLog.WriteException(ex, "RealTimeThreadEvent failed in GetStatusThread");
+                    Interlocked.Exchange(ref bExecutingStatusThread, 0);
+                    return;
+                }
 
                 // Tell UI thread to handle new real-time data
                 try
@@ -203,7 +212,7 @@ namespace ElveZa
             }
 
             // Released after the Invoke so the next tick can run; an exception thrown by
-            // RealTimeThreadEvent skips this line and leaves the flag set.
+            // RealTimeThreadEvent releases the flag in its catch block instead.
             Interlocked.Exchange(ref bExecutingStatusThread, 0);
         }
 
