@@ -262,6 +262,8 @@ namespace ElveZa
         /// <param name="e"></param>
         protected override void OnMouseLeave(EventArgs e)
 		{
+            hasFocus = false;
+            Refresh();
             base.OnMouseLeave(e);
  		}
 
