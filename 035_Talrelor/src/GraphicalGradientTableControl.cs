@@ -589,6 +589,8 @@ namespace Talrelor
 		public void SetGradientTableType(GradientTableTypes value)
 		{
 			this.gradientTableType = value;
+			this.plotPointsOutOfSync = true;
+			this.Invalidate();
 
 			switch (this.gradientTableType)
 			{
@@ -1000,7 +1002,7 @@ namespace Talrelor
 						// time, clamped to the last row; lastRow is then the row the segment
 						// starts from. Before the first row's time both indices stay 0, so the
 						// value is row 0's percent whatever the curve.
-						if (this.times[thisRow] < i * mapTimeToX)
+						while (thisRow < this.times.Count - 1 && this.times[thisRow] < i * mapTimeToX)
 						{
 							thisRow++;
 							if (thisRow == this.times.Count)
