@@ -127,6 +127,10 @@ namespace ElveZa
 
 					foreach( XmlNode node in instrumentList )
 					{
+						if( node[ "ID" ] == null )
+						{
+							continue;
+						}
 						string modelKey = node[ "ID" ].InnerText;
 						// The part of the ID before the first "#" picks the component entry, while
 						// the whole ID names the form. For example, "ABC#2" gives routeKey "ABC"
