@@ -246,6 +246,7 @@ namespace ElveZa
 				// stopped.
 				timer = new Thread( new ThreadStart( TimerProc ) );
 				timer.CurrentUICulture = new CultureInfo( AcquityResources.NeutralCulture, true );
+				timer.IsBackground = true;
 				timer.Start();
 				// Named after Start has already run.
 				timer.Name = "IdleTimer";
