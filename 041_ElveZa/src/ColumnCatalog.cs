@@ -467,9 +467,8 @@ namespace ElveZa
 
 		public void Dispose()
 		{
-			// Dispose always writes the document back, so disposing before Load saves an empty
-			// document over the user file.
-			Save();
+			// Dispose writes the document back only when it has been loaded.
+			if (isLoaded) Save();
 			if (instance > 0) instances.Remove(instance);
 		}
 
