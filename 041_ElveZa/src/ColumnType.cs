@@ -113,10 +113,9 @@ namespace ElveZa
 			newcol["HasEcord"].InnerText = "false";
 
 			XmlNode columns = cat.Xml.SelectSingleNode("//Columns");
-			// The XPath begins with //, so it searches the whole document even though it is called
-			// on the new, unattached element. It finds the current first column, or null when
-			// there are none.
-			XmlNode first = newcol.SelectSingleNode("(//Columns/Column)[1]");
+			// The XPath begins with //, so it searches the whole catalog document. It finds the
+			// current first column, or null when there are none.
+			XmlNode first = cat.Xml.SelectSingleNode("(//Columns/Column)[1]");
 			// With a null reference node, InsertBefore appends, so the new column is still added
 			// to an empty list. New columns go first.
 			columns.InsertBefore(newcol, first);
