@@ -48,11 +48,11 @@ namespace ElveZa
 			string temp = AutomationSettings.LoadSharedSetting(group, "MaxMB");
 			if(temp != null) maxMB = Convert.ToSingle(temp, System.Globalization.NumberFormatInfo.InvariantInfo);
 			temp = AutomationSettings.LoadSharedSetting(group,  "MaxDays");
-			if(temp != null) maxDays = Convert.ToInt16(temp);
+			if(temp != null) maxDays = Convert.ToInt32(temp);
 			temp = AutomationSettings.LoadSharedSetting(group,  "MaxLines");
-			if(temp != null) maxLines = Convert.ToInt16(temp);
+			if(temp != null) maxLines = Convert.ToInt32(temp);
 			temp = AutomationSettings.LoadSharedSetting(group,  "Margin");
-			if(temp != null) margin = Convert.ToInt16(temp);
+			if(temp != null) margin = Convert.ToInt32(temp);
 			temp = AutomationSettings.LoadSharedSetting(group,  "Criterion");
 			if(temp != null) criterion = (Criterion)Enum.Parse(typeof(Criterion), temp);
 			temp = AutomationSettings.LoadSharedSetting(group,  "Backup");
