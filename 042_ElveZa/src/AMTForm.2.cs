@@ -320,7 +320,7 @@ namespace ElveZa
         private static void menuStoreAll_Update(object sender, System.EventArgs e)
         {
             ElveZa.Remote.IRemoteAutomation iAutomation = Globals.s_IRemote as ElveZa.Remote.IRemoteAutomation;
-            if (iAutomation.AutomationServer.Columns != null)
+            if (iAutomation != null && iAutomation.AutomationServer.Columns != null)
             {
                 ElveZa.Remote.AutomationColumn[] list = iAutomation.AutomationServer.Columns;
                 foreach (ElveZa.Remote.AutomationColumn ac in list)
@@ -352,6 +352,7 @@ namespace ElveZa
             {
                 Crownwood.DotNetMagic.Menus.MenuCommand menuCmd = (Crownwood.DotNetMagic.Menus.MenuCommand)sender;
                 ElveZa.Remote.IRemoteAutomation iAutomation = Globals.s_IRemote as ElveZa.Remote.IRemoteAutomation;
+                if (iAutomation == null) return;
                 ElveZa.Remote.IAutomationServer iAutomationServer = iAutomation.AutomationServer;
                 // All three automation-mode items share this handler, so the item is recognised by
                 // its localized text. That text must stay equal to the resource string used when
