@@ -33,7 +33,7 @@ namespace ElveZa
         {
             bool bRet = false;
 
-            ArrayList choices = ColumnChoices;
+            ArrayList choices = ColumnChoices ?? new ArrayList();
 
             foreach (KeyValuePair<string, string> kvp in choices)
             {
