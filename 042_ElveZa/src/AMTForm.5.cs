@@ -263,13 +263,13 @@ namespace ElveZa
                 else
                 {
                     // These reads assume the solvent group holds at least SolventChoices.Count
-                    // items. The column top is taken from the second column row, and stays -1 when
+                    // items. The column top is taken from the first column row, and stays -1 when
                     // that group is absent, so the column-configuration branch can never match.
                     int solventTop = inventory.Groups[0].Items[0].Bounds.Top;
                     int solventBottom = inventory.Groups[0].Items[SolventChoices.Count - 1].Bounds.Bottom;
                     int columnTop = -1;
                     if (inventory.Groups.Count > 1 && inventory.Groups[1].Items.Count > 0)
-                        columnTop = inventory.Groups[1].Items[1].Bounds.Top;
+                        columnTop = inventory.Groups[1].Items[0].Bounds.Top;
 
                     if (e.Y < solventTop)
                         configureSolventsMenu_Click(null, null);
