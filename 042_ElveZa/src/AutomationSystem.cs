@@ -28,7 +28,7 @@ namespace ElveZa
 		#region Event Handling
 		private void AutomationSystem_Load(object sender, System.EventArgs e)
 		{
-			if (automation != null)
+			if (automation != null && automationXml != null)
 			{
 				InitializeFromXml();
 			}
