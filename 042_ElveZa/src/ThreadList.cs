@@ -176,6 +176,7 @@ namespace ElveZa
                     return;
 
                 updateThread = new Thread(RefreshThreadProc);
+                updateThread.IsBackground = true;
                 updateThread.Start();
             }
             else
