@@ -179,6 +179,8 @@ namespace ElveZa
             LogViewer logViewer = LogViewerManager.TheLogsForm;
     		// All additions below go into one archive update, which is committed at EndUpdate.
     		zip.BeginUpdate();
+            try
+            {
             if (AboutForm.IsClientServer || alwaysIncludeServer)
             {
                 // Double our estimated time.
@@ -261,7 +263,15 @@ namespace ElveZa
                 }
             }
 
-			zip.EndUpdate();
+            }
+            catch (Exception ex)
+            {
+                TraceLog.WriteException(ex);
+            }
+            finally
+            {
+			    zip.EndUpdate();
+            }
         }
 
         private void InitializeComponent()
