@@ -186,9 +186,12 @@ namespace ElveZa
                                 System.Threading.Thread.Sleep(1000);	// will try again
                             }
                             else
-                                break;
+                                throw;
                         }
                     }
+
+                    if (!initialized)
+                        throw new InvalidOperationException("InitializeSystem did not succeed after " + attempts.ToString() + " attempts");
 
                     using (AcquitySettingsLock settingsLock = new AcquitySettingsLock())
                     {
