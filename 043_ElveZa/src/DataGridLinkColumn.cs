@@ -80,14 +80,17 @@ namespace ElveZa
                 System.IO.Stream manifestStream = asm.GetManifestResourceStream("ElveZa.Images.AlarmHelp.gif");
                 if (manifestStream != null)
                 {
-                    Image image = Image.FromStream(manifestStream);
-                    // The icon is a square 10 px shorter than the cell, offset 10 px right and 5
-                    // px down. For example, a 30x100 cell gives a 20x20 icon.
-                    bounds.Height -= 10;
-                    bounds.Width = bounds.Height;
-                    bounds.X += 10;
-                    bounds.Y += 5;
-                    g.DrawImage(image, bounds);
+                    using (manifestStream)
+                    using (Image image = Image.FromStream(manifestStream))
+                    {
+                        // The icon is a square 10 px shorter than the cell, offset 10 px right and 5
+                        // px down. For example, a 30x100 cell gives a 20x20 icon.
+                        bounds.Height -= 10;
+                        bounds.Width = bounds.Height;
+                        bounds.X += 10;
+                        bounds.Y += 5;
+                        g.DrawImage(image, bounds);
+                    }
                 }
                 else
                 {
