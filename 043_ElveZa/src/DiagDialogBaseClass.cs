@@ -385,7 +385,7 @@ namespace ElveZa
 								string resultsRootString = String.Empty;
 								bool xmlResults = false;
 								GetResults(out resultsRootString, out xmlResults);
-								if (resultsRootString!=null || resultsRootString!=String.Empty)
+								if (resultsRootString!=null && resultsRootString!=String.Empty)
 								{
 									if (xmlResults)
 									{
@@ -406,6 +406,8 @@ namespace ElveZa
 								this.currentStage++;
 							else
 								this.currentStage = 1;
+
+							this.aborted = false;
 						}
 					}
 
