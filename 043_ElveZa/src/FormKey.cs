@@ -93,11 +93,11 @@ namespace ElveZa
             int compareValue = key1.Rank - key2.Rank;
             if (compareValue == 0)
             {
-                if ((key1.RoleIndex != null) && (key2.RoleIndex != null))
+                if ((key1.RoleIndex != null) || (key2.RoleIndex != null))
                 {
-                    compareValue = key1.RoleIndex.Value - key2.RoleIndex.Value;
+                    compareValue = (key1.RoleIndex ?? 0) - (key2.RoleIndex ?? 0);
                     if (compareValue != 0)
-                        return key1.RoleIndex < key2.RoleIndex ? -1 : 1;
+                        return compareValue < 0 ? -1 : 1;
                 }
                 return key1.Key.CompareTo(key2.Key);
             }
