@@ -574,7 +574,7 @@ namespace ElveZa
 						pressureFactor = 1;
 					}
 				}
-				return pressureFactor;
+				return pressureFactor < 0 ? 1 : pressureFactor;
 			}
 		}
 
