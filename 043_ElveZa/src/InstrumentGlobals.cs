@@ -20,6 +20,7 @@ namespace ElveZa
         private string cachedStatusXml = string.Empty;
         private bool cachedIsOnline = false;
         private bool cachedIsExclusive = false;
+        private volatile bool stopped = false;
 
         public InstrumentGlobals(T iremote)
         {
@@ -36,7 +37,7 @@ namespace ElveZa
             Stopwatch sw = new Stopwatch();
             List<double> elapsedTimes = new List<double>(11);
             int sleepTime = 1500;
-            while (true)
+            while (!stopped)
             {
                 sw.Reset();
                 if (!string.IsNullOrEmpty(ConfigID))
@@ -78,8 +79,8 @@ namespace ElveZa
                 {
                     try
                     {
-                        if (RemoteInstance != null)
-                            _ConfigID = RemoteInstance.Name;
+                        if (_RemoteInstance != null)
+                            _ConfigID = _RemoteInstance.Name;
                     }
                     catch(Exception ex)
                     {
@@ -167,6 +168,7 @@ namespace ElveZa
                             {
                                 ConstructorInfo constructor = classOfOrigination.GetConstructor(new Type[] { typeof(T) });
                                 object o = constructor.Invoke(new object[] { instances[configID].RemoteInstance });
+                                instances[configID].stopped = true;
                                 instances[configID] = o as InstrumentGlobals<T>;
                             }
                             catch (Exception ex)
