@@ -41,6 +41,8 @@ namespace ElveZa
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
 		private bool _bSuspendUpdates = false;
+		// Command of the most recent query; results of any other command are not shown.
+		private volatile string m_latestQuery = null;
 
 		private System.Windows.Forms.CurrencyManager m_lastCurrencyManager = null;
 
@@ -676,6 +678,7 @@ namespace ElveZa
 			// The query runs on a thread pool thread through the delegate's BeginInvoke so the
 			// form stays responsive. FillDataSetEnd calls EndInvoke to complete each asynchronous
 			// call.
+			m_latestQuery = command;
 			new FillDataSetHandler(FillDataSet).BeginInvoke(command, new AsyncCallback(FillDataSetEnd), null);
 		}
 
@@ -696,17 +699,22 @@ namespace ElveZa
 		{
 			try
 			{
-				// get ready to read from the log
-				m_logWriter.SetContext(Globals.s_IRemote.RemoteSystem.GetContext());
-
 				// create a new data set 
 				DataSet myDataSet = new DataSet();
 
-				// Get an adapter 
-				IDbDataAdapter da = m_logWriter.GetNewAdapter(command);
+				// The log writer is shared, so only one query uses it at a time.
+				lock (m_logWriter)
+				{
+					// get ready to read from the log
+					m_logWriter.SetContext(Globals.s_IRemote.RemoteSystem.GetContext());
 
-				// Fill the DataSet.
-				da.Fill(myDataSet);
+					// Get an adapter 
+					IDbDataAdapter da = m_logWriter.GetNewAdapter(command);
+
+					// Fill the DataSet.
+					da.Fill(myDataSet);
+				}
+				myDataSet.ExtendedProperties["Query"] = command;
 
 				// FillDataSet normally runs off the UI thread, so the grid update is marshalled
 				// back with BeginInvoke. Controls may only be touched on the thread that created
@@ -731,6 +739,8 @@ namespace ElveZa
 
 		void UpdateDataSet(DataSet ds)
 		{
+			// Results of a query that a later one has replaced are not shown.
+			if (!object.Equals(ds.ExtendedProperties["Query"], m_latestQuery)) return;
 			try
 			{
 				string className = ClassName();
@@ -1122,7 +1132,7 @@ namespace ElveZa
 								// The stored source "WPC#1234" is listed as "WPC", and QueryDB
 								// maps the selection back.
 								if (translateInstrument == "WPC#1234") translateInstrument = "WPC";
-								instrumentHash.Add(translateInstrument, translateInstrument);
+								instrumentHash[translateInstrument] = translateInstrument;
 							}
 						}
 					}
@@ -1171,6 +1181,7 @@ namespace ElveZa
 			}
 			catch (Exception ex)
 			{
+				_bSuspendUpdates = false;
 				TraceLog.WriteException(ex);
 			}
 		}
