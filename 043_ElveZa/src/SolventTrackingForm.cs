@@ -460,7 +460,8 @@ namespace ElveZa
                                     if (control.IsWaste)
                                     {
                                         totalWasteVolume += control.CounterValue;
-                                        wasteTrackingControl = control;
+                                        if (wasteTrackingControl == null)
+                                            wasteTrackingControl = control;
                                     }
                                 }
                             }
