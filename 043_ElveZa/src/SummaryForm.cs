@@ -145,6 +145,9 @@ namespace ElveZa
                 case "System.Single":
                     value = float.Parse(initial);
                     break;
+                case "System.Boolean":
+                    value = string.Equals(initial.Trim(), bool.TrueString, StringComparison.OrdinalIgnoreCase);
+                    break;
                 default:
                     value = initial;
                     break;
