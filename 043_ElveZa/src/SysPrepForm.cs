@@ -457,15 +457,19 @@ namespace ElveZa
 		{
 			if (bsmKeyName!=null)
 			{
-				// CreateSubKey creates the key when it is missing, and opens it for writing under
-				// LocalMachine, which needs the rights to write there.
-				using (RegistryKey key=Registry.LocalMachine.CreateSubKey(bsmKeyName))
+				// OpenSubKey opens the key read-only under LocalMachine; a missing key yields
+				// the default settings.
+				using (RegistryKey key=Registry.LocalMachine.OpenSubKey(bsmKeyName))
 				{
 					if (key!=null)
 					{
 						// Only the binary module key holds the solvent setting; smKeyName is built
 						// but never read or written here.
 						this.solvents=SysStartupSettings.GetInt(key, SolventsName, defaultSolvents);
+					}
+					else
+					{
+						SetDefaults();
 					}
 				}
 			}
