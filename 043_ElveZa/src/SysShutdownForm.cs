@@ -106,6 +106,8 @@ namespace ElveZa
         shutdownForm.ApplyDefaults();
         if (showDialog)
           shutdownForm.ShowDialog();
+        else
+          shutdownForm.StartShutdown();
       }
     }
 
@@ -212,7 +214,7 @@ namespace ElveZa
         IStartupShutdownFormManager iShutdown = hash[sequence] as IStartupShutdownFormManager;
         // Instruments without a startup/shutdown manager get a LampOff box (checked by default)
         // only if they are PDA, UV, FLR or ELS detectors. The box is keyed by the instrument name.
-        if (iShutdown == null)
+        if (iShutdown == null && iManager != null)
         {
           String type = iManager.Instrument.InstrumentType;
           if (type == CompanyBrand.PDA || type == CompanyBrand.UV || type == CompanyBrand.FLR || type == CompanyBrand.ELS)
@@ -397,6 +399,11 @@ namespace ElveZa
         iShutdown.ShutdownOptions = CurrentOptions(iShutdown);
         iShutdown.PersistShutdownSettings(true,amtSettings);
       }
+
+      // copy checkbox states into their options
+      foreach (Control item in generalOptions.Controls)
+        if (item is ConsoleCheckBox && item.Tag is ShutdownOption)
+          ((ShutdownOption)item.Tag).value = (((ConsoleCheckBox)item).Checked ? "true" : "false");
 
       if (startButton.Text != Resources.GetString("AcquityMessageBox_OK"))
       {
