@@ -277,7 +277,7 @@ namespace ElveZa
 				if (prime != null)
 				{
 					TabPage t = new TabPage(iInstr.RoleID);
-					t.Tag = iStartup;
+					t.Tag = iStartup2 != null ? (object)iStartup2 : iStartup;
 					// The role label is added before the instrument control so that it is
 					// Controls[0], which SetRoleLabel relies on. The control is placed at y=20 to
 					// sit below it.
@@ -291,7 +291,7 @@ namespace ElveZa
 				if (equil != null)
 				{
 					TabPage t = new TabPage(iInstr.RoleID);
-					t.Tag = iStartup;
+					t.Tag = iStartup2 != null ? (object)iStartup2 : iStartup;
 					AddRoleName(t);
 					equil.Location = new Point(0, 20);
 					t.Controls.Add(equil);
@@ -302,7 +302,7 @@ namespace ElveZa
 				if (charact != null)
 				{
 					TabPage t = new TabPage(iInstr.RoleID);
-					t.Tag = iStartup;
+					t.Tag = iStartup2 != null ? (object)iStartup2 : iStartup;
 					AddRoleName(t);
 					charact.Location = new Point(0, 20);
 					t.Controls.Add(charact);
@@ -331,7 +331,7 @@ namespace ElveZa
 						string val = null;
 						// Only the autosampler carries the lamp setting, and the first match ends
 						// the search.
-						if (InstrumentName(o) == autosampler.Name)
+						if (autosampler != null && InstrumentName(o) == autosampler.Name)
 						{
 							val = Get(o, "Lamp");
 							sysEquil.LampOnCheckbox.Checked = val == "true";
