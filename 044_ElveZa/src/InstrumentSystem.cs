@@ -1808,8 +1808,10 @@ namespace ElveZa
                 if (injections != null && !String.IsNullOrEmpty(injections.InnerText))
                 {
                     // Injections is parsed as a 16-bit value, so text outside the Int16 range or
-                    // text that is not a number throws and ends the sample-set thread.
-                    injectionCount = Convert.ToInt16(injections.InnerText);
+                    // text that is not a number leaves the row at a single injection.
+                    short parsedInjections;
+                    if (Int16.TryParse(injections.InnerText, out parsedInjections))
+                        injectionCount = parsedInjections;
                     // totalInjections is updated only when the row gives an injection count, so a
                     // row without one keeps the previous row's total in the status.
                     totalInjections = injectionCount;
@@ -2156,9 +2158,14 @@ namespace ElveZa
                 // Don't want autosampler to send end of run events during equilibrate
                 setupMethodRunEvents = false;
 
-                SetupMethod(method);
-
-                setupMethodRunEvents = true;
+                try
+                {
+                    SetupMethod(method);
+                }
+                finally
+                {
+                    setupMethodRunEvents = true;
+                }
 
                 XmlDocument runDoc = new XmlDocument();
                 runDoc.XmlResolver = null;
