@@ -680,11 +680,13 @@ namespace ElveZa
 						// The output is text when the extension is exactly ".csv" (the comparison
 						// is case-sensitive). Any other extension uses the collator's native
 						// format.
-						System.IO.Stream st = new System.IO.FileStream(filename, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None) ;
-						if( ext == ".csv" )
-							iRemoteStatusCollator.SaveChannelsAsText(instruments, channelIds, saveStart, saveEnd, st) ;
-						else
-							iRemoteStatusCollator.SaveChannelsAs(instruments, channelIds, channels, saveStart, saveEnd, st) ;
+						using (System.IO.Stream st = new System.IO.FileStream(filename, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None))
+						{
+							if( ext == ".csv" )
+								iRemoteStatusCollator.SaveChannelsAsText(instruments, channelIds, saveStart, saveEnd, st) ;
+							else
+								iRemoteStatusCollator.SaveChannelsAs(instruments, channelIds, channels, saveStart, saveEnd, st) ;
+						}
 					}
 				}
 
@@ -1039,9 +1041,9 @@ namespace ElveZa
                 unit = _pressureUnits + unit.Substring(3);
             
             string curveId = instrument + "." + originalChannelId;
-            // A grob is added only when the config node is absent or reads FALSE. This is the
-            // opposite of the removal check above, so the two tests differ.
-            if( showConsolePlot && visibleByDefault != false && (channelNode == null || channelNode.InnerText.ToUpper() == "FALSE") )
+            // A grob is added only when the config node is absent or does not read FALSE. This
+            // matches the removal check above.
+            if( showConsolePlot && visibleByDefault != false && (channelNode == null || channelNode.InnerText.ToUpper() != "FALSE") )
                 AddGrob(curveId, localChannelName, unit, this.iRemote);
 
             // Build XPath for properties node
@@ -1594,9 +1596,9 @@ namespace ElveZa
                         xmlDoc.Load(txtRdr);
                         node = settings.ImportNode(xmlDoc.DocumentElement, true);
 
-                        // Only spaces, '#' and ';' are replaced here. This differs from the id
-                        // built in AddChannel, which also replaces parentheses.
-                        string id = channelProps.name.Replace(' ', '_').Replace('#', '_').Replace(';', '_');
+                        // Spaces, '#', ';' and parentheses are replaced here, as in the id
+                        // built in AddChannel.
+                        string id = channelProps.name.Replace(' ', '_').Replace('#', '_').Replace(';', '_').Replace('(', '_').Replace(')', '_');
                         XmlElement channelProperties = (XmlElement)channels.SelectSingleNode(id);
                         if (null == channelProperties)
                         {
