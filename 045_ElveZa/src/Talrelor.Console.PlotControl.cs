@@ -444,7 +444,6 @@ namespace ElveZa
 	    {
 		    if (_grobs != null)
 		    {
-			    int curveCount = _grobs.Count;
 			    foreach (ElveZa.TalriLia.Grob g in _grobs)
 			    {
 				    ElveZa.TalriLia.GrCurve curve = g as
@@ -454,7 +453,7 @@ namespace ElveZa
 				    if (curve != null)
 					    _channelListBox.Items.Add(curve.infoLabel, g.visible );
 			    }
-			    if (curveCount > 0)
+			    if (_channelListBox.Items.Count > 0)
 				    _channelListBox.SelectedIndex = 0;
 		    }
 
@@ -515,7 +514,7 @@ namespace ElveZa
 		    TimeSpan thumb = m_start - m_earliest;
 		    // Start rounds down and end rounds up, so the slider span always covers the picked
 		    // interval. For example, 12.7 s maps to 12 for start and 13 for end.
-		    m_trackBarStart.Value = (int) Math.Floor(thumb.TotalSeconds);
+		    m_trackBarStart.Value = Math.Min((int) Math.Floor(thumb.TotalSeconds), m_trackBarStart.Maximum);
 		    thumb = m_end - m_earliest;
 		    m_trackBarEnd.Value = (int) Math.Ceiling(thumb.TotalSeconds);
 
@@ -726,7 +725,7 @@ namespace ElveZa
 			    {
 				    if (this._channelListBox.GetItemChecked(i))
 				    {
-					    channels[j++] = ((ElveZa.TalriLia.Grob)this._grobs[i]).id;
+					    channels[j++] = CurveAt(i).id;
 				    }
 			    }
 			    return channels;
@@ -736,6 +735,19 @@ namespace ElveZa
         #endregion
 
         #region Private methods
+        /// <summary>
+        /// Returns the curve object shown at the given list row.
+        /// </summary>
+        private ElveZa.TalriLia.Grob CurveAt(int row)
+        {
+            foreach (ElveZa.TalriLia.Grob g in _grobs)
+            {
+                if (g is ElveZa.TalriLia.GrCurve && row-- == 0)
+                    return g;
+            }
+            return null;
+        }
+
         private void clearButton_Click(object sender, EventArgs e)
         {
             for (int i = 0; i < _channelListBox.Items.Count; i++) _channelListBox.SetItemChecked(i, false);
