@@ -48,6 +48,12 @@ namespace Distinction.Printing
 
         void printDocument_BeginPrint(object sender, PrintEventArgs e)
         {
+            foreach (PrintItemBase item in printItems)
+            {
+                item.ResetItem();
+            }
+            CurrentInstance = 1;
+            CurrentPage = 0;
             if (beginPrint != null)
             {
                 beginPrint(sender, e);
