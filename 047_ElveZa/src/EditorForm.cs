@@ -46,6 +46,7 @@ namespace ElveZa
 
         string fileFilter = string.Empty;
         string currentFile = string.Empty;
+        string currentPath = string.Empty;
 
         MenuCommand file;
 
@@ -269,6 +270,7 @@ namespace ElveZa
 
             this.axInstrumentEditorControlEditMgr1.NewMethod();
             SetFormCaption(global::ElveZa.Properties.Resources.Method_Untitled);
+            currentPath = string.Empty;
         }
 
         public void OnFileOpen(object sender, EventArgs e)
@@ -301,19 +303,21 @@ namespace ElveZa
                 fileNameOnly = fileNameOnly.Substring(
                        0, fileNameOnly.LastIndexOf("."));
 
-                SetFormCaption(fileNameOnly);
-
                 string contents = System.IO.File.ReadAllText(fileName);
 
                 this.axInstrumentEditorControlEditMgr1.Method = contents;
 
+                SetFormCaption(fileNameOnly);
+                currentPath = fileName;
+
                 // Add file to MRU list
                 mruManager.Add(fileName);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 // Remove file from MRU list
                 mruManager.Remove(fileName);
+                AcquityMessageBox.Show(ex.Message, Properties.Resources.Caption_Editor, MessageBoxButtons.OK, AcquityMessageBox.MessageType.Error);
             }
         }
 
@@ -329,7 +333,10 @@ namespace ElveZa
             {
                 // For example, caption "Gradient*" saves to ProjectDirectory\Gradient*.method
                 // here, and SaveXml strips the indicator to give ProjectDirectory\Gradient.method.
-                this.SaveXml(SamplesForm.ProjectDirectory + "\\" + currentFile + MethodsExtension);
+                if (currentPath != string.Empty)
+                    this.SaveXml(currentPath);
+                else
+                    this.SaveXml(SamplesForm.ProjectDirectory + "\\" + currentFile + MethodsExtension);
             }
         }
 
@@ -368,6 +375,7 @@ namespace ElveZa
             System.Diagnostics.Process proc = new System.Diagnostics.Process();
             proc.StartInfo.FileName = nanoMethodAdvExecutable;
             proc.EnableRaisingEvents = true; 
+            proc.SynchronizingObject = this;
             proc.Exited += new EventHandler(nanoProcess_Exited);
             proc.Start();
         }
@@ -375,7 +383,15 @@ namespace ElveZa
         private void nanoProcess_Exited(object sender, EventArgs e)
         {
             string temFile = AcquitySettings.InstrumentsDirectory + "\\Methods\\TempMethod.xml";
-            string method = System.IO.File.ReadAllText(temFile);
+            string method;
+            try
+            {
+                method = System.IO.File.ReadAllText(temFile);
+            }
+            catch (Exception)
+            {
+                return;
+            }
 
             // Whatever the tool left in the temp file replaces the editor's method.
             this.axInstrumentEditorControlEditMgr1.Method = method;
@@ -406,6 +422,7 @@ namespace ElveZa
                 StreamWriter writer = File.CreateText(fileName);
                 writer.WriteLine(outputXml);
                 writer.Close();
+                currentPath = fileName;
             }
         }
 
@@ -543,7 +560,8 @@ namespace ElveZa
         {
             // This is reached only through the Setup button, which the timer enables for a saved,
             // unmodified method.
-            SamplesGlobals.instrumentSystemClient.SetupMethod(this.axInstrumentEditorControlEditMgr1.Method);
+            if (SamplesGlobals.instrumentSystemClient != null)
+                SamplesGlobals.instrumentSystemClient.SetupMethod(this.axInstrumentEditorControlEditMgr1.Method);
         }
 
         // Used if a MRU file is selected when console is launched
