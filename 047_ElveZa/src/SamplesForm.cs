@@ -790,18 +790,24 @@ namespace ElveZa
             {
                 string name = fileName.Substring(fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 name = name.Substring(0, name.LastIndexOf("."));
-                SetFormCaption(name);
                 // bloadSample must be true for the whole bind, or RowsAdded would fill defaults
                 // into loaded rows.
                 bloadSample = true;
-                LoadSampleList(fileName);
-                bloadSample = false;
+                try
+                {
+                    LoadSampleList(fileName);
+                }
+                finally
+                {
+                    bloadSample = false;
+                }
                // The method display column is not bound, so it is rebuilt from the path column for
                // every row except the blank add row.
                for( int i =0; i< (dataGridView1.Rows.Count - 1);i++)
                {
                   dataGridView1.Rows[i].Cells[5].Value = GetFileName(dataGridView1.Rows[i].Cells[7].Value.ToString());
                	}                
+                SetFormCaption(name);
 				mruManager.Add(fileName);
             }
             catch (Exception)
@@ -1669,6 +1675,12 @@ namespace ElveZa
                 else if ((lastSampleSetState == SampleSetState.Running || lastSampleSetState == SampleSetState.Paused)
                     && currentState == SampleSetState.Running)
                 {
+                    if (lastSampleSetState == SampleSetState.Paused)
+                    {
+                        toolbar.EnableButton("Start", false);
+                        toolbar.EnableButton("Stop", true);
+                        toolbar.EnableButton("Pause", true);
+                    }
                     string currentSample;
                     int injectionCurrentCount, injectionTotalCount;
 
@@ -2518,9 +2530,8 @@ namespace ElveZa
             // Count - 1 skips the blank add row, which has no path to read.
             for( int i =0; i< (dataGridView1.Rows.Count - 1);i++)
             {
-               // columnOrderArray holds each column's DisplayIndex, so IndexOf(7) is the column
-               // shown last. With the default order [0,1,...,7] that is column 7, the path column.
-               dataGridView1.Rows[i].Cells[5].Value = GetFileName( dataGridView1.Rows[i].Cells[columnOrderArray.IndexOf(7)].Value.ToString());
+               // Column 7 is the path column, whatever its display position.
+               dataGridView1.Rows[i].Cells[5].Value = GetFileName( dataGridView1.Rows[i].Cells[7].Value.ToString());
             	}                
             UpdateAllRowsStyle();
             ValidateRows();
