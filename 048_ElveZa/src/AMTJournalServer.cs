@@ -296,10 +296,10 @@ namespace ElveZa
             try
             {
                 DateTime dt;
-                string s = entry["UTC"].InnerText;
+                string s = entry["UTC"].InnerText.TrimEnd('*');
                 // Parsed with the invariant culture so that the "u" format written by PostMessage
                 // reads the same whatever the culture of the thread. A trailing '*' on a simulated
-                // entry makes the parse fail, and MinValue is returned.
+                // entry is dropped before the parse.
                 if (DateTime.TryParse(s, DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out dt))
                     return dt;
             }
@@ -852,7 +852,7 @@ namespace ElveZa
 
         public static string BackupFilePath(XmlNode entry)
         {
-            string now = entry["UTC"].InnerText;
+            string now = entry["UTC"].InnerText.TrimEnd('*');
             now = now.Replace(' ', '_');
             now = now.Replace(':', '-');
 
