@@ -1135,9 +1135,9 @@ namespace ElveZa
 		{
 			bool? prevIsIdle = null ;
             bool? prevIdleInjection = null;
-			try
+			while (true)
 			{
-				while (true)
+				try
 				{
 					bool isIdle = IsIdle;
 					bool isIdleInjection = !IsInjectionRunning;
@@ -1157,11 +1157,11 @@ namespace ElveZa
 
 					prevIsIdle = isIdle;
 					prevIdleInjection = isIdleInjection;
-					Thread.Sleep(1000);
 				}
-			}
-			catch (Exception)
-			{
+				catch (Exception)
+				{
+				}
+				Thread.Sleep(1000);
 			}
 		}
 
@@ -1959,9 +1959,9 @@ namespace ElveZa
 					pump = player as IPumpBase3;
 			}
 
-			// ColumnPosition is 1-based but is used here as a 0-based index unchanged;
-			// StoreColumnsProc relies on this pairing.
-			int columnIndex = ColumnPosition;
+			// ColumnPosition is 1-based, so it is converted to a 0-based index;
+			// StoreColumnsProc sets the position before calling this.
+			int columnIndex = ColumnPosition - 1;
 
             if (pump != null && columnIndex >= 0 && columnIndex < Columns.Length)
 			{
