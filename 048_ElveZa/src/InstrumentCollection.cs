@@ -271,13 +271,16 @@ namespace ElveZa
 				{
 					// first we check for an explicit mapping
 					int index = instrument.IndexOf("#");
-					// An ID with "#" needs an exact key match; a bare ID matches the first key
-					// whose prefix before "#" equals it, so keys without "#" are never found this
-					// way.
+					// An ID with "#" needs an exact key match; a bare ID matches an identical key,
+					// else the first key whose prefix before "#" equals it.
 					if (index > 0)
 					{
 						if (_instrumentList.ContainsKey(instrument))
 							player = (IInstrumentBase)_instrumentList[instrument];
+					}
+					else if (_instrumentList.ContainsKey(instrument))
+					{
+						player = (IInstrumentBase)_instrumentList[instrument];
 					}
 					else
 					{
