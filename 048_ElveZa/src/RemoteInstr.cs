@@ -235,6 +235,7 @@ namespace ElveZa
 						iBase.RequestExclusive(out exclusive);
 						if (exclusive==0)
 						{
+							result=0;
 							TraceLog.Write(TraceLevel.Error,String.Format("RequestExclusive failed {0}",iBase.Name),"RemoteInstr.RequestExclusive");		
 						}
 						if (result==0) break;
@@ -377,11 +378,11 @@ namespace ElveZa
 						if (instruments!=null)
 						{
 							string detec=(string)instruments.GetValue("PDADETECTOR");
-							string detec2=(string)instruments.GetValue("PDADETECTOR2");
+							string detec2=(string)instruments.GetValue("PDADETECTOR2","");
 							detec=detec.ToUpper();
 							detec2=detec2.ToUpper();
 							string val="ACQUITY2996";
-							if (detec.IndexOf(val)>0 || detec2.IndexOf(val)>0)
+							if (detec.IndexOf(val)>=0 || detec2.IndexOf(val)>=0)
 							{
 								has2996=true;
 							}
@@ -422,11 +423,11 @@ namespace ElveZa
 						if (instruments!=null)
 						{
 							string detec=(string)instruments.GetValue("PDADETECTOR");
-							string detec2=(string)instruments.GetValue("PDADETECTOR2");
+							string detec2=(string)instruments.GetValue("PDADETECTOR2","");
 							detec=detec.ToUpper();
 							detec2=detec2.ToUpper();
 							string val="ACQUITY2996";
-							if (detec.IndexOf(val)>0 || detec2.IndexOf(val)>0)
+							if (detec.IndexOf(val)>=0 || detec2.IndexOf(val)>=0)
 							{
 								// think it's fine to just use the first one.  It's hard to believe
 								// anyone would have two 2996's on the same Acquity system.
