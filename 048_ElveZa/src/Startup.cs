@@ -103,6 +103,7 @@ namespace ElveZa
                 {
                     journal.JournalAdd(journalTitle, Journal.Group.Normal, Journal.Detail(null, journalList.ToArray(typeof(string)) as string[]));
 
+                    enableStartupThread = true;
                     startupThread = new Thread(new ParameterizedThreadStart(StartupProc));
                     startupThread.Name = "StartupThread";
                     startupThread.Start(mode);
@@ -169,6 +170,8 @@ namespace ElveZa
             // release below is tied to this flag so an existing holder is never released.
             bool hadExclusive = (rs2 != null) && (rs2.IsAnyInstrumentExclusive || rs2.IsExclusive);
             if (!hadExclusive && rs2 != null) rs2.RequestExclusive();
+            try
+            {
 
             string startupMode = _startupMode as string;
 
@@ -200,7 +203,7 @@ namespace ElveZa
             }
             if (!warmupCondSucceed)
             {
-                // On failure the exclusive access requested above is not released on this path.
+                // On failure the instruments are interrupted; exclusive access is released below.
                 Interrupt();
             }
             else
@@ -325,8 +328,16 @@ namespace ElveZa
                     ApplyMethod(isManual);
                 }
 
-                if (!hadExclusive && rs2 != null) rs2.ReleaseExclusive();
             } // endif
+            }
+            catch (Exception exc)
+            {
+                TraceLog.Write(System.Diagnostics.TraceLevel.Error, "Exception :" + exc.Message, "AcquityServer - Startup.StartupProc()");
+            }
+            finally
+            {
+                if (!hadExclusive && rs2 != null) rs2.ReleaseExclusive();
+            }
         }
 
         /// <summary>
