@@ -1150,7 +1150,7 @@ namespace ElveZa
             // any failed.
             if (!PopulateSolventDropDownBox("Acid", withAsterisk)) result = false;
             if (!PopulateSolventDropDownBox("Base", withAsterisk)) result = false;
-            if (!PopulateSolventDropDownBox("Salt", withAsterisk)) result = false;
+            if (!PopulateSolventDropDownBox(saltOrOrganicDropDownBox, withAsterisk)) result = false;
             if (!PopulateSolventDropDownBox("Aqueous", withAsterisk)) result = false;
             return result;
         }
