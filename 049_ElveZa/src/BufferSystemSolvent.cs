@@ -333,10 +333,10 @@ namespace ElveZa
       xw.WriteAttributeString("boldheaders", "false");
       xw.WriteAttributeString("prefix", SolventTypes.GetLocalizedSolventType(this.Type));
       xw.WriteElementString("Title", this.Name);
-      // GetSolventByName is assumed to find the salt or organic solvent; a null result here throws
-      // on reading Type.
+      // When GetSolventByName does not find the salt or organic solvent, the gradient setting
+      // decides the printed type.
       Solvent solventByName = new SolventManager().GetSolventByName(this.SaltOrOrganicName);
-      this.AddPrintRow(xw, Resources.GetString("PrintSolvent_GradientType"), Resources.GetString(solventByName.Type == "Salt" ? "PrintSolvent_SaltGradient" : "PrintSolvent_OrganicGradient"));
+      this.AddPrintRow(xw, Resources.GetString("PrintSolvent_GradientType"), Resources.GetString((solventByName != null ? solventByName.Type == "Salt" : !this.UseOrganic) ? "PrintSolvent_SaltGradient" : "PrintSolvent_OrganicGradient"));
       this.AddPrintRow(xw, Resources.GetString("PrintSolvent_BufferConc"), this.Concentration.ToString(), false, Resources.GetString("PrintSolvent_UnitsConc"));
       string str = !this.UsePka ? Resources.GetString("PrintSolvent_CalTable") : string.Format(Resources.GetString("PrintSolvent_UsepKa"), this.Pka);
       this.AddPrintRow(xw, Resources.GetString("PrintSolvent_Calibration"), str);
@@ -373,8 +373,9 @@ namespace ElveZa
       xw.WriteElementString("Value", Resources.GetString("PrintSolvent_PctAcid"));
       xw.WriteElementString("Value", Resources.GetString("PrintSolvent_PctBase"));
       // The column header follows the component's stored type; a type of "Salt" selects the salt
-      // label and every other type the organic label.
-      xw.WriteElementString("Value", Resources.GetString(saltOrOrganicSolvent.Type == "Salt" ? "PrintSolvent_PctSalt" : "PrintSolvent_PctOrganic"));
+      // label and every other type the organic label. A component that is not found falls back
+      // to the gradient setting.
+      xw.WriteElementString("Value", Resources.GetString((saltOrOrganicSolvent != null ? saltOrOrganicSolvent.Type == "Salt" : !this.UseOrganic) ? "PrintSolvent_PctSalt" : "PrintSolvent_PctOrganic"));
       xw.WriteElementString("Value", Resources.GetString("PrintSolvent_PctAqueous"));
       xw.WriteElementString("Value", Resources.GetString("PrintSolvent_pH"));
       xw.WriteEndElement();
