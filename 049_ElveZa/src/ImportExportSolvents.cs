@@ -288,7 +288,14 @@ namespace ElveZa
             {
                 filePath.Text = ofd.FileName;
 
-                bool assigned = SelectFile(this.filePath.Text);
+                bool assigned = false;
+                try
+                {
+                    assigned = SelectFile(this.filePath.Text);
+                }
+                catch (XmlException) { }
+                catch (IOException) { }
+                catch (UnauthorizedAccessException) { }
                 if (assigned)
                     return true;
                 else
