@@ -197,7 +197,9 @@ namespace ElveZa
                     }
                 }
                 // The list is copied, not kept, so the caller's list and this one stay
-                // independent; passing the getter's own list back would empty it before the copy.
+                // independent; a snapshot is taken first so the getter's own list can be passed back.
+                if (value != null)
+                    value = new List<string>(value);
                 aliases.Clear();
                 if (value != null)
                 {
