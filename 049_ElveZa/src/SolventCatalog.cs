@@ -103,7 +103,6 @@ namespace ElveZa
 			if (!isLoaded) Load(false);
 
 			// Try to find a matching solvent name
-			var parent = xml.SelectSingleNode("//Solvents");
 			// Quotes are turned into entity text before going into the XPath literal, so a name
 			// containing an apostrophe is matched against that entity text, not the raw character.
 			var solvent = xml.SelectSingleNode(String.Format("//SolventLibrary/Solvent[Name='{0}']", MakeQuotable(name)));
@@ -111,7 +110,7 @@ namespace ElveZa
 			{
 				// Only the first matching Name is removed; an alias is checked only when no
 				// solvent carries the name itself.
-				parent.RemoveChild(solvent);
+				solvent.ParentNode.RemoveChild(solvent);
 				Save();
 				return true;
 			}
