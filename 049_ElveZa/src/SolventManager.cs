@@ -715,8 +715,8 @@ namespace ElveZa
 					// If the user indicates that the name should be an alias for an existing solvent...
 					if (true == addSolventForm.AddAlias)
 					{
-						// The alias result is ignored, and this branch always returns false.
-						AddSolventAlias(addSolventForm.SolventNameForAlias, addSolventForm.SpecifiedName);
+						// The alias result is returned to the caller.
+						return AddSolventAlias(addSolventForm.SolventNameForAlias, addSolventForm.SpecifiedName);
 					}
 					// Otherwise, the user wants to add a new solvent name.
 					else
