@@ -55,7 +55,7 @@ namespace ElveZa
             solventElement.SetAttributeNode(attribute);
 
             // The child elements are created empty so the setters can index them with xml[...];
-            // Detail is not among them, so setting DetailXml on a new solvent throws.
+            // Detail is not among them; the DetailXml setter creates it when first needed.
             solventElement.AppendChild(cat.Xml.CreateElement("Id"));
             solventElement.AppendChild(cat.Xml.CreateElement("Type"));
             solventElement.AppendChild(cat.Xml.CreateElement("NameId"));
@@ -126,8 +126,7 @@ namespace ElveZa
 			{
 				string[] aliasNames = null;
 				// Returns null, not an empty array, when there are no aliases; nodes are matched
-				// by this solvent's ID anywhere under the Solvent, including inside an Aliases
-				// wrapper.
+				// by this solvent's ID directly under the Solvent, where the setter writes them.
 				XmlNodeList nodeList = xml.SelectNodes(String.Format("//SolventLibrary/Solvent[Id='{0}']/Alias", ID));
 				if (nodeList.Count > 0)
 				{
@@ -142,29 +141,19 @@ namespace ElveZa
 			}
 			set
 			{
-				// The setter writes into an Aliases child, creating it when absent, and replaces
-				// all of its contents; Alias nodes sitting directly under Solvent are left
-				// untouched.
+				// The setter replaces the Alias nodes directly under Solvent, where the getter and
+				// the catalog's name look-ups read them.
 				XmlNode node = xml.SelectSingleNode(string.Format("//SolventLibrary/Solvent[Id='{0}']", ID));
 				if (node != null)
 				{
-					XmlNode aliases = node.SelectSingleNode("Aliases");
-					if (aliases == null)
+					XmlNodeList aliases = node.SelectNodes("Alias");
+					for (int i = aliases.Count - 1; i >= 0; i--) node.RemoveChild(aliases[i]);
+					if (value != null)
 					{
-						aliases = catalog.Xml.CreateElement("Aliases");
-						node.AppendChild(aliases);
-					}
-
-					if (aliases != null)
-					{
-						aliases.RemoveAll();
-						if (value != null)
+						for (int i = 0; i < value.Length; i++)
 						{
-							for (int i = 0; i < value.Length; i++)
-							{
-								XmlNode alias = aliases.AppendChild(catalog.Xml.CreateElement("Alias"));
-								alias.InnerText = value[i];
-							}
+							XmlNode alias = node.AppendChild(catalog.Xml.CreateElement("Alias"));
+							alias.InnerText = value[i];
 						}
 					}
 				}
@@ -240,7 +229,7 @@ namespace ElveZa
 			// the current culture's format.
 			set { xml["pH"].InnerText = value.ToString("F1"); }
 		}
-		public string DetailXml { get { return GetMember("Detail"); } set { xml["Detail"].InnerXml = value; } }
+		public string DetailXml { get { return GetMember("Detail"); } set { if (xml["Detail"] == null) xml.AppendChild(catalog.Xml.CreateElement("Detail")); xml["Detail"].InnerXml = value; } }
 		public bool IsSolventSet
 		{
 			get { return Type == SolventCatalog.SolventType_Buffer; }
@@ -303,10 +292,10 @@ namespace ElveZa
 				doc.LoadXml(detailXml);
 				XmlElement rootElement = doc.DocumentElement;
 
-				this.acidXml = rootElement["AcidXml"].InnerXml;
-				this.baseXml = rootElement["BaseXml"].InnerXml;
-				this.saltXml = rootElement["SaltXml"].InnerXml;
-				this.aqueousXml = rootElement["AqueousXml"].InnerXml;
+				this.acidXml = rootElement["AcidXml"].InnerText;
+				this.baseXml = rootElement["BaseXml"].InnerText;
+				this.saltXml = rootElement["SaltXml"].InnerText;
+				this.aqueousXml = rootElement["AqueousXml"].InnerText;
 				// Any missing element or unparsable value ends the load with false, possibly
 				// leaving earlier fields already overwritten.
 				this.usePka = Convert.ToBoolean(rootElement["UsePka"].InnerText);
@@ -349,7 +338,7 @@ namespace ElveZa
 
 				writer.WriteStartElement("BufferSystem");
 				// WriteElementString escapes its text, so the component XML is stored as escaped
-				// text and LoadFromDetailXml reads it back with InnerXml, keeping that escaping.
+				// text and LoadFromDetailXml reads it back with InnerText, which removes that escaping.
 				writer.WriteElementString("AcidXml", this.acidXml);
 				writer.WriteElementString("BaseXml", this.baseXml);
 				writer.WriteElementString("SaltXml", this.saltXml);
