@@ -198,7 +198,8 @@ namespace ElveZa
 
 				// A closing tag that starts its own line is outdented before it is written, so it
 				// lines up with its opening tag.
-				if (firstLevel && (currDepth > 0) && s.StartsWith("</"))
+				bool outdented = firstLevel && (currDepth > 0) && s.StartsWith("</");
+				if (outdented)
 				{
 					currDepth--;
 				}
@@ -208,7 +209,7 @@ namespace ElveZa
 
 				if (isLong)
 					currDepth ++;
-				if (isShort)
+				if (isShort && !outdented)
 					currDepth --;
 
 				// append a carriage return to each element AND one more
