@@ -39,11 +39,11 @@ namespace ElveZa
             Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
             foreach (Assembly assembly in assemblies)
             {
-                // The already-loaded test looks for the name followed by a dot, so "Foo" matches a
-                // full name such as "Foo.Bar, Version=…". A loaded assembly whose simple name is
-                // exactly "Foo" is followed by a comma, so it does not match here and is found by
-                // the later searches.
-                if(assembly.FullName.ToUpper().StartsWith(partialName.ToUpper() + "."))
+                // The already-loaded test looks for the name followed by a comma, so "Foo" matches a
+                // full name such as "Foo, Version=…". A loaded assembly whose simple name only
+                // starts with "Foo", such as "Foo.Bar", does not match here and is left to the
+                // later searches.
+                if(assembly.FullName.ToUpper().StartsWith(partialName.ToUpper() + ","))
                     return assembly;
             }
 
@@ -1209,8 +1209,8 @@ namespace ElveZa
 
         /// <summary>
         /// Replaces characters that are not valid in XPath or element names with '_', then
-        /// XML-encodes each part. '/' is in the replaced set, so the split below always yields a
-        /// single part.
+        /// XML-encodes each part. '/' is kept as a path separator, so each part between slashes
+        /// is encoded on its own.
         /// </summary>
         public static string ElementName(string src)
         {
@@ -1218,7 +1218,7 @@ namespace ElveZa
                 return src;
 
             string result = src;
-            char[] chars = { '#', '@', ' ', '/', '(', ')', ':', '[', ']', '{', '}', '\\' };
+            char[] chars = { '#', '@', ' ', '(', ')', ':', '[', ']', '{', '}', '\\' };
             foreach (char ch in chars)
             {
                 result = result.Replace(ch, '_');
