@@ -188,9 +188,9 @@ namespace ElveZa
 				if (n != null)
 				{
 					s = n.InnerText;
-					// A matched keyword without a chm attribute throws here, and the catch
-					// discards the text as well.
-					file = n.Attributes["chm"].InnerText;
+					// A matched keyword without a chm attribute keeps its text and leaves
+					// file null.
+					file = n.Attributes["chm"] != null ? n.Attributes["chm"].InnerText : null;
 				}
 			}
 			catch (Exception)
