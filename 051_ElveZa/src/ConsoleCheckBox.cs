@@ -151,6 +151,7 @@ namespace ElveZa
             set
             {
                 toolTipText = value;
+                toolTip.SetToolTip(this, toolTipText);
             }
         }
         #endregion
