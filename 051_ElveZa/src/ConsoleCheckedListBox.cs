@@ -122,7 +122,12 @@ namespace ElveZa
         public string ToolTip
         {
             get { return toolTipText; }
-            set { toolTipText = value; }
+            set
+            {
+                toolTipText = value;
+                if (toolTip != null)
+                    toolTip.SetToolTip(this, toolTipText);
+            }
         }
 #endregion ToolTip Support
 
