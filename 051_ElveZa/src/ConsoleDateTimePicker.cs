@@ -134,7 +134,7 @@ namespace ElveZa
 		public string ToolTip
 		{
 			get{ return toolTipText; }
-			set{ toolTipText = value; }
+			set{ toolTipText = value; toolTip.SetToolTip(this, toolTipText); }
 		}
 
 		public bool HasError
