@@ -138,6 +138,7 @@ namespace ElveZa
             set
             {
                 toolTipText = value;
+                toolTip.SetToolTip(this, toolTipText);
             }
         }
         #endregion
