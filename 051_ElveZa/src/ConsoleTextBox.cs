@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Globalization;
+using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.XPath;
@@ -323,6 +324,18 @@ namespace ElveZa
                 TraceLog.WriteException(exc, "Error in ConsoleTextBox.Initialize");
             }
             catch (XPathException exc)
+            {
+                TraceLog.WriteException(exc, "Error in ConsoleTextBox.Initialize");
+            }
+            catch (IOException exc)
+            {
+                TraceLog.WriteException(exc, "Error in ConsoleTextBox.Initialize");
+            }
+            catch (NullReferenceException exc)
+            {
+                TraceLog.WriteException(exc, "Error in ConsoleTextBox.Initialize");
+            }
+            catch (ArgumentOutOfRangeException exc)
             {
                 TraceLog.WriteException(exc, "Error in ConsoleTextBox.Initialize");
             }
