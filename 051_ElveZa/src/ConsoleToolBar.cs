@@ -108,8 +108,7 @@ namespace ElveZa
         /// <summary>
         /// Rows follow the ToolButton order up to NumToolButtonTypes (13), so the enum value is the
         /// row index. Each instance copies the static bitmap references as they stand when it is
-        /// constructed. Entries still null then are filled by AddButton only in the branch that
-        /// first loads that bitmap.
+        /// constructed. AddButton rebuilds the table from the static references after each add.
         /// </summary>
         private Bitmap[,] bm = new Bitmap [13,3] // Bitmap indexed by buttontype,
         {                                       // 0 = Off, 1 = On,  2 = error
@@ -209,6 +208,26 @@ namespace ElveZa
         {
             return LoadBitmap(CompanyBrand.AssemblyPrefix + "CommonForms", name);
         }
+
+        private void RefreshBitmapTable()
+        {
+            bm = new Bitmap [13,3]
+            {
+                { stopFlowDisabledBm, stopFlowBm, null },
+                { changeFlowOffBm, changeFlowOnBm, null },
+                { autoZeroBm, autoZeroBm, null },
+                { singleWavelengthBm, dualWavelengthBm, null },
+                { setLampOffBm, setLampOnBm,  setLampErrorBm },
+                { scanSampleOrganizerBm, scanSampleOrganizerBm, null },
+                { returnHomeBm, returnHomeBm, null },
+                { activateSchematicOffBm, activateSchematicOnBm, null },
+                { plotRealtimeUpdateOffBm, plotRealtimeUpdateOnBm, null },
+                { plotFullViewBm, plotFullViewBm, null },
+                { plotZoomBm, plotZoomBm, null },
+                { refreshBm, refreshBm, null },
+                { printBm, printBm, null }
+            };
+        }
         /// <summary>
         /// Loads the bitmap for the given assembly and resource name.
         /// </summary>
@@ -268,7 +287,7 @@ namespace ElveZa
             case ToolButton.StopFlow:
             case ToolButton.btnFlowStop:
                 // Bitmaps are loaded once per process into the static fields, and the instance
-                // table is updated only on that first load.
+                // table is rebuilt from them after the switch.
                 if (stopFlowBm == null) {
                     stopFlowBm = this.LoadBitmap("ElveZa.Images.StopFlowTool_large.gif");
                     bm[0, 1] = stopFlowBm;
@@ -443,6 +462,7 @@ namespace ElveZa
                     );
                 break;
             }
+			this.RefreshBitmapTable();
 			// Separators get no ButtonItem, so they never take part in lookups, enabling or
 			// handler routing.
 			if (button != ToolButton.Separator )
