@@ -216,8 +216,8 @@ namespace ElveZa
 		{
 			if (customizeMouseWheel == true)
 			{
-				// Unconditional ToInt32 on WParam can overflow on 64-bit when high bits are set.
-				int vk = m.WParam.ToInt32();
+				// Only the low 32 bits of WParam are used; on 64-bit its high bits may be set.
+				int vk = unchecked((int)m.WParam.ToInt64());
 				int delta;
 				if (m.Msg == WM_MOUSEWHEEL)
 				{
