@@ -44,7 +44,10 @@ public class ControlPanelPopupMenu : PopupMenu
 		// dismissed by the timer.
 		if (selectedItem == null)
 			if(++countDeselected>4)
+			{
+				timer.Stop();
 				Dismiss();
+			}
 	}
 
 	private void ControlPanelPopupMenu_TrackingPopup(object sender, EventArgs e)
