@@ -233,6 +233,8 @@ namespace ElveZa
             // Check if we have a form as the parent control
             if (null != Singleton.HelpParentForm)
                 parentForm = Singleton.HelpParentForm;
+            else
+                parentForm = null;
 
             // An empty keyword falls back to the default topic, which also replaces the filename.
             if (string.IsNullOrEmpty(Singleton.keyword))
