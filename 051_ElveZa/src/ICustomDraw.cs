@@ -25,8 +25,8 @@ namespace ElveZa
 	/// </summary>
 	public enum CDIS : int
 	{
-		CDIS_SELECTED     = 0x0201,
-		CDIS_DEFAULT      = 0x0200,	
+		CDIS_SELECTED     = 0x0001,
+		CDIS_DEFAULT      = 0x0020,	
 	}
 
 	public enum CDDS : int
