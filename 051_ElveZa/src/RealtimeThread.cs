@@ -228,6 +228,8 @@ namespace ElveZa
             if (Interlocked.CompareExchange(ref bExecutingStatusThread, 1, 0) == 1)
                 return;
 
+            try
+            {
             // Get status data
             object statusObject = null;
             // Polling is skipped while the parent has no handle, since Invoke needs one.
@@ -256,9 +258,17 @@ namespace ElveZa
                     // The parent can be disposed while the data is displayed
                 }
             }
-            // If the status handler or Invoke throws anything other than ObjectDisposedException,
-            // this line is never reached, and the flag stays at 1, which blocks every later poll.
-            Interlocked.Exchange(ref bExecutingStatusThread, 0);
+            }
+            catch (Exception ex)
+            {
+                TraceLog.WriteException(ex, "Status poll failed in RealtimeThread");
+            }
+            finally
+            {
+                // The flag is released even when the status handler or Invoke throws, so later
+                // polls still run.
+                Interlocked.Exchange(ref bExecutingStatusThread, 0);
+            }
         }
 
         private void DisplayStatusData(object statusObject)
