@@ -86,6 +86,7 @@ namespace ElveZa
 
         public static void WriteExceptionWithContext(string message)
         {
+            WriteException(message);
             StackTrace trace = new StackTrace( true );
             WriteException( trace );
         }
