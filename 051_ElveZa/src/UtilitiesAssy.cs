@@ -960,9 +960,10 @@ namespace ElveZa
             this.ledOff = new System.Drawing.Bitmap(str);
 
             this.ledStates = new string[numberOfLeds];
+            string[] initialStates = new string[numberOfLeds];
             for (int i = 0; i < numberOfLeds; i++)
             {
-                this.ledStates[i] = "Red";
+                initialStates[i] = "Red";
                 this.leds[i].Region = this.ledMaskRegion;
             }
             // With no LEDs, ledOverlays stays null and FinalUpdate does nothing.
@@ -978,7 +979,7 @@ namespace ElveZa
             this.initialSize = new Size(this.Width, this.Height);
             this.fullSize = new Size(this.bitmap.Width, this.bitmap.Height);
 
-            this.UpdateLedStates(this.ledStates);
+            this.UpdateLedStates(initialStates);
         }
 
         /// <summary>
