@@ -263,8 +263,10 @@ namespace ElveZa
                         }
                     } // endfor
                 } while (waitStartup && enableStartupThread);
-                // The flag is cleared only here, so the failure branch above leaves it set.
                 iAutomation.IsSystemStartupRunning = false;
+                // A startup stopped by Interrupt ends here, without wash, equilibration or method.
+                if (!enableStartupThread)
+                    return;
 
                 // Wash and equilibration go through automation only when it is licensed and
                 // enabled; otherwise the stored method is applied directly.
@@ -336,6 +338,7 @@ namespace ElveZa
             }
             finally
             {
+                iAutomation.IsSystemStartupRunning = false;
                 if (!hadExclusive && rs2 != null) rs2.ReleaseExclusive();
             }
         }
@@ -361,6 +364,8 @@ namespace ElveZa
             IRemoteSystem2 rs2 = this.iRemote as IRemoteSystem2;
             bool hadExclusive = (rs2 != null) && (rs2.IsAnyInstrumentExclusive || rs2.IsExclusive);
             if (!hadExclusive && rs2 != null) rs2.RequestExclusive();
+            try
+            {
 
             string shutdownMode = _shutdownMode as string;
             // True for every mode except "manual" and null, matching StartupProc.
@@ -426,8 +431,15 @@ namespace ElveZa
                 // unchanged here.
                 iAutomation.IsShutdownCompleted = true;
             }
-
-            if (!hadExclusive && rs2 != null) rs2.ReleaseExclusive();
+            }
+            catch (Exception exc)
+            {
+                TraceLog.Write(System.Diagnostics.TraceLevel.Error, "Exception :" + exc.Message, "AcquityServer - Startup.ShutdownProc()");
+            }
+            finally
+            {
+                if (!hadExclusive && rs2 != null) rs2.ReleaseExclusive();
+            }
         }
 
         /// <summary>
