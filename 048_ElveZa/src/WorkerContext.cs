@@ -63,7 +63,7 @@ namespace ElveZa
 			}
 
 			caller = string.Format("{0}:{1}", Thread.CurrentThread.Name, caller);
-			callers.Push(caller);
+			lock (callers) callers.Push(caller);
 			// With the default 5000 ms timeout, isLocked becomes false if the wait expires, and
 			// the caller must check IsLocked before proceeding.
 			if(msec == 0) isLocked = m.WaitOne(); else isLocked = m.WaitOne(msec);
@@ -79,7 +79,8 @@ namespace ElveZa
 			{
 				// ToArray on a Stack returns the most recent caller first, so the list reads from
 				// innermost to outermost.
-				string[] array = callers.ToArray();
+				string[] array;
+				lock (callers) array = callers.ToArray();
 				foreach(string s in array)
 				{
 					if(ret.Length > 0) ret += ", ";
@@ -103,6 +104,6 @@ namespace ElveZa
 		/// The caller is popped even when the lock was not acquired, matching the unconditional
 		/// push in Lock.
 		/// </summary>
-		public void Dispose() { callers.Pop(); if (isLocked) m.ReleaseMutex(); }		
+		public void Dispose() { lock (callers) callers.Pop(); if (isLocked) m.ReleaseMutex(); }		
 	}
 }
