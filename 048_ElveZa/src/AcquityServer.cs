@@ -298,6 +298,7 @@ namespace ElveZa
 
 		private void UpdateConfigurationXml(string systemXml)
 		{
+			correlation = Correlation.Unknown;
 			// Define a structure to hold discovery results.
 			Module[] modules = new Module[MaxNumModules];
 			for (int i = 0; i < MaxNumModules; i++)
