@@ -1545,6 +1545,9 @@ SciexAnalystDetailedStatus.xsd""><version_1><Category><Title>For ACQUITY UPLC Sy
                             if (channelList[i].DataFormat == DataChannel.InstrDataType.InstrData_3D_Uniform)
                             {
                                 channelList[i].InterpolateData();
+                                // No spectrum is complete yet, so there is nothing to send.
+                                if (channelList[i].AAOSignalDataWavelengths == null)
+                                    continue;
                                 // One 3D block holds every wavelength for each sampling step: 100
                                 // wavelengths and an interval of 5 give 500 values.
                                 instrument.pointsToAAO3D = channelList[i].AAOSignalDataWavelengths.Length * channelList[i].XSamplingInterval;
