@@ -153,6 +153,45 @@ namespace ElveZa.AAOTests
 		}
 
 		[Test]
+		public void InjectWithoutSampleInfoRunsAndSendsASpectrumThatArrivesInPieces()
+		{
+			PiecewiseSystem pieces = new PiecewiseSystem();
+			pieces.Install();
+			pieces.Channels = "<Channels>" + Channel("B", "InstrData_3D_Uniform", 1, "<ZStart>190</ZStart><ZEnd>194</ZEnd>") + "</Channels>";
+			// Nothing at the first poll, then the header, then a spectrum between whole wavelengths short of its last byte.
+			byte[] spectrum = Floats(0, 1, 2, 3, 4);
+			pieces.Pieces.Enqueue(new byte[0]);
+			pieces.Pieces.Enqueue(Header3D(190.5f, 191.5f, 192.5f, 193.5f));
+			pieces.Pieces.Enqueue(spectrum.Take(spectrum.Length - 1).ToArray());
+			pieces.Pieces.Enqueue(spectrum.Skip(spectrum.Length - 1).ToArray());
+			LogOn();
+			AcquityAAOConnection.AAOObject.Raise("METHODXML " + Method);
+
+			AcquityAAOConnection.AAOObject.Raise("SYNC INJECT");
+
+			Assert.That(() => AccessObjectCalls(), Has.Some.StartsWith("SendSync(AAO1, AAO_ENUM_DRIVERSYNCMSG_READY").After(10000, 100));
+			Assert.That(pieces.Calls, Does.Contain("Run <RunInformation><Injection><Volume>0.0</Volume><Location>:</Location></Injection></RunInformation>"));
+			Assert.That(AccessObjectCalls().Where(c => c.StartsWith("LogExtDADData")).ToArray(), Is.EqualTo(new[] { "LogExtDADData(AAO1, 191, 193, 1, 1, 0, 1, 3 values: 1.5 2.5 3.5)" }));
+		}
+
+		/// <summary>Hands out the one channel's data a queued piece per poll, and reports Idle once all are out.</summary>
+		class PiecewiseSystem : FakeInstrumentSystem, IInstrumentSystem
+		{
+			public readonly Queue<byte[]> Pieces = new Queue<byte[]>();
+
+			public new void GetData(string channelID, out int numberOfBytes, out byte[] data)
+			{
+				lock (Pieces)
+				{
+					data = Pieces.Count > 0 ? Pieces.Dequeue() : new byte[0];
+					numberOfBytes = data.Length;
+					if (Pieces.Count == 0 && State == SystemState.Running)
+						State = SystemState.Idle;
+				}
+			}
+		}
+
+		[Test]
 		public void ASecondSampleOnTheShippedPlateInjectsAfterTheFirst()
 		{
 			string plates = Directory.CreateDirectory(Path.Combine(AcquitySettings.InstrumentsDirectory, "Plates")).FullName;
