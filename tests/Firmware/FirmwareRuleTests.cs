@@ -7,7 +7,7 @@ using NUnit.Framework;
 
 namespace Tests.Firmware
 {
-    /// <summary>The serial escaping of 003 and the flash header parse of 003 and 095.</summary>
+    /// <summary>The serial escaping of 003, the flash header parse of 003 and 095 and the version rule of 004.</summary>
     [TestFixture]
     public class FirmwareRuleTests
     {
@@ -81,6 +81,15 @@ namespace Tests.Firmware
             Assert.AreEqual("3.01", Field(other, "Version"));
             Assert.AreEqual("B123", Field(other, "SerialNumber"));
             Assert.AreEqual(true, Field(other, "ItisApplication"));
+        }
+
+        [Test]
+        public void VersionRuleReadsATwoDigitMajorVersionWhole()
+        {
+            InstrumentList.InstrumentInformation newer = new InstrumentList.InstrumentInformation { imageversion = "10.50", fileversion = "9.50", imagechecksum = "1A2B", filechecksum = "3C4D" };
+            InstrumentList.InstrumentInformation older = new InstrumentList.InstrumentInformation { imageversion = "9.50", fileversion = "10.50", imagechecksum = "1A2B", filechecksum = "3C4D" };
+            Assert.IsTrue(new InstrumentList().IsCurrent(newer));
+            Assert.IsFalse(new InstrumentList().IsCurrent(older));
         }
 
         [Test]
