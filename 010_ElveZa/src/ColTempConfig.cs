@@ -89,7 +89,10 @@ namespace ElveZa
             else
             {
                 this.errorProvider1.SetError(tb, string.Empty);
-                this.okButton.DialogResult = DialogResult.OK;
+                // The other box's error still blocks OK; the time box counts only while enabled.
+                if (string.IsNullOrEmpty(this.errorProvider1.GetError(this.band)) &&
+                    (!this.time.Enabled || string.IsNullOrEmpty(this.errorProvider1.GetError(this.time))))
+                    this.okButton.DialogResult = DialogResult.OK;
             }
         }
 
