@@ -647,7 +647,7 @@ namespace ElveZa {
 
 		private bool WatchCurrentColumns() {
 			bool ret = false;
-			ArrayList a = ColumnChoices;
+			ArrayList a = ColumnChoices ?? new ArrayList();
 			foreach (KeyValuePair<string, string> kv in a) {
 				// True when at least one column position is read from a chip.
 				if (kv.Value == "__Current__") {
