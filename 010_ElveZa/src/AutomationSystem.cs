@@ -36,8 +36,8 @@ namespace ElveZa
 
 		private void AutomationSystem_Load(object sender, System.EventArgs e)
 		{
-			// The list stays empty when Globals.Remote is not an IAutomationServer.
-			if (null != automation)
+			// The list stays empty when Globals.Remote is not an IAutomationServer or no XML was fetched.
+			if (null != automation && null != automationXml)
 			{
 				InitializeFromXml();
 			}
