@@ -758,7 +758,7 @@ namespace ElveZa
             {
                 // if development mode setting has changed, reinitialize the display
                 if (developmentMode != AMTFlowModule.AMTDevelopmentMode)
-                    SetDevelopmentMode(AMTFlowModule.AMTDevelopmentMode);
+                    Invoke(new System.Windows.Forms.MethodInvoker(delegate { SetDevelopmentMode(AMTFlowModule.AMTDevelopmentMode); }));
 
                 // Check to see if the automation interface was created
                 if (iAutomation != null)
