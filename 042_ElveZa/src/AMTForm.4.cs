@@ -70,7 +70,9 @@ namespace ElveZa
 
         private void automationEnable_Click(object sender, EventArgs e)
         {
-            this.configureEnableAMT_Click(null, null);
+            IRemoteAutomation iAutomation = Globals.s_IRemote as IRemoteAutomation;
+            string key = iAutomation.AutomationServer.Enabled ? "MenuDisableAMT" : "MenuEnableAMT";
+            configureEnableAMT_Click(new MenuCommand(Resources.GetString(key)), e);
         }
 
         /// <summary>
