@@ -256,6 +256,7 @@ namespace ElveZa
                         else
                         {
                             PopulateSolventList(solventSelector);
+                            solventSelector.SelectedItem = item.SubItems[1].Text;
                             solventSelector.DroppedDown = true;
                         }
                     }
