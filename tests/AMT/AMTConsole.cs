@@ -169,6 +169,35 @@ namespace ElveZa.ConsoleTests
 			return AutomationSettings.LoadSystemSetting("Equilibration", "EquilTime");
 		}
 
+		/// <summary>
+		/// Configure > Equilibration by volume: the user types a count of system volumes out of range, then a count of
+		/// column volumes in range, and presses OK (Cancel when OK leaves the dialog open); the stored count of system volumes.
+		/// </summary>
+		public string ConfigureEquilibrationWithAVolumeOutOfRange(int systemVolumes)
+		{
+			AutomationSettings.StoreSystemSetting("Equilibration", "EquilSysVolumes", systemVolumes.ToString());
+			WhenShown<EquilConfig>(d =>
+			{
+				d.ByVolume = true;
+				TypeAndLeave(Field<ConsoleTextBox2>(d, "systemVolumes"), "1000");
+				TypeAndLeave(Field<ConsoleTextBox2>(d, "columnVolumes"), "5");
+				Button ok = Field<Button>(d, "okButton");
+				if (ok.DialogResult == DialogResult.OK)
+					ok.PerformClick();
+				else
+					d.DialogResult = DialogResult.Cancel;
+			});
+			Click(Screen, "Configure", "Equilibration...");
+			return AutomationSettings.LoadSystemSetting("Equilibration", "EquilSysVolumes");
+		}
+
+		/// <summary>The user types this text into the box and leaves it (its validation runs).</summary>
+		static void TypeAndLeave(ConsoleTextBox2 box, string text)
+		{
+			box.TextBox.Text = text;
+			typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box.TextBox, new object[] { new System.ComponentModel.CancelEventArgs() });
+		}
+
 		/// <summary>Configure > Solvent Select Valve: the user enters a flush time and presses OK; the stored time.</summary>
 		public string ConfigureSolventSelectValve(float minutes)
 		{
@@ -208,10 +237,7 @@ namespace ElveZa.ConsoleTests
 			Server.JournalAdd("Journal_ManualWash", Journal.Group.Action);
 			Server.JournalAdd("Journal_ErrorMultipleCM", Journal.Group.Error);
 			Server.JournalAdd("Journal_ErrorMultipleCM", Journal.Group.Error);
-			TreeNode automation = NavigatorTree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Automation");
-			NavigatorTree.SelectNode(automation.Nodes[0]);
-			Application.DoEvents();
-			AMTLogForm page = Globals.theParentForm.MdiChildren.OfType<AMTLogForm>().First(f => f.Visible);
+			AMTLogForm page = ShowJournal();
 			JournalFileCache journal = Field<JournalFileCache>(page, "journal");
 			journal.Reload();
 			int before = journal.Count;
@@ -223,6 +249,35 @@ namespace ElveZa.ConsoleTests
 			file.Load(AMT.JournalFilePath);
 			int errors = file.SelectNodes("//Entry[@group=" + (int)Journal.Group.Error + "]").Count;
 			return new[] { before, after, page.Visible ? 1 : 0, errors };
+		}
+
+		/// <summary>
+		/// On the journal page (refreshed) the user drags the scroll bar to the end, selects the last entry and holds Down
+		/// (the key repeating) before letting go; the entry then selected and the entries the page holds.
+		/// </summary>
+		public int[] JournalHoldingDownAtTheEnd()
+		{
+			Server.JournalAdd("Journal_ManualWash", Journal.Group.Action);
+			AMTLogForm page = ShowJournal();
+			Call(page, "RefreshDisplay", page, EventArgs.Empty);
+			JournalFileCache journal = Field<JournalFileCache>(page, "journal");
+			VScrollBar bar = Field<VScrollBar>(page, "vScrollBar1");
+			bar.Value = bar.Maximum;
+			journal.SelectedRecord = journal.Count - 1;
+			Control tree = Field<Control>(page, "consoleTreeView1");
+			Call(page, "consoleTreeView1_KeyDown", tree, new KeyEventArgs(Keys.Down));
+			Call(page, "consoleTreeView1_KeyDown", tree, new KeyEventArgs(Keys.Down));
+			Call(page, "consoleTreeView1_KeyUp", tree, new KeyEventArgs(Keys.Down));
+			return new[] { journal.SelectedRecord, journal.Count };
+		}
+
+		/// <summary>Chooses the Automation node's journal page in the navigator; the page.</summary>
+		AMTLogForm ShowJournal()
+		{
+			TreeNode automation = NavigatorTree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Automation");
+			NavigatorTree.SelectNode(automation.Nodes[0]);
+			Application.DoEvents();
+			return Globals.theParentForm.MdiChildren.OfType<AMTLogForm>().First(f => f.Visible);
 		}
 
 		/// <summary>

@@ -105,6 +105,12 @@ namespace ElveZa.ConsoleTests
 		}
 
 		[Test]
+		public void EquilibrationDialogStaysOpenWhileAnEarlierEntryIsOutOfRange()
+		{
+			Assert.AreEqual("4", console.ConfigureEquilibrationWithAVolumeOutOfRange(4), "the count out of range is not stored");
+		}
+
+		[Test]
 		public void SolventSelectValveDialogStoresTheFlushTimeEntered()
 		{
 			float minutes = 0.5f + DateTime.Now.Second / 10f;
@@ -152,6 +158,13 @@ namespace ElveZa.ConsoleTests
 					Directory.Delete(folder, true);
 				}
 			}
+		}
+
+		[Test]
+		public void JournalPageKeepsTheLastEntrySelectedWhileDownIsHeldAtTheEnd()
+		{
+			int[] journal = console.JournalHoldingDownAtTheEnd();
+			Assert.AreEqual(journal[1] - 1, journal[0]);
 		}
 
 		[Test]
