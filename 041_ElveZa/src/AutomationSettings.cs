@@ -90,9 +90,10 @@ namespace ElveZa
             {
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(AcquitySettings.SettingsFilePath);
-                // Unlike LoadSystemSetting, failures here reach the caller. The Solvents element
-                // must exist under System_ followed by the system's element name.
+                // Unlike LoadSystemSetting, failures here reach the caller. A missing Solvents
+                // element under System_ followed by the system's element name gives null.
                 XmlNode node = xmlDocument.SelectSingleNode(string.Format("//Automation/System_{0}/Solvents", AcquitySettings.ElementName(AcquitySettings.SystemName)));
+                if (node == null) return null;
                 XmlNodeList list = node.ChildNodes;
                 foreach (XmlNode n in list)
                 {
