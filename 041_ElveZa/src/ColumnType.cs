@@ -102,6 +102,7 @@ namespace ElveZa
 			newcol.AppendChild(cat.Xml.CreateElement("Temperature"));
 			newcol.AppendChild(cat.Xml.CreateElement("EnableTemperature"));
 			newcol.AppendChild(cat.Xml.CreateElement("Comment"));
+			newcol.AppendChild(cat.Xml.CreateElement("Detail"));
 			AppendFlowXml(cat, newcol, "Storage");
 			AppendFlowXml(cat, newcol, "Flush");
 
@@ -373,9 +374,10 @@ namespace ElveZa
 			set
 			{
 				// Field-by-field copy into the existing Flush element. The element itself is never
-				// replaced, and DurationMode is not copied.
+				// replaced.
 				SolventChange flush = new SolventChange(xml["Flush"]);
 				flush.Enable = value.Enable;
+				flush.DurationMode = value.DurationMode;
 				flush.FlowRate = value.FlowRate;
 				flush.FlowRamp = value.FlowRamp;
 				flush.A = value.A;
@@ -399,6 +401,7 @@ namespace ElveZa
 			{
 				SolventChange store = new SolventChange(xml["Storage"]);
 				store.Enable = value.Enable;
+				store.DurationMode = value.DurationMode;
 				store.FlowRate = value.FlowRate;
 				store.FlowRamp = value.FlowRamp;
 				store.A = value.A;
@@ -417,7 +420,7 @@ namespace ElveZa
 
 		public string DetailXml
 		{
-			// Throws when the element has no Detail child. CreateNewColumn never adds one.
+			// Throws when the element has no Detail child, as in the factory library's columns.
 			get { return xml["Detail"].InnerXml; }
 			set { xml["Detail"].InnerXml = value; }
 		}
