@@ -568,7 +568,7 @@ namespace ElveZa
 
 			string lastReset = AutomationSettings.LoadSystemSetting( IdleTimer.settingsGroup, "LastShutdown" );
 			if ( !String.IsNullOrEmpty( lastReset ) )
-				this.lastShutdownReset = IdleTimer.ParseTime( lastReset );
+				this.lastReset = IdleTimer.ParseTime( lastReset );
 			else 
 			{
 				this.lastReset = System.DateTime.MinValue;
