@@ -714,9 +714,9 @@ namespace ElveZa
 			col["HasEcord"].InnerText = "false";			// must set to false
 
 			XmlNode cols = cat.Xml.SelectSingleNode("//Columns");
-			// The path starts with //, so it searches from the document root even though it is
-			// evaluated on the new element, which is not yet in the tree.
-			XmlNode col1 = col.SelectSingleNode("(//Columns/Column)[1]");
+			// The path starts with //, so it searches the whole catalog document for the current
+			// first column.
+			XmlNode col1 = cat.Xml.SelectSingleNode("(//Columns/Column)[1]");
 			cols.InsertBefore(col, col1);
 
 			coltype.xml = col;			// finally initialise the column type
