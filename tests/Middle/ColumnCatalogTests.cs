@@ -37,5 +37,15 @@ namespace Tests.Middle
             Assert.AreEqual("O'Brien C8", reloaded.GetColumnById(id).Name);
             Assert.AreEqual(id, reloaded.GetColumnByName("O'Brien C8", true).ID);
         }
+
+        [Test]
+        public void DisposingAnUnloadedCatalogKeepsTheUserLibrary()
+        {
+            File.WriteAllText(string.Format("{0}\\ColumnLibrary.xml", AcquitySettings.SettingsDirectory), Library);
+
+            new ColumnCatalog().Dispose();
+
+            Assert.AreEqual("C18 Column", new ColumnCatalog().GetColumnById("{c1}").Name);
+        }
     }
 }
