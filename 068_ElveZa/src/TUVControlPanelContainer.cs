@@ -67,7 +67,7 @@ namespace ElveZa
                     return asm;
             }
             AssemblyName name = new AssemblyName(args.Name);
-            if (name.Version.ToString().Equals("1.40.0.0"))
+            if (name.Version != null && name.Version.ToString().Equals("1.40.0.0"))
             {
                 string probingPath = string.Format(@"{0}\v140\{1}.dll", AcquitySettings.BinDirectory, name.Name);
                 if (System.IO.File.Exists(probingPath))
