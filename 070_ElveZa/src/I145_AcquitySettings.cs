@@ -134,8 +134,19 @@ namespace ElveZa
                     propertyNode = (XmlElement)formNode.SelectSingleNode(propertyName);
                     if (propertyNode == null)
                     {
-                        propertyNode = settingsDoc.CreateElement(propertyName);
-                        formNode.AppendChild(propertyNode);
+                        // A property name with slashes is created one level at a time, as below.
+                        XmlElement pf = formNode;
+                        foreach (string s in propertyName.Split(new char[]{'/'}))
+                        {
+                            XmlElement prop = (XmlElement)pf.SelectSingleNode(s);
+                            if (prop == null)
+                            {
+                                prop = settingsDoc.CreateElement(s);
+                                pf.AppendChild(prop);
+                            }
+                            pf = prop;
+                        }
+                        propertyNode = pf;
                     }
                 }
                 else
