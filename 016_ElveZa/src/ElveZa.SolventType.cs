@@ -143,8 +143,8 @@ namespace ElveZa
       {
         string[] aliasList = null;
 
-        // Matches Alias directly under Solvent, while the setter writes under Aliases/Alias; the
-        // XPath is document-wide and keyed by the id.
+        // Matches Alias directly under Solvent, where the setter writes them; the XPath is
+        // document-wide and keyed by the id.
         XmlNodeList xmlAliasNodeList = xml.SelectNodes("//SolventLibrary/Solvent[Id='"+ID+"']/Alias");
         if(xmlAliasNodeList.Count > 0)
         {
@@ -163,28 +163,18 @@ namespace ElveZa
 
         if (solvent != null) 
         {
-          XmlNode aliases = solvent.SelectSingleNode("Aliases");
-
-          if (aliases == null) 
+          // Remove all the existing alias entries; the whole list is rewritten in order from the
+          // given value, directly under Solvent, where the library file and the name look-ups
+          // keep them.
+          XmlNodeList aliases = solvent.SelectNodes("Alias");
+          for (int i = aliases.Count - 1; i >= 0; i--) solvent.RemoveChild(aliases[i]);
+          if (value != null) 
           {
-            aliases = catalog.Xml.CreateElement("Aliases");
-            solvent.AppendChild(aliases);
-          }
-
-          // Remove all the existing alias entries
-          if (aliases != null) 
-          {
-            // RemoveAll also drops attributes of Aliases; the whole list is rewritten in order
-            // from the given value.
-            aliases.RemoveAll();
-            if (value != null) 
+            // Add the new alias entries
+            for (int i = 0; i < value.Length; i++) 
             {
-              // Add the new alias entries
-              for (int i = 0; i < value.Length; i++) 
-              {
-                XmlNode alias = aliases.AppendChild(catalog.Xml.CreateElement("Alias"));
-                alias.InnerText = value[i];
-              }
+              XmlNode alias = solvent.AppendChild(catalog.Xml.CreateElement("Alias"));
+              alias.InnerText = value[i];
             }
           }
         }
@@ -305,6 +295,8 @@ namespace ElveZa
       }
       set
       {
+        // Detail is not among the children CreateNewSolvent makes, so it is created on the first set.
+        if (xml["Detail"] == null) xml.AppendChild(xml.OwnerDocument.CreateElement("Detail"));
         xml["Detail"].InnerXml = value;
       }
     }
