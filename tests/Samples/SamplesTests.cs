@@ -242,6 +242,8 @@ namespace ElveZa.SamplesTests
 
 			Assert.IsTrue(console.Click("Start"), "a paused list starts again");
 			Assert.IsTrue(console.WaitForSampleSetState("Running", 10000));
+			Assert.IsTrue(console.WaitForToolButton("Pause", true, 10000), "a resumed list can be paused again");
+			Assert.IsFalse(console.ToolButtonEnabled("Start"), "a resumed list is not started twice");
 			Assert.IsTrue(console.Click("Stop"));
 			Assert.IsTrue(console.WaitForSampleSetState("Inactive", 20000));
 			Assert.IsTrue(console.WaitForStatus("", 10000));
