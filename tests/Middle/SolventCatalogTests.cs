@@ -34,6 +34,13 @@ namespace Tests.Middle
             // A solvent given as XML under an unknown id is added whole.
             catalog.SetSolventXMLById(null, catalog.GetSolventXMLById(water.ID).Replace(water.ID, "new-id").Replace(">Water<", ">Pure Water<"));
             Assert.AreEqual("Pure Water", catalog.GetSolventById("new-id").Name);
+
+            // An alias added to a solvent is found by name, as the one it had is.
+            string tap = catalog.AddSolvent("Tap Water", SolventCatalog.SolventType_Aqueous);
+            catalog.SetSolventXMLById(tap, catalog.GetSolventXMLById(tap).Replace("</Solvent>", "<Alias>Tap</Alias></Solvent>"));
+            Assert.IsTrue(catalog.SetSolventAlias(tap, "Mains"));
+            Assert.AreEqual(new[] { "Tap", "Mains" }, catalog.GetSolventById(tap).Aliases);
+            Assert.AreEqual("Tap Water", catalog.GetSolventByName("mains", false).Name);
         }
 
         [Test]
