@@ -48,6 +48,8 @@ namespace ElveZa
 					bounds.X += 10;
 					bounds.Y += 5;
 					g.DrawImage(image, bounds);
+					image.Dispose();
+					stream.Dispose();
 				}
 				else
 				{
