@@ -432,6 +432,8 @@ namespace ElveZa
 								currentStage++;	//go to next one
 							else
 								currentStage = 1;	// else set for new run
+
+							aborted = false;
 						}
 					}
 
