@@ -95,8 +95,8 @@ namespace ElveZa
 	}
 
 	/// <summary>
-	/// Orders by rank, then by role index when both keys have one, then by key text. Key must not
-	/// be null.
+	/// Orders by rank, then by role index (none counts as 0, the primary), then by key text. Key
+	/// must not be null.
 	/// </summary>
 	public class FormKeyCompare : IComparer
 	{
@@ -113,11 +113,11 @@ namespace ElveZa
 				return A.Rank < B.Rank ? -1 : 1;
 
 			//rankdif == 0, so these are identical ranks (and HardwareNames)
-			if(A.RoleIndex.HasValue && B.RoleIndex.HasValue)
+			if(A.RoleIndex.HasValue || B.RoleIndex.HasValue)
 			{
-				int RoleDif = A.RoleIndex.Value - B.RoleIndex.Value;
+				int RoleDif = (A.RoleIndex ?? 0) - (B.RoleIndex ?? 0);
 				if(RoleDif != 0)
-					return A.RoleIndex.Value < B.RoleIndex.Value ? -1 : 1;
+					return RoleDif < 0 ? -1 : 1;
 			}
 			return A.Key.CompareTo(B.Key);
 		}
