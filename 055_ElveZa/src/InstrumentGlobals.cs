@@ -21,13 +21,13 @@ namespace ElveZa
         string cachedStatusXml = string.Empty;
         bool cachedIsOnline = false;
         bool cachedIsExclusive = false;
+        volatile bool stopped = false;
 
         public InstrumentGlobals(T iremote)
         {
             TraceLog.Write(TraceLevel.Verbose, "InstrumentGlobals ctor START", GetType().Name);
             _RemoteInstance = iremote;
-            // The background thread keeps polling for the life of the process, because the loop
-            // never exits.
+            // The background thread keeps polling until GetInstance replaces this instance.
             Thread th = new Thread(update);
             th.IsBackground = true;
             th.Start();
@@ -45,7 +45,7 @@ namespace ElveZa
             Globals.ReconcileRoles();
             TraceLog.Write(TraceLevel.Verbose, "InstrumentGlobals ReconcileRoles END", GetType().Name);
 
-            while (true)
+            while (!stopped)
             {
                 watch.Reset();
 
@@ -97,7 +97,7 @@ namespace ElveZa
                 {
                     // The name is cached once read; a failure leaves it empty so the next access
                     // tries again.
-                    try { if (RemoteInstance != null) _ConfigID = RemoteInstance.Name; }
+                    try { if (_RemoteInstance != null) _ConfigID = _RemoteInstance.Name; }
                     catch (Exception ex) { TraceLog.Write(TraceLevel.Error, "Exception :" + ex.Message, "InstrumentGlobals.ConfigID"); _ConfigID = ""; }
                 }
                 return _ConfigID;
@@ -180,8 +180,8 @@ namespace ElveZa
                     }
                     // The caller's frame decides the cached type: when a subclass asks and the
                     // cached object is of another type, a new instance of the caller's type
-                    // replaces it, built on the same remote object. The replaced instance's
-                    // polling thread keeps running, since nothing stops it.
+                    // replaces it, built on the same remote object, and the replaced one stops
+                    // polling.
                     if (instances[configID].GetType().Name != type.Name && type.Name != typeof(InstrumentGlobals<T>).Name)
                     {
                         if (type.IsSubclassOf(typeof(InstrumentGlobals<T>)))
@@ -193,6 +193,7 @@ namespace ElveZa
                                 // exception is logged and the existing instance stays cached.
                                 ConstructorInfo typeConstructorInfo = type.GetConstructor(new[] { typeof(T) });
                                 object typeObject = typeConstructorInfo.Invoke(new object[] { instances[configID].RemoteInstance });
+                                instances[configID].stopped = true;
                                 instances[configID] = typeObject as InstrumentGlobals<T>;
                             }
                             catch (Exception ex) { TraceLog.WriteException(ex); }
