@@ -52,6 +52,8 @@ namespace ElveZa {
 		/// raises does not start its own query.
 		/// </summary>
 		private bool _bSuspendUpdates = false;
+		// Command of the most recent query; results of any other command are not shown.
+		private volatile string m_latestQuery = null;
 
 		public LogViewer() {
 			try {
@@ -684,6 +686,7 @@ namespace ElveZa {
         {
             // The fill runs on a thread-pool thread so that a stalled remoting connection does not
             // freeze the UI. FillDataSetEnd only completes the delegate call.
+            m_latestQuery = command;
             new FillDataSetHandler(FillDataSet).BeginInvoke(command, new AsyncCallback(FillDataSetEnd), null);
         }
 
@@ -709,13 +712,18 @@ namespace ElveZa {
         {
             try
             {
-                // The context is read again on every fetch, so a remote context that was renewed
-                // since the last fetch is used.
-                m_logWriter.SetContext(Globals.Remote.RemoteSystem.GetContext());
-                
                 DataSet ds = new DataSet();    // fails if not runnings
-                IDbDataAdapter dataAdapter = m_logWriter.GetNewAdapter(command);
-                dataAdapter.Fill(ds);
+                // The log writer is shared, so only one query uses it at a time.
+                lock (m_logWriter)
+                {
+                    // The context is read again on every fetch, so a remote context that was renewed
+                    // since the last fetch is used.
+                    m_logWriter.SetContext(Globals.Remote.RemoteSystem.GetContext());
+
+                    IDbDataAdapter dataAdapter = m_logWriter.GetNewAdapter(command);
+                    dataAdapter.Fill(ds);
+                }
+                ds.ExtendedProperties["Query"] = command;
 
                 if (this.InvokeRequired)
                 {
@@ -741,6 +749,8 @@ namespace ElveZa {
         /// </summary>
         private void UpdateDataSet(DataSet ds)
         {
+			// Results of a query that a later one has replaced are not shown.
+			if (!object.Equals(ds.ExtendedProperties["Query"], m_latestQuery)) return;
 			try {
 				string logtype = ClassName();
 
@@ -1087,7 +1097,7 @@ namespace ElveZa {
 								// instrument list, because Run rows use SOURCE for message text.
 								if (className == null || (className != null  && className != "Run" && className != Resources.GetString("LogViewer_Run"))) {
 									if (item == "WPC#1234") item="WPC";
-									itemDictionary.Add( item, item );
+									itemDictionary[item] = item;
 								}
 							}
 						}
@@ -1125,6 +1135,7 @@ namespace ElveZa {
 				
                 _bSuspendUpdates = false;
 			} catch( Exception ex ) {
+				_bSuspendUpdates = false;
 				TraceLog.WriteException(ex);
 			}
 		}
