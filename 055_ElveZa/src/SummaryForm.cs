@@ -205,6 +205,11 @@ namespace ElveZa
                         value = float.Parse(initial);
                         break;
                     }
+                    case "System.Boolean" :
+                    {
+                        value = string.Equals(initial.Trim(), bool.TrueString, StringComparison.OrdinalIgnoreCase);
+                        break;
+                    }
                     case "string" : case "System.String" :
                     default:
                     {
