@@ -72,9 +72,11 @@ namespace ElveZa
         ElveZa.Remote.IRemoteAutomation iAutomation = Globals.Remote as ElveZa.Remote.IRemoteAutomation;
         SysShutdownForm form = new SysShutdownForm(iAutomation.AutomationServer.Licensed, true);
         form.ApplyDefaults();
-        // With showDialog false, only ApplyDefaults runs; no shutdown starts here.
+        // With showDialog false, the shutdown starts with the defaults.
         if (showDialog)
           form.ShowDialog();
+        else
+          form.StartShutdown();
       }
     }
 
@@ -178,7 +180,7 @@ namespace ElveZa
       {
         IFormManager formMgr = shutdownForms[f] as IFormManager;
         IStartupShutdownFormManager shutForm = shutdownForms[f] as IStartupShutdownFormManager;
-        if (shutForm == null)
+        if (shutForm == null && formMgr != null)
         {
           string type = formMgr.Instrument.InstrumentType;
           if (type == "ACQ-PDA" || type == "ACQ-TUV" || type == "ACQ-FLR" || type == "ACQ-ELSD")
@@ -354,6 +356,11 @@ namespace ElveZa
         iShutdown.ShutdownOptions = CurrentOptions(iShutdown);
         iShutdown.PersistShutdownSettings(true, amtSettings);                   // This will save shutdown option settings for next time
       }
+
+      // copy checkbox states into their options
+      foreach (System.Windows.Forms.Control control in generalOptions.Controls)
+        if (control is ConsoleCheckBox && control.Tag is ShutdownOption)
+          ((ShutdownOption)control.Tag).value = ((ConsoleCheckBox)control).Checked ? "true" : "false";
 
       // The button text acts as the mode flag; the constructor sets it to the OK text when running
       // is not allowed.
