@@ -293,10 +293,7 @@ namespace ElveZa
 				if (priControl != null)
 				{
 					Crownwood.DotNetMagic.Controls.TabPage page = new Crownwood.DotNetMagic.Controls.TabPage(instr.RoleID);
-					// The tag carries only the older manager type; for IStartupFormManager2
-					// modules it is null, which SetRoleLabel reads as no instrument and so leaves
-					// the role label empty.
-					page.Tag = sfm_v;
+					page.Tag = sfm != null ? (object)sfm : sfm_v;
 					AddRoleName(page);
 					// Allow space for role label
 					priControl.Location = new System.Drawing.Point(0, 20);
@@ -307,7 +304,7 @@ namespace ElveZa
 				if (eqControl != null)
 				{
 					Crownwood.DotNetMagic.Controls.TabPage page = new Crownwood.DotNetMagic.Controls.TabPage(instr.RoleID);
-					page.Tag = sfm_v;
+					page.Tag = sfm != null ? (object)sfm : sfm_v;
 					AddRoleName(page);
 					// Allow space for role label
 					eqControl.Location = new System.Drawing.Point(0, 20);
@@ -318,7 +315,7 @@ namespace ElveZa
 				if (chControl != null)
 				{
 					Crownwood.DotNetMagic.Controls.TabPage page = new Crownwood.DotNetMagic.Controls.TabPage(instr.RoleID);
-					page.Tag = sfm_v;
+					page.Tag = sfm != null ? (object)sfm : sfm_v;
 					AddRoleName(page);
 					// Allow space for role label
 					chControl.Location = new System.Drawing.Point(0, 20);
