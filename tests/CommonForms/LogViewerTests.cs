@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -54,6 +55,22 @@ namespace ElveZa.CommonFormsTests
 				source.SelectedItem = pump;
 				Assert.IsTrue(FormTesting.PumpUntil(() => grid.DataSource is DataTable && ((DataTable)grid.DataSource).Rows.Count == 1
 					&& "seals changed".Equals(((DataTable)grid.DataSource).Rows[0]["DATA"])), "the user log entry under the other class");
+			}
+		}
+
+		[Test]
+		public void ListsTheWPCOnceWhenItHasEntriesOfTwoClasses()
+		{
+			LogWriter writer = new LogWriter(CommonFormsSetup.Remote.GetContext());
+			writer.Alarm("Error", "WPC#1234", "pump stalled");
+			writer.Diagnostic("Leak test", "WPC#1234", "passed");
+
+			using (LogViewer viewer = new LogViewer())
+			{
+				viewer.Show();
+				ComboBox source = FormTesting.Field<ComboBox>(viewer, "InstrumentSelection");
+				Assert.IsTrue(FormTesting.PumpUntil(() => source.Items.Contains("WPC")), "the stored source WPC#1234 is listed as WPC");
+				Assert.AreEqual(1, source.Items.Cast<object>().Count(i => "WPC".Equals(i)));
 			}
 		}
 	}
