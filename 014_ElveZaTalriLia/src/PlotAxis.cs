@@ -1748,7 +1748,7 @@ namespace ElveZa.TalriLia
 		// If the only thing that changed is the starting point, then shift the values
 		bool bShift = (fRangeEnd-fRangeStart) == (fEnd-fStart) && iRangeP   == iRangePLast &&
 			      iMin      == iMinLast && nMajorTicks == nMajorTicksLast &&
-			      nMinorTicks == nMinorTicksLast && iExFlag == iExFlagLast;
+			      nMinorTicks == nMinorTicksLast && iExFlag == iExFlagLast && !bRefresh;
 
 		if( bShift )
 		  {
@@ -1913,7 +1913,7 @@ namespace ElveZa.TalriLia
 		// If the only thing that changed is the starting point, then shift the values
 		bool bShift = fRangeEnd-fRangeStart == fEnd-fStart && iRangeP   == iRangePLast &&
 			      iMin      == iMinLast && fMajorTick == fMajorTickLast &&
-			      nMinorTicks == nMinorTicksLast && iExFlag == iExFlagLast;
+			      nMinorTicks == nMinorTicksLast && iExFlag == iExFlagLast && !bRefresh;
 
 		if( bShift )
 		  {
