@@ -348,7 +348,7 @@ namespace ElveZa.TalriLia
             int pos = 0;
             // Finds the first point whose x exceeds the query; pos stays 0 when none does, which
             // yields NaN below.
-            for (int i = 0; i < Count - 1; ++i)
+            for (int i = 0; i < Count; ++i)
             {
                 if (this.X(i) > x)
                 {
@@ -356,9 +356,8 @@ namespace ElveZa.TalriLia
                     break;
                 }
             }
-            if (pos > 0)
-            { pos--;}
-            if (pos <= 0) //first point
+            pos--;
+            if (pos < 0) //first point
                 return float.NaN;
             if (pos >= points.Length) //last point
                 return (float)points[points.Length-1].Y;
@@ -417,16 +416,14 @@ namespace ElveZa.TalriLia
         // 
         public override int LowIndexOfValue(double x)
         {
-            // The last point is never tested, so a query at or beyond it returns 0 rather than the
-            // last index.
-            for (int i = 0; i < this.Count - 1; ++i)
+            for (int i = 0; i < this.Count; ++i)
             {
                 if (this.X(i) > x)
                 {
                     return Math.Max(0, i - 1);
                 }
             }
-            return 0;
+            return Math.Max(0, this.Count - 1);
         }
 
         // <summary>
@@ -440,14 +437,14 @@ namespace ElveZa.TalriLia
         // 
         public override int HighIndexOfValue(double x)
         {
-            for (int i = 0; i < this.Count - 1; ++i)
+            for (int i = 0; i < this.Count; ++i)
             {
                 if (this.X(i) > x)
                 {
                     return i;
                 }
             }
-            return 0;
+            return Math.Max(0, this.Count - 1);
         }
 
         // <summary>
