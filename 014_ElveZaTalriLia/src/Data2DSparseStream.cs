@@ -300,7 +300,7 @@ namespace ElveZa.TalriLia
                 if (X(i) > x)
                     return i-1;
             }
-            return 0;
+            return Count - 1;
         }
         public override int HighIndexOfValue(double x)
         {
@@ -309,16 +309,20 @@ namespace ElveZa.TalriLia
                 if (X(i) > x)
                     return i;
             }
-            return 0;
+            return Count - 1;
         }
         public override int ClosestIndexOfValue(double x)
         {
-            for (int i = 0; i < Count - 1; i++)
+            for (int i = 0; i < Count; i++)
             {
                 if (X(i) > x)
+                {
+                    if (i > 0 && (x - X(i - 1)) <= (X(i) - x))
+                        return i - 1;
                     return i;
+                }
             }
-            return 0;
+            return Count - 1;
         }
         #endregion
     }
