@@ -310,10 +310,10 @@ namespace ElveZa.TalriLia
 
         public override float Y(double x)
         {
-            // Index of the interval holding x by direct division; index 0 and anything before it
-            // give NaN.
+            // Index of the interval holding x by direct division; an x before the first point
+            // gives NaN.
             int ndx = (int) ((x - xStart)/xInterval);
-            if (ndx <= 0)
+            if (ndx < 0 || x < xStart)
                 return float.NaN;
             // At or past the last interval the last Y is returned, with no extrapolation.
             if (ndx >= points.Length - 1)
