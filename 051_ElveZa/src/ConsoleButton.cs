@@ -134,6 +134,7 @@ namespace ElveZa
             set
             {
                 toolTipText = value;
+                toolTip.SetToolTip(this, toolTipText);
             }
         }
 
