@@ -136,6 +136,7 @@ namespace ElveZa
       set 
       {
         toolTipText = value;
+        toolTip.SetToolTip(this, toolTipText);
       }
     }
 
