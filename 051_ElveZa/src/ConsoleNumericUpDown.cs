@@ -147,7 +147,7 @@ namespace ElveZa
         /// <summary>
         /// Set or get the tooltip for this control
         /// </summary>
-        public string ToolTip { get { return toolTipText; } set { toolTipText = value; } }
+        public string ToolTip { get { return toolTipText; } set { toolTipText = value; toolTip.SetToolTip(this, toolTipText); } }
 
         /// <summary>
         /// Set or get a value indicating whether the control has an error
