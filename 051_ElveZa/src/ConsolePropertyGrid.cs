@@ -154,8 +154,8 @@ namespace ElveZa
 			}
 			set
 			{
-				// The text is only stored; it is not handed to the toolTip component.
 				toolTipText = value;
+				toolTip.SetToolTip(this, toolTipText);
 			}
 		}
 		#endregion
