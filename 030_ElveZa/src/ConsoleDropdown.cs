@@ -298,7 +298,7 @@ namespace ElveZa
         public string ToolTip
         {
             get { return this.toolTipText; }
-            set { this.toolTipText = value; }
+            set { this.toolTipText = value; this.toolTip.SetToolTip(this, value); }
         }
 
         public bool HasError
