@@ -1356,6 +1356,8 @@ namespace ElveZa
                     , new System.Drawing.Rectangle(0, 0, transparentBitmap.Width, transparentBitmap.Height)
                     , 0, 0, transparentBitmap.Width, transparentBitmap.Height
                     , System.Drawing.GraphicsUnit.Pixel, attr);
+                graphics.Dispose();
+                attr.Dispose();
 
                 this.pictureBox.Image = transparentBitmap;
             }
