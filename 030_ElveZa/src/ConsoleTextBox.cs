@@ -312,6 +312,14 @@ namespace ElveZa
 			{
 				TraceLog.WriteException(ex, "Error in ConsoleTextBox.Initialize");
 			}
+			catch (System.IO.IOException ex)
+			{
+				TraceLog.WriteException(ex, "Error in ConsoleTextBox.Initialize");
+			}
+			catch (ArgumentOutOfRangeException ex)
+			{
+				TraceLog.WriteException(ex, "Error in ConsoleTextBox.Initialize");
+			}
 		}
 
 		private void ConsoleTextBox_Enter(object sender, System.EventArgs e)
