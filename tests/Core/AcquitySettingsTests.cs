@@ -41,6 +41,12 @@ namespace ElveZa.CoreTests
 		}
 
 		[Test]
+		public void AnAssemblyAlreadyLoadedIsFoundByItsName()
+		{
+			Assert.AreSame(typeof(AcquitySettings).Assembly, AcquitySettings.LoadWithPartialName("ElveZa.Utilities"));
+		}
+
+		[Test]
 		public void ConfigValuesComeFromTheConsoleExeConfigWithDefaultsForMissingKeys()
 		{
 			AcquitySettings settings = new AcquitySettings(true);
