@@ -742,7 +742,7 @@ namespace ElveZa
 			ELSDGainForm gainDlg = new ELSDGainForm();
 			// The dialog starts from the gain as currently displayed. The new value is sent only
 			// if the operator confirms with OK.
-			gainDlg.Gain = Convert.ToSingle(this.gain.Text);
+			gainDlg.Gain = Convert.ToSingle(this.gain.Text, System.Globalization.NumberFormatInfo.InvariantInfo);
 			if (gainDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
 				this.iRemoteELSD.Gain = gainDlg.Gain;
