@@ -1616,7 +1616,7 @@ namespace ElveZa {
 					if (gain.Text == Resources.GetString("ELSD_Off"))
 						currentGain = 0;
 					else
-						currentGain = Convert.ToSingle(gain.Text);
+						currentGain = Convert.ToSingle(gain.Text, NumberFormatInfo.InvariantInfo);
 					// Gain is forced to 1000 for calibration and restored afterwards from the value
 					// shown before; "off" is restored as 0.
 					iRemoteELSD.Gain = 1000.0f;
@@ -1817,7 +1817,7 @@ namespace ElveZa {
 			if (gain.Text == Resources.GetString("ELSD_Off"))
 				dialog.Gain = 0;
 			else
-				dialog.Gain = Convert.ToSingle(gain.Text);
+				dialog.Gain = Convert.ToSingle(gain.Text, NumberFormatInfo.InvariantInfo);
 
 			if (dialog.ShowDialog() == DialogResult.OK)
 			{
@@ -1828,9 +1828,9 @@ namespace ElveZa {
 		private void gasPressureSetPoint_Click(object sender, System.EventArgs e)
 		{
 			ELSDGasFlowForm dialog = new ELSDGasFlowForm();
-			// Seeds the dialog with the displayed actual pressure, already converted to display
-			// units, and not with the setpoint; Convert.ToSingle uses the current culture.
-			dialog.GasPressure = Convert.ToSingle(gasPressure.Text);
+			// Seeds the dialog with the displayed actual pressure, not with the setpoint, converted
+			// back to the base units the dialog takes; Convert.ToSingle uses the current culture.
+			dialog.GasPressure = Convert.ToSingle(gasPressure.Text) / (float)Globals.PressureConversionFactor;
 			if (dialog.ShowDialog() == DialogResult.OK)
 			{
 				iRemoteELSD.GasPressure = dialog.GasPressure;
