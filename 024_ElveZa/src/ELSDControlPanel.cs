@@ -1466,7 +1466,7 @@ namespace ElveZa
     {
       ELSDGasFlowForm dialogGasPressure = new ELSDGasFlowForm();
       // The dialog starts from the actual pressure as displayed, not from the setpoint label.
-      dialogGasPressure.GasPressure = Convert.ToSingle( this.gasPressure.Text );
+      dialogGasPressure.GasPressure = Convert.ToSingle( this.gasPressure.Text ) / (float)Globals.PressureConversionFactor;
 
       if (dialogGasPressure.ShowDialog() == DialogResult.OK)
       {
