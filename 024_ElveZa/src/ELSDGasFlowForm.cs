@@ -167,7 +167,7 @@ namespace ElveZa
 			// okButton
 			// 
 			this.okButton.Cursor = Cursors.Hand;
-			this.okButton.DialogResult = DialogResult.OK;
+			this.okButton.DialogResult = DialogResult.None;
 			resources.ApplyResources(this.okButton, "okButton");
 			this.okButton.ForeColor = Color.FromArgb(239, 239, 222);
 			this.okButton.Name = "okButton";
