@@ -1536,6 +1536,7 @@ namespace ElveZa
             dialog.AllPlotProperties = _plotProperties;
 
 			// disable updates whilst the trending properties dialog is open
+			bool wasEnabled = EnableUpdates;
 			EnableUpdates = false;
 
             if (DialogResult.OK == dialog.ShowDialog())
@@ -1676,6 +1677,8 @@ namespace ElveZa
                         break;
                 }
             }
+            else
+                EnableUpdates = wasEnabled;
         }
 
         private void StatusPlot_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
