@@ -177,14 +177,15 @@ namespace ElveZa
             t.Rows[0] = header.ToArray();
             for (int row = 1; row < rows; row++)
             {
-                // Reading a cell stops at the first failure, such as a non-string value, and the
-                // rows not reached are left null.
+                // Non-string cells are converted to text. Reading a cell stops at the first
+                // failure, and the rows not reached are left null.
                 try
                 {
                     List<string> line = new List<string>();
                     for (int col = 0; col < cols; col++)
                     {
-                        line.Add((string)(data.GetValue(col, fromRow + row)));
+                        object cell = data.GetValue(col, fromRow + row);
+                        line.Add(cell == null ? null : Convert.ToString(cell, CultureInfo.CurrentCulture));
                     }
                     t.Rows[row] = line.ToArray();
                 }
