@@ -198,10 +198,10 @@ namespace Distinction.Printing.PrintItems
             float scale = HeightInInches / heigthInInches;
             float widthInInches = HeightInInches;
             float widthInInches1 = (Image.Width / dpiX) * scale;
-            // Inches times 200 gives the drawing size; on a pixel graphics it is scaled again by
-            // dpiScale.
-            float realHeight = (float)((widthInInches * 200));
-            float realWidth = (float)(((widthInInches1) * 200));
+            // Inches times 100 gives the drawing size in page units (hundredths of an inch); on a
+            // pixel graphics it is scaled again by dpiScale.
+            float realHeight = (float)((widthInInches * 100));
+            float realWidth = (float)(((widthInInches1) * 100));
             // from pixels to inches
             float dpiScale = 1F;
             if (e.Graphics.PageUnit == GraphicsUnit.Pixel)
