@@ -140,8 +140,8 @@ namespace Distinction.Printing.PrintItems
                                     // one, so the total taken is at least the shortfall. E.g. a
                                     // shortfall of 10 over two columns at 30 and 70 takes 4 and 8,
                                     // so this column grows by 12. If every other
-                                    // DecreasePercentage is zero, this divides by zero.
-                                    int nDecrease = (int)(column.DecreasePercentage * nDifference / 100d / (fColumnsPercentage / 100d)) + 1;
+                                    // DecreasePercentage is zero, no column gives up anything.
+                                    int nDecrease = fColumnsPercentage == 0 ? 0 : (int)(column.DecreasePercentage * nDifference / 100d / (fColumnsPercentage / 100d)) + 1;
                                     column.ActualWidth = column.ActualWidth - nDecrease;
                                     fTotalDecrease += nDecrease;
                                 }
