@@ -109,5 +109,18 @@ namespace Tests.IxleNia
         {
             Assert.That(Ask("getfile,firmware.bin", 101), Is.Empty);
         }
+
+        [Test]
+        public void ClientThatClosesBeforeAFrameDoesNotHoldUpTheNext()
+        {
+            using (TcpClient early = new TcpClient())
+            {
+                early.Connect(IPAddress.Loopback, port);
+                early.GetStream().Write(StartSeq, 0, 4);
+            }
+            System.Threading.Tasks.Task<byte[]> next = System.Threading.Tasks.Task.Run(() => Ask("getfile,firmware.bin"));
+            Assert.That(next.Wait(10000), Is.True, "the next client is served at once");
+            Assert.That(Payload(next.Result), Is.EqualTo("firmware image 1.0"));
+        }
     }
 }
