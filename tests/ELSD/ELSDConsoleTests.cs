@@ -244,6 +244,39 @@ namespace ElveZa.ELSDTests
 		}
 
 		[Test]
+		public void GasPressureDialogOfTheStatusControlWorksInTheChosenUnit()
+		{
+			Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Talrelor\Instruments\Locale\Pressure").Close();
+			Globals.PressureUnits = "kPa";
+			try
+			{
+				driver.GasPressure = 40;
+				Assert.IsTrue(FormTesting.PumpUntil(() => RemoteELSDTests.Status(driver, "GasPressure") == "40.000", 20000));
+				using (Form host = new Form())
+				{
+					UserControl status = new ELSDStatusControl(driver, false);
+					host.Controls.Add(status);
+					host.Show();
+					((IStatusControl)status).UpdateControl();
+					Assert.IsTrue(FormTesting.PumpUntil(() => Number(status, "gasPressure") == 276f), "40 psi shows as kPa");
+					string shown = null;
+					WhenShown<ELSDGasFlowForm>(d => true, dialog =>
+					{
+						shown = Text(dialog, "gasPressure");
+						Click(dialog, "okButton_Click");
+					});
+					Click(status, "gasPressureSetPoint_Click");
+					Assert.AreEqual("276", shown, "the dialog offers the pressure shown");
+					Assert.AreEqual(40f, driver.GasPressure, 0.1f, "confirming it keeps the pressure");
+				}
+			}
+			finally
+			{
+				Globals.PressureUnits = "psi";
+			}
+		}
+
+		[Test]
 		public void GainDialogKeepsOffAsZero()
 		{
 			ELSDGainForm dialog = new ELSDGainForm();
