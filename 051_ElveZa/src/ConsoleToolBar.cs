@@ -110,22 +110,7 @@ namespace ElveZa
         /// row index. Each instance copies the static bitmap references as they stand when it is
         /// constructed. AddButton rebuilds the table from the static references after each add.
         /// </summary>
-        private Bitmap[,] bm = new Bitmap [13,3] // Bitmap indexed by buttontype,
-        {                                       // 0 = Off, 1 = On,  2 = error
-            { stopFlowDisabledBm, stopFlowBm, null },
-            { changeFlowOffBm, changeFlowOnBm, null },
-            { autoZeroBm, autoZeroBm, null },
-            { singleWavelengthBm, dualWavelengthBm, null },
-            { setLampOffBm, setLampOnBm,  setLampErrorBm },
-            { scanSampleOrganizerBm, scanSampleOrganizerBm, null },
-            { returnHomeBm, returnHomeBm, null },
-            { activateSchematicOffBm, activateSchematicOnBm, null },
-            { plotRealtimeUpdateOffBm, plotRealtimeUpdateOnBm, null },
-            { plotFullViewBm, plotFullViewBm, null },
-            { plotZoomBm, plotZoomBm, null },
-            { refreshBm, refreshBm, null },
-            { printBm, printBm, null }
-            };
+        private Bitmap[,] bm = BitmapTable();
 
         /// <summary>
         /// Lookup table keyed by tag for user defined buttons
@@ -209,10 +194,10 @@ namespace ElveZa
             return LoadBitmap(CompanyBrand.AssemblyPrefix + "CommonForms", name);
         }
 
-        private void RefreshBitmapTable()
+        private static Bitmap[,] BitmapTable()
         {
-            bm = new Bitmap [13,3]
-            {
+            return new Bitmap [13,3] // Bitmap indexed by buttontype,
+            {                        // 0 = Off, 1 = On,  2 = error
                 { stopFlowDisabledBm, stopFlowBm, null },
                 { changeFlowOffBm, changeFlowOnBm, null },
                 { autoZeroBm, autoZeroBm, null },
@@ -462,7 +447,7 @@ namespace ElveZa
                     );
                 break;
             }
-			this.RefreshBitmapTable();
+			this.bm = BitmapTable();
 			// Separators get no ButtonItem, so they never take part in lookups, enabling or
 			// handler routing.
 			if (button != ToolButton.Separator )
