@@ -134,19 +134,7 @@ namespace ElveZa
                     propertyNode = (XmlElement)formNode.SelectSingleNode(propertyName);
                     if (propertyNode == null)
                     {
-                        // A property name with slashes is created one level at a time, as below.
-                        XmlElement pf = formNode;
-                        foreach (string s in propertyName.Split(new char[]{'/'}))
-                        {
-                            XmlElement prop = (XmlElement)pf.SelectSingleNode(s);
-                            if (prop == null)
-                            {
-                                prop = settingsDoc.CreateElement(s);
-                                pf.AppendChild(prop);
-                            }
-                            pf = prop;
-                        }
-                        propertyNode = pf;
+                        propertyNode = CreatePath(settingsDoc, formNode, propertyName);
                     }
                 }
                 else
@@ -185,18 +173,7 @@ namespace ElveZa
                         // reusing any levels that already exist.
                         if (propertyName.IndexOf('/') > 0)
                         {
-                            string[] es = propertyName.Split(new char[]{'/'});
-                            foreach (string s in es)
-                            {
-                                XmlElement prop = (XmlElement)pf.SelectSingleNode(s);
-                                if (prop == null)
-                                {
-                                    prop  = settingsDoc.CreateElement(s);
-                                    pf.AppendChild(prop);
-                                }
-                                pf  = prop;
-                            }
-                            propertyNode  = pf;
+                            propertyNode  = CreatePath(settingsDoc, pf, propertyName);
                         }
                         else
                         {
@@ -208,6 +185,25 @@ namespace ElveZa
                 propertyNode.InnerText  = setting;
             }
             #endregion
+        }
+        /// <summary>
+        /// Finds or creates the element path "a/b/c" below pf, one level at a time, reusing any
+        /// levels that already exist.
+        /// </summary>
+        private static XmlElement CreatePath(XmlDocument settingsDoc, XmlElement pf, string propertyName)
+        {
+            string[] es = propertyName.Split(new char[]{'/'});
+            foreach (string s in es)
+            {
+                XmlElement prop = (XmlElement)pf.SelectSingleNode(s);
+                if (prop == null)
+                {
+                    prop  = settingsDoc.CreateElement(s);
+                    pf.AppendChild(prop);
+                }
+                pf  = prop;
+            }
+            return pf;
         }
         /// <summary>
         /// Finds an assembly by a name prefix. It checks assemblies already loaded into the

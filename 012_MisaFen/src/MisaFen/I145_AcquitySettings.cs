@@ -158,22 +158,7 @@ namespace MisaFen
 			
 					if(propertyElement == null)
 					{
-						XmlElement parentNode = formElement;
-
-						foreach(string name in propertyName.Split('/'))
-						{
-							XmlElement element = (XmlElement)parentNode.SelectSingleNode(name);
-
-							if(element == null)
-							{
-								element = settingsDoc.CreateElement(name);
-								parentNode.AppendChild(element);
-							}
-
-							parentNode = element;
-						}
-
-						propertyElement = parentNode;
+						propertyElement = CreatePath(settingsDoc, formElement, propertyName);
 					}
 				}
 				else
@@ -216,22 +201,7 @@ namespace MisaFen
 						// reusing elements that already exist.
 						if(propertyName.IndexOf('/') > 0)
 						{
-							string []path = propertyName.Split('/');
-
-							foreach(string name in path)
-							{
-								XmlElement element = (XmlElement)parentNode.SelectSingleNode(name);
-
-								if(element == null)
-								{
-									element = settingsDoc.CreateElement(name);
-									parentNode.AppendChild(element);
-								}
-
-								parentNode = element;
-							}
-
-							propertyElement = parentNode;
+							propertyElement = CreatePath(settingsDoc, parentNode, propertyName);
 						}
 						else
 						{
@@ -245,6 +215,30 @@ namespace MisaFen
 			}
 		}
 	 
+		/// <summary>
+		/// Finds or creates the element path "Group/Value" below parentNode, one element per
+		/// segment, reusing elements that already exist.
+		/// </summary>
+		private static XmlElement CreatePath(XmlDocument settingsDoc, XmlElement parentNode, string propertyName)
+		{
+			string []path = propertyName.Split('/');
+
+			foreach(string name in path)
+			{
+				XmlElement element = (XmlElement)parentNode.SelectSingleNode(name);
+
+				if(element == null)
+				{
+					element = settingsDoc.CreateElement(name);
+					parentNode.AppendChild(element);
+				}
+
+				parentNode = element;
+			}
+
+			return parentNode;
+		}
+
 		/// <summary>
 		/// Searches in this order: assemblies already loaded, matched as a case-insensitive prefix
 		/// of the full name (so "Foo" also matches "FooBar"); then exe and dll files in the bin
