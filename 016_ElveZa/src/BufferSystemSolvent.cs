@@ -532,15 +532,23 @@ public class BufferSystemSolvent : Solvent
         xw.WriteAttributeString("prefix", SolventTypes.GetLocalizedSolventType(Type));
         xw.WriteElementString("Title", Name);
         SolventManager solventManager = new SolventManager();
-        // GetSolventByName may return null, and the gradient type then follows UseOrganic.
         Solvent saltOrOrganicSolvent = solventManager.GetSolventByName(SaltOrOrganicName);
-        AddPrintRow(xw, Resources.GetString("PrintSolvent_GradientType"), Resources.GetString((saltOrOrganicSolvent != null ? saltOrOrganicSolvent.Type.Equals("Salt") : !UseOrganic) ? "PrintSolvent_SaltGradient" : "PrintSolvent_OrganicGradient"));
+        AddPrintRow(xw, Resources.GetString("PrintSolvent_GradientType"), Resources.GetString(IsSaltComponent(saltOrOrganicSolvent) ? "PrintSolvent_SaltGradient" : "PrintSolvent_OrganicGradient"));
         AddPrintRow(xw, Resources.GetString("PrintSolvent_BufferConc"), Concentration.ToString(), false, Resources.GetString("PrintSolvent_UnitsConc"));
         string calibration = UsePka ? String.Format(Resources.GetString("PrintSolvent_UsepKa"), Pka) : Resources.GetString("PrintSolvent_CalTable");
         AddPrintRow(xw, Resources.GetString("PrintSolvent_Calibration"), calibration);
         if (Comment.Length > 0) AddPrintRow(xw, Resources.GetString("PrintSolvent_Comment"), Comment);
         xw.WriteEndElement();
 
+    }
+
+    /// <summary>
+    /// Whether the salt-or-organic component, as printed, is a salt: by the found solvent's type, or by the gradient
+    /// setting when GetSolventByName found none (null).
+    /// </summary>
+    private bool IsSaltComponent(Solvent saltOrOrganicSolvent)
+    {
+        return saltOrOrganicSolvent != null ? saltOrOrganicSolvent.Type.Equals("Salt") : !UseOrganic;
     }
 
     protected override void PrintSpecializedTables(System.Xml.XmlWriter xw)
@@ -568,8 +576,7 @@ public class BufferSystemSolvent : Solvent
             xw.WriteStartElement("Row");
             xw.WriteElementString("Value", Resources.GetString("PrintSolvent_PctAcid"));
             xw.WriteElementString("Value", Resources.GetString("PrintSolvent_PctBase"));
-            // If the salt-or-organic solvent name is unknown, the heading follows UseOrganic.
-            xw.WriteElementString("Value", Resources.GetString((saltOrOrganicSolvent != null ? saltOrOrganicSolvent.Type.Equals("Salt") : !UseOrganic) ? "PrintSolvent_PctSalt" : "PrintSolvent_PctOrganic"));
+            xw.WriteElementString("Value", Resources.GetString(IsSaltComponent(saltOrOrganicSolvent) ? "PrintSolvent_PctSalt" : "PrintSolvent_PctOrganic"));
             xw.WriteElementString("Value", Resources.GetString("PrintSolvent_PctAqueous"));
             xw.WriteElementString("Value", Resources.GetString("PrintSolvent_pH"));
             xw.WriteEndElement();

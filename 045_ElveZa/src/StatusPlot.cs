@@ -920,6 +920,15 @@ namespace ElveZa
         }
 
         /// <summary>
+        /// The name of a channel's node under the plot's Channels settings: the curve id with spaces, '#', ';' and
+        /// parentheses replaced by '_'.
+        /// </summary>
+        private static string ChannelNodeName(string curveId)
+        {
+            return curveId.Replace(' ', '_').Replace('#', '_').Replace(';', '_').Replace('(', '_').Replace(')', '_');
+        }
+
+        /// <summary>
         /// Add a channel to the grobs, filter it out if it is not present in the instrument configuration
         /// </summary>
         private void AddChannel( XmlDocument settings, 
@@ -1047,7 +1056,7 @@ namespace ElveZa
                 AddGrob(curveId, localChannelName, unit, this.iRemote);
 
             // Build XPath for properties node
-            string legalCurveId = curveId.Replace(' ', '_').Replace('#', '_').Replace(';', '_').Replace('(', '_').Replace(')', '_');
+            string legalCurveId = ChannelNodeName(curveId);
             string xPath = string.Format("/Settings/StatusPlot/{0}/Channels/{1}", Name, legalCurveId);
             XmlElement properties = (XmlElement)settings.SelectSingleNode(xPath);
             
@@ -1597,9 +1606,8 @@ namespace ElveZa
                         xmlDoc.Load(txtRdr);
                         node = settings.ImportNode(xmlDoc.DocumentElement, true);
 
-                        // Spaces, '#', ';' and parentheses are replaced here, as in the id
-                        // built in AddChannel.
-                        string id = channelProps.name.Replace(' ', '_').Replace('#', '_').Replace(';', '_').Replace('(', '_').Replace(')', '_');
+                        // The node AddChannel reads this channel's properties from.
+                        string id = ChannelNodeName(channelProps.name);
                         XmlElement channelProperties = (XmlElement)channels.SelectSingleNode(id);
                         if (null == channelProperties)
                         {

@@ -290,10 +290,13 @@ namespace ElveZa
 				else if (sfm_v != null)
 					iStartups.Add(instr.RoleID, sfm_v);
 
+				// Each of the module's pages is tagged with its form manager, of either kind.
+				object manager = sfm != null ? (object)sfm : sfm_v;
+
 				if (priControl != null)
 				{
 					Crownwood.DotNetMagic.Controls.TabPage page = new Crownwood.DotNetMagic.Controls.TabPage(instr.RoleID);
-					page.Tag = sfm != null ? (object)sfm : sfm_v;
+					page.Tag = manager;
 					AddRoleName(page);
 					// Allow space for role label
 					priControl.Location = new System.Drawing.Point(0, 20);
@@ -304,7 +307,7 @@ namespace ElveZa
 				if (eqControl != null)
 				{
 					Crownwood.DotNetMagic.Controls.TabPage page = new Crownwood.DotNetMagic.Controls.TabPage(instr.RoleID);
-					page.Tag = sfm != null ? (object)sfm : sfm_v;
+					page.Tag = manager;
 					AddRoleName(page);
 					// Allow space for role label
 					eqControl.Location = new System.Drawing.Point(0, 20);
@@ -315,7 +318,7 @@ namespace ElveZa
 				if (chControl != null)
 				{
 					Crownwood.DotNetMagic.Controls.TabPage page = new Crownwood.DotNetMagic.Controls.TabPage(instr.RoleID);
-					page.Tag = sfm != null ? (object)sfm : sfm_v;
+					page.Tag = manager;
 					AddRoleName(page);
 					// Allow space for role label
 					chControl.Location = new System.Drawing.Point(0, 20);
