@@ -236,7 +236,7 @@ namespace ElveZa
             }
 
             //-- shadow current Xpath by getting its value if it exists
-            XmlNode node = doc.DocumentElement.SelectSingleNode(xpath);
+            XmlNode node = doc.SelectSingleNode(xpath);
             XmlNode targetNode = SelectNode(xpath);
 
             if (node == null)
