@@ -115,7 +115,7 @@ namespace ElveZa
         {
             // Requests the opposite of the lamp state the page currently shows; if that display is
             // stale, the command repeats the current state.
-            InstrumentControl.LampOn(UpdatingPageControl.SystemName, !((ILamp)PageControlInstance).LampOn);
+            ((CoreTUVService)GenericInstrumentControl).LampOn(UpdatingPageControl.SystemName, !((ILamp)PageControlInstance).LampOn);
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace ElveZa
         /// </summary>
         private void mi_AutoZero_Select(object sender, EventArgs e)
         {
-            InstrumentControl.AutoZero (UpdatingPageControl.SystemName);
+            ((CoreTUVService)GenericInstrumentControl).AutoZero (UpdatingPageControl.SystemName);
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace ElveZa
         /// </summary>
         private void mi_ResetInstrument_Click(object sender, System.EventArgs e)
         {
-            InstrumentControl.ResetInstrument(UpdatingPageControl.SystemName);
+            ((CoreTUVService)GenericInstrumentControl).ResetInstrument(UpdatingPageControl.SystemName);
         }
     }
 }
