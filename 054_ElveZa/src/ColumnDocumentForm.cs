@@ -346,6 +346,18 @@ namespace ElveZa
 
 			finally
 			{
+				//Put the original page setup values back
+				if (key != null)
+				{
+					string previous = "";
+					UpdateRegistry(key, "margin_bottom", margin_bottom, ref previous);
+					UpdateRegistry(key, "margin_left", margin_left, ref previous);
+					UpdateRegistry(key, "margin_right", margin_right, ref previous);
+					UpdateRegistry(key, "margin_top", margin_top, ref previous);
+					UpdateRegistry(key, "footer", footer, ref previous);
+					UpdateRegistry(key, "header", header, ref previous);
+				}
+
 				//Close the registry key
                 key?.Close();
 			}
