@@ -1180,15 +1180,33 @@ namespace ElveZa
 
             while (realtimeThread.EnableUpdates)
             {
-                string eCordText = eCordStateText.Text;
+                string eCordText = null;
+                try
+                {
+                    this.Invoke(new MethodInvoker(delegate { eCordText = eCordStateText.Text; }));
+                }
+                catch (InvalidOperationException)
+                {
+                    break;
+                }
                 //
                 // force update if ecord state changed from 'writing' to blank
                 //
                 if (lastEmpty && eCordText == "")
                 {
-                    if (this.refreshThread == null || !this.refreshThread.IsAlive)
-                    { 
-                        this.RefreshColumnInfo(false);
+                    try
+                    {
+                        this.Invoke(new MethodInvoker(delegate
+                        {
+                            if (this.refreshThread == null || !this.refreshThread.IsAlive)
+                            { 
+                                this.RefreshColumnInfo(false);
+                            }
+                        }));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        break;
                     }
                 }
                 // Any text other than the writing string clears the flag, so a blank following any
@@ -1207,6 +1225,8 @@ namespace ElveZa
             if (this.iRemoteSM != null)
 			{
 				ElveZa.Remote.IRemoteSmartColumn iRemoteSmartColumn = (ElveZa.Remote.IRemoteSmartColumn)this.iRemoteSM;
+                try
+                {
                 mxml = iRemoteSmartColumn.SmartColumnManufacturingData;
                 sxml = iRemoteSmartColumn.SmartColumnSummaryData;
                 ssxml = iRemoteSmartColumn.SmartColumnSampleSetAndCommentData;
@@ -1293,6 +1313,11 @@ namespace ElveZa
                     {
                         TraceLog.WriteException(ex);
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    TraceLog.WriteException(ex);
                 }
 			}
             // Invoke runs DisplayData on the UI thread and blocks this worker until it returns. It
