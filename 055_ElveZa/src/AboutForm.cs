@@ -229,7 +229,7 @@ namespace ElveZa
                                     // subkey missing under Setup raises an exception that
                                     // Initialize catches and logs, which leaves the lists partly
                                     // filled.
-                                    dotNetVersion = logicalDeviceKey.GetValue("Version") as string;
+                                    dotNetVersion = (logicalDeviceKey.GetValue("Version") as string) ?? string.Empty;
                                     if (!string.IsNullOrEmpty(dotNetVersion))
                                         dotNetVersion = TruncateVersion(dotNetVersion, 3);
                                 }
