@@ -1174,9 +1174,8 @@ namespace ElveZa
 		/// <param name="errorTask">The error task.</param>
 		protected void QueueBackgroundTask(System.Action<object> task, System.Action<object> successTask, System.Action<object, System.Exception> errorTask)
 		{
-			// The main task is also passed as the success work item, so successTask receives that
-			// delegate as its state and not a result.
-			this.backgroundTaskQueue.Add(BackgroundUpdate.CreateBackgroundUpdate(task).OnSuccess(task, successTask).OnError(errorTask));
+			// successTask runs after the main task succeeds and receives no work item as its state.
+			this.backgroundTaskQueue.Add(BackgroundUpdate.CreateBackgroundUpdate(task).OnSuccess(successTask).OnError(errorTask));
 		}
  
 		#endregion
@@ -1292,7 +1291,7 @@ namespace ElveZa
 		{
 			get
 			{
-				return GetValue<int>();
+				return this.rank;
 			}
 			set
 			{
