@@ -798,6 +798,8 @@ namespace ElveZa
                 Thread.Sleep(2000);
                 // Priming is polled every 2 s once the initial 2 s grace has passed.
                 WaitWhileAny(StState.Priming, 2000);
+                if (!enableStartupThread)
+                    return;
 
                 // all but CM/TCM/CH should have finished prime and be ready to equilibrate 
                 if (AllAre(StState.Equilibrating, StState.Complete))
@@ -864,6 +866,8 @@ namespace ElveZa
                         }
                     }
                 }
+                if (!enableStartupThread)
+                    return;
 
                 // this is the actual completion of startup for AMT
                 IAutomationServer server = (this.iAutomation == null) ? null : this.iAutomation.AutomationServer;
@@ -1085,6 +1089,7 @@ namespace ElveZa
 
             Globals.stoppedStartup = false;
             Globals.stoppedFlow = false;
+            this.enableStartupThread = true;
             this.log.Post(null, "System Startup STARTED");
 
             try
