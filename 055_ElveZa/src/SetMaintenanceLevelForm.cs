@@ -486,7 +486,7 @@ namespace ElveZa
 		{
 			get
 			{
-				return Convert.ToDouble(levelValue.Text, System.Globalization.NumberFormatInfo.InvariantInfo);
+				return Convert.ToDouble(levelValue.Text, System.Globalization.NumberFormatInfo.CurrentInfo);
 			}
 			set
 			{ 
