@@ -120,7 +120,7 @@ namespace ElveZa
         {
             get
             {
-                return Convert.ToDouble(startVolume.Text, NumberFormatInfo.InvariantInfo);
+                return Convert.ToDouble(startVolume.Text, NumberFormatInfo.CurrentInfo);
             }
             set
             {
@@ -132,7 +132,7 @@ namespace ElveZa
         {
             get
             {
-                return Convert.ToDouble(currentVolume.Text, NumberFormatInfo.InvariantInfo);
+                return Convert.ToDouble(currentVolume.Text, NumberFormatInfo.CurrentInfo);
             }
             set
             {
@@ -144,7 +144,7 @@ namespace ElveZa
         { 
             get
             {
-                return Convert.ToDouble(warningLevel.Text, NumberFormatInfo.InvariantInfo);
+                return Convert.ToDouble(warningLevel.Text, NumberFormatInfo.CurrentInfo);
             }
             set
             {
@@ -310,7 +310,7 @@ namespace ElveZa
             // okButton
             // 
             this.okButton.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.okButton.DialogResult = System.Windows.Forms.DialogResult.None;
             resources.ApplyResources(this.okButton, "okButton");
             this.okButton.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(204)))));
             this.okButton.Name = "okButton";
