@@ -461,10 +461,11 @@ namespace ElveZa
             get { return solventCounter.Value; }
             set
             {
-                // Zero switches the counter to unbounded and leaves Value itself as it was.
+                // Zero empties the gauge and leaves the capacity as it was.
                 if (value == 0)
                 {
-                    DisableThreshold();
+                    solventCounter.Value = value;
+                    Invalidate();
                 }
                 else
                 {
@@ -521,10 +522,11 @@ namespace ElveZa
                     iRemoteSolventTracking.SetSolventTrackingThreshold(index, 0);
                     iRemoteSolventTracking.SetSolventTrackingVolumeCapacity(index, (float)setSolventVolumeForm.StartVolume);
                     // Capacity is applied before the volume. The comparison in OnThresholdChanged
-                    // then sees the old Value.
+                    // is repeated once the new Value is in place.
                     FullVolume = (double)setSolventVolumeForm.StartVolume;
                     iRemoteSolventTracking.SetSolventTrackingVolume(index, (float)setSolventVolumeForm.CurrentVolume);
                     solventCounter.Value = (double)setSolventVolumeForm.CurrentVolume;
+                    OnThresholdChanged();
                     iRemoteSolventTracking.SetSolventTrackingThreshold(index, (float)setSolventVolumeForm.WarningLevel);
                     solventCounter.WarningPoint = setSolventVolumeForm.WarningLevel;
                     SetEnableWaringinPoint(setSolventVolumeForm.LevelEnabled);
