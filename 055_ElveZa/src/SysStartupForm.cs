@@ -1145,6 +1145,17 @@ namespace ElveZa
 
             int tabIndex = tabControl.SelectedIndex;
 
+            // Resume status polling when a cached form is shown again
+            if (!this.configOnly)
+            {
+                enableUpdates = true;
+                if (updateThread == null || !updateThread.IsAlive)
+                {
+                    updateThread = new Thread(new ThreadStart(UpdateProc));
+                    updateThread.Start();
+                }
+            }
+
             // Retain equilibrate state
             if (this.isAMTMode)
             {
@@ -1250,6 +1261,8 @@ namespace ElveZa
 		/// </summary>
 		private void SysStartupForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
+			enableUpdates = false;
+
 			if (this.isAMTMode)
 			{
 				AutomationSettings.StoreSystemSetting("Startup", "WashColumn", (this.startupWash.Checked) ? "true" : "false");
@@ -1332,7 +1345,7 @@ namespace ElveZa
 		}
 
 		/// <summary>
-		/// Polls once a second until enableUpdates is cleared by start, OK or stop; it does not
+		/// Polls once a second until enableUpdates is cleared by start, OK, stop or closing; it does not
 		/// check IsDisposed itself and depends on the called methods for that.
 		/// </summary>
 		private void UpdateProc()
