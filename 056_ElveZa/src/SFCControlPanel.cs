@@ -99,11 +99,19 @@ namespace ElveZa
                 XmlDocument componentsDoc = new XmlDocument();
                 string fpath = string.Empty;
                 fpath = AcquitySettings.AcquityComponentsFile;
-                // A missing or malformed components file throws here. The menu, transparency, LED
-                // mask and polling thread are then never set up, because the catch only logs.
-                componentsDoc.Load(fpath);
-                // Look up the ACQ-SM instrument configuration node
-                XmlNode instrumentConfig = componentsDoc.SelectSingleNode("/AcquityComponents/InstrumentConfig/ACQ-SM");
+                // A missing or malformed components file is logged and treated as having no
+                // ACQ-SM instrument config node, so the rest of the setup still runs.
+                XmlNode instrumentConfig = null;
+                try
+                {
+                    componentsDoc.Load(fpath);
+                    // Look up the ACQ-SM instrument configuration node
+                    instrumentConfig = componentsDoc.SelectSingleNode("/AcquityComponents/InstrumentConfig/ACQ-SM");
+                }
+                catch (Exception ex)
+                {
+                    TraceLog.WriteException(ex);
+                }
 
                 popup = new PopupMenu();
                 // When the components file has an ACQ-SM instrument config node, the Launch
