@@ -733,7 +733,8 @@ namespace ElveZa
             // Deactivate turns them off again, so a toggle from realtimeUpdate_Click lasts only
             // until focus changes.
             this.cmPlot.EnableUpdates = true;
-            this.realtimeThread.EnableUpdates = true;
+            if (this.realtimeThread != null)
+                this.realtimeThread.EnableUpdates = true;
             F1HelpFilter.SetHelpID(this, helpFile, "/Troubleshoot_CCMan/CCManager_troubleshooting.htm");
         }
 
