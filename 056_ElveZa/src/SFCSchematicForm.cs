@@ -1285,21 +1285,31 @@ namespace ElveZa
 
         private void ventValveState_Click(object sender, System.EventArgs e)
         {
-            RadioParameterForm form = new RadioParameterForm(helpFile, "Maintain_CCMan/determine_ccmanager_status.htm");
-            form.Text = Resources.GetString("SFC_VentValve");
-            form.Prompt = Resources.GetString("SFC_ValvePosition");
-            form.Option1 = Resources.GetICSEnumeration("tVentValveState","Vented_0");
-            form.Option2 = Resources.GetICSEnumeration("tVentValveState","NotVented_1");
-            // Any text other than vented selects the second option. Option order matches
-            // VentValveStatesEnum, because the chosen index is cast to that enum directly.
-            if(ventValveState.Text==Resources.GetICSEnumeration("tVentValveState","Vented_0"))
-                form.Setting = 0;
-            else
-                form.Setting = 1;
-            if(form.ShowDialog()==DialogResult.OK)
+            try
             {
-                iRemoteSFC.SetVentValveState((VentValveStatesEnum)form.Setting);
-            }                
+                if(iRemoteSFC.IsOnLine)
+                {
+                    RadioParameterForm form = new RadioParameterForm(helpFile, "Maintain_CCMan/determine_ccmanager_status.htm");
+                    form.Text = Resources.GetString("SFC_VentValve");
+                    form.Prompt = Resources.GetString("SFC_ValvePosition");
+                    form.Option1 = Resources.GetICSEnumeration("tVentValveState","Vented_0");
+                    form.Option2 = Resources.GetICSEnumeration("tVentValveState","NotVented_1");
+                    // Any text other than vented selects the second option. Option order matches
+                    // VentValveStatesEnum, because the chosen index is cast to that enum directly.
+                    if(ventValveState.Text==Resources.GetICSEnumeration("tVentValveState","Vented_0"))
+                        form.Setting = 0;
+                    else
+                        form.Setting = 1;
+                    if(form.ShowDialog()==DialogResult.OK)
+                    {
+                        iRemoteSFC.SetVentValveState((VentValveStatesEnum)form.Setting);
+                    }                
+                }
+            }
+            catch(Exception ex)
+            {
+                TraceLog.WriteException(ex);
+            }
         }
 
         private void shutoffValveState_Click(object sender, System.EventArgs e)
