@@ -203,9 +203,12 @@ namespace ElveZa
         protected override void Dispose(bool disposing)
         {
             // Ensure that the real-time thread stops execution when instrument status is updated.
-            realtimeThread.EnableUpdates = false;
-            realtimeThread.DisplayStatusDataEvent -= new RealtimeThread.DisplayStatusDataHandler(realtimeThread_DisplayStatusDataEvent);
-            realtimeThread.RealTimeThreadEvent -= new RealtimeThread.RealTimeThreadHandler(realtimeThread_RealTimeThreadEvent);
+            if (realtimeThread != null)
+            {
+                realtimeThread.EnableUpdates = false;
+                realtimeThread.DisplayStatusDataEvent -= new RealtimeThread.DisplayStatusDataHandler(realtimeThread_DisplayStatusDataEvent);
+                realtimeThread.RealTimeThreadEvent -= new RealtimeThread.RealTimeThreadHandler(realtimeThread_RealTimeThreadEvent);
+            }
             base.Dispose(disposing);
         }
 
@@ -1090,6 +1093,8 @@ namespace ElveZa
             // Cleared only after all eight reads succeed. If one throws, the next activation reads
             // them again.
             firstPass = false;
+            // Selections made while loading are not user edits.
+            preheaterConfigChanged = false;
         }
 
         /// <summary>
