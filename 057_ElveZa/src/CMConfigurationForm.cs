@@ -300,11 +300,11 @@ namespace ElveZa
             // loads are not recorded.
             if(checkChanged)
             {
-                if (leftPosIndex != leftPosDropdown.SelectedIndex ||
-                    rightPosIndex != rightPosDropdown.SelectedIndex ||
-                    ext1PosIndex != ext1PosDropdown.SelectedIndex ||
-                    ext2PosIndex != ext2PosDropdown.SelectedIndex ||
-                    ext3PosIndex != ext3PosDropdown.SelectedIndex ||
+                if (leftPosIndex != Convert.ToInt32(leftPosDropdown.SelectedItem) ||
+                    rightPosIndex != Convert.ToInt32(rightPosDropdown.SelectedItem) ||
+                    ext1PosIndex != Convert.ToInt32(ext1PosDropdown.SelectedItem) ||
+                    ext2PosIndex != Convert.ToInt32(ext2PosDropdown.SelectedItem) ||
+                    ext3PosIndex != Convert.ToInt32(ext3PosDropdown.SelectedItem) ||
                     leftPortsIndex != leftPortsDropdown.SelectedIndex ||
                     rightPortsIndex != rightPortsDropdown.SelectedIndex)
                     valveSelectionChanged = true;
