@@ -289,9 +289,9 @@ namespace ElveZa
 					msg = iAutomationSvr2.GetControlPanelMessage(configID);
 					showDetail = !String.IsNullOrEmpty(msg);
 					detail.Visible = showDetail;
-					detail.Text = msg;
 				}
 			}
+			detail.Text = msg;
 			parameters.Visible = !showDetail;
 
 			return showDetail;
@@ -345,7 +345,7 @@ namespace ElveZa
 				if( iAutomation == null )
 						iAutomation = Globals.s_IRemote as ElveZa.Remote.IRemoteAutomation;
 
-				bool showAutomationDetail = false;
+				bool showAutomationDetail = ShowAutomationDetail();
 
 
 				// A null, non-string or empty status goes to the not-connected branch below.
