@@ -402,7 +402,16 @@ namespace ElveZa
 			{
 				// The key stays open until the print dialog has been shown, and it is closed even
 				// if showing the dialog fails.
-				if (key != null) key.Close();
+				if (key != null)
+				{
+					UpdateRegistry(key, pageMarginBottomValueName, bottomMarginPreviousValue, ref bottomMarginPreviousValue);
+					UpdateRegistry(key, pageMarginLeftValueName, leftMarginPreviousValue, ref leftMarginPreviousValue);
+					UpdateRegistry(key, pageMarginRightValueName, rightMarginPreviousValue, ref rightMarginPreviousValue);
+					UpdateRegistry(key, pageMarginTopValueName, topMarginPreviousValue, ref topMarginPreviousValue);
+					UpdateRegistry(key, pageFooterValueName, footerPreviousValue, ref footerPreviousValue);
+					UpdateRegistry(key, pageHeaderValueName, headerPreviousValue, ref headerPreviousValue);
+					key.Close();
+				}
 			}
 		}
 
