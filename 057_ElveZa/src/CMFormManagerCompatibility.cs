@@ -86,9 +86,10 @@ namespace ElveZa
             }
             catch (Exception ex)
             {
-                // A failing remote call is only traced. The state stays as last set, and the stage
+                // A failing remote call is traced and the state goes to Idle, and the stage
                 // is still reset below.
                 TraceLog.Write(TraceLevel.Error, "Exception :" + ex.Message, "RemoteSM.RunStartup");
+                SetState(ElveZa.Remote.StState.ssIdle);
             }            
             StartupStage = (int)Stage.Null;
         }
