@@ -557,11 +557,14 @@ namespace ElveZa
             int[] columnsMap = GetValidColumnsMap();
             
             // The OK button has DialogResult.OK, so a modally shown form closes after this handler
-            // returns, after the error message as well.
+            // returns, except after the error message, which keeps the form open.
             if (columnsMap == null)
+            {
                 AcquityMessageBox.Show(Resources.GetString("ColumnsMap_Error"),
                     Resources.GetString("ModuleConfiguration_Caption"),
                     MessageBoxButtons.OK, AcquityMessageBox.MessageType.None);
+                this.DialogResult = System.Windows.Forms.DialogResult.None;
+            }
             else
             {
                 // Hidden slots are 0 in both arrays, so showing or hiding a box counts as a
