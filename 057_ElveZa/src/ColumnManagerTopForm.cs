@@ -177,9 +177,9 @@ namespace ElveZa
                 //set Plot with Compatibility class
                 cmPlot.SetCompatibility(iRemoteCM.Name, Globals.GetFormManager(iRemoteCM.Name) as ICompatibility);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                TraceLog.WriteException(ex);
             }
         }
         /// <summary>
