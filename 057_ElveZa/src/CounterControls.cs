@@ -69,6 +69,11 @@ namespace ElveZa
             System.Xml.XmlDocument xmlDoc;
             string status;
             status = InstrumentGlobals<ElveZa.Remote.IRemoteCM>.StatusXml(InstrumentID);
+            if (String.IsNullOrEmpty(status))
+            {
+                counter.Value = 0;
+                return;
+            }
             xmlDoc = new System.Xml.XmlDocument();
             xmlDoc.LoadXml(status);
             System.Xml.XmlNode xmlNode = xmlDoc.DocumentElement;
