@@ -230,7 +230,7 @@ namespace ElveZa
                 }
                 // An empty or null read marks the eCord as not connected. readData then removes
                 // the extracted files.
-                if (data == null || data.Length == 0) isECordConnected = false;
+                isECordConnected = !(data == null || data.Length == 0);
                 readData();
 
                 OnUpdateCompleted(EventArgs.Empty);
@@ -603,7 +603,7 @@ void GetAndSaveImage(string resourcePath, string filepath)
                     this.smartColumnSampleSetAndCommentData = smartColumnSampleSetAndCommentData;
                     this.smartColumnUserComment = smartColumnUserComment;
                 }
-                if (SmartColumnSummaryData == null) isECordConnected = false;
+                isECordConnected = SmartColumnSummaryData != null;
 
                 // If any of the results are missing, retry. Perhaps the eCord wasn't in a state to provide results
                 if ((SmartColumnSummaryData == null || SmartColumnSampleSetAndCommentData == null || SmartColumnUserComment == null) && retryAttempts < 5)
