@@ -21,9 +21,10 @@ namespace ElveZa
    {
        /// <summary>
        /// Static, so every CMFormManager shares one array and each Initialize call replaces it for
-       /// all of them. CounterControls reads it, so Initialize must run first.
+       /// all of them. CounterControls reads this manager's own copy, so Initialize must run first.
        /// </summary>
        public static ColumnInjectionCountCounterControl[] cc = null;
+       private ColumnInjectionCountCounterControl[] counters = null;
        public static string selectedColumn = "";
        string tempFolderSystem;
 
@@ -96,6 +97,7 @@ namespace ElveZa
                cc[i].RemoteCM = iRemoteCM;
                cc[i].ECordNumber = i;
            }
+           counters = cc;
            // The serial number is the text after the first '#': "CM#A1" gives "A1". A '#' at index
            // 0, or none at all, leaves it empty.
            int n = instId.IndexOf("#");
@@ -458,7 +460,7 @@ namespace ElveZa
                     i = iRemoteCM.NumColumns;
                 for (int n = 0; n < i; n++)
                 {
-                    cc[n].RemoteCM = iRemoteCM;
+                    counters[n].RemoteCM = iRemoteCM;
                 }
                 // The array is built on the first call and then reused; hasValves is fixed in
                 // Initialize. With valves, entry 0 is the valve-cycle counter, followed by one
@@ -469,12 +471,12 @@ namespace ElveZa
                     counterControls = new ICounterControl[iRemoteCM.NumColumns + 1];
                     counterControls[0] = cn;
                     for (int n = 1; n <= iRemoteCM.NumColumns; n++)
-                        counterControls[n] = cc[n - 1];
+                        counterControls[n] = counters[n - 1];
                 }
                 else
                 if (counterControls == null && !hasValves)
                 {
-                    counterControls = new ICounterControl[] { cc[0], cn };
+                    counterControls = new ICounterControl[] { counters[0], cn };
                 }
                 return counterControls;
             }
