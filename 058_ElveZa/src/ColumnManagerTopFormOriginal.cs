@@ -1441,9 +1441,12 @@ namespace ElveZa
                 ColumnPreferences form = new ColumnPreferences(iRemoteCM);
                 form.EcordRequired = false;
                 string doc = this.iRemoteCM.ColumnManagerConfig;
-                XmlDocument xml = new XmlDocument();
-                xml.LoadXml(doc);
-                form.EcordRequired = (xml.DocumentElement["eCordRequired"].InnerText == "true") ? true : false;
+                if (!string.IsNullOrEmpty(doc))
+                {
+                    XmlDocument xml = new XmlDocument();
+                    xml.LoadXml(doc);
+                    form.EcordRequired = (xml.DocumentElement["eCordRequired"].InnerText == "true") ? true : false;
+                }
 
                 // Preferences are sent to the instrument only when the dialog returns OK.
                 if (form.ShowDialog() == DialogResult.OK)
