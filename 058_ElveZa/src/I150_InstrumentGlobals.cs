@@ -29,6 +29,8 @@ namespace ElveZa
 
     object syncRoot = new object();
 
+    volatile bool stopRequested = false;
+
     //cached values
     string cachedStatusXml = string.Empty;
     bool cachedIsOnline = false;
@@ -51,7 +53,7 @@ namespace ElveZa
       List<double> timeForCall = new List<double>( 11 );
       int sleepTime = 1500;
 
-      while ( true )
+      while ( !stopRequested )
       {
         s.Reset();
         // Polling waits until ConfigID resolves; an empty ID is retried on each pass.
@@ -115,8 +117,8 @@ namespace ElveZa
         {
           try
           {
-            if ( RemoteInstance != null )
-              _ConfigID = RemoteInstance.Name;
+            if ( _RemoteInstance != null )
+              _ConfigID = _RemoteInstance.Name;
           }
           catch ( Exception e )
           {
@@ -231,6 +233,7 @@ namespace ElveZa
                 // fails, the error is logged and the old instance stays.
                 ConstructorInfo constructor = ownType.GetConstructor( new[] { typeof( T ) } );
                 object newInstance = constructor.Invoke( new object[] { instances[ configID ].RemoteInstance } );
+                instances[ configID ].stopRequested = true;
                 instances[ configID ] = newInstance as I150_InstrumentGlobals<T>;
               }
               catch ( Exception ex )
