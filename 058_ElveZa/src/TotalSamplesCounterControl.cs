@@ -58,6 +58,11 @@ namespace ElveZa
 		public override void UpdateControl()
 		{
 			string strXML = I150_InstrumentGlobals<IRemoteCM>.StatusXml(InstrumentID);
+			if (string.IsNullOrEmpty(strXML))
+			{
+				counter.Value = 0;
+				return;
+			}
 
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.LoadXml(strXML);
