@@ -183,7 +183,7 @@ namespace ElveZa
         }
         #endregion
         #region Attributes
-        string previousState = string.Empty;
+        string previousState = null;
         #endregion
     }
 }
