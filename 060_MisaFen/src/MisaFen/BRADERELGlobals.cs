@@ -385,8 +385,12 @@ namespace MisaFen
             Assembly[] Assemblies = AppDomain.CurrentDomain.GetAssemblies();
             foreach (Assembly assembly in Assemblies)
             {
-                // A prefix match on FullName, so "Foo" also matches an assembly named "FooBar".
-                if (assembly.FullName.ToUpper().StartsWith(partialName.ToUpper()))
+                // A prefix match on FullName that must end where a name part ends, so "Foo" does
+                // not match an assembly named "FooBar".
+                string fullName = assembly.FullName.ToUpper();
+                string partName = partialName.ToUpper();
+                if (fullName.StartsWith(partName)
+                    && (fullName.Length == partName.Length || fullName[partName.Length] == ','))
                     return assembly;
             }
 
