@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using System.Text;
 using System.IO;
+using System.Globalization;
 
 namespace MisaFen
 {
@@ -283,9 +284,9 @@ namespace MisaFen
 		{
 			string tmp = StringValue(segments);
 			float val;
-			// Parsing uses the current culture, so a value like "1.5" may fail in cultures that
-			// use a decimal comma and fall back to 0.
-			if (!float.TryParse(tmp, out val))
+			// Parsing uses the invariant culture, so a value like "1.5" reads the same under any
+			// regional setting; values that do not parse fall back to 0.
+			if (!float.TryParse(tmp, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val))
 				val = 0;
 			return val;
 		}
