@@ -513,7 +513,8 @@ namespace MisaFen
 
 		void stopFlowMenu_Update(object sender, EventArgs e)
 		{
-			topForm.controlStopFlow_Update(sender, e);
+			if (topForm != null)
+				topForm.controlStopFlow_Update(sender, e);
 		}
 
 		void sealWashPrimeMenu_Update(object sender, EventArgs e)
@@ -844,6 +845,15 @@ namespace MisaFen
 			catch (Exception ex)
 			{
 				TraceLog.Write(TraceLevel.Error, "Exception :" + ex.Message, "RemoteISM.StartupProc");
+				try
+				{
+					InterruptStartup();
+				}
+				catch (Exception ex2)
+				{
+					TraceLog.Write(TraceLevel.Error, "Exception :" + ex2.Message, "RemoteISM.StartupProc");
+					SetState(StState.Ready);
+				}
 			}
 			StartupStage = (int)Stage.Null;
 		}
