@@ -315,10 +315,11 @@ namespace MisaFen
             // Early out
             Assembly[] assemblyArr = AppDomain.CurrentDomain.GetAssemblies();
             // An assembly already loaded in the domain is returned first, matched by a
-            // case-insensitive prefix of its full name, so "Foo" also matches "FooBar,
-            // Version=...".
+            // case-insensitive prefix of its full name that ends at a comma or the end of the
+            // name, so "Foo" matches "Foo, Version=..." but not "FooBar, Version=...".
             foreach (Assembly assem in assemblyArr)
-                if (assem.FullName.ToUpper().StartsWith(partialName.ToUpper()))
+                if (assem.FullName.ToUpper().StartsWith(partialName.ToUpper()) &&
+                    (assem.FullName.Length == partialName.Length || assem.FullName[partialName.Length] == ','))
                     return assem;
 
             // Check bin directory
