@@ -225,7 +225,7 @@ namespace MisaFen
         stream = assembly.GetManifestResourceStream("MisaFen.Images.ISM-SSV6.png");
 				this.ssv6Bm = new Bitmap(stream);
 			}
-			catch(Exception){ return;}
+			catch(Exception exp){ TraceLog.WriteException(exp); return;}
 		}
 		#endregion
 
@@ -1098,7 +1098,8 @@ namespace MisaFen
 
 			// Realtime updates run only while this form is active. Deactivate turns them off
 			// again.
-			this.realtimeThread.EnableUpdates = true;
+			if (this.realtimeThread != null)
+				this.realtimeThread.EnableUpdates = true;
 			
 			// The F1 help topic is set for this form while it is active. Deactivate restores the
 			// default topic.
@@ -1126,7 +1127,8 @@ namespace MisaFen
         #region SchematicForm_Deactivate
         private void SchematicForm_Deactivate(object sender, EventArgs e)
 		{
-			this.realtimeThread.EnableUpdates = false;
+			if (this.realtimeThread != null)
+				this.realtimeThread.EnableUpdates = false;
             // Leaving the form gives up interactive control and resets the pump, so manual control
             // never outlasts the visible schematic.
             this.ReleaseAndReset();
@@ -1454,6 +1456,8 @@ namespace MisaFen
         #region pressureLeftDetail_Click
         private void pressureLeftDetail_Click(object sender, System.EventArgs e)
 		{
+			if (this.pumpRoot == null)
+				return;
 			// Transducer offsets are shown with three decimals, which is finer than the zero
 			// decimals used for the live pressures.
 			const int dp = 3;
@@ -1469,6 +1473,8 @@ namespace MisaFen
         #region pressureRightDetail_Click
         private void pressureRightDetail_Click(object sender, System.EventArgs e)
 		{
+			if (this.pumpRoot == null)
+				return;
 			const int dp = 3;
 			this.ShowDetail(
 				true, 
@@ -1482,6 +1488,8 @@ namespace MisaFen
         #region ledPanelDetail_Click
         private void ledPanelDetail_Click(object sender, System.EventArgs e)
 		{
+			if (this.pumpRoot == null)
+				return;
 			// These values are passed through as raw text from the status XML, with a volts suffix
 			// added to each line.
 			string uVolts = Resources.GetString("Schematic_VoltUnits");
