@@ -359,7 +359,8 @@ namespace MisaFen
             CoreISMFlowForm flowForm = new CoreISMFlowForm(iRemote);
 
             // The startup XML must contain FinalFlowRate; it seeds the dialog's flow field.
-            flowForm.Flow = Convert.ToSingle(rootNode["FinalFlowRate"].InnerText, AcquityResources.NumericFormat).ToString();
+            if (rootNode != null)
+                flowForm.Flow = Convert.ToSingle(rootNode["FinalFlowRate"].InnerText, AcquityResources.NumericFormat).ToString();
 
             float pct1 = Convert.ToSingle(flowForm.Pct1);
             float pct2 = Convert.ToSingle(flowForm.Pct2);
@@ -368,7 +369,7 @@ namespace MisaFen
 
             // Without a Focus attribute the form keeps its own default input. An unrecognized
             // value selects the flow box.
-            if (rootNode.HasAttribute("Focus"))
+            if (rootNode != null && rootNode.HasAttribute("Focus"))
             {
                 XmlAttribute attribute = rootNode.Attributes["Focus"];
 
@@ -395,7 +396,7 @@ namespace MisaFen
 
             // On cancel outputXml stays null, which tells the caller nothing changed. On OK the
             // edited values are written into the same document and returned.
-            if (flowForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (flowForm.ShowDialog() == System.Windows.Forms.DialogResult.OK && rootNode != null)
             {
                 rootNode["FinalFlowRate"].InnerText = Convert.ToSingle(flowForm.Flow).ToString();
                 rootNode["FinalCompositionA"].InnerText = Convert.ToSingle(flowForm.Pct1).ToString();
