@@ -528,6 +528,8 @@ namespace MisaFen
 			IdentityInfo driverIden = Identity.Info();
 			String instrKeyName = String.Format(@"Software\Talrelor\Instruments\{0}\Configurations\{1}",
 				driverIden.InstrumentType, remoteName);
+			try
+			{
 			using ( RegistryKey instrSubKey = Registry.LocalMachine.CreateSubKey( instrKeyName ) )
 			{
 				if ( instrSubKey != null )
@@ -540,6 +542,13 @@ namespace MisaFen
 					instrSubKey.SetValue("PrimeA6",(primeA[5])? 1:0);
 					instrSubKey.SetValue("PrimeTime",	Convert.ToString(minutesPerPrime));
 				}
+			}
+			}
+			catch( UnauthorizedAccessException )
+			{
+			}
+			catch( System.Security.SecurityException )
+			{
 			}
 			//END: ISM500-91
 
