@@ -51,13 +51,13 @@ namespace ElveZa
         public float DriftMicroAU
         {
             get { return drift; }
-            set { drift = 1e6f * value; }
+            set { drift = value; }
         }
 
         public float SegPeakNoiseMicroAU
         {
             get { return segPeakNoise; }
-            set { segPeakNoise = 1e6f * value; }
+            set { segPeakNoise = value; }
         }
         #endregion
     }

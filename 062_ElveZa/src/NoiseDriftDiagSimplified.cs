@@ -1593,8 +1593,8 @@ namespace ElveZa
                         out segPeakNoise);
 
                     targetResults.Wavelength = userSelectedWavelength;
-                    targetResults.DriftMicroAU = Convert.ToSingle(drift);
-                    targetResults.SegPeakNoiseMicroAU = Convert.ToSingle(segPeakNoise);
+                    targetResults.DriftMicroAU = Convert.ToSingle(drift * 1e6);
+                    targetResults.SegPeakNoiseMicroAU = Convert.ToSingle(segPeakNoise * 1e6);
 
                     // Also runs on the worker thread. Any exception here also sets
                     // DataStatus.Error through the catch below.
