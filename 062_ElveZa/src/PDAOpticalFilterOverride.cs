@@ -154,6 +154,7 @@ namespace ElveZa
             // okButton
             //
             resources.ApplyResources(this.okButton, "okButton");
+            this.okButton.DialogResult = DialogResult.OK;
             this.okButton.Name = "okButton";
             //
             // cancelButton
