@@ -64,6 +64,10 @@ namespace PdaDataTypes
         /// </summary>
         public static bool operator ==(PdaDataPoint point1, PdaDataPoint point2)
         {
+            if (ReferenceEquals(point1, point2))
+                return true;
+            if (ReferenceEquals(point1, null) || ReferenceEquals(point2, null))
+                return false;
             if ((point1.mTime == point2.mTime) && (point1.mData == point2.mData))
                 return true;
             return false;
@@ -83,7 +87,7 @@ namespace PdaDataTypes
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (mTime == 0f ? 0 : mTime.GetHashCode()) * 31 ^ (mData == 0f ? 0 : mData.GetHashCode());
         }
 
         #region ICloneable Members
