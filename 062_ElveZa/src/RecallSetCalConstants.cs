@@ -81,7 +81,14 @@ namespace ElveZa
 
                 iRemotePDA = iRemote;
                 // Must come after iRemotePDA is assigned, because the read uses iRemotePDA.Name.
-                RetrieveCalibrationConstants();
+                try
+                {
+                    RetrieveCalibrationConstants();
+                }
+                catch (Exception ex)
+                {
+                    TraceLog.WriteException(ex);
+                }
                 toolTip1.SetToolTip(ctrlLambda1, Resources.GetString("CalConst_ToolTipLambda1"));
                 toolTip1.SetToolTip(ctrlLambda512, Resources.GetString("CalConst_ToolTipLambda512"));
                 toolTip1.SetToolTip(applyButton, Resources.GetString("CalConst_ToolTipApply"));
@@ -349,8 +356,8 @@ namespace ElveZa
             float lambda512;
             ServerLibEnum.PDACalType calType;
             PDAGlobals.Compat(iRemotePDA.Name).GetCalibrationConstants(out lambda1, out lambda512, out calType);
-            ctrlLambda1.Text = lambda1.ToString("0.000");
-            ctrlLambda512.Text = lambda512.ToString("0.000");
+            ctrlLambda1.Text = lambda1.ToString("0.000", System.Globalization.NumberFormatInfo.InvariantInfo);
+            ctrlLambda512.Text = lambda512.ToString("0.000", System.Globalization.NumberFormatInfo.InvariantInfo);
             // The text rather than the float is kept, so the log shows exactly what was on screen.
             retrievedLambda1Str = ctrlLambda1.Text;
             retrievedLambda512Str = ctrlLambda512.Text;
@@ -363,7 +370,7 @@ namespace ElveZa
         {			
             if (AcquityMessageBox.Show(2, Resources.GetString("CalConstants_Modify"), Resources.GetString("MODIFY"), MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.AcquityWarning)==DialogResult.Yes)
             {
-                // Parsed with the invariant culture; Convert.ToSingle throws on text it cannot
+                // Parsed with the invariant culture, as displayed; Convert.ToSingle throws on text it cannot
                 // parse.
                 PDAGlobals.Compat(iRemotePDA.Name).SetCalibrationConstants(System.Convert.ToSingle(ctrlLambda1.Text, System.Globalization.NumberFormatInfo.InvariantInfo),
                                           System.Convert.ToSingle(ctrlLambda512.Text, System.Globalization.NumberFormatInfo.InvariantInfo),
