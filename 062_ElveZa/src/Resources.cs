@@ -40,8 +40,8 @@ namespace ElveZa {
 		private static ResourceManager rm = null;
 		private static Assembly assy = null;
 		/// <summary>
-		/// Runs during static initialization, before Initialize, so identityInfo is dereferenced
-		/// without its null check when building name.
+		/// Runs during static initialization, before Initialize, so identityInfo may still be
+		/// null when Initialize runs.
 		/// </summary>
 		private static IdentityInfo identityInfo = Identity.Info();
 		private static string name = string.Empty;
@@ -55,7 +55,7 @@ namespace ElveZa {
 			// Only the first call has effect; later assemblies are ignored once rm exists.
 			if (rm == null) {
 				assy = a;
-				name = "ElveZa." + Resources.identityInfo.ConsoleAssy;
+				name = "ElveZa." + ((identityInfo != null) ? identityInfo.ConsoleAssy : string.Empty);
 				rm = _Initialize(name, assy);
 
 				if ((identityInfo != null) && (identityInfo.IsValid == true)) {
