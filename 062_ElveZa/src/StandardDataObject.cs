@@ -135,10 +135,11 @@ namespace ElveZa
         {
             if (!headerParsed)
             {
-                if (!ParseHeader())
-                {
-                    return;
-                }
+                ParseHeader();
+            }
+            if (parseError)
+            {
+                return;
             }
             // Each pass decodes one spectrum. The loop stops at the first spectrum not fully
             // buffered, and position stays at that spectrum's start.
@@ -263,6 +264,8 @@ namespace ElveZa
                             position += System.Runtime.InteropServices.Marshal.SizeOf(zValues[n]);
                         }
                     }
+                    else
+                        zValues = new float[0];
 
                     // The z values become the wavelength axis for every spectrum.
                     wavelengthList = (float[]) zValues.Clone();
