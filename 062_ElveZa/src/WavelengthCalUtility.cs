@@ -47,6 +47,12 @@ namespace ElveZa
 				{
 					nLinesUsed += 1;
 					double location = locationArray[i];
+					// A line whose peak fit failed (NaN) leaves no calibration.
+					if (double.IsNaN(location))
+					{
+						lambda1 = lambda512 = float.NaN;
+						return;
+					}
 					int nPixel = (int) System.Math.Floor(location);
 
 					// Linear interpolation in the nominal wavelength table. For example, location
@@ -259,6 +265,8 @@ namespace ElveZa
 		/// </summary>
 		public double PeakSizer(double maxima, ref int[] spectBuff)
 		{
+			if (double.IsNaN(maxima))
+				return double.NaN;
 			short maximaLoc = (short)Math.Floor(maxima + 0.5);		// find the location of the max diode
 			short end0;
 			long val0, valend0;
@@ -322,6 +330,8 @@ namespace ElveZa
 
 		public double PeakSizer(double maxima, ref float[] spectBuff)
 		{
+			if (double.IsNaN(maxima))
+				return double.NaN;
 			short maximaLoc = (short)Math.Floor(maxima + 0.5);		// find the location of the max diode
 			short end0;
 			float val0, valend0;
@@ -380,6 +390,8 @@ namespace ElveZa
 
 		public double PeakSizer(double maxima, ref double[] spectBuff)
 		{
+			if (double.IsNaN(maxima))
+				return double.NaN;
 			short maximaLoc = (short)Math.Floor(maxima + 0.5);		// find the location of the max diode
 			short end0;
 			double val0, valend0;
@@ -500,8 +512,8 @@ namespace ElveZa
 		}
 
 		/// <summary>
-		/// Copies the window into a local array and fits it. The fit's success flag is ignored, so
-		/// on failure the result is just startDiode.
+		/// Copies the window into a local array and fits it. When the fit fails, float.NaN is
+		/// returned.
 		/// </summary>
 		public float PeakFinderPoly(int startDiode, int diodeLimit, ref int[] spectBuff, POLYFITSIZE fitSize, float constrastLimit)
 		{
@@ -511,7 +523,8 @@ namespace ElveZa
 			for (int i=0; i<diodeLimit; i++)
 				peaks[i] = Convert.ToSingle(spectBuff[i+startDiode]);
 
-			FindPeakPoly(peaks, diodeLimit, out which, false, constrastLimit, fitSize);
+			if (!FindPeakPoly(peaks, diodeLimit, out which, false, constrastLimit, fitSize))
+				return float.NaN;
 
 			which += Convert.ToSingle(startDiode);
 
@@ -526,7 +539,8 @@ namespace ElveZa
 			for (int i=0; i<diodeLimit; i++)
 				peaks[i] = spectBuff[i+startDiode];
 
-			FindPeakPoly(peaks, diodeLimit, out which, false, constrastLimit, fitSize);
+			if (!FindPeakPoly(peaks, diodeLimit, out which, false, constrastLimit, fitSize))
+				return float.NaN;
 
 			which += Convert.ToSingle(startDiode);
 
@@ -683,7 +697,12 @@ namespace ElveZa
 			}
 
 			// max and min here hold the drop from the apex to the left and right end points. For
-			// an inverted search these drops are negative, so the contrast check is always met.
+			// an inverted search these drops are negative, so they are negated before the check.
+			if (isInverted)
+			{
+				max = -max;
+				min = -min;
+			}
 			if (min < minContrast && max < minContrast)
 				return false;
 
@@ -732,8 +751,8 @@ namespace ElveZa
 
 
 		/// <summary>
-		/// Seven-point integer variant of FindPeakPoly. It has no catch, so an extreme at index
-		/// nPoints-3 or higher throws IndexOutOfRangeException.
+		/// Seven-point integer variant of FindPeakPoly. It has no catch; an extreme closer than
+		/// three points to either end returns false.
 		/// </summary>
 		public bool FindPeakPoly7(int[] peaks, int nPoints, out float which, 
 			bool isInverted, int minContrast)
@@ -764,7 +783,7 @@ namespace ElveZa
 				}
 			}
 
-			if (nMax<n_range*3 || nMax>(nPoints-n_range*3))
+			if (nMax<n_range*3 || nMax>(nPoints-1-n_range*3))
 				return false;
 				
 			float[] a = new float[16];
@@ -790,6 +809,11 @@ namespace ElveZa
 			int diff = Convert.ToInt32(y[4]-y[1]);				// calculate the slope change between the 
 			int dif = Convert.ToInt32(y[4]-y[7]);				// max point (n) and the first point (n0) 
 
+			if (isInverted)
+			{
+				diff = -diff;
+				dif = -dif;
+			}
 			if (dif < minContrast && diff < minContrast)
 				return false;
 

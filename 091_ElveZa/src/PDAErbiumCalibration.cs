@@ -1529,6 +1529,12 @@ namespace ElveZa
             for (int i = 0; i < posArray.Length; ++i)
             {
                 float locationContinuousIndex = posArray[i];
+                // A peak whose fit failed (NaN) has no wavelength.
+                if (float.IsNaN(locationContinuousIndex))
+                {
+                    result[i] = float.NaN;
+                    continue;
+                }
                 // Floor, not rounding, so the bottom point is always the pixel at or below the
                 // position and the interpolation weight stays between 0 and 1 for positive
                 // positions.
