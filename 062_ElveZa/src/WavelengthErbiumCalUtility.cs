@@ -483,7 +483,7 @@ namespace ElveZa
 					}
 				}
 				// check if optimizing the exposure time didn't fail
-				if (exposureTime == 1000.0F)
+				if (exposureTime >= 1000.0F)
 				{
 					return -1;
 				}
