@@ -144,8 +144,8 @@ namespace ElveZa
 				if (s3 != null)
 				{
 					float fLam1 = (float)System.Convert.ToDouble(s3);
-					// The registry value only ever relaxes the limit: lambda1 may be raised, never
-					// lowered below the detector default.
+					// The registry value only ever tightens the limit: lambda1's may be lowered, never
+					// raised above the detector default.
 					if (fLam1 < lambda1Limit)
 					{
 						lambda1Limit = fLam1;
@@ -156,7 +156,7 @@ namespace ElveZa
 				if (s4 != null)
 				{
 					float fLam512 = (float)System.Convert.ToDouble(s4);
-					// Likewise lambda512 may only be lowered, never raised above the detector
+					// Likewise lambda512's may only be raised, never lowered below the detector
 					// default.
 					if (fLam512 > lambda512Limit)
 					{
@@ -488,8 +488,8 @@ namespace ElveZa
 					}
 				}
 
-				// A time of exactly 1000 is reported as a failure
-				if (minexp == 1000f)
+				// A time of 1000 or more is reported as a failure
+				if (minexp >= 1000f)
 				{
 					minexp = -1f;
 				}
@@ -562,8 +562,8 @@ namespace ElveZa
 					}
 				}
 
-				// A time of exactly 1000 is reported as a failure
-				if (minexp == 1000f) 
+				// A time of 1000 or more is reported as a failure
+				if (minexp >= 1000f) 
 				{
 					minexp = -1f;
 				}
