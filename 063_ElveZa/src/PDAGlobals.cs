@@ -280,9 +280,9 @@ namespace ElveZa
         {
           try
           {
-            if (RemoteInstance != null)
+            if (_RemoteInstance != null)
             {
-              _ConfigID = (RemoteInstance as IInstrumentBase).Name;
+              _ConfigID = (_RemoteInstance as IInstrumentBase).Name;
             }
           }
           catch (Exception ex)
