@@ -488,10 +488,10 @@ namespace ElveZa
                     }
                     while ((!EnergyTresholdReached(0, NUM_DIODES, data, 200000.0f)) && retVal < 1000.0f);
                 }
-                // -1 signals failure only when the time equals exactly 1000. Repeated
-                // multiplication by 1.2 can overshoot 1000 without ever matching it, in which case
-                // that larger value is returned.
-                if (retVal == 1000.0f)
+                // -1 signals failure when the time reaches or passes 1000. Repeated
+                // multiplication by 1.2 can overshoot 1000 without ever matching it, so the
+                // comparison includes larger values.
+                if (retVal >= 1000.0f)
                 {
                     return -1.0f;
                 }
