@@ -500,10 +500,8 @@ namespace ElveZa
                     }
                 }
 
-                // Exact equality is tested, but repeated multiplication by 1.2 rarely lands on
-                // exactly 1000, so a loop that stops on the cap usually keeps its time rather than
-                // -1.
-                if (cycleTime == 1000)
+                // A loop that stops on or beyond the 1000 ms cap reports -1.
+                if (cycleTime >= 1000)
                     cycleTime = -1;
             }
 
@@ -578,7 +576,7 @@ namespace ElveZa
                     }
                 }
 
-                if (cycleTime == 1000)
+                if (cycleTime >= 1000)
                     cycleTime = -1;
             }
 
