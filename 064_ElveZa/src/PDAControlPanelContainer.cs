@@ -172,6 +172,11 @@ namespace ElveZa
             catch (Exception)
             {
                 //Again eat the exception
+                if (retVal != null)
+                {
+                    retVal.Dispose();
+                    retVal = null;
+                }
             }
             // This is null on any failure. controlType may still be set even when no panel was
             // created.
