@@ -230,6 +230,12 @@ namespace ElveZa
 		private void okButton_Click(object sender, System.EventArgs e)
 		{
 			// set the position of the column valve from the last character of the selection
+      if (selection.SelectedItem == null)
+      {
+        // No position is chosen yet, so the dialog stays open.
+        this.DialogResult = DialogResult.None;
+        return;
+      }
       string pos = selection.SelectedItem.ToString();
 			string[] temp = new string[2] ;
 
