@@ -419,6 +419,7 @@ namespace ElveZa
             catch ( Exception pException )
             {
                 TraceLog.Write( System.Diagnostics.TraceLevel.Error, "Exception :" + pException.Message, "RemoteSM.RunStartup" );
+                SetState( StState.Aborted );
             }
             // Reached on both the normal path and the exception path, so RunStartup sees a
             // finished run as Null and can start another one.
