@@ -102,7 +102,8 @@ namespace ElveZa
 			{
 				iRemoteSM = value as IRemoteSM;
 				// Assigning a remote refreshes the buttons at once from its status.
-				Establish();
+				if (iRemoteSM != null)
+					Establish();
 			}
 		}
 
