@@ -95,9 +95,16 @@ namespace ElveZa
 				RuntimeCounter = runtimeCounter;
 				BottomControl = resultsPanel;
 				ResultsButton = resultsButton;
-				// Dereferences iRemote, so a null argument throws here and the empty catch leaves
-				// the remaining setup undone.
-				InstrIdentifier = iRemoteSM.AutosamplerName;
+				// Dereferences iRemote, so a null argument or unreachable instrument throws here;
+				// the failure is logged and the remaining setup still runs.
+				try
+				{
+					InstrIdentifier = iRemoteSM.AutosamplerName;
+				}
+				catch (Exception ex)
+				{
+					TraceLog.WriteException(ex);
+				}
 
 				YES = Resources.GetICSEnumeration("gBoolean", "BooleanYes_1A");
 				NO = Resources.GetICSEnumeration("gBoolean", "BooleanNo_0A");
@@ -106,8 +113,9 @@ namespace ElveZa
 				FunctionName = Resources.GetICSEnumeration("tFunction","Fid_SealReadinessTest_1033");
 				userInstructions.Text = Resources.GetString("SMNeedleSealReadinessInstructions");
 			}
-			catch(Exception )
+			catch(Exception ex)
 			{
+				TraceLog.WriteException(ex);
 			}
 		}
 
