@@ -500,7 +500,7 @@ namespace ElveZa
             // Only the first status update fills the controls and records the original values.
             // Later updates are ignored, so the user's edits are not overwritten while the dialog
             // is open.
-            if (!this.firstStatus)
+            if (!this.firstStatus && oStatusXml != null)
             {
               this.firstStatus = true;
               try
