@@ -1008,6 +1008,7 @@ namespace ElveZa
 		private void resetMenu_Click(object sender, EventArgs e)
 		{
 			ResetInstrument();
+			columnLabel.Click -= new System.EventHandler(this.columnSelectionValve_Click);
 			// Clearing the flag lets the next poll attach the column selection click handler
 			// again.
 			this.colSelClickCreated = false;  // column selection supported capabilities can change after successful reset.
