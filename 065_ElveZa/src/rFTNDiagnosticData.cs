@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using System.Xml;
 
 namespace ElveZa
@@ -341,13 +342,13 @@ namespace ElveZa
         }
 
         /// <summary>
-        /// Parses with the current culture's number format, and any failure gives 0.
+        /// Parses with the invariant culture's number format, and any failure gives 0.
         /// </summary>
         private float FloatValue(string[] segments)
         {
             string value = StringValue(segments);
             float val;
-            if (!float.TryParse(value, out val))
+            if (!float.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val))
                 val = 0;
             return val;
         }
