@@ -132,9 +132,9 @@ namespace ElveZa
                 else
                     settings.columnTemperature = Convert.ToSingle(columnBox.Text,System.Globalization.NumberFormatInfo.InvariantInfo);
 
-                // Stores the list index in the order the constructor added items, or -1 when
-                // nothing is selected.
-                settings.valvePosition = columnSelectionDropDown.SelectedIndex;
+                // Stores the valve position of the selected item, where the first item added by the
+                // constructor stands for -4 and the others for their index, or -1 when nothing is selected.
+                settings.valvePosition = columnSelectionDropDown.SelectedIndex == 0 ? -4 : columnSelectionDropDown.SelectedIndex;
             }
             catch (System.Exception) { }
         }
