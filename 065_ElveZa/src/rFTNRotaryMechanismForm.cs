@@ -807,9 +807,19 @@ namespace ElveZa
 		{
 			realtimeThread.EnableUpdates = false;
 			// Leaving the form gives up interactive control and resets the autosampler, so motor
-			// moves can never carry over to another screen.
-			ReleaseAndReset();
+			// moves can never carry over to another screen. A modal dialog opened from this form
+			// keeps control.
+			if (!ModalDialogOpen())
+				ReleaseAndReset();
 			F1HelpFilter.SetPreviousHelpID(filename, keyword, chmfilename);
+		}
+
+		private static bool ModalDialogOpen()
+		{
+			foreach (Form f in Application.OpenForms)
+				if (f.Modal)
+					return true;
+			return false;
 		}
 
 		private void rFTNRotaryMechanismForm_Resize(object sender, System.EventArgs e)
@@ -965,13 +975,17 @@ namespace ElveZa
 
         private void ZPStatusDetail_Click(object sender, System.EventArgs e)
         {
-            // Throws if no status has arrived yet (root is null) or if the element is missing;
+            // Does nothing until a status has arrived; throws if the element is missing;
             // there is no catch here.
+            if (this.root == null)
+                return;
             ShowDetail(true, 0, Resources.GetString("SM_LostSteps")+ this.root["LastLostStepsZp"].InnerText);
         }
 
         private void ZStatusDetail_Click(object sender, System.EventArgs e)
         {
+            if (this.root == null)
+                return;
             ShowDetail(true, 0, Resources.GetString("SM_LostSteps")+ this.root["LastLostStepsZ"].InnerText);
         }
 
