@@ -2107,6 +2107,8 @@ namespace ElveZa
 
         private void powerSupplyDetail_Click(object sender, EventArgs e)
         {
+            if (autosamplerRoot == null)
+                return;
             ShowDetail(true, 0, Resources.GetString("SM_SchematicForm_Plus24Volts") + (string)autosamplerRoot["PowerSupply24Volts"].InnerText);
         }
 
