@@ -126,10 +126,9 @@ namespace ElveZa
 		private void ConstructSampleManagerTopForm( ElveZa.Remote.IRemoteSM _iRemoterFTN )
         {
 			iRemoterFTN = _iRemoterFTN;
-            // The constructors catch exceptions, but a null remote throws here, so the rest of
-            // construction is skipped and the form is left without its menu, toolbar or real-time
-            // thread.
-            instrumentID = iRemoterFTN.Name;
+            // The constructors catch exceptions. A null remote leaves the instrument ID empty.
+            if (iRemoterFTN != null)
+                instrumentID = iRemoterFTN.Name;
             // Used only for StringToMode when translating the LedState text into an LED mode.
             statusLEDResource = new ConsoleStatusLED(); // don't bother disposing
             helpFile = rFTNGlobals.HelpFile;
@@ -146,8 +145,8 @@ namespace ElveZa
 			// hasColumnModule starts false. The column boxes are driven from _HasColumnModule,
 			// which the polling thread updates.
 			hasColumnModule = _HasColumnModule;
-            hasSampleHeaterCooler = iRemoterFTN.HasSampleHeaterCooler;
-            hasPressureXducer = iRemoterFTN.HasPressureXducer;
+            hasSampleHeaterCooler = (iRemoterFTN != null) && iRemoterFTN.HasSampleHeaterCooler;
+            hasPressureXducer = (iRemoterFTN != null) && iRemoterFTN.HasPressureXducer;
             
             sampleManagerPlot.XAxisLabel = Resources.GetString("Units_XAxisMinutes");
 			injectionCount.RemoteSM = this.iRemoterFTN;
@@ -1210,7 +1209,7 @@ namespace ElveZa
 			maintain.MenuCommands.Add( resetInjCount );
 			// The valve cycle counter is offered only when the module reports a column valve at
 			// the time the menu is built. It is not re-evaluated later.
-			if (iRemoterFTN.ColumnModuleValveType != ColumnModuleValveType.NoColumnValve)
+			if (iRemoterFTN != null && iRemoterFTN.ColumnModuleValveType != ColumnModuleValveType.NoColumnValve)
 				maintain.MenuCommands.Add(resetValveCount);
 			maintain.MenuCommands.Add( addMaintLogEntry );
 			maintain.MenuCommands.Add( summaryRpt );
@@ -2376,7 +2375,7 @@ namespace ElveZa
 		/// <param name="e"></param>
 		private void MenuItemAvailable ( object sender, System.EventArgs e )
 		{
-			((MenuCommand)sender).Enabled = iRemoterFTN.IsAvailable;
+			((MenuCommand)sender).Enabled = (iRemoterFTN != null) && iRemoterFTN.IsAvailable;
 		}
 		/// <summary>
 		/// If the remote module is online, enable the menu/subMenu
@@ -2418,12 +2417,12 @@ namespace ElveZa
 		}
 		private void MenuItemSupported_HasSampleHeaterCooler ( object sender, System.EventArgs e )
 		{
-			((MenuCommand)sender).Visible = iRemoterFTN.IsAvailable && hasSampleHeaterCooler;
+			((MenuCommand)sender).Visible = (iRemoterFTN != null) && iRemoterFTN.IsAvailable && hasSampleHeaterCooler;
 		}
 
 		private void MenuItemSupported_HasSampleHeaterCoolerServiceOnly ( object sender, System.EventArgs e )
 		{
-			((MenuCommand)sender).Visible = iRemoterFTN.IsAvailable && hasSampleHeaterCooler && Globals.isServiceMode;
+			((MenuCommand)sender).Visible = (iRemoterFTN != null) && iRemoterFTN.IsAvailable && hasSampleHeaterCooler && Globals.isServiceMode;
 		}
 		#endregion
 		#region Tool Bar Button Delegates
