@@ -255,7 +255,7 @@ namespace ElveZa
                                     }
                                     else
                                     {
-                                        Text = tempString;
+                                        base.Text = tempString;
                                     }
                                 }
                                 // else display empty string
