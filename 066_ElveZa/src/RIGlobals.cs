@@ -149,7 +149,7 @@ namespace ElveZa
             {
               setParam.Setting = Resources.GetICSEnumeration("gBoolean", "BooleanOff_0B");
             }
-            iRemoteRI.SetFlowCellTemp(turnOn, turnOn ? Convert.ToSingle(setParam.SettingInvariant) : -1f);
+            iRemoteRI.SetFlowCellTemp(turnOn, turnOn ? Convert.ToSingle(setParam.SettingInvariant, System.Globalization.CultureInfo.InvariantCulture) : -1f);
           }
           // True means the dialog was shown, whether or not it was accepted.
           retValue = true;
