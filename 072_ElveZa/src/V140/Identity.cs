@@ -641,9 +641,11 @@ namespace ElveZa.V140
 					F1HelpFilter.Singleton.filename = "nano" + F1HelpFilter.Singleton.filename;
 
 			RegistryKey instrKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Talrelor\Instruments");
-			// This throws if the key or the value is missing, unlike the fallback used in
+			// No help is shown if the key or the value is missing, unlike the fallback used in
 			// XMLFileName.
-			string HTMLDir = (string)instrKey.GetValue("HTMLDirectory");
+			string HTMLDir = instrKey == null ? null : (string)instrKey.GetValue("HTMLDirectory");
+			if (HTMLDir == null)
+				return;
 			string rm = "HTML\\";
 			// Trim removes any of the characters H, T, M, L and backslash from both ends, not the
 			// literal "HTML\" text. A root ending in one of those letters is cut as well.
