@@ -125,13 +125,13 @@ namespace ElveZa
                 {
                     selRefFileName = selRefFileName.Substring(0, index);
                 }
-                // If the stored file is not among the available references, the first entry is
-                // selected instead.
+                // If the stored file is not among the available references, the first entry, if
+                // any, is selected instead.
                 if (!string.IsNullOrEmpty(selRefFileName) && referenceFileDropDown.Items.Contains(selRefFileName))
                 {
                     referenceFileDropDown.SelectedIndex = referenceFileDropDown.Items.IndexOf(selRefFileName);
                 }
-                else
+                else if (referenceFileDropDown.Items.Count > 0)
                 {
                     referenceFileDropDown.SelectedIndex = 0;
                 }
