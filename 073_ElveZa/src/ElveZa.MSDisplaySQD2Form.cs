@@ -237,7 +237,9 @@ namespace ElveZa
                     // whether it is visible.
                     this.appiLampLabel.Text = GetAPPIStatus(msRoot["APPI_LAMP_STATE"].InnerText);
                     // Each branch sets the visibility of every mode-dependent label. A mode string
-                    // matching no branch leaves the layout and values from the previous poll.
+                    // matching no branch leaves the rest of the layout and values from the previous poll.
+                    this.capillaryLabel.Visible = true;
+                    this.capillaryReadbackLabel.Visible = true;
                     if ((this.ionMode == "ES+") || (this.ionMode == "ES-"))
                     {
                         this.desolvationLabel.Visible = true;
@@ -272,9 +274,8 @@ namespace ElveZa
                         this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_DesolvationGasLabel");
                         this.apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
                         this.coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
-                        // APcI hides the capillary pair. Of the branches shown, only the APcI
-                        // branch ever sets it hidden, and none sets it visible again, so it stays
-                        // hidden after a later mode change.
+                        // APcI hides the capillary pair. It is shown again before the branches on
+                        // each poll, so a later mode change brings it back.
                         this.capillaryLabel.Visible = false;
                         this.capillaryReadbackLabel.Visible = false;
                         this.appiLampLabel.Visible = false;
@@ -703,6 +704,7 @@ namespace ElveZa
             this.ionModeLabel.ConsoleBackStyle = BackgroundStyleType.ConsoleColor;
             this.ionModeLabel.ConsoleFontStyle = FontStyleType.MSMbLabelSmall;
             this.ionModeLabel.Cursor = Cursors.Hand;
+            this.ionModeLabel.Click += new EventHandler(this.ionModeLabel_Click);
             this.ionModeLabel.DecimalPlaces = 0;
             this.ionModeLabel.Exclusive = false;
             manager.ApplyResources(this.ionModeLabel, "ionModeLabel");
