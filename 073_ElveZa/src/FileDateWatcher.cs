@@ -152,6 +152,9 @@ namespace ElveZa
             watcher.NotifyFilter = NotifyFilters.LastWrite;
             watcher.Changed += new FileSystemEventHandler(OnChanged);
 
+            timer = new System.Timers.Timer(timerPeriod);
+            timer.Elapsed += new ElapsedEventHandler(timer_Elapsed);
+
             switch (filetype)
             {
                 case FileType.cal:
@@ -223,12 +226,12 @@ namespace ElveZa
             System.Threading.Thread.Sleep(250);
             switch (filetype)
             {
-                // Both cases read from the file path, not the database.
+                // Both cases read from the database once one is set, otherwise from the file path.
                 case FileType.cal:
-                    calDateChanged(this, GetCalDatesFromFile());
+                    calDateChanged(this, ("" != databasename) ? GetCalDatesFromDatabase() : GetCalDatesFromFile());
                     break;
                 case FileType.ipr:
-                    iprDateChanged(this, GetIprDatesFromFile());
+                    iprDateChanged(this, ("" != databasename) ? GetIprDatesFromDatabase() : GetIprDatesFromFile());
                     break;
             }
         }
