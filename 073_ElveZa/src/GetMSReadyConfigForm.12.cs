@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using System.Collections;		    // for ArrayList
+using System.Globalization;
 using Microsoft.Win32;
 using MillenniumToolkit;
 using MillenniumToolkitExtension;
@@ -145,14 +146,14 @@ namespace ElveZa
         {
             if (DataSystemCheck.IsEmpower())
             {
-                InstrumentSourceTemp = Convert.ToDouble(GetRegValue("InstrumentSetupSourceTemp", "150.0"));
+                InstrumentSourceTemp = Convert.ToDouble(GetRegValue("InstrumentSetupSourceTemp", "150.0"), CultureInfo.InvariantCulture);
             }
             else
             {
-                InstrumentSourceTemp = Convert.ToDouble(GetRegValue("InstrumentSetupSourceTemp", "120.0"));
+                InstrumentSourceTemp = Convert.ToDouble(GetRegValue("InstrumentSetupSourceTemp", "120.0"), CultureInfo.InvariantCulture);
             }
-            InstrumentDesolvationTemp = Convert.ToDouble(GetRegValue("InstrumentSetupDesolvationTemp", "250.0"));
-            InstrumentDesolvationGasFlow = Convert.ToDouble(GetRegValue("InstrumentSetupDesolvationGasFlow", "500.0"));
+            InstrumentDesolvationTemp = Convert.ToDouble(GetRegValue("InstrumentSetupDesolvationTemp", "250.0"), CultureInfo.InvariantCulture);
+            InstrumentDesolvationGasFlow = Convert.ToDouble(GetRegValue("InstrumentSetupDesolvationGasFlow", "500.0"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -646,9 +647,11 @@ namespace ElveZa
                     }
                 }
 
-                // Selected even when every name was empty and skipped; an empty list then has no
-                // index 0.
-                control.SelectedIndex = 0;
+                // Empty names are skipped, so the count is checked again before index 0 is selected.
+                if (control.Items.Count > 0)
+                {
+                    control.SelectedIndex = 0;
+                }
             }
         }
 	}
