@@ -36,6 +36,7 @@ namespace ElveZa
 		private FileDateWatcher tuneFileDateWatcher;
 		private FileDateWatcher calFileDateWatcher;
 		private bool initialized = false;
+		private bool systemQcErrorShown = false;
 
 		/// <summary>
 		/// MSToolBar contains the picture buttons along the tool bar and isolates form image resources from control
@@ -1146,9 +1147,12 @@ namespace ElveZa
 					// controls.
 					SetToolBarControls(toolbar, enableSequenceButton, enableResolveButton, repairFail, !intelliStartDisabled);
 
-					// Shows a message box on every poll that reports the error, for as long as the
-					// flag stays "true".
-					if (MSRoot["SYSTEM_QC_ERROR"].InnerText == "true")
+					// Shows a message box once when the flag turns "true", and again only after it
+					// has cleared and been raised once more.
+					bool systemQcError = (MSRoot["SYSTEM_QC_ERROR"].InnerText == "true");
+					bool showSystemQcError = systemQcError && !systemQcErrorShown;
+					systemQcErrorShown = systemQcError;
+					if (showSystemQcError)
 					{
 						MessageBox.Show(Resources.GetString("SystemQcRunError"), Resources.GetString("MessageBoxWarningCaption"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
@@ -1292,11 +1296,17 @@ namespace ElveZa
 				return;
 			}
 			const string SYSTEM_CHECK_KEY = @"Software\Velrevel\SystemCheck";
-			RegistryKey sysCheckConfiguration = Registry.LocalMachine.CreateSubKey(SYSTEM_CHECK_KEY);
 			// LastPassed defaults to -1 when absent, and any negative value hides the last-run
-			// rows. 0 shows Failed, and any other non-negative value shows Passed. CreateSubKey
-			// also creates the key if it is missing, which needs write access to HKLM.
-			int lastPassed = Convert.ToInt32(sysCheckConfiguration.GetValue("LastPassed","-1"));
+			// rows. 0 shows Failed, and any other non-negative value shows Passed. The key is
+			// opened read-only, and a missing key reads as -1.
+			int lastPassed = -1;
+			using (RegistryKey sysCheckConfiguration = Registry.LocalMachine.OpenSubKey(SYSTEM_CHECK_KEY))
+			{
+				if (sysCheckConfiguration != null)
+				{
+					lastPassed = Convert.ToInt32(sysCheckConfiguration.GetValue("LastPassed","-1"));
+				}
+			}
 			if(lastPassed >= 0)
 			{
 				this.systemQCLastRunLabel.Visible = true;
