@@ -796,9 +796,9 @@ namespace ElveZa
 		public List<string> GetCompatibleIonModes (Polarity polarity)
 		{
 			List<string> result = new List<string> ();
-			// Throws NullReferenceException when "Ion Mode" is absent from both the registry and
-			// the defaults, because the null result reaches StartsWith.
-			string instrumenttype = GetSetting<string> ("Ion Mode");
+			// An "Ion Mode" absent from both the registry and the defaults is treated as empty,
+			// which matches no source and gives an empty list.
+			string instrumenttype = GetSetting<string> ("Ion Mode") ?? string.Empty;
 			bool collectpositive = (polarity & Polarity.Positive) == Polarity.Positive;
 			bool collectnegative = (polarity & Polarity.Negative) == Polarity.Negative;
 
