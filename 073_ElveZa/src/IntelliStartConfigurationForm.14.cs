@@ -659,9 +659,12 @@ namespace ElveZa {
 		// Checks if the inputs for the vial are valid
 		public bool SystemCheckValidateVial()
 		{
-			// The pre-run vial matters only when the pre-run count is above zero. Convert.ToInt32
-			// throws if the count text is not an integer, and an empty text throws as well.
-			if (Convert.ToInt32(this.aSystemCheckPreRunNumber.Text) > 0)
+			// The pre-run vial matters only when the pre-run count is above zero. A count text
+			// that is not an integer, including an empty text, fails the check.
+			int preRunNumber;
+			if (!int.TryParse(this.aSystemCheckPreRunNumber.Text, out preRunNumber))
+				return false;
+			if (preRunNumber > 0)
 			{
 				if (!string.IsNullOrEmpty(this.aSystemCheckPreRunVial.errorProvider.GetError(this.aSystemCheckPreRunVial)))
 				{
@@ -939,9 +942,9 @@ namespace ElveZa {
 		/// </summary>
 		private void aSystemCheckFunctionDropdown_DrawItem(object sender, DrawItemEventArgs e)
 		{
-			// With an empty list there is nothing to draw, and this check also keeps
-			// Items[e.Index] from failing.
-			if (this.aSystemCheckFunctionDropdown.Items.Count > 0)
+			// With an empty list or no item index there is nothing to draw, and this check also
+			// keeps Items[e.Index] from failing.
+			if (this.aSystemCheckFunctionDropdown.Items.Count > 0 && e.Index >= 0)
 			{
 				// The previous tooltip is disposed before it is replaced, so only one balloon is
 				// shown and ToolTip instances do not pile up across redraws.
