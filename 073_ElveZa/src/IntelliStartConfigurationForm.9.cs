@@ -452,9 +452,8 @@ namespace ElveZa
             {
                 if (advanced)
                 {
-                    // The enable cell is cast straight to bool, so it must hold a bool value for
-                    // every row scanned.
-                    if ((bool) this.aSTDMCompoundsDataGridView.Rows[i].Cells["aEnableRow"].Value)
+                    // An enable cell that holds no value is treated as a disabled row.
+                    if ((this.aSTDMCompoundsDataGridView.Rows[i].Cells["aEnableRow"].Value != null) && (bool) this.aSTDMCompoundsDataGridView.Rows[i].Cells["aEnableRow"].Value)
                     {
                         if (this.aSTDMCompoundsDataGridView.Rows[i].Cells["aCompoundMass"].Value != null)
                         {
