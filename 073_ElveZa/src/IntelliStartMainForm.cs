@@ -811,10 +811,9 @@ namespace ElveZa
             string title     = Resources.GetICSEnumeration(failedISDTranslationID, "name");
             string alertText = string.Empty;
 
-            // BLOCK returns before the RUNNING test below. While the action is BLOCK, this button
-            // shows the message but does not abort a running sequence. WARN shows its message and
-            // then carries on.
-            if (failedISDErrorAction == "BLOCK")
+            // BLOCK returns before the RUNNING test below only when nothing is running, so a
+            // running sequence can still be aborted. WARN shows its message and then carries on.
+            if (failedISDErrorAction == "BLOCK" && IntelliStartProgress.IntelliStartState.RUNNING != intelliStartRunner.Progress.State)
             {
                 alertText = "IntelliStart could not run any tasks as an ISD check:\n \"" + title + "\" has failed." + 
                             "Please take corrective action";
@@ -1693,10 +1692,12 @@ namespace ElveZa
             int selectedindex = typeOfAnalysisDropdown.SelectedIndex;
             if (typeOfAnalysisDropdown.Items.Contains(item))
             {
+                int removedindex = typeOfAnalysisDropdown.Items.IndexOf(item);
                 typeOfAnalysisDropdown.Items.Remove(item);
-                // The selection moves back one place after the removal. With the first item
-                // selected this gives -1, which leaves the dropdown with nothing selected.
-                typeOfAnalysisDropdown.SelectedIndex = selectedindex - 1;
+                // The selection moves back one place when the removed item was at or before it.
+                // With the first item selected and removed this gives -1, which leaves the
+                // dropdown with nothing selected.
+                typeOfAnalysisDropdown.SelectedIndex = (removedindex <= selectedindex) ? selectedindex - 1 : selectedindex;
             }
         }
 
