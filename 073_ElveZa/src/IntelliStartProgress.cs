@@ -214,11 +214,8 @@ namespace ElveZa
             {
                 // Once INTERNAL_ERROR is set, later XML is ignored until something outside this
                 // class changes State, because Reset does not clear it.
-                if ((!this.IgnoreTaskStatusXML) && (IntelliStartState.INTERNAL_ERROR != state))
+                if (IntelliStartState.INTERNAL_ERROR != state)
                 {
-                    // Every call rebuilds the whole task map, so tasks missing from the latest XML
-                    // go back to idle through the indexer.
-                    taskProgress.Clear();
                     XmlDocument doc = new XmlDocument();
                     // With no resolver, external entities and DTDs are not fetched while the XML
                     // loads.
@@ -226,11 +223,17 @@ namespace ElveZa
                     doc.LoadXml(xmlDetails);
                     XmlNode root = doc.DocumentElement;
                     ParseGlobalSection(root);
+                    if (!this.IgnoreTaskStatusXML)
+                    {
+                    // Every call rebuilds the whole task map, so tasks missing from the latest XML
+                    // go back to idle through the indexer.
+                    taskProgress.Clear();
                     // A missing Tasks element throws here, which the catch below reports as an
                     // internal error.
                     foreach (XmlNode taskNode in root["Tasks"].ChildNodes)
                     {
                         ParseTask(taskNode);
+                    }
                     }
                 }
             }
