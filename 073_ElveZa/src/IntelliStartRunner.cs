@@ -213,11 +213,11 @@ namespace ElveZa
                 if (IntelliStartProgress.IntelliStartState.RUNNING == previousState &&
                     IntelliStartProgress.IntelliStartState.IDLE == intelliStartProgress.State)
                 {
-                    // q is invoked without a null check, so at least one OnCompleteEvent handler
-                    // must be attached before a run ends; otherwise the exception falls into the
-                    // catch below and is reported as a lost connection. Handlers run before
+                    // When no OnCompleteEvent handler is attached, no event is raised. Handlers run before
                     // IntelliStartInProgress is cleared and before the aborted tasks are marked.
-                    q(intelliStartProgress.State, intelliStartProgress.Result);
+                    CompleteEvent handler = q;
+                    if (handler != null)
+                        handler(intelliStartProgress.State, intelliStartProgress.Result);
                     IntelliStartConfiguration.Instance.SetSetting("IntelliStartInProgress", false);
                     if (intelliStartProgress.Result == IntelliStartProgress.IntelliStartResult.ABORTED)
                     {
