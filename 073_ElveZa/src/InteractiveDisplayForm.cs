@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Xml;
 using System.Drawing;
 using System.Text;
+using System.Globalization;
 using System.Threading;
 using System.Security.Permissions;
 using System.Windows.Forms;
@@ -416,10 +417,10 @@ namespace ElveZa
 
                     toolbar.EnableButton(MSToolBar.ToolButton.StopFlow, PumpRunning);
 
-                    double fluidicsTimeLeft = Double.Parse(MSRoot["FLUIDICS_TIME_LEFT_RB"].InnerText);
+                    double fluidicsTimeLeft = Double.Parse(MSRoot["FLUIDICS_TIME_LEFT_RB"].InnerText, CultureInfo.InvariantCulture);
                     fluidicsControl.SetTimeRemaining(fluidicsTimeLeft);
 
-                    int status = (int)double.Parse(MSRoot["FLUIDICS_STATUS"].InnerText);
+                    int status = (int)double.Parse(MSRoot["FLUIDICS_STATUS"].InnerText, CultureInfo.InvariantCulture);
                     TraceLog.Write(System.Diagnostics.TraceLevel.Verbose, string.Format("Fluidics State  = {0} ", status), "InteractiveDisplayForm");
                     fluidicsControl.SetStatus(status);
 
@@ -435,7 +436,7 @@ namespace ElveZa
 
                     fluidicsControl.SetVolumeLeft(MSRoot["FLUIDICS_VOLUME_LEFT_RB"].InnerText);
 
-                    int valvePosition = (int)double.Parse(MSRoot["VALVE_POSITION_STATUS"].InnerText) + 1;
+                    int valvePosition = (int)double.Parse(MSRoot["VALVE_POSITION_STATUS"].InnerText, CultureInfo.InvariantCulture) + 1;
                     fluidicsControl.SetValvePosition(valvePosition);
 
                     //store for eLearning
@@ -445,7 +446,7 @@ namespace ElveZa
                     fluidicsControl.SetSolenoidAStatus(MSRoot["FLUIDICS_SOLENOID_A"].InnerText);
                     fluidicsControl.SetSolenoidBStatus(MSRoot["FLUIDICS_SOLENOID_B"].InnerText);
 
-                    double percentageInSyringe = Double.Parse(MSRoot["FLUIDICS_PERCENT_LEFT_RB"].InnerText);
+                    double percentageInSyringe = Double.Parse(MSRoot["FLUIDICS_PERCENT_LEFT_RB"].InnerText, CultureInfo.InvariantCulture);
                     fluidicsControl.SetSyringePosition(percentageInSyringe);
 
                     ledState = (MSGlobals.LedState)((MSRoot["MS_HEALTH"].InnerText == "ready") ? 0 : 1);
