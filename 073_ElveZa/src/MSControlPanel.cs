@@ -154,10 +154,12 @@ namespace ElveZa
             // Start a new TraceLog and inform the user
             TraceLog.Initialize("AcquityConsoleLog.txt", true);
             
-            // No SynchronizingObject is set, so Elapsed runs on a thread-pool thread, not the UI
-            // thread. With the default AutoReset it fires every second until ConnectToServer
-            // disables it after a successful creation.
+            // SynchronizingObject is this control, so Elapsed is marshalled to the UI thread.
+            // AutoReset is off: each failed creation in ConnectToServer enables the timer again,
+            // so attempts a second apart never queue up behind a slow one.
             reconnectionTimer= new System.Timers.Timer();
+            reconnectionTimer.SynchronizingObject = this;
+            reconnectionTimer.AutoReset = false;
             reconnectionTimer.Enabled=false;
             // Set the Interval to 1 second (1000 milliseconds).
             reconnectionTimer.Interval = 1000;
@@ -322,7 +324,7 @@ namespace ElveZa
             // The readback is truncated to an integer and shifted by one to match the cases in
             // ValvePositionName, e.g. "2.0" gives 3 (Waste). Any value landing outside those
             // cases, including 4, shows an empty string.
-            int valvePosition = (int)Double.Parse(MSRoot["VALVE_POSITION_STATUS"].InnerText) + 1;
+            int valvePosition = (int)Double.Parse(MSRoot["VALVE_POSITION_STATUS"].InnerText, NumberFormatInfo.InvariantInfo) + 1;
             valvePositionReadback.Text = ValvePositionName(valvePosition); 
 
             this.coneGasReadbackLabel.Visible = true;
