@@ -1697,7 +1697,7 @@ namespace ElveZa
 			}
 			else
 			{
-				msPlot.SetPressureConversion("Count", 1.0);
+				msPlot.SetPressureConversion(Globals.PressureUnits, Globals.PressureConversionFactor);
 			}
 			
 			msPlot.EnableUpdates = true;
