@@ -427,6 +427,7 @@ namespace ElveZa
       this.ionModeLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.General;
       this.ionModeLabel.Offline = false;
       this.ionModeLabel.WordWrap = false;
+      this.ionModeLabel.Click += new System.EventHandler(this.ionModeLabel_Click);
       // 
       // dynodeLabel1
       // 
@@ -1022,6 +1023,8 @@ namespace ElveZa
             this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_DesolvationGasLabel");
             this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
             this.capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
+            this.capillaryLabel.Visible = true;
+            this.capillaryReadbackLabel.Visible = true;
             // Two decimals, so 3.456 shows as "3.46".
             this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
             this.appiLampLabel.Visible = false;
@@ -1062,6 +1065,8 @@ namespace ElveZa
             this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_DesolvationGasLabel");
             this.apciTempReadback.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
             this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+            this.capillaryLabel.Visible = true;
+            this.capillaryReadbackLabel.Visible = true;
             // In APPI modes the capillary label is relabelled as repeller, but it still shows
             // CAPILLARY_VOLTAGE_RB.
             this.capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
@@ -1085,6 +1090,8 @@ namespace ElveZa
             // ESCi shows two cone readbacks, the ES one here and the APCI one in the second label.
             // Single-source modes use SAMPLE_CONE_VOLTAGE_RB instead.
             this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+            this.capillaryLabel.Visible = true;
+            this.capillaryReadbackLabel.Visible = true;
             this.cone2ReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
             this.capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
             this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
@@ -1108,6 +1115,8 @@ namespace ElveZa
             // The dual APPI/APcI mode reads the APPI cone into the first label and the APCI cone
             // into the second.
             this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+            this.capillaryLabel.Visible = true;
+            this.capillaryReadbackLabel.Visible = true;
             this.cone2ReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
             this.capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
             this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
@@ -1129,6 +1138,8 @@ namespace ElveZa
             // In NanoFlow the desolvation gas label is reworded as purge gas. The flow readback
             // below still comes from DESOLVATION_GAS_FLOW_RB.
             this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_NanoflowPurgeGasLabel");
+            this.capillaryLabel.Visible = true;
+            this.capillaryReadbackLabel.Visible = true;
             this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
             this.capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
             this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
