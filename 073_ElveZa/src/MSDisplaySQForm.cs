@@ -898,6 +898,8 @@ namespace ElveZa
 					string VoltageMode = MSRoot["CURRENT_VOLTAGE_MODE"].InnerText;
 					
 					appiLampLabel.Text = GetAPPIStatus(MSRoot["APPI_LAMP_STATE"].InnerText);
+					capillaryLabel.Visible = true;
+					capillaryReadbackLabel.Visible = true;
 
 					if(ionMode == "ES+" || ionMode == "ES-")
 					{
