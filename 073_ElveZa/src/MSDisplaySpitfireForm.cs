@@ -86,8 +86,8 @@ namespace ElveZa
             // Exclusive must be set here, as Form.AddMenu sets menu items unavailable based on its values
             Exclusive = true;
 
-            // The parent builds the menu through this form's AddMenu override, which attaches it
-            // to this form.
+            // The parent (the detector page) builds its menu for this form and attaches it
+            // to this form, as on the other display pages.
             topMenu = parent.AddMenu(this);
             toolbar = this.AddToolbar(this);
 
@@ -535,6 +535,7 @@ namespace ElveZa
             this.ionModeLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FormatGeneral;
             this.ionModeLabel.Offline = false;
             this.ionModeLabel.WordWrap = false;
+            this.ionModeLabel.Click += new System.EventHandler(this.ionModeLabel_Click);
             // 
             // gasCellLabel
             // 
