@@ -528,6 +528,7 @@ namespace ElveZa
             this.TQD2ionModeLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.String;
             this.TQD2ionModeLabel.Offline = false;
             this.TQD2ionModeLabel.WordWrap = false;
+            this.TQD2ionModeLabel.Click += new System.EventHandler(this.ionModeLabel_Click);
             //
             // TQD2gasCellLabel
             // 
@@ -1202,12 +1203,14 @@ namespace ElveZa
                     TQD2appiLampLabel.Text = GetAPPIStatus(MSRoot["APPI_LAMP_STATE"].InnerText);
 
                     // Disable probes, desolvation and collision energy as required
+                    TQD2capillaryLabel.Visible = true;
+                    TQD2capillaryReadbackLabel.Visible = true;
                     if (ionMode == "ES+" || ionMode == "ES-")
                     {
                         // Each mode branch sets the visibility of the same group of labels, so
                         // switching modes never leaves labels from the previous mode showing.
-                        // Capillary labels are the exception: only the APcI branch hides them and
-                        // no branch shows them again.
+                        // Capillary labels are the exception: they are shown before the branches
+                        // and only the APcI branch hides them.
                         TQD2desolvationLabel.Visible = true;
                         TQD2desolvationReadbackLabel.Visible = true;
                         TQD2apciProbeLabel.Visible = false;
