@@ -555,6 +555,7 @@ namespace ElveZa
             this.ionModeLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.Exponential;
             this.ionModeLabel.Offline = false;
             this.ionModeLabel.WordWrap = false;
+            this.ionModeLabel.Click += new System.EventHandler(this.ionModeLabel_Click);
             // 
             // gasCellLabel
             // 
@@ -1198,6 +1199,8 @@ namespace ElveZa
                         this.cone2ReadbackLabel.Visible = false;
                         this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
+                        this.capillaryLabel.Visible = true;
+                        this.capillaryReadbackLabel.Visible = true;
                         this.capillaryReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["CAPILLARY_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         this.appiLampLabel.Visible = false;
                     }
@@ -1228,6 +1231,8 @@ namespace ElveZa
                         this.apciTempReadback.Text = string.Format("{0:0} ", Convert.ToDouble(Root["PROBE_TEMPERATURE_RB"].InnerText)) + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
                         this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
+                        this.capillaryLabel.Visible = true;
+                        this.capillaryReadbackLabel.Visible = true;
                         this.capillaryReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["CAPILLARY_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         this.appiLampLabel.Visible = true;
                     }
@@ -1243,6 +1248,8 @@ namespace ElveZa
                         this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.cone2ReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
+                        this.capillaryLabel.Visible = true;
+                        this.capillaryReadbackLabel.Visible = true;
                         this.capillaryReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["CAPILLARY_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         this.appiLampLabel.Visible = false;
                     }
@@ -1259,6 +1266,8 @@ namespace ElveZa
                         this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.cone2ReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
+                        this.capillaryLabel.Visible = true;
+                        this.capillaryReadbackLabel.Visible = true;
                         this.capillaryReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["CAPILLARY_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         this.appiLampLabel.Visible = true;
                     }
