@@ -632,6 +632,7 @@ namespace ElveZa
             this.ionModeLabel_Vulcan.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.General;
             this.ionModeLabel_Vulcan.Offline = false;
             this.ionModeLabel_Vulcan.WordWrap = false;
+            this.ionModeLabel_Vulcan.Click += new System.EventHandler(this.ionModeLabel_Click);
             // 
             // gasCellLabel_Vulcan
             // 
@@ -1184,6 +1185,8 @@ namespace ElveZa
                     // The lamp text is computed in every mode, but the label is visible only in
                     // the APPI modes.
                     this.appiLampLabel_Vulcan.Text = MSDisplayVulcanForm.GetAPPIStatus(MSRoot["APPI_LAMP_STATE"].InnerText);
+                    this.capillaryLabel_Vulcan.Visible = true;
+                    this.capillaryReadbackLabel_Vulcan.Visible = true;
 
                     // set nano mode
                     if ((this.ionMode == "NanoFlow+") || (this.ionMode == "NanoFlow-"))
@@ -1269,8 +1272,8 @@ namespace ElveZa
 
                         // capillary readback invisible
                         this.capillaryLabel_Vulcan.Visible = false;
-                        // This branch hides the capillary labels, and no other branch sets them
-                        // visible again.
+                        // This branch hides the capillary labels. They are shown again before the
+                        // mode branches run on each cycle.
                         this.capillaryReadbackLabel_Vulcan.Visible = false;
 
                         // APPI lamp readback invisible
