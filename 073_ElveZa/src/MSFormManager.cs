@@ -1002,6 +1002,11 @@ namespace ElveZa
             else if (ManualOptimisationDisplayForm != null)
             {
                 string xml  = iRemoteMS.MSStatusXml;
+                if (string.Empty == xml)
+                {
+                    TraceLog.Write(TraceLevel.Error, "iRemoteMS.MSStatusXml is empty string.  Returning.", "MSFormManager::ShowManualOptimisationForm");
+                    return;
+                }
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.LoadXml(xml);
