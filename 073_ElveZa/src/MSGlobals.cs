@@ -780,8 +780,13 @@ namespace ElveZa
         /// <param name="e">The event args.</param>
         public static void OnChangeReservoir(object sender, EventArgs e)
         {
-            // Needs a connected RemoteMS. The status is read before the null check further down.
+            // Returns at once without a connected RemoteMS.
             // The XML must contain a FLUIDICS_RESERVOIR element.
+            if (MSGlobals.RemoteMS == null)
+            {
+                return;
+            }
+
             string statusXml = MSGlobals.RemoteMS.MSStatusXml;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.LoadXml(statusXml);
@@ -1011,9 +1016,13 @@ namespace ElveZa
                 //determine that the version of the chm file specified exists at this instrument.
                 //if it does not set to fallback value of acqqda.chm
 
+                if (helpLinks == null)
+                {
+                    return "acqqda.chm";
+                }
+
                 string helpFileName = MSGlobals.MassLynxDir + helpLinks.HelpFileChm;
-                // Unlike the branches above, this one does not test helpLinks for null. HelpLink
-                // must have run at least once before this branch is reached.
+                // Before HelpLink has run, the fallback name above is used.
                 string fallbackName = "acqqda.chm";
                 if (System.IO.File.Exists(helpFileName))
                 {
