@@ -408,8 +408,8 @@ namespace ElveZa
 				plotResolutions[indexNanoflowGasFlow] = defaultResolution;
 				plotUnits[indexNanoflowGasFlow] = Resources.GetString("PlotUnits_NanoflowGasFlow");
 
-				// Skipped for SQD2 because its arrays have no slot at index 13.
-				if ("ACQ-SQD2" != msType)
+				// Skipped for SQD2, and whenever the arrays have no slot at index 13.
+				if ("ACQ-SQD2" != msType && indexCollisionCellPressure < plotNames.Length)
 				{
 					// CollisionCellPressure
 					plotNames[indexCollisionCellPressure] = plotNamePrefix + Resources.GetString("PlotTitle_CollisionCellPressure");
