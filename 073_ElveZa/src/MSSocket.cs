@@ -86,8 +86,8 @@ public class MSSocket
     //===============================================================================
     public bool Listen()
     {
-        // The backlog is read from the socket option and passed straight through to Listen.
-        var backlog = (int) this.socket.GetSocketOption(SocketOptionLevel.Socket, SocketOptionName.MaxConnections);
+        // The backlog is the system maximum given by the MaxConnections constant.
+        var backlog = (int) SocketOptionName.MaxConnections;
         return this.Listen(backlog);
     }
 
@@ -145,11 +145,13 @@ public class MSSocket
     //===============================================================================
     public void Close()
     {
-        // A socket that was created but never connected is not shut down or closed here, because
-        // IsOpen reports false for it.
-        if (this.IsOpen())
+        // A socket that was created but never connected is closed without a shutdown.
+        if (this.socket != null)
         {
-            this.socket.Shutdown(SocketShutdown.Both);
+            if (this.IsOpen())
+            {
+                this.socket.Shutdown(SocketShutdown.Both);
+            }
             this.socket.Close();
         }
     }
@@ -242,9 +244,12 @@ public class MSSocket
             return false;
         }
 
-        // Only the first resolved address is tried. The socket is IPv4-only, so an IPv6 first
-        // entry makes the connect fail.
-        IPAddress ipAddress = addrList[0];
+        // Only the first resolved IPv4 address is tried, because the socket is IPv4-only.
+        IPAddress ipAddress = Array.Find(addrList, a => a.AddressFamily == AddressFamily.InterNetwork);
+        if (ipAddress == null)
+        {
+            return false;
+        }
         try
         {
             //  this will open the endpoint for send or receive operations
