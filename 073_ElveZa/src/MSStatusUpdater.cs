@@ -638,13 +638,16 @@ namespace ElveZa
               // Counts each interface a stop was sent to, for the log lines only.
               nNumIFBs++;
               TraceLog.Write(System.Diagnostics.TraceLevel.Info, "Stop Flow sent to base 2 Pump - ." + Convert.ToString(nNumIFBs), "MSStatusUpdater");
-              ((IPumpBase2)iInst2).StopFlow();
+              try
+              {
+                  ((IPumpBase2)iInst2).StopFlow();
+              }
+              catch (Exception){}
           }
           else
           {
               // A failing generic command is ignored so the remaining interfaces still get their
-              // stop. The typed call above has no such catch, and its exception leaves this
-              // method.
+              // stop. The typed call above is handled the same way.
               try
               {
                   nNumIFBs++;
