@@ -112,7 +112,7 @@ namespace ElveZa
 		static Bitmap printBm				= null;
 
 		// an array of these bitmaps for ease of setting the state
-		Bitmap[,] bm = new Bitmap[,]
+		static Bitmap[,] bm = new Bitmap[,]
 		{
 			{stopFlowDisabledBm,
 				stopFlowBm, null},
