@@ -59,7 +59,7 @@ namespace ElveZa
             double max = 0;
 
             // Fetch and set the Low and High Mass min max values from the Registry
-            RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Velrevel\\MethodEditor\\Instrument", true);
+            RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Velrevel\\MethodEditor\\Instrument", false);
             if (key != null)
             {
                 string keyValue = (string)key.GetValue("High Mass");
