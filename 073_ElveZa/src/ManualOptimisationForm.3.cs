@@ -693,7 +693,7 @@ namespace ElveZa
       /// <param name="scantype">Scan Type</param>
       private void GetDefaultFromRegistry(string scantype)
       {
-         RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Velrevel\ManualOptimisation\Configuration", true); 
+         RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Velrevel\ManualOptimisation\Configuration", false); 
          string parent_reg = (string)regKey.GetValue("Parent");
          string daughter_reg = (string)regKey.GetValue("Daughter");
          string cone_reg = (string)regKey.GetValue("Cone");
