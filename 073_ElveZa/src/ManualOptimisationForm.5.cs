@@ -293,8 +293,8 @@ namespace ElveZa
 
             if (this.restoreMSTune)
             {
-                // This runs on the UI thread, and the sleeps in RestoreTunePage block it for at
-                // least 3 seconds when online and the page was Locked.
+                // This runs on the UI thread, and the sleeps in RestoreTunePage block it for up
+                // to 3 seconds when online and the page was Locked.
                 RestoreTunePage();
             }
         }
@@ -326,7 +326,7 @@ namespace ElveZa
                     msTuneState = TunePageState.Unlock;
 
                     //Extra waiting time of 2 seconds to ensure that IDEX is stopped (if necessary) before exiting
-                    for (int i = 0; msTuneState != TunePageState.Unlocked || i < 4; i++)
+                    for (int i = 0; msTuneState != TunePageState.Unlocked && i < 4; i++)
                     {
                         System.Threading.Thread.Sleep(500);
                     }
