@@ -306,9 +306,9 @@ namespace ElveZa
                     coneGasFlow_N = (int)Convert.ToDouble(APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
                     if (isVulcan)
                     {
-                        nebuliserGasFlow_P = Convert.ToDouble(APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGasTextBox.Text = nebuliserGasFlow_P.ToString();
-                        NebuliserGas = nebuliserGasFlow_P;
+                        nebuliserGasFlow_N = Convert.ToDouble(APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGasTextBox.Text = nebuliserGasFlow_N.ToString();
+                        NebuliserGas = nebuliserGasFlow_N;
                     }
                     desolvationTempTextBox.Text = desolvationTemp_N.ToString();
                     DesolvationTemperature = desolvationTemp_N;
@@ -465,9 +465,9 @@ namespace ElveZa
                     coneGasFlow_N = (int)Convert.ToDouble(DUAL_APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
                     if (isVulcan)
                     {
-                        nebuliserGasFlow_P = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGasTextBox.Text = nebuliserGasFlow_P.ToString();
-                        NebuliserGas = nebuliserGasFlow_P;
+                        nebuliserGasFlow_N = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGasTextBox.Text = nebuliserGasFlow_N.ToString();
+                        NebuliserGas = nebuliserGasFlow_N;
                     }
                     desolvationTempTextBox.Text = desolvationTemp_N.ToString();
                     DesolvationTemperature = desolvationTemp_N;
