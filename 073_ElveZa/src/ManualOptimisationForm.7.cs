@@ -520,7 +520,7 @@ namespace ElveZa
             }
             else if (this.InstrumentIonMode == "ASAP-" && isVulcan)
             {
-                result = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                result = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
                 nebuliserGas = (double)result;
                 nebuliserGasTextBox.Text = nebuliserGas.ToString();
                 this.NebuliserGas = nebuliserGas;
@@ -639,7 +639,7 @@ namespace ElveZa
                 // SelectedIndex is -1 when nothing is selected, and indexing Items with -1 would
                 // throw. The text read here is not used further in this method.
                 var index = tuneDropdown.SelectedIndex;
-                var text = tuneDropdown.Items[index].ToString();
+                var text = index >= 0 ? tuneDropdown.Items[index].ToString() : string.Empty;
                 // The file is written before OpenTuneFile reloads the same path. Reversing the
                 // order would reload the old contents. strSettingXML is passed by ref so the
                 // reload can replace it.
