@@ -39,8 +39,7 @@ namespace ElveZa
 			double m_dCoronaCurrentPositive = 0;
 			double m_dCoronaCurrentNegative = 0;
 
-			// The modified flag is cleared first, before any value is parsed or saved.
-			fileModified = false;
+			// The modified flag is cleared only once every value has been parsed and stored.
 			
 			// Temperature and gas flows are stored as whole numbers, while the voltage and current
 			// fields are parsed as doubles from their text.
@@ -394,10 +393,12 @@ namespace ElveZa
 				// written.
 				if (isOffline)
 				{
+					fileModified = false;
 					return;
 				}
 
 				msStatusUpdater.SaveTuneFile(fileName, strSettingXML);
+				fileModified = false;
 			}
 			catch (Exception msgException)
 			{	
@@ -438,7 +439,16 @@ namespace ElveZa
 				{
 					// This saves to the current path before currIprFullPath is changed below, so
 					// the edits go to the file they were made in.
-					WriteToFile(this.currIprFullPath);
+					try
+					{
+						WriteToFile(this.currIprFullPath);
+					}
+					catch (Exception saveException)
+					{
+						MessageBox.Show(saveException.Message, "Error");
+						this.tuneDropdown.SelectedIndex=this.tuneDropdown.FindString(currIprFile);
+						return;
+					}
 				}
 				else if (result == DialogResult.Cancel)
 				{
