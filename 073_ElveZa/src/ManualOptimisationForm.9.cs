@@ -274,12 +274,12 @@ namespace ElveZa
                     // A changed span is checked against the stored mass of column 3, so widening
                     // the span can push the scan window past either limit even though the mass
                     // itself is unchanged.
-                    if (!int.TryParse(cellStrVal, out parsedIntVal))
+                    if (!double.TryParse(cellStrVal, out parsedVal))
                     {
                         isParseError = true;
                     }
                     parentCol = GetFunctionTableData(e.RowIndex, 3);
-                    if (!IsMassInRange(parentCol, parsedIntVal) && !isParseError)
+                    if (!IsMassInRange(parentCol, parsedVal) || isParseError)
                     {
                         tmpCellVal = GetFunctionTableData(e.RowIndex, e.ColumnIndex);
                         cell.Value = tmpCellVal.ToString();
