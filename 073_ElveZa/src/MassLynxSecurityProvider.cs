@@ -244,7 +244,7 @@ namespace ElveZa
             try
             {
                 // No window handle is passed; a non-zero result means the right is granted.
-                return (SecureApp.SecurityEnquireNoAudit(IntPtr.Zero,
+                return (SecureApp.SecurityEnquire(IntPtr.Zero,
                     TranslatePermission(requiredRight)) != 0);
             }
             catch (COMException e)

@@ -74,6 +74,16 @@ namespace MassLynxSecurity
         }
 
         /// <summary>
+        /// As SecurityEnquireNoAudit, and the enquiry and its answer go to the audit trail (here the trace output).
+        /// </summary>
+        public static int SecurityEnquire(IntPtr window, int right)
+        {
+            int granted = SecurityEnquireNoAudit(window, right);
+            System.Diagnostics.Trace.WriteLine(string.Format("Security audit: {0} {1}", (GROUP_RIGHT)right, granted != 0 ? "granted" : "refused"));
+            return granted;
+        }
+
+        /// <summary>
         /// A file may be used when security is off or the user is logged on.
         /// </summary>
         public static bool CheckFilename(string fileName)
