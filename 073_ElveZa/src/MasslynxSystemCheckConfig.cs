@@ -491,13 +491,13 @@ namespace ElveZa
         private void UpdateFromChecks()
         {
             // Each property setter here calls UpdateChecks, which recomputes checks from the flags
-            // set so far. This works only because Checks is read after each step: bits not yet
-            // copied still stay in checks until their own flag is set.
-            RetentionTimeEnabled = (((Checks & 1) == 1) ? true : false);
-            PeakAreaEnabled = (((Checks & 2) == 2) ? true : false);
-            PeakHeightEnabled = (((Checks & 4) == 4) ? true : false);
-            PeakWidthEnabled = (((Checks & 8) == 8) ? true : false);
-            SignalToNoiseEnabled = (((Checks & 16) == 16) ? true : false);
+            // set so far, so the mask is copied first and every bit is read from that copy.
+            int c = checks;
+            RetentionTimeEnabled = (((c & 1) == 1) ? true : false);
+            PeakAreaEnabled = (((c & 2) == 2) ? true : false);
+            PeakHeightEnabled = (((c & 4) == 4) ? true : false);
+            PeakWidthEnabled = (((c & 8) == 8) ? true : false);
+            SignalToNoiseEnabled = (((c & 16) == 16) ? true : false);
         }
 
         #endregion
