@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 
@@ -63,8 +64,8 @@ namespace ElveZa
 			if (mc.Count < 1)         return false;
 			if (mc[0].Groups.Count<3) return false;
 
-			mass      = Convert.ToDouble(mc[0].Groups[1].ToString());
-			intensity = Convert.ToDouble(mc[0].Groups[2].ToString());
+			mass      = Convert.ToDouble(mc[0].Groups[1].ToString(), CultureInfo.InvariantCulture);
+			intensity = Convert.ToDouble(mc[0].Groups[2].ToString(), CultureInfo.InvariantCulture);
 
 			return true;
 		}
