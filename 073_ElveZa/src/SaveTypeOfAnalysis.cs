@@ -170,6 +170,13 @@ namespace ElveZa
 
             if (calibrationAppend)
             {
+                if (IntelliStartConfiguration.Instance.TypesOfAnalysis.Contains(typeOfAnalysisDropdown.Text) &&
+                    IntelliStartConfiguration.Instance.TypesOfAnalysis[typeOfAnalysisDropdown.Text].ReadOnly)
+                {
+                    string errorText = string.Format(Resources.GetString("TypeOfAnalysisOverwriteError"), typeOfAnalysisDropdown.Text);
+                    MessageBox.Show(errorText, Resources.GetString("TypeOfAnalysisOverwriteErrorHeader"));
+                    return;
+                }
                 // Each key is the type-of-analysis key prefix, then the name, then a suffix. For a
                 // name "Lipids" this gives the prefix followed by "Lipids:Calibration Method".
                 string calmethodsetting = IntelliStartConfiguration.TypeOfAnalysisRegKey + typeOfAnalysisDropdown.Text + ":Calibration Method";
