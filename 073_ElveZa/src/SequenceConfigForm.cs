@@ -444,11 +444,11 @@ namespace ElveZa
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // On any failure the on-screen choices revert to the defaults, and the dialog
-                // still closes with OK.
-                this.InitialiseSettings();
+                // On any failure the on-screen choices are kept for this run, the user is told
+                // they were not saved, and the dialog still closes with OK.
+                MessageBox.Show(this, "The sequence settings could not be saved: " + ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
