@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ElveZa;
@@ -52,8 +53,8 @@ namespace ElveZa
 			{
 				this.flowRate = value;
                 // Setting the property also rewrites the text box, so the shown text is the
-                // value's ToString in the current culture.
-                this.flowRateTextBox.Text = flowRate.ToString();
+                // value's ToString in the invariant culture.
+                this.flowRateTextBox.Text = flowRate.ToString(CultureInfo.InvariantCulture);
             }
         }
 		#endregion
@@ -325,9 +326,9 @@ namespace ElveZa
 
             try
             {
-                // Throws on empty or unparsable text and on out-of-range numbers. Parsing follows
-                // the current culture.
-                rate = Convert.ToDouble(flowRateTextBox.Text);
+                // Throws on empty or unparsable text and on out-of-range numbers. Parsing uses
+                // the invariant culture, matching the '.' that the key filter allows.
+                rate = Convert.ToDouble(flowRateTextBox.Text, CultureInfo.InvariantCulture);
             }
             catch
             {
