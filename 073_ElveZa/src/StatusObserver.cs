@@ -78,21 +78,29 @@ namespace ElveZa
             // through StartStatusLoop.
             while (this.observers.Count > 0)
             {
-                string rawStatusXml;
-                if (this.useTestFile && File.Exists(testFileName))
+                try
                 {
-                    rawStatusXml = File.ReadAllText(testFileName);
+                    string rawStatusXml;
+                    if (this.useTestFile && File.Exists(testFileName))
+                    {
+                        rawStatusXml = File.ReadAllText(testFileName);
+                    }
+                    else
+                    {
+                        rawStatusXml = this.statusProvider.MSStatusXml;
+                    }
+                    StatusUpdate status = new StatusUpdate(RemoteMSAccessor.Instance, rawStatusXml);
+                    // Notifying under the lock keeps Register and UnRegister from changing the
+                    // dictionary while it is being enumerated.
+                    lock (this.observersCollectionLocker)
+                    {
+                        this.NotifyObservers(status);
+                    }
                 }
-                else
+                catch (Exception exception)
                 {
-                    rawStatusXml = this.statusProvider.MSStatusXml;
-                }
-                StatusUpdate status = new StatusUpdate(RemoteMSAccessor.Instance, rawStatusXml);
-                // Notifying under the lock keeps Register and UnRegister from changing the
-                // dictionary while it is being enumerated.
-                lock (this.observersCollectionLocker)
-                {
-                    this.NotifyObservers(status);
+                    TraceLog.Write(TraceLevel.Error, "Could not read status", "MS Status Observer");
+                    TraceLog.WriteException(exception);
                 }
                 Thread.Sleep(statusUpdateRefreshInterval);
             }
