@@ -421,17 +421,18 @@ namespace ElveZa
 						break;
 					case "Value":
 						temp = reader.ReadElementString("Value");
-						// Nothing in ReadXml sets fullRange back to false. A range keeps the
-						// constructor's true unless some code outside ReadXml clears it after
-						// loading, even when the file holds Start and End.
+						// A Start or End element sets fullRange back to false, so a partial
+						// range written by WriteXml loads as partial.
 						if ("Full Range" == temp)
 							this.fullRange = true;
 						break;
 					case "Start":
 						this.start = double.Parse(reader.ReadElementString("Start"));
+						this.fullRange = false;
 						break;
 					case "End":
 						this.end = double.Parse(reader.ReadElementString("End"));
+						this.fullRange = false;
 						break;
 					default:
 						// Only parse/create custom elements
