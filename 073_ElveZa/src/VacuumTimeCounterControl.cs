@@ -64,9 +64,9 @@ namespace ElveZa
                 form.Maximum = float.MaxValue;
                 if (form.ShowDialog() == DialogResult.OK)
                 {
-                    // The value is written with the current culture's ToString, while
-                    // UpdateControl reads it back as invariant.
-                    MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "VACUUM_TIME_THRESHOLD", (form.Setting * 3600d).ToString());
+                    // The value is written with the invariant culture, matching how
+                    // UpdateControl reads it back.
+                    MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "VACUUM_TIME_THRESHOLD", (form.Setting * 3600d).ToString(System.Globalization.NumberFormatInfo.InvariantInfo));
                 }
             }
             catch (Exception ex)
