@@ -36,7 +36,7 @@ namespace ElveZa
 		protected int cmHardware = -1;//hardware not found
 		protected int rank;
 		protected string roleRoot = "CCM";
-		protected string roleID = "";
+		protected string roleID = "CCM";
 		protected string _roleName = "";
 		protected int roleIndex = 0;
 		protected int roleCount = 0;
@@ -209,9 +209,9 @@ namespace ElveZa
 		/// </summary>
 		public string RoleID
 		{
-			// The getter always returns "CCM". A value stored through the setter or ApplyRole is
-			// never returned here.
-			get{ return "CCM"; }
+			// The getter returns the value stored through the setter or ApplyRole, "CCM" until one
+			// is assigned.
+			get{ return roleID; }
 			set{ roleID = value; }
 		}
 

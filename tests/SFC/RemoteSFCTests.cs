@@ -155,8 +155,7 @@ namespace ElveZa.SFCTests
 			RemoteSFC sfc = Driver();
 			sfc.ApplyRole(3);
 			Assert.AreEqual(2, sfc.RoleIndex);
-			// RoleID always answers "CCM".
-			Assert.AreEqual("CCM", sfc.RoleID);
+			Assert.AreEqual("CCM-3", sfc.RoleID);
 			sfc.ProductName = "SFC Manager";
 			sfc.SetSerialNumber("");
 			Assert.AreEqual("SFC Manager", sfc.DefaultRoleName);
