@@ -658,11 +658,7 @@ namespace ElveZa
         return;
 
       int columnsShallHave = method.SelectedColumn;
-      string colID = AutomationSettings.LoadSystemSetting("Columns",
-        "Column" + (columnsShallHave + 1).ToString());
-
-      cat.Load(false);
-      ColumnType col = cat.GetColumnById(colID);
+      ColumnType col = GetColumnType(columnsShallHave);
       if (col != null)
       {
         // The caller must supply a columns array long enough for the selected index, or this
