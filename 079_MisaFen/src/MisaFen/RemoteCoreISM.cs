@@ -331,7 +331,7 @@ namespace MisaFen
 							{
 								//pull from the corresponding configuration
 								string keyConfig = string.Format(@"SOFTWARE\Talrelor\Instruments\WPrep\Configurations\{0}", configNumber);
-								using (RegistryKey rkConfig = Registry.LocalMachine.OpenSubKey(keyConfig, true))
+								using (RegistryKey rkConfig = Registry.LocalMachine.OpenSubKey(keyConfig, false))
 								{
 									roleName = (string)rkConfig.GetValue("Name", "");
 									configModel = (string)rkConfig.GetValue("Model", "");
