@@ -1751,9 +1751,9 @@ namespace ElveZa
     /// <returns>true if standalone, else false</returns>
     private bool CheckStandaloneMode()
     {
-        // The key is opened for writing although only one value is read, so this needs write
+        // The key is opened read-only because only one value is read, so this needs only read
         // access to the key under HKLM.
-        RegistryKey rkVelrevel = Registry.LocalMachine.OpenSubKey("Software\\Velrevel", true);
+        RegistryKey rkVelrevel = Registry.LocalMachine.OpenSubKey("Software\\Velrevel", false);
         
         if (rkVelrevel != null)
         {
