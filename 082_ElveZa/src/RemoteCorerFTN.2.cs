@@ -66,7 +66,7 @@ namespace ElveZa
         //Build the command string
         if (bWashSolvent)
         {
-          purgeParms = String.Format("<WashTime>{0}</WashTime>", fWashTime);
+          purgeParms = String.Format(CultureInfo.InvariantCulture, "<WashTime>{0}</WashTime>", fWashTime);
         }
         if (bPurgeSolvent)
         {
@@ -76,11 +76,11 @@ namespace ElveZa
         {
           // Column temperature is sent only when a column module exists and no other column-role
           // module is in the system; F2 gives two decimals, e.g. 30 becomes "30.00".
-          purgeParms = String.Format("{0}<ColumnTemperature>{1:F2}</ColumnTemperature>", purgeParms, fColumnTemp);
+          purgeParms = String.Format(CultureInfo.InvariantCulture, "{0}<ColumnTemperature>{1:F2}</ColumnTemperature>", purgeParms, fColumnTemp);
         }
         // Sample temperature is always appended, so purgeParms is never empty and the Length check
         // below always passes.
-        purgeParms = String.Format("{0}<SampleTemperature>{1:F2}</SampleTemperature>", purgeParms, fSampleTemp);
+        purgeParms = String.Format(CultureInfo.InvariantCulture, "{0}<SampleTemperature>{1:F2}</SampleTemperature>", purgeParms, fSampleTemp);
 
         if(purgeParms.Length > 0)
         {
