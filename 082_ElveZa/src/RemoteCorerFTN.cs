@@ -902,7 +902,7 @@ namespace ElveZa
                 string instrFNRoot = this.identityInfo.FilenameRoot;
                 String ConsoleTextBoxOff = ConsoleTextBox.OffText;
 
-                if (this.hasColumnModule)
+                if (this.HasColumnModule)
                 {
                     if (ConsoleTextBoxOff.ToUpper() == columnSet.ToUpper())
                     {
