@@ -2463,6 +2463,8 @@ namespace ElveZa
 		{
 			try
 			{
+				scanBackgroundWorker.DoWork -= new System.ComponentModel.DoWorkEventHandler(ScanProc2);
+				scanBackgroundWorker.RunWorkerCompleted -= new System.ComponentModel.RunWorkerCompletedEventHandler(scanBackgroundWorker_RunWorkerCompleted);
 				scanBackgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(ScanProc2);
 				scanBackgroundWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(scanBackgroundWorker_RunWorkerCompleted);
 				scanBackgroundWorker.RunWorkerAsync();
