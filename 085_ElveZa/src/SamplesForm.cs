@@ -1877,7 +1877,7 @@ namespace ElveZa
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(oldXml);
                 XmlNode root = doc.DocumentElement;
-                root.RemoveChild(root.ChildNodes[myRow]);
+                root.RemoveChild(root.ChildNodes[dataSet1.Tables["Injection"].Rows.IndexOf(((DataRowView)dataGridView1.Rows[myRow].DataBoundItem).Row)]);
                 UpdateGrid(root.OuterXml);
                 dataGridView1.CurrentCell = dataGridView1[0, rowIndexFromMouseDown];
             }
@@ -1961,6 +1961,7 @@ namespace ElveZa
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(oldXml);
             Int32 myRow = rowIndexFromMouseDown;
+            bool pasteAtEnd = dataGridView1.Rows[myRow].IsNewRow;
             XmlNode root = doc.DocumentElement;
 
             // Clipboard rows are split on '\n' and cells on tabs, which matches what copyRow and
@@ -1993,7 +1994,7 @@ namespace ElveZa
                             if (dataGridView1.Columns[c].Visible == false)
                                 continue;
 
-                            if (c == (int)Column.Method)
+                            if (columnOrderArray.IndexOf((int)c) == (int)Column.Method)
                             {
                                 XmlNode methodNode = rowNode.SelectSingleNode("Method");
                                 // The method column in the grid is unbound and shows only the file
@@ -2031,11 +2032,15 @@ namespace ElveZa
                     }
                     // Each pasted line goes after the node that precedes it, so the lines keep
                     // their order. For example, with myRow 2 and two lines, they land at 3 and 4.
-                    root.InsertAfter(rowNode, root.ChildNodes[myRow + r]);
+                    if (pasteAtEnd)
+                        root.AppendChild(rowNode);
+                    else
+                        root.InsertAfter(rowNode, root.ChildNodes[myRow + r]);
                 }
                 // Removing the clicked row afterwards makes the paste replace that row; in the
                 // example the pasted lines end up at rows 2 and 3.
-                root.RemoveChild(root.ChildNodes[myRow]);
+                if (!pasteAtEnd)
+                    root.RemoveChild(root.ChildNodes[myRow]);
             }
             catch (Exception ex) { }
             UpdateGrid(root.OuterXml);
