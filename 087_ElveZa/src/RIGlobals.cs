@@ -161,7 +161,7 @@ namespace ElveZa
 						// When disabled, -1 is sent in place of a temperature; when enabled, the
 						// invariant-culture text is parsed so a decimal comma in the user's locale
 						// does not break the conversion.
-						iRemoteRI.SetFlowCellTemp(enableFlowCellTemp, enableFlowCellTemp? Convert.ToSingle(setFlowCellTemp.SettingInvariant) : -1);
+						iRemoteRI.SetFlowCellTemp(enableFlowCellTemp, enableFlowCellTemp? Convert.ToSingle(setFlowCellTemp.SettingInvariant, System.Globalization.CultureInfo.InvariantCulture) : -1);
 					}
 					// True means the dialog was shown, whether the user pressed OK or cancelled;
 					// false means the instrument was offline or an exception occurred.
