@@ -153,6 +153,7 @@ namespace ElveZa
 				// The cast throws if the poll hands back something other than a string. The catch
 				// below logs it and this update is skipped.
 				string s = (string)statusObject;
+				Offline = isOffline;
 				if (s == null) return;
 				// Load into a document and get a root node.
 				System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
