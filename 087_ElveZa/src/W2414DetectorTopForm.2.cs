@@ -816,7 +816,8 @@ namespace ElveZa
                 // activations.
                 this.initialized = true;
 
-                instrumentTypeName = this.iRemoteRI.InstrumentType;
+                instrumentTypeName = (this.iRemoteRI != null) ?
+                    this.iRemoteRI.InstrumentType : null;
 
                 if ((Globals.s_IRemote != null) && (this.iRemoteRI != null))
                 {
