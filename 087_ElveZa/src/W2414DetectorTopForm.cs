@@ -86,8 +86,10 @@ namespace ElveZa
 				// Adding in sample scheduler menu item and Maintenance menu list items
 				AddMenu(this);
 			}
-			catch( Exception )
-			{}
+			catch( Exception ex )
+			{
+				System.Diagnostics.Trace.TraceError("W2414DetectorTopForm initialisation failed: " + ex);
+			}
 		}
 
 		/// <summary>
