@@ -159,8 +159,10 @@ namespace ElveZa
 				realtimeThread.DisplayStatusDataEvent += new RealtimeThread.DisplayStatusDataHandler(DisplayStatusData);
 
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				TraceLog.WriteException(ex);
+				throw;
 			}
 		}
 
