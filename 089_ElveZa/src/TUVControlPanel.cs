@@ -287,6 +287,7 @@ namespace ElveZa
                     // iRemoteTUV becomes null if the remote is missing or does not implement
                     // IRemoteTUV. The display handler then shows the not-connected state.
                     iRemoteTUV = remote as IRemoteTUV;
+                    this.instrumentID = "";
                 }
             }
         }
