@@ -89,7 +89,7 @@ namespace ElveZa
       #region Constructor
       /// <summary>
       /// Builds the form for one remote detector; the instrument name taken here is the key for all
-      /// later status and online queries. A failure leaves a partly built form with no message.
+      /// later status and online queries. It is read last, and a failure is logged.
       /// </summary>
       public TUVDetectorTopForm(IRemoteTUV iRemote)
 
@@ -102,7 +102,6 @@ namespace ElveZa
 			statusLEDResource = new ConsoleStatusLED();
 
 			iRemoteTUV = iRemote;
-			instrumentID = iRemoteTUV.Name;
             lampCounter.RemoteTUV = iRemoteTUV;
 
 			realtimeThread = new RealtimeThread(this);
@@ -121,9 +120,11 @@ namespace ElveZa
 			ConsoleStyles.ChangeBackground(this, BackgroundStyleType.Control1);
 			ConsoleStyles.ChangeFont(this, FontStyleType.Small);
 
+			instrumentID = iRemoteTUV.Name;
          }
-         catch (Exception)
+         catch (Exception ex)
          {
+            TraceLog.WriteException(ex);
          }
       }
       #endregion Constructor
