@@ -27,7 +27,14 @@ namespace ElveZa
 
             // Blocks until the mutex is acquired; a mutex abandoned by another process also counts
             // as acquired here.
-            isLocked = m.WaitOne();
+            try
+            {
+                isLocked = m.WaitOne();
+            }
+            catch (AbandonedMutexException)
+            {
+                isLocked = true;
+            }
 		}
 
 		public bool IsLocked { get { return isLocked; } }
