@@ -102,8 +102,8 @@ namespace ElveZa
 				    try
                     {					
 					//  Make sure the remoting proxy is obtained
-					if(null != RemoteInstance)
-						_ConfigID = RemoteInstance.Name;
+					if(null != _RemoteInstance)
+						_ConfigID = _RemoteInstance.Name;
                     }
                     catch (Exception ex)
                     {
@@ -119,7 +119,7 @@ namespace ElveZa
 		{
 			get
 			{
-				// ConfigID and RemoteInstance call each other lazily; when both are unset neither
+				// RemoteInstance resolves lazily through ConfigID; when both are unset neither
 				// can resolve and null is returned.
 				if (_RemoteInstance == null)
 				{
