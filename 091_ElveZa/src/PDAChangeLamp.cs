@@ -530,9 +530,9 @@ namespace ElveZa
 						// serial gets the CURRENT suffix.
 						if (c == ignitions.Length - 1)
 							splitStrings[1] += CURRENT;
-						// The install date is parsed with the current culture, unlike the
+						// The install date is parsed with the invariant culture, like the
 						// invariant parsing used for the hours fields.
-						System.DateTime dt = System.Convert.ToDateTime(splitStrings[0]);
+						System.DateTime dt = System.Convert.ToDateTime(splitStrings[0], System.Globalization.DateTimeFormatInfo.InvariantInfo);
 						string fmt ="yyyy MMM dd";
 						string install = dt.ToString(fmt);
 						ListViewItem item = new ListViewItem(install);
