@@ -252,6 +252,7 @@ namespace ElveZa
                 if (threadLock.IsLocked)
                 {
                     configID = id;
+                    instrumentID = "";
                     bool success = false;
                     // The "as" cast yields null if the adapter is not an IRemotePDA, which the log
                     // line then reports as a failed connection.
