@@ -1475,7 +1475,7 @@ namespace ElveZa
             ApplyWavelengthCal userConfirm;
 
             // Empty labels mean no spectrum has been processed since the dialog opened.
-            if ((lambda1.Text == "") || (lambda512.Text == ""))
+            if ((lambda1.Text == "") || (lambda512.Text == "") || (commonTransportData == null))
             {
                 AcquityMessageBox.Show(Resources.GetString("ErbiumCal_ValuesNotPresent"), Resources.GetString("ERROR"),
                     MessageBoxButtons.OK, AcquityMessageBox.MessageType.Error);
