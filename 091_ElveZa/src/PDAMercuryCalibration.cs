@@ -1764,6 +1764,9 @@ namespace ElveZa
             optimizeExp.Enabled = false;
             finalizeCal.Enabled = false;
 
+            shortExposureTime = Convert.ToSingle(shortExpText.Text, NumberFormatInfo.InvariantInfo);
+            longExposureTime = Convert.ToSingle(longExpText.Text, NumberFormatInfo.InvariantInfo);
+
             realtimeThreadOptimizeExp = new RealtimeThread(this);
             realtimeThreadOptimizeExp.PollingIntervalMs = 10;
             realtimeThreadOptimizeExp.DisplayStatusDataEvent += new RealtimeThread.DisplayStatusDataHandler(realtimeThread_DisplayFinalizeEvent);
@@ -1787,7 +1790,7 @@ namespace ElveZa
 
         private void realtimeThread_RealTimeThreadFinalizeEvent(out object statusObject)
         {
-            // These are the times last produced by Optimize; they remain 0 until it has run.
+            // These are the times read from the boxes when Finalize was pressed.
             // Unlike the live loop, this pass does not read the text boxes.
             util.ShortExposureTime = shortExposureTime;
             util.LongExposureTime = longExposureTime;
@@ -1795,13 +1798,24 @@ namespace ElveZa
             CalDataTransport dataTransport = null;
             // A single non-live pass. The third argument chooses short or long from the radio
             // buttons.
-            util.HgCal(false, out dataTransport, radioButtonShort.Checked);
+            try
+            {
+                util.HgCal(false, out dataTransport, radioButtonShort.Checked);
+            }
+            catch (Exception ex)
+            {
+                UpdateExceptionText(ex.Message);
+                dataTransport = null;
+            }
 
             statusObject = dataTransport;
 
-            lock (DataGuard)
+            if (dataTransport != null)
             {
-                commonTransportData = (CalDataTransport)dataTransport.Clone();
+                lock (DataGuard)
+                {
+                    commonTransportData = (CalDataTransport)dataTransport.Clone();
+                }
             }
         }
 
@@ -1841,9 +1855,9 @@ namespace ElveZa
                 }
                 else
                 {
-                    rapidExpText.Text = rapidExposureTime.ToString("0.000");
-                    shortExpText.Text = shortExposureTime.ToString("0.000");
-                    longExpText.Text = longExposureTime.ToString("0.000");
+                    rapidExpText.Text = rapidExposureTime.ToString("0.000", NumberFormatInfo.InvariantInfo);
+                    shortExpText.Text = shortExposureTime.ToString("0.000", NumberFormatInfo.InvariantInfo);
+                    longExpText.Text = longExposureTime.ToString("0.000", NumberFormatInfo.InvariantInfo);
                 }
                 UpdateStatusLabel(Resources.GetString("SPACE"));
 
@@ -2058,7 +2072,7 @@ namespace ElveZa
 
                     keyInError = true;
                 }
-                rapidExpText.Text = cookedKeyIn.ToString();
+                rapidExpText.Text = cookedKeyIn.ToString(NumberFormatInfo.InvariantInfo);
             }
 
             e.Cancel = keyInError;
@@ -2107,7 +2121,7 @@ namespace ElveZa
 
                     keyInError = true;
                 }
-                shortExpText.Text = cookedKeyIn.ToString();
+                shortExpText.Text = cookedKeyIn.ToString(NumberFormatInfo.InvariantInfo);
             }
 
             e.Cancel = keyInError;
@@ -2155,7 +2169,7 @@ namespace ElveZa
 
                     keyInError = true;
                 }
-                longExpText.Text = cookedKeyIn.ToString();
+                longExpText.Text = cookedKeyIn.ToString(NumberFormatInfo.InvariantInfo);
             }
 
             e.Cancel = keyInError;
