@@ -28,6 +28,7 @@ namespace ElveZa
         private int temperatureControllerSetting = 1;   // 0=Cooling,1=Normal,2=Elevated
         string filename;
         string keyword;
+        private bool okButtonInitialised = false;
         #endregion data
 
         #region Controls
@@ -182,7 +183,11 @@ namespace ElveZa
             // Setting Checked above fires the CheckedChanged handlers, which enable OK, so this
             // must come last for the dialog to open with OK disabled until the user changes
             // something.
-            okButton.Enabled = false;
+            if (!okButtonInitialised)
+            {
+                okButton.Enabled = false;
+                okButtonInitialised = true;
+            }
 
             // Pairs with SetPreviousHelpID on Deactivate; the two fields carry the help ID between
             // those calls.
