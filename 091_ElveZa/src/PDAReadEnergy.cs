@@ -786,13 +786,14 @@ namespace ElveZa
 			{
 				lock (iRemotePDA)
 				{
-					// A failed wavelength fetch is swallowed, leaving wavelengths null so filling
-					// the combo fails afterwards.
+					// A failed wavelength fetch is logged and leaves wavelengths null, so Read
+					// stays disabled.
 					iRemotePDA.GetFullWavelenList(out wavelengths); 
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				TraceLog.WriteException(ex);
 			}	
 			statusObject = null;
 		}
@@ -800,6 +801,11 @@ namespace ElveZa
 		
 		private void realtimeThread_DisplayObtainWavelengthsEvent(Object statusObject)
 		{
+			if (wavelengths == null)
+			{
+				UpdateStatusLabel(Resources.GetString("ERROR"));
+				return;
+			}
 			PopulateWavelengthsCombo();
 			UpdateStatusLabel(Resources.GetString("SPACE"));
 			// Read is enabled only after wavelengths arrive, because each reading and the readout
@@ -1124,6 +1130,7 @@ namespace ElveZa
 						captureNumber.Text = captureQueue.Count.ToString();
 						if (captureQueue.Count > 0) saveEnabled = true;
 						else saveEnabled = false;
+						if (PDAReadEnergyButton.Text != Resources.GetString("STOP")) saveCaptures.Enabled = saveEnabled;
 					}
 				}
 			}
@@ -1202,6 +1209,7 @@ namespace ElveZa
 						s.Flush();
 						s.Close();
 					}
+					else return;
 				}
 			}
 
@@ -1289,7 +1297,7 @@ namespace ElveZa
 
 					inputRefused = true;
 				}
-				exposureTime.Text = tVal.ToString();
+				exposureTime.Text = tVal.ToString(NumberFormatInfo.InvariantInfo);
 			}
 
 			e.Cancel = inputRefused;
