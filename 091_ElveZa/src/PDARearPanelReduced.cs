@@ -434,13 +434,24 @@ namespace ElveZa
       // val between the flip and the command.
       realtimeThread.EnableUpdates = false;
       val = !val;
-      PDAGlobals.Compat(iRemotePDA.Name).SetSwitchState(sw, val);
-      // Pauses 2700 ms with polling off so the instrument can apply the new switch state before
-      // the next status read; resuming sooner could redraw the switch from stale status and undo
-      // the toggle visually.
-      System.Threading.Thread.Sleep(2700);
-      realtimeThread.EnableUpdates = true;
-      Cursor.Current = Cursors.Default; 
+      try
+      {
+        PDAGlobals.Compat(iRemotePDA.Name).SetSwitchState(sw, val);
+        // Pauses 2700 ms with polling off so the instrument can apply the new switch state before
+        // the next status read; resuming sooner could redraw the switch from stale status and undo
+        // the toggle visually.
+        System.Threading.Thread.Sleep(2700);
+      }
+      catch(Exception e)
+      {
+        val = !val;
+        TraceLog.WriteException(e);
+      }
+      finally
+      {
+        realtimeThread.EnableUpdates = true;
+        Cursor.Current = Cursors.Default; 
+      }
     }
     private void OnClickSwitch1(object sender, System.EventArgs e)
     {
