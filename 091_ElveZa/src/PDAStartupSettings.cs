@@ -70,7 +70,7 @@ namespace ElveZa
 				//Restore the data into the startup parameters
 				parameters.lampOn = GetBoolean(doc, lampOnName, true);
 			}
-			return (parameters.ToString());
+			return (ToString());
 		}
 
 		public override string Store()
@@ -90,7 +90,7 @@ namespace ElveZa
 				doc.Save(AcquitySettings.SettingsFilePath);
 			}
 
-			return (parameters.ToString());
+			return (ToString());
 		}
 
         public override string ConfigName
