@@ -58,6 +58,7 @@ namespace ElveZa
         private ConsoleLabel pixel512Units;
         private string retrievedLambda1Str;
         private string retrievedLambda512Str;
+        private ServerLib.PDACalType retrievedCalType;
 
         //The variable validIdentity indicates if IdentityInfo object obtained from Identity.Info() is valid or not. 
         private bool validIdentity = false;
@@ -99,8 +100,8 @@ namespace ElveZa
         /// <param name="iRemote"></param>
         public RecallSetCalConstants(IRemotePDA iRemote, bool serviceMode)
         {
-            // Any exception from here on, including a failed retrieval, is swallowed. The form can
-            // then open with partly configured controls and their default "0.000" text.
+            // Any exception from here on is logged and leaves Apply off. The form can then open
+            // with partly configured controls and their default "0.000" text.
             try
             {
                 ////
@@ -125,8 +126,17 @@ namespace ElveZa
                 iRemotePDA = iRemote;
 
                 // The retrieval runs before the service-mode settings below, so the boxes show
-                // device values even when they end up read-only.
-                RetrieveCalibrationConstants();
+                // device values even when they end up read-only. A failed read leaves Apply off.
+                bool retrieved = true;
+                try
+                {
+                    RetrieveCalibrationConstants();
+                }
+                catch (Exception ex)
+                {
+                    TraceLog.WriteException(ex);
+                    retrieved = false;
+                }
 
                 toolTip1.SetToolTip(ctrlLambda1, Resources.GetString("CalConst_ToolTipLambda1"));
                 toolTip1.SetToolTip(ctrlLambda512, Resources.GetString("CalConst_ToolTipLambda512"));
@@ -140,7 +150,7 @@ namespace ElveZa
                 else
                     labelWarning.Show();
 
-                applyButton.Enabled = serviceMode;
+                applyButton.Enabled = serviceMode && retrieved;
                 retrieveButton.Enabled = serviceMode;
 
                 ctrlLambda1.ReadOnly = !serviceMode;
@@ -149,8 +159,11 @@ namespace ElveZa
                 ctrlLambda1.Enabled = serviceMode;
                 ctrlLambda512.Enabled = serviceMode;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                TraceLog.WriteException(ex);
+                if (applyButton != null)
+                    applyButton.Enabled = false;
             }
         }
 
@@ -422,8 +435,9 @@ namespace ElveZa
             mgrComp.GetCalibrationConstants(out lambda1, out lambda512, out calType);
             // The fixed three-decimal format matches DecimalPlaces = 3 on the boxes. For example,
             // 190.5f is shown as "190.500".
-            ctrlLambda1.Text = lambda1.ToString("0.000");
-            ctrlLambda512.Text = lambda512.ToString("0.000");
+            ctrlLambda1.Text = lambda1.ToString("0.000", NumberFormatInfo.InvariantInfo);
+            ctrlLambda512.Text = lambda512.ToString("0.000", NumberFormatInfo.InvariantInfo);
+            retrievedCalType = calType;
             // The baseline is taken from the formatted text, so it is rounded to three decimals.
             // Each Retrieve resets the baseline that Apply logs as the previous value.
             retrievedLambda1Str = ctrlLambda1.Text;
@@ -447,7 +461,7 @@ namespace ElveZa
                 // Both texts are parsed with the invariant culture, so '.' is the decimal
                 // separator. Convert.ToSingle throws FormatException on non-numeric text, and then
                 // neither the upload nor the log entry happens.
-                mgrComp.SetCalibrationConstants((float)Convert.ToSingle(ctrlLambda1.Text, NumberFormatInfo.InvariantInfo), (float)Convert.ToSingle(ctrlLambda512.Text, NumberFormatInfo.InvariantInfo), default(ServerLib.PDACalType));
+                mgrComp.SetCalibrationConstants((float)Convert.ToSingle(ctrlLambda1.Text, NumberFormatInfo.InvariantInfo), (float)Convert.ToSingle(ctrlLambda512.Text, NumberFormatInfo.InvariantInfo), retrievedCalType);
                 // The log entry is written only after SetCalibrationConstants returns without
                 // throwing.
                 LogWriter log = new LogWriter(Globals.s_IRemote.RemoteSystem.GetContext());
@@ -455,7 +469,7 @@ namespace ElveZa
                 // The log text carries the calibration type, the two retrieved values and the two
                 // new values, in that order, for the resource format string.
                 log.Diagnostic(Resources.GetString("PDA_Calibration_Updated"), mgr.ProductName,
-                    String.Format(Resources.GetString("PDA_Calibration_Log"), default(ServerLib.PDACalType).ToString(),
+                    String.Format(Resources.GetString("PDA_Calibration_Log"), retrievedCalType.ToString(),
                     retrievedLambda1Str, retrievedLambda512Str, ctrlLambda1.Text, ctrlLambda512.Text));
             }
         }
@@ -470,6 +484,7 @@ namespace ElveZa
 		private void ctrlButtonRetrieve_Click(object sender, EventArgs e)
 		{
 			RetrieveCalibrationConstants();
+			applyButton.Enabled = true;
 		}
 
 		/// <summary>
