@@ -184,7 +184,8 @@ namespace ElveZa
             else
             {
                 //if it is non-first call and has no data eft from the previous call.....
-                currentData = (byte[])data.Clone();
+                currentData = new byte[numberOfBytes];
+                Array.Copy(data, 0, currentData, 0, numberOfBytes);
             }
 
             // Parsing restarts at index 0 because leftover bytes are always moved to the front of
@@ -218,8 +219,9 @@ namespace ElveZa
             if (!headerParsed)
             {
                 // The header is parsed once per run, and headerParsed stays true until Reset.
-                if (!ParseHeader()) return;
+                if (ParseHeader()) return;
             }
+            if (parseError) return;
 
             //
             // Now create data objects from remaining data.
@@ -390,14 +392,16 @@ namespace ElveZa
                             position += Marshal.SizeOf(zValues[ii]);
                         }
                     }
+                    else
+                        zValues = new float[0];
 
                     //Set this value to the values of the z[0], z[1], z[2] .... z[n]
                     wavelengthList = (float[])zValues.Clone();
 
                     //Whatever is left over should be the auxiliary data.  We don't know anything about
                     //this but we need to pass it on.
-                    int numberOfBytesLeft = headerLength - position;
-                    // Bytes between the current position and headerLength are passed on undecoded
+                    int numberOfBytesLeft = headerLength + Marshal.SizeOf(byteOfHeader) - position;
+                    // Bytes between the current position and the end of the header are passed on undecoded
                     // as auxiliaryData. A negative count means the fields overran the declared
                     // length.
                     if (numberOfBytesLeft > 0)
