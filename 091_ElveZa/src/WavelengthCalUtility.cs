@@ -660,7 +660,7 @@ namespace ElveZa
                 }
             }
             // don't even try if the peak is at the edge of the data
-            if (maxPos < (delta * 3) || maxPos > (nPoints - (delta * 3))) return false;
+            if (maxPos < (delta * 3) || maxPos >= (nPoints - (delta * 3))) return false;
 
             float[] a = new float[4 * 4];
 
