@@ -215,9 +215,6 @@ namespace ElveZa
                     PDAGlobals.Compat(iRemotePDA.Name).ReadEnergy(out drtemp, RapidExposureTime, PDAShutterPosition.Closed);
                 }
 
-                // The flag is set before the length checks, so a dark read of the wrong length
-                // still marks the dark as taken and later calls reuse it.
-                HgDarkTaken = true;
 
                 if (!(dstemp.Length == NUM_DIODES))
                     throw new Exception(
@@ -235,6 +232,9 @@ namespace ElveZa
                     throw new Exception(
                         String.Format("{0} returned {1} results. drtemp",
                             "ReadEnergy", drtemp.Length));
+
+                // The flag is set only after all length checks pass, so later calls reuse valid darks only.
+                HgDarkTaken = true;
             }
 
 
@@ -533,9 +533,9 @@ namespace ElveZa
                             repeatTest = true;
                     } while (repeatTest);
                 }
-                // This exact float comparison only matches if the 1.2 steps land exactly on 1000;
-                // a loop that stops above 1000 keeps that larger value.
-                if (endExpTime == 1000f) // min exp time not found in limits
+                // A loop that stops at or above 1000 ms without reaching the threshold
+                // is marked as failed.
+                if (endExpTime >= 1000f) // min exp time not found in limits
                     endExpTime = -1f;
             }
 
@@ -608,7 +608,7 @@ namespace ElveZa
                             repeatTest = true;
                     } while (repeatTest);
                 }
-                if (endExpTime == 1000f) // min exp time not found in limits
+                if (endExpTime >= 1000f) // min exp time not found in limits
                     endExpTime = -1f;
             }
 
