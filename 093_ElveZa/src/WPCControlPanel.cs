@@ -151,7 +151,10 @@ namespace ElveZa
 
                 // setup remoting
 
-                iRemoteWPC = (IRemoteWPC)Globals.Remote.GetControlPanelRemoteInterface("WPC");
+                if (Globals.Remote != null)
+                {
+                    iRemoteWPC = (IRemoteWPC)Globals.Remote.GetControlPanelRemoteInterface("WPC");
+                }
 
                 // A null interface here does not abort construction; ConnectToServer(IRemoteWPC,
                 // string) can supply one later.
@@ -600,6 +603,11 @@ namespace ElveZa
                 if (Globals.Remote == null)
                 {
                     Globals.Remote = connection.CreateRemoteSystem(consoleArgs);
+                }
+
+                if (iRemoteWPC == null)
+                {
+                    iRemoteWPC = (IRemoteWPC)Globals.Remote.GetControlPanelRemoteInterface("WPC");
                 }
 
                 // extract the system configuration information
