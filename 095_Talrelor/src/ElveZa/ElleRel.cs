@@ -383,7 +383,8 @@ namespace ElveZa
 		  {
 				// monitorThread is assigned only in Start. Setting Failed also ends the wait loop
 				// in Start.
-				monitorThread.Abort();
+				if (monitorThread != null)
+					 monitorThread.Abort();
 				this._State = Talrelor.LoadingState.Failed;
 				this._ErrorType = Talrelor.LoaderErrorType.Aborted;
 		  }
