@@ -85,7 +85,7 @@ namespace ElveZa
         {
             // Requests the inverse of the state last reported by the page control; the one-way
             // call gives no confirmation.
-            InstrumentControl.LampOn(UpdatingPageControl.SystemName, !((ILamp)PageControlInstance).LampOn);
+            ((CorePDAService)GenericInstrumentControl).LampOn(UpdatingPageControl.SystemName, !((ILamp)PageControlInstance).LampOn);
         }
 
         private void mi_Edit_Click(object sender, System.EventArgs e)
@@ -96,7 +96,7 @@ namespace ElveZa
 
         private void mi_ResetInstrument_Click(object sender, System.EventArgs e)
         {
-            InstrumentControl.ResetInstrument(UpdatingPageControl.SystemName);
+            ((CorePDAService)GenericInstrumentControl).ResetInstrument(UpdatingPageControl.SystemName);
         }
     }
 }
