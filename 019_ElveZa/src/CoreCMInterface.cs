@@ -83,7 +83,7 @@ namespace ElveZa
         private void mi_ResetInstrument_Click(object sender, EventArgs e)
         {
             // The reset targets the shared static system name, not a name held by this instance.
-            InstrumentControl.ResetInstrument(UpdatingPageControl.SystemName);
+            ((CoreCMService)GenericInstrumentControl).ResetInstrument(UpdatingPageControl.SystemName);
         }
 
         /// <summary>
