@@ -224,7 +224,7 @@ else
 								string keyName = String.Format( @"Software\Talrelor\Instruments\Setup\{0}", friendlyName );
 								using ( Microsoft.Win32.RegistryKey regLM = Microsoft.Win32.Registry.LocalMachine.OpenSubKey( keyName ) )
 								{
-									icsVersionString = regLM.GetValue( "Version" ) as String;
+									icsVersionString = ( regLM.GetValue( "Version" ) as String ) ?? String.Empty;
 									if ( !String.IsNullOrEmpty( icsVersionString ) )
 										icsVersionString = TruncateVersion( icsVersionString, 3 );
 								}
