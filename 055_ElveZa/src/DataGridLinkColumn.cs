@@ -56,8 +56,8 @@ namespace ElveZa
 					Font oldFont = this.DataGridTableStyle.DataGrid.Font;
 					// The text is underlined only on the row under the mouse, as tracked by the
 					// MouseMove handler.
-					Font hoverFont = new Font(oldFont.FontFamily.Name, oldFont.Size, currentRow == rowNum ? FontStyle.Underline : FontStyle.Regular);
-					g.DrawString(hyperlink, hoverFont, Brushes.Blue, bounds);  
+					using (Font hoverFont = new Font(oldFont.FontFamily.Name, oldFont.Size, currentRow == rowNum ? FontStyle.Underline : FontStyle.Regular))
+						g.DrawString(hyperlink, hoverFont, Brushes.Blue, bounds);  
 				}
 			}
 		}  
