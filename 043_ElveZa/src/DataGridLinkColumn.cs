@@ -96,8 +96,8 @@ namespace ElveZa
                 {
                     Font tempFont = this.DataGridTableStyle.DataGrid.Font;
                     // A new font is built on every paint so the underline follows the hover row.
-                    Font newFont = new Font(tempFont.FontFamily.Name, tempFont.Size, (currentRow == rowNum) ? FontStyle.Underline : FontStyle.Regular);
-                    g.DrawString(text, newFont, System.Drawing.Brushes.Blue, bounds);
+                    using (Font newFont = new Font(tempFont.FontFamily.Name, tempFont.Size, (currentRow == rowNum) ? FontStyle.Underline : FontStyle.Regular))
+                        g.DrawString(text, newFont, System.Drawing.Brushes.Blue, bounds);
                 }
             }
 		}
