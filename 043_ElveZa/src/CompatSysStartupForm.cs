@@ -797,6 +797,8 @@ namespace ElveZa
 				// every 2 s until no manager is Running.
 				Thread.Sleep(2000);
 				WaitWhileAny(StState.Running, 2000);
+				if (!enableStartupThread)
+					return;
 
 				// The advance phase runs only when every manager is AdvanceReady or Stopped. With
 				// no managers, AllAre returns true.
@@ -851,6 +853,8 @@ namespace ElveZa
 					}
 				}
 			}
+			if (!enableStartupThread)
+				return;
 
 			// Wash and equilibrate are sent only when the server exists, is licensed, is enabled,
 			// and at least one checkbox is set.
@@ -1006,6 +1010,7 @@ namespace ElveZa
 			else
 			{
 				startButtonStartText = startButton.Text;
+				enableStartupThread = true;
         log.Post(null, "System Startup STARTED");
 				try
 				{
