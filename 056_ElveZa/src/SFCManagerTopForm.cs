@@ -685,7 +685,8 @@ namespace ElveZa
         // If you are a remote window you should unconditionally stop your updates.
         private void SFCManagerTopForm_Deactivate(object sender, System.EventArgs e)
         {
-            this.realtimeThread.EnableUpdates = false;
+            if (this.realtimeThread != null)
+                this.realtimeThread.EnableUpdates = false;
             cmPlot.EnableUpdates = false;
             F1HelpFilter.SetDefaultHelpID();
         }
