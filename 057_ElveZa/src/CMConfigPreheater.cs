@@ -1048,7 +1048,8 @@ namespace ElveZa
         private void CMConfigPreheater_Deactivate(object sender, System.EventArgs e)
         {
             // Disable instrument status event handling
-            realtimeThread.EnableUpdates = false;
+            if (realtimeThread != null)
+                realtimeThread.EnableUpdates = false;
             // Puts back the help context saved on activation.
             F1HelpFilter.SetPreviousHelpID(filename, keyword);
         }
