@@ -375,7 +375,16 @@ namespace ElveZa
 			}
 			finally
 			{
-				if (key != null)	key.Close();
+				if (key != null)
+				{
+					UpdateRegistry(key, "margin_bottom", margin_bottom, ref margin_bottom);
+					UpdateRegistry(key, "margin_left", margin_left, ref margin_left);
+					UpdateRegistry(key, "margin_right", margin_right, ref margin_right);
+					UpdateRegistry(key, "margin_top", margin_top, ref margin_top);
+					UpdateRegistry(key, "footer", header, ref header);
+					UpdateRegistry(key, "header", footer, ref footer);
+					key.Close();
+				}
 			}
 		}
 		//-----------------------------------------------------------------
