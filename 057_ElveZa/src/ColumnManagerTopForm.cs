@@ -2262,9 +2262,12 @@ namespace ElveZa
             if (iRemoteCM != null)
             {
                 string xmlCMConfig = iRemoteCM.ColumnManagerConfig;
-                XmlDocument doc = new XmlDocument();
-                doc.LoadXml(xmlCMConfig);
-                colPrefForm.EcordRequired = (doc.DocumentElement["eCordRequired"].InnerText == "true");
+                if (!string.IsNullOrEmpty(xmlCMConfig))
+                {
+                    XmlDocument doc = new XmlDocument();
+                    doc.LoadXml(xmlCMConfig);
+                    colPrefForm.EcordRequired = (doc.DocumentElement["eCordRequired"].InnerText == "true");
+                }
             }
             if (colPrefForm.ShowDialog() == DialogResult.OK)
             {
