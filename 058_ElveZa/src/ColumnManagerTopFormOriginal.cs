@@ -110,7 +110,7 @@ namespace ElveZa
                 ConsoleStyles.ChangeBackground(topMenu, BackgroundStyleType.View);
                 ConsoleStyles.ChangeFont(topMenu, FontStyleType.PlotName);
             }
-            catch (Exception) { }
+            catch (Exception ex) { TraceLog.WriteException(ex); }
         }
 
         /// <summary>
