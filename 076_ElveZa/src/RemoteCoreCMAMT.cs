@@ -756,9 +756,7 @@ namespace ElveZa
             int index = mtd.SelectedColumn;
             if (index >= 0)
             {
-                string partNumber = AutomationSettings.LoadSystemSetting("Columns", "Column" + (index + 1));
-                cat.Load(false);    // load up contents of Columns.xml
-                ColumnType t = cat.GetColumnById(partNumber);
+                ColumnType t = GetColumnType(index);
                 if (t != null)
                 {
                     columns[index].Enabled = true;
