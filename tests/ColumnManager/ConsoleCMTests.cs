@@ -157,6 +157,7 @@ namespace ElveZa.PlugInTests.ColumnManager
 			};
 			timer.Start();
 			action();
+			timer.Dispose();
 			return message;
 		}
 
@@ -371,6 +372,20 @@ namespace ElveZa.PlugInTests.ColumnManager
 			typeof(ColumnManagerTopForm).GetMethod("preheater_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Choose<ColumnManagerTopForm>(null), new object[] { null, EventArgs.Empty });
 			cm.SetPreheaterConfig(1, 2);
 			Assert.That(rows, Is.EqualTo(new[] { "Present", "Active", "Present", "Disabled" }));
+		}
+
+		[Test]
+		public void ThePreheaterDialogsOKWithoutAChangeAsksForNoRestart()
+		{
+			string message = "not answered";
+			WhenShown<CMConfigPreheater>(dialog =>
+			{
+				typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { EventArgs.Empty });
+				// The restart message is closed unanswered, so no restart follows.
+				message = MessageShownBy(() => typeof(CMConfigPreheater).GetMethod("ok_Clicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty }));
+			});
+			typeof(ColumnManagerTopForm).GetMethod("preheater_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Choose<ColumnManagerTopForm>(null), new object[] { null, EventArgs.Empty });
+			Assert.That(message, Is.Null);
 		}
 
 		[Test]
