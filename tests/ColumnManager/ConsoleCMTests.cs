@@ -19,6 +19,7 @@ using TemperatureControlForm = ConsoleCM::ElveZa.TemperatureControlForm;
 using CMValvePositionForm = ConsoleCM::ElveZa.CMValvePositionForm;
 using CMEcordForm = ConsoleCM::ElveZa.CMEcordForm;
 using CMConfigPreheater = ConsoleCM::ElveZa.CMConfigPreheater;
+using CMModuleConfiguration = ConsoleCM::ElveZa.CMModuleConfiguration;
 using CMGlobals = ConsoleCM::ElveZa.CMGlobals;
 
 // Not under ElveZa.ColumnManagerTests: the control panel opens the console's trace log in this process, and its
@@ -386,6 +387,24 @@ namespace ElveZa.PlugInTests.ColumnManager
 			});
 			typeof(ColumnManagerTopForm).GetMethod("preheater_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Choose<ColumnManagerTopForm>(null), new object[] { null, EventArgs.Empty });
 			Assert.That(message, Is.Null);
+		}
+
+		[Test]
+		public void TheModuleConfigurationStaysOpenToMendARepeatedPosition()
+		{
+			string message = null;
+			DialogResult result = DialogResult.Abort;
+			WhenShown<CMModuleConfiguration>(dialog =>
+			{
+				// Both columns put in position 1.
+				ComboBox[] positions = FormTesting.Field<ComboBox[]>(dialog, "comboBox").Where(box => box.Visible).ToArray();
+				positions[0].SelectedItem = positions[1].SelectedItem = 1;
+				message = MessageShownBy(() => FormTesting.Field<Button>(dialog, "okbutton").PerformClick());
+				result = dialog.DialogResult;
+			});
+			typeof(ColumnManagerTopForm).GetMethod("moduleConfig_Click").Invoke(Choose<ColumnManagerTopForm>(null), new object[] { null, EventArgs.Empty });
+			Assert.That(message, Is.Not.Null);
+			Assert.That(result, Is.EqualTo(DialogResult.None));
 		}
 
 		[Test]
