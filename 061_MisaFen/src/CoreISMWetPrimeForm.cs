@@ -30,7 +30,7 @@ namespace MisaFen
 		private ElveZa.ConsoleCheckBox primeA2;
 
 		private string remoteName = "";
-		private bool[] primeA = new bool[6];
+		private bool[] primeA = { true, true, true, true, true, true };
 		private float minutesPerPrime = 0;
 		private float totalPrimeTime = 0;
 		private int solventSelectionValveAPositionCount; //ism300-228,231
@@ -76,9 +76,11 @@ namespace MisaFen
 			IdentityInfo driverIden = Identity.Info();
 			String instrKeyName = String.Format(@"Software\Talrelor\Instruments\{0}\Configurations\{1}",
 				driverIden.InstrumentType, remoteName);
-			// CreateSubKey under LocalMachine creates the key when it is absent. The same path is
-			// built again when saving, so the two paths must match.
-			using ( RegistryKey instrSubKey = Registry.LocalMachine.CreateSubKey( instrKeyName ) )
+			// The key is opened for reading only, so a user without write access to LocalMachine
+			// still gets the stored values; an absent key keeps the defaults (every line, the
+			// designer's 2 minutes). The same path is built again when saving, so the two paths
+			// must match.
+			using ( RegistryKey instrSubKey = Registry.LocalMachine.OpenSubKey( instrKeyName ) )
 			{
 				if ( instrSubKey != null )
 				{   
