@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using ElveZa;
 using System.Xml;
+using System.Globalization;
 using ElveZa.Remote;
 
 namespace MisaFen
@@ -358,9 +359,10 @@ namespace MisaFen
 
             CoreISMFlowForm flowForm = new CoreISMFlowForm(iRemote);
 
-            // The startup XML must contain FinalFlowRate; it seeds the dialog's flow field.
+            // The startup XML must contain FinalFlowRate; it seeds the dialog's flow field. The XML
+            // and the dialog's Flow both hold invariant text ("0.500"), whatever the locale.
             if (rootNode != null)
-                flowForm.Flow = Convert.ToSingle(rootNode["FinalFlowRate"].InnerText, AcquityResources.NumericFormat).ToString();
+                flowForm.Flow = Convert.ToSingle(rootNode["FinalFlowRate"].InnerText, NumberFormatInfo.InvariantInfo).ToString(NumberFormatInfo.InvariantInfo);
 
             float pct1 = Convert.ToSingle(flowForm.Pct1);
             float pct2 = Convert.ToSingle(flowForm.Pct2);
@@ -398,11 +400,11 @@ namespace MisaFen
             // edited values are written into the same document and returned.
             if (flowForm.ShowDialog() == System.Windows.Forms.DialogResult.OK && rootNode != null)
             {
-                rootNode["FinalFlowRate"].InnerText = Convert.ToSingle(flowForm.Flow).ToString();
-                rootNode["FinalCompositionA"].InnerText = Convert.ToSingle(flowForm.Pct1).ToString();
-                rootNode["FinalCompositionB"].InnerText = Convert.ToSingle(flowForm.Pct2).ToString();
-                rootNode["FinalCompositionC"].InnerText = Convert.ToSingle(flowForm.Pct3).ToString();
-                rootNode["FinalCompositionD"].InnerText = Convert.ToSingle(flowForm.Pct4).ToString();
+                rootNode["FinalFlowRate"].InnerText = Convert.ToSingle(flowForm.Flow, NumberFormatInfo.InvariantInfo).ToString(NumberFormatInfo.InvariantInfo);
+                rootNode["FinalCompositionA"].InnerText = Convert.ToSingle(flowForm.Pct1, NumberFormatInfo.InvariantInfo).ToString(NumberFormatInfo.InvariantInfo);
+                rootNode["FinalCompositionB"].InnerText = Convert.ToSingle(flowForm.Pct2, NumberFormatInfo.InvariantInfo).ToString(NumberFormatInfo.InvariantInfo);
+                rootNode["FinalCompositionC"].InnerText = Convert.ToSingle(flowForm.Pct3, NumberFormatInfo.InvariantInfo).ToString(NumberFormatInfo.InvariantInfo);
+                rootNode["FinalCompositionD"].InnerText = Convert.ToSingle(flowForm.Pct4, NumberFormatInfo.InvariantInfo).ToString(NumberFormatInfo.InvariantInfo);
 
                 outputXml = scratchPad.OuterXml;
             }
