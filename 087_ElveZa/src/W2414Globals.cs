@@ -64,7 +64,7 @@ namespace ElveZa
 
                         // set in instrument
                         iRemoteRI.SetExtColumnTemp(enabled,
-                            enabled ? System.Convert.ToSingle(dlg.SettingInvariant) : -1.0f);
+                            enabled ? System.Convert.ToSingle(dlg.SettingInvariant, System.Globalization.CultureInfo.InvariantCulture) : -1.0f);
                     }
 
                     returnValue = true;
