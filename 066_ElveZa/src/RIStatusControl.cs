@@ -137,8 +137,9 @@ namespace ElveZa
             try
             {
                 string statusXml = (string)statusObject;
+                Offline = isOffline;
                 // A null status comes from no remote or a failed poll, so the last shown values
-                // stay.
+                // stay, shown offline when there is no remote.
                 if (statusXml == null)
                 {
                     return;
