@@ -170,9 +170,8 @@ namespace ElveZa
 
                 // Leak Detector
                 strm                 = acqTest.GetManifestResourceStream ("ElveZa.Images.LeakDetector.gif");
-                // These leak images are read without a null check. A missing resource throws, the
-                // catch below swallows it, and the remaining setup is skipped, including the
-                // realtime thread.
+                // These leak images are read without a null check. A missing resource throws, and
+                // the catch below logs it and passes it on to the caller.
                 leakSensorOkBm       = new Bitmap(strm);
 
                 strm                    = acqTest.GetManifestResourceStream ("ElveZa.Images.LeakDetectorError.gif");
@@ -193,9 +192,10 @@ namespace ElveZa
 				realtimeThread.RealTimeThreadEvent +=new RealtimeThread.RealTimeThreadHandler(GetStatusThread);
 			    realtimeThread.DisplayStatusDataEvent += new RealtimeThread.DisplayStatusDataHandler(DisplayStatusData);
 			}
-			catch (Exception )
+			catch (Exception exc)
 			{
-				
+				TraceLog.WriteException(exc);
+				throw;
 			}
 		}
 
