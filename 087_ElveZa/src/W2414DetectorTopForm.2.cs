@@ -146,8 +146,9 @@ namespace ElveZa
                 ConsoleStyles.ChangeFont(this, FontStyleType.MenuText);
                 
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                TraceLog.WriteException(e);
             }
         }
 
