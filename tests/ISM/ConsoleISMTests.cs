@@ -1,6 +1,8 @@
 extern alias ISM;
 using System;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Menus;
@@ -119,6 +121,40 @@ namespace ElveZa.ISMTests
 			Assert.AreEqual("2", RemoteISMTests.Status(driver, "SolventSelectionValveAPosition"));
 			manager.InterruptStartup();
 			RemoteISMTests.WaitFor(() => !driver.IsPumpPriming && driver.IsIdle);
+		}
+
+		[Test]
+		public void StartupFlowDialogKeepsTheFlowUnderADecimalCommaLocale()
+		{
+			ISMStartupParameters startup = new ISMStartupParameters();
+			CoreISMStatusControl status = (CoreISMStatusControl)Manager().StatusControl;
+			Timer answer = new Timer { Interval = 100 };
+			answer.Tick += delegate
+			{
+				CoreISMFlowForm dialog = Application.OpenForms.OfType<CoreISMFlowForm>().FirstOrDefault(f => f.Visible && f.Modal);
+				if (dialog == null)
+					return;
+				answer.Dispose();
+				Click(dialog, "okButton_Click");
+				if (dialog.Visible && dialog.DialogResult == DialogResult.None)
+					dialog.DialogResult = DialogResult.Cancel;
+			};
+			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			string output;
+			try
+			{
+				answer.Start();
+				status.ShowInstDialog("CoreISMFlowForm", startup.ToString(), out output);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+			Assert.IsNotNull(output, "the dialog was accepted");
+			startup.Set(output);
+			Assert.AreEqual(0.5f, startup.finalFlowRate, 0.001f);
+			Assert.AreEqual(100f, startup.finalPercentA, 0.001f);
 		}
 
 		[Test]
