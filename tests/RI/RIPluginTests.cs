@@ -2,6 +2,8 @@ extern alias RI;
 extern alias ConsoleRI;
 extern alias ConsoleW2414;
 using System;
+using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 using ElveZa.CommonFormsTests;
 using NUnit.Framework;
@@ -14,6 +16,7 @@ using RIFormManager = ConsoleRI::ElveZa.RIFormManager;
 using RIOffsetDialog = ConsoleRI::ElveZa.RIAutoZeroOffset;
 using RIPurgeForm = ConsoleRI::ElveZa.RIPurgeForm;
 using W2414FormManager = ConsoleW2414::ElveZa.W2414FormManager;
+using W2414RIGlobals = ConsoleW2414::ElveZa.RIGlobals;
 
 namespace ElveZa.RITests
 {
@@ -237,6 +240,39 @@ namespace ElveZa.RITests
 					Globals.instrumentFormList = before;
 				}
 			}
+		}
+
+		[Test]
+		public void FlowCellTemperatureDialogSendsTheTemperatureUnderADecimalCommaLocale()
+		{
+			RemoteW2414 driver = new RemoteW2414(null, "W2414#P10");
+			Assert.IsTrue(Pump(() => driver.IsOnLine));
+			Timer answer = new Timer { Interval = 100 };
+			answer.Tick += delegate
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+				if (dialog == null)
+					return;
+				answer.Dispose();
+				dialog.GetType().GetProperty("SettingValue").SetValue(dialog, 45.5f, null);
+				dialog.GetType().GetMethod("okButton_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+				if (dialog.Visible && dialog.DialogResult == DialogResult.None)
+					dialog.DialogResult = DialogResult.Cancel;
+			};
+			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				answer.Start();
+				Assert.IsTrue(W2414RIGlobals.ShowSetFlowCellTemp((IRemoteRI)driver, "40.0"));
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+			System.Xml.XmlDocument status = new System.Xml.XmlDocument();
+			Assert.IsTrue(Pump(() => { status.LoadXml(driver.RIStatusXml); return status.DocumentElement["FlowCellTempSetpoint"].InnerText == "45.5"; }),
+				status.DocumentElement["FlowCellTempSetpoint"].InnerText);
 		}
 
 		[Test]
