@@ -48,8 +48,7 @@ namespace ElveZa
             }
         }
         /// <summary>
-        /// The getter returns micro-AU while the setter multiplies its value by 1e6, so it expects
-        /// AU; assigning the read value back scales it a second time.
+        /// Read and set in micro-AU.
         /// </summary>
         public float DriftMicroAU
         {
@@ -59,11 +58,11 @@ namespace ElveZa
             }
             set
             {
-                drift = (float)1e6 * value;
+                drift = value;
             }
         }
         /// <summary>
-        /// Same units as DriftMicroAU: read in micro-AU, set in AU.
+        /// Same units as DriftMicroAU: micro-AU.
         /// </summary>
         public float SegPeakNoiseMicroAU
         {
@@ -73,7 +72,7 @@ namespace ElveZa
             }
             set
             {
-                segPeakNoise = (float)1e6*value; 
+                segPeakNoise = value;
             }
         }
     }

@@ -1451,8 +1451,8 @@ namespace ElveZa
 
                     // the ID in targeResults is used to store the wavelength
                     targetResults.Wavelength = userSelectedWavelength;
-                    targetResults.DriftMicroAU = System.Convert.ToSingle(drift);
-                    targetResults.SegPeakNoiseMicroAU = System.Convert.ToSingle(segPeakNoise);
+                    targetResults.DriftMicroAU = System.Convert.ToSingle(drift * 1e6);
+                    targetResults.SegPeakNoiseMicroAU = System.Convert.ToSingle(segPeakNoise * 1e6);
 
                     // This also writes the CSV files. If anything in it throws, the catch below
                     // sets Error and ProcessedDataAvailable is never reached.
