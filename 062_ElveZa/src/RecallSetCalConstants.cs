@@ -81,6 +81,8 @@ namespace ElveZa
 
                 iRemotePDA = iRemote;
                 // Must come after iRemotePDA is assigned, because the read uses iRemotePDA.Name.
+                // A failed read leaves Apply off.
+                bool retrieved = true;
                 try
                 {
                     RetrieveCalibrationConstants();
@@ -88,6 +90,7 @@ namespace ElveZa
                 catch (Exception ex)
                 {
                     TraceLog.WriteException(ex);
+                    retrieved = false;
                 }
                 toolTip1.SetToolTip(ctrlLambda1, Resources.GetString("CalConst_ToolTipLambda1"));
                 toolTip1.SetToolTip(ctrlLambda512, Resources.GetString("CalConst_ToolTipLambda512"));
@@ -101,7 +104,7 @@ namespace ElveZa
                 else
                     labelWarning.Show();
 
-                applyButton.Enabled = serviceMode;
+                applyButton.Enabled = serviceMode && retrieved;
                 retrieveButton.Enabled = serviceMode;
                 ctrlLambda1.ReadOnly = !serviceMode;
                 ctrlLambda512.ReadOnly = !serviceMode;
@@ -399,6 +402,7 @@ namespace ElveZa
         private void ctrlButtonRetrieve_Click(object sender, System.EventArgs e)
         {
             RetrieveCalibrationConstants();
+            applyButton.Enabled = true;
         }
      
         /// <summary>
