@@ -42,7 +42,7 @@ namespace ElveZa
             if (rm == null)
             {
                 assy = a;
-                name = "ElveZa." + identityInfo.ConsoleAssy;
+                name = "ElveZa." + ((identityInfo != null) ? identityInfo.ConsoleAssy : string.Empty);
                 // rm is assigned after assy and name are set, since GetString passes all three
                 // together.
                 rm = _Initialize(name, assy);
