@@ -54,6 +54,12 @@ namespace ElveZa
 
                 double res;
                 double xx = locationArray[i];
+                // A line whose peak fit failed (NaN) leaves no calibration.
+                if (double.IsNaN(xx))
+                {
+                    lambda1 = lambda512 = float.NaN;
+                    return;
+                }
                 // This is linear interpolation between neighbouring nominal values. Pixel 100.25
                 // reads lambdaNom[100] plus a quarter of the step to lambdaNom[101]. A location
                 // must be below lambdaNom.Length - 1 so that ix + 1 exists.
@@ -251,6 +257,8 @@ namespace ElveZa
         //for generally quite asymetrical peaks
         public double PeakSizer(double maxima, ref int[] spectBuff)
         {
+            if (double.IsNaN(maxima))
+                return double.NaN;
             // xvals should always be ranged as such
             short lowMax = (short)Math.Floor(maxima + 0.5);
             // Full width at half maximum around the pixel nearest to maxima. Each side is walked
@@ -306,6 +314,8 @@ namespace ElveZa
         }
         public double PeakSizer(double maxima, ref float[] spectBuff)
         {
+            if (double.IsNaN(maxima))
+                return double.NaN;
             // xvals should always be ranged as such
             short lowMax = (short)Math.Floor(maxima + 0.5);
             // Same walk as the int overload, but the half level is not truncated.
@@ -351,6 +361,8 @@ namespace ElveZa
 
         public double PeakSizer(double maxima, ref double[] spectBuff)
         {
+            if (double.IsNaN(maxima))
+                return double.NaN;
             // xvals should always be ranged as such
             short lowMax = (short)Math.Floor(maxima + 0.5);
             // Same walk as the int overload, in double precision.
@@ -472,14 +484,14 @@ namespace ElveZa
         public float PeakFinderPoly(int startDiode, int diodeLimit, ref int[] spectBuff, POLYFITSIZE fitSize, float constrastLimit)
         {
             // Copies the window [startDiode, startDiode + diodeLimit), fits within it, then shifts
-            // the result back to spectBuff indexing. The bool from FindPeakPoly is not checked: on
-            // failure pos is 0, so the result is startDiode.
+            // the result back to spectBuff indexing. When the fit fails, float.NaN is returned.
             float pos;
             float[] intSpectBuff = new float[diodeLimit];
             for (int i = 0; i < diodeLimit; i++)
                 intSpectBuff[i] = Convert.ToSingle(spectBuff[i + startDiode]);
 
-            FindPeakPoly(intSpectBuff, diodeLimit, out pos, false, constrastLimit, fitSize); // the offset constant is added on in the function below
+            if (!FindPeakPoly(intSpectBuff, diodeLimit, out pos, false, constrastLimit, fitSize)) // the offset constant is added on in the function below
+                return float.NaN;
             pos += Convert.ToSingle(startDiode);
             return pos;
         }
@@ -491,7 +503,8 @@ namespace ElveZa
             for (int i = 0; i < diodeLimit; i++)
                 intSpectBuff[i] = spectBuff[i + startDiode];
 
-            FindPeakPoly(intSpectBuff, diodeLimit, out pos, false, constrastLimit, fitSize); // the offset constant is added on in the function below
+            if (!FindPeakPoly(intSpectBuff, diodeLimit, out pos, false, constrastLimit, fitSize)) // the offset constant is added on in the function below
+                return float.NaN;
             pos += Convert.ToSingle(startDiode);
             return pos;
         }
@@ -592,6 +605,11 @@ namespace ElveZa
                     break;
             }
 
+            if (isInverted)
+            {
+                contrast1 = -contrast1;
+                contrast2 = -contrast2;
+            }
             if ((contrast1 < minContrast) && (contrast2 < minContrast))
                 return false;
 
@@ -670,6 +688,11 @@ namespace ElveZa
             y[1] = peaks[maxPos - (3 * delta)] - peaks[maxPos]; y[2] = peaks[maxPos - (2 * delta)] - peaks[maxPos]; y[3] = peaks[maxPos - delta] - peaks[maxPos]; y[4] = peaks[maxPos] - peaks[maxPos]; y[5] = peaks[maxPos + delta] - peaks[maxPos]; y[6] = peaks[maxPos + (2 * delta)] - peaks[maxPos]; y[7] = peaks[maxPos + (3 * delta)] - peaks[maxPos];
 
             int contrast1 = Convert.ToInt32(y[4] - y[1]); int contrast2 = Convert.ToInt32(y[4] - y[7]);
+            if (isInverted)
+            {
+                contrast1 = -contrast1;
+                contrast2 = -contrast2;
+            }
             if ((contrast2 < minContrast) && (contrast1 < minContrast)) return false;
 
             int ma = 7;
