@@ -207,10 +207,6 @@ namespace ElveZa
 					PDAGlobals.Compat(iRemotePDA.Name).ReadEnergy(out drtemp, RapidExposureTime, ServerLibEnum.PDAShutterPosition.LP_Closed);
 				}
 
-				// This is set before the length checks. If a check throws, the next call still
-				// skips the dark read.
-				HgDarkTaken = true;
-
 				// Check the arrays to be sure they are the correct length if the
 				// server library is acting funny.
 				if (dstemp.Length != NUM_DIODES)
@@ -225,6 +221,8 @@ namespace ElveZa
 				{
 					throw new Exception(String.Format("ReadEnergy returned {0} results. drtemp", drtemp.Length));
 				}
+				// Set only after the length checks, so a bad dark read is taken again on the next call.
+				HgDarkTaken = true;
 			}
 
 
