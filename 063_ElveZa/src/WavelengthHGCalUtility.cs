@@ -211,10 +211,6 @@ namespace ElveZa
                     PDAGlobals.Compat(iRemotePDA.Name).ReadEnergy(out drtemp, RapidExposureTime, ServerLibEnum.PDAShutterPosition.SHUTTER);
                 }
 
-                // Set before the length checks, so a bad dark read is not retried on the next call
-                // unless the flag is cleared.
-                HgDarkTaken = true;
-
                 // sanity check
                 if (dstemp.Length != NUM_DIODES)
                     throw new Exception(string.Format("ReadEnergy returned {0} results. dstemp",dstemp.Length));
@@ -224,6 +220,9 @@ namespace ElveZa
 
                 if (drtemp.Length != NUM_DIODES)
                     throw new Exception(string.Format("ReadEnergy returned {0} results. drtemp", drtemp.Length));
+
+                // Set only after the length checks, so a bad dark read is taken again on the next call.
+                HgDarkTaken = true;
             }
 
             // Move filter out of detector light path
