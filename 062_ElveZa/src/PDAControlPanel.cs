@@ -210,6 +210,7 @@ namespace ElveZa
                 if (cpc.IsLocked)
                 {
                     configID = id;
+                    instrumentID = "";
                     bool bConStatus = false;
                     iRemotePDA = Globals.GetRemoteInstrument<CachedRemotePDAAdapter>(configID) as IRemotePDA;
 
