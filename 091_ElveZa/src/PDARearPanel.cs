@@ -1033,14 +1033,24 @@ namespace ElveZa
       // The cached flag is flipped here, but the image is not; it changes only when the next
       // status poll reports the new state.
       val = !val; // toggle
-      // Throws if the form was built with the parameterless constructor, because iRemotePDA is
-      // then null.
-      PDAGlobals.Compat(this.iRemotePDA.Name).SetSwitchState(sw, val);
-      // Blocks the UI thread for 2.7 s so the unit can apply the change before the next status
-      // poll reads it back.
-      Thread.Sleep(2700); // give it time to rest
-      realtimeThread.EnableUpdates = true;
-      Cursor.Current = Cursors.Default;
+      try
+      {
+        // A null iRemotePDA (the parameterless constructor) or a failed call undoes the flip.
+        PDAGlobals.Compat(this.iRemotePDA.Name).SetSwitchState(sw, val);
+        // Blocks the UI thread for 2.7 s so the unit can apply the change before the next status
+        // poll reads it back.
+        Thread.Sleep(2700); // give it time to rest
+      }
+      catch (Exception e)
+      {
+        val = !val;
+        TraceLog.WriteException(e);
+      }
+      finally
+      {
+        realtimeThread.EnableUpdates = true;
+        Cursor.Current = Cursors.Default;
+      }
     }
 
     void OnClickSwitch1(object sender, EventArgs e)
