@@ -76,6 +76,16 @@ namespace ElveZa.ServerTests.PDA
 			Assert.That(data.lambda1WithinSpec && data.lambda512WithinSpec && Array.TrueForAll(data.widthWithinSpec, w => w), Is.False);
 		}
 
+		/// <summary>A window with no line in it has no peak: the failed fit gives no location, not the window's start.</summary>
+		[Test]
+		public void AWindowWithoutALineGivesNoPeakLocation()
+		{
+			float[] flat = new float[512];
+			for (int i = 0; i < flat.Length; i++)
+				flat[i] = 1000f;
+			Assert.That(new WavelengthHGCalUtility(instrument).PeakFinderPoly(100, 20, ref flat, WavelengthCalUtility.POLYFITSIZE.THREEPOINT, 100f), Is.NaN);
+		}
+
 		/// <summary>The exposure is optimized on the deuterium lamp, then the erbium bands and deuterium lines give the scale.</summary>
 		[Test]
 		public void ErbiumCalibrationPasses()
