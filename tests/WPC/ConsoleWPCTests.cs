@@ -81,5 +81,29 @@ namespace ElveZa.ServerTests.WPC
 			Assert.AreEqual("Fluidic Organizer", panel.Controls["name2"].Text);
 			StringAssert.StartsWith("V1 1", panel.Controls["field2"].Text);
 		}
+
+		[Test]
+		public void APanelMadeBeforeTheConnectionShowsThePumpsOnceConnected()
+		{
+			Remote.IRemote system = Globals.s_IRemote;
+			WPCControlPanel panel;
+			// A host makes the panel first, then connects it.
+			Globals.s_IRemote = null;
+			try
+			{
+				panel = new WPCControlPanel();
+			}
+			finally
+			{
+				Globals.s_IRemote = system;
+			}
+			using (panel)
+			{
+				Assert.IsTrue(panel.ConnectToServer(""));
+				window.Controls.Add(panel);
+				window.Show();
+				WaitFor(() => panel.Controls["name1"].Text == "Binary Pump-1");
+			}
+		}
 	}
 }
