@@ -359,13 +359,13 @@ namespace ElveZa
                 // Wash Solvent
                 if ( rftnRemoteStartupSettings.Parameters.washSolvent && rftnRemoteStartupSettings.Parameters.purgeSolvent )
                 {
-                    description += string.Format( "<WashTime>{0}</WashTime>", rftnRemoteStartupSettings.Parameters.washTime );
+                    description += string.Format( System.Globalization.CultureInfo.InvariantCulture, "<WashTime>{0}</WashTime>", rftnRemoteStartupSettings.Parameters.washTime );
                     description += string.Format( "<PurgeCycles>{0}</PurgeCycles>", rftnRemoteStartupSettings.Parameters.purgeCycles );
                 }
                 else
                 {
                     if( rftnRemoteStartupSettings.Parameters.washSolvent )
-                        description += string.Format( "<WashTime>{0}</WashTime>", rftnRemoteStartupSettings.Parameters.washTime );
+                        description += string.Format( System.Globalization.CultureInfo.InvariantCulture, "<WashTime>{0}</WashTime>", rftnRemoteStartupSettings.Parameters.washTime );
                     else if( rftnRemoteStartupSettings.Parameters.purgeSolvent )
                         description += string.Format( "<PurgeCycles>{0}</PurgeCycles>", rftnRemoteStartupSettings.Parameters.purgeCycles );
                 }
@@ -373,11 +373,11 @@ namespace ElveZa
 
                 // Column temperature
                 if ( iremote.HasColumnModule && !Globals.Remote.RemoteSystem.HasInstrument( "ACQ-CM" ) )
-                    description += string.Format( "<ColumnTemperature>{0:F2}</ColumnTemperature>", rftnRemoteStartupSettings.Parameters.columnTemperature );
+                    description += string.Format( System.Globalization.CultureInfo.InvariantCulture, "<ColumnTemperature>{0:F2}</ColumnTemperature>", rftnRemoteStartupSettings.Parameters.columnTemperature );
 
                 // Sample temperature
                 if ( iremote.HasSampleHeaterCooler )
-                    description += string.Format( "<SampleTemperature>{0:F2}</SampleTemperature>", rftnRemoteStartupSettings.Parameters.sampleTemperature );
+                    description += string.Format( System.Globalization.CultureInfo.InvariantCulture, "<SampleTemperature>{0:F2}</SampleTemperature>", rftnRemoteStartupSettings.Parameters.sampleTemperature );
 
                 // A valve position is only meaningful for a non-Standard column module valve, so
                 // Standard valves omit the element.
