@@ -2050,6 +2050,8 @@ namespace ElveZa
         #endregion
         private void samplePressureDetail_Click(object sender, EventArgs e)
         {
+            if (autosamplerRoot == null)
+                return;
             ShowDetail(true, 0, Resources.GetString("SM_SchematicForm_RawVoltage") + (string)autosamplerRoot["SamplePressureV"].InnerText + Resources.GetString("SM_SchematicForm_Voltage") + Resources.GetString("SM_SchematicForm_ZeroOffset") + (string)autosamplerRoot["SamplePressureZeroOffsetV"].InnerText + Resources.GetString("SM_SchematicForm_Volts"));
         }
 
