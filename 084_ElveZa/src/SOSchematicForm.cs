@@ -3145,10 +3145,12 @@ namespace ElveZa
 
 		/// <summary>
 		/// Reads autoRoot from the last status update, so the value is only as current as that
-		/// update.
+		/// update; before the first one a click shows nothing.
 		/// </summary>
 		private void ledPanelDetail_Click(object sender, System.EventArgs e)
 		{
+			if (this.autoRoot == null)
+				return;
 			string v = Resources.GetString("Schematic_VoltUnits");
 			this.ShowDetail(true, 0, Resources.GetString("Schematic_Plus24VPrefix") +
 				this.autoRoot["PowerSupply24vValue"].InnerText + " " + v);
