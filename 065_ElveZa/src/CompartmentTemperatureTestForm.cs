@@ -88,8 +88,6 @@ namespace ElveZa
                 functionState.Text = Resources.GetString("HeaterCoolerUserCheck_Info");
                 BottomControl = resultsPanel;
                 ResultsButton = resultsButton;
-                // Set Instrument identifier
-                InstrIdentifier = iRemoterFTN.AutosamplerName;
 
                 // These localized yes and no strings are what DisplayResults writes into
                 // testPassed.
@@ -98,9 +96,12 @@ namespace ElveZa
 
                 FunctionNameToLog = Resources.GetString("HeaterCoolerUserCheck");
                 FunctionName = Resources.GetICSEnumeration("tFunction", "Fid_SampleHeaterCoolerUserCheck_1034");
+                // Set Instrument identifier last: the lookup fails while the instrument is unreachable.
+                InstrIdentifier = iRemoterFTN.AutosamplerName;
             }
-            catch(Exception )
+            catch(Exception ex)
             {
+                TraceLog.WriteException(ex);
             }
         }
 
