@@ -127,15 +127,16 @@ namespace ElveZa
                 RuntimeCounter = runtimeCounter;
                 BottomControl = resultsPanel;
                 ResultsButton = resultsButton;
-                // iRemote is dereferenced here. If it is null, the empty catch ends the
-                // constructor silently and the remaining base-class properties stay unset.
-                InstrIdentifier = iRemoteSM.AutosamplerName;
                 FunctionNameToLog = Resources.GetString("StatSampSyrLog");
                 FunctionName = Resources.GetICSEnumeration("tFunction", "Fid_StaticSampleSyringeTest_1016");
+                // iRemote is dereferenced last: a null one or an unreachable instrument throws
+                // here, and the failure is logged.
+                InstrIdentifier = iRemoteSM.AutosamplerName;
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                TraceLog.WriteException(ex);
             }
         }
         #endregion
