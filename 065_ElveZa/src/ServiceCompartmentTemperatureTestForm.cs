@@ -101,7 +101,6 @@ namespace ElveZa
                 RuntimeCounter = runtimeCounter;
                 BottomControl = resultsPanel;
                 ResultsButton = resultsButton;
-                InstrIdentifier = iRemoteSM.AutosamplerName;
 
                 // Yes/No text is read once from the localized enumeration and reused for each
                 // result display.
@@ -115,6 +114,8 @@ namespace ElveZa
                 // FunctionName identifies this test to the base dialog; FunctionNameToLog is the
                 // readable name used for logging.
                 FunctionName = Resources.GetICSEnumeration("tFunction", "Fid_SampleHeaterCoolerServDiagTest_1035");
+                // Last, as the lookup fails while the instrument is unreachable.
+                InstrIdentifier = iRemoteSM.AutosamplerName;
 
             }
             catch (Exception tcfE)
