@@ -95,13 +95,13 @@ namespace ElveZa
                 base.FunctionName = Resources.GetICSEnumeration("tFunction", "Fid_CalibrateTray_1031");
                 base.FunctionNameToLog = Resources.GetString("CalibrateRotaryTray");
                 base.FunctionStateLabel = this.stateLabel;
-                // A null argument throws here. The exception is logged and the remaining base
-                // properties stay unset.
-                base.InstrIdentifier = iRemoterFTN.AutosamplerName;
                 base.ResultsButton = this.resultsButton;
                 base.StartStopButton = this.startStopNextButton;
 
                 ConsoleStyles.ChangeBackground(resultsPanel, BackgroundStyleType.Gradient);
+                // A null argument or an unreachable instrument throws here, after the rest is set
+                // up; the exception is logged.
+                base.InstrIdentifier = iRemoterFTN.AutosamplerName;
             }
             catch (Exception e)
             {
