@@ -2274,7 +2274,8 @@ namespace ElveZa
                 samplesDoc.LoadXml(samplesXml);
                 //Create an extra list w/in the list
                 XmlNode newCollection = samplesDoc.DocumentElement;
-                XmlNode removedItem = newCollection.RemoveChild(newCollection.ChildNodes[rowIndex]);
+                // The row's place in the list, which a sorted grid does not show in order.
+                XmlNode removedItem = newCollection.RemoveChild(newCollection.ChildNodes[dataSet1.Tables["Injection"].Rows.IndexOf(((DataRowView)dataGridView1.Rows[rowIndex].DataBoundItem).Row)]);
                 UpdateGrid(newCollection.OuterXml);
                 //Try to maintain contextual position.
                 dataGridView1.CurrentCell = dataGridView1[0, rowIndexFromMouseDown];
@@ -2325,7 +2326,7 @@ namespace ElveZa
                 if (i != (int)Column.MethodFilePath)
                     dataString = dataString + cellText[colIndex[i]] + "\t";
             //Remove row from grid
-            XmlNode removedItem = newCollection.RemoveChild(newCollection.ChildNodes[rowIndex]);
+            XmlNode removedItem = newCollection.RemoveChild(newCollection.ChildNodes[dataSet1.Tables["Injection"].Rows.IndexOf(((DataRowView)dataGridView1.Rows[rowIndex].DataBoundItem).Row)]);
             //Copy row to clipboard.
             Clipboard.SetDataObject(dataString);
             // The row is removed through the XML copy and the grid is rebuilt. The clipboard then
@@ -2394,6 +2395,11 @@ namespace ElveZa
             samplesDoc.LoadXml(samplesXml);
             //Create an extra list w/in the list
             int rowIndex = rowIndexFromMouseDown;
+            // On the blank add row the lines are added at the end and no row is replaced; else
+            // the row's place in the list, which a sorted grid does not show in order.
+            bool pasteAtEnd = dataGridView1.Rows[rowIndex].IsNewRow;
+            if (!pasteAtEnd)
+                rowIndex = dataSet1.Tables["Injection"].Rows.IndexOf(((DataRowView)dataGridView1.Rows[rowIndex].DataBoundItem).Row);
             XmlNode newCollection = samplesDoc.DocumentElement;
             IDataObject clipboardObject = Clipboard.GetDataObject();
             string clipboardData = (string)clipboardObject.GetData(DataFormats.Text);
@@ -2424,7 +2430,7 @@ namespace ElveZa
                             {
                                 if (!dataGridView1.Columns[j].Visible) continue;
 
-								if (j == 5) //Method
+								if (columnOrderArray.IndexOf(j) == (int)Column.Method)
                                 {
 									XmlNode methodNode = injection.SelectSingleNode("Method");
 									// A pasted method name becomes a full path under the current
@@ -2463,12 +2469,16 @@ namespace ElveZa
                         // clipboard order below the target row. For example, two lines pasted at
                         // index 2 land at 3 and 4. Removing node 2 afterwards moves them to 2 and
                         // 3.
-                        newCollection.InsertAfter(injection, newCollection.ChildNodes[rowIndex + t]);
+                        if (pasteAtEnd)
+                            newCollection.AppendChild(injection);
+                        else
+                            newCollection.InsertAfter(injection, newCollection.ChildNodes[rowIndex + t]);
                     }
                 }
                 // The target row is removed after the inserts so that its index stays fixed while
                 // the lines are added.
-                newCollection.RemoveChild(newCollection.ChildNodes[rowIndex]);
+                if (!pasteAtEnd)
+                    newCollection.RemoveChild(newCollection.ChildNodes[rowIndex]);
             }
             catch(Exception)
             {}
