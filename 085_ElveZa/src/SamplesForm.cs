@@ -1913,7 +1913,7 @@ namespace ElveZa
                 }
                 copyText += copyDict[displayDict[i]] + "\t";
             }
-            root.RemoveChild(root.ChildNodes[myRow]);
+            root.RemoveChild(root.ChildNodes[dataSet1.Tables["Injection"].Rows.IndexOf(((DataRowView)dataGridView1.Rows[myRow].DataBoundItem).Row)]);
             Clipboard.SetDataObject(copyText);
             UpdateGrid(root.OuterXml);
             dataGridView1.CurrentCell = dataGridView1[0, rowIndexFromMouseDown];
@@ -1962,6 +1962,9 @@ namespace ElveZa
             doc.LoadXml(oldXml);
             Int32 myRow = rowIndexFromMouseDown;
             bool pasteAtEnd = dataGridView1.Rows[myRow].IsNewRow;
+            // The row's place in the list, which a sorted grid does not show in order.
+            if (!pasteAtEnd)
+                myRow = dataSet1.Tables["Injection"].Rows.IndexOf(((DataRowView)dataGridView1.Rows[myRow].DataBoundItem).Row);
             XmlNode root = doc.DocumentElement;
 
             // Clipboard rows are split on '\n' and cells on tabs, which matches what copyRow and
