@@ -641,13 +641,18 @@ namespace ElveZa
             {
                 string name = fileName.Substring(fileName.LastIndexOf("\\") + 1);
                 name = name.Substring(0, name.LastIndexOf("."));
-                SetFormCaption(name);
 
                 // bloadSample stops RowsAdded from filling default values into rows that arrive
                 // from the file.
                 bloadSample = true;
-                LoadSampleList(fileName);
-                bloadSample = false;
+                try
+                {
+                    LoadSampleList(fileName);
+                }
+                finally
+                {
+                    bloadSample = false;
+                }
 
                 // Count - 1 skips the new-row placeholder, which exists because AllowUserToAddRows
                 // is true.
@@ -655,6 +660,7 @@ namespace ElveZa
                 {
                     dataGridView1.Rows[i].Cells[5].Value = GetFileName(dataGridView1.Rows[i].Cells[7].Value.ToString());
                 }
+                SetFormCaption(name);
                 mruManager.Add(fileName);
             }
             catch (Exception exc)
@@ -2098,9 +2104,8 @@ namespace ElveZa
             dataGridView1.Update();
             for (int i = 0; i < dataGridView1.Rows.Count - 1; i++)
             {
-                // IndexOf finds the column whose display position equals MethodFilePath's value.
-                // Load puts the path column at that last position.
-                dataGridView1.Rows[i].Cells[5].Value = GetFileName(dataGridView1.Rows[i].Cells[columnOrderArray.IndexOf((int)Column.MethodFilePath)].Value.ToString());
+                // The path column, whatever its display position.
+                dataGridView1.Rows[i].Cells[5].Value = GetFileName(dataGridView1.Rows[i].Cells[(int)Column.MethodFilePath].Value.ToString());
             }
             UpdateAllRowsStyle();
             this.ValidateRows();
