@@ -221,6 +221,13 @@ namespace ElveZa.SamplesTests
 			Pump(() => false, 100);
 		}
 
+		/// <summary>Sorts the grid by a column, as a second click on its header does (descending).</summary>
+		public void SortDescending(int column)
+		{
+			Grid.Sort(Grid.Columns[column], System.ComponentModel.ListSortDirection.Descending);
+			Pump(() => false, 50);
+		}
+
 		/// <summary>Types a value into a cell and leaves the cell, as a user does.</summary>
 		public void Type(int column, int row, string text)
 		{

@@ -184,6 +184,19 @@ namespace ElveZa.SamplesTests
 		}
 
 		[Test]
+		public void TheRowDeletedFromASortedListIsTheOneShown()
+		{
+			string file = WriteSampleList("Sorted", WriteMethod("SortedMethod", "254"), "Sample 1", "Sample 2", "Sample 3");
+			console.OpenSamplesPage();
+			console.OpenFile(file);
+
+			console.SortDescending(1);
+			Assert.AreEqual("Sample 3", console.Cell(1, 0));
+			console.ChooseRowMenu(0, "&Delete Row");
+			CollectionAssert.AreEquivalent(new[] { "Sample 1", "Sample 2" }, new[] { 0, 1 }.Select(r => console.Cell(1, r)).ToArray());
+		}
+
+		[Test]
 		public void ValuesOutsideTheirRangesAreMarkedWithTheirRulesAndBlockNothingElse()
 		{
 			string file = WriteSampleList("Ranges", WriteMethod("RangesMethod", "254"), "Sample 1");
