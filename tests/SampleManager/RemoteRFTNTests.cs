@@ -92,6 +92,14 @@ namespace ElveZa.SampleManagerTests
 		}
 
 		[Test]
+		public void BothTemperaturesAreSetTogetherOnAFreshDriver()
+		{
+			RemoteRFTN sm = Driver();
+			sm.SetTemperature("40", "10");
+			WaitFor(() => Status(sm, "ColumnTempSetPointDegC") == "40.0" && Status(sm, "SampleTempSetPointDegC") == "10.0");
+		}
+
+		[Test]
 		public void ConfigurationIsUnpackedIntoTheModulesPresent()
 		{
 			RemoteRFTN sm = Driver();
