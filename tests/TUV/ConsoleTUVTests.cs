@@ -145,6 +145,20 @@ namespace ElveZa.TUVTests
 		}
 
 		[Test]
+		public void ControlPanelFollowsANewConfiguration()
+		{
+			RemoteTUV other = RemoteTUVTests.Driver();
+			using (TUVControlPanel panel = new TUVControlPanel())
+			{
+				panel.SetConfig(driver.Name);
+				Assert.AreEqual(driver.Name, panel.InstrumentID);
+				Globals.Remote = new TUVSystem(other);
+				panel.SetConfig(other.Name);
+				Assert.AreEqual(other.Name, panel.InstrumentID, "status, online and exclusive checks follow the new detector");
+			}
+		}
+
+		[Test]
 		public void VersionGatesFollowTheDetectorsIcsVersion()
 		{
 			TUVFormManager fm = Manager();
