@@ -1177,8 +1177,10 @@ namespace ElveZa
                     appiLampLabel.Text = GetAPPIStatus(MSRoot["APPI_LAMP_STATE"].InnerText);
 
                     // Each ion-mode branch sets the full set of mode-dependent visibilities. An
-                    // ion mode that matches no branch leaves the layout from the previous poll in
-                    // place.
+                    // ion mode that matches no branch leaves the rest of the layout from the
+                    // previous poll in place.
+                    capillaryLabel.Visible = true;
+                    capillaryReadbackLabel.Visible = true;
                     if(ionMode == "NanoFlow+" || ionMode == "NanoFlow-")
                     {
                         //Manually Modify the display for the NanoFlow
@@ -1230,9 +1232,8 @@ namespace ElveZa
                         cone2ReadbackLabel.Visible = false;
                         apciTempReadback.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
                         coneReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
-                        // Only the APcI branch hides the capillary row. The other branches set its
-                        // text but never make it visible again, so a later switch out of APcI
-                        // keeps it hidden until something else shows it.
+                        // Only the APcI branch hides the capillary row. It is shown again before
+                        // the branches on each poll, so a later switch out of APcI brings it back.
                         capillaryLabel.Visible = false;
                         capillaryReadbackLabel.Visible = false;
                         appiLampLabel.Visible = false;
