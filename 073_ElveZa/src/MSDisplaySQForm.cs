@@ -343,6 +343,7 @@ namespace ElveZa
 			this.ionModeLabel.NumericFormat = ElveZa.ConsoleLabel.NumericFormatEnum.FloatingPoint;
 			this.ionModeLabel.Offline = false;
 			this.ionModeLabel.WordWrap = false;
+			this.ionModeLabel.Click += new System.EventHandler(this.ionModeLabel_Click);
 			// 
 			// dynodeLabel1
 			// 
