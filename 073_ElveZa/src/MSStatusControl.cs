@@ -716,6 +716,7 @@ namespace ElveZa
 			this.ionModeLabel.Text = "ES+";
 			this.ionModeLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.ionModeLabel.WordWrap = false;
+			this.ionModeLabel.Click += new System.EventHandler(this.ionModeLabel_Click);
 			// 
 			// modeLabel
 			// 
