@@ -31,6 +31,7 @@ namespace ElveZa
         private bool nanoFlowSourceFitted = false;
 
         private bool active = false;
+        private bool systemQcErrorShown = false;
 		private MSToolBar toolbar;
 		private MenuControl topMenu;
 
@@ -448,8 +449,12 @@ namespace ElveZa
 
 			toolbar.EnableButton(MSToolBar.ToolButton.StopFlow, pumpFlowing);
 
-            // Check for and present an error if performing a System Qc run ended abnormally
-            if (MSRoot["SYSTEM_QC_ERROR"].InnerText == "true")
+            // Check for and present an error if performing a System Qc run ended abnormally: once
+            // when the flag turns "true", and again only after it has cleared and been raised again
+            bool systemQcError = (MSRoot["SYSTEM_QC_ERROR"].InnerText == "true");
+            bool showSystemQcError = systemQcError && !systemQcErrorShown;
+            systemQcErrorShown = systemQcError;
+            if (showSystemQcError)
             {
                 // Obtain the status message to display to the user       
                 string currentstateErrorText = MSRoot["MS_HEALTH_TRANSLATION_ID"].InnerText;
