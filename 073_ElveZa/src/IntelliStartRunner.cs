@@ -179,7 +179,9 @@ namespace ElveZa
                 // therefore caches IDLE as the previous state and does not report this abort a
                 // second time. ABORTED is raised whenever AbortIntelliStart returns normally,
                 // whether or not a run was active.
-                q(IntelliStartProgress.IntelliStartState.IDLE, IntelliStartProgress.IntelliStartResult.ABORTED);
+                CompleteEvent handler = q;
+                if (handler != null)
+                    handler(IntelliStartProgress.IntelliStartState.IDLE, IntelliStartProgress.IntelliStartResult.ABORTED);
             }
             catch (Exception)
             {
