@@ -500,7 +500,7 @@ namespace ElveZa
                         }
                     }
                 }
-                else if ((bool) this.bSTDMCompoundsDataGridView.Rows[i].Cells["bEnableRow"].Value)
+                else if ((this.bSTDMCompoundsDataGridView.Rows[i].Cells["bEnableRow"].Value != null) && (bool) this.bSTDMCompoundsDataGridView.Rows[i].Cells["bEnableRow"].Value)
                 {
                     if (this.bSTDMCompoundsDataGridView.Rows[i].Cells["bCompoundMass"].Value != null)
                     {
