@@ -754,7 +754,7 @@ namespace ElveZa {
 				{
 				if (advancedMode)
 				{
-					if ((bool)this.aSTDMCompoundsDataGridView.Rows[row].Cells["aEnableRow"].Value)
+					if ((this.aSTDMCompoundsDataGridView.Rows[row].Cells["aEnableRow"].Value != null) && (bool)this.aSTDMCompoundsDataGridView.Rows[row].Cells["aEnableRow"].Value)
 					{
 						atleastOneCompoundValid = true;
 						break;
@@ -762,7 +762,7 @@ namespace ElveZa {
 				}
 				else
 				{
-					if ((bool)this.bSTDMCompoundsDataGridView.Rows[row].Cells["bEnableRow"].Value)
+					if ((this.bSTDMCompoundsDataGridView.Rows[row].Cells["bEnableRow"].Value != null) && (bool)this.bSTDMCompoundsDataGridView.Rows[row].Cells["bEnableRow"].Value)
 					{
 						atleastOneCompoundValid = true;
 						break;
@@ -790,7 +790,7 @@ namespace ElveZa {
 			{
 				if (advancedMode)
 				{
-					if ((bool)this.aSTDMCompoundsDataGridView.Rows[row].Cells["aEnableRow"].Value)
+					if ((this.aSTDMCompoundsDataGridView.Rows[row].Cells["aEnableRow"].Value != null) && (bool)this.aSTDMCompoundsDataGridView.Rows[row].Cells["aEnableRow"].Value)
 					{
 						formula = (string)(this.aSTDMCompoundsDataGridView.Rows[row].Cells["aCompoundMass"].Value);
 						mass = (formula == null) ? 0 : FormulaConverter.MassForumulaGetMonoisotopicMass(formula);
@@ -803,7 +803,7 @@ namespace ElveZa {
 				}
 				else
 				{
-					if ((bool)this.bSTDMCompoundsDataGridView.Rows[row].Cells["bEnableRow"].Value)
+					if ((this.bSTDMCompoundsDataGridView.Rows[row].Cells["bEnableRow"].Value != null) && (bool)this.bSTDMCompoundsDataGridView.Rows[row].Cells["bEnableRow"].Value)
 					{
 						formula = (string)(this.bSTDMCompoundsDataGridView.Rows[row].Cells["bCompoundMass"].Value);
 						mass = (formula == null) ? 0 : FormulaConverter.MassForumulaGetMonoisotopicMass(formula);
