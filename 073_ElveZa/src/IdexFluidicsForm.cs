@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -436,7 +437,7 @@ namespace ElveZa
                     bool flowing = SystemParameters.ToBool("IsPumpFlowing");
                     // The status is parsed as a double and then truncated, so "2.0" and "2.7" both
                     // give 2; a non-numeric value throws and is caught below.
-                    int fluidicsStatus = (int)double.Parse(MSStatusNode["FLUIDICS_STATUS"].InnerText);
+                    int fluidicsStatus = (int)double.Parse(MSStatusNode["FLUIDICS_STATUS"].InnerText, CultureInfo.InvariantCulture);
                     fluidicsControl.SetStatus(fluidicsStatus);
                     // On these models the flow display also takes the reservoir volume left, and
                     // the pump state comes from LC_PUMP_STATE instead of SystemParameters.
@@ -464,11 +465,11 @@ namespace ElveZa
                     fluidicsControl.SetVolumeLeft(MSStatusNode["FLUIDICS_VOLUME_LEFT_RB"].InnerText);
 
 					// display the diverter valve
-					int diverterValveStatus = (int)double.Parse(MSStatusNode["VALVE_POSITION_STATUS"].InnerText);
+					int diverterValveStatus = (int)double.Parse(MSStatusNode["VALVE_POSITION_STATUS"].InnerText, CultureInfo.InvariantCulture);
                     fluidicsControl.SetDivertValvePosition(diverterValveStatus);
 
                     // display the select  valve
-                    int selectValveStatus = (int)double.Parse(MSStatusNode["FLUIDICS_SELECT_VALVE_STATUS"].InnerText);
+                    int selectValveStatus = (int)double.Parse(MSStatusNode["FLUIDICS_SELECT_VALVE_STATUS"].InnerText, CultureInfo.InvariantCulture);
                     fluidicsControl.SetSelectValvePosition(selectValveStatus);
 
                     // show what is on the selected reservoir
@@ -481,11 +482,11 @@ namespace ElveZa
                     fluidicsControl.SetSelectedReservoir(MSStatusNode["FLUIDICS_RESERVOIR"].InnerText);
 
 					// display the syringe position
-                    double syringePosition = double.Parse(MSStatusNode["FLUIDICS_PERCENT_LEFT_RB"].InnerText);
+                    double syringePosition = double.Parse(MSStatusNode["FLUIDICS_PERCENT_LEFT_RB"].InnerText, CultureInfo.InvariantCulture);
                     fluidicsControl.SetSyringePosition(syringePosition);
 
 					// display the time left
-                    double timeRemaining = double.Parse(MSStatusNode["FLUIDICS_TIME_LEFT_RB"].InnerText);
+                    double timeRemaining = double.Parse(MSStatusNode["FLUIDICS_TIME_LEFT_RB"].InnerText, CultureInfo.InvariantCulture);
 					// An empty syringe always shows zero time left, whatever FLUIDICS_TIME_LEFT_RB
 					// holds.
 					if (syringePosition > 0)
