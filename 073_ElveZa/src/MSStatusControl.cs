@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
@@ -267,7 +268,7 @@ namespace ElveZa
                 {
                     // Unlike the other branch, these models use the raw value unshifted, and only
                     // 1, 3, 5 and 7 have names. Any other value, including 0, shows "Unknown".
-                    valvePositionAsInt = (int)Double.Parse(this.MSRoot["VALVE_POSITION_STATUS"].InnerText);
+                    valvePositionAsInt = (int)Double.Parse(this.MSRoot["VALVE_POSITION_STATUS"].InnerText, CultureInfo.InvariantCulture);
 
                     switch (valvePositionAsInt)
                     {
@@ -298,7 +299,7 @@ namespace ElveZa
                 }
                 else
                 {
-                    valvePositionAsInt = (int)Double.Parse(this.MSRoot["FLUIDICS_VALVE_POSITION_STATUS"].InnerText);
+                    valvePositionAsInt = (int)Double.Parse(this.MSRoot["FLUIDICS_VALVE_POSITION_STATUS"].InnerText, CultureInfo.InvariantCulture);
                     // For the other listed models the name comes from MSGlobals.selectValveLookup,
                     // keyed by the truncated integer position. The entry is cast to
                     // ValvePositionInfo, so the table must hold that type for every position the
@@ -313,7 +314,7 @@ namespace ElveZa
                 // Infusion, raw 2 shows Waste and raw 6 shows LC. Raw 3 becomes 4, which has no
                 // case and shows "Unknown". Double.Parse with a truncating cast means a reading
                 // such as "4.0" becomes 5 and shows Combined Infusion.
-                int valvePositionAsInt = (int)Double.Parse(this.MSRoot["VALVE_POSITION_STATUS"].InnerText) + 1;
+                int valvePositionAsInt = (int)Double.Parse(this.MSRoot["VALVE_POSITION_STATUS"].InnerText, CultureInfo.InvariantCulture) + 1;
 
                 switch (valvePositionAsInt)
                 {
