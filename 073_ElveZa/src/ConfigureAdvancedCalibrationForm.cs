@@ -112,7 +112,8 @@ namespace ElveZa
             {
                 altChecked = false;
                 this.selectedReferenceFileName = null;
-                referenceFileDropDown.SelectedIndex = MsForm.GetSelectedRefFileIndex();
+                // An index the list no longer holds, e.g. with an empty list, selects nothing.
+                referenceFileDropDown.SelectedIndex = (MsForm.GetSelectedRefFileIndex() < referenceFileDropDown.Items.Count) ? MsForm.GetSelectedRefFileIndex() : -1;
 
             }
             else
