@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 
 using System.Xml;
@@ -13,6 +14,16 @@ namespace ElveZa
 {
 	public partial class GetMSReadyConfigForm : ConsoleForm
 	{
+		/// <summary>
+		/// A stored value is parsed as SaveSettings wrote it, in the current culture; a missing one
+		/// takes the default, which is written with a point whatever the culture.
+		/// </summary>
+		private double RegDouble(string name, string defaultValue)
+		{
+			string value = (string) key.GetValue(name);
+			return (null == value) ? Convert.ToDouble(defaultValue, CultureInfo.InvariantCulture) : Convert.ToDouble(value);
+		}
+
 		/// <summary>
 		/// Reads every option from the registry key into the form's properties, applying a default
 		/// for each value the key does not hold. Values are read as strings and then parsed, so
@@ -32,21 +43,21 @@ namespace ElveZa
 					// example, on a TQ the start mass defaults to 40.0 with speeds 10.0 and 1.0.
 					// Otherwise it defaults to 2.0 with speeds 6.0 and 0.2.
 					if (MSGlobals.RemoteMS.IsTQ)
-						StartMass = Convert.ToDouble((string) key.GetValue("StartMass", "40.0"));
+						StartMass = RegDouble("StartMass", "40.0");
 					else
-						StartMass = Convert.ToDouble((string) key.GetValue("StartMass", "2.0"));
+						StartMass = RegDouble("StartMass", "2.0");
 
-					EndMass = Convert.ToDouble((string) key.GetValue("EndMass", "2040.0"));
+					EndMass = RegDouble("EndMass", "2040.0");
 
 					if (MSGlobals.RemoteMS.IsTQ)
 					{
-						SlowSpeed = Convert.ToDouble((string) key.GetValue("SlowSpeed", "10.0"));
-						FastSpeed = Convert.ToDouble((string) key.GetValue("FastSpeed", "1.0"));
+						SlowSpeed = RegDouble("SlowSpeed", "10.0");
+						FastSpeed = RegDouble("FastSpeed", "1.0");
 					}
 					else
 					{
-						SlowSpeed = Convert.ToDouble((string) key.GetValue("SlowSpeed"			, "6.0"));
-						FastSpeed = Convert.ToDouble((string) key.GetValue("FastSpeed"			, "0.2"));
+						SlowSpeed = RegDouble("SlowSpeed"			, "6.0");
+						FastSpeed = RegDouble("FastSpeed"			, "0.2");
 					}
 
 					ReferenceFile = (string) key.GetValue("ReferenceFile", DefaultReferenceFile);
@@ -55,24 +66,24 @@ namespace ElveZa
 					// "False". Only the exact text "True" counts as set here, so any other stored
 					// text reads as false.
 					PrintReport = ("True" == (string) key.GetValue("PrintReport", "False"));
-					TargetResolution = Convert.ToDouble((string) key.GetValue("TargetResolution", "0.5"));
-					TargetResolutionMS2 = Convert.ToDouble((string) key.GetValue("TargetResolutionMS2", "1.0"));
+					TargetResolution = RegDouble("TargetResolution", "0.5");
+					TargetResolutionMS2 = RegDouble("TargetResolutionMS2", "1.0");
 
 					ParameterFile = (string) key.GetValue("ParameterFile", DefaultParameterFile);
 					UseMass1 = ("True" == (string) key.GetValue("UseMass1", "True"));
-					Mass1 = Convert.ToDouble((string) key.GetValue("Mass1"			, "172.88"));
+					Mass1 = RegDouble("Mass1"			, "172.88");
 					Mass1Span = Convert.ToDouble((string) key.GetValue("Mass1Span"	, "10"));
 
 					UseMass2 = ("True" == (string) key.GetValue("UseMass2", "True"));
-					Mass2 = Convert.ToDouble((string) key.GetValue("Mass2"			, "472.67"));
+					Mass2 = RegDouble("Mass2"			, "472.67");
 					Mass2Span = Convert.ToDouble((string) key.GetValue("Mass2Span"	, "10"));
 
 					UseMass3 = ("True" == (string) key.GetValue("UseMass3", "True"));
-					Mass3 = Convert.ToDouble((string) key.GetValue("Mass3"			, "1072.25"));
+					Mass3 = RegDouble("Mass3"			, "1072.25");
 					Mass3Span = Convert.ToDouble((string) key.GetValue("Mass3Span"	, "10"));
 
 					UseMass4 = ("True" == (string) key.GetValue("UseMass4", "True"));
-					Mass4 = Convert.ToDouble((string) key.GetValue("Mass4"			, "1971.61"));
+					Mass4 = RegDouble("Mass4"			, "1971.61");
 					Mass4Span = Convert.ToDouble((string) key.GetValue("Mass4Span"	, "10"));
 
 					SetupFluidics = ("True" == (string) key.GetValue("SetupFluidics", "True"));
@@ -84,19 +95,19 @@ namespace ElveZa
 					DesolvationGasFlow = Convert.ToDouble((string) key.GetValue("DesolvationGasFlow", "500"));
 
 					SourceTuneUseMass1 = ("True" == (string) key.GetValue("SourceTuneUseMass1", "True"));
-					SourceTuneMass1 = Convert.ToDouble((string) key.GetValue("SourceTuneMass1", "172.88"));
+					SourceTuneMass1 = RegDouble("SourceTuneMass1", "172.88");
 					SourceTuneMass1Span = Convert.ToDouble((string) key.GetValue("SourceTuneMass1Span", "10"));
 
 					SourceTuneUseMass2 = ("True" == (string) key.GetValue("SourceTuneUseMass2", "True"));
-					SourceTuneMass2 = Convert.ToDouble((string) key.GetValue("SourceTuneMass2", "472.67"));
+					SourceTuneMass2 = RegDouble("SourceTuneMass2", "472.67");
 					SourceTuneMass2Span = Convert.ToDouble((string) key.GetValue("SourceTuneMass2Span", "10"));
 
 					SourceTuneUseMass3 = ("True" == (string) key.GetValue("SourceTuneUseMass3", "True"));
-					SourceTuneMass3 = Convert.ToDouble((string) key.GetValue("SourceTuneMass3", "1072.25"));
+					SourceTuneMass3 = RegDouble("SourceTuneMass3", "1072.25");
 					SourceTuneMass3Span = Convert.ToDouble((string) key.GetValue("SourceTuneMass3Span", "10"));
 
 					SourceTuneUseMass4 = ("True" == (string) key.GetValue("SourceTuneUseMass4", "True"));
-					SourceTuneMass4 = Convert.ToDouble((string) key.GetValue("SourceTuneMass4", "1971.61"));
+					SourceTuneMass4 = RegDouble("SourceTuneMass4", "1971.61");
 					SourceTuneMass4Span = Convert.ToDouble((string) key.GetValue("SourceTuneMass4Span", "10"));
 
 					SourceTuneParameterFile = (string) key.GetValue("SourceTuneParameterFile", DefaultSourceTuneParameterFile);
@@ -106,7 +117,7 @@ namespace ElveZa
 					SourceFluidicsFlowStateCombined = ("True" == (string) key.GetValue("SourceFluidicsFlowStateCombined", "True"));
 					// The registry name is prefixed with SourceTune, but the property is
 					// LCFlowRate. Both names must change together here and in SaveSettings.
-					LCFlowRate = Convert.ToDouble((string) key.GetValue("SourceTuneLCFlowRate", "0.0"));
+					LCFlowRate = RegDouble("SourceTuneLCFlowRate", "0.0");
 
 					// The SIR and MRM defaults are swapped between instrument types. On a TQ, MRM
 					// is on by default; on others, SIR is. A stored value overrides either
@@ -133,7 +144,7 @@ namespace ElveZa
 					// This is the only integer read. It works only because SaveSettings stores it
 					// as text. A DWORD value would make the string cast throw.
 					NumberOfDaughters = Convert.ToInt32((string) key.GetValue("NumberOfDaughters", "1"));
-					LowestDaughterIon = Convert.ToDouble((string) key.GetValue("LowestDaughterIon", "70.0"));
+					LowestDaughterIon = RegDouble("LowestDaughterIon", "70.0");
 
 					SaveExperimentFiles = "True" == (string) key.GetValue("SaveExperimentFiles", "True");
 					ConeOptimiseExperiment = (string) key.GetValue("ConeOptimiseExperiment", DefaultConeOptimiseExperiment);
@@ -143,9 +154,9 @@ namespace ElveZa
 					ReportOutputFilename = (string) key.GetValue("ReportOutputFilename", DefaultReportOutputFilename);
 
 					SirOutputFilename = (string) key.GetValue("SirOutputFilename", DefaultSirOutputFilename);
-					SirOutputRuntime = Convert.ToDouble((string) key.GetValue("SirOutputRuntime", "5.0"));
+					SirOutputRuntime = RegDouble("SirOutputRuntime", "5.0");
 					MrmOutputFilename = (string) key.GetValue("MrmOutputFilename", DefaultMrmOutputFilename);
-					MrmOutputRuntime = Convert.ToDouble((string) key.GetValue("MrmOutputRuntime", "5.0"));
+					MrmOutputRuntime = RegDouble("MrmOutputRuntime", "5.0");
 
 					// Method Developer
 
