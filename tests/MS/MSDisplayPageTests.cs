@@ -105,6 +105,44 @@ namespace ElveZa.ServerTests.MS
 		}
 
 		/// <summary>
+		/// IntelliStart's page, as its realtime thread hands it two status reports of a system QC run that ended abnormally:
+		/// the warning opens once, not on each poll.
+		/// </summary>
+		[Test]
+		public void TheSystemQcErrorOpensOneWarningOverTwoPolls()
+		{
+			string report = null;
+			new MSInterop.DocumentClass().GetStatusReport(ref report);
+			report = report.Replace("<SYSTEM_QC_ERROR>false</SYSTEM_QC_ERROR>", "<SYSTEM_QC_ERROR>true</SYSTEM_QC_ERROR>");
+			Assert.That(report, Does.Contain("<SYSTEM_QC_ERROR>true</SYSTEM_QC_ERROR>"));
+			int warnings = 0;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+			timer.Tick += delegate
+			{
+				Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name.Contains("MessageBox"));
+				Button ok = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+				if (ok == null)
+					return;
+				warnings++;
+				ok.PerformClick();
+			};
+			timer.Start();
+			using (Form page = new MS::ElveZa.IntelliStartMainForm(top, console))
+			{
+				try
+				{
+					MSOptimisationTests.Invoke(page, "DisplayStatusData", report);
+					MSOptimisationTests.Invoke(page, "DisplayStatusData", report);
+				}
+				finally
+				{
+					timer.Dispose();
+				}
+			}
+			Assert.That(warnings, Is.EqualTo(1));
+		}
+
+		/// <summary>
 		/// A sequence run to its end by a runner that no page follows: its end is taken, not reported as a lost tune page.
 		/// </summary>
 		[Test]
