@@ -217,9 +217,7 @@ namespace ElveZa
                     break;
 
                 case 3: //Mass val
-                    // On a parse failure the mass check below is skipped and the cell keeps the
-                    // unparsed text, unlike the cone and collision columns, which revert on a
-                    // parse error.
+                    // On a parse failure the cell reverts, as in the cone and collision columns.
                     if (!double.TryParse(cellStrVal, out parsedVal))
                     {
                         isParseError = true;
@@ -230,7 +228,7 @@ namespace ElveZa
                     scanSpanCol = (int)GetFunctionTableData(e.RowIndex, 6);
                     // The check covers the whole scan window, not only the centre mass. With
                     // limits 2 to 1000 and a span of 10, the mass must lie between 7 and 995.
-                    if (!IsMassInRange(parsedVal, scanSpanCol) && !isParseError)
+                    if (!IsMassInRange(parsedVal, scanSpanCol) || isParseError)
                     {
                         tmpCellVal = GetFunctionTableData(e.RowIndex, e.ColumnIndex);
                         cell.Value = tmpCellVal.ToString();
