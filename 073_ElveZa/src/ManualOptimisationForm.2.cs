@@ -276,7 +276,7 @@ namespace ElveZa
 
             // If the configuration key is missing, defaults are created in the registry instead of
             // being read from it.
-            RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Velrevel\\ManualOptimisation\\Configuration", true);
+            RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Velrevel\\ManualOptimisation\\Configuration", false);
 
             if (key != null)
             {
@@ -954,7 +954,7 @@ namespace ElveZa
 		{
 			try
 			{
-				RegistryKey localKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Velrevel", true);
+				RegistryKey localKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Velrevel", false);
 				if (localKey != null)
 				{
 					this.instPathFile = (string)localKey.GetValue("InstrumentPath");
