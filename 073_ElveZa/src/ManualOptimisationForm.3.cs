@@ -501,7 +501,7 @@ namespace ElveZa
                      // the defaults.
                      if (active == false)
                      {
-                        RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Velrevel\ManualOptimisation\Configuration", true);
+                        RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Velrevel\ManualOptimisation\Configuration", false);
                         string parent_reg = (string)regKey.GetValue("Parent");
                         string daughter_reg = (string)regKey.GetValue("Daughter");
                         string cone_reg = (string)regKey.GetValue("Cone");
@@ -601,7 +601,7 @@ namespace ElveZa
 
                      if (active == false)
                      {
-                        RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Velrevel\ManualOptimisation\Configuration", true);
+                        RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Velrevel\ManualOptimisation\Configuration", false);
                         string parent_reg = (string)regKey.GetValue("Parent");
                         string daughter_reg = (string)regKey.GetValue("Daughter");
                         string cone_reg = (string)regKey.GetValue("Cone");
