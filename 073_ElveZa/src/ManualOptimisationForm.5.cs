@@ -537,11 +537,10 @@ namespace ElveZa
 
         private void tuneResetButton_Click(object sender, EventArgs e)
         {			
-            // With no selection the index is -1 and the Items lookup below throws
-            // ArgumentOutOfRangeException.
+            // With no selection the index is -1, and the name is left empty.
             int index = this.tuneDropdown.SelectedIndex;
 
-            string strFunctionName = this.tuneDropdown.Items[index].ToString();
+            string strFunctionName = index >= 0 ? this.tuneDropdown.Items[index].ToString() : string.Empty;
 
             // The reset reloads from the current file path, not from the dropdown choice.
             this.ResetDataFromFile(this.currIprFullPath);
