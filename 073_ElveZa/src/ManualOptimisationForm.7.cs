@@ -643,7 +643,15 @@ namespace ElveZa
                 // The file is written before OpenTuneFile reloads the same path. Reversing the
                 // order would reload the old contents. strSettingXML is passed by ref so the
                 // reload can replace it.
-                WriteToFile(currIprFullPath);
+                try
+                {
+                    WriteToFile(currIprFullPath);
+                }
+                catch (Exception saveException)
+                {
+                    MessageBox.Show(saveException.Message, "Error");
+                    return;
+                }
                 msStatusUpdater.OpenTuneFile(currIprFullPath, ref this.strSettingXML);
             }
         }
