@@ -521,9 +521,8 @@ namespace ElveZa
 				}
 				else
 				{
-					// On re-activation the pressure conversion is set to "Count" with a factor of
-					// 1.0.
-					this.manualOptStatusPlot.SetPressureConversion("Count", 1.0);
+					// On re-activation the plot takes up the configured pressure units and factor again.
+					this.manualOptStatusPlot.SetPressureConversion(Globals.PressureUnits, Globals.PressureConversionFactor);
 				}
 
 				// turn on plot updates 
