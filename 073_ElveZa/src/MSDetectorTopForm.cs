@@ -1874,7 +1874,7 @@ namespace ElveZa
                             // The Spitfire/Vulcan readback is parsed as a double and truncated to
                             // int. Only the odd values 1, 3, 5 and 7 are mapped; any other value
                             // leaves the previous text on screen.
-                            iValvePosStatus = (int)double.Parse(root["VALVE_POSITION_STATUS"].InnerText);
+                            iValvePosStatus = (int)double.Parse(root["VALVE_POSITION_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
                             switch (iValvePosStatus)
                             {
                                 case 1: // TQN = 1/Idex = 0
@@ -1893,7 +1893,7 @@ namespace ElveZa
                         }
                         else
 						{
-							iValvePosStatus = (int)double.Parse(root["FLUIDICS_VALVE_POSITION_STATUS"].InnerText);
+							iValvePosStatus = (int)double.Parse(root["FLUIDICS_VALVE_POSITION_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
 							// The other fluidics models look the position up in a shared table
 							// keyed by the raw status. If a position is missing, the cast yields
 							// null and reading Name throws, which ends this refresh at the outer
@@ -1906,7 +1906,7 @@ namespace ElveZa
 					{
                         if (!iRemoteMS.IsKestrel)
                         {
-                            int iValvePosStatus = (int)double.Parse(root["VALVE_POSITION_STATUS"].InnerText);
+                            int iValvePosStatus = (int)double.Parse(root["VALVE_POSITION_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
                             // Adding 1 shifts this readback to the 1-based numbering used by the
                             // switch below, so a raw 0 shows Infusion. Values with no case, such
                             // as 4 after the shift, leave the text unchanged.
@@ -2230,18 +2230,18 @@ namespace ElveZa
 					}
 					// maintenance counter values
 					// Service Days
-					double dblServiceDays = Convert.ToDouble(root["DAYS_SINCE_LAST_SERVICE"].InnerText);
+					double dblServiceDays = Convert.ToDouble(root["DAYS_SINCE_LAST_SERVICE"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
 					// A negative day count is shown as zero. The threshold is taken as given.
 					serviceDaysCounterControl.CounterValue = (dblServiceDays < 0) ? 0 : dblServiceDays;
-					serviceDaysCounterControl.Threshold = Convert.ToDouble(root["DAYS_SINCE_LAST_SERVICE_THRESHOLD"].InnerText);
+					serviceDaysCounterControl.Threshold = Convert.ToDouble(root["DAYS_SINCE_LAST_SERVICE_THRESHOLD"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
 					// Operate time
-					operateTimeCounterValue = Convert.ToDouble(root["OPERATE_TIME"].InnerText);
+					operateTimeCounterValue = Convert.ToDouble(root["OPERATE_TIME"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
 					// Vacuum time
-					vacuumTimeCounterValue = Convert.ToDouble(root["VACUUM_TIME"].InnerText);
+					vacuumTimeCounterValue = Convert.ToDouble(root["VACUUM_TIME"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
 					// Operate switches
-					operateSwitchesCounterValue = Convert.ToDouble(root["OPERATE_SWITCHES"].InnerText);
+					operateSwitchesCounterValue = Convert.ToDouble(root["OPERATE_SWITCHES"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
 					// Polarity switches
-					polaritySwitchesCounterValue = Convert.ToDouble(root["POLARITY_SWITCHES"].InnerText);
+					polaritySwitchesCounterValue = Convert.ToDouble(root["POLARITY_SWITCHES"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
 				}
 			}
 			catch (Exception exc)
