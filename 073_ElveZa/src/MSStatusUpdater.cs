@@ -402,77 +402,77 @@ namespace ElveZa
           if ("XEVO-TQMS" == this.MSType)
           {
             MSSpitfirePlots msPlots = (MSSpitfirePlots)this.msPlots;
-            msPlots.TIC = Convert.ToDouble(mstsRoot["FUNCTION1_TIC"].InnerText);
-            msPlots.AnalyserVacuumData = Convert.ToDouble(mstsRoot["ANALYSER_VACUUM_READING"].InnerText);
-            msPlots.SourceTemperatureData = Convert.ToDouble(mstsRoot["SOURCE_TEMPERATURE_RB"].InnerText);
-            msPlots.DesolvationTemperatureData = Convert.ToDouble(mstsRoot["DESOLVATION_TEMPERATURE_RB"].InnerText);
+            msPlots.TIC = Convert.ToDouble(mstsRoot["FUNCTION1_TIC"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.AnalyserVacuumData = Convert.ToDouble(mstsRoot["ANALYSER_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.SourceTemperatureData = Convert.ToDouble(mstsRoot["SOURCE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.DesolvationTemperatureData = Convert.ToDouble(mstsRoot["DESOLVATION_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
 
             // The probe temperature is read only for the APcI and APPI modes. Every other mode
             // plots 0.0, so the element may be absent then.
             if (ion_mode == "APcI+" || ion_mode == "APcI-" || ion_mode == "APPI+" || ion_mode == "APPI-" || ion_mode == "APPI+/APcI+" || ion_mode == "APPI-/APcI-")
-              msPlots.APcIProbeTemperatureData = Convert.ToDouble(mstsRoot["PROBE_TEMPERATURE_RB"].InnerText);
+              msPlots.APcIProbeTemperatureData = Convert.ToDouble(mstsRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
             else
               msPlots.APcIProbeTemperatureData = 0.0;
-            msPlots.ConeGasFlowData = Convert.ToDouble(mstsRoot["CONE_GAS_FLOW_RB"].InnerText);
-            msPlots.DesolvationGasFlowData = Convert.ToDouble(mstsRoot["DESOLVATION_GAS_FLOW_RB"].InnerText);
-            msPlots.NanoflowGasFlowData = Convert.ToDouble(mstsRoot["NANO_FLOW_RB"].InnerText);
-            msPlots.ExtractorLensData = Convert.ToDouble(mstsRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText);
-            msPlots.TurboSpeedData = Convert.ToDouble(mstsRoot["SOURCE_TURBO_SPEED_RB"].InnerText);
-            msPlots.InstrumentTemperatureData = Convert.ToDouble(mstsRoot["LENS_UNIT_TEMPERATURE_INT_RB"].InnerText);
-            msPlots.CollisionCellPressure = Convert.ToDouble(mstsRoot["COLLISION_VACUUM_READING"].InnerText);
+            msPlots.ConeGasFlowData = Convert.ToDouble(mstsRoot["CONE_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.DesolvationGasFlowData = Convert.ToDouble(mstsRoot["DESOLVATION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.NanoflowGasFlowData = Convert.ToDouble(mstsRoot["NANO_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.ExtractorLensData = Convert.ToDouble(mstsRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.TurboSpeedData = Convert.ToDouble(mstsRoot["SOURCE_TURBO_SPEED_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.InstrumentTemperatureData = Convert.ToDouble(mstsRoot["LENS_UNIT_TEMPERATURE_INT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.CollisionCellPressure = Convert.ToDouble(mstsRoot["COLLISION_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
           }
           else if ("XEVO-TQS" == this.MSType)
           {
             MSVulcanPlots msPlots = (MSVulcanPlots)this.msPlots;
-            msPlots.TIC = Convert.ToDouble(mstsRoot["FUNCTION1_TIC"].InnerText);
-            msPlots.AnalyserVacuumData = Convert.ToDouble(mstsRoot["ANALYSER_VACUUM_READING"].InnerText);
-            msPlots.SourceTemperatureData = Convert.ToDouble(mstsRoot["SOURCE_TEMPERATURE_RB"].InnerText);
-            msPlots.DesolvationTemperatureData = Convert.ToDouble(mstsRoot["DESOLVATION_TEMPERATURE_RB"].InnerText);
+            msPlots.TIC = Convert.ToDouble(mstsRoot["FUNCTION1_TIC"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.AnalyserVacuumData = Convert.ToDouble(mstsRoot["ANALYSER_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.SourceTemperatureData = Convert.ToDouble(mstsRoot["SOURCE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.DesolvationTemperatureData = Convert.ToDouble(mstsRoot["DESOLVATION_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
 
             if (ion_mode == "APcI+" || ion_mode == "APcI-" || ion_mode == "APPI+" || ion_mode == "APPI-" || ion_mode == "APPI+/APcI+" || ion_mode == "APPI-/APcI-")
-              msPlots.APcIProbeTemperatureData = Convert.ToDouble(mstsRoot["PROBE_TEMPERATURE_RB"].InnerText);
+              msPlots.APcIProbeTemperatureData = Convert.ToDouble(mstsRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
             else
               msPlots.APcIProbeTemperatureData = 0.0;
-            msPlots.ConeGasFlowData = Convert.ToDouble(mstsRoot["CONE_GAS_FLOW_RB"].InnerText);
-            msPlots.DesolvationGasFlowData = Convert.ToDouble(mstsRoot["DESOLVATION_GAS_FLOW_RB"].InnerText);
-            msPlots.NanoflowGasFlowData = Convert.ToDouble(mstsRoot["NANO_FLOW_RB"].InnerText);
-            msPlots.ExtractorLensData = Convert.ToDouble(mstsRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText);
-            msPlots.TurboSpeedData = Convert.ToDouble(mstsRoot["SOURCE_TURBO_SPEED_RB"].InnerText);
-            msPlots.InstrumentTemperatureData = Convert.ToDouble(mstsRoot["LENS_UNIT_TEMPERATURE_INT_RB"].InnerText);
-            msPlots.CollisionCellPressure = Convert.ToDouble(mstsRoot["COLLISION_VACUUM_READING"].InnerText);
+            msPlots.ConeGasFlowData = Convert.ToDouble(mstsRoot["CONE_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.DesolvationGasFlowData = Convert.ToDouble(mstsRoot["DESOLVATION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.NanoflowGasFlowData = Convert.ToDouble(mstsRoot["NANO_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.ExtractorLensData = Convert.ToDouble(mstsRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.TurboSpeedData = Convert.ToDouble(mstsRoot["SOURCE_TURBO_SPEED_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.InstrumentTemperatureData = Convert.ToDouble(mstsRoot["LENS_UNIT_TEMPERATURE_INT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.CollisionCellPressure = Convert.ToDouble(mstsRoot["COLLISION_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
           }
           else if ("ACQ-SQD2" == this.MSType || this.MSType == "XEVO-TQD")
           {
             MSHarrierPlots msPlots = (MSHarrierPlots)this.msPlots;
-            msPlots.TIC = Convert.ToDouble(mstsRoot["FUNCTION1_TIC"].InnerText);
-            msPlots.AnalyserVacuumData = Convert.ToDouble(mstsRoot["ANALYSER_VACUUM_READING"].InnerText);
-            msPlots.NanoflowGasFlowData = Convert.ToDouble(mstsRoot["NANOFLOW_GAS_PRESSURE_RB"].InnerText);
-            msPlots.SourceTemperatureData = Convert.ToDouble(mstsRoot["SOURCE_TEMPERATURE_RB"].InnerText);
-            msPlots.DesolvationTemperatureData = Convert.ToDouble(mstsRoot["DESOLVATION_TEMPERATURE_RB"].InnerText);
+            msPlots.TIC = Convert.ToDouble(mstsRoot["FUNCTION1_TIC"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.AnalyserVacuumData = Convert.ToDouble(mstsRoot["ANALYSER_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.NanoflowGasFlowData = Convert.ToDouble(mstsRoot["NANOFLOW_GAS_PRESSURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.SourceTemperatureData = Convert.ToDouble(mstsRoot["SOURCE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.DesolvationTemperatureData = Convert.ToDouble(mstsRoot["DESOLVATION_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
 
             if (ion_mode == "APcI+" || ion_mode == "APcI-" || ion_mode == "APPI+" || ion_mode == "APPI-" || ion_mode == "APPI+/APcI+" || ion_mode == "APPI-/APcI-")
-              msPlots.APcIProbeTemperatureData = Convert.ToDouble(mstsRoot["PROBE_TEMPERATURE_RB"].InnerText);
+              msPlots.APcIProbeTemperatureData = Convert.ToDouble(mstsRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
             else
               msPlots.APcIProbeTemperatureData = 0.0;
-            msPlots.ConeGasFlowData = Convert.ToDouble(mstsRoot["CONE_GAS_FLOW_RB"].InnerText);
-            msPlots.DesolvationGasFlowData = Convert.ToDouble(mstsRoot["DESOLVATION_GAS_FLOW_RB"].InnerText);
-            msPlots.ExtractorLensData = Convert.ToDouble(mstsRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText);
-            msPlots.TurboSpeedData = Convert.ToDouble(mstsRoot["TURBO_SPEED_RB"].InnerText);
-            msPlots.InstrumentTemperatureData = Convert.ToDouble(mstsRoot["AMBIENT_TEMPERATURE_RB"].InnerText);
-            msPlots.CoronaCurrentData = Convert.ToDouble(mstsRoot["CORONA_CURRENT_RB"].InnerText);
-            msPlots.CoronaVoltageData = Convert.ToDouble(mstsRoot["CORONA_VOLTAGE_RB"].InnerText);
+            msPlots.ConeGasFlowData = Convert.ToDouble(mstsRoot["CONE_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.DesolvationGasFlowData = Convert.ToDouble(mstsRoot["DESOLVATION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.ExtractorLensData = Convert.ToDouble(mstsRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.TurboSpeedData = Convert.ToDouble(mstsRoot["TURBO_SPEED_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.InstrumentTemperatureData = Convert.ToDouble(mstsRoot["AMBIENT_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.CoronaCurrentData = Convert.ToDouble(mstsRoot["CORONA_CURRENT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.CoronaVoltageData = Convert.ToDouble(mstsRoot["CORONA_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
             // ACQ-SQD2 does not read COLLISION_VACUUM_READING. XEVO-TQD does.
             if (this.MSType != "ACQ-SQD2")
             {
-                msPlots.CollisionCellPressure = Convert.ToDouble(mstsRoot["COLLISION_VACUUM_READING"].InnerText);
+                msPlots.CollisionCellPressure = Convert.ToDouble(mstsRoot["COLLISION_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
             }
             
           }
           else if( "ACQ-QDA" == MSType ||  MSType == "ACQ-TQDA" )
           {
             MSKestrelPlots msPlots = (MSKestrelPlots)this.msPlots;
-            // These types parse with en-US number format. All other branches use the current
-            // thread culture, so a decimal-comma locale reads their values differently.
+            // These types parse with en-US number format, the other branches invariantly: both
+            // read the status's decimal point whatever the locale.
             msPlots.TIC = Convert.ToDouble(mstsRoot["FUNCTION1_TIC"].InnerText, System.Globalization.CultureInfo.GetCultureInfo("en-US"));
             msPlots.SourceTemperatureData = Convert.ToDouble(mstsRoot["SOURCE_TEMPERATURE_RB"].InnerText, System.Globalization.CultureInfo.GetCultureInfo("en-US"));
             msPlots.ProbeTemperatureData = Convert.ToDouble(mstsRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.CultureInfo.GetCultureInfo("en-US"));
@@ -487,24 +487,24 @@ namespace ElveZa
           else
           {
             MSTrinityPlots msPlots = (MSTrinityPlots)this.msPlots;
-            msPlots.TIC = Convert.ToDouble(mstsRoot["FUNCTION1_TIC"].InnerText);
-            msPlots.AnalyserVacuumData = Convert.ToDouble(mstsRoot["ANALYSER_VACUUM_READING"].InnerText);
-            msPlots.SourceTemperatureData = Convert.ToDouble(mstsRoot["SOURCE_TEMPERATURE_RB"].InnerText);
-            msPlots.DesolvationTemperatureData = Convert.ToDouble(mstsRoot["DESOLVATION_TEMPERATURE_RB"].InnerText);
+            msPlots.TIC = Convert.ToDouble(mstsRoot["FUNCTION1_TIC"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.AnalyserVacuumData = Convert.ToDouble(mstsRoot["ANALYSER_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.SourceTemperatureData = Convert.ToDouble(mstsRoot["SOURCE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.DesolvationTemperatureData = Convert.ToDouble(mstsRoot["DESOLVATION_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
 
             if (ion_mode == "APcI+" || ion_mode == "APcI-" || ion_mode == "APPI+" || ion_mode == "APPI-" || ion_mode == "APPI+/APcI+" || ion_mode == "APPI-/APcI-")
-                msPlots.APcIProbeTemperatureData = Convert.ToDouble(mstsRoot["PROBE_TEMPERATURE_RB"].InnerText);
+                msPlots.APcIProbeTemperatureData = Convert.ToDouble(mstsRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
             else
                 msPlots.APcIProbeTemperatureData = 0.0;
-            msPlots.ConeGasFlowData = Convert.ToDouble(mstsRoot["CONE_GAS_FLOW_RB"].InnerText);
-            msPlots.DesolvationGasFlowData = Convert.ToDouble(mstsRoot["DESOLVATION_GAS_FLOW_RB"].InnerText);
-            msPlots.ExtractorLensData = Convert.ToDouble(mstsRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText);
+            msPlots.ConeGasFlowData = Convert.ToDouble(mstsRoot["CONE_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.DesolvationGasFlowData = Convert.ToDouble(mstsRoot["DESOLVATION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+            msPlots.ExtractorLensData = Convert.ToDouble(mstsRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
 
             // Compares against "ACQ-SQD", a type that reaches this branch because it is not
             // matched above.
             if (MSType != "ACQ-SQD")
             {
-                msPlots.CollisionCellPressure = Convert.ToDouble(mstsRoot["COLLISION_VACUUM_READING"].InnerText);
+                msPlots.CollisionCellPressure = Convert.ToDouble(mstsRoot["COLLISION_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
             }
             
           }
