@@ -414,25 +414,25 @@ namespace ElveZa
               }
 
               // update values OnChannelData
-              msPlots.TIC = Convert.ToDouble(MSRoot["FUNCTION1_TIC"].InnerText);
-              msPlots.AnalyserVacuumData = Convert.ToDouble(MSRoot["ANALYSER_VACUUM_READING"].InnerText);
-              msPlots.SourceTemperatureData = Convert.ToDouble(MSRoot["SOURCE_TEMPERATURE_RB"].InnerText);
-              msPlots.DesolvationTemperatureData = Convert.ToDouble(MSRoot["DESOLVATION_TEMPERATURE_RB"].InnerText);
+              msPlots.TIC = Convert.ToDouble(MSRoot["FUNCTION1_TIC"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+              msPlots.AnalyserVacuumData = Convert.ToDouble(MSRoot["ANALYSER_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+              msPlots.SourceTemperatureData = Convert.ToDouble(MSRoot["SOURCE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+              msPlots.DesolvationTemperatureData = Convert.ToDouble(MSRoot["DESOLVATION_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
               // need to handle probe temperature when there isnt one
               if ((ionMode == "APcI+") || (ionMode == "APcI-") || (ionMode == "APPI+") || (ionMode == "APPI-") ||
                   (ionMode == "APPI+/APcI+") || (ionMode == "APPI-/APcI-") )
               {
-                  msPlots.APcIProbeTemperatureData = Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText);
+                  msPlots.APcIProbeTemperatureData = Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
               } 
               else
               {
                   msPlots.APcIProbeTemperatureData = 0;
               }
-              msPlots.ConeGasFlowData = Convert.ToDouble(MSRoot["CONE_GAS_FLOW_RB"].InnerText);
-              msPlots.DesolvationGasFlowData = Convert.ToDouble(MSRoot["DESOLVATION_GAS_FLOW_RB"].InnerText);
-              msPlots.ExtractorLensData = Convert.ToDouble(MSRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText);
-              msPlots.TurboSpeedData = Convert.ToDouble(MSRoot["TURBO_SPEED_RB"].InnerText);
-              msPlots.InstrumentTemperatureData = Convert.ToDouble(MSRoot["AMBIENT_TEMPERATURE_RB"].InnerText);
+              msPlots.ConeGasFlowData = Convert.ToDouble(MSRoot["CONE_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+              msPlots.DesolvationGasFlowData = Convert.ToDouble(MSRoot["DESOLVATION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+              msPlots.ExtractorLensData = Convert.ToDouble(MSRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+              msPlots.TurboSpeedData = Convert.ToDouble(MSRoot["TURBO_SPEED_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+              msPlots.InstrumentTemperatureData = Convert.ToDouble(MSRoot["AMBIENT_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
               // send channel data
               buf.OnChannelStatusData(msPlots.GetChannelData());
           }
