@@ -162,6 +162,42 @@ namespace ElveZa.ServerTests.MS
 		}
 
 		/// <summary>
+		/// The status panes' observer goes on polling after a read of the instrument's status fails (as when the
+		/// connection drops for a moment): the next status reaches the pane.
+		/// </summary>
+		[Test]
+		public void TheStatusObserverGoesOnPollingAfterAFailedRead()
+		{
+			Manager();
+			int updates = 0;
+			using (ContainerControl pane = new ContainerControl())
+			{
+				new MS::ElveZa.StatusObserver(new FailingOnce()).Register(pane, s => Interlocked.Increment(ref updates));
+				for (int i = 0; i < 100 && updates == 0; i++)
+					Thread.Sleep(50);
+			}
+			Assert.That(updates, Is.GreaterThan(0));
+		}
+
+		/// <summary>The instrument's status, after one read that fails.</summary>
+		class FailingOnce : IStatusProvider
+		{
+			bool failed;
+			public string MSStatusXml
+			{
+				get
+				{
+					if (!failed)
+					{
+						failed = true;
+						throw new InvalidOperationException("The connection to the instrument was lost.");
+					}
+					return Instrument().MSStatusXml;
+				}
+			}
+		}
+
+		/// <summary>
 		/// The Interactive Display's fluidics control names the valve from the form's own status code: the stand-in's
 		/// idle valve (VALVE_POSITION_STATUS 0) is at Infusion.
 		/// </summary>
