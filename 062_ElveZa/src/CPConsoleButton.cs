@@ -16,7 +16,7 @@ namespace ElveZa
         private ImageList imageList1;
         private bool allowLaunch = true;
         private string defaultTooltip = string.Empty;
-        private string previousState = string.Empty;
+        private string previousState = null;
 
         public CPConsoleButton()
         {
