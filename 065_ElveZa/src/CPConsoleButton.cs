@@ -20,10 +20,10 @@ namespace ElveZa
         private String theConsoleArgs = null;
         private String defaultTooltip = String.Empty;
         /// <summary>
-        /// Starts empty, so a first SetState with an empty string is skipped and the button keeps
-        /// the image set by the constructor.
+        /// Starts null, so a first SetState with an empty string still sets the image, visibility
+        /// and tooltip.
         /// </summary>
-        private String previousState = String.Empty;
+        private String previousState = null;
 
         public CPConsoleButton()
         {
