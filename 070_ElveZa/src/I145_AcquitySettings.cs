@@ -217,7 +217,8 @@ namespace ElveZa
             Assembly[] a = AppDomain.CurrentDomain.GetAssemblies();
 
             foreach (Assembly aa in a)
-                if (aa.FullName.ToUpper().StartsWith(partialName.ToUpper()))
+                if (aa.FullName.ToUpper().StartsWith(partialName.ToUpper()) &&
+                    (aa.FullName.Length == partialName.Length || aa.FullName[partialName.Length] == ','))
                     return aa;
 
             // Search for the name plain in the same folder as the instrument
