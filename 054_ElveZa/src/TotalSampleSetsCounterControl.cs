@@ -169,8 +169,8 @@ namespace ElveZa
 		/// <param name="statusXml"></param>
 		public void UpdateControl(string statusXml)
 		{
-			// A null report leaves the displayed count unchanged.
-			if (statusXml != null)
+			// A null or empty report leaves the displayed count unchanged.
+			if (!string.IsNullOrEmpty(statusXml))
 			{
 				System.Xml.XmlDocument customScanDoc = new System.Xml.XmlDocument();
 				// With no resolver, external DTDs and entities named in the report are not
