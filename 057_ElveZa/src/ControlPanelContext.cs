@@ -16,7 +16,14 @@ namespace ElveZa
         {
             if (m == null)
                 m = new MutexSecurity.MutexCreator().CreateMutexNoSecurity("CMControlPanelContext");
-            isLocked = m.WaitOne();
+            try
+            {
+                isLocked = m.WaitOne();
+            }
+            catch (AbandonedMutexException)
+            {
+                isLocked = true;
+            }
         }
 
         public bool IsLocked { get { return isLocked; } }
