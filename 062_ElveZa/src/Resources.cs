@@ -16,8 +16,12 @@ namespace ElveZa {
 			}
 			// WaitOne blocks until no other ControlPanelContext on the machine holds the named
 			// mutex, so the constructor can stall indefinitely; IsLocked records whether it was
-			// acquired.
-			this.isLocked = m.WaitOne();
+			// acquired. A mutex abandoned by another holder also counts as acquired.
+			try {
+				this.isLocked = m.WaitOne();
+			} catch (System.Threading.AbandonedMutexException) {
+				this.isLocked = true;
+			}
 		}
 
 		public bool IsLocked {
