@@ -1004,8 +1004,16 @@ namespace ElveZa
                 MutexSecurity.MutexCreator mmc = new MutexSecurity.MutexCreator();
                 m = mmc.CreateMutexNoSecurity("PDAControlPanelContext");
             }
-            // WaitOne has no timeout, so a caller blocks until the holder releases the mutex.
-            isLocked = m.WaitOne();
+            // WaitOne has no timeout, so a caller blocks until the holder releases the mutex; a
+            // mutex abandoned by another holder also counts as acquired.
+            try
+            {
+                isLocked = m.WaitOne();
+            }
+            catch (AbandonedMutexException)
+            {
+                isLocked = true;
+            }
         }
         public bool IsLocked
         {
