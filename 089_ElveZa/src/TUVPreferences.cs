@@ -34,6 +34,7 @@ namespace ElveZa
 		private bool shutterIdleEnabledSetting = true;
 		//default normal lab temperature
 		private int temperatureControllerSetting = 1;
+		private bool okButtonInitialised = false;
 
 		/// <summary>
 		/// Required designer variable.
@@ -173,8 +174,8 @@ namespace ElveZa
 		}
 
 		/// <summary>
-		/// Runs on every activation, not only the first, so it re-applies the stored settings and
-		/// disables OK again each time the form regains focus.
+		/// Runs on every activation, not only the first, so it re-applies the stored settings each
+		/// time the form regains focus; OK is disabled only on the first.
 		/// </summary>
 		private void TUVPref_Activated(object sender, System.EventArgs e)
 		{
@@ -242,7 +243,11 @@ namespace ElveZa
 			// This must stay after the Checked assignments above, because those raise
 			// CheckedChanged handlers that enable OK. OK then stays disabled until the operator
 			// changes something.
-			this.okButton.Enabled = false;
+			if (!okButtonInitialised)
+			{
+				this.okButton.Enabled = false;
+				okButtonInitialised = true;
+			}
 
 			// Saves the caller's help ID before this form installs its own. The Deactivated
 			// handler restores it.
