@@ -65,7 +65,7 @@ namespace ElveZa
         public void UpdateControl(string statusXml)
         {
             // Validate the string.
-            if (statusXml != null)
+            if (!string.IsNullOrEmpty(statusXml))
             {
                 // The root element can have any name, but it needs TotalInjections and
                 // InjectCountThreshold children. If
