@@ -62,7 +62,7 @@ namespace ElveZa
 				{
 					// The threshold is stored as a plain count of switches with no unit
 					// conversion.
-					MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "OPERATE_SWITCHES_THRESHOLD", setMaintLevel.Setting.ToString());
+					MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "OPERATE_SWITCHES_THRESHOLD", setMaintLevel.Setting.ToString(NumberFormatInfo.InvariantInfo));
 				}
 			}
 			catch (Exception ex)
