@@ -64,7 +64,7 @@ namespace ElveZa
 				{
 					// The dialog works in hours, so the value is converted back to seconds before
 					// storing, e.g. 1.5 becomes 5400.
-					MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "OPERATE_TIME_THRESHOLD", (setMaintLevel.Setting * 3600.0).ToString());
+					MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "OPERATE_TIME_THRESHOLD", (setMaintLevel.Setting * 3600.0).ToString(NumberFormatInfo.InvariantInfo));
 				}
 			}
 			catch (Exception ex)
