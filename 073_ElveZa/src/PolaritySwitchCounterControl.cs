@@ -61,7 +61,7 @@ namespace ElveZa
 				if (setMaintLevel.ShowDialog() == DialogResult.OK)
 				{
 					// The threshold is stored as a plain count with no scaling.
-					MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "POLARITY_SWITCHES_THRESHOLD", setMaintLevel.Setting.ToString());
+					MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "POLARITY_SWITCHES_THRESHOLD", setMaintLevel.Setting.ToString(NumberFormatInfo.InvariantInfo));
 				}
 			}
 			catch (Exception ex)
