@@ -79,10 +79,10 @@ namespace ElveZa
 				if (form.ShowDialog() == DialogResult.OK)
 				{
 					// The threshold is written on the remote MS under the Maintenance Counters
-					// key. The value is formatted with the current culture, while UpdateControl
-					// reads it back as invariant.
+					// key, formatted with the invariant culture that UpdateControl reads it back
+					// with.
 					MSGlobals.RemoteMS.TargetRegistryWrite("Maintenance Counters", "DAYS_SINCE_LAST_SERVICE_THRESHOLD",
-						form.Setting.ToString());
+						form.Setting.ToString(NumberFormatInfo.InvariantInfo));
 				}
 			}
 			catch (Exception ex)
