@@ -253,10 +253,10 @@ namespace ElveZa
                         this.NanoflowGasLabel.Visible = false;
                         this.NanoflowGasReadback.Visible = false;
                         this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_DesolvationGasLabel");
-                        this.coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
                         // Capillary is shown with two decimals, so 3.456 shows as "3.46".
-                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(msRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(msRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         this.appiLampLabel.Visible = false;
                     }
                     else if ((this.ionMode == "APcI+") || (this.ionMode == "APcI-"))
@@ -272,8 +272,8 @@ namespace ElveZa
                         this.NanoflowGasLabel.Visible = false;
                         this.NanoflowGasReadback.Visible = false;
                         this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_DesolvationGasLabel");
-                        this.apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-                        this.coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        this.coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         // APcI hides the capillary pair. It is shown again before the branches on
                         // each poll, so a later mode change brings it back.
                         this.capillaryLabel.Visible = false;
@@ -293,11 +293,11 @@ namespace ElveZa
                         this.NanoflowGasLabel.Visible = false;
                         this.NanoflowGasReadback.Visible = false;
                         this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_DesolvationGasLabel");
-                        this.apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-                        this.coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        this.coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         // In APPI modes the same capillary readback is labelled as repeller.
                         this.capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
-                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(msRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(msRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         this.appiLampLabel.Visible = true;
                     }
                     else if ((this.ionMode == "ESCi+") || (this.ionMode == "ESCi-"))
@@ -315,10 +315,10 @@ namespace ElveZa
                         this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_DesolvationGasLabel");
                         // ESCi reads separate ES and APCI cone elements. Both cone readbacks are
                         // shown.
-                        this.coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
-                        this.cone2ReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.cone2ReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
-                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(msRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(msRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         this.appiLampLabel.Visible = false;
                     }
                     else if ((this.ionMode == "APPI+/APcI+") || (this.ionMode == "APPI-/APcI-"))
@@ -334,13 +334,13 @@ namespace ElveZa
                         this.NanoflowGasLabel.Visible = false;
                         this.NanoflowGasReadback.Visible = false;
                         this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_DesolvationGasLabel");
-                        this.apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        this.apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
                         // The dual-source mode takes the first cone from the APPI element and the
                         // second from the APCI element.
-                        this.coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
-                        this.cone2ReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.cone2ReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
-                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(msRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(msRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         this.appiLampLabel.Visible = true;
                     }
                     else if ((this.ionMode == "NanoFlow+") || (this.ionMode == "NanoFlow-"))
@@ -358,31 +358,31 @@ namespace ElveZa
                         // NanoFlow reuses the desolvation gas label with purge-gas text and adds
                         // the nanoflow gas pressure pair.
                         this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_NanoflowPurgeGasLabel");
-                        this.coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
-                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(msRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(msRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         this.appiLampLabel.Visible = false;
                         // One decimal place, so 1.25 shows as "1.2" or "1.3" depending on the
                         // rounding of the double value.
-                        this.NanoflowGasReadback.Text = string.Format("{0:0.0}", Convert.ToDouble(msRoot["NANOFLOW_GAS_PRESSURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_NanoflowGasUnits");
+                        this.NanoflowGasReadback.Text = string.Format("{0:0.0}", Convert.ToDouble(msRoot["NANOFLOW_GAS_PRESSURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_NanoflowGasUnits");
                     }
                     // Scientific format with two decimals and two exponent digits, so 0.0000123
                     // shows as "1.23E-05".
-                    this.analyserReadbackLabel.Text = string.Format("{0:0.00E+00}", Convert.ToDouble(msRoot["ANALYSER_VACUUM_READING"].InnerText)) + " " + Resources.GetString("MSDisplay_AnalyserPressure_Units");
-                    this.sourceTempReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["SOURCE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_SourceTemp_Units");
+                    this.analyserReadbackLabel.Text = string.Format("{0:0.00E+00}", Convert.ToDouble(msRoot["ANALYSER_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_AnalyserPressure_Units");
+                    this.sourceTempReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["SOURCE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_SourceTemp_Units");
                     // These common readbacks are written in every mode, even when their labels are
                     // hidden. Each element must therefore exist, or this poll stops here.
-                    this.desolvationReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["DESOLVATION_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_DesolvTemp_Units");
-                    this.desolvationGasFlowReadback.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["DESOLVATION_GAS_FLOW_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_DesolvationGasFlow_Units");
-                    this.coneGasFlowReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["CONE_GAS_FLOW_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeGasFlow_Units");
-                    this.extractorReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ExtactorVoltage_Units");
+                    this.desolvationReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["DESOLVATION_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_DesolvTemp_Units");
+                    this.desolvationGasFlowReadback.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["DESOLVATION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_DesolvationGasFlow_Units");
+                    this.coneGasFlowReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["CONE_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeGasFlow_Units");
+                    this.extractorReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ExtactorVoltage_Units");
                     if ("current" == str5)
                     {
-                        this.coronaReadbackLabel.Text = string.Format("{0:0.0}", Convert.ToDouble(msRoot["CORONA_CURRENT_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CoronaCurrent_Units");
+                        this.coronaReadbackLabel.Text = string.Format("{0:0.0}", Convert.ToDouble(msRoot["CORONA_CURRENT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CoronaCurrent_Units");
                     }
                     else
                     {
-                        this.coronaReadbackLabel.Text = string.Format("{0:0.0}", Convert.ToDouble(msRoot["CORONA_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CoronaVoltage_Units");
+                        this.coronaReadbackLabel.Text = string.Format("{0:0.0}", Convert.ToDouble(msRoot["CORONA_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CoronaVoltage_Units");
                     }
                     // Health "ready" casts to LedState 0 and any other value to 1. The mapping
                     // depends on the enum order of LedState.
