@@ -1021,12 +1021,12 @@ namespace ElveZa
             this.NanoflowGasReadback.Visible = false;
 
             this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_DesolvationGasLabel");
-            this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+            this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
             this.capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
             this.capillaryLabel.Visible = true;
             this.capillaryReadbackLabel.Visible = true;
             // Two decimals, so 3.456 shows as "3.46".
-            this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+            this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
             this.appiLampLabel.Visible = false;
           }
           else if (ionMode == "APcI+" || ionMode == "APcI-")
@@ -1043,8 +1043,8 @@ namespace ElveZa
             this.NanoflowGasReadback.Visible = false;
 
             this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_DesolvationGasLabel");
-            this.apciTempReadback.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-            this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+            this.apciTempReadback.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+            this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
             this.capillaryLabel.Visible = false;
             this.capillaryReadbackLabel.Visible = false;
             this.appiLampLabel.Visible = false;
@@ -1063,14 +1063,14 @@ namespace ElveZa
             this.NanoflowGasReadback.Visible = false;
 
             this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_DesolvationGasLabel");
-            this.apciTempReadback.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-            this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+            this.apciTempReadback.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+            this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
             this.capillaryLabel.Visible = true;
             this.capillaryReadbackLabel.Visible = true;
             // In APPI modes the capillary label is relabelled as repeller, but it still shows
             // CAPILLARY_VOLTAGE_RB.
             this.capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
-            this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+            this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
             this.appiLampLabel.Visible = true;
           }
           else if( ionMode == "ESCi+" || ionMode == "ESCi-"  )
@@ -1089,12 +1089,12 @@ namespace ElveZa
             this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_DesolvationGasLabel");
             // ESCi shows two cone readbacks, the ES one here and the APCI one in the second label.
             // Single-source modes use SAMPLE_CONE_VOLTAGE_RB instead.
-            this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+            this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
             this.capillaryLabel.Visible = true;
             this.capillaryReadbackLabel.Visible = true;
-            this.cone2ReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+            this.cone2ReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
             this.capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
-            this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+            this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
             this.appiLampLabel.Visible = false;
           }
           else if( ionMode == "APPI+/APcI+" || ionMode == "APPI-/APcI-" )
@@ -1111,15 +1111,15 @@ namespace ElveZa
             this.NanoflowGasReadback.Visible = false;
 
             this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_DesolvationGasLabel");
-            this.apciTempReadback.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+            this.apciTempReadback.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
             // The dual APPI/APcI mode reads the APPI cone into the first label and the APCI cone
             // into the second.
-            this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+            this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
             this.capillaryLabel.Visible = true;
             this.capillaryReadbackLabel.Visible = true;
-            this.cone2ReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+            this.cone2ReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
             this.capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
-            this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+            this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
             this.appiLampLabel.Visible = true;
           }
           else if( ionMode == "NanoFlow+" || ionMode == "NanoFlow-" )
@@ -1140,30 +1140,30 @@ namespace ElveZa
             this.desolvationGasLabel.Text = Resources.GetString("MSDisplay_NanoflowPurgeGasLabel");
             this.capillaryLabel.Visible = true;
             this.capillaryReadbackLabel.Visible = true;
-            this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+            this.coneReadbackLabel.Text = String.Format("{0:0}", System.Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
             this.capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
-            this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+            this.capillaryReadbackLabel.Text = String.Format("{0:0.00}", System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
             this.appiLampLabel.Visible = false;
             // One decimal place, for example 0.86 shows as "0.9" followed by the units.
-            this.NanoflowGasReadback.Text = String.Format("{0:0.0}", System.Convert.ToDouble(MSRoot["NANOFLOW_GAS_PRESSURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_NanoflowGasUnits");
+            this.NanoflowGasReadback.Text = String.Format("{0:0.0}", System.Convert.ToDouble(MSRoot["NANOFLOW_GAS_PRESSURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_NanoflowGasUnits");
           }  
 
           // Scientific notation with two decimals, so 0.0000123 shows as "1.23E-05".
-          this.analyserReadbackLabel.Text      = String.Format("{0:0.00E+00}", System.Convert.ToDouble(MSRoot["ANALYSER_VACUUM_READING"].InnerText)) + " " + Resources.GetString("MSDisplay_AnalyserPressure_Units");
-          this.sourceTempReadbackLabel.Text    = String.Format("{0:0}",        System.Convert.ToDouble(MSRoot["SOURCE_TEMPERATURE_RB"].InnerText))   + " " + Resources.GetString("MSDisplay_SourceTemp_Units");
-          this.desolvationReadbackLabel.Text   = String.Format("{0:0}",        System.Convert.ToDouble(MSRoot["DESOLVATION_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_DesolvTemp_Units");
-          this.desolvationGasFlowReadback.Text = String.Format("{0:0}",        System.Convert.ToDouble(MSRoot["DESOLVATION_GAS_FLOW_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_DesolvationGasFlow_Units");
-          this.coneGasFlowReadbackLabel.Text   = String.Format("{0:0}",        System.Convert.ToDouble(MSRoot["CONE_GAS_FLOW_RB"].InnerText))       + " " + Resources.GetString("MSDisplay_ConeGasFlow_Units");
-          this.extractorReadbackLabel.Text     = String.Format("{0:0}",        System.Convert.ToDouble(MSRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ExtactorVoltage_Units");
+          this.analyserReadbackLabel.Text      = String.Format("{0:0.00E+00}", System.Convert.ToDouble(MSRoot["ANALYSER_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_AnalyserPressure_Units");
+          this.sourceTempReadbackLabel.Text    = String.Format("{0:0}",        System.Convert.ToDouble(MSRoot["SOURCE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo))   + " " + Resources.GetString("MSDisplay_SourceTemp_Units");
+          this.desolvationReadbackLabel.Text   = String.Format("{0:0}",        System.Convert.ToDouble(MSRoot["DESOLVATION_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_DesolvTemp_Units");
+          this.desolvationGasFlowReadback.Text = String.Format("{0:0}",        System.Convert.ToDouble(MSRoot["DESOLVATION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_DesolvationGasFlow_Units");
+          this.coneGasFlowReadbackLabel.Text   = String.Format("{0:0}",        System.Convert.ToDouble(MSRoot["CONE_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo))       + " " + Resources.GetString("MSDisplay_ConeGasFlow_Units");
+          this.extractorReadbackLabel.Text     = String.Format("{0:0}",        System.Convert.ToDouble(MSRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ExtactorVoltage_Units");
           // Only the exact text "current" selects the current readback. Anything else, including
           // an empty value, shows the corona voltage.
           if( "current" == ApcLampVoltageType )
           {
-            this.coronaReadbackLabel.Text        = String.Format("{0:0.0}",        System.Convert.ToDouble(MSRoot["CORONA_CURRENT_RB"].InnerText))    + " " + Resources.GetString("MSDisplay_CoronaCurrent_Units");
+            this.coronaReadbackLabel.Text        = String.Format("{0:0.0}",        System.Convert.ToDouble(MSRoot["CORONA_CURRENT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo))    + " " + Resources.GetString("MSDisplay_CoronaCurrent_Units");
           }
           else
           {
-            this.coronaReadbackLabel.Text        = String.Format("{0:0.0}",        System.Convert.ToDouble(MSRoot["CORONA_VOLTAGE_RB"].InnerText))    + " " + Resources.GetString("MSDisplay_CoronaVoltage_Units");
+            this.coronaReadbackLabel.Text        = String.Format("{0:0.0}",        System.Convert.ToDouble(MSRoot["CORONA_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo))    + " " + Resources.GetString("MSDisplay_CoronaVoltage_Units");
           }
 
      
