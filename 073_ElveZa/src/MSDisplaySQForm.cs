@@ -912,10 +912,10 @@ namespace ElveZa
 						coronaReadbackLabel.Visible = false;
 						cone2ReadbackLabel.Visible = false;
 
-						coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units") ;
+						coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units") ;
 
 						capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
-						capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+						capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
 						appiLampLabel.Visible = false;
 
 					}
@@ -929,8 +929,8 @@ namespace ElveZa
 						coronaReadbackLabel.Visible = true;
 						cone2ReadbackLabel.Visible = false;
 
-						apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-						coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+						apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+						coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
 
 						capillaryLabel.Visible = false;
 						capillaryReadbackLabel.Visible = false;
@@ -946,11 +946,11 @@ namespace ElveZa
 						coronaReadbackLabel.Visible = false;
 						cone2ReadbackLabel.Visible = false;
 
-						apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-						coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+						apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+						coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
 
 						capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
-						capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+						capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
 						appiLampLabel.Visible = true;
 					}
 					else if(ionMode == "ESCi+" || ionMode == "ESCi-")
@@ -963,11 +963,11 @@ namespace ElveZa
 						coronaReadbackLabel.Visible = true;
 						cone2ReadbackLabel.Visible = true;
 
-						coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText))  + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
-						cone2ReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+						coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo))  + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+						cone2ReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
 
 						capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
-						capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+						capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
 						appiLampLabel.Visible = false;
 					}
 					else if(ionMode == "APPI+/APcI+" || ionMode == "APPI-/APcI-")
@@ -980,29 +980,29 @@ namespace ElveZa
 						coronaReadbackLabel.Visible = true;
 						cone2ReadbackLabel.Visible = true;
 
-						apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-						coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
-						cone2ReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+						apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+						coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+						cone2ReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
 
 						capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
-						capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+						capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
 						appiLampLabel.Visible = true;
 					}
 
-					analyserReadbackLabel.Text = string.Format("{0:0.00E+00}", Convert.ToDouble(MSRoot["ANALYSER_VACUUM_READING"].InnerText)) + " " + Resources.GetString("MSDisplay_AnalyserPressure_Units"); ;
-                    sourceTempReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SOURCE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_SourceTemp_Units"); ;
-					desolvationReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["DESOLVATION_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_DesolvTemp_Units"); ;
-					desolvationGasFlowReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["DESOLVATION_GAS_FLOW_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_DesolvationGasFlow_Units"); ;
-					coneGasFlowReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["CONE_GAS_FLOW_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeGasFlow_Units");;
-					extractorReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ExtactorVoltage_Units");;
+					analyserReadbackLabel.Text = string.Format("{0:0.00E+00}", Convert.ToDouble(MSRoot["ANALYSER_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_AnalyserPressure_Units"); ;
+                    sourceTempReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SOURCE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_SourceTemp_Units"); ;
+					desolvationReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["DESOLVATION_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_DesolvTemp_Units"); ;
+					desolvationGasFlowReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["DESOLVATION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_DesolvationGasFlow_Units"); ;
+					coneGasFlowReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["CONE_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeGasFlow_Units");;
+					extractorReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ExtactorVoltage_Units");;
 
 					if(VoltageMode == "current")
 					{
-						coronaReadbackLabel.Text = string.Format("{0:0.0}", Convert.ToDouble(MSRoot["CORONA_CURRENT_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CoronaCurrent_Units");  ;
+						coronaReadbackLabel.Text = string.Format("{0:0.0}", Convert.ToDouble(MSRoot["CORONA_CURRENT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CoronaCurrent_Units");  ;
 					}
 					else
 					{
-						coronaReadbackLabel.Text = string.Format("{0:0.0}", Convert.ToDouble(MSRoot["CORONA_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CoronaVoltage_Units");;
+						coronaReadbackLabel.Text = string.Format("{0:0.0}", Convert.ToDouble(MSRoot["CORONA_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CoronaVoltage_Units");;
 					}
    
 					state = (MSRoot["MS_HEALTH"].InnerText == "ready") ? MSGlobals.LedState.Normal : MSGlobals.LedState.Warning;
