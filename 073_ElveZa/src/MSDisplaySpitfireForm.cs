@@ -1194,9 +1194,9 @@ namespace ElveZa
                         coronaLabel.Visible = false;
                         coronaReadbackLabel.Visible = false;
                         cone2ReadbackLabel.Visible = false;
-                        coneReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");;
+                        coneReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");;
                         capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
-                        capillaryReadbackLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        capillaryReadbackLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         appiLampLabel.Visible = false;
                     }
                     else if(ionMode == "ES+" || ionMode == "ES-")
@@ -1212,9 +1212,9 @@ namespace ElveZa
                         coronaLabel.Visible = false;
                         coronaReadbackLabel.Visible = false;
                         cone2ReadbackLabel.Visible = false;
-                        coneReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        coneReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
-                        capillaryReadbackLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        capillaryReadbackLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         appiLampLabel.Visible = false;
                     }
                     else if(ionMode == "APcI+" || ionMode == "APcI-")
@@ -1230,8 +1230,8 @@ namespace ElveZa
                         coronaLabel.Visible = true;
                         coronaReadbackLabel.Visible = true;
                         cone2ReadbackLabel.Visible = false;
-                        apciTempReadback.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-                        coneReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        apciTempReadback.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        coneReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         // Only the APcI branch hides the capillary row. It is shown again before
                         // the branches on each poll, so a later switch out of APcI brings it back.
                         capillaryLabel.Visible = false;
@@ -1251,12 +1251,12 @@ namespace ElveZa
                         coronaLabel.Visible = false;
                         coronaReadbackLabel.Visible = false;
                         cone2ReadbackLabel.Visible = false;
-                        apciTempReadback.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-                        coneReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        apciTempReadback.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        coneReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         // In the APPI modes the capillary row is relabelled as the repeller, but
                         // it still shows CAPILLARY_VOLTAGE_RB.
                         capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
-                        capillaryReadbackLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        capillaryReadbackLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         appiLampLabel.Visible = true;
                     }
                     else if(ionMode == "ESCi+" || ionMode == "ESCi-")
@@ -1274,10 +1274,10 @@ namespace ElveZa
                         cone2ReadbackLabel.Visible = true;
                         // ESCi shows two cone readbacks: the ES one in the first label and the
                         // APcI one in the second.
-                        coneReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
-                        cone2ReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        coneReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        cone2ReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
-                        capillaryReadbackLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        capillaryReadbackLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         appiLampLabel.Visible = false;
                     }
                     else if (ionMode == "APPI+/APcI+" || ionMode == "APPI-/APcI-") //Climber
@@ -1291,45 +1291,45 @@ namespace ElveZa
                         coronaLabel.Visible = true;
                         coronaReadbackLabel.Visible = true;
                         cone2ReadbackLabel.Visible = true;
-                        apciTempReadback.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        apciTempReadback.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
                         // The combined APPI/APcI mode takes its first cone readback from
                         // APPI_SAMPLE_CONE_VOLTAGE_RB rather than SAMPLE_CONE_VOLTAGE_RB.
-                        coneReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
-                        cone2ReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        coneReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        cone2ReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
-                        capillaryReadbackLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        capillaryReadbackLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         appiLampLabel.Visible = true;
                     }
                     //The following have no variation in their displayed widgets
 
-                    desolvationReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["DESOLVATION_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_DesolvTemp_Units");
+                    desolvationReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["DESOLVATION_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_DesolvTemp_Units");
                     // Vacuum readings use two-digit exponent notation, so 0.000012345 shows as
                     // "1.23E-05".
-                    analyserReadbackLabel.Text = String.Format("{0:0.00E+00}", Convert.ToDouble(MSRoot["ANALYSER_VACUUM_READING"].InnerText)) + " " + Resources.GetString("MSDisplay_AnalyserPressure_Units");
-                    collisionPressureLabel.Text = String.Format("{0:0.00E+00}", Convert.ToDouble(MSRoot["COLLISION_VACUUM_READING"].InnerText)) + " " + Resources.GetString("MSDisplay_CollisionPressure_Units");
+                    analyserReadbackLabel.Text = String.Format("{0:0.00E+00}", Convert.ToDouble(MSRoot["ANALYSER_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_AnalyserPressure_Units");
+                    collisionPressureLabel.Text = String.Format("{0:0.00E+00}", Convert.ToDouble(MSRoot["COLLISION_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CollisionPressure_Units");
 
                     //And readbacks
-                    sourceTempReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["SOURCE_TEMPERATURE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_SourceTemp_Units");
-                    desolvationGasFlowReadback.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["DESOLVATION_GAS_FLOW_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_DesolvationGasFlow_Units");
+                    sourceTempReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["SOURCE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_SourceTemp_Units");
+                    desolvationGasFlowReadback.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["DESOLVATION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_DesolvationGasFlow_Units");
                     // The nanoflow readback keeps two decimals, so 0.456 shows as "0.46". Its text
                     // is updated even while the label is hidden.
-                    nanoflowGasFlowReadback.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["NANO_FLOW_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
-                    coneGasFlowReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["CONE_GAS_FLOW_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ConeGasFlow_Units");
-                    collisionGasFlowLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["COLLISION_GAS_FLOW_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CollisionGasFlow_Units");
+                    nanoflowGasFlowReadback.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["NANO_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
+                    coneGasFlowReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["CONE_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeGasFlow_Units");
+                    collisionGasFlowLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["COLLISION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CollisionGasFlow_Units");
     
-                    extractorReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ExtactorVoltage_Units");
-                    entranceReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["STOR_ENTRANCE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_EntranceVoltage_Units");;
-                    exitReadbackLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["SWAVE_ENTRANCE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_ExitVoltage_Units");;
-                    collisionEnergyReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["COLLISION_ENERGY_SETTING"].InnerText)) + " " + Resources.GetString("MSDisplay_CollisionEnergy_Units");;
+                    extractorReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ExtactorVoltage_Units");
+                    entranceReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["STOR_ENTRANCE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_EntranceVoltage_Units");;
+                    exitReadbackLabel.Text = String.Format("{0:0.00}", Convert.ToDouble(MSRoot["SWAVE_ENTRANCE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ExitVoltage_Units");;
+                    collisionEnergyReadbackLabel.Text = String.Format("{0:0}", Convert.ToDouble(MSRoot["COLLISION_ENERGY_SETTING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CollisionEnergy_Units");;
                     //Corona on current designs is controller with the voltage
                     // ( only one is ever diplayed )
                     if("current" == appiVoltageMode)
                     {
-                        coronaReadbackLabel.Text = String.Format("{0:0.0}", Convert.ToDouble(MSRoot["CORONA_CURRENT_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CoronaCurrent_Units");;
+                        coronaReadbackLabel.Text = String.Format("{0:0.0}", Convert.ToDouble(MSRoot["CORONA_CURRENT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CoronaCurrent_Units");;
                     }
                     else
                     {
-                        coronaReadbackLabel.Text = String.Format("{0:0.0}", Convert.ToDouble(MSRoot["CORONA_VOLTAGE_RB"].InnerText)) + " " + Resources.GetString("MSDisplay_CoronaVoltage_Units");;
+                        coronaReadbackLabel.Text = String.Format("{0:0.0}", Convert.ToDouble(MSRoot["CORONA_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CoronaVoltage_Units");;
                     }
 
                     //Derive the health state and advice
