@@ -1220,10 +1220,10 @@ namespace ElveZa
                         TQD2cone2ReadbackLabel.Visible = false;
                         TQD2NanoflowGasLabel.Visible = false;
                         TQD2NanoflowGasReadback.Visible = false;
-                        TQD2coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        TQD2coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
                         TQD2capillaryLabel.Text = ElveZa.Resources.GetString("MSDisplay_CapillaryLabel");
                         // "{0:0.00}" keeps two decimals, e.g. 3.2 shows as "3.20".
-                        TQD2capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        TQD2capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         TQD2appiLampLabel.Visible = false;
                         TQD2desolvationGasLabel.Text = ElveZa.Resources.GetString("MSDisplay_DesolvationGasLabel");
                     }
@@ -1240,8 +1240,8 @@ namespace ElveZa
                         TQD2NanoflowGasReadback.Visible = false;
                         // APcI and APPI modes show probe temperature in place of desolvation
                         // temperature.
-                        TQD2apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-                        TQD2coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        TQD2apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        TQD2coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
                         TQD2capillaryLabel.Visible = false;
                         TQD2capillaryReadbackLabel.Visible = false;
                         TQD2appiLampLabel.Visible = false;
@@ -1258,12 +1258,12 @@ namespace ElveZa
                         TQD2cone2ReadbackLabel.Visible = false;
                         TQD2NanoflowGasLabel.Visible = false;
                         TQD2NanoflowGasReadback.Visible = false;
-                        TQD2apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-                        TQD2coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        TQD2apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        TQD2coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
                         // In APPI modes the capillary row is relabelled as repeller but still
                         // reads CAPILLARY_VOLTAGE_RB.
                         TQD2capillaryLabel.Text = ElveZa.Resources.GetString("MSDisplay_RepellerLabel");
-                        TQD2capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        TQD2capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         TQD2appiLampLabel.Visible = true;
                         TQD2desolvationGasLabel.Text = ElveZa.Resources.GetString("MSDisplay_DesolvationGasLabel");
                     }
@@ -1280,10 +1280,10 @@ namespace ElveZa
                         TQD2NanoflowGasReadback.Visible = false;
                         // Dual-source modes fill two cone readbacks from separate ES/APPI and APcI
                         // fields; the single-source modes read SAMPLE_CONE_VOLTAGE_RB instead.
-                        TQD2coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
-                        TQD2cone2ReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        TQD2coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        TQD2cone2ReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
                         TQD2capillaryLabel.Text = ElveZa.Resources.GetString("MSDisplay_CapillaryLabel");
-                        TQD2capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        TQD2capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         TQD2appiLampLabel.Visible = false;
                         TQD2desolvationGasLabel.Text = ElveZa.Resources.GetString("MSDisplay_DesolvationGasLabel");
                     }
@@ -1298,11 +1298,11 @@ namespace ElveZa
                         TQD2cone2ReadbackLabel.Visible = true;
                         TQD2NanoflowGasLabel.Visible = false;
                         TQD2NanoflowGasReadback.Visible = false;
-                        TQD2apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-                        TQD2coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
-                        TQD2cone2ReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        TQD2apciTempReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        TQD2coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        TQD2cone2ReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
                         TQD2capillaryLabel.Text = ElveZa.Resources.GetString("MSDisplay_RepellerLabel");
-                        TQD2capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        TQD2capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         TQD2appiLampLabel.Visible = true;
                         TQD2desolvationGasLabel.Text = ElveZa.Resources.GetString("MSDisplay_DesolvationGasLabel");
                     }
@@ -1317,9 +1317,9 @@ namespace ElveZa
                         TQD2cone2ReadbackLabel.Visible = false;
                         TQD2NanoflowGasLabel.Visible = true;
                         TQD2NanoflowGasReadback.Visible = true;
-                        TQD2coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        TQD2coneReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
                         TQD2capillaryLabel.Text = ElveZa.Resources.GetString("MSDisplay_CapillaryLabel");
-                        TQD2capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        TQD2capillaryReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         TQD2appiLampLabel.Visible = false;
                         // Only NanoFlow relabels the desolvation gas row; every other branch sets
                         // it back to the desolvation label so the purge label does not persist
@@ -1327,35 +1327,35 @@ namespace ElveZa
                         TQD2desolvationGasLabel.Text = ElveZa.Resources.GetString("MSDisplay_NanoflowPurgeGasLabel");
                         // "{0:0.0}" keeps one decimal, e.g. 1.25 shows as "1.3" (half away from
                         // zero).
-                        TQD2NanoflowGasReadback.Text = string.Format("{0:0.0}", Convert.ToDouble(MSRoot["NANOFLOW_GAS_PRESSURE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasUnits");
+                        TQD2NanoflowGasReadback.Text = string.Format("{0:0.0}", Convert.ToDouble(MSRoot["NANOFLOW_GAS_PRESSURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasUnits");
                     }
 
                     // Set the style/text of some readback labels
-                    TQD2desolvationReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["DESOLVATION_TEMPERATURE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_DesolvTemp_Units");
+                    TQD2desolvationReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["DESOLVATION_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_DesolvTemp_Units");
                     // Vacuum readings use scientific notation with a two-digit exponent, e.g.
                     // 0.0000123 shows as "1.23E-05".
-                    TQD2analyserReadbackLabel.Text = string.Format("{0:0.00E+00}", Convert.ToDouble(MSRoot["ANALYSER_VACUUM_READING"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_AnalyserPressure_Units");
-                    TQD2collisionPressureLabel.Text = string.Format("{0:0.00E+00}", Convert.ToDouble(MSRoot["COLLISION_VACUUM_READING"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_CollisionPressure_Units");
-                    TQD2sourceTempReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SOURCE_TEMPERATURE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_SourceTemp_Units");
-                    TQD2desolvationGasFlowReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["DESOLVATION_GAS_FLOW_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_DesolvationGasFlow_Units");
-                    TQD2coneGasFlowReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["CONE_GAS_FLOW_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeGasFlow_Units");
-                    TQD2extractorReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_ExtactorVoltage_Units");
-                    TQD2entranceReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["COLLISION_CELL_ENTRANCE_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_EntranceVoltage_Units");
-                    TQD2exitReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["COLLISION_CELL_EXIT_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_ExitVoltage_Units");
-                    TQD2collisionEnergyReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["COLLISION_ENERGY_SETTING"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_CollisionEnergy_Units");
+                    TQD2analyserReadbackLabel.Text = string.Format("{0:0.00E+00}", Convert.ToDouble(MSRoot["ANALYSER_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_AnalyserPressure_Units");
+                    TQD2collisionPressureLabel.Text = string.Format("{0:0.00E+00}", Convert.ToDouble(MSRoot["COLLISION_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_CollisionPressure_Units");
+                    TQD2sourceTempReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["SOURCE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_SourceTemp_Units");
+                    TQD2desolvationGasFlowReadback.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["DESOLVATION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_DesolvationGasFlow_Units");
+                    TQD2coneGasFlowReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["CONE_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_ConeGasFlow_Units");
+                    TQD2extractorReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_ExtactorVoltage_Units");
+                    TQD2entranceReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["COLLISION_CELL_ENTRANCE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_EntranceVoltage_Units");
+                    TQD2exitReadbackLabel.Text = string.Format("{0:0.00}", Convert.ToDouble(MSRoot["COLLISION_CELL_EXIT_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_ExitVoltage_Units");
+                    TQD2collisionEnergyReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(MSRoot["COLLISION_ENERGY_SETTING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_CollisionEnergy_Units");
                     // Exact, case-sensitive match; any other text, including empty, selects the
                     // voltage readback.
                     if ("current" == voltageMode)
                     {
                         TQD2coronaReadbackLabel.Text =
                             string.Format("{0:0.0}",
-                            Convert.ToDouble(MSRoot["CORONA_CURRENT_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_CoronaCurrent_Units");
+                            Convert.ToDouble(MSRoot["CORONA_CURRENT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_CoronaCurrent_Units");
                     }
                     else
                     {
                         TQD2coronaReadbackLabel.Text =
                             string.Format("{0:0.0}",
-                            Convert.ToDouble(MSRoot["CORONA_VOLTAGE_RB"].InnerText)) + " " + ElveZa.Resources.GetString("MSDisplay_CoronaVoltage_Units");
+                            Convert.ToDouble(MSRoot["CORONA_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + ElveZa.Resources.GetString("MSDisplay_CoronaVoltage_Units");
                     }
                     // Set the text based on the MS health 
                     ledState = (MSRoot["MS_HEALTH"].InnerText == "ready") ? MSGlobals.LedState.Ready : MSGlobals.LedState.Error;
