@@ -1197,11 +1197,11 @@ namespace ElveZa
                         this.coronaLabel.Visible = false;
                         this.coronaReadbackLabel.Visible = false;
                         this.cone2ReadbackLabel.Visible = false;
-                        this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
                         this.capillaryLabel.Visible = true;
                         this.capillaryReadbackLabel.Visible = true;
-                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["CAPILLARY_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         this.appiLampLabel.Visible = false;
                     }
                     else if(ionMode=="APcI+" || ionMode=="APcI-")
@@ -1213,8 +1213,8 @@ namespace ElveZa
                         this.coronaLabel.Visible = true;
                         this.coronaReadbackLabel.Visible = true;
                         this.cone2ReadbackLabel.Visible = false;
-                        this.apciTempReadback.Text = string.Format("{0:0} ", Convert.ToDouble(Root["PROBE_TEMPERATURE_RB"].InnerText)) + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-                        this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.apciTempReadback.Text = string.Format("{0:0} ", Convert.ToDouble(Root["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.capillaryLabel.Visible = false;
                         this.capillaryReadbackLabel.Visible = false;
                         this.appiLampLabel.Visible = false;
@@ -1228,12 +1228,12 @@ namespace ElveZa
                         this.coronaLabel.Visible = false;
                         this.coronaReadbackLabel.Visible = false;
                         this.cone2ReadbackLabel.Visible = false;
-                        this.apciTempReadback.Text = string.Format("{0:0} ", Convert.ToDouble(Root["PROBE_TEMPERATURE_RB"].InnerText)) + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-                        this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.apciTempReadback.Text = string.Format("{0:0} ", Convert.ToDouble(Root["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
                         this.capillaryLabel.Visible = true;
                         this.capillaryReadbackLabel.Visible = true;
-                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["CAPILLARY_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         this.appiLampLabel.Visible = true;
                     }
                     else if(ionMode=="ESCi+" || ionMode=="ESCi-")
@@ -1245,12 +1245,12 @@ namespace ElveZa
                         this.coronaLabel.Visible = true;
                         this.coronaReadbackLabel.Visible = true;
                         this.cone2ReadbackLabel.Visible = true;
-                        this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
-                        this.cone2ReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.cone2ReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.capillaryLabel.Text = Resources.GetString("MSDisplay_CapillaryLabel");
                         this.capillaryLabel.Visible = true;
                         this.capillaryReadbackLabel.Visible = true;
-                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["CAPILLARY_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         this.appiLampLabel.Visible = false;
                     }
                     else if(ionMode=="APPI+/APcI+" || ionMode=="APPI-/APcI-")
@@ -1262,40 +1262,40 @@ namespace ElveZa
                         this.coronaLabel.Visible = true;
                         this.coronaReadbackLabel.Visible = true;
                         this.cone2ReadbackLabel.Visible = true;
-                        this.apciTempReadback.Text = string.Format("{0:0} ", Convert.ToDouble(Root["PROBE_TEMPERATURE_RB"].InnerText)) + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-                        this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
-                        this.cone2ReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.apciTempReadback.Text = string.Format("{0:0} ", Convert.ToDouble(Root["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        this.coneReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.cone2ReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_ConeVoltage_Units");
                         this.capillaryLabel.Text = Resources.GetString("MSDisplay_RepellerLabel");
                         this.capillaryLabel.Visible = true;
                         this.capillaryReadbackLabel.Visible = true;
-                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["CAPILLARY_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_CapillaryVoltage_Units");
                         this.appiLampLabel.Visible = true;
                     }
 
                     // set Status Text
 
-                    this.desolvationReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["DESOLVATION_TEMPERATURE_RB"].InnerText)) + Resources.GetString("MSDisplay_DesolvTemp_Units");
+                    this.desolvationReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["DESOLVATION_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_DesolvTemp_Units");
                     // Vacuum readings use two-digit exponent format, for example 0.0000123 shows
                     // as "1.23E-05" followed by the unit text.
-                    this.analyserReadbackLabel.Text = string.Format("{0:0.00E+00} ", Convert.ToDouble(Root["ANALYSER_VACUUM_READING"].InnerText)) + Resources.GetString("MSDisplay_AnalyserPressure_Units");
-                    this.collisionPressureLabel.Text = string.Format("{0:0.00E+00} ", Convert.ToDouble(Root["COLLISION_VACUUM_READING"].InnerText)) + Resources.GetString("MSDisplay_CollisionPressure_Units");
-                    this.sourceTempReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["SOURCE_TEMPERATURE_RB"].InnerText)) + Resources.GetString("MSDisplay_SourceTemp_Units");
-                    this.desolvationGasFlowReadback.Text = string.Format("{0:0} ", Convert.ToDouble(Root["DESOLVATION_GAS_FLOW_RB"].InnerText)) + Resources.GetString("MSDisplay_DesolvationGasFlow_Units");
-                    this.coneGasFlowReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["CONE_GAS_FLOW_RB"].InnerText)) + Resources.GetString("MSDisplay_ConeGasFlow_Units"); 
-                    this.collisionGasFlowLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["COLLISION_GAS_FLOW_RB"].InnerText)) + Resources.GetString("MSDisplay_CollisionGasFlow_Units");
-                    this.extractorReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["EXTRACTION_CONE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ExtactorVoltage_Units");
-                    this.entranceReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["COLLISION_CELL_ENTRANCE_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_EntranceVoltage_Units");
-                    this.exitReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["COLLISION_CELL_EXIT_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_ExitVoltage_Units");
-                    this.collisionEnergyReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["COLLISION_ENERGY_SETTING"].InnerText)) + Resources.GetString("MSDisplay_CollisionEnergy_Units");
+                    this.analyserReadbackLabel.Text = string.Format("{0:0.00E+00} ", Convert.ToDouble(Root["ANALYSER_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_AnalyserPressure_Units");
+                    this.collisionPressureLabel.Text = string.Format("{0:0.00E+00} ", Convert.ToDouble(Root["COLLISION_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_CollisionPressure_Units");
+                    this.sourceTempReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["SOURCE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_SourceTemp_Units");
+                    this.desolvationGasFlowReadback.Text = string.Format("{0:0} ", Convert.ToDouble(Root["DESOLVATION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_DesolvationGasFlow_Units");
+                    this.coneGasFlowReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["CONE_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_ConeGasFlow_Units"); 
+                    this.collisionGasFlowLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["COLLISION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_CollisionGasFlow_Units");
+                    this.extractorReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["EXTRACTION_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_ExtactorVoltage_Units");
+                    this.entranceReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["COLLISION_CELL_ENTRANCE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_EntranceVoltage_Units");
+                    this.exitReadbackLabel.Text = string.Format("{0:0.00} ", Convert.ToDouble(Root["COLLISION_CELL_EXIT_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_ExitVoltage_Units");
+                    this.collisionEnergyReadbackLabel.Text = string.Format("{0:0} ", Convert.ToDouble(Root["COLLISION_ENERGY_SETTING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_CollisionEnergy_Units");
                     // The corona readback shows current only when the mode is exactly "current";
                     // any other text, including an empty one, shows voltage.
                     if ("current" == curVoltMode)
                     {
-                        this.coronaReadbackLabel.Text = string.Format("{0:0.0} ", Convert.ToDouble(Root["CORONA_CURRENT_RB"].InnerText)) + Resources.GetString("MSDisplay_CoronaCurrent_Units");
+                        this.coronaReadbackLabel.Text = string.Format("{0:0.0} ", Convert.ToDouble(Root["CORONA_CURRENT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_CoronaCurrent_Units");
                     }
                     else
                     {
-                        this.coronaReadbackLabel.Text = string.Format("{0:0.0} ", Convert.ToDouble(Root["CORONA_VOLTAGE_RB"].InnerText)) + Resources.GetString("MSDisplay_CoronaVoltage_Units");
+                        this.coronaReadbackLabel.Text = string.Format("{0:0.0} ", Convert.ToDouble(Root["CORONA_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + Resources.GetString("MSDisplay_CoronaVoltage_Units");
                     }
 
 					// Any health text other than "ready" gives NotReady; IsOffline on the next
