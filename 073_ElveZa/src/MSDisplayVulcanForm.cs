@@ -1205,19 +1205,19 @@ namespace ElveZa
                         this.cone2ReadbackLabel_Vulcan.Visible = false;
 
                         // ES Cone/Repeller readback
-                        this.coneReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.coneReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
 
                         // ES capillary readback
                         this.capillaryLabel_Vulcan.Text = ElveZa.Resources.GetString("MSDisplay_CapillaryLabel");
                         // A "0.00" format rounds to two places. For example, 3.456 becomes "3.46"
                         // before the units are appended.
-                        this.capillaryReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
 
                         // APPI lamp readback invisible
                         this.appiLampLabel_Vulcan.Visible = false;
 
                         // Glayer readback
-                        this.nanoflowGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["NANO_FLOW_RB"].InnerText).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
+                        this.nanoflowGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["NANO_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
                     }
                     else if ((this.ionMode == "ES+") || (this.ionMode == "ES-"))
                     {
@@ -1235,19 +1235,19 @@ namespace ElveZa
                         this.cone2ReadbackLabel_Vulcan.Visible = false;
 
                         // ES Cone/Repeller readback
-                        this.coneReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.coneReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
 
                         // ES capillary readback
                         this.capillaryLabel_Vulcan.Text = ElveZa.Resources.GetString("MSDisplay_CapillaryLabel");
                         // The capillary caption is reset here because the APPI branches relabel
                         // the same control as repeller.
-                        this.capillaryReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
 
                         // APPI lamp readback invisible
                         this.appiLampLabel_Vulcan.Visible = false;
 
                         // Nebulizer Gas readback
-                        this.nanoflowGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["NEBULISER_GAS_FLOW_RB"].InnerText).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
+                        this.nanoflowGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["NEBULISER_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
                     }
                     else if ((this.ionMode == "APcI+") || (this.ionMode == "APcI-"))
                     {
@@ -1265,10 +1265,10 @@ namespace ElveZa
                         this.cone2ReadbackLabel_Vulcan.Visible = false;
 
                         // probe temp readback
-                        this.apciTempReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        this.apciTempReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_APcIProbeTemp_Units");
 
                         // APcI Cone/Repeller readback
-                        this.coneReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.coneReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
 
                         // capillary readback invisible
                         this.capillaryLabel_Vulcan.Visible = false;
@@ -1280,7 +1280,7 @@ namespace ElveZa
                         this.appiLampLabel_Vulcan.Visible = false;
 
                         // Nebulizer Gas readback
-                        this.nanoflowGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["NEBULISER_GAS_FLOW_RB"].InnerText).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
+                        this.nanoflowGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["NEBULISER_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
                     }
                     else if ((this.ionMode == "APPI+") || (this.ionMode == "APPI-"))
                     {
@@ -1298,20 +1298,20 @@ namespace ElveZa
                         this.cone2ReadbackLabel_Vulcan.Visible = false;
 
                         // probe temp readback
-                        this.apciTempReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        this.apciTempReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_APcIProbeTemp_Units");
                         // In APPI the cone readback comes from the APPI cone element, not the ES
                         // or APcI one.
-                        this.coneReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.coneReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
 
                         // ES capillary readback is actually APPI Repel readback
                         this.capillaryLabel_Vulcan.Text = ElveZa.Resources.GetString("MSDisplay_RepellerLabel");
-                        this.capillaryReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
 
                         // APPI lamp readback visible
                         this.appiLampLabel_Vulcan.Visible = true;
 
                         // Nebulizer Gas readback
-                        this.nanoflowGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["NEBULISER_GAS_FLOW_RB"].InnerText).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
+                        this.nanoflowGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["NEBULISER_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
                     }
                     else if ((this.ionMode == "ESCi+") || (this.ionMode == "ESCi-"))
                     {
@@ -1329,20 +1329,20 @@ namespace ElveZa
                         this.cone2ReadbackLabel_Vulcan.Visible = true;
 
                         // ES Cone/Repeller readback
-                        this.coneReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.coneReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["ES_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
                         // The second cone label shows the APcI cone voltage alongside the ES cone
                         // in the dual modes.
-                        this.cone2ReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.cone2ReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
 
                         // ES capillary readback
                         this.capillaryLabel_Vulcan.Text = ElveZa.Resources.GetString("MSDisplay_CapillaryLabel");
-                        this.capillaryReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
 
                         // APPI lamp readback invisible
                         this.appiLampLabel_Vulcan.Visible = false;
 
                         // Nebulizer Gas readback
-                        this.nanoflowGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["NEBULISER_GAS_FLOW_RB"].InnerText).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
+                        this.nanoflowGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["NEBULISER_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
                     }
                     else if ((this.ionMode == "APPI+/APcI+") || (this.ionMode == "APPI-/APcI-"))
                     {
@@ -1360,67 +1360,67 @@ namespace ElveZa
                         this.cone2ReadbackLabel_Vulcan.Visible = true;
 
                         // probe temp readback
-                        this.apciTempReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_APcIProbeTemp_Units");
-                        this.coneReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
-                        this.cone2ReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.apciTempReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["PROBE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_APcIProbeTemp_Units");
+                        this.coneReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["APPI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
+                        this.cone2ReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["APCI_SAMPLE_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeVoltage_Units");
 
                         // ES capillary readback is actually APPI Repel readback
                         this.capillaryLabel_Vulcan.Text = ElveZa.Resources.GetString("MSDisplay_RepellerLabel");
-                        this.capillaryReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
+                        this.capillaryReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CAPILLARY_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_CapillaryVoltage_Units");
 
                         // APPI lamp readback visible
                         this.appiLampLabel_Vulcan.Visible = true;
 
                         // GC2 readback
-                        this.nanoflowGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["NEBULISER_GAS_FLOW_RB"].InnerText).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
+                        this.nanoflowGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["NEBULISER_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_NanoflowGasFlow_Units");
                     }
 
                     // Desolv temp readback
-                    this.desolvationReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["DESOLVATION_TEMPERATURE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_DesolvTemp_Units");
+                    this.desolvationReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["DESOLVATION_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_DesolvTemp_Units");
 
                     // ion guide pressure readback
-                    this.ionGuidePressureLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["ION_GUIDE_VACUUM_READING"].InnerText).ToString("0.00E+00") + " " + ElveZa.Resources.GetString("MSDisplay_CollisionPressure_Units");
+                    this.ionGuidePressureLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["ION_GUIDE_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00E+00") + " " + ElveZa.Resources.GetString("MSDisplay_CollisionPressure_Units");
 
                     // DC1 pressure readback
-                    this.collisionPressureLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["COLLISION_VACUUM_READING"].InnerText).ToString("0.00E+00") + " " + ElveZa.Resources.GetString("MSDisplay_CollisionPressure_Units");
+                    this.collisionPressureLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["COLLISION_VACUUM_READING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00E+00") + " " + ElveZa.Resources.GetString("MSDisplay_CollisionPressure_Units");
 
                     // source temperature readback
-                    this.sourceTempReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["SOURCE_TEMPERATURE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_SourceTemp_Units");
+                    this.sourceTempReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["SOURCE_TEMPERATURE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_SourceTemp_Units");
 
                     // Glayer readback
-                    this.desolvationGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["DESOLVATION_GAS_FLOW_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_DesolvationGasFlow_Units");
+                    this.desolvationGasFlowReadback_Vulcan.Text = System.Convert.ToDouble(MSRoot["DESOLVATION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_DesolvationGasFlow_Units");
 
                     // Glayer readback
-                    this.coneGasFlowReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CONE_GAS_FLOW_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeGasFlow_Units");
+                    this.coneGasFlowReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CONE_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_ConeGasFlow_Units");
 
                     // DC1 gas readback
-                    this.collisionGasFlowLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["COLLISION_GAS_FLOW_RB"].InnerText).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_CollisionGasFlow_Units");
+                    this.collisionGasFlowLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["COLLISION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_CollisionGasFlow_Units");
 
                     // STOR entrance Unit and update
-                    this.entranceReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["STOR_ENTRANCE_RB"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_EntranceVoltage_Units");
+                    this.entranceReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["STOR_ENTRANCE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_EntranceVoltage_Units");
 
                     // SWAVE exit Unit and update
-                    this.exitReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["SWAVE_ENTRANCE_RB"].InnerText).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_ExitVoltage_Units");
+                    this.exitReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["SWAVE_ENTRANCE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.00") + " " + ElveZa.Resources.GetString("MSDisplay_ExitVoltage_Units");
 
                     // DC1 collision energy
-                    this.collisionEnergyReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["COLLISION_ENERGY_SETTING"].InnerText).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_CollisionEnergy_Units");
+                    this.collisionEnergyReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["COLLISION_ENERGY_SETTING"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0") + " " + ElveZa.Resources.GetString("MSDisplay_CollisionEnergy_Units");
 
                     // DiffAp1
-                    this.diffAp1ReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["TWAVE2_CH0_RB"].InnerText).ToString("0.0") + " " + ElveZa.Resources.GetString("MSDisplay_EntranceVoltage_Units");
+                    this.diffAp1ReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["TWAVE2_CH0_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.0") + " " + ElveZa.Resources.GetString("MSDisplay_EntranceVoltage_Units");
                     // Both channel readbacks use one decimal place with the entrance voltage
                     // units.
-                    this.diffAp2ReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["TWAVE2_CH10_RB"].InnerText).ToString("0.0") + " " + ElveZa.Resources.GetString("MSDisplay_EntranceVoltage_Units");
+                    this.diffAp2ReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["TWAVE2_CH10_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.0") + " " + ElveZa.Resources.GetString("MSDisplay_EntranceVoltage_Units");
 
                     // update corona current readback
                     if ("current" == voltageMode)
                     {
-                        this.coronaReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CORONA_CURRENT_RB"].InnerText).ToString("0.0") + " " + ElveZa.Resources.GetString("MSDisplay_CoronaCurrent_Units");
+                        this.coronaReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CORONA_CURRENT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.0") + " " + ElveZa.Resources.GetString("MSDisplay_CoronaCurrent_Units");
                     }
 
                     // update corona voltage readback per value
                     else
                     {
-                        this.coronaReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CORONA_VOLTAGE_RB"].InnerText).ToString("0.0") + " " + ElveZa.Resources.GetString("MSDisplay_CoronaVoltage_Units");
+                        this.coronaReadbackLabel_Vulcan.Text = System.Convert.ToDouble(MSRoot["CORONA_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString("0.0") + " " + ElveZa.Resources.GetString("MSDisplay_CoronaVoltage_Units");
                     }
 
                     // update the general ready status
