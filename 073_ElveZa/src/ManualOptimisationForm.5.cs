@@ -424,7 +424,7 @@ namespace ElveZa
                     {
                         // The status comes as text that may hold a decimal. It is parsed as a
                         // double and truncated, so "3.0" becomes 3 and "3.9" also becomes 3.
-                        int status = (int)Double.Parse(statusRoot["FLUIDICS_STATUS"].InnerText);
+                        int status = (int)Double.Parse(statusRoot["FLUIDICS_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
                         idexMiniFluidicsControl1.SetStatus(status);
                         idexMiniFluidicsControl1.SetFlowRate(statusRoot["FLUIDICS_FLOW_RATE"].InnerText);
                         idexMiniFluidicsControl1.SetLCFlowRate(statusRoot["LC_FLOW_RATE"].InnerText);
@@ -434,16 +434,16 @@ namespace ElveZa
                             idexMiniFluidicsControl1.SetFlowStateVisible();
                             // The valve value is truncated the same way and then used as the key
                             // into selectValveLookup.
-                            int nSelectValveValue = (int)Double.Parse(statusRoot["FLUIDICS_SELECT_VALVE_STATUS"].InnerText);
+                            int nSelectValveValue = (int)Double.Parse(statusRoot["FLUIDICS_SELECT_VALVE_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
                             // The cast assumes every lookup value is a ValvePositionInfo.
                             IdexFluidicsControl.ValvePositionInfo valveInfo = (IdexFluidicsControl.ValvePositionInfo)MSGlobals.selectValveLookup[nSelectValveValue];
                             idexMiniFluidicsControl1.SetFlowState(valveInfo.Name);
                         }
 
-                        double timeLeft = Double.Parse(statusRoot["FLUIDICS_TIME_LEFT_RB"].InnerText);
+                        double timeLeft = Double.Parse(statusRoot["FLUIDICS_TIME_LEFT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
                         idexMiniFluidicsControl1.SetTimeRemaining(timeLeft);
 
-                        double percentLeft = Double.Parse(statusRoot["FLUIDICS_PERCENT_LEFT_RB"].InnerText);
+                        double percentLeft = Double.Parse(statusRoot["FLUIDICS_PERCENT_LEFT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
                         idexMiniFluidicsControl1.SetSyringePosition(percentLeft);
 
                         idexMiniFluidicsControl1.SetFillVolume(statusRoot["FLUIDICS_FILL_VOLUME_RB"].InnerText);
@@ -452,14 +452,14 @@ namespace ElveZa
                     else
                     {
                         // The non-IDEX control gets no LC flow rate, flow state or fill volume.
-                        int status = (int)Double.Parse(statusRoot["FLUIDICS_STATUS"].InnerText);
+                        int status = (int)Double.Parse(statusRoot["FLUIDICS_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
                         miniFluidicsControl1.SetStatus(status);
                         miniFluidicsControl1.SetFlowRate(statusRoot["FLUIDICS_FLOW_RATE"].InnerText);
 
-                        double timeLeft = Double.Parse(statusRoot["FLUIDICS_TIME_LEFT_RB"].InnerText);
+                        double timeLeft = Double.Parse(statusRoot["FLUIDICS_TIME_LEFT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
                         miniFluidicsControl1.SetTimeRemaining(timeLeft);
 
-                        double percentLeft = Double.Parse(statusRoot["FLUIDICS_PERCENT_LEFT_RB"].InnerText);
+                        double percentLeft = Double.Parse(statusRoot["FLUIDICS_PERCENT_LEFT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
                         miniFluidicsControl1.SetSyringePosition(percentLeft);
 
                         miniFluidicsControl1.SetVolumeLeft(statusRoot["FLUIDICS_VOLUME_LEFT_RB"].InnerText);
