@@ -958,21 +958,21 @@ namespace ElveZa
 					// The cached switchNOn flags are what the click handlers invert, so a click
 					// always requests the opposite of the last state reported by the instrument,
 					// not the picture currently shown; any value above zero counts as on.
-					switch1On= (Convert.ToDouble(documentElement["DIGITAL_OP1_STATUS"].InnerText) > 0);
+					switch1On= (Convert.ToDouble(documentElement["DIGITAL_OP1_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo) > 0);
 					switch1Image.Image = ContactClosureImages.Images[switch1On? 1 : 0];
 
-					switch2On = (Convert.ToDouble(documentElement["DIGITAL_OP2_STATUS"].InnerText) > 0);
+					switch2On = (Convert.ToDouble(documentElement["DIGITAL_OP2_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo) > 0);
 					switch2Image.Image = ContactClosureImages.Images[switch2On? 1 : 0];
 
-					switch3On = (Convert.ToDouble(documentElement["DIGITAL_OP3_STATUS"].InnerText) > 0);
+					switch3On = (Convert.ToDouble(documentElement["DIGITAL_OP3_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo) > 0);
 					switch3Image.Image = ContactClosureImages.Images[switch3On? 1 : 0];
 
-					switch4On = (Convert.ToDouble(documentElement["DIGITAL_OP4_STATUS"].InnerText) > 0);
+					switch4On = (Convert.ToDouble(documentElement["DIGITAL_OP4_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo) > 0);
 					switch4Image.Image = ContactClosureImages.Images[switch4On? 1 : 0];
 
 					// The event input is shown but not cached, since it cannot be toggled from
 					// here.
-					eventInImage.Image = inputImages.Images[Convert.ToDouble(documentElement["DIGITAL_INPUT_1_STATUS"].InnerText) > 0? 1 : 0];
+					eventInImage.Image = inputImages.Images[Convert.ToDouble(documentElement["DIGITAL_INPUT_1_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo) > 0? 1 : 0];
 				}
 			}
 			catch(Exception ex)
