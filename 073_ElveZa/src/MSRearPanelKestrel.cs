@@ -118,8 +118,8 @@ namespace ElveZa
                     // A reading above zero selects image 1 (active), zero or below selects image
                     // 0; a non-numeric value throws and is logged below, leaving both images
                     // unchanged.
-                    eventIn1Image.Image = inputImages.Images[Convert.ToDouble(stat["DIGITAL_INPUT_1_STATUS"].InnerText) > 0 ? 1 : 0];
-                    eventIn2Image.Image = inputImages.Images[Convert.ToDouble(stat["DIGITAL_INPUT_2_STATUS"].InnerText) > 0 ? 1 : 0];
+                    eventIn1Image.Image = inputImages.Images[Convert.ToDouble(stat["DIGITAL_INPUT_1_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo) > 0 ? 1 : 0];
+                    eventIn2Image.Image = inputImages.Images[Convert.ToDouble(stat["DIGITAL_INPUT_2_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo) > 0 ? 1 : 0];
                 }
             }
             catch (Exception ex)
