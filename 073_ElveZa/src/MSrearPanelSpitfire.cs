@@ -856,10 +856,10 @@ namespace ElveZa
 					this.switch2Image.Image = this.ContactClosureImages.Images[this.switch2On ? 1:0];
 
 					//digital input image
-					this.eventIn1Image.Image = this.inputImages.Images[Convert.ToDouble( status["DIGITAL_INPUT_1_STATUS"].InnerText) > 0 ? 1:0];
+					this.eventIn1Image.Image = this.inputImages.Images[Convert.ToDouble( status["DIGITAL_INPUT_1_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo) > 0 ? 1:0];
 					// Any input value above zero shows image 1; zero or negative shows image 0. A
 					// non-numeric value throws and is logged below.
-					this.eventIn2Image.Image = this.inputImages.Images[Convert.ToDouble( status["DIGITAL_INPUT_2_STATUS"].InnerText) > 0 ? 1:0];
+					this.eventIn2Image.Image = this.inputImages.Images[Convert.ToDouble( status["DIGITAL_INPUT_2_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo) > 0 ? 1:0];
 				}
 			}
 			catch ( Exception exc)
