@@ -130,7 +130,7 @@ namespace ElveZa
                             // Indexes past the end reuse the last field; for example, 10 values
                             // fill points 9 to 16 with the tenth value.
                             j = i >= this.TicBuffer.Length - 1 ? this.TicBuffer.Length - 1 : i;
-                            this.channelData[ticIndex][i] = (float)Convert.ToDouble(this.TicBuffer[j]);
+                            this.channelData[ticIndex][i] = (float)Convert.ToDouble(this.TicBuffer[j], System.Globalization.NumberFormatInfo.InvariantInfo);
                         }
                     }
                     else
@@ -174,7 +174,7 @@ namespace ElveZa
                                     extraPointsPerBuffer = extraPointsPerBuffer + 1 < this.TicBuffer.Length ?
                                         extraPointsPerBuffer + 1 : this.TicBuffer.Length - 1;
 
-                                    avgValue += (float)Convert.ToDouble(this.TicBuffer[extraPointsPerBuffer]);
+                                    avgValue += (float)Convert.ToDouble(this.TicBuffer[extraPointsPerBuffer], System.Globalization.NumberFormatInfo.InvariantInfo);
                                 }
                                 // The divisor is always distinctValueCount, even when clamping
                                 // made the same last field count more than once.
@@ -182,7 +182,7 @@ namespace ElveZa
                             }
                             else
                             {
-                                avgValue = (float)Convert.ToDouble(this.TicBuffer[i]);
+                                avgValue = (float)Convert.ToDouble(this.TicBuffer[i], System.Globalization.NumberFormatInfo.InvariantInfo);
                             }
 
                             this.channelData[ticIndex][i] = avgValue;
