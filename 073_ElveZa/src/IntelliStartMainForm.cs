@@ -403,7 +403,7 @@ namespace ElveZa
                 // Vulcan, SQD2, TQD2 contain an ion mode probe detection facility for Nano Flow Source (NFS) in Nano Flow mode. This run time detection mechanism is not fully implemented or supported.
                 // Therefore, if the ion mode value returned is ES, but the NFS probe product id is detected, effectively disable IntelliStart.
                 const double NANO_FLOW_SOURCE_ID = 7;
-                nanoFlowSourceFitted = (NANO_FLOW_SOURCE_ID == Convert.ToDouble(MSRoot["PROBE_IDENTIFICATION_ID"].InnerText));
+                nanoFlowSourceFitted = (NANO_FLOW_SOURCE_ID == Convert.ToDouble(MSRoot["PROBE_IDENTIFICATION_ID"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo));
             }
 
             // "ESCi" also starts with "ES", so it has to be excluded separately. The warning shows
@@ -1345,7 +1345,7 @@ namespace ElveZa
 					}
 
                     double flowValue;
-                    if (double.TryParse(MSRoot["LC_FLOW_RATE"].InnerText, out flowValue))
+                    if (double.TryParse(MSRoot["LC_FLOW_RATE"].InnerText, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.NumberFormatInfo.InvariantInfo, out flowValue))
                     {
                         MSGlobals.LCFlowRate = flowValue;
                     }
