@@ -363,25 +363,25 @@ namespace ElveZa
         {
           // Values are parsed as numbers and any value above zero means true. For example, "1"
           // sets the flag and "0" or "-1" clears it.
-          leakDet = Convert.ToDouble(mstsRoot["FLUIDICS_LEAK_STATUS_FIELD"].InnerText);
+          leakDet = Convert.ToDouble(mstsRoot["FLUIDICS_LEAK_STATUS_FIELD"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
           isLeakDetectorLeaking = (leakDet > 0);
         } 
         else if ("ACQ-SQD2" == MSType || "XEVO-TQD" == MSType)
         {
           isLeakDetectorSupported = true;
-          leakDet = Convert.ToDouble(mstsRoot["LEAK_DETECTOR_CONNECTED_STATUS"].InnerText);
+          leakDet = Convert.ToDouble(mstsRoot["LEAK_DETECTOR_CONNECTED_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
           isLeakDetectorPresent = (leakDet > 0);
-          leakDet = Convert.ToDouble(mstsRoot["LEAK_DETECTOR_LEAK_DETECTED_STATUS"].InnerText);
+          leakDet = Convert.ToDouble(mstsRoot["LEAK_DETECTOR_LEAK_DETECTED_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
           isLeakDetectorLeaking = (leakDet > 0);
 
         } 
         else
         {
-          leakDet = Convert.ToDouble(mstsRoot["LEAK_DETECTOR_SUPPORTED_STATUS"].InnerText);		
+          leakDet = Convert.ToDouble(mstsRoot["LEAK_DETECTOR_SUPPORTED_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);		
           isLeakDetectorSupported = (leakDet > 0);
-          leakDet = Convert.ToDouble(mstsRoot["LEAK_DETECTOR_PRESENT_STATUS"].InnerText);		
+          leakDet = Convert.ToDouble(mstsRoot["LEAK_DETECTOR_PRESENT_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);		
           isLeakDetectorPresent = (leakDet > 0);
-          leakDet = Convert.ToDouble(mstsRoot["LEAK_DETECTOR_LEAKED_STATUS"].InnerText);		
+          leakDet = Convert.ToDouble(mstsRoot["LEAK_DETECTOR_LEAKED_STATUS"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);		
           isLeakDetectorLeaking = (leakDet > 0);
         }
 
