@@ -254,8 +254,8 @@ namespace ElveZa
 				plotUnits[indexAPcIProbeTemp] = Resources.GetString("PlotUnits_APcIProbeTemp");
 
 				// Retrieve Collision Cell Pressure plot name/id/units.
-				// Only do if not SQD
-				if ("ACQ-SQD" != msType)
+				// Only do if not SQD, and only when the arrays have its slot.
+				if ("ACQ-SQD" != msType && indexCollisionCellPressure < plotNames.Length)
 				{
 					plotNames[indexCollisionCellPressure] = p + Resources.GetString("PlotTitle_CollisionCellPressure");
 					plotIds[indexCollisionCellPressure] = "CollisionCellPressure";
