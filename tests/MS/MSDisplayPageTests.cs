@@ -76,6 +76,28 @@ namespace ElveZa.ServerTests.MS
 			Assert.That(capillary.Visible, Is.True);
 		}
 
+		/// <summary>
+		/// Under a decimal-comma culture the page reads the status's decimal point: a 3.25 kV capillary shows as 3,25.
+		/// </summary>
+		[Test]
+		public void TheCapillaryReadbackReadsTheStatusPointUnderACommaCulture()
+		{
+			System.Xml.XmlDocument status = new System.Xml.XmlDocument();
+			status.LoadXml(ms.MSStatusXml);
+			status.DocumentElement["CAPILLARY_VOLTAGE_RB"].InnerText = "3.25";
+			System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				MSOptimisationTests.Invoke(display, "DisplayStatusData", status.OuterXml);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+			Assert.That(display.Controls.Find("capillaryReadbackLabel", true)[0].Text, Does.StartWith("3,25 "));
+		}
+
 		[Test]
 		public void AClickOnTheIonModeOpensTheIonModeDialog()
 		{
