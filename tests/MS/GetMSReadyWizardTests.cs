@@ -30,18 +30,7 @@ namespace ElveZa.ServerTests.MS
 		[OneTimeSetUp]
 		public void StartServer()
 		{
-			MSDataSystem.Install();
-			ServerFolders.WriteComponents("<ACQ-TQD><Server><Module>ElveZa.RemoteMS</Module><Class>ElveZa.RemoteMS</Class>" +
-				"<Version>0.0.0.0</Version><PublicKeyToken>null</PublicKeyToken></Server></ACQ-TQD>");
-			File.WriteAllText(ServerFolders.InstrumentConfigFile, "<InstrumentConfiguration Standalone=\"Yes\">" +
-				"<ACQ-TQD SerialNumber=\"Q08TQD001M\" Use=\"True\" ReadOnly=\"false\" /></InstrumentConfiguration>");
-			while (SystemCollection.Instance.Items["ConfigurationManager"] != null)
-				SystemCollection.Instance.ReleaseSystem("ConfigurationManager");
-			Remote.IRemote system = new Broker().CreateRemoteSystem("MSSystem", "");
-			system.RemoteSystem.InitializeSystem();
-			Globals.s_IRemote = system;
-			MSGlobals.RemoteMS = null;
-			ms = MSGlobals.RemoteMS;
+			ms = MSDataSystem.StartTQD();
 			// As the form manager shows the plug-in's pages: children of the console's window.
 			console = new ConsoleWindow { IsMdiContainer = true };
 			console.Show();

@@ -512,6 +512,25 @@ namespace ElveZa.ServerTests.MS
 			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Talrelor\Instruments"))
 				key.SetValue("MSDetector", "ACQ-TQD");
 		}
+
+		/// <summary>
+		/// A freshly started server's system of one TQ (the server side alone), as the console's globals hold it; its MS.
+		/// </summary>
+		public static IRemoteMS StartTQD()
+		{
+			Install();
+			ServerFolders.WriteComponents("<ACQ-TQD><Server><Module>ElveZa.RemoteMS</Module><Class>ElveZa.RemoteMS</Class>" +
+				"<Version>0.0.0.0</Version><PublicKeyToken>null</PublicKeyToken></Server></ACQ-TQD>");
+			File.WriteAllText(ServerFolders.InstrumentConfigFile, "<InstrumentConfiguration Standalone=\"Yes\">" +
+				"<ACQ-TQD SerialNumber=\"Q08TQD001M\" Use=\"True\" ReadOnly=\"false\" /></InstrumentConfiguration>");
+			while (SystemCollection.Instance.Items["ConfigurationManager"] != null)
+				SystemCollection.Instance.ReleaseSystem("ConfigurationManager");
+			Remote.IRemote system = new Broker().CreateRemoteSystem("MSSystem", "");
+			system.RemoteSystem.InitializeSystem();
+			Globals.s_IRemote = system;
+			MS::ElveZa.MSGlobals.RemoteMS = null;
+			return MS::ElveZa.MSGlobals.RemoteMS;
+		}
 	}
 
 	/// <summary>The console's main window as the form managers use it (the navigator, the status bar).</summary>
