@@ -219,7 +219,7 @@ namespace ElveZa
             if (!headerParsed)
             {
                 // The header is parsed once per run, and headerParsed stays true until Reset.
-                if (ParseHeader()) return;
+                ParseHeader();
             }
             if (parseError) return;
 
