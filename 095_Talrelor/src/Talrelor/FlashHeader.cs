@@ -372,10 +372,10 @@ namespace Talrelor
 
         public static bool operator ==(FlashHeader lhs, FlashHeader rhs)
         {
-            // Object.Equals is used instead of == to avoid recursing into this operator.
-            if (Object.Equals(lhs, rhs))
+            // Object.ReferenceEquals is used instead of == to avoid recursing into this operator.
+            if (Object.ReferenceEquals(lhs, rhs))
                 return true;
-            if (Object.Equals(lhs, null) || Object.Equals(rhs, null))
+            if (Object.ReferenceEquals(lhs, null) || Object.ReferenceEquals(rhs, null))
                 return false;
 
             if (lhs.IMGcheckField == rhs.IMGcheckField &&
