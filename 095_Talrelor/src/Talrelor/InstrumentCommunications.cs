@@ -239,9 +239,14 @@ namespace Talrelor
                         {
                             Stream responseStream = getResponce.GetResponseStream();
 
-                            // Only one Read is made, so a reply split across reads is cut short.
+                            // Reads repeat until the buffer is full or the reply ends.
                             byte[] rsp = new byte[284];     // the response gets bigger and is variable with new firmware
-                            int bytesRead = responseStream.Read(rsp, 0, rsp.Length);
+                            int bytesRead = 0;
+                            int chunk;
+                            while (bytesRead < rsp.Length && (chunk = responseStream.Read(rsp, bytesRead, rsp.Length - bytesRead)) > 0)
+                            {
+                                bytesRead += chunk;
+                            }
                             // Only get the header bytes - the first 2 bytes are the CPU2000 command, followed by two bytes representing length
                             outBytes = new byte[bytesRead-6];
                             for (int i = 0; i < outBytes.Length; i++)
