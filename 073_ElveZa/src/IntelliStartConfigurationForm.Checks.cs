@@ -10,57 +10,57 @@ namespace ElveZa
         /// </summary>
         private void CheckCreateSampleTuneValid()
         {
-            bool flag = false;
-            bool flag2 = false;
-            System.Collections.Generic.List<string> compatibleIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Positive);
-            System.Collections.Generic.List<string> list2 = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Negative);
-            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Positive Ion Mode") || (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Positive Ion Mode") && (compatibleIonModes.Count > 1)))
+            bool negativeEnabled = false;
+            bool positiveEnabled = false;
+            System.Collections.Generic.List<string> positiveIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Positive);
+            System.Collections.Generic.List<string> negativeIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Negative);
+            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Positive Ion Mode") || (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Positive Ion Mode") && (positiveIonModes.Count > 1)))
             {
-                flag2 = true;
+                positiveEnabled = true;
             }
-            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Negative Ion Mode") || (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Negative Ion Mode") && (list2.Count > 1)))
+            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Negative Ion Mode") || (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Negative Ion Mode") && (negativeIonModes.Count > 1)))
             {
-                flag = true;
+                negativeEnabled = true;
             }
-            bool setting = IntelliStartConfiguration.Instance.GetSetting<bool>("Instrument Resolution");
-            bool flag4 = IntelliStartConfiguration.Instance.GetSetting<bool>("Instrument Calibration");
+            bool resolutionAvailable = IntelliStartConfiguration.Instance.GetSetting<bool>("Instrument Resolution");
+            bool calibrationAvailable = IntelliStartConfiguration.Instance.GetSetting<bool>("Instrument Calibration");
             // If the instrument-level resolution setting is on, the polarity-specific setting
             // decides. Otherwise the type of analysis must name a non-empty resolution method and
             // a non-empty calibration method.
-            if (setting)
+            if (resolutionAvailable)
             {
                 // Positive takes precedence: when both polarities are enabled, only the positive
                 // resolution is checked.
-                if (flag2)
+                if (positiveEnabled)
                 {
-                    setting = IntelliStartConfiguration.Instance.GetSetting<bool>("Instrument Resolution - Positive Ion Mode");
+                    resolutionAvailable = IntelliStartConfiguration.Instance.GetSetting<bool>("Instrument Resolution - Positive Ion Mode");
                 }
-                else if (flag)
+                else if (negativeEnabled)
                 {
-                    setting = IntelliStartConfiguration.Instance.GetSetting<bool>("Instrument Resolution - Negative Ion Mode");
+                    resolutionAvailable = IntelliStartConfiguration.Instance.GetSetting<bool>("Instrument Resolution - Negative Ion Mode");
                 }
             }
             else
             {
-                if (flag2)
+                if (positiveEnabled)
                 {
                     // The key is built from the type-of-analysis prefix, the selected analysis
                     // name and a fixed suffix. It counts only if the setting exists and holds
                     // non-empty text.
                     string key = IntelliStartConfiguration.TypeOfAnalysisRegKey + IntelliStartConfiguration.Instance.GetSetting<string>("Type of analysis") + ":Positive Resolution Method";
-                    setting = IntelliStartConfiguration.Instance.SettingExists(key) && !string.IsNullOrEmpty(IntelliStartConfiguration.Instance.GetSetting<string>(key));
+                    resolutionAvailable = IntelliStartConfiguration.Instance.SettingExists(key) && !string.IsNullOrEmpty(IntelliStartConfiguration.Instance.GetSetting<string>(key));
                 }
-                else if (flag)
+                else if (negativeEnabled)
                 {
-                    string str3 = IntelliStartConfiguration.TypeOfAnalysisRegKey + IntelliStartConfiguration.Instance.GetSetting<string>("Type of analysis") + ":Negative Resolution Method";
-                    setting = IntelliStartConfiguration.Instance.SettingExists(str3) && !string.IsNullOrEmpty(IntelliStartConfiguration.Instance.GetSetting<string>(str3));
+                    string negativeResolutionKey = IntelliStartConfiguration.TypeOfAnalysisRegKey + IntelliStartConfiguration.Instance.GetSetting<string>("Type of analysis") + ":Negative Resolution Method";
+                    resolutionAvailable = IntelliStartConfiguration.Instance.SettingExists(negativeResolutionKey) && !string.IsNullOrEmpty(IntelliStartConfiguration.Instance.GetSetting<string>(negativeResolutionKey));
                 }
-                string str4 = IntelliStartConfiguration.TypeOfAnalysisRegKey + IntelliStartConfiguration.Instance.GetSetting<string>("Type of analysis") + ":Calibration Method";
-                flag4 = IntelliStartConfiguration.Instance.SettingExists(str4) && !string.IsNullOrEmpty(IntelliStartConfiguration.Instance.GetSetting<string>(str4));
+                string calibrationKey = IntelliStartConfiguration.TypeOfAnalysisRegKey + IntelliStartConfiguration.Instance.GetSetting<string>("Type of analysis") + ":Calibration Method";
+                calibrationAvailable = IntelliStartConfiguration.Instance.SettingExists(calibrationKey) && !string.IsNullOrEmpty(IntelliStartConfiguration.Instance.GetSetting<string>(calibrationKey));
             }
             // When creation is possible, the create controls are left as they are, so an earlier
             // CheckSecurity decision still stands.
-            bool newSampleAvailable = setting && flag4;
+            bool newSampleAvailable = resolutionAvailable && calibrationAvailable;
             if (!newSampleAvailable)
             {
                 this.bSTDMCreateSampleTune.Enabled = false;
@@ -201,46 +201,46 @@ namespace ElveZa
         /// </summary>
         public bool CheckSpaceAvailable(string filename)
         {
-            string str3 = MSGlobals.UpdateProjectFilename(filename, "Acqudb", ExpFileExtension);
-            if (!System.IO.File.Exists(str3))
+            string experimentFile = MSGlobals.UpdateProjectFilename(filename, "Acqudb", ExpFileExtension);
+            if (!System.IO.File.Exists(experimentFile))
             {
                 return true;
             }
             string functionDescriptions = "";
-            if (!MSStatusUpdater.Instance.GetFunctionDescriptions(str3, ref functionDescriptions))
+            if (!MSStatusUpdater.Instance.GetFunctionDescriptions(experimentFile, ref functionDescriptions))
             {
                 return true;
             }
             char[] separator = new char[] { '|' };
             // Function descriptions are '|'-separated, one per function, so the piece count is
             // taken as the number of existing functions.
-            string[] strArray = functionDescriptions.Split(separator);
-            System.Collections.Generic.List<string> compatibleIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Positive);
-            System.Collections.Generic.List<string> list2 = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Negative);
-            int num = 0;
+            string[] existingFunctions = functionDescriptions.Split(separator);
+            System.Collections.Generic.List<string> positiveIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Positive);
+            System.Collections.Generic.List<string> negativeIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Negative);
+            int newFunctionCount = 0;
             // The counting here must match the modes that CheckCreateSampleTuneValid and
             // CheckAdductPresent treat as enabled. Each dual mode counts only when more than one
             // compatible ion mode exists for that polarity.
             if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Positive Ion Mode"))
             {
-                num++;
+                newFunctionCount++;
             }
-            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Positive Ion Mode") && (compatibleIonModes.Count > 1))
+            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Positive Ion Mode") && (positiveIonModes.Count > 1))
             {
-                num++;
+                newFunctionCount++;
             }
             if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Negative Ion Mode"))
             {
-                num++;
+                newFunctionCount++;
             }
-            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Negative Ion Mode") && (list2.Count > 1))
+            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Negative Ion Mode") && (negativeIonModes.Count > 1))
             {
-                num++;
+                newFunctionCount++;
             }
             // Appending adds one function per enabled polarity mode to those already in the file.
             // The total may not exceed 512. For example, 510 existing functions plus 3 new ones is
             // 513, so the check fails.
-            if ((strArray.Length + num) <= 0x200)
+            if ((existingFunctions.Length + newFunctionCount) <= 0x200)
             {
                 return true;
             }
@@ -253,36 +253,36 @@ namespace ElveZa
         /// </summary>
         public bool CheckSIRExpSpace()
         {
-            bool flag = true;
+            bool spaceAvailable = true;
             if ((this.bSTDMDevelopSIRCheckBox.Checked && this.bSTDMAppendToMethodCheckBox.Checked && !this.advancedMode) || (this.aSTDMDevelopSIRCheckBox.Checked && this.aSTDMAppendToMethodCheckBox.Checked && this.advancedMode))
             {
                 if (this.advancedMode)
                 {
-                    flag = this.CheckSpaceAvailable(this.aSTDMSIRMethodName.Text);
+                    spaceAvailable = this.CheckSpaceAvailable(this.aSTDMSIRMethodName.Text);
                 }
                 else
                 {
-                    flag = this.CheckSpaceAvailable(this.bSTDMSIRMethodName.Text);
+                    spaceAvailable = this.CheckSpaceAvailable(this.bSTDMSIRMethodName.Text);
                 }
             }
-            return flag;
+            return spaceAvailable;
         }
 
         public bool CheckMRMExpSpace()
         {
-            bool flag = true;
+            bool spaceAvailable = true;
             if ((this.bSTDMDevelopMRMCheckBox.Checked && this.bSTDMAppendToMethodCheckBox.Checked && !this.advancedMode) || (this.aSTDMDevelopMRMCheckBox.Checked && this.aSTDMAppendToMethodCheckBox.Checked && this.advancedMode))
             {
                 if (this.advancedMode)
                 {
-                    flag = this.CheckSpaceAvailable(this.aSTDMMRMMethodName.Text);
+                    spaceAvailable = this.CheckSpaceAvailable(this.aSTDMMRMMethodName.Text);
                 }
                 else
                 {
-                    flag = this.CheckSpaceAvailable(this.bSTDMMRMMethodName.Text);
+                    spaceAvailable = this.CheckSpaceAvailable(this.bSTDMMRMMethodName.Text);
                 }
             }
-            return flag;
+            return spaceAvailable;
         }
 
         /// <summary>
@@ -291,23 +291,23 @@ namespace ElveZa
         /// </summary>
         public void validateAdducts_OnPolarity()
         {
-            string setting = null;
-            setting = IntelliStartConfiguration.Instance.GetSetting<string>("Ion Mode");
-            if (!string.IsNullOrEmpty(setting))
+            string ionMode = null;
+            ionMode = IntelliStartConfiguration.Instance.GetSetting<string>("Ion Mode");
+            if (!string.IsNullOrEmpty(ionMode))
             {
-                bool flag = false;
-                bool flag2 = false;
-                bool flag3 = false;
-                bool flag4 = false;
-                if (setting.Equals("APPI+/APcI+") || (setting.Equals("APPI-/APcI-") || (setting.Equals("ESCi+") || setting.Equals("ESCi-"))))
+                bool positiveEnabled = false;
+                bool dualPositiveEnabled = false;
+                bool negativeEnabled = false;
+                bool dualNegativeEnabled = false;
+                if (ionMode.Equals("APPI+/APcI+") || (ionMode.Equals("APPI-/APcI-") || (ionMode.Equals("ESCi+") || ionMode.Equals("ESCi-"))))
                 {
-                    flag2 = IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Positive Ion Mode");
-                    flag4 = IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Negative Ion Mode");
+                    dualPositiveEnabled = IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Positive Ion Mode");
+                    dualNegativeEnabled = IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Negative Ion Mode");
                 }
-                flag = IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Positive Ion Mode");
-                flag3 = IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Negative Ion Mode");
-                int setting_int = IntelliStartConfiguration.Instance.GetSetting<int>("Compounds row count");
-                for (int i = 0; i < setting_int; i++)
+                positiveEnabled = IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Positive Ion Mode");
+                negativeEnabled = IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Negative Ion Mode");
+                int rowCount = IntelliStartConfiguration.Instance.GetSetting<int>("Compounds row count");
+                for (int i = 0; i < rowCount; i++)
                 {
                     // The loop starts at column 1 because column 0 is the row enable checkbox.
                     for (int j = 1; j < this.aSTDMCompoundsDataGridView.Rows[i].Cells.Count; j++)
@@ -318,7 +318,7 @@ namespace ElveZa
                             case "AdductAPos":
                             case "AdductBPos":
                                 cell = this.aSTDMCompoundsDataGridView.Rows[i].Cells[j] as System.Windows.Forms.DataGridViewComboBoxCell;
-                                if (flag || flag2)
+                                if (positiveEnabled || dualPositiveEnabled)
                                 {
                                     cell.ReadOnly = false;
                                 }
@@ -340,7 +340,7 @@ namespace ElveZa
                                 continue;
                         }
                         cell = this.aSTDMCompoundsDataGridView.Rows[i].Cells[j] as System.Windows.Forms.DataGridViewComboBoxCell;
-                        if (flag3 || flag4)
+                        if (negativeEnabled || dualNegativeEnabled)
                         {
                             cell.ReadOnly = false;
                         }
@@ -360,40 +360,40 @@ namespace ElveZa
         /// </summary>
         public bool CheckAdductPresent()
         {
-            bool flag = true;
-            bool flag2 = false;
-            bool flag3 = false;
-            System.Collections.Generic.List<string> compatibleIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Positive);
-            System.Collections.Generic.List<string> list2 = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Negative);
-            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Positive Ion Mode") || (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Positive Ion Mode") && (compatibleIonModes.Count > 1)))
+            bool adductPresent = true;
+            bool negativeEnabled = false;
+            bool positiveEnabled = false;
+            System.Collections.Generic.List<string> positiveIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Positive);
+            System.Collections.Generic.List<string> negativeIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Negative);
+            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Positive Ion Mode") || (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Positive Ion Mode") && (positiveIonModes.Count > 1)))
             {
-                flag3 = true;
+                positiveEnabled = true;
             }
-            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Negative Ion Mode") || (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Negative Ion Mode") && (list2.Count > 1)))
+            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Negative Ion Mode") || (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Negative Ion Mode") && (negativeIonModes.Count > 1)))
             {
-                flag2 = true;
+                negativeEnabled = true;
             }
-            int setting_int = IntelliStartConfiguration.Instance.GetSetting<int>("Compounds row count");
-            for (int i = 0; i < setting_int; i++)
+            int rowCount = IntelliStartConfiguration.Instance.GetSetting<int>("Compounds row count");
+            for (int i = 0; i < rowCount; i++)
             {
                 System.Windows.Forms.DataGridViewCheckBoxCell cell = this.aSTDMCompoundsDataGridView.Rows[i].Cells[0] as System.Windows.Forms.DataGridViewCheckBoxCell;
                 if ((cell != null) && ((cell.Value != null) && ((bool) cell.Value)))
                 {
                     // The row fails unless at least one relevant adduct cell holds a value.
-                    flag = false;
+                    adductPresent = false;
                     for (int j = 1; j < this.aSTDMCompoundsDataGridView.Rows[i].Cells.Count; j++)
                     {
-                        System.Windows.Forms.DataGridViewComboBoxCell cell2;
+                        System.Windows.Forms.DataGridViewComboBoxCell adductCell;
                         switch (this.aSTDMCompoundsDataGridView.Columns[j].Name)
                         {
                             case "AdductAPos":
                             case "AdductBPos":
-                                if (flag3)
+                                if (positiveEnabled)
                                 {
-                                    cell2 = this.aSTDMCompoundsDataGridView.Rows[i].Cells[j] as System.Windows.Forms.DataGridViewComboBoxCell;
-                                    if (cell2.Value != null)
+                                    adductCell = this.aSTDMCompoundsDataGridView.Rows[i].Cells[j] as System.Windows.Forms.DataGridViewComboBoxCell;
+                                    if (adductCell.Value != null)
                                     {
-                                        flag = true;
+                                        adductPresent = true;
                                     }
                                 }
                                 continue;
@@ -405,22 +405,22 @@ namespace ElveZa
                             default:
                                 continue;
                         }
-                        if (flag2)
+                        if (negativeEnabled)
                         {
-                            cell2 = this.aSTDMCompoundsDataGridView.Rows[i].Cells[j] as System.Windows.Forms.DataGridViewComboBoxCell;
-                            if (cell2.Value != null)
+                            adductCell = this.aSTDMCompoundsDataGridView.Rows[i].Cells[j] as System.Windows.Forms.DataGridViewComboBoxCell;
+                            if (adductCell.Value != null)
                             {
-                                flag = true;
+                                adductPresent = true;
                             }
                         }
                     }
-                    if (!flag)
+                    if (!adductPresent)
                     {
                         break;
                     }
                 }
             }
-            return flag;
+            return adductPresent;
         }
 
         /// <summary>
@@ -430,25 +430,25 @@ namespace ElveZa
         /// </summary>
         private void RangeCheckCompoundTable(bool advanced, int Row)
         {
-            int setting_int = IntelliStartConfiguration.Instance.GetSetting<int>("Compounds row count");
+            int rowCount = IntelliStartConfiguration.Instance.GetSetting<int>("Compounds row count");
             // -1 means no lowest mass has been found yet. Error codes from GetParentMass (-2, -3)
             // are below every real mass, so once one is picked up it stays the minimum and decides
             // the outcome below.
-            double num2 = -1.0;
+            double lowestMass = -1.0;
             double mass = 0.0;
-            string setting = null;
-            double num3 = -1.0;
-            int num4 = 0;
-            bool flag = false;
+            string compoundMass = null;
+            double lowestRowMass = -1.0;
+            int firstRow = 0;
+            bool singleRow = false;
             // True until the first adduct mass of the advanced scan is taken, so that first value
-            // is accepted whatever num3 holds.
-            bool flag2 = true;
+            // is accepted whatever lowestRowMass holds.
+            bool noMassYet = true;
             if (Row >= 0)
             {
-                num4 = Row;
-                flag = true;
+                firstRow = Row;
+                singleRow = true;
             }
-            for (int i = num4; i < setting_int; i++)
+            for (int i = firstRow; i < rowCount; i++)
             {
                 if (advanced)
                 {
@@ -457,44 +457,44 @@ namespace ElveZa
                     {
                         if (this.aSTDMCompoundsDataGridView.Rows[i].Cells["aCompoundMass"].Value != null)
                         {
-                            setting = (string) this.aSTDMCompoundsDataGridView.Rows[i].Cells["aCompoundMass"].Value;
+                            compoundMass = (string) this.aSTDMCompoundsDataGridView.Rows[i].Cells["aCompoundMass"].Value;
                         }
-                        if ((setting != null) && (setting.Length > 0))
+                        if ((compoundMass != null) && (compoundMass.Length > 0))
                         {
-                            System.Collections.Generic.List<string> compatibleIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Positive);
+                            System.Collections.Generic.List<string> positiveIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Positive);
                             // Positive adducts count only when positive mode is on, or dual
                             // positive is on and more than one compatible positive ion mode
                             // exists. The same rule appears in CheckCreateSampleTuneValid and
                             // CheckAdductPresent.
-                            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Positive Ion Mode") || (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Positive Ion Mode") && (compatibleIonModes.Count > 1)))
+                            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Positive Ion Mode") || (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Positive Ion Mode") && (positiveIonModes.Count > 1)))
                             {
-                                mass = this.GetParentMass(setting, true, (string) this.aSTDMCompoundsDataGridView.Rows[i].Cells["AdductAPos"].Value);
-                                if ((mass < num3) || flag2)
+                                mass = this.GetParentMass(compoundMass, true, (string) this.aSTDMCompoundsDataGridView.Rows[i].Cells["AdductAPos"].Value);
+                                if ((mass < lowestRowMass) || noMassYet)
                                 {
-                                    num3 = mass;
-                                    flag2 = false;
+                                    lowestRowMass = mass;
+                                    noMassYet = false;
                                 }
-                                mass = this.GetParentMass(setting, true, (string) this.aSTDMCompoundsDataGridView.Rows[i].Cells["AdductBPos"].Value);
-                                if ((mass < num3) || flag2)
+                                mass = this.GetParentMass(compoundMass, true, (string) this.aSTDMCompoundsDataGridView.Rows[i].Cells["AdductBPos"].Value);
+                                if ((mass < lowestRowMass) || noMassYet)
                                 {
-                                    num3 = mass;
-                                    flag2 = false;
+                                    lowestRowMass = mass;
+                                    noMassYet = false;
                                 }
                             }
-                            System.Collections.Generic.List<string> list2 = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Negative);
-                            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Negative Ion Mode") || (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Negative Ion Mode") && (list2.Count > 1)))
+                            System.Collections.Generic.List<string> negativeIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Negative);
+                            if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Negative Ion Mode") || (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Negative Ion Mode") && (negativeIonModes.Count > 1)))
                             {
-                                mass = this.GetParentMass(setting, false, (string) this.aSTDMCompoundsDataGridView.Rows[i].Cells["AdductANeg"].Value);
-                                if ((mass < num3) || flag2)
+                                mass = this.GetParentMass(compoundMass, false, (string) this.aSTDMCompoundsDataGridView.Rows[i].Cells["AdductANeg"].Value);
+                                if ((mass < lowestRowMass) || noMassYet)
                                 {
-                                    num3 = mass;
-                                    flag2 = false;
+                                    lowestRowMass = mass;
+                                    noMassYet = false;
                                 }
-                                mass = this.GetParentMass(setting, false, (string) this.aSTDMCompoundsDataGridView.Rows[i].Cells["AdductBNeg"].Value);
-                                if ((mass < num3) || flag2)
+                                mass = this.GetParentMass(compoundMass, false, (string) this.aSTDMCompoundsDataGridView.Rows[i].Cells["AdductBNeg"].Value);
+                                if ((mass < lowestRowMass) || noMassYet)
                                 {
-                                    num3 = mass;
-                                    flag2 = false;
+                                    lowestRowMass = mass;
+                                    noMassYet = false;
                                 }
                             }
                         }
@@ -504,49 +504,49 @@ namespace ElveZa
                 {
                     if (this.bSTDMCompoundsDataGridView.Rows[i].Cells["bCompoundMass"].Value != null)
                     {
-                        setting = (string) this.bSTDMCompoundsDataGridView.Rows[i].Cells["bCompoundMass"].Value;
+                        compoundMass = (string) this.bSTDMCompoundsDataGridView.Rows[i].Cells["bCompoundMass"].Value;
                     }
-                    if ((setting != null) && (setting.Length > 0))
+                    if ((compoundMass != null) && (compoundMass.Length > 0))
                     {
                         // The basic table has no adduct columns, so only the base mass is used.
-                        num3 = this.GetParentMass(setting, true, null);
+                        lowestRowMass = this.GetParentMass(compoundMass, true, null);
                     }
                 }
-                if (num2 == -1.0)
+                if (lowestMass == -1.0)
                 {
-                    num2 = num3;
+                    lowestMass = lowestRowMass;
                 }
-                else if (num3 < num2)
+                else if (lowestRowMass < lowestMass)
                 {
-                    num2 = num3;
+                    lowestMass = lowestRowMass;
                 }
                 // In single-row mode the loop stops after that row.
-                if (flag)
+                if (singleRow)
                 {
                     break;
                 }
             }
             // A value of 0 or more is a real mass; anything below 0 is an error code or means
             // nothing was found.
-            if (num2 >= 0.0)
+            if (lowestMass >= 0.0)
             {
                 if (IsNumber(this.aSTDMLowestFragmentIon.Text))
                 {
                     if (advanced)
                     {
-                        double num5 = double.Parse(this.aSTDMLowestFragmentIon.Text);
+                        double lowestFragmentIon = double.Parse(this.aSTDMLowestFragmentIon.Text);
                         this.aIllegalFormulaErrorPicBox.Visible = false;
                         // A lowest fragment above the lowest parent mass is an error. A fragment
                         // within 100 below it is only a warning. For example, with parent 320, a
                         // fragment of 330 gives an error, 250 gives a warning (above 220), and 200
                         // gives neither.
-                        if (num5 > num2)
+                        if (lowestFragmentIon > lowestMass)
                         {
                             this.aLowFragIonWarnPicBox.Visible = false;
                             this.aLowFragIonErrorPicBox.Visible = true;
                             return;
                         }
-                        if (num5 > (num2 - 100.0))
+                        if (lowestFragmentIon > (lowestMass - 100.0))
                         {
                             this.aLowFragIonWarnPicBox.Visible = true;
                             this.aLowFragIonErrorPicBox.Visible = false;
@@ -576,7 +576,7 @@ namespace ElveZa
                     this.bIllegalFormulaErrorPicBox.Visible = false;
                 }
                 // -2 comes from an unparsable or out-of-range base mass.
-                if (num2 == -2.0)
+                if (lowestMass == -2.0)
                 {
                     if (advanced)
                     {
@@ -589,7 +589,7 @@ namespace ElveZa
                     return;
                 }
                 // -3 comes from a mass that went out of range once its adduct was added.
-                if (num2 == -3.0)
+                if (lowestMass == -3.0)
                 {
                     if (advanced)
                     {
@@ -677,12 +677,12 @@ namespace ElveZa
         /// </summary>
         private double GetParentMass(string formula, bool positive, string adduct)
         {
-            double result;
+            double baseMass;
             // Starts as -2 so that an out-of-range base mass returns -2 without further work.
-            double num = -2.0;
-            double mass = 0.0;
-            double num3 = 2.0;
-            double num4 = this.endMassLimit;
+            double parentMass = -2.0;
+            double adductMass = 0.0;
+            double minimumMass = 2.0;
+            double maximumMass = this.endMassLimit;
             if (formula.Length <= 0)
             {
                 System.Windows.Forms.MessageBox.Show("formula == null, return a -1");
@@ -690,13 +690,13 @@ namespace ElveZa
             }
             // A plain number is taken as the mass itself; anything else is treated as a formula
             // and turned into its monoisotopic mass.
-            if (!double.TryParse(formula, out result))
+            if (!double.TryParse(formula, out baseMass))
             {
-                result = FormulaConverter.MassForumulaGetMonoisotopicMass(formula);
+                baseMass = FormulaConverter.MassForumulaGetMonoisotopicMass(formula);
             }
             // The range is inclusive at both ends. For example, with endMassLimit 2000, a base
             // mass of 2000 passes but 2000.1 returns -2.
-            if ((result >= num3) && (result <= num4))
+            if ((baseMass >= minimumMass) && (baseMass <= maximumMass))
             {
                 // With no adduct, the adduct mass stays 0 and the result is the base mass.
                 if (!string.IsNullOrEmpty(adduct))
@@ -706,23 +706,23 @@ namespace ElveZa
                         // Adduct masses are read from the custom "Positive Adducts" or "Negative
                         // Adducts" configuration. The adduct name must be a key there, and its
                         // "Mass" entry must parse as a double.
-                        mass = double.Parse(IntelliStartConfiguration.Instance.CustomConfigurations["Positive Adducts"][adduct]["Mass"]);
+                        adductMass = double.Parse(IntelliStartConfiguration.Instance.CustomConfigurations["Positive Adducts"][adduct]["Mass"]);
                     }
                     else
                     {
-                        mass = double.Parse(IntelliStartConfiguration.Instance.CustomConfigurations["Negative Adducts"][adduct]["Mass"]);
+                        adductMass = double.Parse(IntelliStartConfiguration.Instance.CustomConfigurations["Negative Adducts"][adduct]["Mass"]);
                     }
                 }
                 // For example, a base mass of 300.2 with an adduct of mass 1.007 gives 301.207.
-                num = result + mass;
+                parentMass = baseMass + adductMass;
                 // The adduct can move a mass that was in range out of range. For example, 1999.5
                 // plus 23.0 with a limit of 2000 gives -3.
-                if ((num < num3) || (num > num4))
+                if ((parentMass < minimumMass) || (parentMass > maximumMass))
                 {
-                    num = -3.0;
+                    parentMass = -3.0;
                 }
             }
-            return num;
+            return parentMass;
         }
 
         /// <summary>
@@ -732,70 +732,70 @@ namespace ElveZa
         /// </summary>
         private void UpdateMethodDevelopControls(bool advanced)
         {
-            bool flag = true;
-            bool flag2 = true;
+            bool overwritesMRM = true;
+            bool overwritesSIR = true;
             if (advanced)
             {
-                bool flag3 = this.aSTDMDevelopSIRCheckBox.Checked || this.aSTDMDevelopMRMCheckBox.Checked;
+                bool developSelected = this.aSTDMDevelopSIRCheckBox.Checked || this.aSTDMDevelopMRMCheckBox.Checked;
                 if (this.aSTDMSIRMethodName.Text.Trim().Length == 0)
                 {
-                    flag2 = false;
+                    overwritesSIR = false;
                 }
                 if (this.aSTDMMRMMethodName.Text.Trim().Length == 0)
                 {
-                    flag = false;
+                    overwritesMRM = false;
                 }
                 // An empty result from ValidateFileName means the name is valid; only then is the
                 // file checked for existence.
                 if (string.IsNullOrEmpty(this.ValidateFileName(this.aSTDMSIRMethodName.Text.Trim(), FileType.Experiment, true)))
                 {
-                    string str = MSGlobals.UpdateProjectFilename(this.aSTDMSIRMethodName.Text, "Acqudb", ExpFileExtension);
-                    flag2 = System.IO.File.Exists(str) && this.aSTDMDevelopSIRCheckBox.Checked;
+                    string sirFile = MSGlobals.UpdateProjectFilename(this.aSTDMSIRMethodName.Text, "Acqudb", ExpFileExtension);
+                    overwritesSIR = System.IO.File.Exists(sirFile) && this.aSTDMDevelopSIRCheckBox.Checked;
                 }
                 if (string.IsNullOrEmpty(this.ValidateFileName(this.aSTDMMRMMethodName.Text.Trim(), FileType.Experiment, true)))
                 {
-                    string str2 = MSGlobals.UpdateProjectFilename(this.aSTDMMRMMethodName.Text, "Acqudb", ExpFileExtension);
-                    flag = System.IO.File.Exists(str2) && this.aSTDMDevelopMRMCheckBox.Checked;
+                    string mrmFile = MSGlobals.UpdateProjectFilename(this.aSTDMMRMMethodName.Text, "Acqudb", ExpFileExtension);
+                    overwritesMRM = System.IO.File.Exists(mrmFile) && this.aSTDMDevelopMRMCheckBox.Checked;
                 }
-                this.aSTDMSaveReportAsLabel.Enabled = flag3;
-                this.aSTDMSaveReportAs.Enabled = flag3;
-                this.aSTDMSaveReportAsBrowseButton.Enabled = flag3;
-                this.aSTDMPrintDevelopMethodReportCheckBox.Enabled = flag3;
-                this.aSTDMPrintPDFDevelopMethodReportCheckBox.Enabled = flag3;
+                this.aSTDMSaveReportAsLabel.Enabled = developSelected;
+                this.aSTDMSaveReportAs.Enabled = developSelected;
+                this.aSTDMSaveReportAsBrowseButton.Enabled = developSelected;
+                this.aSTDMPrintDevelopMethodReportCheckBox.Enabled = developSelected;
+                this.aSTDMPrintPDFDevelopMethodReportCheckBox.Enabled = developSelected;
                 // The keep-HTML option stays off under regulated security.
-                this.aSTDMKeepHTMLDevelopMethodReportCheckBox.Enabled = !this.usingRegulatedSecurity && flag3;
-                this.aSTDMAppendToMethodCheckBox.Enabled = flag3;
-                this.aSTDMOverwriteMethodWarnPicBox.Visible = ((flag3 && !this.aSTDMAppendToMethodCheckBox.Checked) && (flag2 || flag));
+                this.aSTDMKeepHTMLDevelopMethodReportCheckBox.Enabled = !this.usingRegulatedSecurity && developSelected;
+                this.aSTDMAppendToMethodCheckBox.Enabled = developSelected;
+                this.aSTDMOverwriteMethodWarnPicBox.Visible = ((developSelected && !this.aSTDMAppendToMethodCheckBox.Checked) && (overwritesSIR || overwritesMRM));
             }
             else
             {
-                bool flag4 = this.bSTDMDevelopSIRCheckBox.Checked || this.bSTDMDevelopMRMCheckBox.Checked;
+                bool developSelected = this.bSTDMDevelopSIRCheckBox.Checked || this.bSTDMDevelopMRMCheckBox.Checked;
                 if (this.bSTDMSIRMethodName.Text.Trim().Length == 0)
                 {
-                    flag2 = false;
+                    overwritesSIR = false;
                 }
                 if (this.bSTDMMRMMethodName.Text.Trim().Length == 0)
                 {
-                    flag = false;
+                    overwritesMRM = false;
                 }
                 if (string.IsNullOrEmpty(this.ValidateFileName(this.bSTDMSIRMethodName.Text.Trim(), FileType.Experiment, true)))
                 {
-                    string str3 = MSGlobals.UpdateProjectFilename(this.bSTDMSIRMethodName.Text, "Acqudb", ExpFileExtension);
-                    flag2 = System.IO.File.Exists(str3) && this.bSTDMDevelopSIRCheckBox.Checked;
+                    string sirFile = MSGlobals.UpdateProjectFilename(this.bSTDMSIRMethodName.Text, "Acqudb", ExpFileExtension);
+                    overwritesSIR = System.IO.File.Exists(sirFile) && this.bSTDMDevelopSIRCheckBox.Checked;
                 }
                 if (string.IsNullOrEmpty(this.ValidateFileName(this.bSTDMMRMMethodName.Text.Trim(), FileType.Experiment, true)))
                 {
-                    string str4 = MSGlobals.UpdateProjectFilename(this.bSTDMMRMMethodName.Text, "Acqudb", ExpFileExtension);
-                    flag = System.IO.File.Exists(str4) && this.bSTDMDevelopMRMCheckBox.Checked;
+                    string mrmFile = MSGlobals.UpdateProjectFilename(this.bSTDMMRMMethodName.Text, "Acqudb", ExpFileExtension);
+                    overwritesMRM = System.IO.File.Exists(mrmFile) && this.bSTDMDevelopMRMCheckBox.Checked;
                 }
-                this.bSTDMSaveReportAsLabel.Enabled = flag4;
-                this.bSTDMSaveReportAs.Enabled = flag4;
-                this.bSTDMSaveReportAsBrowseButton.Enabled = flag4;
-                this.bSTDMPrintDevelopMethodReportCheckBox.Enabled = flag4;
-                this.bSTDMPrintPDFDevelopMethodReportCheckBox.Enabled = flag4;
-                this.bSTDMKeepHTMLDevelopMethodReportCheckBox.Enabled = !this.usingRegulatedSecurity && flag4;
-                this.bSTDMAppendToMethodCheckBox.Enabled = flag4;
-                this.bSTDMOverwriteMethodWarnPicBox.Visible = ((flag4 && !this.bSTDMAppendToMethodCheckBox.Checked) && (flag2 || flag));
+                this.bSTDMSaveReportAsLabel.Enabled = developSelected;
+                this.bSTDMSaveReportAs.Enabled = developSelected;
+                this.bSTDMSaveReportAsBrowseButton.Enabled = developSelected;
+                this.bSTDMPrintDevelopMethodReportCheckBox.Enabled = developSelected;
+                this.bSTDMPrintPDFDevelopMethodReportCheckBox.Enabled = developSelected;
+                this.bSTDMKeepHTMLDevelopMethodReportCheckBox.Enabled = !this.usingRegulatedSecurity && developSelected;
+                this.bSTDMAppendToMethodCheckBox.Enabled = developSelected;
+                this.bSTDMOverwriteMethodWarnPicBox.Visible = ((developSelected && !this.bSTDMAppendToMethodCheckBox.Checked) && (overwritesSIR || overwritesMRM));
             }
         }
 
@@ -805,10 +805,10 @@ namespace ElveZa
         /// </summary>
         private void FormatCustomRangeDropdown(System.Windows.Forms.ListControlConvertEventArgs e, string configurationName)
         {
-            string str = e.Value as string;
-            if (!string.IsNullOrEmpty(str) && (Resources.GetString("CustomText") != str))
+            string rangeName = e.Value as string;
+            if (!string.IsNullOrEmpty(rangeName) && (Resources.GetString("CustomText") != rangeName))
             {
-                e.Value = string.Format("{0} ({1} - {2})", str, IntelliStartConfiguration.Instance.CustomConfigurations[configurationName][str]["Start"], IntelliStartConfiguration.Instance.CustomConfigurations[configurationName][str]["End"]);
+                e.Value = string.Format("{0} ({1} - {2})", rangeName, IntelliStartConfiguration.Instance.CustomConfigurations[configurationName][rangeName]["Start"], IntelliStartConfiguration.Instance.CustomConfigurations[configurationName][rangeName]["End"]);
             }
         }
     }
