@@ -434,8 +434,7 @@ namespace ElveZa {
 			// than returning a message.
 			if (String.IsNullOrEmpty(tuneFile.Trim()))
 			{
-				string message = Resources.GetString("SystemCheckNoTuneMethod");
-				return message;
+				return Resources.GetString("SystemCheckNoTuneMethod");
 			}
 
 			//determine if parial path
@@ -445,8 +444,7 @@ namespace ElveZa {
 			FileInfo tunefileinfo = new FileInfo(tunePath);
 			if (!tunefileinfo.Exists)
 			{
-				string message = Resources.GetString("SystemCheckTuneMethodNotExist");
-				return message;
+				return Resources.GetString("SystemCheckTuneMethodNotExist");
 			}
 
 			// ToLower makes the extension test case-insensitive, so ".ABC" matches ".abc" as long
@@ -454,8 +452,7 @@ namespace ElveZa {
 			string extension = tunefileinfo.Extension.ToLower();
 			if (TuneFileExtension != extension)
 			{
-				string message = Resources.GetString("SystemCheckBadTuneMethodExtension");
-				return message;
+				return Resources.GetString("SystemCheckBadTuneMethodExtension");
 			}
 
 			return string.Empty;
