@@ -312,8 +312,6 @@ namespace ElveZa
 		}
 
 		/// <summary>
-		/// QRPT-3693
-		/// 
 		/// Helper function that just validates that only alphanumeric chars are input into the MF column
 		/// </summary>
 		private void keyhook_handler_Molecularformula(KeyPressEventArgs e)
@@ -336,8 +334,6 @@ namespace ElveZa
 		}
 
 		/// <summary>
-		/// QPRT-3693
-		/// 
 		/// Helper function that just validates that only numeric chars are input into the compound mass column.
 		/// If there are any input chars besides digits we just trap all the key presses away so the user can not 
 		/// input them.  There are some exceptions for the '.' char and the backspace char.
@@ -386,8 +382,6 @@ namespace ElveZa
 		}
 
 		/// <summary>
-		/// QRPT-3693
-		///    
 		/// Helper function to validate cell input.
 		/// 
 		/// Either enables strict alphanumeric input for the Molecular Formula column or strict numeric input for Compound Mass column.
@@ -441,8 +435,6 @@ namespace ElveZa
 		}
 
 		/// <summary>
-		/// QRPT-3693
-		/// 
 		/// Gets fired when a dataGridView edit control is opened on the Calibration table or Positive Control Need Sample tables
 		/// The sender object would be cast to the dataGridView then we perform a couple of checks to ensure the edit cell was in
 		/// the correct column and it was a text box.
@@ -465,8 +457,6 @@ namespace ElveZa
 		}
 
 		/// <summary>
-		/// QRPT-3693
-		/// 
 		/// Gets fired when the editing cell is left in the Positive Control Need Sample table OR 
 		/// the Calibration Table. The purpose of this function is to simple teardown the key hooks
 		/// attached to the cell and reset the state of key hooks (hasDecimal and keyprecision)

@@ -472,10 +472,10 @@ namespace ElveZa
             failedISDErrorAction = MSRoot["MS_HEALTH_IS_START_ERROR_ACTION"].InnerText;
             failedISDTranslationID = statusID;
 
-            // We should not be allowing advanced options for ASAP or APGC. WV-3080 caller fix applied.
+            // We should not be allowing advanced options for ASAP or APGC.
             // We should not be allowing advanced options for Nano, VUE, Sciex or low polarity instruments
-            // However, if resolution or calibration fail, allow the users to run these tasks. SR-2917
-            // However, for SR-3022 we will allow advanced options to be visible in all circumstances.
+            // However, if resolution or calibration fail, allow the users to run these tasks.
+            // However, we now allow advanced options to be visible in all circumstances.
 
             string healthTranslationId = MSRoot["MS_HEALTH_TRANSLATION_ID"].InnerText; 
 
@@ -624,7 +624,7 @@ namespace ElveZa
 
                 if (ionMode.StartsWith("APGC") || ionMode.StartsWith("ASAP"))
                 {
-                    // Sequence would fail when we have probe/source supported by IntelliStart. SR-2912
+                    // Sequence would fail when we have probe/source supported by IntelliStart.
                     isSelected = false;
                 }
 
@@ -1024,7 +1024,7 @@ namespace ElveZa
             {
 			    // Pump and Autosampler registry keys should not be empty, when inlets are configured for UPLC and GC systems.
 			    // Otherwise 'Enable Fluidics' checkbox will be disabled and shows a warning to the users that inlet instruments are not configured in console.
-			    // Software Support has asked us to add this check for IntelliStart to fix SR-1011.
+			    // Software Support has asked us to add this check for IntelliStart.
                 using (RegistryKey rk = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Velrevel\Inlets\InletKernel\Instruments", false))
                 {
                     if (rk != null)
@@ -1421,7 +1421,7 @@ namespace ElveZa
                                 Thread.Sleep(1000);
                                 if (MSGlobals.isAcquiring)
                                 {
-                                    // There appears to be a timing issue with the instrument state throwing this in an unexpected way. SR-3035.
+                                    // There appears to be a timing issue with the instrument state throwing this in an unexpected way.
                                     for (int i = 0; (true == MSGlobals.isAcquiring) && (i < 8); i++)
                                     {
                                         Thread.Sleep( 500 );
