@@ -398,22 +398,22 @@ namespace ElveZa
 			// The state is rebuilt on every key from the current cell text. Empty text starts in
 			// formula mode, which still accepts a leading digit; later keys then switch to mass
 			// mode.
-			string s = ((TextBox)sender).Text;
+			string cellText = ((TextBox)sender).Text;
 
-			if (s == null || s == "")
+			if (cellText == null || cellText == "")
 			{
 				firstchar_is_alphabet = true;
 				hasDecimal = false;
 				precision = 0;
 			}
-			else if (char.IsDigit(s, 0))
+			else if (char.IsDigit(cellText, 0))
 			{
 				firstchar_is_alphabet = false;
-				if (s.IndexOf('.') >= 0)
+				if (cellText.IndexOf('.') >= 0)
 				{
 					hasDecimal = true;
 					// This counts the characters after the first '.'. For "123.45" it gives 2.
-					precision = s.Substring(s.IndexOf('.') + 1).Length;
+					precision = cellText.Substring(cellText.IndexOf('.') + 1).Length;
 				}
 				else
 				{

@@ -1500,20 +1500,20 @@ namespace ElveZa
             int compoundsRowCount = IntelliStartConfiguration.Instance.GetSetting<int>("Compounds row count");
             for (int compoundsRow = 1; compoundsRow <= compoundsRowCount; ++compoundsRow)
             {
-                string temp = "Compound Setting " + compoundsRow.ToString() + " ";
+                string settingStart = "Compound Setting " + compoundsRow.ToString() + " ";
 
-                if (IntelliStartConfiguration.Instance.GetSetting<bool>(temp + "Enabled"))
+                if (IntelliStartConfiguration.Instance.GetSetting<bool>(settingStart + "Enabled"))
                 {
                     writer.WriteStartElement("Compound");
-                    writer.WriteElementString("Name", IntelliStartConfiguration.Instance.GetSetting<string>(temp + "Name"));
-                    writer.WriteElementString("Mass", IntelliStartConfiguration.Instance.GetSetting<string>(temp + "Mass"));
+                    writer.WriteElementString("Name", IntelliStartConfiguration.Instance.GetSetting<string>(settingStart + "Name"));
+                    writer.WriteElementString("Mass", IntelliStartConfiguration.Instance.GetSetting<string>(settingStart + "Mass"));
                     // bool.ToString() writes "True" or "False".
                     writer.WriteElementString("MultiplyCharged", bMultiplyCharged.ToString());
                     writer.WriteStartElement("Modes");
                     if (bMultiplyCharged)
                     {
                         writer.WriteStartElement("Mode");
-                        AddIonModeAndPolarity(writer, IntelliStartConfiguration.Instance.GetSetting<string>(temp + "Ion Mode"));
+                        AddIonModeAndPolarity(writer, IntelliStartConfiguration.Instance.GetSetting<string>(settingStart + "Ion Mode"));
                         writer.WriteEndElement();
                         atLeastOneSettingToDevelop = true;
                     }
@@ -1522,44 +1522,44 @@ namespace ElveZa
                         // Index 1 is used for the standard polarity and index 0 for the dual one
                         // whenever two or more compatible modes exist. AddDeleteRawFilesTask
                         // relies on the same mapping to delete the right files.
-                        IList<string> ionModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Positive);
+                        IList<string> positiveIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Positive);
                         
-                        if (ionModes.Count > 1)
+                        if (positiveIonModes.Count > 1)
                         {
                             if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Positive Ion Mode"))
                             {
-                                AddPositiveCompound(writer, bAdvancedMode, temp, ionModes[1]);
+                                AddPositiveCompound(writer, bAdvancedMode, settingStart, positiveIonModes[1]);
                                 atLeastOneSettingToDevelop = true;
                             }
                             if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Positive Ion Mode"))
                             {
-                                AddPositiveCompound(writer, bAdvancedMode, temp, ionModes[0]);
+                                AddPositiveCompound(writer, bAdvancedMode, settingStart, positiveIonModes[0]);
                                 atLeastOneSettingToDevelop = true;
                             }
                         }
                         else if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Positive Ion Mode"))
                         {
-                            AddPositiveCompound(writer, bAdvancedMode, temp, ionModes[0]);
+                            AddPositiveCompound(writer, bAdvancedMode, settingStart, positiveIonModes[0]);
                             atLeastOneSettingToDevelop = true;
                         }
 
-                        IList<string> ionModes2 = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Negative);
-                        if (ionModes2.Count > 1)
+                        IList<string> negativeIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Negative);
+                        if (negativeIonModes.Count > 1)
                         {
                             if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Negative Ion Mode"))
                             {
-                                AddNegativeCompound(writer, bAdvancedMode, temp, ionModes2[1]);
+                                AddNegativeCompound(writer, bAdvancedMode, settingStart, negativeIonModes[1]);
                                 atLeastOneSettingToDevelop = true;
                             }
                             if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Negative Ion Mode"))
                             {
-                                AddNegativeCompound(writer, bAdvancedMode, temp, ionModes2[0]);
+                                AddNegativeCompound(writer, bAdvancedMode, settingStart, negativeIonModes[0]);
                                 atLeastOneSettingToDevelop = true;
                             }
                         }
                         else if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Negative Ion Mode"))
                         {
-                            AddNegativeCompound(writer, bAdvancedMode, temp, ionModes2[0]);
+                            AddNegativeCompound(writer, bAdvancedMode, settingStart, negativeIonModes[0]);
                             atLeastOneSettingToDevelop = true;
                         }
                     }
