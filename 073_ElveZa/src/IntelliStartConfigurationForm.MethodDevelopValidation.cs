@@ -202,10 +202,10 @@ namespace ElveZa
             try
             {
 
-                string strtemp = Path.GetFileNameWithoutExtension(aSTDMSaveReportAs.Text);
-                if (strtemp != aSTDMSaveReportAs.Text)
+                string reportName = Path.GetFileNameWithoutExtension(aSTDMSaveReportAs.Text);
+                if (reportName != aSTDMSaveReportAs.Text)
                 {
-                    aSTDMSaveReportAs.Text = strtemp;
+                    aSTDMSaveReportAs.Text = reportName;
                 }
 
             }
@@ -219,10 +219,10 @@ namespace ElveZa
             try
             {
 
-                string strtemp = Path.GetFileNameWithoutExtension(bSTDMSaveReportAs.Text);
-                if (strtemp != bSTDMSaveReportAs.Text)
+                string reportName = Path.GetFileNameWithoutExtension(bSTDMSaveReportAs.Text);
+                if (reportName != bSTDMSaveReportAs.Text)
                 {
-                    bSTDMSaveReportAs.Text = strtemp;
+                    bSTDMSaveReportAs.Text = reportName;
                 }
 
             }
@@ -241,8 +241,8 @@ namespace ElveZa
         {
             try
             {
-                string strtemp = Path.GetDirectoryName(bSTDMSaveTuneAs.Text);
-                if (strtemp == null || strtemp.Length < 3)
+                string directory = Path.GetDirectoryName(bSTDMSaveTuneAs.Text);
+                if (directory == null || directory.Length < 3)
                 {
                     bSTDMSaveTuneAs.Text = MSGlobals.ProjectPath + @"\Acqudb\" + Path.GetFileName(bSTDMSaveTuneAs.Text);
                     aSTDMSaveTuneAs.Text = bSTDMSaveTuneAs.Text;
@@ -259,8 +259,8 @@ namespace ElveZa
         {
             try
             {
-                string strtemp = Path.GetDirectoryName(aSTDMSaveTuneAs.Text);
-                if (strtemp == null || strtemp.Length < 3)
+                string directory = Path.GetDirectoryName(aSTDMSaveTuneAs.Text);
+                if (directory == null || directory.Length < 3)
                 {
                     aSTDMSaveTuneAs.Text = MSGlobals.ProjectPath + @"\Acqudb\" + Path.GetFileName(aSTDMSaveTuneAs.Text);
                     bSTDMSaveTuneAs.Text = aSTDMSaveTuneAs.Text;
@@ -280,8 +280,8 @@ namespace ElveZa
         {
             try
             {
-                string strtemp = Path.GetDirectoryName(bSTDMSIRMethodName.Text);
-                if (strtemp == null || strtemp.Length < 3)
+                string directory = Path.GetDirectoryName(bSTDMSIRMethodName.Text);
+                if (directory == null || directory.Length < 3)
                 {
                     bSTDMSIRMethodName.Text = MSGlobals.ProjectPath + @"\Acqudb\" + Path.GetFileName(bSTDMSIRMethodName.Text);
                     aSTDMSIRMethodName.Text = bSTDMSIRMethodName.Text;
@@ -297,8 +297,8 @@ namespace ElveZa
         {
             try
             {
-                string strtemp = Path.GetDirectoryName(aSTDMSIRMethodName.Text);
-                if (strtemp == null || strtemp.Length < 3)
+                string directory = Path.GetDirectoryName(aSTDMSIRMethodName.Text);
+                if (directory == null || directory.Length < 3)
                 {
                     aSTDMSIRMethodName.Text = MSGlobals.ProjectPath + @"\Acqudb\" + Path.GetFileName(aSTDMSIRMethodName.Text);
                     bSTDMSIRMethodName.Text = aSTDMSIRMethodName.Text;
@@ -318,8 +318,8 @@ namespace ElveZa
         {
             try
             {
-                string strtemp = Path.GetDirectoryName(bSTDMMRMMethodName.Text);
-                if (strtemp == null || strtemp.Length < 3)
+                string directory = Path.GetDirectoryName(bSTDMMRMMethodName.Text);
+                if (directory == null || directory.Length < 3)
                 {
                     bSTDMMRMMethodName.Text = MSGlobals.ProjectPath + @"\Acqudb\" + Path.GetFileName(bSTDMMRMMethodName.Text);
                     aSTDMMRMMethodName.Text = bSTDMMRMMethodName.Text;
@@ -335,8 +335,8 @@ namespace ElveZa
         {
             try
             {
-                string strtemp = Path.GetDirectoryName(aSTDMMRMMethodName.Text);
-                if (strtemp == null || strtemp.Length < 3)
+                string directory = Path.GetDirectoryName(aSTDMMRMMethodName.Text);
+                if (directory == null || directory.Length < 3)
                 {
                     aSTDMMRMMethodName.Text = MSGlobals.ProjectPath + @"\Acqudb\" + Path.GetFileName(aSTDMMRMMethodName.Text);
                     bSTDMMRMMethodName.Text = aSTDMMRMMethodName.Text;

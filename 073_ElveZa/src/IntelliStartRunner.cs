@@ -1324,16 +1324,16 @@ namespace ElveZa
             }
             else
             {
-                IList<string> m = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Positive);
+                IList<string> positiveIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Positive);
                 // Matches AddCompoundsNode: with two or more compatible modes, index 1 serves the
                 // standard polarity setting and index 0 the dual one. With a single mode, the dual
-                // setting is ignored. With an empty list and the standard setting on, m[0] throws
+                // setting is ignored. With an empty list and the standard setting on, positiveIonModes[0] throws
                 // ArgumentOutOfRangeException.
-                if (m.Count > 1)
+                if (positiveIonModes.Count > 1)
                 {
                     if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Positive Ion Mode"))
                     {
-                        ionMode = m[1].Substring(0, m[1].Length - 1);
+                        ionMode = positiveIonModes[1].Substring(0, positiveIonModes[1].Length - 1);
                         if (!ionModesGenerated.Contains(ionMode))
                         {
                             writer.WriteElementString("IonMode", ionMode);
@@ -1342,7 +1342,7 @@ namespace ElveZa
                     }
                     if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Positive Ion Mode"))
                     {
-                        ionMode = m[0].Substring(0, m[0].Length - 1);
+                        ionMode = positiveIonModes[0].Substring(0, positiveIonModes[0].Length - 1);
                         if (!ionModesGenerated.Contains(ionMode))
                         {
                             writer.WriteElementString("IonMode", ionMode);
@@ -1352,7 +1352,7 @@ namespace ElveZa
                 }
                 else if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Positive Ion Mode"))
                 {
-                    ionMode = m[0].Substring(0, m[0].Length - 1);
+                    ionMode = positiveIonModes[0].Substring(0, positiveIonModes[0].Length - 1);
                     if (!ionModesGenerated.Contains(ionMode))
                     {
                         writer.WriteElementString("IonMode", ionMode);
@@ -1362,12 +1362,12 @@ namespace ElveZa
 
                 // Same selection rule for negative modes. Because of the shared ionModesGenerated
                 // list, a mode already written for positive is not repeated here.
-                IList<string> n = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Negative);
-                if (n.Count > 1)
+                IList<string> negativeIonModes = IntelliStartConfiguration.Instance.GetCompatibleIonModes(IntelliStartConfiguration.Polarity.Negative);
+                if (negativeIonModes.Count > 1)
                 {
                     if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Negative Ion Mode"))
                     {
-                        ionMode = n[1].Substring(0, n[1].Length - 1);
+                        ionMode = negativeIonModes[1].Substring(0, negativeIonModes[1].Length - 1);
                         if (!ionModesGenerated.Contains(ionMode))
                         {
                             writer.WriteElementString("IonMode", ionMode);
@@ -1376,7 +1376,7 @@ namespace ElveZa
                     }
                     if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Dual Negative Ion Mode"))
                     {
-                        ionMode = n[0].Substring(0, n[0].Length - 1);
+                        ionMode = negativeIonModes[0].Substring(0, negativeIonModes[0].Length - 1);
                         if (!ionModesGenerated.Contains(ionMode))
                         {
                             writer.WriteElementString("IonMode", ionMode);
@@ -1386,7 +1386,7 @@ namespace ElveZa
                 }
                 else if (IntelliStartConfiguration.Instance.GetSetting<bool>("Tune and Method Development - Negative Ion Mode"))
                 {
-                    ionMode = n[0].Substring(0, n[0].Length - 1);
+                    ionMode = negativeIonModes[0].Substring(0, negativeIonModes[0].Length - 1);
                     if (!ionModesGenerated.Contains(ionMode))
                     {
                         writer.WriteElementString("IonMode", ionMode);
