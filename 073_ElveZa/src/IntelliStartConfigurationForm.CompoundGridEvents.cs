@@ -676,8 +676,7 @@ namespace ElveZa
 
 		/// <summary>
 		/// Error handling for a when the datatable screws up... In this case we're setting the cell value to nothing
-		/// just in case its getting set to something funky.  This seemed to correct the problem that was documented in
-		/// JIRA.
+		/// just in case its getting set to something funky.  This seemed to correct the problem.
 		/// </summary>
 		private void DataGridView_DataError(object sender, DataGridViewDataErrorEventArgs e)
 		{
