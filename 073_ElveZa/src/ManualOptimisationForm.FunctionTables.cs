@@ -326,8 +326,8 @@ namespace ElveZa
 
             for (int i = 0; i < 4; i++)
             {
-               parent = (double)objMrm.GetData(i, 1);
-               daughter = (double)objMrm.GetData(i, 2);
+               parent = objMrm.GetData(i, 1);
+               daughter = objMrm.GetData(i, 2);
                // Cone and collision are cast to int, so fractions are dropped. For example, a
                // stored 35.7 shows as 35.
                cone = (int)objMrm.GetData(i, 4);
@@ -362,8 +362,8 @@ namespace ElveZa
          {
             for (int i = 0; i < 4; i++)
             {
-               parent = (double)objDaughter.GetData(i, 1);
-               daughter = (double)objDaughter.GetData(i, 2);
+               parent = objDaughter.GetData(i, 1);
+               daughter = objDaughter.GetData(i, 2);
                cone = (int)objDaughter.GetData(i, 4);
                collision = (int)objDaughter.GetData(i, 5);
                ionModeValue = objDaughter.GetIonMode(i, 7);
@@ -392,7 +392,7 @@ namespace ElveZa
          {
             for (int i = 0; i < 4; i++)
             {
-               mass = (double)objSir.GetData(i, 3);
+               mass = objSir.GetData(i, 3);
                cone = (int)objSir.GetData(i, 4);
                ionModeValue = objSir.GetIonMode(i, 7);
                scanSpan = objSir.GetData(i, 6);
@@ -419,7 +419,7 @@ namespace ElveZa
             for (int i = 0; i < 4; i++)
             {
 
-               mass = (double)objMsscan.GetData(i, 3);
+               mass = objMsscan.GetData(i, 3);
                cone = (int)objMsscan.GetData(i, 4);
                scanSpan = objMsscan.GetData(i, 6);
                ionModeValue = objMsscan.GetIonMode(i, 7);

@@ -184,7 +184,7 @@ namespace ElveZa
             GetMassMinMax(ref massLowerLimit, ref massUpperLimit);
             GetConeMinMax(ref coneLowerLimit, ref coneUpperLimit);
             GetCollisionMinMax(ref collisionLowerLimit, ref collisionUpperLimit);
-            DataGridViewCell cell = (DataGridViewCell)functionParameterDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            DataGridViewCell cell = functionParameterDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
             String cellStrVal = cell.Value.ToString();
             double parsedVal;
             int parsedIntVal = 0;
@@ -197,7 +197,7 @@ namespace ElveZa
                 case 1://Parent col   
                     // A parent mass must stay strictly above the daughter mass of the same row and
                     // inside the mass limits. Equal parent and daughter values are rejected.
-                    DataGridViewCell daughter = (DataGridViewCell)functionParameterDataGridView.Rows[e.RowIndex].Cells[2];
+                    DataGridViewCell daughter = functionParameterDataGridView.Rows[e.RowIndex].Cells[2];
                     if (!CompareValidateParentDaughterGridValues(cellStrVal, daughter.Value.ToString(), GetFunctionTableData(e.RowIndex, e.ColumnIndex),
                          massLowerLimit, massUpperLimit, ref newOridginalCellStringValue, true))
                     {
@@ -208,7 +208,7 @@ namespace ElveZa
                     break;
 
                 case 2://Daughter col
-                    DataGridViewCell parent = (DataGridViewCell)functionParameterDataGridView.Rows[e.RowIndex].Cells[1];
+                    DataGridViewCell parent = functionParameterDataGridView.Rows[e.RowIndex].Cells[1];
                     if (!CompareValidateParentDaughterGridValues(parent.Value.ToString(), cellStrVal, GetFunctionTableData(e.RowIndex, e.ColumnIndex),
                            massLowerLimit, massUpperLimit, ref newOridginalCellStringValue, false))
                     {

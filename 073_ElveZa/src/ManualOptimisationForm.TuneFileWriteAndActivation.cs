@@ -591,7 +591,7 @@ namespace ElveZa
 		{	
 			bool enableFlag=(bool)this.functionParameterDataGridView["enableRowParam",e.RowIndex].Value;
 
-			GrCurve gr=(GrCurve)((Plot2DControl)this.manualOptStatusPlot).plotDrawable2D.grobs[e.RowIndex];	
+			GrCurve gr=(GrCurve)this.manualOptStatusPlot.plotDrawable2D.grobs[e.RowIndex];	
 
 			if (!enableFlag)
 			{

@@ -319,7 +319,7 @@ namespace ElveZa
 			
 			//create and setup a thread to get the status, applies and updates and show if we need time 
             //for an update
-            realtimeThread = new RealtimeThread((Control)this);
+            realtimeThread = new RealtimeThread(this);
             realtimeThread.RealTimeThreadEvent += new RealtimeThread.RealTimeThreadHandler(this.GetStatusThread);
             realtimeThread.DisplayStatusDataEvent += new RealtimeThread.DisplayStatusDataHandler(this.DisplayStatusData);
 
