@@ -538,8 +538,7 @@ namespace ElveZa
 		/// </summary>
 		public int getNumberOfChannels()
 		{
-			int iNumChannels = 1;
-            return iNumChannels;
+            return 1;
 		}
 
 		public string InstrumentIonMode
