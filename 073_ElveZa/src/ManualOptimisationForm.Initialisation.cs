@@ -321,7 +321,7 @@ namespace ElveZa
             string mrm = "MRMScan";
             string daughter = "DaughterScan";
             string sir = "SIRScan";
-            string temp;
+            string tableXml;
 
             try
             {
@@ -347,7 +347,7 @@ namespace ElveZa
                         // written as 30. Collision is cast the same way.
                         int coneVal = (int)objMsscan.GetData(i, 4);
                         string ionMode = objMsscan.GetIonMode(i, 7);
-                        double div = objMsscan.GetData(i, 6);
+                        double span = objMsscan.GetData(i, 6);
 
                         writer.WriteStartElement("Function");
                         writer.WriteAttributeString("No", (i + 1).ToString());
@@ -358,7 +358,7 @@ namespace ElveZa
                         this.writeData(writer, "Mass", massVal.ToString());
                         this.writeData(writer, "Cone", coneVal.ToString());
                         this.writeData(writer, "IonMode", ionMode);
-                        this.writeData(writer, "Span", div.ToString());
+                        this.writeData(writer, "Span", span.ToString());
 
                         writer.WriteEndElement();
                     }
@@ -373,7 +373,7 @@ namespace ElveZa
                         double massVal = objSir.GetData(i, 3);
                         int coneVal = (int)objSir.GetData(i, 4);
                         string ionMode = objSir.GetIonMode(i, 7);
-                        double div = objSir.GetData(i, 6);
+                        double span = objSir.GetData(i, 6);
 
                         writer.WriteStartElement("Function");
                         writer.WriteAttributeString("No", (i + 1).ToString());
@@ -382,7 +382,7 @@ namespace ElveZa
                         this.writeData(writer, "Mass", massVal.ToString());
                         this.writeData(writer, "Cone", coneVal.ToString());
                         this.writeData(writer, "IonMode", ionMode);
-                        this.writeData(writer, "Span", div.ToString());
+                        this.writeData(writer, "Span", span.ToString());
 
                         writer.WriteEndElement();
                     }
@@ -399,7 +399,7 @@ namespace ElveZa
                         int coneVal = (int)objDaughter.GetData(i, 4);
                         int coll = (int)objDaughter.GetData(i, 5);
                         string ionMode = objDaughter.GetIonMode(i, 7);
-                        double div = objDaughter.GetData(i, 6);
+                        double span = objDaughter.GetData(i, 6);
 
                         writer.WriteStartElement("Function");
                         writer.WriteAttributeString("No", (i + 1).ToString());
@@ -410,7 +410,7 @@ namespace ElveZa
                         this.writeData(writer, "Cone", coneVal.ToString());
                         this.writeData(writer, "Collision", coll.ToString());
                         this.writeData(writer, "IonMode", ionMode);
-                        this.writeData(writer, "Span", div.ToString());
+                        this.writeData(writer, "Span", span.ToString());
 
                         writer.WriteEndElement();
                     }
@@ -427,7 +427,7 @@ namespace ElveZa
                         int coneVal = (int)objMrm.GetData(i, 4);
                         int coll = (int)objMrm.GetData(i, 5);
                         string ionMode = objMrm.GetIonMode(i, 7);
-                        double div = objMrm.GetData(i, 6);
+                        double span = objMrm.GetData(i, 6);
 
                         writer.WriteStartElement("Function");
                         writer.WriteAttributeString("No", (i + 1).ToString());
@@ -438,7 +438,7 @@ namespace ElveZa
                         this.writeData(writer, "Cone", coneVal.ToString());
                         this.writeData(writer, "Collision", coll.ToString());
                         this.writeData(writer, "IonMode", ionMode);
-                        this.writeData(writer, "Span", div.ToString());
+                        this.writeData(writer, "Span", span.ToString());
 
                         writer.WriteEndElement();
                     }
@@ -447,14 +447,14 @@ namespace ElveZa
                     writer.WriteEndElement();
                 }
 
-                temp = builder.ToString();
+                tableXml = builder.ToString();
             }
             catch
             {
-                temp = string.Empty;
+                tableXml = string.Empty;
             }
 
-            return temp;
+            return tableXml;
         }
 
         /// <summary>
