@@ -472,8 +472,8 @@ namespace ElveZa
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.Load(path);
 
-            XmlNode rooNode = xmlDoc.DocumentElement;
-            if (rooNode[scantype] == null)
+            XmlNode rootNode = xmlDoc.DocumentElement;
+            if (rootNode[scantype] == null)
             {
                GetDefaultFromRegistry(scantype);
                return true;
@@ -481,21 +481,21 @@ namespace ElveZa
             // The section must hold at least four Function nodes. With fewer, a missing node
             // throws inside the loop, and the whole load returns false. Tables already updated by
             // earlier rows keep those values.
-            XmlNodeList functionList = rooNode[scantype].SelectNodes("Function");
+            XmlNodeList functionList = rootNode[scantype].SelectNodes("Function");
             switch (scantype)
             {
                case "MRMScan":
                case "DaughterScan":
                   for (int k = 0; k < 4; k++)
                   {
-                     XmlNode tempNode = functionList[k];
-                     string activestr = tempNode.Attributes["Active"].InnerText;
+                     XmlNode functionNode = functionList[k];
+                     string activestr = functionNode.Attributes["Active"].InnerText;
                      active = Convert.ToBoolean(activestr);
-                     string row_not = tempNode.Attributes["No"].InnerText;
+                     string rowNumberText = functionNode.Attributes["No"].InnerText;
                      // The "No" attribute is 1-based and picks the table row, so the file order
                      // does not need to match the row order. A value outside 1–4 goes straight to
                      // the table as an out-of-range row.
-                     row_no = Convert.ToInt32(row_not);
+                     row_no = Convert.ToInt32(rowNumberText);
                      // Inactive functions do not use their XML values. They take the registry
                      // defaults with ion mode "None", so a row that is enabled later starts from
                      // the defaults.
@@ -543,27 +543,27 @@ namespace ElveZa
                      }
                      else
                      {
-                        XmlNode node_parent = tempNode.SelectSingleNode("Parent");
+                        XmlNode node_parent = functionNode.SelectSingleNode("Parent");
                         string tempXMLParent = node_parent.InnerText;
 
                         parent = Convert.ToDouble(tempXMLParent);
 
-                        XmlNode node_daughter = tempNode.SelectSingleNode("Daughter");
+                        XmlNode node_daughter = functionNode.SelectSingleNode("Daughter");
                         string tempXMLDaughter = node_daughter.InnerText;
 
                         daughter = Convert.ToDouble(tempXMLDaughter);
 
-                        XmlNode node_cone = tempNode.SelectSingleNode("Cone");
+                        XmlNode node_cone = functionNode.SelectSingleNode("Cone");
                         string tempXMLcone = node_cone.InnerText;
 
                         cone = Convert.ToInt32(tempXMLcone);
 
-                        XmlNode node_collison = tempNode.SelectSingleNode("Collision");
+                        XmlNode node_collison = functionNode.SelectSingleNode("Collision");
                         string tempXMLcollision = node_collison.InnerText;
 
                         collision = Convert.ToInt32(tempXMLcollision);
 
-                        XmlNode node_ionMode = tempNode.SelectSingleNode("IonMode");
+                        XmlNode node_ionMode = functionNode.SelectSingleNode("IonMode");
                         tempIonMode = node_ionMode.InnerText;
 
                         switch (scantype)
@@ -593,11 +593,11 @@ namespace ElveZa
                case "SIRScan":
                   for (int k = 0; k < 4; k++)
                   {
-                     XmlNode tempNode = functionList[k];
-                     string activestr = tempNode.Attributes["Active"].InnerText;
+                     XmlNode functionNode = functionList[k];
+                     string activestr = functionNode.Attributes["Active"].InnerText;
                      active = Convert.ToBoolean(activestr);
-                     string row_not = tempNode.Attributes["No"].InnerText;
-                     row_no = Convert.ToInt32(row_not);
+                     string rowNumberText = functionNode.Attributes["No"].InnerText;
+                     row_no = Convert.ToInt32(rowNumberText);
 
                      if (active == false)
                      {
@@ -638,20 +638,20 @@ namespace ElveZa
 
                      else
                      {
-                        XmlNode node_mass = tempNode.SelectSingleNode("Mass");
+                        XmlNode node_mass = functionNode.SelectSingleNode("Mass");
                         string tempMass = node_mass.InnerText;
 
                         mass = Convert.ToDouble(tempMass);
 
-                        XmlNode node_cone = tempNode.SelectSingleNode("Cone");
+                        XmlNode node_cone = functionNode.SelectSingleNode("Cone");
                         string tempXMLcone = node_cone.InnerText;
 
                         cone = Convert.ToInt32(tempXMLcone);
 
-                        XmlNode node_ionMode = tempNode.SelectSingleNode("IonMode");
+                        XmlNode node_ionMode = functionNode.SelectSingleNode("IonMode");
                         tempIonMode = node_ionMode.InnerText;
 
-                        XmlNode node_scanSpan = tempNode.SelectSingleNode("Span");
+                        XmlNode node_scanSpan = functionNode.SelectSingleNode("Span");
                         string tempScanSpan = node_scanSpan.InnerText;
 
                         // Span is parsed as an integer here, so a fractional span in the file,
