@@ -32,10 +32,10 @@ namespace ElveZa
 
                 // These four lookups assume the grid always holds at least four rows, one per
                 // channel.
-                System.Windows.Forms.DataGridViewCheckBoxCell collision1CheckBoxCell1 = (System.Windows.Forms.DataGridViewCheckBoxCell)this.functionParameterDataGridView.Rows[0].Cells["enableRowParam"];
-                System.Windows.Forms.DataGridViewCheckBoxCell collision1CheckBoxCell2 = (System.Windows.Forms.DataGridViewCheckBoxCell)this.functionParameterDataGridView.Rows[1].Cells["enableRowParam"];
-                System.Windows.Forms.DataGridViewCheckBoxCell collision1CheckBoxCell3 = (System.Windows.Forms.DataGridViewCheckBoxCell)this.functionParameterDataGridView.Rows[2].Cells["enableRowParam"];
-                System.Windows.Forms.DataGridViewCheckBoxCell collision1CheckBoxCell4 = (System.Windows.Forms.DataGridViewCheckBoxCell)this.functionParameterDataGridView.Rows[3].Cells["enableRowParam"];
+                System.Windows.Forms.DataGridViewCheckBoxCell row1CheckBoxCell = (System.Windows.Forms.DataGridViewCheckBoxCell)this.functionParameterDataGridView.Rows[0].Cells["enableRowParam"];
+                System.Windows.Forms.DataGridViewCheckBoxCell row2CheckBoxCell = (System.Windows.Forms.DataGridViewCheckBoxCell)this.functionParameterDataGridView.Rows[1].Cells["enableRowParam"];
+                System.Windows.Forms.DataGridViewCheckBoxCell row3CheckBoxCell = (System.Windows.Forms.DataGridViewCheckBoxCell)this.functionParameterDataGridView.Rows[2].Cells["enableRowParam"];
+                System.Windows.Forms.DataGridViewCheckBoxCell row4CheckBoxCell = (System.Windows.Forms.DataGridViewCheckBoxCell)this.functionParameterDataGridView.Rows[3].Cells["enableRowParam"];
 
                 int checkBoxCount = 0;
 
@@ -61,33 +61,33 @@ namespace ElveZa
 
                 // The row's parameter cells follow its own check box. Unchecked rows become
                 // read-only and grey, and checked rows become editable and white.
-                System.Windows.Forms.DataGridViewCell cell = this.functionParameterDataGridView.Rows[this.functionParameterDataGridView.CurrentCell.RowIndex].Cells[0];
-                foreach (System.Windows.Forms.DataGridViewCell cell1 in this.functionParameterDataGridView.Rows[this.functionParameterDataGridView.CurrentCell.RowIndex].Cells)
+                System.Windows.Forms.DataGridViewCell enableCell = this.functionParameterDataGridView.Rows[this.functionParameterDataGridView.CurrentCell.RowIndex].Cells[0];
+                foreach (System.Windows.Forms.DataGridViewCell rowCell in this.functionParameterDataGridView.Rows[this.functionParameterDataGridView.CurrentCell.RowIndex].Cells)
                 {
-                    if (cell1.ColumnIndex != 0)
+                    if (rowCell.ColumnIndex != 0)
                     {
                         // EditedFormattedValue is used because the cell may still be in edit mode,
                         // so its committed Value can lag one click behind.
-                        cell1.ReadOnly = !(System.Convert.ToBoolean(cell.EditedFormattedValue.ToString()));
+                        rowCell.ReadOnly = !(System.Convert.ToBoolean(enableCell.EditedFormattedValue.ToString()));
 
-                        if (System.Convert.ToBoolean(cell.EditedFormattedValue.ToString()))
+                        if (System.Convert.ToBoolean(enableCell.EditedFormattedValue.ToString()))
                         {
-                            cell1.Style.BackColor = System.Drawing.Color.White;
+                            rowCell.Style.BackColor = System.Drawing.Color.White;
                         }
                         else
                         {
-                            cell1.Style.BackColor = System.Drawing.SystemColors.Control;
+                            rowCell.Style.BackColor = System.Drawing.SystemColors.Control;
                         }
                     }
 
                     // With two or more rows checked, none needs to be pinned, so all four boxes go
                     // back to white.
-                    if ((checkBoxCount > 1) && (cell1.ColumnIndex == 0))
+                    if ((checkBoxCount > 1) && (rowCell.ColumnIndex == 0))
                     {
-                        collision1CheckBoxCell1.Style.BackColor = System.Drawing.Color.White;
-                        collision1CheckBoxCell2.Style.BackColor = System.Drawing.Color.White;
-                        collision1CheckBoxCell3.Style.BackColor = System.Drawing.Color.White;
-                        collision1CheckBoxCell4.Style.BackColor = System.Drawing.Color.White;
+                        row1CheckBoxCell.Style.BackColor = System.Drawing.Color.White;
+                        row2CheckBoxCell.Style.BackColor = System.Drawing.Color.White;
+                        row3CheckBoxCell.Style.BackColor = System.Drawing.Color.White;
+                        row4CheckBoxCell.Style.BackColor = System.Drawing.Color.White;
                     }
                 }
                 // When exactly one row is left checked, that box is locked so it cannot be
@@ -95,33 +95,33 @@ namespace ElveZa
                 // skips the plot refresh and the channel update.
                 if (checkBoxCount == 1)
                 {
-                    if ((bool)collision1CheckBoxCell1.Value)
+                    if ((bool)row1CheckBoxCell.Value)
                     {
-                        if (dgvCheckBox == collision1CheckBoxCell1)
+                        if (dgvCheckBox == row1CheckBoxCell)
                             return;
-                        collision1CheckBoxCell1.ReadOnly = true;
-                        collision1CheckBoxCell1.Style.BackColor = System.Drawing.SystemColors.Control;
+                        row1CheckBoxCell.ReadOnly = true;
+                        row1CheckBoxCell.Style.BackColor = System.Drawing.SystemColors.Control;
                     }
-                    else if ((bool)collision1CheckBoxCell2.Value)
+                    else if ((bool)row2CheckBoxCell.Value)
                     {
-                        if (dgvCheckBox == collision1CheckBoxCell2)
+                        if (dgvCheckBox == row2CheckBoxCell)
                             return;
-                        collision1CheckBoxCell2.ReadOnly = true;
-                        collision1CheckBoxCell2.Style.BackColor = System.Drawing.SystemColors.Control;
+                        row2CheckBoxCell.ReadOnly = true;
+                        row2CheckBoxCell.Style.BackColor = System.Drawing.SystemColors.Control;
                     }
-                    else if ((bool)collision1CheckBoxCell3.Value)
+                    else if ((bool)row3CheckBoxCell.Value)
                     {
-                        if (dgvCheckBox == collision1CheckBoxCell3)
+                        if (dgvCheckBox == row3CheckBoxCell)
                             return;
-                        collision1CheckBoxCell3.ReadOnly = true;
-                        collision1CheckBoxCell3.Style.BackColor = System.Drawing.SystemColors.Control;
+                        row3CheckBoxCell.ReadOnly = true;
+                        row3CheckBoxCell.Style.BackColor = System.Drawing.SystemColors.Control;
                     }
-                    else if ((bool)collision1CheckBoxCell4.Value)
+                    else if ((bool)row4CheckBoxCell.Value)
                     {
-                        if (dgvCheckBox == collision1CheckBoxCell4)
+                        if (dgvCheckBox == row4CheckBoxCell)
                             return;
-                        collision1CheckBoxCell4.ReadOnly = true;
-                        collision1CheckBoxCell4.Style.BackColor = System.Drawing.SystemColors.Control;
+                        row4CheckBoxCell.ReadOnly = true;
+                        row4CheckBoxCell.Style.BackColor = System.Drawing.SystemColors.Control;
                     }
                 }
                 this.manualOptStatusPlotShowHide(e);
@@ -139,15 +139,15 @@ namespace ElveZa
             }
             else
             {
-                System.Windows.Forms.DataGridViewCheckBoxCell collision1CheckBoxCell = (System.Windows.Forms.DataGridViewCheckBoxCell)this.functionParameterDataGridView["enableRowParam", e.RowIndex];
+                System.Windows.Forms.DataGridViewCheckBoxCell checkBoxCell = (System.Windows.Forms.DataGridViewCheckBoxCell)this.functionParameterDataGridView["enableRowParam", e.RowIndex];
                 if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_MRM_TEXT"))
-                    objMrm.SetCheckStatus(e.RowIndex, (bool)collision1CheckBoxCell.Value);
+                    objMrm.SetCheckStatus(e.RowIndex, (bool)checkBoxCell.Value);
                 else if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_DAUGHTER_TEXT"))
-                    objDaughter.SetCheckStatus(e.RowIndex, (bool)collision1CheckBoxCell.Value);
+                    objDaughter.SetCheckStatus(e.RowIndex, (bool)checkBoxCell.Value);
                 else if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_SIR_TEXT"))
-                    objSir.SetCheckStatus(e.RowIndex, (bool)collision1CheckBoxCell.Value);
+                    objSir.SetCheckStatus(e.RowIndex, (bool)checkBoxCell.Value);
                 else
-                    objMsscan.SetCheckStatus(e.RowIndex, (bool)collision1CheckBoxCell.Value);
+                    objMsscan.SetCheckStatus(e.RowIndex, (bool)checkBoxCell.Value);
                 // The check status is stored on the object for the current scan type, then every
                 // function is flagged modified and the switch state is queued. The timer sends all
                 // of this on its next tick.
@@ -263,7 +263,7 @@ namespace ElveZa
 
             if ((!string.IsNullOrEmpty(MaskedTextBox.Text)) && (!Double.TryParse(MaskedTextBox.Text, out d)))
             {
-                StringBuilder temp = new StringBuilder();
+                StringBuilder validText = new StringBuilder();
 
                 for (int pos = 0; pos < MaskedTextBox.Text.Length; pos++)
                 {
@@ -271,7 +271,7 @@ namespace ElveZa
                     // still fail to parse.
                     if (char.IsNumber(MaskedTextBox.Text[pos]))
                     {
-                        temp.Append(MaskedTextBox.Text[pos]);
+                        validText.Append(MaskedTextBox.Text[pos]);
                     }
                     else if (MaskedTextBox.Text[pos] == '.')
                     {
@@ -279,15 +279,15 @@ namespace ElveZa
                             break;
 
                         decimalFound = true;
-                        temp.Append(MaskedTextBox.Text[pos]);
+                        validText.Append(MaskedTextBox.Text[pos]);
                     }
                     else if ((MaskedTextBox.Text[pos] == '-') && (!negativeFound) && (pos == 0))
                     {
                         negativeFound = true;
-                        temp.Append(MaskedTextBox.Text[pos]);
+                        validText.Append(MaskedTextBox.Text[pos]);
                     }
                 }
-                MaskedTextBox.Text = temp.ToString();
+                MaskedTextBox.Text = validText.ToString();
 
                 if (MaskedTextBox.Text.Length > 0)
                 {
@@ -721,10 +721,10 @@ namespace ElveZa
             if (functionParameterDataGridView.RowCount != 0)
             {
                 System.Windows.Forms.DataGridViewRow dataGridViewRow;
-                IEnumerator IEDataGridView = ((IEnumerable)functionParameterDataGridView.Rows).GetEnumerator();
-                while (IEDataGridView.MoveNext())
+                IEnumerator rowEnumerator = ((IEnumerable)functionParameterDataGridView.Rows).GetEnumerator();
+                while (rowEnumerator.MoveNext())
                 {
-                    dataGridViewRow = (System.Windows.Forms.DataGridViewRow)IEDataGridView.Current;
+                    dataGridViewRow = (System.Windows.Forms.DataGridViewRow)rowEnumerator.Current;
                     foreach (System.Windows.Forms.DataGridViewCell dgvCell in dataGridViewRow.Cells)
                     {
                         dgvCell.Style.BackColor = System.Drawing.SystemColors.Control;
