@@ -24,9 +24,9 @@ namespace ElveZa
             {
                 // Both limits start at 0. If the tag matches none of the four names below, they
                 // stay 0, so every entry clamps to 0.
-                double start = 0;
-                double end = 0;
-                double text = 0.0;
+                double minValue = 0;
+                double maxValue = 0;
+                double enteredValue = 0.0;
                 // Set on every key press, before the Return/Tab check, so any typing counts as a
                 // modification for tuneResetButton_Click.
                 fileModified = true;
@@ -35,38 +35,38 @@ namespace ElveZa
                     ConsoleTextBox txtEventObj = sender as ConsoleTextBox;
                     // Non-numeric text throws FormatException here. The catch clears
                     // modifyFunction and leaves the box and the property unchanged.
-                    text = Convert.ToDouble(txtEventObj.Text);
+                    enteredValue = Convert.ToDouble(txtEventObj.Text);
                     // The Tag picks which limits to use and the control Name picks which property
                     // is written. The two must agree for the clamp to match the field.
                     parameterName = txtEventObj.Tag.ToString();
                     if (parameterName == "CAPILLARY_VOLTAGE_SLIDER_LIMITS")
                     {
-                        this.GetCapillaryMinMax(ref start, ref end);
+                        this.GetCapillaryMinMax(ref minValue, ref maxValue);
                     }
                     else if (parameterName == "CORONA_VOLTAGE_SETTING")
                     {
-                        this.GetCoronaMinMax(ref start, ref end);
+                        this.GetCoronaMinMax(ref minValue, ref maxValue);
                     }
                     else if (parameterName == "CORONA_CURRENT_SETTING")
                     {
-                        this.GetCoronaCurrentMinMax(ref start, ref end);
+                        this.GetCoronaCurrentMinMax(ref minValue, ref maxValue);
                     }
                     else if (parameterName == "REPELLER_VOLTAGE_SLIDER_LIMITS")
                     {
-                        this.GetRepellerMinMax(ref start, ref end);
+                        this.GetRepellerMinMax(ref minValue, ref maxValue);
                     }
 
                     // If entered value is lesser that allowed value, set the limit value.
-                    if (text < start)
+                    if (enteredValue < minValue)
                     {
-                        text = start;
+                        enteredValue = minValue;
                     }
                     // if entered value is greater than allowed value, set the limit value.
-                    else if (text > end)
+                    else if (enteredValue > maxValue)
                     {
-                        text = end;
+                        enteredValue = maxValue;
                     }
-                    string textValue = text.ToString("N3");
+                    string textValue = enteredValue.ToString("N3");
                     // N3 rounds to three decimals and dropping the last character leaves two. For
                     // example, 12.3456 becomes "12.346" and then "12.34", and 1234.5 becomes
                     // "1,234.500" and then "1,234.50". Group and decimal separators follow the
@@ -75,7 +75,7 @@ namespace ElveZa
                     txtEventObj.Text = textValue;
                     // The stored value is reparsed from the two-decimal text, so the property gets
                     // exactly what the box shows, not the clamped value with more precision.
-                    text = Convert.ToDouble(txtEventObj.Text);
+                    enteredValue = Convert.ToDouble(txtEventObj.Text);
                     // The property is written and functions are flagged only if no other handler
                     // marked the key handled. The text box is still reformatted either way.
                     if (!e.Handled)
@@ -84,42 +84,42 @@ namespace ElveZa
                         {
                             case "capillaryPositiveTextBox":
                                 {
-                                    CapillaryPos = text;
+                                    CapillaryPos = enteredValue;
                                     break;
                                 }
                             case "capillaryNegativeTextBox":
                                 {
-                                    CapillaryNeg = text;
+                                    CapillaryNeg = enteredValue;
                                     break;
                                 }
                             case "coronaPositiveTextBox":
                                 {
-                                    CoronaPos = text;
+                                    CoronaPos = enteredValue;
                                     break;
                                 }
                             case "coronaNegativeTextBox":
                                 {
-                                    CoronaNeg = text;
+                                    CoronaNeg = enteredValue;
                                     break;
                                 }
                             case "repellerPositiveTextBox":
                                 {
-                                    RepellerPos = text;
+                                    RepellerPos = enteredValue;
                                     break;
                                 }
                             case "repellerNegativeTextBox":
                                 {
-                                    RepellerNeg = text;
+                                    RepellerNeg = enteredValue;
                                     break;
                                 }
                             case "coronaCurrentPositiveTextBox":
                                 {
-                                    CoronaCurrentPos = text;
+                                    CoronaCurrentPos = enteredValue;
                                     break;
                                 }
                             case "coronaCurrentNegativeTextBox":
                                 {
-                                    CoronaCurrentNeg = text;
+                                    CoronaCurrentNeg = enteredValue;
                                     break;
                                 }
                         }
@@ -353,7 +353,7 @@ namespace ElveZa
                 // msStatus and the LED default to not ready / Offline. They keep those values when
                 // there is no status or when offline.
                 msStatus = "not_ready";
-                MSGlobals.LedState returnval = MSGlobals.LedState.Offline;
+                MSGlobals.LedState ledState = MSGlobals.LedState.Offline;
 
                 // oStatusXml must be a string. Any other type throws InvalidCastException, which
                 // is logged below.
@@ -415,9 +415,9 @@ namespace ElveZa
 
                     // The cast assumes LedState value 0 means ready and 1 means not ready. Any
                     // MS_HEALTH other than "ready" maps to 1.
-                    returnval = (MSGlobals.LedState)(("ready" == statusRoot["MS_HEALTH"].InnerText) ? 0 : 1);
+                    ledState = (MSGlobals.LedState)(("ready" == statusRoot["MS_HEALTH"].InnerText) ? 0 : 1);
                     // A remote offline state overrides the health reading.
-                    returnval = iRemoteMS.IsOffline ? MSGlobals.LedState.Offline : returnval;
+                    ledState = iRemoteMS.IsOffline ? MSGlobals.LedState.Offline : ledState;
                     //return the MS Health
                     msStatus = statusRoot["MS_HEALTH"].InnerText;
                     if (this.fluidicsCtrlType == FluidicsControlType.IDEX_TYPE)
