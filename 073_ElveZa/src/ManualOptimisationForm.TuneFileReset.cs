@@ -36,7 +36,7 @@ namespace ElveZa
             double nebuliserGas = 0;
             double coronaCurrentPos = 0;
             double coronaCurrentNeg = 0;
-            double result;
+            double parsedValue;
 
             // This call must come before the branches below, because they read the collections
             // this call is expected to fill from the file.
@@ -53,18 +53,18 @@ namespace ElveZa
                     // both polarity boxes are filled. ES_Minus is not checked for being empty
                     // here.
                     capillaryNeg = Convert.ToDouble(ES_Minus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
-                    result = Convert.ToDouble(ES_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
-                    desolvationTemperature = (int)result;
-                    result = Convert.ToDouble(ES_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
-                    desolvationGas = (int)result;
-                    result = Convert.ToDouble(ES_Plus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
-                    coneGas = (int)result;
+                    parsedValue = Convert.ToDouble(ES_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
+                    desolvationTemperature = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(ES_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
+                    desolvationGas = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(ES_Plus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
+                    coneGas = (int)parsedValue;
                     // Nebuliser gas is read and shown only when isVulcan is set. Otherwise the
                     // nebuliser box and property are left as they were.
                     if (isVulcan)
                     {
-                        result = Convert.ToDouble(ES_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGas = (double)result;
+                        parsedValue = Convert.ToDouble(ES_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGas = (double)parsedValue;
                         nebuliserGasTextBox.Text = nebuliserGas.ToString();
                         this.NebuliserGas = nebuliserGas;
                     }
@@ -90,16 +90,16 @@ namespace ElveZa
                     // voltage comes from ES_Plus so that both boxes are filled.
                     capillaryPos = Convert.ToDouble(ES_Plus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
 
-                    result = Convert.ToDouble(ES_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
-                    desolvationTemperature = (int)result;
-                    result = Convert.ToDouble(ES_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
-                    desolvationGas = (int)result;
-                    result = Convert.ToDouble(ES_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
-                    coneGas = (int)result;
+                    parsedValue = Convert.ToDouble(ES_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
+                    desolvationTemperature = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(ES_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
+                    desolvationGas = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(ES_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
+                    coneGas = (int)parsedValue;
                     if (isVulcan)
                     {
-                        result = Convert.ToDouble(ES_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGas = (double)result;
+                        parsedValue = Convert.ToDouble(ES_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGas = (double)parsedValue;
                         nebuliserGasTextBox.Text = nebuliserGas.ToString();
                         this.NebuliserGas = nebuliserGas;
                     }
@@ -125,22 +125,22 @@ namespace ElveZa
                     // Nanoflow gas stays a double and is shown with two decimals ("F2"), so 0.5
                     // appears as "0.50". Desolvation temperature is not read in this branch, so
                     // its box keeps its earlier value.
-                    result = Convert.ToDouble(NanoFlow_Plus[Resources.GetString("IDS_SPITFIREPARAM_NANO_FLOW_GAS_FLOW")]);
-                    nanoFlowGas = (double)result;
+                    parsedValue = Convert.ToDouble(NanoFlow_Plus[Resources.GetString("IDS_SPITFIREPARAM_NANO_FLOW_GAS_FLOW")]);
+                    nanoFlowGas = (double)parsedValue;
 
-                    result = Convert.ToDouble(NanoFlow_Plus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
-                    coneGas = (int)result;
+                    parsedValue = Convert.ToDouble(NanoFlow_Plus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
+                    coneGas = (int)parsedValue;
 
                     if (isVulcan)
                     {
-                        result = Convert.ToDouble(NanoFlow_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGas = (double)result;
+                        parsedValue = Convert.ToDouble(NanoFlow_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGas = (double)parsedValue;
                         nebuliserGasTextBox.Text = nebuliserGas.ToString();
                         this.NebuliserGas = nebuliserGas;
                     }
 
-                    result = Convert.ToDouble(NanoFlow_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
-                    desolvationGas = (int)result;
+                    parsedValue = Convert.ToDouble(NanoFlow_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
+                    desolvationGas = (int)parsedValue;
 
                     nanoFlowGasTextBox.Text = nanoFlowGas.ToString("F2");
                     this.NanoFlowGas = nanoFlowGas;
@@ -160,21 +160,21 @@ namespace ElveZa
                 {
                     capillaryNeg = Convert.ToDouble(NanoFlow_Minus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
                     capillaryPos = Convert.ToDouble(NanoFlow_Plus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
-                    result = Convert.ToDouble(NanoFlow_Minus[Resources.GetString("IDS_SPITFIREPARAM_NANO_FLOW_GAS_FLOW")]);
-                    nanoFlowGas = (double)result;
-                    result = Convert.ToDouble(NanoFlow_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
-                    coneGas = (int)result;
+                    parsedValue = Convert.ToDouble(NanoFlow_Minus[Resources.GetString("IDS_SPITFIREPARAM_NANO_FLOW_GAS_FLOW")]);
+                    nanoFlowGas = (double)parsedValue;
+                    parsedValue = Convert.ToDouble(NanoFlow_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
+                    coneGas = (int)parsedValue;
 
                     if (isVulcan)
                     {
-                        result = Convert.ToDouble(NanoFlow_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGas = (double)result;
+                        parsedValue = Convert.ToDouble(NanoFlow_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGas = (double)parsedValue;
                         nebuliserGasTextBox.Text = nebuliserGas.ToString();
                         this.NebuliserGas = nebuliserGas;
                     }
 
-                    result = Convert.ToDouble(NanoFlow_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
-                    desolvationGas = (int)result;
+                    parsedValue = Convert.ToDouble(NanoFlow_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
+                    desolvationGas = (int)parsedValue;
                     nanoFlowGasTextBox.Text = nanoFlowGas.ToString("F2");
                     this.NanoFlowGas = nanoFlowGas;
                     coneGasTextBox.Text = coneGas.ToString();
@@ -207,16 +207,16 @@ namespace ElveZa
                         coronaCurrentPos = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CORONA_CURRENT")]);
                         coronaCurrentNeg = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CORONA_CURRENT")]);
                     }
-                    result = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
-                    desolvationTemperature = (int)result;
-                    result = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
-                    desolvationGas = (int)result;
-                    result = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
-                    coneGas = (int)result;
+                    parsedValue = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
+                    desolvationTemperature = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
+                    desolvationGas = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
+                    coneGas = (int)parsedValue;
                     if (isVulcan)
                     {
-                        result = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGas = (double)result;
+                        parsedValue = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGas = (double)parsedValue;
                         nebuliserGasTextBox.Text = nebuliserGas.ToString();
                         this.NebuliserGas = nebuliserGas;
                     }
@@ -248,16 +248,16 @@ namespace ElveZa
                         coronaCurrentPos = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CORONA_CURRENT")]);
                         coronaCurrentNeg = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CORONA_CURRENT")]);
                     }
-                    result = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
-                    desolvationTemperature = (int)result;
-                    result = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
-                    desolvationGas = (int)result;
-                    result = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
-                    coneGas = (int)result;
+                    parsedValue = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
+                    desolvationTemperature = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
+                    desolvationGas = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
+                    coneGas = (int)parsedValue;
                     if (isVulcan)
                     {
-                        result = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGas = (double)result;
+                        parsedValue = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGas = (double)parsedValue;
                         nebuliserGasTextBox.Text = nebuliserGas.ToString();
                         this.NebuliserGas = nebuliserGas;
                     }
@@ -281,16 +281,16 @@ namespace ElveZa
                     // capillary boxes end up at 0.
                     RepellerPos = Convert.ToDouble(APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
                     RepellerNeg = Convert.ToDouble(APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
-                    result = Convert.ToDouble(APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
-                    desolvationTemperature = (int)result;
-                    result = Convert.ToDouble(APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
-                    desolvationGas = (int)result;
-                    result = Convert.ToDouble(APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
-                    coneGas = (int)result;
+                    parsedValue = Convert.ToDouble(APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
+                    desolvationTemperature = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
+                    desolvationGas = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
+                    coneGas = (int)parsedValue;
                     if (isVulcan)
                     {
-                        result = Convert.ToDouble(APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGas = (double)result;
+                        parsedValue = Convert.ToDouble(APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGas = (double)parsedValue;
                         nebuliserGasTextBox.Text = nebuliserGas.ToString();
                         this.NebuliserGas = nebuliserGas;
                     }
@@ -312,16 +312,16 @@ namespace ElveZa
                 {
                     RepellerPos = Convert.ToDouble(APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
                     RepellerNeg = Convert.ToDouble(APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
-                    result = Convert.ToDouble(APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
-                    desolvationTemperature = (int)result;
-                    result = Convert.ToDouble(APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
-                    desolvationGas = (int)result;
-                    result = Convert.ToDouble(APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
-                    coneGas = (int)result;
+                    parsedValue = Convert.ToDouble(APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
+                    desolvationTemperature = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
+                    desolvationGas = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
+                    coneGas = (int)parsedValue;
                     if (isVulcan)
                     {
-                        result = Convert.ToDouble(APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGas = (double)result;
+                        parsedValue = Convert.ToDouble(APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGas = (double)parsedValue;
                         nebuliserGasTextBox.Text = nebuliserGas.ToString();
                         this.NebuliserGas = nebuliserGas;
                     }
@@ -355,16 +355,16 @@ namespace ElveZa
                     capillaryPos = Convert.ToDouble(DUAL_ESCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
                     capillaryNeg = Convert.ToDouble(DUAL_ESCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
 
-                    result = Convert.ToDouble(DUAL_ESCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
-                    desolvationTemperature = (int)result;
-                    result = Convert.ToDouble(DUAL_ESCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
-                    desolvationGas = (int)result;
-                    result = Convert.ToDouble(DUAL_ESCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
-                    coneGas = (int)result;
+                    parsedValue = Convert.ToDouble(DUAL_ESCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
+                    desolvationTemperature = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(DUAL_ESCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
+                    desolvationGas = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(DUAL_ESCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
+                    coneGas = (int)parsedValue;
                     if (isVulcan)
                     {
-                        result = Convert.ToDouble(DUAL_ESCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGas = (double)result;
+                        parsedValue = Convert.ToDouble(DUAL_ESCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGas = (double)parsedValue;
                         nebuliserGasTextBox.Text = nebuliserGas.ToString();
                         this.NebuliserGas = nebuliserGas;
                     }
@@ -400,16 +400,16 @@ namespace ElveZa
                     }
                     capillaryPos = Convert.ToDouble(DUAL_ESCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
                     capillaryNeg = Convert.ToDouble(DUAL_ESCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
-                    result = Convert.ToDouble(DUAL_ESCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
-                    desolvationTemperature = (int)result;
-                    result = Convert.ToDouble(DUAL_ESCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
-                    desolvationGas = (int)result;
-                    result = Convert.ToDouble(DUAL_ESCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
-                    coneGas = (int)result;
+                    parsedValue = Convert.ToDouble(DUAL_ESCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
+                    desolvationTemperature = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(DUAL_ESCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
+                    desolvationGas = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(DUAL_ESCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
+                    coneGas = (int)parsedValue;
                     if (isVulcan)
                     {
-                        result = Convert.ToDouble(DUAL_ESCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGas = (double)result;
+                        parsedValue = Convert.ToDouble(DUAL_ESCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGas = (double)parsedValue;
                         nebuliserGasTextBox.Text = nebuliserGas.ToString();
                         this.NebuliserGas = nebuliserGas;
                     }
@@ -437,16 +437,16 @@ namespace ElveZa
                     }
                     RepellerPos = Convert.ToDouble(DUAL_APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
                     RepellerNeg = Convert.ToDouble(DUAL_APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
-                    result = Convert.ToDouble(DUAL_APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
-                    desolvationTemperature = (int)result;
-                    result = Convert.ToDouble(DUAL_APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
-                    desolvationGas = (int)result;
-                    result = Convert.ToDouble(DUAL_APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
-                    coneGas = (int)result;
+                    parsedValue = Convert.ToDouble(DUAL_APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
+                    desolvationTemperature = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(DUAL_APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
+                    desolvationGas = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(DUAL_APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
+                    coneGas = (int)parsedValue;
                     if (isVulcan)
                     {
-                        result = Convert.ToDouble(DUAL_APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGas = (double)result;
+                        parsedValue = Convert.ToDouble(DUAL_APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGas = (double)parsedValue;
                         nebuliserGasTextBox.Text = nebuliserGas.ToString();
                         this.NebuliserGas = nebuliserGas;
                     }
@@ -476,16 +476,16 @@ namespace ElveZa
                     RepellerPos = Convert.ToDouble(DUAL_APPI_Plus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
                     RepellerNeg = Convert.ToDouble(DUAL_APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CAPILLARY_VOLTAGE")]);
 
-                    result = Convert.ToDouble(DUAL_APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
-                    desolvationTemperature = (int)result;
-                    result = Convert.ToDouble(DUAL_APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
-                    desolvationGas = (int)result;
-                    result = Convert.ToDouble(DUAL_APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
-                    coneGas = (int)result;
+                    parsedValue = Convert.ToDouble(DUAL_APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_TEMPERATURE")].ToString());
+                    desolvationTemperature = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(DUAL_APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_DESOLVATION_GAS_FLOW")]);
+                    desolvationGas = (int)parsedValue;
+                    parsedValue = Convert.ToDouble(DUAL_APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_CONE_GAS")]);
+                    coneGas = (int)parsedValue;
                     if (isVulcan)
                     {
-                        result = Convert.ToDouble(DUAL_APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                        nebuliserGas = (double)result;
+                        parsedValue = Convert.ToDouble(DUAL_APPI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                        nebuliserGas = (double)parsedValue;
                         nebuliserGasTextBox.Text = nebuliserGas.ToString();
                         this.NebuliserGas = nebuliserGas;
                     }
@@ -499,29 +499,29 @@ namespace ElveZa
             }
             else if (this.InstrumentIonMode == "APGC+" && isVulcan)
             {
-                result = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                nebuliserGas = (double)result;
+                parsedValue = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                nebuliserGas = (double)parsedValue;
                 nebuliserGasTextBox.Text = nebuliserGas.ToString();
                 this.NebuliserGas = nebuliserGas;
             }
             else if (this.InstrumentIonMode == "APGC-" && isVulcan)
             {
-                result = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                nebuliserGas = (double)result;
+                parsedValue = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                nebuliserGas = (double)parsedValue;
                 nebuliserGasTextBox.Text = nebuliserGas.ToString();
                 this.NebuliserGas = nebuliserGas;
             }
             else if (this.InstrumentIonMode == "ASAP+" && isVulcan)
             {
-                result = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                nebuliserGas = (double)result;
+                parsedValue = Convert.ToDouble(APCI_Plus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                nebuliserGas = (double)parsedValue;
                 nebuliserGasTextBox.Text = nebuliserGas.ToString();
                 this.NebuliserGas = nebuliserGas;
             }
             else if (this.InstrumentIonMode == "ASAP-" && isVulcan)
             {
-                result = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
-                nebuliserGas = (double)result;
+                parsedValue = Convert.ToDouble(APCI_Minus[Resources.GetString("IDS_SPITFIREPARAM_NEBULISER_GAS")]);
+                nebuliserGas = (double)parsedValue;
                 nebuliserGasTextBox.Text = nebuliserGas.ToString();
                 this.NebuliserGas = nebuliserGas;
             }
@@ -618,9 +618,9 @@ namespace ElveZa
         /// </summary>
         private void functionCombo_Dropdown(object sender, EventArgs e)
         {
-            var dropTap = (ComboBox)sender;
+            var combo = (ComboBox)sender;
 
-            dropTap.BackColor = System.Drawing.SystemColors.Window;
+            combo.BackColor = System.Drawing.SystemColors.Window;
         }
 
         #region Thread-based Events
