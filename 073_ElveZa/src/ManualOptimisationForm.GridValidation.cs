@@ -126,13 +126,13 @@ namespace ElveZa
                 && (!double.TryParse(gridCellMaskedTextBox.Text, out val)))
             {
 
-                StringBuilder sbtxt = new StringBuilder();
+                StringBuilder validText = new StringBuilder();
 
                 for (int i = 0; i < gridCellMaskedTextBox.Text.Length; i++)
                 {
                     if (System.Char.IsNumber(gridCellMaskedTextBox.Text[i]))
                     {
-                        sbtxt.Append(gridCellMaskedTextBox.Text[i]);
+                        validText.Append(gridCellMaskedTextBox.Text[i]);
 
                     }
                     else if (gridCellMaskedTextBox.Text[i] == '.')
@@ -144,12 +144,12 @@ namespace ElveZa
                         else
                         {
                             periodCheck = true;
-                            sbtxt.Append(gridCellMaskedTextBox.Text[i]);
+                            validText.Append(gridCellMaskedTextBox.Text[i]);
                         }
 
                     }
                 }
-                gridCellMaskedTextBox.Text = sbtxt.ToString();
+                gridCellMaskedTextBox.Text = validText.ToString();
                 if (gridCellMaskedTextBox.Text.Length > 0)
                 {
                     //position the cursor at the end of the text in the textbox
@@ -177,7 +177,7 @@ namespace ElveZa
             double collisionUpperLimit = 0;
 
             double value = 0;
-            double parentCol = 0;
+            double storedMass = 0;
             double daughterCol = 0;
             double scanSpanCol = 0;
 
@@ -188,8 +188,8 @@ namespace ElveZa
             String cellStrVal = cell.Value.ToString();
             double parsedVal;
             int parsedIntVal = 0;
-            double tmpCellVal = 0.0;
-            string newOridginalCellStringValue = string.Empty;
+            double storedCellValue = 0.0;
+            string originalCellValue = string.Empty;
             bool isParseError = false;
 
             switch (e.ColumnIndex)
@@ -197,22 +197,22 @@ namespace ElveZa
                 case 1://Parent col   
                     // A parent mass must stay strictly above the daughter mass of the same row and
                     // inside the mass limits. Equal parent and daughter values are rejected.
-                    DataGridViewCell daughter = functionParameterDataGridView.Rows[e.RowIndex].Cells[2];
-                    if (!CompareValidateParentDaughterGridValues(cellStrVal, daughter.Value.ToString(), GetFunctionTableData(e.RowIndex, e.ColumnIndex),
-                         massLowerLimit, massUpperLimit, ref newOridginalCellStringValue, true))
+                    DataGridViewCell daughterCell = functionParameterDataGridView.Rows[e.RowIndex].Cells[2];
+                    if (!CompareValidateParentDaughterGridValues(cellStrVal, daughterCell.Value.ToString(), GetFunctionTableData(e.RowIndex, e.ColumnIndex),
+                         massLowerLimit, massUpperLimit, ref originalCellValue, true))
                     {
-                        cell.Value = newOridginalCellStringValue;
+                        cell.Value = originalCellValue;
                     }
 
 
                     break;
 
                 case 2://Daughter col
-                    DataGridViewCell parent = functionParameterDataGridView.Rows[e.RowIndex].Cells[1];
-                    if (!CompareValidateParentDaughterGridValues(parent.Value.ToString(), cellStrVal, GetFunctionTableData(e.RowIndex, e.ColumnIndex),
-                           massLowerLimit, massUpperLimit, ref newOridginalCellStringValue, false))
+                    DataGridViewCell parentCell = functionParameterDataGridView.Rows[e.RowIndex].Cells[1];
+                    if (!CompareValidateParentDaughterGridValues(parentCell.Value.ToString(), cellStrVal, GetFunctionTableData(e.RowIndex, e.ColumnIndex),
+                           massLowerLimit, massUpperLimit, ref originalCellValue, false))
                     {
-                        cell.Value = newOridginalCellStringValue;
+                        cell.Value = originalCellValue;
                     }
                     break;
 
@@ -230,8 +230,8 @@ namespace ElveZa
                     // limits 2 to 1000 and a span of 10, the mass must lie between 7 and 995.
                     if (!IsMassInRange(parsedVal, scanSpanCol) || isParseError)
                     {
-                        tmpCellVal = GetFunctionTableData(e.RowIndex, e.ColumnIndex);
-                        cell.Value = tmpCellVal.ToString();
+                        storedCellValue = GetFunctionTableData(e.RowIndex, e.ColumnIndex);
+                        cell.Value = storedCellValue.ToString();
                     }
 
                     break;
@@ -246,8 +246,8 @@ namespace ElveZa
 
                     if (parsedIntVal < (int)coneLowerLimit || parsedIntVal > (int)coneUpperLimit || isParseError)
                     {
-                        tmpCellVal = GetFunctionTableData(e.RowIndex, e.ColumnIndex);
-                        cell.Value = tmpCellVal.ToString();
+                        storedCellValue = GetFunctionTableData(e.RowIndex, e.ColumnIndex);
+                        cell.Value = storedCellValue.ToString();
                     }
 
                     break;
@@ -262,8 +262,8 @@ namespace ElveZa
 
                     if (parsedIntVal < (int)collisionLowerLimit || parsedIntVal > (int)collisionUpperLimit || isParseError)
                     {
-                        tmpCellVal = GetFunctionTableData(e.RowIndex, e.ColumnIndex);
-                        cell.Value = tmpCellVal.ToString();
+                        storedCellValue = GetFunctionTableData(e.RowIndex, e.ColumnIndex);
+                        cell.Value = storedCellValue.ToString();
                     }
 
                     break;
@@ -276,11 +276,11 @@ namespace ElveZa
                     {
                         isParseError = true;
                     }
-                    parentCol = GetFunctionTableData(e.RowIndex, 3);
-                    if (!IsMassInRange(parentCol, parsedVal) || isParseError)
+                    storedMass = GetFunctionTableData(e.RowIndex, 3);
+                    if (!IsMassInRange(storedMass, parsedVal) || isParseError)
                     {
-                        tmpCellVal = GetFunctionTableData(e.RowIndex, e.ColumnIndex);
-                        cell.Value = tmpCellVal.ToString();
+                        storedCellValue = GetFunctionTableData(e.RowIndex, e.ColumnIndex);
+                        cell.Value = storedCellValue.ToString();
                     }
                     break;
 
