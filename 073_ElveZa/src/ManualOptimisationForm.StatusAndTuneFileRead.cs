@@ -413,9 +413,8 @@ namespace ElveZa
                     this.ionModeLabel.Text = Resources.GetString("IonMode_" + ionMode);
 
 
-                    // The cast assumes LedState value 0 means ready and 1 means not ready. Any
-                    // MS_HEALTH other than "ready" maps to 1.
-                    ledState = (MSGlobals.LedState)(("ready" == statusRoot["MS_HEALTH"].InnerText) ? 0 : 1);
+                    // Any MS_HEALTH other than "ready" maps to NotReady.
+                    ledState = ("ready" == statusRoot["MS_HEALTH"].InnerText) ? MSGlobals.LedState.Ready : MSGlobals.LedState.NotReady;
                     // A remote offline state overrides the health reading.
                     ledState = iRemoteMS.IsOffline ? MSGlobals.LedState.Offline : ledState;
                     //return the MS Health
