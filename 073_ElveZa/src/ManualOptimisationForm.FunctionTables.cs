@@ -73,7 +73,7 @@ namespace ElveZa
          ElveZa.TalriLia.GrCurve ticCurve;
          if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_MRM_TEXT") || ScanType == Resources.GetString("IDS_ACQEXP_QUAD_SIR_TEXT"))
          {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                ticCurve = (ElveZa.TalriLia.GrCurve)manualOptStatusPlot.plotDrawable2D.grobs[i];
                // A missing curve ends the method at once. The remaining curves keep their old
@@ -94,7 +94,7 @@ namespace ElveZa
          }
          if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_DAUGHTER_TEXT") || ScanType == Resources.GetString("IDS_ACQEXP_QUAD_MSSCAN_TEXT"))
          {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                ticCurve = (ElveZa.TalriLia.GrCurve)manualOptStatusPlot.plotDrawable2D.grobs[i];
                if (ticCurve == null)
@@ -132,7 +132,7 @@ namespace ElveZa
 
          if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_MRM_TEXT") || ScanType == Resources.GetString("IDS_ACQEXP_QUAD_DAUGHTER_TEXT"))
          {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                DataGridViewCell ionModeCell = functionParameterDataGridView.Rows[i].Cells["ionModeParam"];
                ticCurve = (ElveZa.TalriLia.GrCurve)manualOptStatusPlot.plotDrawable2D.grobs[i];
@@ -145,7 +145,7 @@ namespace ElveZa
          }
          if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_SIR_TEXT") || ScanType == Resources.GetString("IDS_ACQEXP_QUAD_MSSCAN_TEXT"))
          {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                DataGridViewCell ionModeCell = functionParameterDataGridView.Rows[i].Cells["ionModeParam"];
                ticCurve = (ElveZa.TalriLia.GrCurve)manualOptStatusPlot.plotDrawable2D.grobs[i];
@@ -169,7 +169,7 @@ namespace ElveZa
          string ionModeValue = "";
          if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_MRM_TEXT"))
          {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                objMrm.SetData(i, 1, Convert.ToDouble(functionParameterDataGridView.Rows[i].Cells["parentParam"].Value));
                objMrm.SetData(i, 2, Convert.ToDouble(functionParameterDataGridView.Rows[i].Cells["daughterParam"].Value));
@@ -194,7 +194,7 @@ namespace ElveZa
          }
          else if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_DAUGHTER_TEXT"))
          {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                objDaughter.SetData(i, 1, Convert.ToDouble(functionParameterDataGridView.Rows[i].Cells["parentParam"].Value));
                objDaughter.SetData(i, 2, Convert.ToDouble(functionParameterDataGridView.Rows[i].Cells["daughterParam"].Value));
@@ -215,7 +215,7 @@ namespace ElveZa
          }
          else if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_SIR_TEXT"))
          {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                objSir.SetData(i, 3, Convert.ToDouble(functionParameterDataGridView.Rows[i].Cells["massParam"].Value));
                objSir.SetData(i, 4, Convert.ToDouble(functionParameterDataGridView.Rows[i].Cells["coneParam"].Value));
@@ -234,7 +234,7 @@ namespace ElveZa
          }
          else if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_MSSCAN_TEXT"))
          {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                objMsscan.SetData(i, 3, Convert.ToDouble(functionParameterDataGridView.Rows[i].Cells["massParam"].Value));
                objMsscan.SetData(i, 4, Convert.ToDouble(functionParameterDataGridView.Rows[i].Cells["coneParam"].Value));
@@ -324,7 +324,7 @@ namespace ElveZa
          if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_MRM_TEXT"))
          {
 
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                parent = objMrm.GetData(i, 1);
                daughter = objMrm.GetData(i, 2);
@@ -360,7 +360,7 @@ namespace ElveZa
          }
          else if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_DAUGHTER_TEXT"))
          {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                parent = objDaughter.GetData(i, 1);
                daughter = objDaughter.GetData(i, 2);
@@ -390,7 +390,7 @@ namespace ElveZa
          }
          else if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_SIR_TEXT"))
          {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                mass = objSir.GetData(i, 3);
                cone = (int)objSir.GetData(i, 4);
@@ -416,7 +416,7 @@ namespace ElveZa
          }
          else if (ScanType == Resources.GetString("IDS_ACQEXP_QUAD_MSSCAN_TEXT"))
          {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
 
                mass = objMsscan.GetData(i, 3);
@@ -486,7 +486,7 @@ namespace ElveZa
             {
                case "MRMScan":
                case "DaughterScan":
-                  for (int k = 0; k < 4; k++)
+                  for (int k = 0; k < FunctionTable.NumberOfFunctions; k++)
                   {
                      XmlNode functionNode = functionList[k];
                      string activestr = functionNode.Attributes["Active"].InnerText;
@@ -591,7 +591,7 @@ namespace ElveZa
 
                case "MSScan":
                case "SIRScan":
-                  for (int k = 0; k < 4; k++)
+                  for (int k = 0; k < FunctionTable.NumberOfFunctions; k++)
                   {
                      XmlNode functionNode = functionList[k];
                      string activestr = functionNode.Attributes["Active"].InnerText;
@@ -713,7 +713,7 @@ namespace ElveZa
          // handler, which reloads the grid for that type while this table is being filled.
          dataTypeDropdown.Text = scantype_reg;
 
-         for (int i = 0; i < 4; i++)
+         for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
          {
             switch (scantype)
             {
@@ -789,7 +789,7 @@ namespace ElveZa
 			ionMode = "None";
 			dataTypeDropdown.Text = scantype_reg;
 
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
 			{
 				objMrm.SetCheckStatus(i, true);
 				objMrm.SetData(i, 1, parent);

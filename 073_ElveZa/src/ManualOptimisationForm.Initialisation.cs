@@ -24,7 +24,7 @@ namespace ElveZa
             BackupNonstorageExp();
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.functionParameterDataGridView.RowCount = 4;
+            this.functionParameterDataGridView.RowCount = FunctionTable.NumberOfFunctions;
             this.functionParameterDataGridView.Columns["ionModeParam"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             this.functionParameterDataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
             this.tuneDropdown.ForeColor = System.Drawing.Color.Navy;
@@ -339,7 +339,7 @@ namespace ElveZa
 
                     // Each table always has exactly 4 functions, numbered 1 to 4 in the "No"
                     // attribute, to match the 4 grid rows.
-                    for (int i = 0; i < 4; i++)
+                    for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
                     {
                         bool isActive = objMsscan.GetCheckStatus(i);
                         double massVal = objMsscan.GetData(i, 3);
@@ -367,7 +367,7 @@ namespace ElveZa
                     // write sir function data
                     writer.WriteStartElement(sir);
 
-                    for (int i = 0; i < 4; i++)
+                    for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
                     {
                         bool isActive = objSir.GetCheckStatus(i);
                         double massVal = objSir.GetData(i, 3);
@@ -391,7 +391,7 @@ namespace ElveZa
                     // write daughter function data
                     writer.WriteStartElement(daughter);
 
-                    for (int i = 0; i < 4; i++)
+                    for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
                     {
                         bool isActive = objDaughter.GetCheckStatus(i);
                         double parentVal = objDaughter.GetData(i, 1);
@@ -419,7 +419,7 @@ namespace ElveZa
                     // write mrm function data
                     writer.WriteStartElement(mrm);
 
-                    for (int i = 0; i < 4; i++)
+                    for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
                     {
                         bool isActive = objMrm.GetCheckStatus(i);
                         double parentVal = objMrm.GetData(i, 1);
@@ -483,7 +483,7 @@ namespace ElveZa
         /// </summary>
         public void SwitchFunctions()
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                 // Only rows marked as switched send a command. Functions are numbered from 1 on
                 // the instrument side; 1 turns a function on and 0 turns it off.
@@ -612,7 +612,7 @@ namespace ElveZa
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void Reset_Click(object sender, EventArgs e)
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                 // The first four graphics objects are taken to be curves, one per function. If any
                 // is not a curve, the cast throws.
@@ -659,7 +659,7 @@ namespace ElveZa
             this.coronaCurrentNegativeTextBox.Enabled = false;
             bool status = false;
 
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                 status = this.getGridCheckStatus(i);
                 
@@ -1064,7 +1064,7 @@ namespace ElveZa
             // Items[0] throws if the instrument ion mode matched no branch in
             // GetCompatibleIonModes and the list came back empty.
             string firstIonMode = ionModeCombo.Items[0].ToString();
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                 currentIonMode = this.objMrm.GetIonMode(i, 7);
                 // An ion mode that is "None", empty, or not among the current combo items is

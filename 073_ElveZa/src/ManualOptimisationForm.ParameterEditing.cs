@@ -840,7 +840,7 @@ namespace ElveZa
 
                     // There are always four channel slots. Channel numbers in the message are
                     // one-based, so slot 0 is written as Number 1.
-                    for (int funcNumber = 0; funcNumber < 4; funcNumber++)
+                    for (int funcNumber = 0; funcNumber < FunctionTable.NumberOfFunctions; funcNumber++)
                     {
                         modifiedFunction = IsModifiedFunction(funcNumber);
                         checkStatus = getGridCheckStatus(funcNumber);

@@ -151,7 +151,7 @@ namespace ElveZa
             bool isChecked = false;
             // Grid rows 0 to 3 are checked. Only ticked rows are flagged, and a row is never
             // unflagged here.
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < FunctionTable.NumberOfFunctions; i++)
             {
                 isChecked = getGridCheckStatus(i);
                 if (isChecked)

@@ -46,8 +46,8 @@ namespace ElveZa
         bool formShown = false;
         bool tuneFileSaved = false;
         bool formDisabled = false;
-		private bool[] modifiedFunction = new bool[4];
-        private bool[] switchFunction = new bool[4];
+		private bool[] modifiedFunction = new bool[FunctionTable.NumberOfFunctions];
+        private bool[] switchFunction = new bool[FunctionTable.NumberOfFunctions];
         private bool modifyFunction = false;
         private bool switchFunctionOnOff = false;
 		private bool setParam = false;
@@ -572,14 +572,14 @@ namespace ElveZa
         /// </summary>
         public void SetAllFunctions()
         {
-            for (int row = 0; row < 4; row++)
+            for (int row = 0; row < FunctionTable.NumberOfFunctions; row++)
                 SetModifiedFunction(row, true);
         }
 
 
         public void ClearAllFunctions()
         {
-            for (int row = 0; row < 4; row++)
+            for (int row = 0; row < FunctionTable.NumberOfFunctions; row++)
                 SetModifiedFunction(row, false);
         }
         #endregion
@@ -597,7 +597,7 @@ namespace ElveZa
 
         public void SetAllSwitchFunctions()
         {
-            for (int row = 0; row < 4; row++)
+            for (int row = 0; row < FunctionTable.NumberOfFunctions; row++)
                 SetSwitchFunction(row, true);
         }
 
@@ -608,7 +608,7 @@ namespace ElveZa
         /// </summary>
         public void ClearAllSwitchFunctions()
         {
-            for (int row = 0; row < 4; row++)
+            for (int row = 0; row < FunctionTable.NumberOfFunctions; row++)
                 SetSwitchFunction(row, false);
         }
         #endregion
