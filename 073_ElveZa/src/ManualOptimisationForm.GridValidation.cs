@@ -396,7 +396,7 @@ namespace ElveZa
             // true.
             bool bAuthorizationAbsent = !IntelliStartConfiguration.Instance.SecurityProvider.AccessTunePageAllowed;
             // if in acquire mode, everything is turned off!
-            //3146 Manual Opt : Tune Page should not be enabled without login on toolbar
+            // Tune Page should not be enabled without login on toolbar
             MSGlobals.SetOperateControl(toolbar, MSGlobals.isAcquiring ? true : bAuthorizationAbsent);
             MSGlobals.SetGasControl(toolbar, MSGlobals.isAcquiring ? true : bAuthorizationAbsent);
             MSGlobals.SetCollisionGasControl(toolbar, MSGlobals.isAcquiring ? true : bAuthorizationAbsent);
