@@ -616,8 +616,8 @@ namespace ElveZa
             {
                 // The first four graphics objects are taken to be curves, one per function. If any
                 // is not a curve, the cast throws.
-                ElveZa.TalriLia.GrCurve gr = (ElveZa.TalriLia.GrCurve)this.manualOptStatusPlot.plotDrawable2D.grobs[i];
-                this.manualOptStatusPlot.ClearData(gr.id);
+                ElveZa.TalriLia.GrCurve curve = (ElveZa.TalriLia.GrCurve)this.manualOptStatusPlot.plotDrawable2D.grobs[i];
+                this.manualOptStatusPlot.ClearData(curve.id);
             }
         }
 
@@ -1052,12 +1052,12 @@ namespace ElveZa
 
             ionModeCombo.Items.Clear();
 
-            foreach (string s in ionmodeColl)
+            foreach (string compatibleIonMode in ionmodeColl)
             {
                 // Combo items are localized resource strings keyed by the internal mode name, for
                 // example "IonMode_ES+". The stored ion modes are checked against these display
                 // strings.
-                ionModeCombo.Items.Add(Resources.GetString("IonMode_" + s));
+                ionModeCombo.Items.Add(Resources.GetString("IonMode_" + compatibleIonMode));
             }
 
             string currentIonMode = string.Empty;

@@ -591,7 +591,7 @@ namespace ElveZa
 		{	
 			bool enableFlag=(bool)this.functionParameterDataGridView["enableRowParam",e.RowIndex].Value;
 
-			GrCurve gr=(GrCurve)this.manualOptStatusPlot.plotDrawable2D.grobs[e.RowIndex];	
+			GrCurve curve=(GrCurve)this.manualOptStatusPlot.plotDrawable2D.grobs[e.RowIndex];	
 
 			if (!enableFlag)
 			{
@@ -601,11 +601,11 @@ namespace ElveZa
 				{
 					return;
 				}
-				gr.visible=false;
+				curve.visible=false;
 			}
 			else
 			{
-				gr.visible=true;
+				curve.visible=true;
 			}
 		}
 
