@@ -40,7 +40,7 @@ namespace ElveZa
 		public DiagnosticProperties(DiagItem diagItem)
 		{
 			InitializeComponent();
-			ConsoleStyles.ChangeBackground((Form)this, ElveZa.BackgroundStyleType.Default);
+			ConsoleStyles.ChangeBackground(this, ElveZa.BackgroundStyleType.Default);
 
 			this.diagItem = diagItem;
 

@@ -27,7 +27,7 @@ namespace ElveZa
 		public EditDiagnostics() {
 			// Required designer support.
 			InitializeComponent();
-			ConsoleStyles.ChangeBackground((Form) this, BackgroundStyleType.FormBlue);
+			ConsoleStyles.ChangeBackground(this, BackgroundStyleType.FormBlue);
 
 			// Set up list view.
 			ListViewItem lvItem;
@@ -226,7 +226,7 @@ namespace ElveZa
 			if (Globals.isServiceMode) {
 				return;
 			}
-			ItemCheckEventArgs cee = (ItemCheckEventArgs) e;
+			ItemCheckEventArgs cee = e;
 			string trans_name = (string) this.listView.Items[cee.Index].Tag;
 			DiagItem item = diagnosticsConfig.getItem(trans_name);
 			if (item.mandatory) {

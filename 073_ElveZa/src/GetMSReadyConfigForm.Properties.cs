@@ -75,11 +75,11 @@ namespace ElveZa
                 {
                     // Each slot holds a pointer to a native string, which is read in the platform
                     // default character set.
-                    IntPtr up = (IntPtr)Marshal.ReadIntPtr(sptr);
-                    string name = (string)Marshal.PtrToStringAuto(up);
+                    IntPtr up = Marshal.ReadIntPtr(sptr);
+                    string name = Marshal.PtrToStringAuto(up);
                     refs.Add(name);
                     // Steps one pointer width at a time through a native array of string pointers.
-                    sptr = (IntPtr)((long)(IntPtr)sptr + Marshal.SizeOf(up));
+                    sptr = (IntPtr)((long)sptr + Marshal.SizeOf(up));
                 }
             }
             return refs;

@@ -146,7 +146,7 @@ namespace ElveZa
             // least 2×2.
             Color defColor = bmp.GetPixel(1,1);
             bmp.MakeTransparent(defColor);
-            this.maintainanceCountersIcon.Image = (Image)bmp;
+            this.maintainanceCountersIcon.Image = bmp;
 
 			// Global startup
 			this.operateButton.Click += new System.EventHandler(MSGlobals.OnOperateStandby);

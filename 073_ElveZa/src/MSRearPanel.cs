@@ -1054,7 +1054,7 @@ namespace ElveZa
 
 			if (iRemoteMS != null)
 			{
-				string str = ((IStatusProvider)iRemoteMS).MSStatusXml;
+				string str = iRemoteMS.MSStatusXml;
 				statusObject = str;
 			}
 		}

@@ -167,7 +167,7 @@ namespace ElveZa
             {
                 // The cast assumes the remote object also implements IStatusProvider; otherwise it
                 // throws an InvalidCastException.
-                string status = ((ElveZa.Remote.IStatusProvider)iRemoteMS).MSStatusXml;
+                string status = iRemoteMS.MSStatusXml;
                 statusObject = status;
             }
         }

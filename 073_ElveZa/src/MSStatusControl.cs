@@ -119,7 +119,7 @@ namespace ElveZa
             {
                 if (null != MSGlobals.RemoteMS)
                 {
-                    statusObject = ((IStatusProvider)MSGlobals.RemoteMS).MSStatusXml;
+                    statusObject = MSGlobals.RemoteMS.MSStatusXml;
                 }
             }
             catch (Exception ex)

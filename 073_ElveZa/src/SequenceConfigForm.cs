@@ -436,11 +436,11 @@ namespace ElveZa
                 {
                     if (key != null)
                     {
-                        key.SetValue("SequenceTuneCheck", (object)this.TuneCheck);
-                        key.SetValue("SequenceTune", (object)this.Tune);
-                        key.SetValue("SequenceCalCheck", (object)this.CalCheck);
-                        key.SetValue("SequenceCal", (object)this.Cal);
-                        key.SetValue("SequenceSysCheck", (object)this.SysCheck);
+                        key.SetValue("SequenceTuneCheck", this.TuneCheck);
+                        key.SetValue("SequenceTune", this.Tune);
+                        key.SetValue("SequenceCalCheck", this.CalCheck);
+                        key.SetValue("SequenceCal", this.Cal);
+                        key.SetValue("SequenceSysCheck", this.SysCheck);
                     }
                 }
             }

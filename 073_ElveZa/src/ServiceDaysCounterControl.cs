@@ -29,7 +29,7 @@ namespace ElveZa
 			try
 			{
 				// The control gets updated. Get the status from the remote MS.
-				string statusXml = ((ElveZa.Remote.IStatusProvider)MSGlobals.RemoteMS).MSStatusXml;
+				string statusXml = MSGlobals.RemoteMS.MSStatusXml;
 
 				XmlDocument xmlStatus = new XmlDocument();
 				xmlStatus.LoadXml(statusXml);
@@ -69,7 +69,7 @@ namespace ElveZa
 				// The title is also passed to the constructor above, and this sets it again after
 				// construction.
 				form.Title = Resources.GetString("ServiceDaysCounterTitle_" + MSGlobals.RemoteMS.MSType);
-				form.Minimum = (float)0;
+				form.Minimum = 0;
 
 				// Allow the value to go as high as possible.
 				form.Maximum = float.MaxValue;

@@ -348,7 +348,7 @@ namespace ElveZa
             }
 
 			// Write diagnostic log entry
-            LogWriter logWriter = new LogWriter(((IInstrumentBase)MSGlobals.RemoteMS).GetContext());
+            LogWriter logWriter = new LogWriter(MSGlobals.RemoteMS.GetContext());
             // The log goes through MSGlobals.RemoteMS rather than the iRemoteMS passed to this
             // form.
             logWriter.Diagnostic(Resources.GetString("ServiceRecord_Title"), MSGlobals.RemoteMS.MSName, diag);

@@ -44,7 +44,7 @@ namespace ElveZa
                     // Unregisters the window automatically when it is disposed, so the loop does
                     // not keep calling a control that is gone and stops once the last window
                     // closes.
-                    observer.Disposed += (EventHandler) ((sender, e) => this.UnRegister((ContainerControl) sender));
+                    observer.Disposed += (sender, e) => this.UnRegister((ContainerControl) sender);
                     this.observers.Add(observer, handler);
                 }
             }

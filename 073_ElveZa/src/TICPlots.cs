@@ -153,7 +153,7 @@ namespace ElveZa
 
                         // This is the number of fields folded into each averaged point; for
                         // example, Math.Ceiling(20 / 17.0) gives 2.
-                        distinctValueCount = (int)Math.Ceiling((double)this.TicBuffer.Length / (double)this.numberOfPointsPerSecond);
+                        distinctValueCount = (int)Math.Ceiling((double)this.TicBuffer.Length / this.numberOfPointsPerSecond);
 
                         for (int i = 0; i < this.numberOfPointsPerSecond; i++)
                         {

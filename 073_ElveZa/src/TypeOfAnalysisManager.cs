@@ -242,7 +242,7 @@ namespace ElveZa
         /// </returns>
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return (IEnumerator) GetEnumerator();
+            return GetEnumerator();
         }
 
         #endregion

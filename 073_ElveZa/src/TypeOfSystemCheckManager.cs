@@ -148,12 +148,12 @@ namespace ElveZa
 
         public IEnumerator<TypeOfSystemCheck> GetEnumerator()
         {
-            return new DictionaryEnumerator<string, TypeOfSystemCheck>((IEnumerator<KeyValuePair<string, TypeOfSystemCheck>>) this.typeOfSystemCheckMap.GetEnumerator());
+            return new DictionaryEnumerator<string, TypeOfSystemCheck>(this.typeOfSystemCheckMap.GetEnumerator());
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return new DictionaryEnumerator<string, TypeOfSystemCheck>((IEnumerator<KeyValuePair<string, TypeOfSystemCheck>>) this.typeOfSystemCheckMap.GetEnumerator());
+            return new DictionaryEnumerator<string, TypeOfSystemCheck>(this.typeOfSystemCheckMap.GetEnumerator());
         }
     }
 }

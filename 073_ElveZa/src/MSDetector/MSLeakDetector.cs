@@ -77,7 +77,7 @@ namespace ElveZa.OldMSDetector  // the resource class ElveZa.MSDetector holds th
             // so a request that matches the current state is neither logged nor written.
             if (enable && Config(0) != LeakDetectorConfig.LEAK_DETECTOR_ENABLED)
             {
-                LogWriter log = new LogWriter(((IInstrumentBase)MSGlobals.RemoteMS).GetContext());
+                LogWriter log = new LogWriter(MSGlobals.RemoteMS.GetContext());
 
                 log.Alarm(strInformation, MSGlobals.RemoteMS.MSName, strEnabled);
 
@@ -90,7 +90,7 @@ namespace ElveZa.OldMSDetector  // the resource class ElveZa.MSDetector holds th
             }
             else if (!enable && Config(0) == LeakDetectorConfig.LEAK_DETECTOR_ENABLED)
             {
-                LogWriter log = new LogWriter(((IInstrumentBase)MSGlobals.RemoteMS).GetContext());
+                LogWriter log = new LogWriter(MSGlobals.RemoteMS.GetContext());
 
                 log.Alarm(strInformation, MSGlobals.RemoteMS.MSName, strDisabled);
 
