@@ -346,8 +346,7 @@ namespace ElveZa
             }
 
             sr.Close();
-            CalDateChangeArgs returnVal = new CalDateChangeArgs(createdDate, checkedDate);
-            return returnVal;
+            return new CalDateChangeArgs(createdDate, checkedDate);
         }
 
         private IprDateChangeArgs GetIprDatesFromFile()

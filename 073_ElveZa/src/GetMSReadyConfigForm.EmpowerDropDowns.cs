@@ -26,8 +26,7 @@ namespace ElveZa
                 }
                 else
                 {
-                    String calFilePath = MSGlobals.ProjectPath + @"\" + "Acqudb" + @"\" + "calibration.cal";
-                    return calFilePath;
+                    return MSGlobals.ProjectPath + @"\" + "Acqudb" + @"\" + "calibration.cal";
                 }
             }
         }
@@ -46,8 +45,7 @@ namespace ElveZa
                 }
                 else
                 {
-                    String reportFilePath = MSGlobals.ProjectPath + @"\" + "Data" + @"\" + "report.xml";
-                    return reportFilePath;
+                    return MSGlobals.ProjectPath + @"\" + "Data" + @"\" + "report.xml";
                 }
             }
         }
@@ -66,8 +64,7 @@ namespace ElveZa
                 }
                 else
                 {
-                    String sirFilePath = MSGlobals.ProjectPath + @"\" + "Acqudb" + @"\" + "SIR.exp";
-                    return sirFilePath;
+                    return MSGlobals.ProjectPath + @"\" + "Acqudb" + @"\" + "SIR.exp";
                 }
             }
         }
@@ -85,8 +82,7 @@ namespace ElveZa
                 }
                 else
                 {
-                    String mrmFilePath = MSGlobals.ProjectPath + @"\" + "Acqudb" + @"\" + "MRM.exp";
-                    return mrmFilePath;
+                    return MSGlobals.ProjectPath + @"\" + "Acqudb" + @"\" + "MRM.exp";
                 }
             }
         }

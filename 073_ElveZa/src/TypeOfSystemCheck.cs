@@ -360,8 +360,7 @@ namespace ElveZa
 				{
 					get
 					{
-						bool isValid = true;
-						return isValid;
+						return true;
 					}
 				}
 
