@@ -1432,18 +1432,18 @@ namespace ElveZa
             MenuControl topMenu = Globals.CreateMenu();
             topMenu.BackColor = f.BackColor;
 
-            MenuCommand local1 = new MenuCommand(Resources.GetString("Menu_Configure"));
-            topMenu.MenuCommands.Add(local1);
+            MenuCommand configure = new MenuCommand(Resources.GetString("Menu_Configure"));
+            topMenu.MenuCommands.Add(configure);
 
-            MenuCommand local2 = new MenuCommand(Resources.GetString("Menu_ViewModuleInformation"), new EventHandler(this.OnMenuShowInfo));
-            local1.MenuCommands.Add(local2);			
+            MenuCommand viewModuleInfo = new MenuCommand(Resources.GetString("Menu_ViewModuleInformation"), new EventHandler(this.OnMenuShowInfo));
+            configure.MenuCommands.Add(viewModuleInfo);			
             // The module-information item is re-evaluated on each menu update through
             // MenuItemAvailable. The log-entry item has no such check.
-            local2.Update += new EventHandler(this.MenuItemAvailable);
+            viewModuleInfo.Update += new EventHandler(this.MenuItemAvailable);
 
-            MenuCommand local5 = new MenuCommand(Resources.GetString("Menu_Maintain"));
-            topMenu.MenuCommands.Add(local5);			
-            local5.MenuCommands.Add(new MenuCommand(Resources.GetString("Menu_CreateLogEntry"), new EventHandler(OnAddLogEntry)));
+            MenuCommand maintain = new MenuCommand(Resources.GetString("Menu_Maintain"));
+            topMenu.MenuCommands.Add(maintain);			
+            maintain.MenuCommands.Add(new MenuCommand(Resources.GetString("Menu_CreateLogEntry"), new EventHandler(OnAddLogEntry)));
 
             Globals.AddHelpMenu(topMenu);
             f.Controls.Add(topMenu);
