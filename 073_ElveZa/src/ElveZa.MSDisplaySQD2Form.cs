@@ -106,18 +106,18 @@ namespace ElveZa
         public MSToolBar AddToolbar(Form f)
         {
             MSToolBar toolbar;
-            Bitmap[] bm = new Bitmap[2];
-            Bitmap[] bitmapArray2 = new Bitmap[2];
-            Bitmap[] bitmapArray3 = new Bitmap[2];
-            Bitmap[] bitmapArray4 = new Bitmap[1];
+            Bitmap[] operateBitmaps = new Bitmap[2];
+            Bitmap[] gasBitmaps = new Bitmap[2];
+            Bitmap[] collisionGasBitmaps = new Bitmap[2];
+            Bitmap[] tuneBitmaps = new Bitmap[1];
             string assemblyName = "ElveZa.MSDetector";
-            bm[0] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.OperateOffTool_large.gif");
-            bm[1] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.OperateOnTool_large.gif");
-            bitmapArray2[0] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.GasOffTool_large.gif");
-            bitmapArray2[1] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.GasOnTool_large.gif");
-            bitmapArray3[0] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.GasOffTool_large.gif");
-            bitmapArray3[1] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.GasOnTool_large.gif");
-            bitmapArray4[0] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.TuneTool_large.gif");
+            operateBitmaps[0] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.OperateOffTool_large.gif");
+            operateBitmaps[1] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.OperateOnTool_large.gif");
+            gasBitmaps[0] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.GasOffTool_large.gif");
+            gasBitmaps[1] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.GasOnTool_large.gif");
+            collisionGasBitmaps[0] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.GasOffTool_large.gif");
+            collisionGasBitmaps[1] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.GasOnTool_large.gif");
+            tuneBitmaps[0] = MSToolBar.LoadBitmap(assemblyName, "ElveZa.Images.TuneTool_large.gif");
             MSToolBar.ToolButton[] tb = new MSToolBar.ToolButton[1];
             toolbar = new MSToolBar(base.Size, tb);
             // Non-Xevo systems add a separator and the home button.
@@ -132,39 +132,39 @@ namespace ElveZa
             toolbar.SetButtonDelegate(MSToolBar.ToolButton.ReturnHome, new MSToolBar.MSToolButtonDelegate(Globals.ReturnHome_Click));
             toolbar.SetButtonDelegate(MSToolBar.ToolButton.StopFlow, new MSToolBar.MSToolButtonDelegate(Globals.StopFlow_click));
             toolbar.AddButton(MSToolBar.ToolButton.Separator);
-            toolbar.AddButton(bm, Resources.GetString("ToolBarButton_Operate"), Resources.GetString("ToolBarButton_OperateTooltip"), "Operate");
+            toolbar.AddButton(operateBitmaps, Resources.GetString("ToolBarButton_Operate"), Resources.GetString("ToolBarButton_OperateTooltip"), "Operate");
             toolbar.SetButtonDelegate("Operate", new MSToolBar.MSToolButtonDelegate(MSGlobals.OnOperateStandby));
-            toolbar.AddButton(bitmapArray2, Resources.GetString("ToolBarButton_GasOn"), Resources.GetString("ToolBarButton_GasOnTooltip"), "Gas");
+            toolbar.AddButton(gasBitmaps, Resources.GetString("ToolBarButton_GasOn"), Resources.GetString("ToolBarButton_GasOnTooltip"), "Gas");
             toolbar.SetButtonDelegate("Gas", new MSToolBar.MSToolButtonDelegate(MSGlobals.OnGasOnOff));
             // The collision gas button exists only on TQ or TQD2 remotes. SetCollisionGasControl
             // is still called on every poll.
             if (this.iRemoteMS.IsTQ || this.iRemoteMS.IsTQD2)
             {
-                toolbar.AddButton(bitmapArray3, Resources.GetString("ToolBarButton_CollisionGasOn"), Resources.GetString("ToolBarButton_CollisionGasOnTooltip"), "CollisionGas");
+                toolbar.AddButton(collisionGasBitmaps, Resources.GetString("ToolBarButton_CollisionGasOn"), Resources.GetString("ToolBarButton_CollisionGasOnTooltip"), "CollisionGas");
                 toolbar.SetButtonDelegate("CollisionGas", new MSToolBar.MSToolButtonDelegate(MSGlobals.OnCollisionGasOnOff));
             }
-            toolbar.AddButton(bitmapArray4, Resources.GetString("ToolBarButton_TuneShow"), Resources.GetString("ToolBarButton_TuneShowTooltip"), "Tune");
+            toolbar.AddButton(tuneBitmaps, Resources.GetString("ToolBarButton_TuneShow"), Resources.GetString("ToolBarButton_TuneShowTooltip"), "Tune");
             toolbar.SetButtonDelegate("Tune", new MSToolBar.MSToolButtonDelegate(MSGlobals.OnShowTunePage));
             return toolbar;
         }
 
         public override MenuControl AddMenu(Form f)
         {
-            MenuControl control = ElveZa.Globals.CreateMenu();
-            control.BackColor = f.BackColor;
-            MenuCommand value = new MenuCommand(Resources.GetString("Menu_Configure"));
-            control.MenuCommands.Add(value);
-            MenuCommand item = new MenuCommand(Resources.GetString("Menu_ViewModuleInformation"), new EventHandler(this.OnMenuShowInfo));
-            value.MenuCommands.Add(item);
+            MenuControl menu = ElveZa.Globals.CreateMenu();
+            menu.BackColor = f.BackColor;
+            MenuCommand configure = new MenuCommand(Resources.GetString("Menu_Configure"));
+            menu.MenuCommands.Add(configure);
+            MenuCommand viewModuleInfo = new MenuCommand(Resources.GetString("Menu_ViewModuleInformation"), new EventHandler(this.OnMenuShowInfo));
+            configure.MenuCommands.Add(viewModuleInfo);
             // Enabling of the information item is re-evaluated through MenuItemAvailable each time
             // the menu updates.
-            item.Update += new EventHandler(this.MenuItemAvailable);
-            MenuCommand command5 = new MenuCommand(Resources.GetString("Menu_Maintain"));
-            control.MenuCommands.Add(command5);
-            command5.MenuCommands.Add(new MenuCommand(Resources.GetString("Menu_CreateLogEntry"), new EventHandler(this.OnAddLogEntry)));
-            ElveZa.Globals.AddHelpMenu(control);
-            f.Controls.Add(control);
-            return control;
+            viewModuleInfo.Update += new EventHandler(this.MenuItemAvailable);
+            MenuCommand maintain = new MenuCommand(Resources.GetString("Menu_Maintain"));
+            menu.MenuCommands.Add(maintain);
+            maintain.MenuCommands.Add(new MenuCommand(Resources.GetString("Menu_CreateLogEntry"), new EventHandler(this.OnAddLogEntry)));
+            ElveZa.Globals.AddHelpMenu(menu);
+            f.Controls.Add(menu);
+            return menu;
         }
 
         protected override void Dispose(bool disposing)
@@ -197,7 +197,7 @@ namespace ElveZa
                 // offline. The toolbar only follows the link state.
                 base.Offline = isOffline | this.iRemoteMS.IsOffline;
                 this.toolbar.SetOffline("MS", isOffline);
-                MSGlobals.LedState offline = MSGlobals.LedState.Offline;
+                MSGlobals.LedState ledState = MSGlobals.LedState.Offline;
                 string readyText = "";
                 string readyTip = "";
                 // A null status, which the fetch returns after an exception or with no remote,
@@ -232,7 +232,7 @@ namespace ElveZa
                     this.ionModeLabel.Text = Resources.GetString("IonMode_" + this.ionMode);
                     // Selects the corona readback further down. Only the exact value "current"
                     // shows current; anything else shows voltage.
-                    string str5 = msRoot["CURRENT_VOLTAGE_MODE"].InnerText;
+                    string voltageMode = msRoot["CURRENT_VOLTAGE_MODE"].InnerText;
                     // The lamp text is set in every mode, but the mode branches below decide
                     // whether it is visible.
                     this.appiLampLabel.Text = GetAPPIStatus(msRoot["APPI_LAMP_STATE"].InnerText);
@@ -376,7 +376,7 @@ namespace ElveZa
                     this.desolvationGasFlowReadback.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["DESOLVATION_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_DesolvationGasFlow_Units");
                     this.coneGasFlowReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["CONE_GAS_FLOW_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ConeGasFlow_Units");
                     this.extractorReadbackLabel.Text = string.Format("{0:0}", Convert.ToDouble(msRoot["EXTRACTION_CONE_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_ExtactorVoltage_Units");
-                    if ("current" == str5)
+                    if ("current" == voltageMode)
                     {
                         this.coronaReadbackLabel.Text = string.Format("{0:0.0}", Convert.ToDouble(msRoot["CORONA_CURRENT_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CoronaCurrent_Units");
                     }
@@ -384,11 +384,10 @@ namespace ElveZa
                     {
                         this.coronaReadbackLabel.Text = string.Format("{0:0.0}", Convert.ToDouble(msRoot["CORONA_VOLTAGE_RB"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo)) + " " + Resources.GetString("MSDisplay_CoronaVoltage_Units");
                     }
-                    // Health "ready" casts to LedState 0 and any other value to 1. The mapping
-                    // depends on the enum order of LedState.
-                    offline = (MSGlobals.LedState) ((msRoot["MS_HEALTH"].InnerText == "ready") ? 0 : 1);
+                    // Health "ready" gives LedState.Ready and any other value LedState.NotReady.
+                    ledState = (msRoot["MS_HEALTH"].InnerText == "ready") ? MSGlobals.LedState.Ready : MSGlobals.LedState.NotReady;
                     // The remote's own offline flag overrides the health result.
-                    offline = this.iRemoteMS.IsOffline ? MSGlobals.LedState.Offline : offline;
+                    ledState = this.iRemoteMS.IsOffline ? MSGlobals.LedState.Offline : ledState;
                     string translationID = msRoot["MS_HEALTH_TRANSLATION_ID"].InnerText;
                     // The message and advice texts are both looked up by the same translation id.
                     readyText = Resources.GetICSEnumeration(translationID, "message");
@@ -403,7 +402,7 @@ namespace ElveZa
                     MSGlobals.SetCollisionGasControl(this.toolbar, true);
                     MSGlobals.SetTuneControl(this.toolbar, true);
                 }
-                this.SetMSHealth(offline, readyText, readyTip);
+                this.SetMSHealth(ledState, readyText, readyTip);
             }
             catch (Exception exception)
             {
@@ -444,8 +443,8 @@ namespace ElveZa
             {
                 if (this.iRemoteMS != null)
                 {
-                    string mSStatusXml = this.iRemoteMS.MSStatusXml;
-                    statusObject = mSStatusXml;
+                    string statusXml = this.iRemoteMS.MSStatusXml;
+                    statusObject = statusXml;
                 }
             }
             catch (Exception exception)
@@ -1176,8 +1175,8 @@ namespace ElveZa
         {
             if (this.iRemoteMS != null)
             {
-                string innerText = MSRoot["LedState"].InnerText;
-                switch (innerText)
+                string ledState = MSRoot["LedState"].InnerText;
+                switch (ledState)
                 {
                     case "Off":
                         this.operateStandbyLed.Mode = LED.Mode.Off;
