@@ -553,7 +553,7 @@ namespace ElveZa
             // The "as" cast gives null when the names are not an array, and the list then stays
             // empty.
             System.Array arr = sampleSetMethod.SampleSetMethodNames as System.Array;
-            if (arr == null)        // Bug #49764
+            if (arr == null)
             {
                 return;
             }
