@@ -48,10 +48,10 @@ namespace ElveZa
         private double InstrumentSourceTemp = 120.0;
         private double InstrumentDesolvationTemp = 250.0;
         private double InstrumentDesolvationGasFlow = 500.0;
-        private double sourceTemp = 120.0;
-        private double desolvationTemp = 250.0;
+        private double sourceTemp = DefaultSourceTuneSourceTemp;
+        private double desolvationTemp = DefaultSourceTuneDesolvationTemp;
         private double desolvationGasFlow = 600.0;
-        private double maxScanRate = 10000.0;
+        private double maxScanRate = defaultMaxScanRate;
         private const string maxScanRateKeyName = @"Software\Velrevel\Trinity\";
         private const double defaultMaxScanRate = 10000.0;
         private Crownwood.DotNetMagic.Controls.TabPage masslynxSysCheckTab;
