@@ -193,9 +193,8 @@ namespace ElveZa
 			try
 			{
 				UIntPtr hk_root = new UIntPtr(unchecked((uint)0x80000002));
-				// 0x1 is KEY_QUERY_VALUE, which gives read-only access and is enough for the
-				// query.
-				uint err = RegOpenKeyEx(hk_root, key, 0, /* KEY_QUERY_VALUE */ 0x1, out hk);
+				// KEY_QUERY_VALUE gives read-only access and is enough for the query.
+				uint err = RegOpenKeyEx(hk_root, key, 0, (int)RegistryOpenFlags.KEY_QUERY_VALUE, out hk);
 				if (0 == err)
 				{
 					Int64 opTime = 0;
