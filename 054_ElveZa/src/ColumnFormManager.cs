@@ -361,7 +361,7 @@ namespace ElveZa
                         instrumentImage = new CH30AInstrumentImage(AcquityResources.GetICSEnumeration(moduleName, "tColumnModuleType", "CH30A_3"));
                     }
                     else
-                        instrumentImage = new ColumnInstrumentImage(string.Format("{0}_{1}",((IInstrumentBase)iRemoterFTN).Name, TopFormNodeName));
+                        instrumentImage = new ColumnInstrumentImage(string.Format("{0}_{1}",iRemoterFTN.Name, TopFormNodeName));
                 }
 				return instrumentImage;
 			}

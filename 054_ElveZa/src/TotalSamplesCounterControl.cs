@@ -177,12 +177,12 @@ namespace ElveZa
 				// fetched.
 				customScanDoc.XmlResolver = null;
 				customScanDoc.LoadXml(statusXml);
-				System.Xml.XmlNode customScanInstance = (System.Xml.XmlNode)customScanDoc.DocumentElement;
+				System.Xml.XmlNode customScanInstance = customScanDoc.DocumentElement;
           
 				// TotalSamples must be a direct child of the root element, or the indexer returns
 				// null and this throws. Its text must be a whole number within Int32 range, e.g.
 				// "1500" shows 1500.
-				sampleCounter.Value = (double)Convert.ToInt32(customScanInstance["TotalSamples"].InnerText.ToString());
+				sampleCounter.Value = Convert.ToInt32(customScanInstance["TotalSamples"].InnerText.ToString());
 			}
 		}
 
@@ -223,7 +223,7 @@ namespace ElveZa
 		{
 			// Dropping the Right anchor before the width change below keeps the counter from being
 			// stretched.
-			this.sampleCounter.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left))));
+			this.sampleCounter.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
 			this.sampleCounter.Location = new System.Drawing.Point(35,0);
 			System.Drawing.Point tmpCounterPoint = this.sampleCounter.Location;
 			// Places the caption just right of the counter, level with its digit area: Width 120
