@@ -74,12 +74,12 @@ namespace ElveZa
 
 				// Hands these controls to the base dialog, which drives the run state, timer and
 				// results area through them.
-				this.StartStopButton = (System.Windows.Forms.Button)this.startStopButton;
-				this.CloseButton = (System.Windows.Forms.Button)this.closeButton;
+				this.StartStopButton = this.startStopButton;
+				this.CloseButton = this.closeButton;
 				this.FunctionStateLabel = this.functionState;
 				this.RuntimeCounter = this.runtimeCounter;
-				this.BottomControl = (System.Windows.Forms.Control)this.resultsPanel;
-				this.ResultsButton = (System.Windows.Forms.Button)this.resultsButton;
+				this.BottomControl = this.resultsPanel;
+				this.ResultsButton = this.resultsButton;
 
 				// Run status and logs identify the instrument by the SFC manager name.
 				this.InstrIdentifier = iRemoteSFC.SFCManagerName;

@@ -1145,7 +1145,7 @@ namespace ElveZa
 
         private void print_Click(object sender, EventArgs e)
         {
-            cmPlot.Print((string)Resources.GetString("PrintPlot_Title"));
+            cmPlot.Print(Resources.GetString("PrintPlot_Title"));
         }
 
         private void cmPlot_ZoomChanged(object sender, EventArgs e)
@@ -1324,7 +1324,7 @@ namespace ElveZa
         {
             if (iRemoteSFC != null)
             {
-                string msg = (string)Resources.GetString("ResetNVRam_Warning");
+                string msg = Resources.GetString("ResetNVRam_Warning");
                 DialogResult result = AcquityMessageBox.Show(2, msg, Resources.GetString("ResetNVRam_Caption"),
                     MessageBoxButtons.YesNo,
                     AcquityMessageBox.MessageType.Question);
@@ -1332,7 +1332,7 @@ namespace ElveZa
                 if (result == DialogResult.Yes)
                 {
                     iRemoteSFC.ResetNVRam();
-                    string msg2 = (string)Resources.GetString("ResetNVRam_CyclePower");
+                    string msg2 = Resources.GetString("ResetNVRam_CyclePower");
                     AcquityMessageBox.Show(msg2, Resources.GetString("ResetNVRam_Caption"), MessageBoxButtons.OK, AcquityMessageBox.MessageType.Information);
                 }
             }

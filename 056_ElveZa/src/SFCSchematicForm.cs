@@ -1130,7 +1130,7 @@ namespace ElveZa
                 if(iRemoteSFC!=null)
                 {
                     string sfcXml = iRemoteSFC.SFCManagerStatusXml;
-                    statusObject = (object)sfcXml;
+                    statusObject = sfcXml;
                 }           
     
             }
@@ -1413,8 +1413,8 @@ namespace ElveZa
                     form.Units = Globals.PressureUnits;
                     // The limits are fixed at 1500 and 6000 in base units and scaled into display
                     // units, so the range the operator sees follows the unit setting.
-                    form.Minimum = (float)1500*(float)Globals.PressureConversionFactor;
-                    form.Maximum = (float)6000*(float)Globals.PressureConversionFactor;
+                    form.Minimum = 1500*(float)Globals.PressureConversionFactor;
+                    form.Maximum = 6000*(float)Globals.PressureConversionFactor;
                     form.Setting = abprPressureSetPoint.Text;
                     if(form.ShowDialog()==DialogResult.OK)
                     {
@@ -1424,7 +1424,7 @@ namespace ElveZa
                         pVal = form.SettingValue;
                         if(pVal >0)
                         {
-                            pResult = (float)1;
+                            pResult = 1;
                             // The set point is converted back from display units before it is
                             // sent. For example, with a conversion factor of 0.0689 a display
                             // value of 206.7 is sent as 3000.
@@ -1432,7 +1432,7 @@ namespace ElveZa
                         }
                         else
                         {
-                            pResult = (float)0;
+                            pResult = 0;
                         }
                         iRemoteSFC.SetPressure(pResult, pVal);
                     }                
@@ -1455,7 +1455,7 @@ namespace ElveZa
                     form.Prompt = Resources.GetString("SFC_Power");
                     form.OffIsZero = true;
                     form.Minimum = 0;
-                    form.Maximum = (float)100;
+                    form.Maximum = 100;
                     form.Setting = dutyCyclePowerSetPoint.Text;
                     if(form.ShowDialog()==DialogResult.OK)
                     {
