@@ -1015,9 +1015,9 @@ namespace ElveZa
 		private void helpMenu_Click(object sender, System.EventArgs e)
 		{
 			if (_IsAdvancedModeEnabled)
-				F1HelpFilter.SetHelpID((System.Windows.Forms.Control)this, "acqcm.chm::", @"Operating_the_column_manager/operating_the_column_manager_in_advanced_mode.htm");
+				F1HelpFilter.SetHelpID(this, "acqcm.chm::", @"Operating_the_column_manager/operating_the_column_manager_in_advanced_mode.htm");
 			else
-				F1HelpFilter.SetHelpID((System.Windows.Forms.Control)this, "acqcm.chm::", @"setting_up_the_column_manager/column_manager_capabilities.htm");
+				F1HelpFilter.SetHelpID(this, "acqcm.chm::", @"setting_up_the_column_manager/column_manager_capabilities.htm");
 			F1HelpFilter.ShowContextHelp();
 		}	
 		private void columnTempBox_Click(object sender, System.EventArgs e)
@@ -1163,7 +1163,7 @@ namespace ElveZa
 						   where element.Attribute("type") != null && element.Attribute("type").Value == "ACQ-CM"
 						   select element).Count();
 
-			IInstrumentBase2 b = iRemoteCM as IInstrumentBase2;
+			IInstrumentBase2 b = iRemoteCM;
 			if (b == null)
 				return;
 			// A role name is only assigned when none exists. An existing one goes straight to the

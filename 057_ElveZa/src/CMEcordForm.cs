@@ -241,7 +241,7 @@ namespace ElveZa
             EnableThread(true);
 
             // Tell the CM that we're the active column viewer so it can select events and ZIP files to be sent to PE
-            ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SelectedColumn = eCordNumber;
+            iRemoteCM.SelectedColumn = eCordNumber;
             CMGlobals.SetViewedColumn(InstrumentID, eCordNumber);
 
             // update the column history if the pressure units change
@@ -261,7 +261,7 @@ namespace ElveZa
             eCordColumnData.IsDisplayed = false;
 
             // Tell the CM that we're no longer the active column viewer so it doesn't select events and ZIP files to be sent to PE
-            ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SelectedColumn = -1;
+            iRemoteCM.SelectedColumn = -1;
 
             // Stop updates
             EnableThread(false);
@@ -923,7 +923,7 @@ namespace ElveZa
                 if (result == DialogResult.OK)
                 {
                     text = dialog.comment.Text;
-                    ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SetSmartColumnUserComment(dialog.comment.Text);
+                    iRemoteCM.SetSmartColumnUserComment(dialog.comment.Text);
                     accepted = true;
                 }
 
@@ -992,9 +992,9 @@ namespace ElveZa
             // These strings must match the ones assigned when a QC page is opened. Any other
             // value, including the initial empty string, ignores the completed update.
             if (LastQCPageVisited == "BatchQC")
-                batchqcDocumentForm.Document = (string)eCordFileData.BatchOutPath;
+                batchqcDocumentForm.Document = eCordFileData.BatchOutPath;
             else if (LastQCPageVisited == "ColumnQC")
-                columnqcDocumentForm.Document = (string)eCordFileData.ColumnOutPath;
+                columnqcDocumentForm.Document = eCordFileData.ColumnOutPath;
         }
 
         public string LastQCPageVisited
@@ -1301,7 +1301,7 @@ namespace ElveZa
                         // Chip dates are parsed with the invariant culture and shown as a short
                         // date in the console format. An unparseable date leaves the label blank
                         // instead of failing the whole update.
-                        maxPressureDate.Text = Convert.ToDateTime(sroot["LastMaxPressure"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", (IFormatProvider)AcquityResources.DateTimeFormat);
+                        maxPressureDate.Text = Convert.ToDateTime(sroot["LastMaxPressure"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", AcquityResources.DateTimeFormat);
                     }
                     catch (System.FormatException)
                     {
@@ -1309,7 +1309,7 @@ namespace ElveZa
                     }
                     try
                     {
-                        maxTemperatureDate.Text = Convert.ToDateTime(sroot["LastMaxTemperature"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", (IFormatProvider)AcquityResources.DateTimeFormat);
+                        maxTemperatureDate.Text = Convert.ToDateTime(sroot["LastMaxTemperature"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", AcquityResources.DateTimeFormat);
                     }
                     catch (System.FormatException)
                     {
@@ -1317,7 +1317,7 @@ namespace ElveZa
                     }
                     try
                     {
-                        firstInjectionDate.Text = Convert.ToDateTime(sroot["FirstInjection"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", (IFormatProvider)AcquityResources.DateTimeFormat);
+                        firstInjectionDate.Text = Convert.ToDateTime(sroot["FirstInjection"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", AcquityResources.DateTimeFormat);
                     }
                     catch (System.FormatException)
                     {
@@ -1325,7 +1325,7 @@ namespace ElveZa
                     }
                     try
                     {
-                        lastInjectionDate.Text = Convert.ToDateTime(sroot["LastInjection"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", (IFormatProvider)AcquityResources.DateTimeFormat);
+                        lastInjectionDate.Text = Convert.ToDateTime(sroot["LastInjection"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat).ToString("d", AcquityResources.DateTimeFormat);
                     }
                     catch (System.FormatException)
                     {
@@ -1358,7 +1358,7 @@ namespace ElveZa
                         DateTime theDateTime = Convert.ToDateTime(sampleSet["Date"].InnerText, CultureInfo.InvariantCulture.DateTimeFormat);
                         // "g" gives the short date followed by the short time in the console's
                         // date format.
-                        String dateInLocalSettingsFormat = theDateTime.ToString("g", (IFormatProvider)AcquityResources.DateTimeFormat);
+                        String dateInLocalSettingsFormat = theDateTime.ToString("g", AcquityResources.DateTimeFormat);
 
                         string maxTemperatureString = Convert.ToSingle(sampleSet["MaxTemperature"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo).ToString(AcquityResources.NumericFormat);
                         // The row number comes from the live sample-set counter, not from the XML.
@@ -1516,7 +1516,7 @@ namespace ElveZa
         private void SetLED(String text, Bitmap img, Boolean enable)
         {
             eCordStateText.Text = text;
-            eCordLED.Image = (Image)img;
+            eCordLED.Image = img;
             columnqcDocumentForm.SetLED(text, img, enable);
             batchqcDocumentForm.SetLED(text, img, enable);
         }
@@ -1822,7 +1822,7 @@ namespace ElveZa
                     // The document is only replaced when the file exists. Otherwise the form keeps
                     // whatever document it already had.
                     if (System.IO.File.Exists(documentPath))
-                        columnqcDocumentForm.Document = (string)("file:///" + documentPath);
+                        columnqcDocumentForm.Document = "file:///" + documentPath;
                     SerialNumber2 = serialNumber;
                 }
                 else
@@ -1878,7 +1878,7 @@ namespace ElveZa
                     String documentPath = Path.Combine(tempFolderSystem, Convert.ToString(eCordNumber));
                     documentPath = Path.Combine(documentPath, "batchQC.html");
                     if (System.IO.File.Exists(documentPath))
-                        batchqcDocumentForm.Document = (string)("file:///" + documentPath);
+                        batchqcDocumentForm.Document = "file:///" + documentPath;
                     SerialNumber2 = serialNumber;
                 }
                 else 

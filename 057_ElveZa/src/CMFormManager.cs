@@ -1025,7 +1025,7 @@ namespace ElveZa
                     // Initial values come from the stored shutdown settings. The list is built
                     // once and reused until it is replaced through the setter.
                     CMRemoteShutdownSettings _LaceSettings = new CMRemoteShutdownSettings(InstrumentId, true);
-                    ((I150_SysStartupSettings2)_LaceSettings).Restore();
+                    _LaceSettings.Restore();
 
                     list = new ArrayList();
 

@@ -64,7 +64,7 @@ namespace ElveZa
             AutoScaleMode = AutoScaleMode.Font;
 
 
-            IInstrumentBase2 iInstrument = (IInstrumentBase2)iRemoteCM;
+            IInstrumentBase2 iInstrument = iRemoteCM;
             if ((iInstrument == null) || string.IsNullOrEmpty(iInstrument.RoleName))
             {
                 string roleName = Resources.GetString("ColumnManagerName");
@@ -153,10 +153,10 @@ namespace ElveZa
                 // isOffline comes from the last poll in realtimeThread_RealTimeThreadEvent.
                 base.Offline = isOffline;
 
-                if (string.IsNullOrEmpty(((IInstrumentBase2)iRemoteCM).RoleName))
+                if (string.IsNullOrEmpty(iRemoteCM.RoleName))
                     caption.TruncatedText = Resources.GetString("ColumnManagerName");
                 else
-                    caption.TruncatedText = ((IInstrumentBase2)iRemoteCM).RoleName;
+                    caption.TruncatedText = iRemoteCM.RoleName;
 
                 // While offline the exclusive flag is left as last set, so the panel keeps its
                 // earlier state.

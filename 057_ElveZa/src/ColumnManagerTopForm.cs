@@ -2059,7 +2059,7 @@ namespace ElveZa
             string sServerSW = CMGlobals.Compat(iRemoteCM.Name).ServerVersion;
 
             ModuleInformation commDlg = new ModuleInformation(sID, sFW, sCK, sClientSW,sServerSW);
-            (commDlg as Form).Text = Resources.GetString("ModuleInfo_Caption");
+            commDlg.Text = Resources.GetString("ModuleInfo_Caption");
             if (commDlg.ShowDialog() == DialogResult.OK)
             {
                 iRemoteCM.SetSerialNumber(commDlg.NewSerialNumber);

@@ -213,14 +213,14 @@ namespace ElveZa
             /// </summary>
             public override void Update()
             {
-                int selectedColumn = ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SelectedColumn;  // Save current selected column so that we don't clobber anything that might otherwise be going on
+                int selectedColumn = iRemoteCM.SelectedColumn;  // Save current selected column so that we don't clobber anything that might otherwise be going on
                 // File data is read through the selected column, so this eCord is selected only
                 // for the duration of the read.
-                if (selectedColumn != this.ECordNumber) ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SelectedColumn = this.ECordNumber;
-                byte[] mydata = ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).ReadSmartColumnManufacturingDataFile();
+                if (selectedColumn != this.ECordNumber) iRemoteCM.SelectedColumn = this.ECordNumber;
+                byte[] mydata = iRemoteCM.ReadSmartColumnManufacturingDataFile();
                 // The check is against the live selection rather than this eCord's number, so the
                 // earlier selection is also restored if something else changed it during the read.
-                if (selectedColumn != ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SelectedColumn) ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SelectedColumn = selectedColumn;
+                if (selectedColumn != iRemoteCM.SelectedColumn) iRemoteCM.SelectedColumn = selectedColumn;
 
                 // The whole array reference is published under the lock, so Data never returns a
                 // half-updated value.
@@ -580,19 +580,19 @@ void GetAndSaveImage(string resourcePath, string filepath)
             /// </summary>
             public override void Update()
             {
-                string smartColumnManufacturingData = ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SmartColumnManufacturingData(ECordNumber);
-                int selectedColumn = ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SelectedColumn;  // Save current selected column so that we don't clobber anything that might otherwise be going on
-                if (selectedColumn != this.ECordNumber) ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SelectedColumn = this.ECordNumber;
-                string smartColumnSummaryData = ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SmartColumnSummaryData;
-                ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SelectedColumn = ECordNumber;  // Reset Selected Column in case the user has changed it
+                string smartColumnManufacturingData = iRemoteCM.SmartColumnManufacturingData(ECordNumber);
+                int selectedColumn = iRemoteCM.SelectedColumn;  // Save current selected column so that we don't clobber anything that might otherwise be going on
+                if (selectedColumn != this.ECordNumber) iRemoteCM.SelectedColumn = this.ECordNumber;
+                string smartColumnSummaryData = iRemoteCM.SmartColumnSummaryData;
+                iRemoteCM.SelectedColumn = ECordNumber;  // Reset Selected Column in case the user has changed it
                 // Manufacturing data is fetched by eCord number above and does not depend on the
                 // selection. The summary, sample-set and comment reads go through the selected
                 // column, so the selection is forced back to this eCord before each one.
-                string smartColumnSampleSetAndCommentData = ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SmartColumnSampleSetAndCommentData;
-                ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SelectedColumn = ECordNumber;  // Reset Selected Column in case the user has changed it
+                string smartColumnSampleSetAndCommentData = iRemoteCM.SmartColumnSampleSetAndCommentData;
+                iRemoteCM.SelectedColumn = ECordNumber;  // Reset Selected Column in case the user has changed it
                 string smartColumnUserComment;
-                ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).GetSmartColumnUserComment(out smartColumnUserComment);
-                if (selectedColumn != ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SelectedColumn) ((ElveZa.Remote.IRemoteCMEcord)iRemoteCM).SelectedColumn = selectedColumn;  // Reset Selected Column as soon as possible to maintain any temporary high priority over the user's selection
+                iRemoteCM.GetSmartColumnUserComment(out smartColumnUserComment);
+                if (selectedColumn != iRemoteCM.SelectedColumn) iRemoteCM.SelectedColumn = selectedColumn;  // Reset Selected Column as soon as possible to maintain any temporary high priority over the user's selection
 
                 // All four values are swapped in together so a reader never sees fields from two
                 // different reads. The locals above shadow the fields until this point.
