@@ -79,7 +79,7 @@ namespace ElveZa
         Thread.Sleep( sleepTime );
         // A skipped pass records 0 because the watch was reset, and the sleep itself is never
         // timed.
-        timeForCall.Add( ( double )s.ElapsedMilliseconds / 1000.0 );
+        timeForCall.Add( s.ElapsedMilliseconds / 1000.0 );
         if ( timeForCall.Count > 10 )
           timeForCall.RemoveAt( 0 ); //just keep the last few entries
 
