@@ -324,7 +324,7 @@ namespace MisaFen
 						countPowerOnMinutes = IntValue(segments);
 						// Hours are derived here, so GetXml shows hours. For example, 150 minutes
 						// gives 2.5.
-						countPowerOnHours = ((float)countPowerOnMinutes) / 60.0f;
+						countPowerOnHours = countPowerOnMinutes / 60.0f;
 						break;
 					case "Run counter":
 						countRun = IntValue(segments);

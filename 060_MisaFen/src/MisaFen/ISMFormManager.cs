@@ -408,7 +408,7 @@ namespace MisaFen
 				litersPumpedControl.RemoteISM = iRemoteISM;
 				if (counterControls == null)
 				{	//array init is necessary for the case more than 1 control is active per instrument
-					counterControls = new ICounterControl[] { (ICounterControl)litersPumpedControl };
+					counterControls = new ICounterControl[] { litersPumpedControl };
 				}
 				return counterControls;
 			}
@@ -1092,7 +1092,7 @@ namespace MisaFen
 			if (startupState != newState)
 			{
 				log.Post(this, string.Format("In Stage {0}, changing state from {1} to {2}",
-					((Stage)startupStage).ToString(),
+					startupStage.ToString(),
 					startupState.ToString(), newState.ToString()));
 				startupState = newState;
 			}
