@@ -87,7 +87,7 @@ namespace MisaFen
                 topMenu = pumpForm.AddMenu(this, iRemote);
                 toolbar = pumpForm.AddToolbar(this);
                 topForm = pumpForm;
-                topMenu.BackColor = (Color)ConsoleStyles.GetColor(BackgroundStyleType.Window);
+                topMenu.BackColor = ConsoleStyles.GetColor(BackgroundStyleType.Window);
                 ConsoleStyles.ChangeFont(topMenu, FontStyleType.Header2);
                 ConsoleStyles.ChangeBackground(topMenu, BackgroundStyleType.Window);
                 ConsoleStyles.ChangeBackground(this, BackgroundStyleType.Window);

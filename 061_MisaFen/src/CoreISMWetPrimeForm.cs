@@ -68,7 +68,7 @@ namespace MisaFen
 			time.ToolTip=MisaFen.Resources.GetString( "Tooltip_PrimeTime" );
 			ElveZa.ConsoleStyles.ChangeBackground( this, ElveZa.BackgroundStyleType.PropertyPage );
 
-			remoteName = ( (IInstrumentBase)iRemote ).Name;
+			remoteName = iRemote.Name;
 
 			//BEGIN: ISM500-91
 			//Load the previously selected solvent lines and prime duration
