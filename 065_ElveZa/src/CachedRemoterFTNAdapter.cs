@@ -532,7 +532,7 @@ namespace ElveZa
         /// </summary>
         public bool ShowConsolePlot(string channelID)
         {
-            return ((IConsolePlots)iRemoteSM).ShowConsolePlot(channelID);
+            return iRemoteSM.ShowConsolePlot(channelID);
         }
         #endregion
         #region Implementation of IRemoteSMStatus

@@ -263,7 +263,7 @@ namespace ElveZa
 			// This saves the caller's help context before this dialog's help is installed.
 			// Reversing the order would save this dialog's own help ID.
 			F1HelpFilter.GetHelpID( ref filename, ref keyword, ref chmfilename );
-			F1HelpFilter.SetDriverHelp( Identity.Info(), (Form)this, "HelpID_Setting_ValvePosition" );
+			F1HelpFilter.SetDriverHelp( Identity.Info(), this, "HelpID_Setting_ValvePosition" );
     }
 
     private void ColumnValvePositionForm_Deactivate(object sender, System.EventArgs e)

@@ -451,7 +451,7 @@ namespace ElveZa
             // moment. A serial number is parsed only after this line, so a long name set here
             // would show an empty serial number.
             iRemoterFTN = (Globals.GetRemoteInstrument<CachedRemoterFTNAdapter>( instrumentId ) as IRemoteSM);
-            ((IInstrumentBase)iRemoterFTN).ProductName = TopFormNodeName;
+            iRemoterFTN.ProductName = TopFormNodeName;
             int startPos = instrumentId.IndexOf( "#" );
             if ( startPos > 0 )
                 serialNumber = instrumentId.Remove( 0, startPos + 1 );

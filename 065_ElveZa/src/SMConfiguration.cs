@@ -338,9 +338,9 @@ namespace ElveZa {
 				// scan has loaded data, or no node matches.
 				if (sn.Length > 0 && doc != null) {
 					foreach (XmlNode node in doc.DocumentElement.ChildNodes) {
-						if ((string)node["Name"].InnerText == "ACQUITY Sample Organizer") {
-							if (sn == (string)node["SerialNumber"].InnerText) {
-								result = (string)node["Address"].InnerText;
+						if (node["Name"].InnerText == "ACQUITY Sample Organizer") {
+							if (sn == node["SerialNumber"].InnerText) {
+								result = node["Address"].InnerText;
 								break;
 							}
 						}
@@ -482,10 +482,10 @@ namespace ElveZa {
 
 				foreach(XmlNode node in doc.DocumentElement.ChildNodes)
 				{
-					if ((string)node["Name"].InnerText == "ACQUITY Sample Organizer") 
+					if (node["Name"].InnerText == "ACQUITY Sample Organizer") 
 					{
-						string sn = (string)node["SerialNumber"].InnerText;
-						string ip  = (string)node["Address"].InnerText;
+						string sn = node["SerialNumber"].InnerText;
+						string ip  = node["Address"].InnerText;
 						string owner = "";
 						AddRow(ip, sn, owner);
 

@@ -97,7 +97,7 @@ namespace ElveZa
 
 		public ElveZa.Remote.IInstrumentBase2 Remote
 		{
-			get{return (ElveZa.Remote.IInstrumentBase2)iRemoteSM;}
+			get{return iRemoteSM;}
 			set
 			{
 				iRemoteSM = value as IRemoteSM;

@@ -2052,7 +2052,7 @@ namespace ElveZa
         {
             if (autosamplerRoot == null)
                 return;
-            ShowDetail(true, 0, Resources.GetString("SM_SchematicForm_RawVoltage") + (string)autosamplerRoot["SamplePressureV"].InnerText + Resources.GetString("SM_SchematicForm_Voltage") + Resources.GetString("SM_SchematicForm_ZeroOffset") + (string)autosamplerRoot["SamplePressureZeroOffsetV"].InnerText + Resources.GetString("SM_SchematicForm_Volts"));
+            ShowDetail(true, 0, Resources.GetString("SM_SchematicForm_RawVoltage") + autosamplerRoot["SamplePressureV"].InnerText + Resources.GetString("SM_SchematicForm_Voltage") + Resources.GetString("SM_SchematicForm_ZeroOffset") + autosamplerRoot["SamplePressureZeroOffsetV"].InnerText + Resources.GetString("SM_SchematicForm_Volts"));
         }
 
         /// <summary>
@@ -2111,7 +2111,7 @@ namespace ElveZa
         {
             if (autosamplerRoot == null)
                 return;
-            ShowDetail(true, 0, Resources.GetString("SM_SchematicForm_Plus24Volts") + (string)autosamplerRoot["PowerSupply24Volts"].InnerText);
+            ShowDetail(true, 0, Resources.GetString("SM_SchematicForm_Plus24Volts") + autosamplerRoot["PowerSupply24Volts"].InnerText);
         }
 
         /// <summary>

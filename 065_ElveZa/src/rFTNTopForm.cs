@@ -2080,7 +2080,7 @@ namespace ElveZa
 			string serverVer = ServerVersion;
 			ModuleInformation form = new ModuleInformation(serNum, code, checksum,	clientVer, serverVer);
 			string caption = string.Format(Resources.GetString("ModuleInfo_Caption"), identityInfo.InstrumentName);
-			((Form)form).Text = caption;
+			form.Text = caption;
 			DialogResult result = form.ShowDialog();
 			if (result == DialogResult.OK)
 				iRemoterFTN.SetSerialNumber(form.NewSerialNumber);
@@ -2145,7 +2145,7 @@ namespace ElveZa
 			major = minor = 0;
 			try
 			{
-				string configXml = ((IInstrumentBase)this.iRemoterFTN).ConfigurationXml;
+				string configXml = this.iRemoterFTN.ConfigurationXml;
 				if (!string.IsNullOrEmpty(configXml))
 				{
 					XmlDocument doc = new XmlDocument();
@@ -2203,7 +2203,7 @@ namespace ElveZa
 			// The organizer node is removed from or added to the tree according to the module's
 			// answer to HasSampleOrganizer. Without a remote, that answer is always false.
 			bool hasSampleOrganizer = (iRemoterFTN != null)?
-				((IInstrumentBase)iRemoterFTN).DoCommand("<HasSampleOrganizer/>", out txResult) : false ;
+				iRemoterFTN.DoCommand("<HasSampleOrganizer/>", out txResult) : false ;
 
 			IParentForm pf = ((IParentForm)Globals.theParentForm);
 			
@@ -2326,7 +2326,7 @@ namespace ElveZa
 		{
 			try
 			{
-				if(((IInstrumentBase)iRemoterFTN).IsOnLine)
+				if(iRemoterFTN.IsOnLine)
 				{
 					ColumnValvePositionForm form = new ColumnValvePositionForm(iRemoterFTN);
 					DialogResult result = form.ShowDialog();
