@@ -1066,7 +1066,7 @@ namespace ElveZa
             get
             {
                 IAutomationServer server = this.AutomationServer;
-                IAutomationJournal journal = server as IAutomationJournal;
+                IAutomationJournal journal = server;
                 return journal;
             }
         }
@@ -1207,7 +1207,7 @@ namespace ElveZa
                 mtd = new CMRemoteShutdownSettings(Name, isAMT);
             else
                 mtd = new CMRemoteStartupSettings(Name, isAMT);
-            string retVal = ((I150_SysStartupSettings2)mtd).Restore();
+            string retVal = mtd.Restore();
             if (isShutdown)
             {
                 XmlDocument doc2 = new XmlDocument();
@@ -1231,7 +1231,7 @@ namespace ElveZa
             else
                 mtd = new CMRemoteStartupSettings(Name, isAMT, xml);
 
-            ((I150_SysStartupSettings2)mtd).Store();
+            mtd.Store();
         }
 
         /// <summary>
@@ -1293,7 +1293,7 @@ namespace ElveZa
         public bool RunShutdown(bool isAMT)
         {
             CMRemoteShutdownSettings setData = new CMRemoteShutdownSettings(Name, isAMT);
-            ((I150_SysStartupSettings2)setData).Restore();
+            setData.Restore();
 
             if (setData.Parameters.shutdownTemperatureOff || setData.Parameters.shutdownValveBypass)
             {
@@ -1356,7 +1356,7 @@ namespace ElveZa
                 return;
             bool isAMT = (bool)_isAMT;
             CMRemoteStartupSettings data = new CMRemoteStartupSettings(Name, isAMT);
-            string xml = ((I150_SysStartupSettings2)data).Restore();
+            string xml = data.Restore();
 
             StartupStage = (int)Stage.Null;
             SetState(StState.Starting);
