@@ -535,7 +535,7 @@ namespace ElveZa
                     int expectedByteCount = compressedString.Length * 2;
 
                     Encoding encoding = Encoding.Unicode;
-                    byte[] unicodeChars = (byte[])encoding.GetBytes(compressedString);
+                    byte[] unicodeChars = encoding.GetBytes(compressedString);
                     // One exception instance serves both length checks, so the log message is the
                     // same whichever check fails.
                     Exception exception = new Exception("Byte count mismatch");
@@ -546,7 +546,7 @@ namespace ElveZa
                     ASCIIEncoding ascii = new ASCIIEncoding();
                     // ASCIIEncoding maps each byte to exactly one char, and bytes above 0x7F come
                     // out as '?'. The length therefore matches, but such bytes are not kept.
-                    decompressedString = ascii.GetString((byte[])unicodeChars, 0, unicodeChars.Length);
+                    decompressedString = ascii.GetString(unicodeChars, 0, unicodeChars.Length);
                     if (decompressedString.Length != expectedByteCount)
                     {
                         throw exception;
