@@ -317,7 +317,7 @@ namespace ElveZa
 						{
 							shelves[i] = control as System.Windows.Forms.Label;
 							shelves[i].Click += new System.EventHandler(this.ShelfRectangle_Click);
-							shelves[i].Location = new System.Drawing.Point(((System.Windows.Forms.Label)shelves[i]).Location.X, yLabel[i]+1);
+							shelves[i].Location = new System.Drawing.Point(shelves[i].Location.X, yLabel[i]+1);
 							break;
 						}
 					}
