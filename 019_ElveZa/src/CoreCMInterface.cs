@@ -77,7 +77,7 @@ namespace ElveZa
             PageControlInstance.Editing = true;
             mi_Edit.Selection = -1;
 
-            ((BaseQVGAAcquityControl)PageControlInstance).Focused = true;
+            PageControlInstance.Focused = true;
         }
 
         private void mi_ResetInstrument_Click(object sender, EventArgs e)
