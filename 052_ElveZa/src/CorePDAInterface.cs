@@ -90,8 +90,8 @@ namespace ElveZa
 
         private void mi_Edit_Click(object sender, System.EventArgs e)
         {
-            ((BasePageControl)PageControlInstance).Editing = true;
-            ((BaseQVGAAcquityControl)PageControlInstance).Focused = true;
+            PageControlInstance.Editing = true;
+            PageControlInstance.Focused = true;
         }
 
         private void mi_ResetInstrument_Click(object sender, System.EventArgs e)
