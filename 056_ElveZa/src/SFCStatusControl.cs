@@ -432,8 +432,7 @@ namespace ElveZa
 		{
 			get
 			{
-				string txt = string.Empty;
-				return txt;
+				return string.Empty;
 			}
 		}
 
