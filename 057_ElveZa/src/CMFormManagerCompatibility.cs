@@ -197,8 +197,7 @@ namespace ElveZa
 
         public bool LogResult(string functionName, string instrumentName, string context)
         {
-            bool rc = true;
-            return rc;
+            return true;
         }
 
         public void RestoreSettings()

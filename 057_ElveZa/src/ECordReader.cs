@@ -504,8 +504,7 @@ namespace ElveZa
       
   if (myStream != null) 
   {
-    System.Drawing.Bitmap myBitmap = new System.Drawing.Bitmap(myStream);
-    return myBitmap;
+    return new System.Drawing.Bitmap(myStream);
   }
   else
     return null;
