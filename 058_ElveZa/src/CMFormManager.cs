@@ -1011,8 +1011,7 @@ namespace ElveZa
 
        public bool LogResult(string functionName, string instrumentName, string context)
        {
-           bool status = true;
-           return status;
+           return true;
 
        }
 
