@@ -266,8 +266,7 @@ namespace MisaFen
 		{
 			// The key must match exactly, but the value is trimmed. For example, "Run counter: 12
 			// " gives "12".
-			string tmp = segments[1].Trim();
-			return tmp;
+			return segments[1].Trim();
 		}
 
 		private UInt32 IntValue(string[] segments)

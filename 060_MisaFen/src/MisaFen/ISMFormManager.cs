@@ -1152,8 +1152,7 @@ namespace MisaFen
 
 		public bool LogResult(string functionName, string instrumentName, string context)
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		/// <summary>
