@@ -54,8 +54,7 @@ namespace MisaFen
                         if (key.Key.StartsWith(Identity.Info().InstrumentType))
                         {
                             // found the instruments form manager
-                            IFormManager iFormManager = ElveZa.Globals.instrumentFormList.GetByIndex(index) as IFormManager;
-                            return iFormManager;
+                            return ElveZa.Globals.instrumentFormList.GetByIndex(index) as IFormManager;
                         }
                     }
                 }

@@ -98,8 +98,7 @@ namespace MisaFen
         public DialogResult ValidateFlow() 
         {
             // None signals a blank or invalid flow entry.
-            DialogResult result = (HasError) ? DialogResult.None : DialogResult.OK;
-            return result;
+            return (HasError) ? DialogResult.None : DialogResult.OK;
         }
 
         #region Properties for external clients.
