@@ -323,8 +323,7 @@ namespace ElveZa
         /// </summary>
         private string StringValue(string[] segments)
         {
-            string value = segments[1].Trim();
-            return value;
+            return segments[1].Trim();
         }
 
         /// <summary>
