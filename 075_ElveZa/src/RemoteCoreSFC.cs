@@ -155,8 +155,7 @@ namespace ElveZa
 		/// <returns></returns>
 		public string GetContext()
 		{
-			string strTemp = string.Empty;
-			return strTemp;
+			return string.Empty;
 		}
 
 		/// <summary>
