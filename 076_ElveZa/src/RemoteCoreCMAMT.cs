@@ -1066,8 +1066,7 @@ namespace ElveZa
             get
             {
                 IAutomationServer server = this.AutomationServer;
-                IAutomationJournal journal = server;
-                return journal;
+                return server;
             }
         }
 
