@@ -988,8 +988,7 @@ namespace ElveZa
 
     public bool LogResult(bool isAMT, string functionName, string instrumentName, string context)
     {
-      bool rv = true;
-      return rv;
+      return true;
     }
 
     public bool RunStartup(bool isAMT, bool _deferSetupMethod)
