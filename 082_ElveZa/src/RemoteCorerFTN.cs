@@ -2844,8 +2844,7 @@ namespace ElveZa
         /// </summary>
         public int[] GetSampleOrganizerWork()
         {
-            int[] result = new int[NUM_SHELVES];
-            return result;
+            return new int[NUM_SHELVES];
         }
         #endregion
 
