@@ -94,8 +94,7 @@ namespace ElveZa
 
         public string GetContext()
         {
-            string context = string.Empty;
-            return context;
+            return string.Empty;
         }
 
         public void UpdateStatus()
