@@ -1581,15 +1581,15 @@ namespace ElveZa
                     foreach (DataRow dr in dt.Rows)
                     {
                         buffer.Length = 0;
-                        UInt32 temp = (UInt32)dr["RowNumber"];
-                        buffer.AppendFormat("{0}:", temp);
+                        UInt32 lineNumber = (UInt32)dr["RowNumber"];
+                        buffer.AppendFormat("{0}:", lineNumber);
                         // Row numbers are padded to four characters up to 999. For example, "7:
                         // ", "42: " and "123:".
-                        if(temp < 10)
+                        if(lineNumber < 10)
                         {
                             buffer.Append("  ");
                         }
-                        else if(temp < 100)
+                        else if(lineNumber < 100)
                         {
                             buffer.Append(" ");
                         }
@@ -1598,8 +1598,8 @@ namespace ElveZa
                         buffer.AppendFormat(Resources.GetString("ColumnReport_InjectionsSamples"), dr["Injections"], dr["Samples"]);
                         buffer.AppendFormat(Resources.GetString("ColumnReport_PressTemp"), dr["MaxPressure"].ToString(), pressureUnits, dr["MaxTemperature"]);
                         buffer.Append("\r\n");
-                        string temp2 = buffer.ToString();
-                        printDocument.AddText(temp2, myFont);
+                        string reportLine = buffer.ToString();
+                        printDocument.AddText(reportLine, myFont);
                     }
                 }
             }
