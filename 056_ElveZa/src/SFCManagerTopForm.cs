@@ -1332,8 +1332,8 @@ namespace ElveZa
                 if (result == DialogResult.Yes)
                 {
                     iRemoteSFC.ResetNVRam();
-                    string msg2 = Resources.GetString("ResetNVRam_CyclePower");
-                    AcquityMessageBox.Show(msg2, Resources.GetString("ResetNVRam_Caption"), MessageBoxButtons.OK, AcquityMessageBox.MessageType.Information);
+                    string cyclePowerReminder = Resources.GetString("ResetNVRam_CyclePower");
+                    AcquityMessageBox.Show(cyclePowerReminder, Resources.GetString("ResetNVRam_Caption"), MessageBoxButtons.OK, AcquityMessageBox.MessageType.Information);
                 }
             }
         }

@@ -473,11 +473,11 @@ namespace ElveZa
             using (new EnglishResourceContext())
             {
                
-            string str = Resources.GetString("Schematic_RTheta");
+            string rotaryMechanismNodeName = Resources.GetString("Schematic_RTheta");
             navigator = navigatorTree;
             navigatorTree.SetCallback(TopFormNodeName, new ConsoleTreeView.TreeViewDelegate(ShowSampleManagerTopForm));
             navigatorTree.SetCallback(TopFormNodeName + "|" + Resources.GetString("SM_InteractiveDisplay"), new ConsoleTreeView.TreeViewDelegate(ShowInteractiveDisplayForm));
-            navigatorTree.SetCallback(TopFormNodeName + "|" + str, new ConsoleTreeView.TreeViewDelegate(ShowRotaryMechanismForm));
+            navigatorTree.SetCallback(TopFormNodeName + "|" + rotaryMechanismNodeName, new ConsoleTreeView.TreeViewDelegate(ShowRotaryMechanismForm));
 
             }
         }
@@ -544,14 +544,14 @@ namespace ElveZa
         /// </summary>
         public void ShowForm( string formName )
         {
-            string str = TopFormNodeName + " " + Resources.GetString( "SM_InteractiveDisplay" );
-            string str2 = TopFormNodeName + " " + Resources.GetString( "Schematic_RTheta" );
+            string interactiveDisplayName = TopFormNodeName + " " + Resources.GetString( "SM_InteractiveDisplay" );
+            string rotaryMechanismName = TopFormNodeName + " " + Resources.GetString( "Schematic_RTheta" );
 
             if( formName == TopFormNodeName )
                 ShowSampleManagerTopForm();
-            else if( formName == str )
+            else if( formName == interactiveDisplayName )
                 ShowInteractiveDisplayForm();
-            else if( formName == str2 )
+            else if( formName == rotaryMechanismName )
                 ShowRotaryMechanismForm();
         }
 

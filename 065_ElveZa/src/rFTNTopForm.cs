@@ -1746,8 +1746,8 @@ namespace ElveZa
 					== DialogResult.Yes)
 				{
 					iRemoterFTN.ResetNVRam();
-					string string1 = Resources.GetString("ResetNVRam_CyclePower");
-					AcquityMessageBox.Show(string1, Resources.GetString("ResetNVRam_Caption"), 
+					string cyclePowerReminder = Resources.GetString("ResetNVRam_CyclePower");
+					AcquityMessageBox.Show(cyclePowerReminder, Resources.GetString("ResetNVRam_Caption"), 
 						MessageBoxButtons.OK, AcquityMessageBox.MessageType.Information);
 				}
 			}
