@@ -1024,8 +1024,8 @@ namespace ElveZa
 
                     // Initial values come from the stored shutdown settings. The list is built
                     // once and reused until it is replaced through the setter.
-                    CMRemoteShutdownSettings _LaceSettings = new CMRemoteShutdownSettings(InstrumentId, true);
-                    _LaceSettings.Restore();
+                    CMRemoteShutdownSettings shutdownSettings = new CMRemoteShutdownSettings(InstrumentId, true);
+                    shutdownSettings.Restore();
 
                     list = new ArrayList();
 
@@ -1040,7 +1040,7 @@ namespace ElveZa
                     opt.prompt = AcquityResources.GetString("Shutdown_TemperatureOff",
                                                             resMan);
                     opt.type = TypeCode.Boolean;
-                    opt.value = _LaceSettings.Parameters.shutdownTemperatureOff ?
+                    opt.value = shutdownSettings.Parameters.shutdownTemperatureOff ?
                                 "true" : "false";
                     list.Add(opt);
 
@@ -1050,7 +1050,7 @@ namespace ElveZa
                     opt.prompt = AcquityResources.GetString("Shutdown_ValveBypass",
                                                             resMan);
                     opt.type = TypeCode.Boolean;
-                    opt.value = _LaceSettings.Parameters.shutdownValveBypass ?
+                    opt.value = shutdownSettings.Parameters.shutdownValveBypass ?
                                 "true" : "false";
                     list.Add(opt);
                 }
