@@ -69,18 +69,18 @@ namespace ElveZa
             // For example, "Col@SM#42" gives remote "SM#42", serialNumber "42" and smShortName
             // "SM". With no "@", remote is the whole id. serialNumber stays empty when "#" is
             // missing or at index 0.
-            int pos1 = instrumentId.IndexOf("@");
-            string remote = instrumentId.Remove(0, pos1 + 1);
+            int atIndex = instrumentId.IndexOf("@");
+            string remote = instrumentId.Remove(0, atIndex + 1);
             // The remote interface is fetched only here, and most members use it. Initialize must
             // therefore run before callbacks, navigator nodes, names, counters or the image are
             // requested.
             iRemoterFTN = (IRemoteSM)Globals.s_IRemote.GetRemoteInterface(remote);
-            int pos2 = instrumentId.IndexOf("#");
-            if (pos2 > 0)
-                serialNumber = instrumentId.Remove(0, pos2 + 1);
-            int pos3 = remote.IndexOf("#");
-            if (pos3 > 0)
-                smShortName = remote.Remove(pos3,remote.Length - pos3);
+            int pndIndex = instrumentId.IndexOf("#");
+            if (pndIndex > 0)
+                serialNumber = instrumentId.Remove(0, pndIndex + 1);
+            int remotePndIndex = remote.IndexOf("#");
+            if (remotePndIndex > 0)
+                smShortName = remote.Remove(remotePndIndex,remote.Length - remotePndIndex);
             else
                 smShortName = remote;
 

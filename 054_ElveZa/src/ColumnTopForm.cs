@@ -1294,16 +1294,16 @@ namespace ElveZa
 						//
                         // write column and batch files with logo as column QC and batch QC files
                         //
-						string sz = Path.Combine(dirPath , "column.html");
+						string columnInPath = Path.Combine(dirPath , "column.html");
 						
-						string d1 = Path.Combine(dirPath , "ColumnQC.html");
+						string columnOutPath = Path.Combine(dirPath , "ColumnQC.html");
 						// The column QC page places the logo at 50,50 and the batch QC page at
 						// 50,80. Both read the HTML files unpacked above.
-						AddLogo(sz,d1 ,Resources.GetString("ColumnQCName"),50,50);
+						AddLogo(columnInPath,columnOutPath ,Resources.GetString("ColumnQCName"),50,50);
 						
-						string sz1 = Path.Combine(dirPath , "batch.html");
-						string d2 = Path.Combine(dirPath ,"BatchQC.html");
-						AddLogo(sz1, d2, Resources.GetString("BatchQCName"), 50, 80);
+						string batchInPath = Path.Combine(dirPath , "batch.html");
+						string batchOutPath = Path.Combine(dirPath ,"BatchQC.html");
+						AddLogo(batchInPath, batchOutPath, Resources.GetString("BatchQCName"), 50, 80);
 						// This is set only after the archive was written, unpacked and the QC
 						// pages built. An exception in those steps leaves it unchanged.
 						refreshCalled = true;
