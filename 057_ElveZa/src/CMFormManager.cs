@@ -143,13 +143,13 @@ namespace ElveZa
             //contains eCords
             for (nodes = 0; nodes < numEcords; nodes++)
             {
-                string name1 = Resources.GetString("ColumnQCName");
-                TreeNode node1 = new TreeNode(name1);
-                node1.Name = name1; //save English name for logging
+                string columnQCName = Resources.GetString("ColumnQCName");
+                TreeNode columnQCNode = new TreeNode(columnQCName);
+                columnQCNode.Name = columnQCName; //save English name for logging
 
-                string name2 = Resources.GetString("BatchQCName");
-                TreeNode node2 = new TreeNode(name2);
-                node2.Name = name2;   //save English name for logging
+                string batchQCName = Resources.GetString("BatchQCName");
+                TreeNode batchQCNode = new TreeNode(batchQCName);
+                batchQCNode.Name = batchQCName;   //save English name for logging
 
                 TreeNode eCord = new TreeNode(CMGlobals.ECordName(InstrumentId, nodes));
 
@@ -159,8 +159,8 @@ namespace ElveZa
                 using (new EnglishResourceContext())
                 {
                     //save English name for logging
-                    node1.Name = Resources.GetString("ColumnQCName");
-                    node2.Name = Resources.GetString("BatchQCName");
+                    columnQCNode.Name = Resources.GetString("ColumnQCName");
+                    batchQCNode.Name = Resources.GetString("BatchQCName");
                     eCord.Name = CMGlobals.ECordName(InstrumentId, nodes);
                 }
 
@@ -1109,26 +1109,26 @@ namespace ElveZa
                     // prompt. Disabled options keep the Detail that ToString produced.
                     if (shutdown.shutdownTemperatureOff || shutdown.shutdownValveBypass)
                     {
-                        XmlDocument temp = new XmlDocument();
-                        temp.LoadXml(parms);
+                        XmlDocument shutdownXml = new XmlDocument();
+                        shutdownXml.LoadXml(parms);
 
                         if (shutdown.shutdownTemperatureOff == true)
                         {
                             // This relies on the XML from CMShutdownParameters having a Setting
                             // named ShutdownTemperatureOff with a Detail child. If it does not,
-                            // node1 is null and the next line throws. The same holds for
+                            // temperatureOffDetail is null and the next line throws. The same holds for
                             // ShutdownValveBypass below.
-                            XmlNode node1 = temp.DocumentElement.SelectSingleNode(string.Format("//Settings/Setting[@name='{0}']/Detail", "ShutdownTemperatureOff"));
-                            node1.InnerText = ((ShutdownOption)ShutdownOptions[0]).prompt;
+                            XmlNode temperatureOffDetail = shutdownXml.DocumentElement.SelectSingleNode(string.Format("//Settings/Setting[@name='{0}']/Detail", "ShutdownTemperatureOff"));
+                            temperatureOffDetail.InnerText = ((ShutdownOption)ShutdownOptions[0]).prompt;
                         }
 
                         if (shutdown.shutdownValveBypass == true)
                         {
-                            XmlNode node2 = temp.DocumentElement.SelectSingleNode(string.Format("//Settings/Setting[@name='{0}']/Detail", "ShutdownValveBypass"));
-                            node2.InnerText = ((ShutdownOption)ShutdownOptions[1]).prompt;
+                            XmlNode valveBypassDetail = shutdownXml.DocumentElement.SelectSingleNode(string.Format("//Settings/Setting[@name='{0}']/Detail", "ShutdownValveBypass"));
+                            valveBypassDetail.InnerText = ((ShutdownOption)ShutdownOptions[1]).prompt;
                         }
 
-                        parms = temp.OuterXml;
+                        parms = shutdownXml.OuterXml;
                     }
 
                     // A second argument of true selects shutdown settings; PersistStartupSettings
