@@ -245,8 +245,8 @@ namespace ElveZa
                 XmlNodeList nnl = nd.SelectNodes("TemperatureZones/Zone");
                 // n must not exceed the number of Zone elements. For example, n = 1 reads the
                 // first Zone.
-                XmlNode n1 = nnl[n - 1];
-                temp = n1["ZoneTemperature"].InnerText;
+                XmlNode zone = nnl[n - 1];
+                temp = zone["ZoneTemperature"].InnerText;
             }
                         
             return temp;
@@ -280,13 +280,13 @@ namespace ElveZa
             else if (n > 0)
             {
                 XmlNodeList nnl = nd.SelectNodes("TemperatureZones/Zone");
-                XmlNode n1 = nnl[n - 1];
+                XmlNode zone = nnl[n - 1];
 
-                string st = n1["ZoneTemperatureState"].InnerText;
+                string st = zone["ZoneTemperatureState"].InnerText;
                 if (st == strTempDisabled)
                     sp = strTempDisabled;
                 else
-                    sp = n1["ZoneTemperatureSetPoint"].InnerText;
+                    sp = zone["ZoneTemperatureSetPoint"].InnerText;
             }
 
             return sp;
@@ -315,8 +315,8 @@ namespace ElveZa
                 XmlNode nd = doc.DocumentElement;
                 
                 XmlNodeList nnl = nd.SelectNodes("TemperatureZones/Zone");
-                XmlNode n1 = nnl[n - 1];
-                string temp = n1["ZoneHoldingTempSetPoint"].InnerText;
+                XmlNode zone = nnl[n - 1];
+                string temp = zone["ZoneHoldingTempSetPoint"].InnerText;
                 
                 // These are exact text matches. "-1.0" and "0.0" both mean off, and "-2.0" means
                 // no change. Any other spelling, such as "-1", is shown as the raw number.
@@ -442,9 +442,9 @@ namespace ElveZa
                 XmlNode nd = doc.DocumentElement;
                 
                 XmlNodeList nnl = nd.SelectNodes("PreHeaters/PH");
-                XmlNode n1 = nnl[n - 1];
+                XmlNode zone = nnl[n - 1];
                 // The config text is returned as stored in the status, with no translation.
-                phconfigid = n1["PreHeaterConfig"].InnerText;
+                phconfigid = zone["PreHeaterConfig"].InnerText;
             }
 
             return phconfigid;
@@ -466,9 +466,9 @@ namespace ElveZa
                 XmlNode nd = doc.DocumentElement;
                 
                 XmlNodeList nnl = nd.SelectNodes("PreHeaters/PH");
-                XmlNode n1 = nnl[n - 1];
+                XmlNode zone = nnl[n - 1];
                 // Presence is returned as the raw status text, not a bool.
-                phconfigid = n1["IsPreHeaterPresent"].InnerText;
+                phconfigid = zone["IsPreHeaterPresent"].InnerText;
             }
 
             return phconfigid;
