@@ -845,7 +845,6 @@ namespace ElveZa
                         else //IF (Node == *eCordState* AND DAV == ID)
                         {
                             // catch the exception when the ecord is removed. no longer show the inj count by default
-                            // bug# 81280, 81118
 
                             //The active column has been removed (and the position is between home and CV)
                             columnName.Enabled = true;

@@ -33,7 +33,7 @@ namespace MisaFen
 		private bool[] primeA = { true, true, true, true, true, true };
 		private float minutesPerPrime = 0;
 		private float totalPrimeTime = 0;
-		private int solventSelectionValveAPositionCount; //ism300-228,231
+		private int solventSelectionValveAPositionCount;
 
 		private String filename;
 		private String keyword;
@@ -70,7 +70,6 @@ namespace MisaFen
 
 			remoteName = iRemote.Name;
 
-			//BEGIN: ISM500-91
 			//Load the previously selected solvent lines and prime duration
 			//Load the value for Prime Time from the registry
 			IdentityInfo driverIden = Identity.Info();
@@ -101,7 +100,6 @@ namespace MisaFen
 					time.Value = minutesPerPrime;
 				}
 			}
-			//END: ISM500-91
 
 			string pumpConfigStr = iRemote.PumpConfig;
 			XmlDocument pumpConfigDoc = new XmlDocument();
@@ -525,7 +523,6 @@ namespace MisaFen
 			primeA[ 5 ] = ( primeA6.Visible && primeA6.Checked );
 			minutesPerPrime = time.Value;
 
-			//BEGIN: ISM500-91
             //Store the current selection status in Registry
 			IdentityInfo driverIden = Identity.Info();
 			String instrKeyName = String.Format(@"Software\Talrelor\Instruments\{0}\Configurations\{1}",
@@ -552,7 +549,6 @@ namespace MisaFen
 			catch( System.Security.SecurityException )
 			{
 			}
-			//END: ISM500-91
 
 			DialogResult = DialogResult.OK;
 			Close();

@@ -120,7 +120,7 @@ namespace MisaFen {
 			// the current UI language. The Name therefore stays the same in every UI language.
 			mainNode.Tag = new NavigatorTag((IInstrumentBase2)Instrument, true);
 
-			// bug 30110 names at fixed language
+			// names at fixed language
 			using (new EnglishResourceContext())
 			{
 				Schematic.Name = Resources.GetString("InteractiveDisplayName");

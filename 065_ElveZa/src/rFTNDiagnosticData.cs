@@ -252,7 +252,7 @@ namespace ElveZa
             AppendPropertyXml(xtw, "PressureTransducerPresent", category, "bool-yesno", ((pressureTransducerPresent) ? "true" : "false"), "", "");
             AppendPropertyXml(xtw, "SampleHeaterCoolerPresent", category, "bool-yesno", ((sampleHeaterCoolerPresent) ? "true" : "false"), "", "");
             AppendPropertyXml(xtw, "ColumnProductPresent", category, "bool-yesno", ((columnProductPresent) ? "true" : "false"), "", "");
-            //deal with missing values from leds-112
+            //deal with missing values
             if (columnProductTypeFound)
             {
                 AppendPropertyXml(xtw, "ColumnProductType", category, "string", columnProductType, "", "");

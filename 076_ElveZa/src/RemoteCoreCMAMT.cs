@@ -883,7 +883,7 @@ namespace ElveZa
             else
             {
                 string section = "TempEquilibration";
-                float defaultDeadBand = 0.5f;       // hardcoded by ACQ-3884 if XML doesn't specify
+                float defaultDeadBand = 0.5f;       // used if the XML doesn't specify one
                 string tempDeadBand = AutomationSettings.LoadSystemSetting(section, "Band");
                 if (!String.IsNullOrEmpty(tempDeadBand))
                     defaultDeadBand = float.Parse(tempDeadBand, System.Globalization.NumberFormatInfo.InvariantInfo);

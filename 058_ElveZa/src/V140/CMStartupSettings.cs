@@ -77,7 +77,7 @@ namespace ElveZa.V140
 
 		public override string ToString()
 		{
-			// According to WKS-14782 Temperature can be a Single value, written with the invariant culture so any culture can read it.
+			// Temperature can be a Single value, written with the invariant culture so any culture can read it.
 			string xml = "<Startup><Temperature>" +
 				parameters.temperature.ToString("F1", NumberFormatInfo.InvariantInfo) +
 				"</Temperature></Startup>";
