@@ -564,7 +564,7 @@ namespace MisaFen
 					// psi, converted to display units. With a factor of 1, an accumulator value of
 					// 14000 shows 12000, which matches the default set in
 					// ConfigureControlsToDefaults.
-					double priVal = ((double) 2000.0 * Globals.PressureConversionFactor);
+					double priVal = ((double) TARGET_PRESSURE_DIFFERENTIAL * Globals.PressureConversionFactor);
 					paramPressurePriValueLabel.Text = (val - priVal).ToString();
 				}
 			}
