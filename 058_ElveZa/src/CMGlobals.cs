@@ -442,9 +442,9 @@ namespace ElveZa
                 XmlNode nd = doc.DocumentElement;
                 
                 XmlNodeList nnl = nd.SelectNodes("PreHeaters/PH");
-                XmlNode zone = nnl[n - 1];
+                XmlNode preHeater = nnl[n - 1];
                 // The config text is returned as stored in the status, with no translation.
-                phconfigid = zone["PreHeaterConfig"].InnerText;
+                phconfigid = preHeater["PreHeaterConfig"].InnerText;
             }
 
             return phconfigid;
@@ -466,9 +466,9 @@ namespace ElveZa
                 XmlNode nd = doc.DocumentElement;
                 
                 XmlNodeList nnl = nd.SelectNodes("PreHeaters/PH");
-                XmlNode zone = nnl[n - 1];
+                XmlNode preHeater = nnl[n - 1];
                 // Presence is returned as the raw status text, not a bool.
-                phconfigid = zone["IsPreHeaterPresent"].InnerText;
+                phconfigid = preHeater["IsPreHeaterPresent"].InnerText;
             }
 
             return phconfigid;
