@@ -453,7 +453,7 @@ namespace ElveZa
         // Returns whether the Pre-Heater is present
         public static string IsPreHeaterPresent(string configID, int n)
         {
-            string phconfigid = string.Empty;
+            string isPreheaterPresent = string.Empty;
 
             if (n > 0)
             {
@@ -468,10 +468,10 @@ namespace ElveZa
                 XmlNodeList nnl = nd.SelectNodes("PreHeaters/PH");
                 XmlNode preHeater = nnl[n - 1];
                 // Presence is returned as the raw status text, not a bool.
-                phconfigid = preHeater["IsPreHeaterPresent"].InnerText;
+                isPreheaterPresent = preHeater["IsPreHeaterPresent"].InnerText;
             }
 
-            return phconfigid;
+            return isPreheaterPresent;
         }
 
         public static string ECordName(string configID, int i)
