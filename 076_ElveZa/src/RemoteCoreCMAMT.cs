@@ -363,9 +363,9 @@ namespace ElveZa
 
         private bool SetColumnContinue(object o)
         {
-            int temp = (int)o;
+            int columnIndex = (int)o;
             // not done if server says we should stop or we've reached the desired column
-            return (AutomationServer.IsThreadEnabled && (ColumnPosition != temp + 1));
+            return (AutomationServer.IsThreadEnabled && (ColumnPosition != columnIndex + 1));
         }
 
         private void DecrementSecondsRemaining()
