@@ -6,7 +6,7 @@ using System.Xml.Schema;
 
 namespace ElveZa
 {
-    #region Partial Class SolventDetailsControl
+    #region Partial Class BufferSystemDetailsControl
 
     public partial class BufferSystemDetailsControl : System.Windows.Forms.UserControl
     {
