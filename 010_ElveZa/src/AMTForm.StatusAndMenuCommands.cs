@@ -86,7 +86,7 @@ namespace ElveZa
                 else if (iAutomation.AutomationServer.IsShutdownRunning && !((IAutomationServer2)iAutomation.AutomationServer).IsShutdownStoreAllThreadRunning)
                     SetProcessState("Shutdown");
                 else
-                    SetProcessState((string)null);
+                    SetProcessState(null);
 
                 // Flashing LEDs use the idle bitmaps and steady ones the running bitmaps. The dim
                 // variants select the simulation images. Any other value shows the disabled image.

@@ -41,12 +41,12 @@ namespace ElveZa
 			//
 			InitializeComponent();
 
-			ConsoleStyles.ChangeBackground((Form) this, BackgroundStyleType.Bottom);
+			ConsoleStyles.ChangeBackground(this, BackgroundStyleType.Bottom);
 
 			//
 			// Have to maintain displayed function state.
 			//
-			realtimeThread = new ElveZa.RealtimeThread((System.Windows.Forms.Control) this);
+			realtimeThread = new ElveZa.RealtimeThread(this);
 			// The status is polled once per second.
 			realtimeThread.PollingIntervalMs = 1000;
 			realtimeThread.DisplayStatusDataEvent += new ElveZa.RealtimeThread.DisplayStatusDataHandler(realtimeThread_DisplayStatusDataEvent);

@@ -31,7 +31,7 @@ namespace ElveZa
 			//
 			InitializeComponent();
 
-			ConsoleStyles.ChangeBackground((Form) this, BackgroundStyleType.Bottom);
+			ConsoleStyles.ChangeBackground(this, BackgroundStyleType.Bottom);
 		}
 
 		private void AutomationSystem_Load(object sender, System.EventArgs e)

@@ -26,8 +26,8 @@ namespace ElveZa
 
             // Restore the options.
             fileSize.Value = (decimal)rules.maxMB;
-            days.Value = (decimal)rules.maxDays;
-            lines.Value = (decimal)rules.maxLines;
+            days.Value = rules.maxDays;
+            lines.Value = rules.maxLines;
             percent.Value = rules.margin;
             doBackup.Checked = rules.backup;
 
@@ -76,8 +76,8 @@ namespace ElveZa
                 MessageBoxButtons.YesNo, AcquityMessageBox.MessageType.Information) == DialogResult.Yes)
             {
                 IRemoteAutomation auto = Globals.Remote as IRemoteAutomation;
-                IAutomationJournal journal = auto.AutomationServer as IAutomationJournal;
-                if (null != (object)journal)
+                IAutomationJournal journal = auto.AutomationServer;
+                if (null != journal)
                 {
                     journal.ClearJournal();
                     // Raised only after ClearJournal returns.

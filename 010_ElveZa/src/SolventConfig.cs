@@ -204,7 +204,7 @@ namespace ElveZa
             else
             {
                 // not a reserved name, so find out if we need to load a local alias
-                SolventType column = catalog.GetSolventById(choice) as SolventType;
+                SolventType column = catalog.GetSolventById(choice);
                 if (column != null)
                 {
                     choice = column.LocalName;
@@ -251,12 +251,12 @@ namespace ElveZa
         {
             foreach (ConsoleDropdown solventList in solvents)
             {
-                string solventChoice = (string)((ComboBox)solventList).SelectedItem;
+                string solventChoice = (string)solventList.SelectedItem;
                 Populate(solventList);
-                if (((ComboBox)solventList).FindStringExact(solventChoice) > 0)
-                    ((ComboBox)solventList).SelectedItem = solventChoice;
+                if (solventList.FindStringExact(solventChoice) > 0)
+                    solventList.SelectedItem = solventChoice;
                 else
-                    ((ComboBox)solventList).SelectedIndex = 0;
+                    solventList.SelectedIndex = 0;
             }
         }
 
@@ -285,8 +285,8 @@ namespace ElveZa
 
             result.Location = new System.Drawing.Point(0, 0);
             result.Size = new System.Drawing.Size(254, 21);
-            result.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top |
-                                                 System.Windows.Forms.AnchorStyles.Left));
+            result.Anchor = (System.Windows.Forms.AnchorStyles.Top |
+                                                 System.Windows.Forms.AnchorStyles.Left);
             result.BackColor = System.Drawing.Color.White;
             result.ConsoleBackStyle = BackgroundStyleType.Title;
             result.ConsoleFontStyle = FontStyleType.Normal;
@@ -315,8 +315,8 @@ namespace ElveZa
             result.Visible = true;
 
             result.Location = new System.Drawing.Point(0, 0);
-            result.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top |
-                                                 System.Windows.Forms.AnchorStyles.Left)));
+            result.Anchor = (System.Windows.Forms.AnchorStyles.Top |
+                                                 System.Windows.Forms.AnchorStyles.Left);
             result.Text = text;
             result.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(234)))), ((int)(((byte)(243)))));
             result.ConsoleBackStyle = BackgroundStyleType.Popup;
