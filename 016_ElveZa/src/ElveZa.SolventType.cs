@@ -27,7 +27,7 @@ namespace ElveZa
 
       // The element is created and filled with the default attributes and empty children that the
       // property setters rely on; they index xml["Name"] and so on directly.
-      XmlElement el = (XmlElement)cat.Xml.CreateElement("Solvent");
+      XmlElement el = cat.Xml.CreateElement("Solvent");
       XmlAttribute at_ver = cat.Xml.CreateAttribute("version");
       at_ver.Value = "1";
       el.SetAttributeNode(at_ver);
