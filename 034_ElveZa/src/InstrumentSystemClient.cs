@@ -34,7 +34,7 @@ namespace ElveZa
                 // the same arguments used for this connection.
                 commandLine = OptionsToCommandLine.Convert(options);
                 // The shared server is launched first so the connection has a server to attach to.
-                iRemote = (IRemote)conn.CreateRemoteSystem(commandLine);
+                iRemote = conn.CreateRemoteSystem(commandLine);
 
                 // MAP TO INTERNAL REMOTE INTERFACE HERE
                 instrumentSystem = (IInstrumentSystem)iRemote.RemoteSystem.GetInstrumentSystem();
