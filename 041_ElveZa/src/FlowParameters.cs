@@ -112,7 +112,7 @@ namespace ElveZa
         public Single TemperatureSetting
         {
             get { if (setTemperature == false) return 0; else return temperature; }
-            set { if (value == 0) setTemperature = false; else temperature = (Single)value; }
+            set { if (value == 0) setTemperature = false; else temperature = value; }
         }
 
         public Int32 ColumnPosition
