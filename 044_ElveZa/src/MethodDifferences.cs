@@ -123,7 +123,7 @@ namespace ElveZa
             foreach (XElement fieldListElement in originalInstrRoot.Elements("FieldList").Where(x => x.Element("Title") != null && !String.IsNullOrEmpty(x.Element("Title").Value)))
             {
                 XElement fieldList = fieldListElement;
-                string title = (string)fieldList.Element("Title").Value;
+                string title = fieldList.Element("Title").Value;
                 if (!originalFieldLists.ContainsKey(title))
                     originalFieldLists.Add(title, fieldList);
                 else {}
@@ -131,7 +131,7 @@ namespace ElveZa
             foreach (XElement fieldListElement in changedInstrRoot.Elements("FieldList").Where(x => x.Element("Title") != null && !String.IsNullOrEmpty(x.Element("Title").Value)))
             {
                 XElement fieldList = fieldListElement;
-                string title = (string)fieldList.Element("Title").Value;
+                string title = fieldList.Element("Title").Value;
                 if (!changedFieldLists.ContainsKey(title))
                     changedFieldLists.Add(title, fieldList);
                 else { }
@@ -314,8 +314,8 @@ namespace ElveZa
                     foreach (XElement col in originalTables[i].Element("Columns").Elements())
                     {
                         XElement column = col;
-                        colNames.Add((string)column.Attribute("name").Value);
-                        units.Add(column.Attribute("units") != null ? (string)column.Attribute("units").Value : string.Empty);
+                        colNames.Add(column.Attribute("name").Value);
+                        units.Add(column.Attribute("units") != null ? column.Attribute("units").Value : string.Empty);
                     }
 
                     CompareRows(instrument, originalTables[i].Element("Rows"), changedTables[i].Element("Rows"), title, colNames, units);
@@ -331,8 +331,8 @@ namespace ElveZa
                     foreach (XElement col in changedTables[i].Element("Columns").Elements())
                     {
                         XElement column = col;
-                        colNames.Add((string)column.Attribute("name").Value);
-                        units.Add(column.Attribute("units") != null ? (string)column.Attribute("units").Value : string.Empty);
+                        colNames.Add(column.Attribute("name").Value);
+                        units.Add(column.Attribute("units") != null ? column.Attribute("units").Value : string.Empty);
                     }
                     // A table beyond the end of the shorter side is compared against an empty Rows
                     // element, so all of its rows come out as Added or Deleted.
@@ -352,8 +352,8 @@ namespace ElveZa
                     foreach (XElement col in originalTables[i].Element("Columns").Elements())
                     {
                         XElement column = col;
-                        colNames.Add((string)column.Attribute("name").Value);
-                        units.Add(column.Attribute("units") != null ? (string)column.Attribute("units").Value : string.Empty);
+                        colNames.Add(column.Attribute("name").Value);
+                        units.Add(column.Attribute("units") != null ? column.Attribute("units").Value : string.Empty);
                     }
                     if (i < changedTables.Count)
                         CompareRows(instrument, originalTables[i].Element("Rows"), changedTables[i].Element("Rows"), title, colNames, units);
@@ -487,7 +487,7 @@ namespace ElveZa
             foreach (XElement fieldElement in originalFieldContainer.Elements("Field"))
             {
                 XElement field = fieldElement;
-                string name = (string)field.Attribute("name").Value;
+                string name = field.Attribute("name").Value;
                 if (!originalFields.ContainsKey(name))
                     originalFields.Add(name, field);
                 else {}
@@ -496,7 +496,7 @@ namespace ElveZa
             foreach (XElement fieldElement in changedFieldContainer.Elements("Field"))
             {
                 XElement field = fieldElement;
-                string name = (string)field.Attribute("name").Value;
+                string name = field.Attribute("name").Value;
                 if (!changedFields.ContainsKey(name))
                     changedFields.Add(name, field);
                 else {}
@@ -506,7 +506,7 @@ namespace ElveZa
             foreach (string key in keys)
             {
                 string name = key;
-                String units = originalFields[name].Attribute("units") != null ? (String)originalFields[name].Attribute("units").Value : string.Empty;
+                String units = originalFields[name].Attribute("units") != null ? originalFields[name].Attribute("units").Value : string.Empty;
 
                 if (changedFields.ContainsKey(name))
                 {
@@ -529,7 +529,7 @@ namespace ElveZa
             foreach (string key in keys)
             {
                 string name = key;
-                String units = changedFields[name].Attribute("units") != null ? (String)changedFields[name].Attribute("units").Value : string.Empty;
+                String units = changedFields[name].Attribute("units") != null ? changedFields[name].Attribute("units").Value : string.Empty;
 
                 AddDifference(diff, Difference.Added, name, units, "", changedFields[name].Value);
                 changedFields.Remove(name);
