@@ -513,7 +513,7 @@ namespace ElveZa
 
             // Setup is enabled only for a named, unmodified method, which means the method on disk
             // matches the editor.
-            toolbar.EnableButton("Setup", ((string)currentFile != Properties.Resources.Method_Untitled) && !IsModified());
+            toolbar.EnableButton("Setup", (currentFile != Properties.Resources.Method_Untitled) && !IsModified());
         }
 
         private void EditorForm_Deactivate(object sender, EventArgs e)

@@ -205,7 +205,7 @@ namespace ElveZa
                       @"<RunTimeInMethod>false</RunTimeInMethod>" +
                       @"</Options>";
                 instrumentSystemClient.Initialize(Globals.s_IRemote, instrumentSystemXml);
-                internalInstrumentSystem = instrumentSystemClient as IInternalInstrumentSystem;
+                internalInstrumentSystem = instrumentSystemClient;
 
                 iParentForm = (IParentForm)parent;
 
@@ -2038,7 +2038,7 @@ namespace ElveZa
                                 CaptureCollection cc = groups[0].Captures;
                                 int plateNumber = Convert.ToInt32(groups[1].Captures[0].Value);
                             //Convert from ASCII. Since this is a letter we need to subract 64.
-                                int startRow = ((int)(char.ConvertToUtf32(groups[2].Captures[0].Value, 0) - 64));
+                                int startRow = (char.ConvertToUtf32(groups[2].Captures[0].Value, 0) - 64);
                                 // The row letter maps from its character code minus 64, so A is 1
                                 // and H is 8. On an 8 × 12 plate "1:H,12" passes, while "1:I,1"
                                 // (row 9) fails.
