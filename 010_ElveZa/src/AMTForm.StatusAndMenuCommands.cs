@@ -350,8 +350,7 @@ namespace ElveZa
 
             float size = ConsoleFontDef.GetFontSize(sizeRes);
             FontStyle style = ConsoleFontDef.GetFontStyle(styleRes);
-            Font newFont = new Font(familyRes, size, style);
-            return newFont;
+            return new Font(familyRes, size, style);
         }
 
         private void print_Click(object sender, System.EventArgs e)

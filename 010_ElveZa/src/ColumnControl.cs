@@ -222,8 +222,7 @@ namespace ElveZa
                 // Dimensions are in millimetres, so the cylinder volume comes out in mm³, and
                 // dividing by 1000 gives mL. For 50 mm × 2.1 mm at 60 % void: 50 × π × 1.05² × 0.6
                 // / 1000 ≈ 0.1039 mL.
-                double v = l * Math.PI * r * r * e / 1000;
-                return v;
+                return l * Math.PI * r * r * e / 1000;
             }
         }
 

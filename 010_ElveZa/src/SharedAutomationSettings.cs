@@ -770,8 +770,7 @@ namespace ElveZa
                     string elementName = AcquitySettings.ElementName(AcquitySettings.SystemName);
                     string xpathSystemSection = string.Format("Automation/{0}", elementName);
 
-                    string result = AcquitySettings.LoadSetting(doc, "Automation", groupName, propertyName);
-                    return result;
+                    return AcquitySettings.LoadSetting(doc, "Automation", groupName, propertyName);
                 }
             }
             catch (System.Exception) { }
@@ -824,8 +823,7 @@ namespace ElveZa
                     XmlDocument doc = new XmlDocument();
                     doc.Load(AcquitySettings.SettingsFilePath);
 
-                    string result = AcquitySettings.LoadSetting(doc, "Automation", groupName, propertyName);
-                    return result;
+                    return AcquitySettings.LoadSetting(doc, "Automation", groupName, propertyName);
                 }
             }
             catch (System.Exception) { }
