@@ -13,8 +13,7 @@ namespace ElveZa
 				string filename = "AutomationJournal.xml";
 
 				string logdir = AcquitySettings.LogDirectory;
-				string path = String.Format("{0}\\{1}", logdir, filename);
-				return path;
+				return String.Format("{0}\\{1}", logdir, filename);
 			}
 		}
 

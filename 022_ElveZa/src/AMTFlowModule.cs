@@ -39,8 +39,7 @@ namespace ElveZa
 
 		protected override RectangleF ComputeBounds()
 		{
-			RectangleF rect = base.ComputeBounds();
-			return rect;
+			return base.ComputeBounds();
 		}
 
 		private static bool amtDevelopmentMode		= false;

@@ -80,8 +80,7 @@ namespace ElveZa
 		    if (Initializing) return null;
 
             // create a port that is a child of this icon
-            MultiPortNodePort port = new MultiPortNodePort();
-            return port;
+            return new MultiPortNodePort();
         }
 
         /// <summary>

@@ -20,8 +20,7 @@ namespace ElveZa
         /// </summary>
         public override RectangleF GetAvoidableRectangle(GoObject obj)
         {
-            RectangleF Bounds = obj.SelectionObject.Bounds;
-            return Bounds;
+            return obj.SelectionObject.Bounds;
         }
 
         public void ShowProperties()
