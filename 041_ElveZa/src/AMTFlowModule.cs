@@ -28,8 +28,7 @@ namespace ElveZa
 
 		protected override RectangleF ComputeBounds()
 		{
-			RectangleF r =  base.ComputeBounds();
-			return r;
+			return base.ComputeBounds();
 		}
 		private static bool amtDevelopmentMode = false;
 		public static bool AMTDevelopmentMode

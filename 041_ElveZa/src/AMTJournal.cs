@@ -14,8 +14,7 @@ namespace ElveZa
 				// backups go in its Backup subfolder, both built with a backslash separator.
 				string filename = "AutomationJournal.xml" ;
 				string dir = AcquitySettings.LogDirectory ;
-				string path = string.Format("{0}\\{1}", dir, filename) ;
-				return path ;
+				return string.Format("{0}\\{1}", dir, filename) ;
 			}
 		}
 

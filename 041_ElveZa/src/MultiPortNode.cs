@@ -52,8 +52,7 @@ namespace ElveZa {
 		/// </summary>
 		protected override GoPort CreatePort() {
 			if (Initializing) { return null; }
-			MultiPortNodePort port = new MultiPortNodePort();
-			return port;
+			return new MultiPortNodePort();
 		}
 
 		/// <summary>

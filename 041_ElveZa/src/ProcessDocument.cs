@@ -16,8 +16,7 @@ namespace ElveZa {
         /// decorations outside it can be crossed.
         /// </summary>
         public override RectangleF GetAvoidableRectangle(GoObject obj) {
-            RectangleF r = obj.SelectionObject.Bounds;
-            return r;
+            return obj.SelectionObject.Bounds;
         }
         #region Document links and things (set pen, store, load)
         /// <summary>
