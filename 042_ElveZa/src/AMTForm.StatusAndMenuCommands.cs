@@ -442,8 +442,7 @@ namespace ElveZa
         {
             float fontSize = ConsoleFontDef.GetFontSize(sizeRes);
             FontStyle fontStyle = ConsoleFontDef.GetFontStyle(styleRes);
-            Font printerFont = new Font(familyRes, fontSize, fontStyle);
-            return printerFont;
+            return new Font(familyRes, fontSize, fontStyle);
         }
 
         private void print_Click(object sender, EventArgs e)
