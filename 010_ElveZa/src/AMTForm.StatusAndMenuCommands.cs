@@ -41,18 +41,18 @@ namespace ElveZa
                     // The process diagram follows the first running operation in this order:
                     // shutdown, startup, setup, acquisition, batch start, batch end. When several
                     // flags are set at once, the earlier one wins.
-                    IAutomationServer2 s2 = iAutomation.AutomationServer as IAutomationServer2;
-                    if (s2.IsShutdownRunning)
+                    IAutomationServer2 autoServer = iAutomation.AutomationServer as IAutomationServer2;
+                    if (autoServer.IsShutdownRunning)
                         SelectProcess(ProcessView.Shutdown);
-                    else if (s2.IsStartupRunning)
+                    else if (autoServer.IsStartupRunning)
                         SelectProcess(ProcessView.Startup);
-                    else if (s2.IsSetupRunning)
+                    else if (autoServer.IsSetupRunning)
                         SelectProcess(ProcessView.Setup);
-                    else if (s2.IsAcquisitionRunning)
+                    else if (autoServer.IsAcquisitionRunning)
                         SelectProcess(ProcessView.Acquisition);
-                    else if (s2.IsBatchStartRunning)
+                    else if (autoServer.IsBatchStartRunning)
                         SelectProcess(ProcessView.BatchStart);
-                    else if (s2.IsBatchEndRunning)
+                    else if (autoServer.IsBatchEndRunning)
                         SelectProcess(ProcessView.BatchEnd);
                     else
                         SelectProcess(ProcessView.Idle);
