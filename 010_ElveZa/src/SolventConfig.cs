@@ -204,10 +204,10 @@ namespace ElveZa
             else
             {
                 // not a reserved name, so find out if we need to load a local alias
-                SolventType column = catalog.GetSolventById(choice);
-                if (column != null)
+                SolventType solventType = catalog.GetSolventById(choice);
+                if (solventType != null)
                 {
-                    choice = column.LocalName;
+                    choice = solventType.LocalName;
                 }
             }
             solvent.SelectedItem = choice;
@@ -235,10 +235,10 @@ namespace ElveZa
                 result = ColumnCatalog.DefaultColumnNameInvariant;
             else
             {
-                // User local name entry for known column; get ID to return
-                SolventType column = catalog.GetSolventByName(result, false);
-                if (column != null)
-                    result = column.ID;
+                // User local name entry for known solvent; get ID to return
+                SolventType solventType = catalog.GetSolventByName(result, false);
+                if (solventType != null)
+                    result = solventType.ID;
             }
             return result;
         }
