@@ -165,25 +165,24 @@ namespace ElveZa
     {
       try
       {
-        Solvent solvent1 = GetSolventByName(aliasName);
-        if (solvent1 != null) return false;
+        Solvent existingSolvent = GetSolventByName(aliasName);
+        if (existingSolvent != null) return false;
 
-        Solvent solvent2 = null;
+        Solvent solvent = null;
         for (int i = 0; i < solvents.Count; i++)
         {
           if (solvents[i].Name.ToLower() == solventName.ToLower())
           {
-            solvent2 = solvents[i];
+            solvent = solvents[i];
             break;
           }
         }
 
-        if (solvent2 == null) return false;
+        if (solvent == null) return false;
 
-        // 4 matches MaxAlias.
-        if (solvent2.Aliases.Count >= 4) return false;
+        if (solvent.Aliases.Count >= MaxAlias) return false;
 
-        solvent2.Aliases.Add(aliasName);
+        solvent.Aliases.Add(aliasName);
 
         return true;
       } catch(Exception)
