@@ -810,7 +810,7 @@ namespace ElveZa
                 // along the links.
                 pen.DashOffset = myPenDashOffset--;
                 procDoc.SetLinkPen(pen, true);
-                if (myPenDashOffset < 0f) myPenDashOffset = 7f;
+                if (myPenDashOffset < 0f) myPenDashOffset = myPenDashRepeat;
 
                 // If the document is not a ProcessDocument, the timer is not re-armed and the
                 // animation stops.

@@ -90,7 +90,7 @@ namespace ElveZa
 
                 // reset the DashOffset to create the animation
                 if (myPenDashOffset < 0)
-                    myPenDashOffset = 7;
+                    myPenDashOffset = myPenDashRepeat;
 
                 // Restart the timer for the next callback.
                 myTimer.Change(myTimerDelay, Timeout.Infinite);
