@@ -301,15 +301,15 @@ namespace ElveZa
                     ConsoleToolBar.ToolButton.Back
                 });
 
-                Bitmap bm2 = null;
+                Bitmap imageProcess = null;
                 Assembly assembly = AcquitySettings.LoadWithPartialName("ElveZa.AutoMethodTransition");
                 if (assembly != null)
                 {
-                    Stream st2 = assembly.GetManifestResourceStream("ElveZa.Images.ProcessButton.gif");
-                    bm2 = new Bitmap(st2);
+                    Stream stream = assembly.GetManifestResourceStream("ElveZa.Images.ProcessButton.gif");
+                    imageProcess = new Bitmap(stream);
                 }
                 toolBar.SetButtonTag(ConsoleToolBar.ToolButton.ProcessView, "process");
-                toolBar.SetButtonImage("process", bm2);
+                toolBar.SetButtonImage("process", imageProcess);
                 toolBar.SetButtonDelegate(ConsoleToolBar.ToolButton.ProcessView, new ConsoleToolBar.ToolButtonDelegate(((AMTForm)f).OnShowProcess), string.Empty);
             }
 

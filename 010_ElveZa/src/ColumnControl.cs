@@ -234,21 +234,21 @@ namespace ElveZa
         {
             double volume = ColumnVolume;
             double zero = 0;
-            string vol0 = zero.ToString("F4", AcquityResources.numericFormat);
-            string vol1 = volume.ToString("F4", AcquityResources.numericFormat);
+            string zeroText = zero.ToString("F4", AcquityResources.numericFormat);
+            string volumeText = volume.ToString("F4", AcquityResources.numericFormat);
             // Both strings use the same format, so their first four characters match only when the
             // volume rounds below 0.01 mL. Such volumes are shown in µL instead. With the defaults
             // of 10 mm length, 1 mm diameter and 100 % void, 0.0079 mL matches "0.00" and is shown
             // as 7.8540 µL.
-            if (vol0.Substring(0, 4) == vol1.Substring(0, 4))
+            if (zeroText.Substring(0, 4) == volumeText.Substring(0, 4))
             {
                 volume = volume * 1000;
-                vol1 = volume.ToString("F4", AcquityResources.numericFormat);
+                volumeText = volume.ToString("F4", AcquityResources.numericFormat);
                 columnVolumeUnits.Text = "µL";
             }
             else
                 columnVolumeUnits.Text = "mL";
-            columnVolume.Text = vol1;
+            columnVolume.Text = volumeText;
             return true;
         }
 
