@@ -38,9 +38,9 @@ namespace ElveZa
 			Stopwatch sw = new Stopwatch();
 			sw.Start();
 			Assembly assembly = Assembly.GetExecutingAssembly();
-			Stream resList2 = assembly.GetManifestResourceStream("ElveZa.SolventLibrary.xml");
+			Stream stream = assembly.GetManifestResourceStream("ElveZa.SolventLibrary.xml");
 			XmlDocument sldb = new XmlDocument();
-			sldb.Load( resList2 );
+			sldb.Load( stream );
 			// Only entries flagged permanent="true" in the embedded default library are
 			// considered. They are matched against the database by Id, not by name.
 			XmlNodeList xmlSolvents = sldb.DocumentElement.SelectNodes("/SolventLibrary/Solvent[@permanent='true']");
