@@ -70,8 +70,8 @@ namespace ElveZa
 			//
 			// Prepare resources
 			//
-			string	prefix0	= Resources.GetString("AddNew");
-			string	prefix1	= Resources.GetString("AddAliasFor");
+			string	addNewFormat	= Resources.GetString("AddNew");
+			string	addAliasFormat	= Resources.GetString("AddAliasFor");
 
 			// The SortedList orders by key, so the dropdown lists types as Acid, Aqueous, Base,
 			// BufferSystem, Modifier, None, Salt, not in the order added.
@@ -91,7 +91,7 @@ namespace ElveZa
 			{
 				// SolventType rebuilds this same formatted string to find an item, so both places
 				// must format it identically.
-				this.solventType.Items.Add(string.Format(prefix0, solventType));
+				this.solventType.Items.Add(string.Format(addNewFormat, solventType));
 			}
 
 			//
@@ -110,7 +110,7 @@ namespace ElveZa
 					solventNames.Add(name);
 					// solventNames and these items are added together so that SolventNameForAlias
 					// can map a combo index back to a name.
-					solventType.Items.Add(string.Format(prefix1, name));
+					solventType.Items.Add(string.Format(addAliasFormat, name));
 				}
 			}
 
@@ -194,12 +194,12 @@ namespace ElveZa
 		{
 			get
 			{
-				string	prefix0	= Resources.GetString("AddNew");
+				string	addNewFormat	= Resources.GetString("AddNew");
 				string	item	= (string)solventType.SelectedItem;
 
 				foreach(string st in solventTypes.Keys)
 				{
-					if(item == string.Format(prefix0, solventTypes[st]))
+					if(item == string.Format(addNewFormat, solventTypes[st]))
 						return st;
 				}
 
@@ -208,13 +208,13 @@ namespace ElveZa
 			}
 			set
 			{
-				string	prefix0	= Resources.GetString("AddNew");
+				string	addNewFormat	= Resources.GetString("AddNew");
 
 				foreach(string st in solventTypes.Keys)
 				{
 					if(st == value)
 					{
-						int index	= solventType.FindStringExact(string.Format(prefix0, solventTypes[st]));
+						int index	= solventType.FindStringExact(string.Format(addNewFormat, solventTypes[st]));
 
 						if(index >= 0)
 						{

@@ -2550,41 +2550,41 @@ namespace ElveZa
             // An unnamed solvent counts as Yes without asking. The solvent is matched to a field
             // by reference, and an unknown one gives false.
             if (solvent.Name.Length == 0) return true;
-            String question;
-            String question2;
-            String question3;
+            String question_Revert;
+            String question_SaveDiffering;
+            String question_SaveNew;
             if (solvent == acidSolvent)
             {
-                question = "Question_RevertAcid";
-                question2 = "Question_SaveDifferingAcid";
-                question3 = "Question_SaveNewAcid";
+                question_Revert = "Question_RevertAcid";
+                question_SaveDiffering = "Question_SaveDifferingAcid";
+                question_SaveNew = "Question_SaveNewAcid";
             }
             else if (solvent == baseSolvent)
             {
-                question = "Question_RevertBase";
-                question2 = "Question_SaveDifferingBase";
-                question3 = "Question_SaveNewBase";
+                question_Revert = "Question_RevertBase";
+                question_SaveDiffering = "Question_SaveDifferingBase";
+                question_SaveNew = "Question_SaveNewBase";
             }
             else if (solvent == saltOrOrganicSolvent)
             {
                 if (IsOrganicGradient)
                 {
-                    question = "Question_RevertOrganic";
-                    question2 = "Question_SaveDifferingOrganic";
-                    question3 = "Question_SaveNewOrganic";
+                    question_Revert = "Question_RevertOrganic";
+                    question_SaveDiffering = "Question_SaveDifferingOrganic";
+                    question_SaveNew = "Question_SaveNewOrganic";
                 }
                 else
                 {
-                    question = "Question_RevertSalt";
-                    question2 = "Question_SaveDifferingSalt";
-                    question3 = "Question_SaveNewSalt";
+                    question_Revert = "Question_RevertSalt";
+                    question_SaveDiffering = "Question_SaveDifferingSalt";
+                    question_SaveNew = "Question_SaveNewSalt";
                 }
             }
             else if (solvent == aqueousSolvent)
             {
-                question = "Question_RevertAqueous";
-                question2 = "Question_SaveDifferingAqueous";
-                question3 = "Question_SaveNewAqueous";
+                question_Revert = "Question_RevertAqueous";
+                question_SaveDiffering = "Question_SaveDifferingAqueous";
+                question_SaveNew = "Question_SaveNewAqueous";
             }
             else
                 return false;
@@ -2594,17 +2594,17 @@ namespace ElveZa
             // Yes returns true.
             if (reverting)
             {
-                result = ElveZa.Sol.SolMessageBox.Show(1.5f, Resources.GetString(question), Resources.GetString("BufferSystemDetails"), MessageBoxButtons.YesNo, ElveZa.Sol.SolMessageBox.MessageType.Ask, BackColor);
+                result = ElveZa.Sol.SolMessageBox.Show(1.5f, Resources.GetString(question_Revert), Resources.GetString("BufferSystemDetails"), MessageBoxButtons.YesNo, ElveZa.Sol.SolMessageBox.MessageType.Ask, BackColor);
             }
             else
             {
                 if (selectingDifferent)
                 {
-                    result = ElveZa.Sol.SolMessageBox.Show(1.5f, Resources.GetString(question2), Resources.GetString("BufferSystemDetails"), MessageBoxButtons.YesNo, ElveZa.Sol.SolMessageBox.MessageType.Ask, BackColor);
+                    result = ElveZa.Sol.SolMessageBox.Show(1.5f, Resources.GetString(question_SaveDiffering), Resources.GetString("BufferSystemDetails"), MessageBoxButtons.YesNo, ElveZa.Sol.SolMessageBox.MessageType.Ask, BackColor);
                 }
                 else
                 {
-                    result = ElveZa.Sol.SolMessageBox.Show(1.5f, Resources.GetString(question3), Resources.GetString("BufferSystemDetails"), MessageBoxButtons.YesNo, ElveZa.Sol.SolMessageBox.MessageType.Ask, BackColor);
+                    result = ElveZa.Sol.SolMessageBox.Show(1.5f, Resources.GetString(question_SaveNew), Resources.GetString("BufferSystemDetails"), MessageBoxButtons.YesNo, ElveZa.Sol.SolMessageBox.MessageType.Ask, BackColor);
                 }
             }
             if (result == DialogResult.Yes) return true;
