@@ -716,8 +716,8 @@ namespace ElveZa
 			XmlNode cols = cat.Xml.SelectSingleNode("//Columns");
 			// The path starts with //, so it searches the whole catalog document for the current
 			// first column.
-			XmlNode col1 = cat.Xml.SelectSingleNode("(//Columns/Column)[1]");
-			cols.InsertBefore(col, col1);
+			XmlNode firstColumn = cat.Xml.SelectSingleNode("(//Columns/Column)[1]");
+			cols.InsertBefore(col, firstColumn);
 
 			coltype.xml = col;			// finally initialise the column type
 

@@ -58,8 +58,8 @@ namespace ElveZa
 				var pt = Control.MousePosition;
 				// MousePosition is in screen coordinates, so it is converted to client coordinates
 				// before the hit test.
-				var pt2 = PointToClient(pt);
-				ListViewItem item = GetItemAt(pt2.X, pt2.Y);
+				var clientPoint = PointToClient(pt);
+				ListViewItem item = GetItemAt(clientPoint.X, clientPoint.Y);
 				if (item == null)
 					currentColumn = null;
 				else
