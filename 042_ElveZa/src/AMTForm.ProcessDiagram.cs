@@ -295,10 +295,10 @@ namespace ElveZa
                     return true;
             }
 
-            XmlDocument doc1 = new XmlDocument();
+            XmlDocument doc = new XmlDocument();
 
             string acquityComponentsFile = AcquitySettings.AcquityComponentsFile;
-            doc1.Load(acquityComponentsFile);
+            doc.Load(acquityComponentsFile);
             string basexPath = @"AcquityComponents/InstrumentConfig";
             string moduleXPath = string.Format(@"/{0}/ACQ-{1}/Client/Module", basexPath, module);
             string formMgrXPath = string.Format(@"/{0}/ACQ-{1}/Client/FormManager", basexPath, module);
@@ -308,13 +308,13 @@ namespace ElveZa
 
             // Each of these nodes must exist in the components file for the module, otherwise
             // SelectSingleNode returns null and the access throws.
-            string moduleName = doc1.SelectSingleNode(moduleXPath).InnerText;
+            string moduleName = doc.SelectSingleNode(moduleXPath).InnerText;
             // The AMT variant of the form manager type is the configured type name with "AMT"
             // appended.
-            string formManager = doc1.SelectSingleNode(formMgrXPath).InnerText + "AMT";
-            string treeOrder = doc1.SelectSingleNode(treeOrderXPath).InnerText;
-            string versionId = doc1.SelectSingleNode(versionIdXPath).InnerText;
-            string publicKeyTokenId = doc1.SelectSingleNode(publicKeyTokenIdXPath).InnerText;
+            string formManager = doc.SelectSingleNode(formMgrXPath).InnerText + "AMT";
+            string treeOrder = doc.SelectSingleNode(treeOrderXPath).InnerText;
+            string versionId = doc.SelectSingleNode(versionIdXPath).InnerText;
+            string publicKeyTokenId = doc.SelectSingleNode(publicKeyTokenIdXPath).InnerText;
 
             // Assembly.Load throws rather than returning null when the assembly cannot be found.
             Assembly manager = Assembly.Load(moduleName + ", Version=" + versionId + ", Culture=neutral, PublicKeyToken=" + publicKeyTokenId);
