@@ -1337,21 +1337,21 @@ namespace ElveZa
             int rowIndex = dataGridView1.CurrentCell.RowIndex;
             int colIndex = dataGridView1.CurrentCell.ColumnIndex;
             string value = dataGridView1.CurrentCell.EditedFormattedValue.ToString();
-            int rowIndex2 = rowIndex + 1;
-            while (rowIndex2 < dataGridView1.Rows.Count)
+            int targetRowIndex = rowIndex + 1;
+            while (targetRowIndex < dataGridView1.Rows.Count)
             {
-                if (!(dataGridView1.Rows[rowIndex2].IsNewRow || dataGridView1[colIndex, rowIndex2].ReadOnly))
+                if (!(dataGridView1.Rows[targetRowIndex].IsNewRow || dataGridView1[colIndex, targetRowIndex].ReadOnly))
                 {
-                    dataGridView1[colIndex, rowIndex2].Value = value;
-                    ValidateCell(dataGridView1[colIndex, rowIndex2]);
+                    dataGridView1[colIndex, targetRowIndex].Value = value;
+                    ValidateCell(dataGridView1[colIndex, targetRowIndex]);
                     // For the method column the path is copied from the row above as well. Each
                     // filled row passes it on, so the whole run of rows gets the same path.
                     if (colIndex == 5)
                     {
-                        dataGridView1[7, rowIndex2].Value = dataGridView1[7, rowIndex2 - 1].Value;
+                        dataGridView1[7, targetRowIndex].Value = dataGridView1[7, targetRowIndex - 1].Value;
                     }
                 }
-                rowIndex2++;
+                targetRowIndex++;
             }
         }
 
