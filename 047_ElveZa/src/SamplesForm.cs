@@ -325,15 +325,15 @@ namespace ElveZa
         #endregion
 
         /// <summary>
-        /// Recomputes the method display name in column 5 from the full path in column 7 for every
-        /// row.
+        /// Recomputes the method display name in the Method column from the full path in the
+        /// MethodFilePath column for every row.
         /// </summary>
         private void dataGridView1_Sorted(object sender, EventArgs e)
         {
             foreach (DataGridViewRow row in dataGridView1.Rows)
             {
-                if (row.Cells[7].Value == null) continue;
-                row.Cells[5].Value = GetFileName(row.Cells[7].Value.ToString());
+                if (row.Cells[(int)Column.MethodFilePath].Value == null) continue;
+                row.Cells[(int)Column.Method].Value = GetFileName(row.Cells[(int)Column.MethodFilePath].Value.ToString());
             }
         }
 
@@ -562,8 +562,8 @@ namespace ElveZa
                 
                 foreach (DataGridViewRow row in dataGridView1.Rows)
                 {
-                    if (row.Cells[7].Value == null) continue;
-                    string fileName = row.Cells[7].Value.ToString();
+                    if (row.Cells[(int)Column.MethodFilePath].Value == null) continue;
+                    string fileName = row.Cells[(int)Column.MethodFilePath].Value.ToString();
                     if (methods.ContainsKey(fileName) || string.IsNullOrEmpty(fileName)) continue;
                     string xml = null;
                     if (File.Exists(fileName))
@@ -805,7 +805,7 @@ namespace ElveZa
                // every row except the blank add row.
                for( int i =0; i< (dataGridView1.Rows.Count - 1);i++)
                {
-                  dataGridView1.Rows[i].Cells[5].Value = GetFileName(dataGridView1.Rows[i].Cells[7].Value.ToString());
+                  dataGridView1.Rows[i].Cells[(int)Column.Method].Value = GetFileName(dataGridView1.Rows[i].Cells[(int)Column.MethodFilePath].Value.ToString());
                	}                
                 SetFormCaption(name);
 				mruManager.Add(fileName);
@@ -1029,7 +1029,7 @@ namespace ElveZa
 
                         switch (cell.ColumnIndex)
                         {
-                            case 0:
+                            case (int)Column.Location:
                                 if (!cell.ReadOnly)
                                 {
                                     // With no plates defined, the location defaults to the 1-based
@@ -1048,15 +1048,15 @@ namespace ElveZa
                                     }
                                 }
                                 break;
-                            case 2:
+                            case (int)Column.Volume:
                                 if (!cell.ReadOnly)
                                     cell.Value = prevRow == null ? 10f : prevRow.Cells[cell.ColumnIndex].Value;
                                 break;
-                            case 3:
+                            case (int)Column.Injections:
                                 if (!cell.ReadOnly)
                                     cell.Value = prevRow == null ? 1 : prevRow.Cells[cell.ColumnIndex].Value;
                                 break;
-                            case 5:
+                            case (int)Column.Method:
                                 // The method defaults to the previous row's path, or else the
                                 // first method file found in ProjectDirectory. Both the path and
                                 // its display name are written to the row holding the current
@@ -1064,24 +1064,24 @@ namespace ElveZa
                                 if (methods.Length > 0)
                                 {
                                     string fileName;
-                                    if (prevRow == null || prevRow.Cells[7].Value == null)
+                                    if (prevRow == null || prevRow.Cells[(int)Column.MethodFilePath].Value == null)
                                         fileName = (string)methods.GetValue(0);
                                     else
-                                        fileName = (string)prevRow.Cells[7].Value;
-                                    dataGridView1.Rows[dataGridView1.CurrentCell.RowIndex].Cells[7].Value = fileName;
-                                    dataGridView1.Rows[dataGridView1.CurrentCell.RowIndex].Cells[5].Value = GetFileName(fileName);
+                                        fileName = (string)prevRow.Cells[(int)Column.MethodFilePath].Value;
+                                    dataGridView1.Rows[dataGridView1.CurrentCell.RowIndex].Cells[(int)Column.MethodFilePath].Value = fileName;
+                                    dataGridView1.Rows[dataGridView1.CurrentCell.RowIndex].Cells[(int)Column.Method].Value = GetFileName(fileName);
                                 }
                                 break;
-                            case 6:
+                            case (int)Column.RunTime:
                                 // Default run time 1, or the previous row's value.
                                 cell.Value = prevRow == null ? 1f : prevRow.Cells[cell.ColumnIndex].Value;
                                 break;
-                            case 1:
+                            case (int)Column.SampleName:
                                 // Sample Name must be unique so use a unique name standard
                                 if (!cell.ReadOnly)
                                     cell.Value = String.Format(Properties.Resources.SampleNameFormat, rowIndex + 1);
                                 break;
-                            case 4:
+                            case (int)Column.SampleType:
                                 // Default sample type is the localized Samples entry, or the
                                 // previous row's type.
                                 cell.Value = prevRow == null ? Properties.Resources.Samples : prevRow.Cells[cell.ColumnIndex].Value;
@@ -1220,11 +1220,11 @@ namespace ElveZa
         {
             try
             {
-                if (methodComboBox != null && e.ColumnIndex == 5)
+                if (methodComboBox != null && e.ColumnIndex == (int)Column.Method)
                 {
                     methodComboBox.SelectedValueChanged -= new EventHandler(cb_SelectedValueChanged);
                 }
-                else if (sampleTypeComobBox != null && e.ColumnIndex == 4)
+                else if (sampleTypeComobBox != null && e.ColumnIndex == (int)Column.SampleType)
                 {
                     sampleTypeComobBox.SelectedValueChanged -= new EventHandler(sampleType_SelectedValueChanged);
                 }
@@ -1285,9 +1285,9 @@ namespace ElveZa
             ComboBox cb = e.Control as ComboBox;
 
 			//We are editing the method column
-            if (cb != null && dataGridView1.CurrentCell.ColumnIndex == 5)
+            if (cb != null && dataGridView1.CurrentCell.ColumnIndex == (int)Column.Method)
             {
-				if (dataGridView1.CurrentCell.ColumnIndex == 5)
+				if (dataGridView1.CurrentCell.ColumnIndex == (int)Column.Method)
 				{
 					methodComboBox = cb;
 					methodComboBox.SelectedValueChanged -= new EventHandler(cb_SelectedValueChanged);
@@ -1295,9 +1295,9 @@ namespace ElveZa
 				}
             }
 			//We are editing the sample type column
-			else if (cb != null && dataGridView1.CurrentCell.ColumnIndex == 4)
+			else if (cb != null && dataGridView1.CurrentCell.ColumnIndex == (int)Column.SampleType)
 			{
-				if (dataGridView1.CurrentCell.ColumnIndex == 4)
+				if (dataGridView1.CurrentCell.ColumnIndex == (int)Column.SampleType)
 				{
 					sampleTypeComobBox = cb;
 					sampleTypeComobBox.SelectedValueChanged -= new EventHandler(sampleType_SelectedValueChanged);
@@ -1346,9 +1346,9 @@ namespace ElveZa
                     ValidateCell(dataGridView1[colIndex, targetRowIndex]);
                     // For the method column the path is copied from the row above as well. Each
                     // filled row passes it on, so the whole run of rows gets the same path.
-                    if (colIndex == 5)
+                    if (colIndex == (int)Column.Method)
                     {
-                        dataGridView1[7, targetRowIndex].Value = dataGridView1[7, targetRowIndex - 1].Value;
+                        dataGridView1[(int)Column.MethodFilePath, targetRowIndex].Value = dataGridView1[(int)Column.MethodFilePath, targetRowIndex - 1].Value;
                     }
                 }
                 targetRowIndex++;
@@ -1368,8 +1368,8 @@ namespace ElveZa
                 // and re-attaches even if the mapping fails.
                 methodComboBox.SelectedValueChanged -= new EventHandler(cb_SelectedValueChanged);
                 string methodName = methods[comboBox.SelectedIndex];
-                dataGridView1.Rows[dataGridView1.CurrentCell.RowIndex].Cells[7].Value = methodName;
-                dataGridView1.Rows[dataGridView1.CurrentCell.RowIndex].Cells[5].Value = GetFileName(methodName);
+                dataGridView1.Rows[dataGridView1.CurrentCell.RowIndex].Cells[(int)Column.MethodFilePath].Value = methodName;
+                dataGridView1.Rows[dataGridView1.CurrentCell.RowIndex].Cells[(int)Column.Method].Value = GetFileName(methodName);
                 methodComboBox.SelectedItem = GetFileName(methodName);
                 SetModified();
             }
@@ -1956,7 +1956,7 @@ namespace ElveZa
 
                 switch (cell.ColumnIndex)
                 {
-                    case 0: //Location
+                    case (int)Column.Location:
 
                         #region Handle Location
                         //There are three formats allowed for the Location column.
@@ -2086,7 +2086,7 @@ namespace ElveZa
                         }
                         #endregion
                         break;
-                    case 2: //Volume
+                    case (int)Column.Volume:
                         #region Handle Volume
                         float i = 0;
                         // Volume is parsed with the console's numeric format and must lie in
@@ -2108,7 +2108,7 @@ namespace ElveZa
                             Properties.Resources.Error_InjectionVolume, 0.0F, 1000.0F);
                         #endregion
                         break;
-                    case 3: //Injections
+                    case (int)Column.Injections:
                         #region Handle Injections
                         int n = 0;
                         // The injection count must be an integer in 1..100 and is stored with no
@@ -2127,9 +2127,9 @@ namespace ElveZa
 							Properties.Resources.Error_InjectionCount, 1, 100);
                         #endregion
                         break;
-                    // The method cell only has to be non-empty. The path in column 7 is not
+                    // The method cell only has to be non-empty. The path in MethodFilePath is not
                     // checked here.
-                    case 5: //Method
+                    case (int)Column.Method:
                         #region Handle Method
                         //Force them to pick a method
                         if (string.IsNullOrEmpty(cell.EditedFormattedValue.ToString()))
@@ -2144,7 +2144,7 @@ namespace ElveZa
                         }
                         #endregion
                         break;
-                    case 6: //Run Time
+                    case (int)Column.RunTime:
                         #region Handle RunTime
                         float j = 0;
                         if (float.TryParse(cell.EditedFormattedValue.ToString(),
@@ -2541,7 +2541,7 @@ namespace ElveZa
             for( int i =0; i< (dataGridView1.Rows.Count - 1);i++)
             {
                // Column 7 is the path column, whatever its display position.
-               dataGridView1.Rows[i].Cells[5].Value = GetFileName( dataGridView1.Rows[i].Cells[7].Value.ToString());
+               dataGridView1.Rows[i].Cells[(int)Column.Method].Value = GetFileName( dataGridView1.Rows[i].Cells[(int)Column.MethodFilePath].Value.ToString());
             	}                
             UpdateAllRowsStyle();
             ValidateRows();
@@ -2781,7 +2781,7 @@ namespace ElveZa
             {
                 foreach (DataGridViewCell cell in row.Cells)
                 {
-                    if (cell.ColumnIndex == 7) continue; //Skip method path column
+                    if (cell.ColumnIndex == (int)Column.MethodFilePath) continue; //Skip method path column
                     
                     text += cell.FormattedValue + "    ";
                 }
@@ -2879,48 +2879,48 @@ namespace ElveZa
             bool equilibrateOrConditionColumn = false;
             // The edited value is read so a sample type change takes effect before the combo edit
             // is committed.
-            string sampleType = row.Cells[4].EditedFormattedValue.ToString();
+            string sampleType = row.Cells[(int)Column.SampleType].EditedFormattedValue.ToString();
             if ((sampleType == Properties.Resources.Equilibrate) ||
                 (sampleType == Properties.Resources.ConditionColumn))
                     equilibrateOrConditionColumn = true;
 
                 
-            row.Cells[3].Style = equilibrateOrConditionColumn ? disabledStyle : rowStyle;
-            row.Cells[0].Style = equilibrateOrConditionColumn ? disabledStyle : rowStyle;
-            row.Cells[5].Style = rowStyle;
-            row.Cells[7].Style = rowStyle;
-            row.Cells[6].Style = rowStyle;
-            row.Cells[1].Style = equilibrateOrConditionColumn ? disabledStyle : rowStyle;
+            row.Cells[(int)Column.Injections].Style = equilibrateOrConditionColumn ? disabledStyle : rowStyle;
+            row.Cells[(int)Column.Location].Style = equilibrateOrConditionColumn ? disabledStyle : rowStyle;
+            row.Cells[(int)Column.Method].Style = rowStyle;
+            row.Cells[(int)Column.MethodFilePath].Style = rowStyle;
+            row.Cells[(int)Column.RunTime].Style = rowStyle;
+            row.Cells[(int)Column.SampleName].Style = equilibrateOrConditionColumn ? disabledStyle : rowStyle;
             // While the sample type cell itself is being edited its style is left alone.
             if (!leaveSampleTypeAlone)
-                row.Cells[4].Style = rowStyle;
-            row.Cells[2].Style = equilibrateOrConditionColumn ? disabledStyle : rowStyle;
+                row.Cells[(int)Column.SampleType].Style = rowStyle;
+            row.Cells[(int)Column.Volume].Style = equilibrateOrConditionColumn ? disabledStyle : rowStyle;
 
             // If the row is highlighted, then fix the bolding of injection count, location and volume
             if (rowStyle == highlightedRowStyle)
             {
                 // The running row keeps the bold highlight even where its type would grey those
                 // cells.
-                row.Cells[3].Style = rowStyle;
-                row.Cells[0].Style = rowStyle;
-                row.Cells[2].Style = rowStyle;
-                row.Cells[1].Style = rowStyle;
+                row.Cells[(int)Column.Injections].Style = rowStyle;
+                row.Cells[(int)Column.Location].Style = rowStyle;
+                row.Cells[(int)Column.Volume].Style = rowStyle;
+                row.Cells[(int)Column.SampleName].Style = rowStyle;
             }
 
             bool b = ((equilibrateOrConditionColumn) || isHighlighted);
-            row.Cells[3].ReadOnly = b;
-            row.Cells[0].ReadOnly = b;
-            row.Cells[2].ReadOnly = b;
-            row.Cells[1].ReadOnly = b;
+            row.Cells[(int)Column.Injections].ReadOnly = b;
+            row.Cells[(int)Column.Location].ReadOnly = b;
+            row.Cells[(int)Column.Volume].ReadOnly = b;
+            row.Cells[(int)Column.SampleName].ReadOnly = b;
 
             // Clearing the values makes the cleared cells count as empty, so validation does not
             // flag them.
             if (equilibrateOrConditionColumn)
             {
-                row.Cells[3].Value = string.Empty;
-                row.Cells[0].Value = string.Empty;
-                row.Cells[2].Value = string.Empty;
-                row.Cells[1].Value = string.Empty;
+                row.Cells[(int)Column.Injections].Value = string.Empty;
+                row.Cells[(int)Column.Location].Value = string.Empty;
+                row.Cells[(int)Column.Volume].Value = string.Empty;
+                row.Cells[(int)Column.SampleName].Value = string.Empty;
             }
         }
 
@@ -3253,9 +3253,8 @@ namespace ElveZa
         #endregion
 
         /// <summary>
-        /// Column indexes as added in InitializeComponent. Code throughout uses these numbers
-        /// directly: 5 is the unbound method name and 7 is the full method path bound to the Method
-        /// element.
+        /// Column indexes as added in InitializeComponent. Method is the unbound method name and
+        /// MethodFilePath the full method path bound to the Method element.
         /// </summary>
         private enum Column : int
         {
