@@ -26,9 +26,8 @@ namespace ElveZa
     {
         /// <summary>
         /// These values equal the grid column indexes in the order InitializeComponent adds the
-        /// columns. Several methods use literal indexes instead: 4 is SampleType, 5 is the
-        /// displayed method name and 7 is the full method path. Reordering the designer columns
-        /// must keep all of these in step.
+        /// columns. Method is the displayed method name and MethodFilePath the full method path.
+        /// Reordering the designer columns must keep these in step.
         /// </summary>
         enum Column : int
         {
@@ -197,11 +196,11 @@ namespace ElveZa
             {
                 // Sorting reorders the bound rows, but the unbound method column is left alone, so
                 // each row's displayed name is derived again from its path cell.
-                if (row.Cells[7].Value == null)
+                if (row.Cells[(int)Column.MethodFilePath].Value == null)
                 {
                     continue;
                 }
-                row.Cells[5].Value = GetFileName(row.Cells[7].Value.ToString());
+                row.Cells[(int)Column.Method].Value = GetFileName(row.Cells[(int)Column.MethodFilePath].Value.ToString());
             }
         }
 
@@ -419,11 +418,11 @@ namespace ElveZa
                     Dictionary<string, string> methodDictionary = new Dictionary<string, string>();
                     foreach (DataGridViewRow r in dataGridView1.Rows)
                     {
-                        if (r.Cells[7].Value == null)
+                        if (r.Cells[(int)Column.MethodFilePath].Value == null)
                         {
                             continue;
                         }
-                        string filePath = r.Cells[7].Value.ToString();
+                        string filePath = r.Cells[(int)Column.MethodFilePath].Value.ToString();
                         if (!methodDictionary.ContainsKey(filePath) && !String.IsNullOrEmpty(filePath))
                         {
                             string methodXml = null;
@@ -658,7 +657,7 @@ namespace ElveZa
                 // is true.
                 for (int i = 0; i < dataGridView1.Rows.Count - 1; i++)
                 {
-                    dataGridView1.Rows[i].Cells[5].Value = GetFileName(dataGridView1.Rows[i].Cells[7].Value.ToString());
+                    dataGridView1.Rows[i].Cells[(int)Column.Method].Value = GetFileName(dataGridView1.Rows[i].Cells[(int)Column.MethodFilePath].Value.ToString());
                 }
                 SetFormCaption(name);
                 mruManager.Add(fileName);
@@ -1127,8 +1126,8 @@ namespace ElveZa
 
                 methodComboBox.SelectedValueChanged -= new EventHandler(cb_SelectedValueChanged);
                 string methodFile = methods[senderCB.SelectedIndex];
-                dataGridView1.Rows[dataGridView1.CurrentCell.RowIndex].Cells[7].Value = methodFile;
-                dataGridView1.Rows[dataGridView1.CurrentCell.RowIndex].Cells[5].Value = GetFileName(methodFile);
+                dataGridView1.Rows[dataGridView1.CurrentCell.RowIndex].Cells[(int)Column.MethodFilePath].Value = methodFile;
+                dataGridView1.Rows[dataGridView1.CurrentCell.RowIndex].Cells[(int)Column.Method].Value = GetFileName(methodFile);
                 methodComboBox.SelectedItem = GetFileName(methodFile);
                 SetModified();
             }
@@ -2105,7 +2104,7 @@ namespace ElveZa
             for (int i = 0; i < dataGridView1.Rows.Count - 1; i++)
             {
                 // The path column, whatever its display position.
-                dataGridView1.Rows[i].Cells[5].Value = GetFileName(dataGridView1.Rows[i].Cells[(int)Column.MethodFilePath].Value.ToString());
+                dataGridView1.Rows[i].Cells[(int)Column.Method].Value = GetFileName(dataGridView1.Rows[i].Cells[(int)Column.MethodFilePath].Value.ToString());
             }
             UpdateAllRowsStyle();
             this.ValidateRows();
@@ -2351,38 +2350,38 @@ namespace ElveZa
             bool disabled = false;
             // EditedFormattedValue is used so that a sample type chosen in the open combo box
             // takes effect before the edit is committed.
-            string type = row.Cells[4].EditedFormattedValue.ToString();
+            string type = row.Cells[(int)Column.SampleType].EditedFormattedValue.ToString();
             if (type == Properties.Resources.Equilibrate || type == Properties.Resources.ConditionColumn)
                 disabled = true;
-            row.Cells[3].Style = (disabled ? disabledStyle : style);
-            row.Cells[0].Style = (disabled ? disabledStyle : style);
-            row.Cells[5].Style = style;
-            row.Cells[7].Style = style;
-            row.Cells[6].Style = style;
-            row.Cells[1].Style = (disabled ? disabledStyle : style);
+            row.Cells[(int)Column.Injections].Style = (disabled ? disabledStyle : style);
+            row.Cells[(int)Column.Location].Style = (disabled ? disabledStyle : style);
+            row.Cells[(int)Column.Method].Style = style;
+            row.Cells[(int)Column.MethodFilePath].Style = style;
+            row.Cells[(int)Column.RunTime].Style = style;
+            row.Cells[(int)Column.SampleName].Style = (disabled ? disabledStyle : style);
             // The caller passes true while the sample type combo is being edited, so the cell
             // under edit keeps its style.
             if (!leaveSampleTypeAlone)
-                row.Cells[4].Style = style;
-            row.Cells[2].Style = (disabled ? disabledStyle : style);
+                row.Cells[(int)Column.SampleType].Style = style;
+            row.Cells[(int)Column.Volume].Style = (disabled ? disabledStyle : style);
             // The running row's highlight overrides the disabled style, so it stays visible even
             // for disabled sample types.
             if (style == highlightedRowStyle)
             {
-                row.Cells[3].Style = style;
-                row.Cells[0].Style = style;
-                row.Cells[2].Style = style;
-                row.Cells[1].Style = style;
+                row.Cells[(int)Column.Injections].Style = style;
+                row.Cells[(int)Column.Location].Style = style;
+                row.Cells[(int)Column.Volume].Style = style;
+                row.Cells[(int)Column.SampleName].Style = style;
             }
             bool ro = (disabled || isFocused);
-            row.Cells[3].ReadOnly = ro; row.Cells[0].ReadOnly = ro;
-            row.Cells[2].ReadOnly = ro; row.Cells[1].ReadOnly = ro;
+            row.Cells[(int)Column.Injections].ReadOnly = ro; row.Cells[(int)Column.Location].ReadOnly = ro;
+            row.Cells[(int)Column.Volume].ReadOnly = ro; row.Cells[(int)Column.SampleName].ReadOnly = ro;
             if (disabled)
             {
-                row.Cells[3].Value = string.Empty;
-                row.Cells[0].Value = string.Empty;
-                row.Cells[2].Value = string.Empty;
-                row.Cells[1].Value = string.Empty;
+                row.Cells[(int)Column.Injections].Value = string.Empty;
+                row.Cells[(int)Column.Location].Value = string.Empty;
+                row.Cells[(int)Column.Volume].Value = string.Empty;
+                row.Cells[(int)Column.SampleName].Value = string.Empty;
             }
         }
 
