@@ -402,7 +402,7 @@ namespace ElveZa
 
             // One more resolution step is added to the buffer time so the inclusive end sample
             // fits in the copy.
-            maxTime += (long)maxResolution;
+            maxTime += maxResolution;
 
             // The copy goes to a new buffer over the given stream; disposing it at the end of the
             // block closes that stream.
@@ -1590,7 +1590,7 @@ namespace ElveZa
                         long bufferDelta = actualMaxTime - timeToRead;
                         // Example: from 1000 to 1500 at res 100 wants ceil(500/100)+1 = 6 samples,
                         // inclusive of both ends.
-                        long wanted = (long)Math.Ceiling((double)bufferDelta / (double)iResolution) + 1;
+                        long wanted = (long)Math.Ceiling((double)bufferDelta / iResolution) + 1;
 
                         if (wanted > m_maxCacheLength)
                         {
@@ -1725,7 +1725,7 @@ namespace ElveZa
                 adjustment = (int)(endTime - m_channelHeaders[chIndex].startTime);
                 // endIndex rounds up so the sample at or after endTime is included; the last point
                 // is then pulled back to endTime by interpolation.
-                endIndex = (long)Math.Ceiling((double)adjustment / (double)res);
+                endIndex = (long)Math.Ceiling((double)adjustment / res);
 
                 int count = (int)(endIndex - startIndex + 1);
                 float[] points = GetData(chIndex, trueStart, count, maxTime);
@@ -1750,7 +1750,7 @@ namespace ElveZa
                     if (ends2 > 0)
                     {
                         float deltaY = (points[count - 1] - points[count - 2]) / res;
-                        points[count - 1] = (float)(points[count - 1] - deltaY * ends2);
+                        points[count - 1] = points[count - 1] - deltaY * ends2;
                     }
 
                     // set the start point to the adjusted entry
@@ -1974,7 +1974,7 @@ namespace ElveZa
                                 {
                                     // Example: last value 10, first new value 20, 4 missing points
                                     // gives steps of 2, filling 12, 14, 16, 18.
-                                    deltaY = ((float)values[0] - lastValue) / (missingPoints + 1);
+                                    deltaY = (values[0] - lastValue) / (missingPoints + 1);
                                 }
 
 

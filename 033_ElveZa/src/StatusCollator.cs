@@ -1054,7 +1054,7 @@ namespace ElveZa
 			}
 			// This value is the row count lInterval/factor rounded up. The loop below steps by
 			// time itself, so this value does not drive it.
-			int numRows = (int)Math.Ceiling((float)lInterval/(float)factor);
+			int numRows = (int)Math.Ceiling((float)lInterval/factor);
 			//prepare target array
 			StreamWriter sw = new StreamWriter(stream);
 

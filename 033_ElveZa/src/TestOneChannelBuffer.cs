@@ -303,7 +303,7 @@ namespace ElveZa
         [Test] public void TestCompressionSampledInterpolation()
         {
             // 100 / 2 = 50 ms. Integer division is exact here only because the resolution is even.
-            TimeSpan halvedRes = new TimeSpan(0,0,0,0,(int)(m_resolution/2));
+            TimeSpan halvedRes = new TimeSpan(0,0,0,0,m_resolution/2);
 
             // This starts the request at 1/2 the sample resolution after the channel start
             // time and ends it at 1/2 the sample resolution before the channel end time.

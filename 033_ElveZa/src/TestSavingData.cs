@@ -121,7 +121,7 @@ namespace ElveZa
 					Assert.IsTrue(m_cb.GetChannelName(i) == newBuff.GetChannelName(i));
 					Assert.IsTrue(m_cb.GetResolution(i) == newBuff.GetResolution(i));
 					Assert.IsTrue(m_cb.GetUnitStringByIndex(i) == newBuff.GetUnitStringByIndex(i));
-					int res = (int)m_cb.GetResolution(i);
+					int res = m_cb.GetResolution(i);
 					Assert.IsTrue(res == newBuff.GetResolution(i));
                     
 					// Get start, end and get data for display.
