@@ -118,7 +118,7 @@ namespace ElveZa
 			}
 			_workingText = _workingText.Substring(nMeasuredChars);
 
-			float actualHeightDrawn = lineHeight * (float)nMeasuredLines;
+			float actualHeightDrawn = lineHeight * nMeasuredLines;
 			printRect.Height = printRect.Height - actualHeightDrawn;
 			// Moves the rectangle below the lines drawn, e.g. 3 lines of 12.5 units move Y down by
 			// 37.5 and cut Height by the same.

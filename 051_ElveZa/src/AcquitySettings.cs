@@ -662,7 +662,7 @@ namespace ElveZa
             using (AcquitySettingsLock setlock = new AcquitySettingsLock())
             {
                 doc.Load(SettingsFilePath);
-                String formName = String.Format(@"Config/{0}", ((IInstrumentBase)ib).Name);
+                String formName = String.Format(@"Config/{0}", ib.Name);
 
                 String result = LoadPersistentSetting(doc, formName, "RoleName");
                 if (!String.IsNullOrEmpty(result)) ib.RoleName = result;
@@ -681,8 +681,8 @@ namespace ElveZa
         /// </summary>
         public static void StoreInstrumentRole(IInstrumentBase2 ib2)
         {
-            StorePersistentSetting(String.Format(@"Config/{0}", ((IInstrumentBase)ib2).Name), "RoleIndex", ib2.RoleIndex.ToString());
-            StorePersistentSetting(String.Format(@"Config/{0}", ((IInstrumentBase)ib2).Name), "RoleName", ib2.RoleName);
+            StorePersistentSetting(String.Format(@"Config/{0}", ib2.Name), "RoleIndex", ib2.RoleIndex.ToString());
+            StorePersistentSetting(String.Format(@"Config/{0}", ib2.Name), "RoleName", ib2.RoleName);
         }
 
         /// <summary>

@@ -90,7 +90,7 @@ namespace ElveZa
 			get{ return consoleFontStyle; }
 			set
 			{
-				consoleFontStyle = (FontStyleType)value;
+				consoleFontStyle = value;
 				// While the control is between BeginInit and EndInit, font changes are deferred,
 				// and EndInit applies them once.
 				if( !initializing )
@@ -104,7 +104,7 @@ namespace ElveZa
 			get{ return consoleBackStyle; }
 			set
 			{
-				consoleBackStyle = (BackgroundStyleType)value;
+				consoleBackStyle = value;
 				// Unlike the font, the back colour is applied right away even during
 				// initialization.
 				BackColor = ConsoleStyles.GetColor(consoleBackStyle);

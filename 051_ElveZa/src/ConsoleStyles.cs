@@ -387,7 +387,7 @@ namespace ElveZa
 
 			// Works on a copy because RotateFlip mutates the bitmap in place and the shared
 			// groupCornerBm must stay unrotated.
-			Bitmap bb = new Bitmap( ( Image ) groupCornerBm );
+			Bitmap bb = new Bitmap( groupCornerBm );
 			for ( int y = 0; y < bb.Height; y++ )
 				for ( int x = 0; x < bb.Width; x ++ )
 					if ( bb.GetPixel( x, y ) == cc )  // same color indicates excluded pixel...
