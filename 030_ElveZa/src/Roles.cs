@@ -22,7 +22,7 @@ namespace ElveZa
         /// <param name="iRemote">remote interface with instruments that need roles</param>
         public static void ResolveRoles(IRemote iRemote)
         {
-            ResolveRoles((IEnumerable<IInstrumentBase>)iRemote.RemoteInterfaces);
+            ResolveRoles(iRemote.RemoteInterfaces);
         }
 
         /// <summary>
