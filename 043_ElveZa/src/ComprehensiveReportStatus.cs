@@ -399,7 +399,7 @@ namespace ElveZa
         {
             // Advances the counter in minutes. With a 100 ms interval, each tick adds 100 / 1000 /
             // 60 ≈ 0.00167.
-            counterControl1.Value += ((double)timer1.Interval / 1000.0 / 60.0);
+            counterControl1.Value += (timer1.Interval / 1000.0 / 60.0);
             status.Text = ThreadStatus;
 
             if (sp.AbortPending)

@@ -153,7 +153,7 @@ namespace ElveZa
                                 System.Xml.XmlElement el = instrXml.CreateElement("Instrument");
                                 instrXml.DocumentElement.AppendChild(el);
                                 System.Xml.XmlElement idEl = instrXml.CreateElement("ID");
-                                idEl.InnerText = (string)lp.Instruments[i];
+                                idEl.InnerText = lp.Instruments[i];
                                 el.AppendChild(idEl);
                             }
                             xml = instrXml.OuterXml;

@@ -378,7 +378,7 @@ namespace ElveZa
 
         private void InitializeResetButton(Button resetAllButton)
         {
-            resetAllButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            resetAllButton.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             resetAllButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             resetAllButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             resetAllButton.ImeMode = System.Windows.Forms.ImeMode.NoControl;
