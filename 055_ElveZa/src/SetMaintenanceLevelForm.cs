@@ -64,7 +64,7 @@ namespace ElveZa
                 // Saves the help context that is active now, before SetHelpID replaces it. The
                 // Closed handler restores it so the calling window's F1 help still works.
                 F1HelpFilter.GetHelpID( ref this.previousFilename, ref this.previousKeyword );
-                F1HelpFilter.SetHelpID((Form)this, filename, keyword);
+                F1HelpFilter.SetHelpID(this, filename, keyword);
 				
 			}
 			catch (Exception e)
@@ -89,7 +89,7 @@ namespace ElveZa
                 this.counterControl = counter;
                 SetWindowLocation();
                 F1HelpFilter.GetHelpID(ref this.previousFilename, ref this.previousKeyword);
-                F1HelpFilter.SetHelpID((Form)this, filename, keyword);
+                F1HelpFilter.SetHelpID(this, filename, keyword);
 
             }
             catch (Exception e)
@@ -114,7 +114,7 @@ namespace ElveZa
                 this.counterControl = counter;
                 SetWindowLocation();
                 F1HelpFilter.GetHelpID( ref this.previousFilename, ref this.previousKeyword );
-                F1HelpFilter.SetHelpID((Form)this, filename, keyword, chmFileName );
+                F1HelpFilter.SetHelpID(this, filename, keyword, chmFileName );
 
             }
             catch (Exception e)
@@ -134,7 +134,7 @@ namespace ElveZa
 				// their designer defaults.
 				SetWindowLocation();
                 F1HelpFilter.GetHelpID( ref this.previousFilename, ref this.previousKeyword );
-                F1HelpFilter.SetHelpID((Form)this, filename, keyword);
+                F1HelpFilter.SetHelpID(this, filename, keyword);
 			}
 			catch (Exception e)
 			{
@@ -158,7 +158,7 @@ namespace ElveZa
                 this.counterControl = counter;
                 SetWindowLocation();
                 F1HelpFilter.GetHelpID(ref this.previousFilename, ref this.previousKeyword);
-                F1HelpFilter.SetHelpID(identityInfo, (Form) this, helpTopicIdentifier);
+                F1HelpFilter.SetHelpID(identityInfo, this, helpTopicIdentifier);
             }
             catch (Exception exception)
             {

@@ -148,7 +148,7 @@ namespace ElveZa
             if (iStartup is IStartupFormManager2)
                 name = ((IStartupFormManager2)iStartup).Instrument.Name;
             else if (iStartup is IStartupFormManager)
-                name = ((IFormManager)(IStartupFormManager)iStartup).Instrument.Name;
+                name = ((IStartupFormManager)iStartup).Instrument.Name;
 
             return name;
         }
@@ -276,7 +276,7 @@ namespace ElveZa
 					chControl  = sfm.CharacterizeControl;
 				} else if (startUps[position] is IStartupFormManager) {
 					sfm_v   = (IStartupFormManager)startUps[position];
-					instr   = ((IFormManager)sfm_v).Instrument as IInstrumentBase2;
+					instr   = sfm_v.Instrument as IInstrumentBase2;
 					sfm_v.Log = this.log;
 					priControl = sfm_v.PrimeControl;
 					eqControl  = sfm_v.EquilControl;
@@ -291,7 +291,7 @@ namespace ElveZa
 					iStartups.Add(instr.RoleID, sfm_v);
 
 				// Each of the module's pages is tagged with its form manager, of either kind.
-				object manager = sfm != null ? (object)sfm : sfm_v;
+				object manager = sfm != null ? sfm : sfm_v;
 
 				if (priControl != null)
 				{
@@ -1216,7 +1216,7 @@ namespace ElveZa
 					{
 						label.TruncatedText = base2.RoleName;
 						if (string.IsNullOrEmpty(label.TruncatedText))
-							label.TruncatedText = ((IInstrumentBase)base2).ProductName;
+							label.TruncatedText = base2.ProductName;
 					}
 				}
 			}
