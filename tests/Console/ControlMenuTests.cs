@@ -33,7 +33,7 @@ namespace ElveZa.ConsoleTests
 		{
 			Remote.IInstrumentBase ism = Globals.GetFormManager("ACQ-ISM").Instrument;
 			FormTesting.PumpUntil(() => ism.IsOnLine && !ism.IsExclusive);
-			ToolStripMenuItem control = (ToolStripMenuItem)((Form)Globals.theSystemForm).Controls.OfType<MenuControl>().Single().Items[0];
+			ToolStripMenuItem control = (ToolStripMenuItem)Globals.theSystemForm.Controls.OfType<MenuControl>().Single().Items[0];
 			control.ShowDropDown();
 			AppDomain.CurrentDomain.SetData("StopFlowEnabled", control.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Stop Flow").Enabled);
 			control.HideDropDown();
@@ -75,7 +75,7 @@ namespace ElveZa.ConsoleTests
 				FormTesting.Field<ConsoleButton>(dialog, "startButton").PerformClick();
 			};
 			timer.Start();
-			ToolStripMenuItem control = (ToolStripMenuItem)((Form)Globals.theSystemForm).Controls.OfType<MenuControl>().Single().Items[0];
+			ToolStripMenuItem control = (ToolStripMenuItem)Globals.theSystemForm.Controls.OfType<MenuControl>().Single().Items[0];
 			control.ShowDropDown();
 			control.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Shut down system...").PerformClick();
 			FormTesting.PumpUntil(() => lampOn() == "false", 3000);

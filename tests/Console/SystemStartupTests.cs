@@ -49,7 +49,7 @@ namespace ElveZa.ConsoleTests
 				FormTesting.Field<Button>(dialog, "startButton").PerformClick();
 			};
 			timer.Start();
-			ToolStripMenuItem control = (ToolStripMenuItem)((Form)Globals.theSystemForm).Controls.OfType<MenuControl>().Single().Items[0];
+			ToolStripMenuItem control = (ToolStripMenuItem)Globals.theSystemForm.Controls.OfType<MenuControl>().Single().Items[0];
 			control.ShowDropDown();
 			control.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Start up system...").PerformClick();
 

@@ -31,7 +31,7 @@ namespace ElveZa.ConsoleTests
 		{
 			IInstrumentBase ism = Globals.GetFormManager("ACQ-ISM").Instrument;
 			IPumpBase2 pump = (IPumpBase2)ism;
-			ToolStrip toolBar = ((Form)Globals.theSystemForm).Controls.OfType<SystemToolBar>().Single();
+			ToolStrip toolBar = Globals.theSystemForm.Controls.OfType<SystemToolBar>().Single();
 			ToolStripItem flow = toolBar.Items.Cast<ToolStripItem>().SingleOrDefault(i => i.Text == "Flow");
 			ToolStripItem stop = toolBar.Items.Cast<ToolStripItem>().SingleOrDefault(i => i.Text == "Stop Flow");
 			Assert.IsNotNull(flow, "the Flow button");

@@ -114,7 +114,7 @@ namespace ElveZa.ServerTests.MS
 		{
 			// Clicked after this tick: the dialogs the click opens run their own loops.
 			Button b = (Button)form.Controls.Find(button, true)[0];
-			form.BeginInvoke((Action)b.PerformClick);
+			form.BeginInvoke(b.PerformClick);
 			return true;
 		}
 
@@ -123,7 +123,7 @@ namespace ElveZa.ServerTests.MS
 			Button ok = messageBox.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
 			if (ok == null || !messageBox.GetType().Name.Contains("MessageBox"))
 				return false;
-			messageBox.BeginInvoke((Action)ok.PerformClick);
+			messageBox.BeginInvoke(ok.PerformClick);
 			return true;
 		}
 

@@ -148,7 +148,7 @@ namespace ElveZa.ServerTests.MS
 		[Test]
 		public void TheStatusPaneShowsTheSourceTemperatureAndValveTheInstrumentReports()
 		{
-			Control pane = (Control)Manager().StatusControl;
+			Control pane = Manager().StatusControl;
 			using (Form host = new Form())
 			{
 				host.Controls.Add(pane);

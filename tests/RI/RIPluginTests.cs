@@ -92,7 +92,7 @@ namespace ElveZa.RITests
 		{
 			RemoteW2414 driver = new RemoteW2414(null, "W2414#P3");
 			driver.SetLampOpticsAdjustPotPosition(80f);
-			using (OptimizeLamp dialog = new OptimizeLamp((IRemoteRI)driver))
+			using (OptimizeLamp dialog = new OptimizeLamp(driver))
 			{
 				dialog.Show();
 				Button start = FormTesting.Field<ConsoleButton>(dialog, "startStopButton");
@@ -113,7 +113,7 @@ namespace ElveZa.RITests
 		public void LampOpticsFormSetsThePotAndShowsTheDiodesImbalance()
 		{
 			RemoteW2414 driver = new RemoteW2414(null, "W2414#P5");
-			using (LampOpticsAdjustForm form = new LampOpticsAdjustForm((IRemoteRI)driver))
+			using (LampOpticsAdjustForm form = new LampOpticsAdjustForm(driver))
 			{
 				form.Show();
 				// The form polls the status while it is the active window (Xvfb has no window manager to activate it).
@@ -145,7 +145,7 @@ namespace ElveZa.RITests
 		{
 			RemoteW2414 driver = new RemoteW2414(null, "W2414#P6");
 			driver.Autozero();
-			using (RIAutoZeroOffset dialog = new RIAutoZeroOffset((IRemoteRI)driver))
+			using (RIAutoZeroOffset dialog = new RIAutoZeroOffset(driver))
 			{
 				dialog.Show();
 				Activate(dialog);
@@ -162,7 +162,7 @@ namespace ElveZa.RITests
 			RemoteRI driver = new RemoteRI(null, "ACQ-RI#P9");
 			driver.Autozero();
 			string start = DateTime.Now.AddSeconds(-1).ToString("yyyy-MM-dd HH:mm:ss.fff");
-			using (RIOffsetDialog dialog = new RIOffsetDialog((IRemoteRI)driver))
+			using (RIOffsetDialog dialog = new RIOffsetDialog(driver))
 			{
 				dialog.Show();
 				Activate(dialog);
@@ -194,7 +194,7 @@ namespace ElveZa.RITests
 		public void RearPanelSwitchReachesTheDetectorAndItsStateComesBack()
 		{
 			RemoteW2414 driver = new RemoteW2414(null, "W2414#P7");
-			using (W2414RearPanel panel = new W2414RearPanel((IRemoteRI)driver))
+			using (W2414RearPanel panel = new W2414RearPanel(driver))
 			{
 				panel.Show();
 				Activate(panel);
@@ -264,7 +264,7 @@ namespace ElveZa.RITests
 			try
 			{
 				answer.Start();
-				Assert.IsTrue(W2414RIGlobals.ShowSetFlowCellTemp((IRemoteRI)driver, "40.0"));
+				Assert.IsTrue(W2414RIGlobals.ShowSetFlowCellTemp(driver, "40.0"));
 			}
 			finally
 			{
