@@ -67,8 +67,7 @@ namespace ElveZa
             if (!nm.StartsWith(BaseNamePrefix))
                 nm = BaseNamePrefix + nm;
 
-            ResourceManager rm = new ResourceManager(nm, a);
-            return rm;
+            return new ResourceManager(nm, a);
         }
 
         /// <summary>

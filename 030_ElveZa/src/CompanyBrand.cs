@@ -119,8 +119,7 @@ namespace ElveZa
 			{
 				GetSingleton();
 
-				string sHelp = theBrand.GetString("//HelpFiles/HelpFile[@type='main']");
-				return sHelp;
+				return theBrand.GetString("//HelpFiles/HelpFile[@type='main']");
 			}
 		}
 
@@ -130,8 +129,7 @@ namespace ElveZa
 			{
 				GetSingleton();
 
-				string sHelp = theBrand.GetString("//HelpFiles/HelpFile[@type='system']");
-				return sHelp;
+				return theBrand.GetString("//HelpFiles/HelpFile[@type='system']");
 			}
 		}
 
@@ -141,8 +139,7 @@ namespace ElveZa
 			{
 				GetSingleton();
 
-				string sHelp = theBrand.GetString("//HelpFiles/HelpFile[@type='standalone']");
-				return sHelp;
+				return theBrand.GetString("//HelpFiles/HelpFile[@type='standalone']");
 			}
 		}
 
@@ -152,8 +149,7 @@ namespace ElveZa
 			{
 				GetSingleton();
 
-				string sHelp = theBrand.GetString("//HelpFiles/HelpFile[@type='calculator']");
-				return sHelp;
+				return theBrand.GetString("//HelpFiles/HelpFile[@type='calculator']");
 			}
 		}
 

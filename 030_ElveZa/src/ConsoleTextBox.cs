@@ -343,8 +343,7 @@ namespace ElveZa
 				d = 0;
 			else if (!double.TryParse(this.Text, System.Globalization.NumberStyles.Any, AcquityResources.NumericFormat, out d))
 				d = 0;
-			float f = (float)d;
-			return f;
+			return (float)d;
 		}
 
 		/// <summary>
@@ -537,8 +536,7 @@ namespace ElveZa
                     {
                         string s = string.Format("F{0}", decimalPlaces);
                         // use invariant culture to force no culture-specific separators
-                        string s2 = d.ToString(s, System.Globalization.NumberFormatInfo.InvariantInfo);
-                        return s2;
+                        return d.ToString(s, System.Globalization.NumberFormatInfo.InvariantInfo);
                     }
                 }
             }
