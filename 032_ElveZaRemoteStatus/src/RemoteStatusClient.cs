@@ -126,8 +126,7 @@ namespace ElveZa.RemoteStatus
 					resolutionsInMS,
 					units);
 
-				RemoteBuffer buffer = new RemoteBuffer(remoteBuffer);
-				return buffer;
+				return new RemoteBuffer(remoteBuffer);
 			}
 
 			return null;
@@ -142,8 +141,7 @@ namespace ElveZa.RemoteStatus
 				IRemoteAMT amtInterface = amtServer.GetRemoteAMT(instrumentID);
 				if (amtInterface != null)
 				{
-					RemoteAMT amt = new RemoteAMT(amtInterface);
-					return amt;
+					return new RemoteAMT(amtInterface);
 				}
 			}
 
