@@ -521,8 +521,7 @@ namespace ElveZa
                 int lastIdx = (int)(timeDelta / m_channelHeaders[chIndex].resolution);
                 maxTime2 = minTime + lastIdx * m_channelHeaders[chIndex].resolution;
 
-                float[] values = GetDataRange(chIndex, time, maxTime2, maxTime2, out startDataIndex, out endDataIndex);
-                return values;
+                return GetDataRange(chIndex, time, maxTime2, maxTime2, out startDataIndex, out endDataIndex);
             }
         }
 
@@ -1674,8 +1673,7 @@ namespace ElveZa
                 // + 0.1*30 = 13.
                 float deltaY = (points[1] - points[0]) / res;
                 long deltaX = resultTime - realTime;
-                float returnValue = (float)(points[0] + deltaY * deltaX);
-                return returnValue;
+                return (float)(points[0] + deltaY * deltaX);
             }
         }
 
@@ -2465,8 +2463,7 @@ namespace ElveZa
         {
             // Headers sit back to back after the file preamble, each the marshalled size of
             // ChannelHeader.
-            int pos = m_offsetChannelHeaders + (chIndex * Marshal.SizeOf(typeof(ChannelHeader)));
-            return pos;
+            return m_offsetChannelHeaders + (chIndex * Marshal.SizeOf(typeof(ChannelHeader)));
         }
 
 
