@@ -355,8 +355,7 @@ namespace ElveZa
         {
             float size = ConsoleFontDef.GetFontSize(sizeRes);
             FontStyle fstyle = ConsoleFontDef.GetFontStyle(styleRes);
-            Font font = new Font(familyRes, size, fstyle);
-            return font;
+            return new Font(familyRes, size, fstyle);
         }
 
         private void print_Click(object sender, System.EventArgs e)

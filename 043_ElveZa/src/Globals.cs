@@ -1263,8 +1263,7 @@ namespace ElveZa
 				FormKey key = instrumentFormList.GetKey(i) as FormKey;
 				if (key.Key.StartsWith(instrumentType))
 				{
-					IFormManager mgr = instrumentFormList.GetByIndex(i) as IFormManager;
-					return mgr;
+					return instrumentFormList.GetByIndex(i) as IFormManager;
 				}
 			}
 			return null;

@@ -1336,8 +1336,7 @@ namespace ElveZa
 		{
 			float size = ConsoleFontDef.GetFontSize(sizeRes);
 			FontStyle style = ConsoleFontDef.GetFontStyle(styleRes);
-			Font f = new Font(familyRes, size, style);
-			return f;
+			return new Font(familyRes, size, style);
 		}
 
 		private void PrintView()

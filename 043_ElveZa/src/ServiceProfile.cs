@@ -480,8 +480,7 @@ namespace ElveZa
         private bool IsRunningAsLocalAdmin()
         {
             System.Security.Principal.WindowsPrincipal pricipal = new System.Security.Principal.WindowsPrincipal(System.Security.Principal.WindowsIdentity.GetCurrent());
-            bool hasAdministrativeRight = pricipal.IsInRole(System.Security.Principal.WindowsBuiltInRole.Administrator);
-            return hasAdministrativeRight; 
+            return pricipal.IsInRole(System.Security.Principal.WindowsBuiltInRole.Administrator);
         }
         /// <summary>
         /// A missing key or a missing EnableLUA value counts as UAC off. The cast assumes EnableLUA
