@@ -134,8 +134,7 @@ namespace ElveZa
 				GetSingleton();
 				// No default here: a missing HelpFile entry returns null, so callers must handle
 				// null.
-				String s = theBrand.GetString(@"//HelpFiles/HelpFile[@type='main']");
-				return s;
+				return theBrand.GetString(@"//HelpFiles/HelpFile[@type='main']");
 			}
 		}
 		public static String SystemHelpFile
@@ -143,8 +142,7 @@ namespace ElveZa
 			get
 			{
 				GetSingleton();
-				String s = theBrand.GetString(@"//HelpFiles/HelpFile[@type='system']");
-				return s;
+				return theBrand.GetString(@"//HelpFiles/HelpFile[@type='system']");
 			}
 		}
 		public static String StandaloneHelpFile
@@ -152,8 +150,7 @@ namespace ElveZa
 			get
 			{
 				GetSingleton();
-				String s = theBrand.GetString(@"//HelpFiles/HelpFile[@type='standalone']");
-				return s;
+				return theBrand.GetString(@"//HelpFiles/HelpFile[@type='standalone']");
 			}
 		}
 		public static String CalculatorHelpFile
@@ -161,8 +158,7 @@ namespace ElveZa
 			get
 			{
 				GetSingleton();
-				String s = theBrand.GetString(@"//HelpFiles/HelpFile[@type='calculator']");
-				return s;
+				return theBrand.GetString(@"//HelpFiles/HelpFile[@type='calculator']");
 			}
 		}
 

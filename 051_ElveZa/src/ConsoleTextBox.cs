@@ -371,8 +371,7 @@ namespace ElveZa
                                       out newValue))
                 newValue = 0; // Parse error
 
-            float result = (float)newValue;
-            return result;
+            return (float)newValue;
         }
 
         static public string OffText
@@ -509,8 +508,7 @@ namespace ElveZa
                     return offText;
 
                 string formatString = string.Format("F{0}", decimalPlaces);
-                string result = value.ToString(formatString, NumberFormatInfo.InvariantInfo);
-                return result;
+                return value.ToString(formatString, NumberFormatInfo.InvariantInfo);
             }
             set{
                 if (IsSimpleText)

@@ -148,8 +148,7 @@ namespace ElveZa
         /// </summary>
         public System.Drawing.Bitmap LedBitmap(SystemStatusControl.LEDImage led)
         {
-            System.Drawing.Bitmap returnBitmap = (System.Drawing.Bitmap)this.imageList1.Images[(int)led];
-            return returnBitmap;
+            return (System.Drawing.Bitmap)this.imageList1.Images[(int)led];
         }
 
         public SystemStatusControl.LEDImage Light
