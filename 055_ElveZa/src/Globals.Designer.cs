@@ -1407,8 +1407,7 @@ namespace ElveZa
 				FormKey ik = instrumentFormList.GetKey(i) as FormKey;
 				if (ik != null && ik.Key.StartsWith(instrumentType))
 				{
-					IFormManager fm = instrumentFormList.GetByIndex(i) as IFormManager;
-					return fm;
+					return instrumentFormList.GetByIndex(i) as IFormManager;
 				}
 			}
 			return null;

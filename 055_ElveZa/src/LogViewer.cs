@@ -1284,8 +1284,7 @@ namespace ElveZa {
         {
             float size = ConsoleFontDef.GetFontSize(sizeRes);
             FontStyle style = ConsoleFontDef.GetFontStyle(styleRes);
-            Font fon = new Font(familyRes, size, style);
-            return fon;
+            return new Font(familyRes, size, style);
         }
 
         /// <summary>
