@@ -847,17 +847,17 @@ namespace ElveZa
             long halfMaxTime = endTime + halfPeriod;
             long halfStartTime = currentTime - halfPeriod;
             InitGetData(chIndex, ref halfStartTime, ref halfMaxTime);
-            int i1 = 0;
+            int firstIndex = 0;
             int j = count;
             // zip past the start time, avoid values!
             if (startTime < halfStartTime)
             {
                 long differenceInTimes = halfStartTime - startTime;
-                i1 = (int)Math.Min(count, Math.Ceiling((double)differenceInTimes / period));
-                differenceInTimes = i1 * period;
+                firstIndex = (int)Math.Min(count, Math.Ceiling((double)differenceInTimes / period));
+                differenceInTimes = firstIndex * period;
                 currentTime += differenceInTimes;
             }
-            for (int i = i1; i < j; i++)
+            for (int i = firstIndex; i < j; i++)
             {
                 // do compression and interpolation
                 if (StatusCollator.CompressionType.Sampled == compression)
