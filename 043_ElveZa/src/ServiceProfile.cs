@@ -445,10 +445,10 @@ namespace ElveZa
             RegistryKey msinfo = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Shared Tools\MSInfo", false);
             if (msinfo != null)
             {
-                Object obj2 = msinfo.GetValue("Path");
-                if (obj2 != null)
+                Object msinfoPath = msinfo.GetValue("Path");
+                if (msinfoPath != null)
                 {
-                    String exe = (String)obj2;
+                    String exe = (String)msinfoPath;
                     files.Add("msinfo.txt", exe, "/report {OUTPUTFILE}");
                 }
             }
@@ -492,10 +492,10 @@ namespace ElveZa
             RegistryKey key = Registry.LocalMachine.OpenSubKey(path, false);
             if (key != null)
             {
-                Object obj2 = key.GetValue("EnableLUA");
+                Object enableLua = key.GetValue("EnableLUA");
                 int value = 0;
-                if (obj2 != null)
-                    value = (int)obj2;
+                if (enableLua != null)
+                    value = (int)enableLua;
                 if (value == 0)
                     return false;
                 return true;

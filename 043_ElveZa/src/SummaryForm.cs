@@ -392,23 +392,23 @@ namespace ElveZa
 
 			// create table of data
 			PropertyEnumerator root = propertyGrid.FirstProperty;
-			PropertySiblingEnumerator e2 = root.GetSiblingEnumerator();
+			PropertySiblingEnumerator siblings = root.GetSiblingEnumerator();
 			// The row count is an upper bound: descendants of every root entry plus one. In root
 			// mode a category shares its first property's row rather than taking its own.
 			int children = 1;
-			PropertyEnumerator child = e2.MoveFirst();
-			while (e2 != e2.RightBound)
+			PropertyEnumerator child = siblings.MoveFirst();
+			while (siblings != siblings.RightBound)
 			{
 				children += CountProperties(child);
-				child = e2.MoveNext();
+				child = siblings.MoveNext();
 			}
 
 			// Columns are category, property name and value.
 			Array data = Array.CreateInstance(typeof(string), 3, children);
 			List<Pair<int, BarGraph>> graphs = new List<Pair<int, BarGraph>>();
 			int row = 0;
-            child = e2.MoveFirst();
-            while (e2 != e2.RightBound)
+            child = siblings.MoveFirst();
+            while (siblings != siblings.RightBound)
 			{
                 if (addCategoriesAtRoot)
                     data.SetValue(child.Property.DisplayName, 0, row);
@@ -474,7 +474,7 @@ namespace ElveZa
                     AddTableAndGraphs(doc, data, graphs);
                     graphs.Clear();
                 }
-                child = e2.MoveNext();
+                child = siblings.MoveNext();
             }
             if (addCategoriesAtRoot)
                 AddTableAndGraphs(doc, data, graphs);
