@@ -423,7 +423,7 @@ namespace ElveZa
 
 		private static bool DoCheckInstrumentServerVersion(XmlNode n, string[] instrumentTypes)
 		{
-			bool bCheck1 = false;
+			bool matches = false;
 			string instrumentID = string.Empty;
 			if (n != null && n["ID"] != null) instrumentID = n["ID"].InnerText;
 			if ( string.IsNullOrEmpty(instrumentID) ) return false;
@@ -433,20 +433,20 @@ namespace ElveZa
 				{
 					if ( instType.Contains("#") && instType == instrumentID)
 					{
-						bCheck1 = true;
+						matches = true;
                         break;
 					}
 					int indexOfPound = instrumentID.IndexOf('#');
 					if (indexOfPound > 0) instrumentID = instrumentID.Substring(0, indexOfPound);
 					if ( instType == instrumentID)
 					{
-						bCheck1 = true;
+						matches = true;
 						break;
 					}
 				}
 			}
-			else bCheck1 = true;
-			return bCheck1;
+			else matches = true;
+			return matches;
 		}
 
 		/// <summary>

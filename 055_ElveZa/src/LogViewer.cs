@@ -1054,8 +1054,8 @@ namespace ElveZa {
 				// Fills the details pane for the row that is current after rebinding.
 				dataGrid1_CurrentCellChanged(dataGrid1, EventArgs.Empty);
 	                    
-			} catch( Exception e1 ) {			// failing would create dialog box - too messy, so ignore
-				TraceLog.WriteException(e1);
+			} catch( Exception ex ) {			// failing would create dialog box - too messy, so ignore
+				TraceLog.WriteException(ex);
 			}
 		}
 		/// <summary>

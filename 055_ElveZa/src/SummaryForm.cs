@@ -393,20 +393,20 @@ namespace ElveZa
             VisualHint.SmartPropertyGrid.PropertyEnumerator children = pe.Children;
             int total = children.Count;
 
-            ArrayList list1 = new ArrayList();
-            ArrayList list2 = new ArrayList();
+            ArrayList xlabels = new ArrayList();
+            ArrayList values = new ArrayList();
 
 
             VisualHint.SmartPropertyGrid.PropertyEnumerator node = children.MoveFirst();
 
             // Add zero to the X axis data.
-            list1.Add("0");
+            xlabels.Add("0");
 
             for(;children != children.RightBound;)
             {
                 // Each child's Tag is the AxisInfo set when the value was added.
-                list1.Add((node.Property.Tag as AxisInfo).tickMark);
-                list2.Add(node.Property.Value.GetValue());
+                xlabels.Add((node.Property.Tag as AxisInfo).tickMark);
+                values.Add(node.Property.Value.GetValue());
                 node=children.MoveNext();
             }
 
@@ -432,8 +432,8 @@ namespace ElveZa
             bargraph.YUnits = (pe.Property.Tag as ListInfo).yLabel;
             bargraph.XUnits = (pe.Property.Tag as ListInfo).xLabel;
             
-            bargraph.XLabels =(string[])(list1.ToArray(typeof(string)));
-            bargraph.Values =  (float[])(list2.ToArray(typeof(float)));
+            bargraph.XLabels =(string[])(xlabels.ToArray(typeof(string)));
+            bargraph.Values =  (float[])(values.ToArray(typeof(float)));
             bargraph.Render();
 
             return bargraph;

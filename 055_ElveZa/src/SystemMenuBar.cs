@@ -339,14 +339,14 @@ namespace ElveZa
 							int selectionCount = 0;
 							foreach( Int32 index in sorted )
 							{
-								IInstrumentBase2 i2 = ht[index] as IInstrumentBase2;
-								if( i2 != null )
+								IInstrumentBase2 instrument = ht[index] as IInstrumentBase2;
+								if( instrument != null )
 								{
 									object[] objs = new object[bi.OnToolButton.Values.Count];
 									bi.OnToolButton.Values.CopyTo( objs, 0 );
 									foreach( object obj in objs )
 									{
-										if( ( (RoleDelegate)obj ).remote.Name == i2.Name )
+										if( ( (RoleDelegate)obj ).remote.Name == instrument.Name )
 										{
 											// The selection is keyed 0, 1, 2, ... in
 											// panel-position order, so the chooser lists
