@@ -1769,9 +1769,9 @@ namespace ElveZa
         {
             // find the offset of the output for the dataIndex, mod the circular buffer range (end - start)...
             // find the end of the read and insure that we don't read past the end of the circular buffer
-            long loc = m_channelHeaders[chIndex].startCircular + (dataIndex * 4);
+            long loc = m_channelHeaders[chIndex].startCircular + (dataIndex * sizeofFloat);
             // The end location is now 1 based rather than 0.
-            long end = loc + ((count - 1) * 4);
+            long end = loc + ((count - 1) * sizeofFloat);
             lock (m_stream)
             {
                 long datacode = 0;
@@ -1791,11 +1791,11 @@ namespace ElveZa
                     // can't read past the end of the data, or will get weird values
                     if (loc < m_channelHeaders[chIndex].endCircular)
                     {
-                        delta = (m_channelHeaders[chIndex].endCircular - loc) / 4;
+                        delta = (m_channelHeaders[chIndex].endCircular - loc) / sizeofFloat;
                     }
                     else
                     {
-                        delta = (m_channelHeaders[chIndex].endData - loc) / 4;
+                        delta = (m_channelHeaders[chIndex].endData - loc) / sizeofFloat;
                     }
 
                     // no more valid data to read
@@ -1810,12 +1810,12 @@ namespace ElveZa
                         scan = delta;
                     }
 
-                    long toread = scan * 4;
+                    long toread = scan * sizeofFloat;
                     // Reads are made in chunks of at most 4096 bytes through a reused byte array.
                     if (toread > 4096)
                     {
                         toread = 4096;
-                        scan = toread / 4;
+                        scan = toread / sizeofFloat;
                     }
 
                     if (((m_bytesRead == null)) || (m_bytesRead.Length < toread))
@@ -1825,7 +1825,7 @@ namespace ElveZa
 
                     m_reader.BaseStream.Seek(loc, SeekOrigin.Begin);
                     m_reader.Read(m_bytesRead, 0, (int)toread);
-                    Buffer.BlockCopy(m_bytesRead, 0, sourceData, (int)datacode * 4, (int)toread);
+                    Buffer.BlockCopy(m_bytesRead, 0, sourceData, (int)datacode * sizeofFloat, (int)toread);
                     datacode += scan;
                     loc += toread;
                 }
@@ -1853,7 +1853,7 @@ namespace ElveZa
                     // the last value is the endCircular - sizeof(float), since the endCircular
                     // always points one past the last value in the circular buffer.  Therefore,
                     // we just read that value
-                    m_reader.BaseStream.Seek(m_channelHeaders[chIndex].endCircular - 4, SeekOrigin.Begin);
+                    m_reader.BaseStream.Seek(m_channelHeaders[chIndex].endCircular - sizeofFloat, SeekOrigin.Begin);
                     return m_reader.ReadSingle();
                 }
             }
@@ -2038,7 +2038,7 @@ namespace ElveZa
                 }
                 // If the occupied bytes plus the new ones reach the region size, the oldest
                 // samples are overwritten and the start must be moved after the write.
-                if ((count + (values.Length * 4)) >= (m_channelHeaders[chIndex].endData - m_channelHeaders[chIndex].startData))
+                if ((count + (values.Length * sizeofFloat)) >= (m_channelHeaders[chIndex].endData - m_channelHeaders[chIndex].startData))
                 {
                     bReset = true;
                 }
@@ -2052,15 +2052,15 @@ namespace ElveZa
                         int toWrite = values.Length - i;
 
                         // can't write past the end of the data, need to wrap back to the start
-                        int inc = (m_channelHeaders[chIndex].endData - m_channelHeaders[chIndex].endCircular) / 4;
+                        int inc = (m_channelHeaders[chIndex].endData - m_channelHeaders[chIndex].endCircular) / sizeofFloat;
                         if (inc < toWrite)
                         {
                             toWrite = inc;
                         }
 
-                        int write = toWrite * 4;
+                        int write = toWrite * sizeofFloat;
                         byte[] bytes = new byte[write];
-                        Buffer.BlockCopy(values, i * 4, bytes, 0, write);
+                        Buffer.BlockCopy(values, i * sizeofFloat, bytes, 0, write);
 
                         // move to current location
                         m_writer.Seek(m_channelHeaders[chIndex].endCircular, SeekOrigin.Begin);
@@ -2200,7 +2200,7 @@ namespace ElveZa
 
                                         // since we know this data is good, make sure range is valid
                                         int dataCount = (int)(m_maxBufferTime / m_resolutions[i]) + 1;
-                                        int byteCount = dataCount * 4;
+                                        int byteCount = dataCount * sizeofFloat;
                                         if (m_channelHeaders[i].endData != (m_channelHeaders[i].startData + byteCount))
                                         {
                                             break;
@@ -2399,7 +2399,7 @@ namespace ElveZa
                     // find how many bytes we need to store for the data in the sample...
                     // need to add one extra location for when the buffer time allows for wrapping
                     int dataCount = (int)(m_maxBufferTime / m_resolutions[i]) + 1;
-                    int byteCount = dataCount * 4;
+                    int byteCount = dataCount * sizeofFloat;
 
                     // now, seek over to the endData, this will actually create the entire file quite efficiently...
                     m_writer.Seek(byteCount, SeekOrigin.Current);
