@@ -233,7 +233,7 @@ namespace ElveZa
 		/// </summary>
 		public bool UseLongName
 		{
-			set { controlType.InvokeMember( "UseLongName", BindingFlags.SetProperty, null, controlPanel, new object[] { (bool) value } ); }
+			set { controlType.InvokeMember( "UseLongName", BindingFlags.SetProperty, null, controlPanel, new object[] { value } ); }
 			get
 			{
 				bool? result = (bool?) controlType.InvokeMember( "UseLongName", BindingFlags.GetProperty, null, controlPanel, null );
@@ -243,7 +243,7 @@ namespace ElveZa
 
 		public bool RoundedCorners
 		{
-			set { controlType.InvokeMember( "RoundedCorners", BindingFlags.SetProperty, null, controlPanel, new object[] { (bool) value } ); }
+			set { controlType.InvokeMember( "RoundedCorners", BindingFlags.SetProperty, null, controlPanel, new object[] { value } ); }
 			get
 			{
 				bool? result = (bool?) controlType.InvokeMember( "RoundedCorners", BindingFlags.GetProperty, null, controlPanel, null );
