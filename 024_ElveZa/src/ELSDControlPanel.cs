@@ -379,9 +379,9 @@ namespace ElveZa
             this.Exclusive = (node["IsExclusive"].InnerText == "true");
 
           string lampState = node["Lamp"].InnerText;
-          bLampOn = (((System.Xml.XmlNode)node["Lamp"]).InnerText == lampStateOn);
+          bLampOn = (node["Lamp"].InnerText == lampStateOn);
           // Any lamp text other than the on or off enumeration is treated as a lamp error.
-          bLampError = !bLampOn && (((System.Xml.XmlNode)node["Lamp"]).InnerText != Resources.GetICSEnumeration("tLampState", "LampOff_0"));
+          bLampError = !bLampOn && (node["Lamp"].InnerText != Resources.GetICSEnumeration("tLampState", "LampOff_0"));
           // The lamp button is usable only when online, not held exclusively, and not in error.
           bLampAvailable = this.OnLine && !this.Exclusive && !bLampError;
           this.SetLampControl(bLampOn, bLampAvailable, bLampError);

@@ -994,7 +994,7 @@ namespace ElveZa {
 			{
 				if (iRemoteELSD != null)
 				{
-					string statusString = (string)iRemoteELSD.ELSDStatusXml;
+					string statusString = iRemoteELSD.ELSDStatusXml;
 					statusObject = statusString;
 
 					// Get the temperatures in separate calls as they return values and return values do not get marshalled in simulation.
@@ -1047,7 +1047,7 @@ namespace ElveZa {
 				// the real time update button.  The image changes based on whether this
 				// form is doing a real time update or not
 				toolbar.SetButtonImage(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, (short)(ELSDPlot.EnableUpdates ? 1 : 0));
-                toolbar.EnableButton((ConsoleToolBar.ToolButton)(ConsoleToolBar.ToolButton.PlotRealtimeUpdate), (base.Offline == false));
+                toolbar.EnableButton(ConsoleToolBar.ToolButton.PlotRealtimeUpdate, (base.Offline == false));
 
 				// We want the Stop Flow button to be enabled whenever LC flow is on, even if the
 				// Instrument is Offline or Exclusive.  This is to allow the user to stop the pump
@@ -1305,7 +1305,7 @@ namespace ElveZa {
 		#region IE General Methods 
 		private void MenuItemNotExclusive(object sender, System.EventArgs e)
 		{
-			bool isAvailable = !(bool)iRemoteELSD.IsExclusive;
+			bool isAvailable = !iRemoteELSD.IsExclusive;
 			((MenuCommand)sender).Enabled = isAvailable;
 		}
 
@@ -1318,7 +1318,7 @@ namespace ElveZa {
 			}
 			else
 			{
-				bool isAvailable = (bool)iRemoteELSD.IsAvailable;
+				bool isAvailable = iRemoteELSD.IsAvailable;
 				((MenuCommand)sender).Enabled = isAvailable;
 			}
 		}
@@ -1331,7 +1331,7 @@ namespace ElveZa {
 			}
 			else
 			{
-				bool isAvailable = (bool)iRemoteELSD.IsOnLine;
+				bool isAvailable = iRemoteELSD.IsOnLine;
 				((MenuCommand)sender).Enabled = isAvailable;
 			}
 		}

@@ -49,8 +49,8 @@ namespace ElveZa
 				dlg.Maximum					= 50000;
 				
 				if(dlg.ShowDialog() == DialogResult.OK)
-					// (float)(int) done to interpret PMI setting as an int.
-					iRemoteELSD.SetLampHoursThreshold((float)(int)dlg.Setting);
+					// (int) done to interpret PMI setting as an int.
+					iRemoteELSD.SetLampHoursThreshold((int)dlg.Setting);
 			}
 			catch(Exception ex)
 			{
