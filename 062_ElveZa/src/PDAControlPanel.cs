@@ -266,7 +266,7 @@ namespace ElveZa
                 if (iRemotePDA != null)
                 {
                     string statusXml = ElveZa.InstrumentGlobals<IRemotePDA>.StatusXml(InstrumentID);
-                    statusObject = (object)statusXml;
+                    statusObject = statusXml;
                 }
             }
             catch(Exception e)

@@ -1186,7 +1186,7 @@ namespace ElveZa
     protected void OnMenuScan (object sender, System.EventArgs e)
     //----------------------
     {
-      RequestExWrap veri = new RequestExWrap((Form) new PDANewScan (this.iRemotePDA), iRemotePDA);
+      RequestExWrap veri = new RequestExWrap(new PDANewScan (this.iRemotePDA), iRemotePDA);
       veri.Execute();
       PDAGlobals.Compat(iRemotePDA.Name).ResetAllDiagnostics();
     }
@@ -1224,13 +1224,13 @@ namespace ElveZa
     protected void OnMaintainLamp (object sender, System.EventArgs e)
     //----------------------
     {
-      RequestExWrap veri = new RequestExWrap((Form) new PDAChangeLamp (this.iRemotePDA), iRemotePDA);
+      RequestExWrap veri = new RequestExWrap(new PDAChangeLamp (this.iRemotePDA), iRemotePDA);
       veri.Execute();
     }
 
     protected void OnCalibrate (object sender, System.EventArgs e)
     {
-        RequestExWrap veri = new RequestExWrap((Form) new PDACalibrateWavelength (this.iRemotePDA), iRemotePDA);
+        RequestExWrap veri = new RequestExWrap(new PDACalibrateWavelength (this.iRemotePDA), iRemotePDA);
         veri.Execute();
         PDAGlobals.Compat(iRemotePDA.Name).ResetAllDiagnostics();
     }
@@ -1244,28 +1244,28 @@ namespace ElveZa
 
     protected void OnReadEnergy (object sender, System.EventArgs e)
     {
-      RequestExWrap veri = new RequestExWrap((Form) new PDAReadEnergy (iRemotePDA, Globals.isServiceMode), iRemotePDA);
+      RequestExWrap veri = new RequestExWrap(new PDAReadEnergy (iRemotePDA, Globals.isServiceMode), iRemotePDA);
       veri.Execute();
       PDAGlobals.Compat(iRemotePDA.Name).ResetAllDiagnostics();
     }
 
     protected void OnMercuryCalibration (object sender, System.EventArgs e)
     {
-      RequestExWrap veri = new RequestExWrap((Form) new PDAMercuryCalibration (this.iRemotePDA), iRemotePDA);
+      RequestExWrap veri = new RequestExWrap(new PDAMercuryCalibration (this.iRemotePDA), iRemotePDA);
       veri.Execute();
       PDAGlobals.Compat(iRemotePDA.Name).ResetAllDiagnostics();
     }
 
     protected void OnErbiumCalibration (object sender, System.EventArgs e)
     {
-      RequestExWrap veri = new RequestExWrap((Form) new PDAErbiumCalibration (iRemotePDA, Globals.isServiceMode), iRemotePDA);
+      RequestExWrap veri = new RequestExWrap(new PDAErbiumCalibration (iRemotePDA, Globals.isServiceMode), iRemotePDA);
       veri.Execute();
       PDAGlobals.Compat(iRemotePDA.Name).ResetAllDiagnostics();
     }
 
     protected void OnRecallSetCalibrationConst (object sender, System.EventArgs e)
     {
-      RequestExWrap veri = new RequestExWrap((Form) new RecallSetCalConstants (iRemotePDA, Globals.isServiceMode), iRemotePDA);
+      RequestExWrap veri = new RequestExWrap(new RecallSetCalConstants (iRemotePDA, Globals.isServiceMode), iRemotePDA);
       veri.Execute();
     }
 
@@ -1288,12 +1288,12 @@ namespace ElveZa
     {
         if (PDAGlobals.Compat(iRemotePDA.Name).SupportsReducedIO)
         {
-          RequestExWrap veri = new RequestExWrap((Form) new PDARearPanelReduced (this.iRemotePDA), iRemotePDA);
+          RequestExWrap veri = new RequestExWrap(new PDARearPanelReduced (this.iRemotePDA), iRemotePDA);
           veri.Execute();
         }
         else
         {
-          RequestExWrap veri = new RequestExWrap((Form) new PDARearPanel (this.iRemotePDA), iRemotePDA);
+          RequestExWrap veri = new RequestExWrap(new PDARearPanel (this.iRemotePDA), iRemotePDA);
           veri.Execute();
         }
     }
@@ -1476,14 +1476,14 @@ namespace ElveZa
 
     private void troubleshootNoiseAndDrift_Click (object sender, System.EventArgs e)
     {
-      RequestExWrap veri = new RequestExWrap((Form) new NoiseDriftDiagSimplified (this.iRemotePDA), iRemotePDA);
+      RequestExWrap veri = new RequestExWrap(new NoiseDriftDiagSimplified (this.iRemotePDA), iRemotePDA);
       veri.Execute();
       PDAGlobals.Compat(iRemotePDA.Name).ResetAllDiagnostics();
     }
 
     private void OnVerifyCalibration(object sender, System.EventArgs e)
     {
-      RequestExWrap veri = new RequestExWrap((Form) new PDACalibrationVerification (this.iRemotePDA), iRemotePDA);
+      RequestExWrap veri = new RequestExWrap(new PDACalibrationVerification (this.iRemotePDA), iRemotePDA);
       veri.Execute();
       PDAGlobals.Compat(iRemotePDA.Name).ResetAllDiagnostics();
     }

@@ -110,7 +110,7 @@ namespace ElveZa
                     // Truncated to whole hours before sending, e.g. 1500.7 becomes 1500.
                     int result = (int)maintForm.Setting;
                     // With no RemotePDA assigned this throws, and the exception is logged.
-                    iRemotePDA.SetLampHoursThreshold((float)result);
+                    iRemotePDA.SetLampHoursThreshold(result);
                 }
             }
             catch (Exception ex)

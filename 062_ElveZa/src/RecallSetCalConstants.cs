@@ -411,8 +411,8 @@ namespace ElveZa
         /// </summary>
         private void ctrlLambda1_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            float min = (float) 0;
-            float max = (float) 0;
+            float min = 0;
+            float max = 0;
 
             float doubVal;
             String errString;
@@ -423,8 +423,8 @@ namespace ElveZa
 
         private void ctrlLambda512_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            float min = (float) 0;
-            float max = (float) 0;
+            float min = 0;
+            float max = 0;
 
             float doubVal;
             String errString;

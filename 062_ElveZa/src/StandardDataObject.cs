@@ -168,7 +168,7 @@ namespace ElveZa
             char c2 = '.';
             ushort headLenCount = 0;
             Queue unitQueue = new Queue();
-            sbyte zsbyte = (sbyte)0;
+            sbyte zsbyte = 0;
 
             
             // Length of the header

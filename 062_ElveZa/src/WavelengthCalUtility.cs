@@ -103,7 +103,7 @@ namespace ElveZa
 			for (int index = start; index < searchTo && index < energyList.Length; index++)
 			{
 				if (temp < energyList[index])
-					temp = (float)energyList[index];
+					temp = energyList[index];
 			}
 
 			returnVal = temp;
@@ -121,7 +121,7 @@ namespace ElveZa
 			for (int index = start; index < searchTo && index < energyList.Length; index++)
 			{
 				if (temp < energyList[index])
-					temp = (float)energyList[index];
+					temp = energyList[index];
 			}
 
 			returnVal = temp;
@@ -927,7 +927,7 @@ namespace ElveZa
 				}
 				// This weight is 1/sqrt(sig), not 1/sig^2. With every sig equal to 1 it reduces to
 				// 1 and the fit is unweighted.
-				sig2i = (float) (1.0/Math.Sqrt((float)(sig[i])));		// 1.0 / sqrt(sigma)
+				sig2i = (float) (1.0/Math.Sqrt(sig[i]));		// 1.0 / sqrt(sigma)
 				for (j = 0, l = 1; l <= ma; l++){
 					if (ia[l] != 0){
 						wt = afunc[l] * sig2i;

@@ -519,7 +519,7 @@ namespace ElveZa
 			}
 			set
 			{
-				exposureTime = (float)value;
+				exposureTime = value;
 			}
 		}
 		public bool SubractDarkCurrent

@@ -349,10 +349,10 @@ namespace ElveZa
 				}
 
 				// Widths
-				refTransportData.widthArray[0] = (float)PeakSizer((double)refTransportData.locationArray[0], ref gstemp);
+				refTransportData.widthArray[0] = (float)PeakSizer(refTransportData.locationArray[0], ref gstemp);
 				for (int iLine = 1; iLine < numCalibrationLines; iLine++)
 				{
-					refTransportData.widthArray[iLine] = (float)PeakSizer((double)refTransportData.locationArray[iLine], ref gltemp);
+					refTransportData.widthArray[iLine] = (float)PeakSizer(refTransportData.locationArray[iLine], ref gltemp);
 				}
 			}
 			else // make use of the rapid acquisition.
@@ -366,7 +366,7 @@ namespace ElveZa
 				// Widths
 				for (int iLine = 0; iLine < numCalibrationLines; iLine++)
 				{
-					refTransportData.widthArray[iLine] = (float)PeakSizer((double)refTransportData.locationArray[iLine], ref grtemp);
+					refTransportData.widthArray[iLine] = (float)PeakSizer(refTransportData.locationArray[iLine], ref grtemp);
 				}
 			}
 		}

@@ -248,7 +248,7 @@ namespace PdaDataTypes
         public float ExposureTime
         {
             get { return exposureTime; }
-            set { exposureTime = (float)value; }
+            set { exposureTime = value; }
         }
 
         public DateTime TimeStamp
@@ -576,7 +576,7 @@ namespace PdaDataTypes
 
             for (int i = 0; i < mDataCount; i++)
             {
-                mDataConverted[i] = (float)(mData[i]);
+                mDataConverted[i] = mData[i];
             }
         }
 
@@ -678,7 +678,7 @@ namespace PdaDataTypes
             if (mDataNormalized == true)
                 point = new PdaDataPoint(mTimeStamp, mNormalizedData[index]);
             else
-                point = new PdaDataPoint(mTimeStamp, (float)mData[index]);
+                point = new PdaDataPoint(mTimeStamp, mData[index]);
 
             return point;
         }
@@ -690,7 +690,7 @@ namespace PdaDataTypes
             mNormalizedData = new float[mData.GetLength(0)];
             for (int i = 0; i < mData.GetLength(0); i++)
             {
-                mNormalizedData[i] = (float)(mData[i] / normalization_factor);
+                mNormalizedData[i] = mData[i] / normalization_factor;
             }
             return (float[])mNormalizedData.Clone();
         }
@@ -710,7 +710,7 @@ namespace PdaDataTypes
                 for (int i = 0; i < mData.GetLength(0); i++)
                 {
                     // An int divided by a float, so the division is done in floating point.
-                    mNormalizedData[i] = (float)(mData[i] / normalization_factor);
+                    mNormalizedData[i] = mData[i] / normalization_factor;
                 }
                 mDataNormalized = true;
             }
