@@ -415,7 +415,7 @@ namespace ElveZa
                 // call tries again.
                 try
                 {
-                    string RemoteXml = (this.iRemotePDA as IInstrumentBase).StatusXml;
+                    string RemoteXml = this.iRemotePDA.StatusXml;
                     XmlDocument doc = new XmlDocument();
                     doc.LoadXml(RemoteXml);
                     XmlNode root = doc.DocumentElement;
@@ -445,7 +445,7 @@ namespace ElveZa
         {
             get
             {
-                return this.iRemotePDA as IInstrumentBase;
+                return this.iRemotePDA;
             }
         }
 
@@ -560,7 +560,7 @@ namespace ElveZa
                     // The version comes from the IcsVersion element of the configuration XML. It
                     // is cached only when found, so a missing element or empty configuration is
                     // read again on the next call.
-                    string configXml = ((IInstrumentBase)iRemotePDA).ConfigurationXml;
+                    string configXml = iRemotePDA.ConfigurationXml;
                     if (!string.IsNullOrEmpty(configXml))
                     {
                         XmlDocument doc = new XmlDocument();
@@ -715,7 +715,7 @@ namespace ElveZa
                 // 1.40–1.49 servers. Every other server gets the fallback value.
                 if (IsServer130 || IsServer140(false))
                 {
-                    return ((IRemotePDA)iRemotePDA).PDAName;
+                    return iRemotePDA.PDAName;
                 }
                 return "";
             }
@@ -730,7 +730,7 @@ namespace ElveZa
             {
                 if (IsServer130 || IsServer140(false))
                 {
-                    return ((IRemotePDA)iRemotePDA).PDAConfig;
+                    return iRemotePDA.PDAConfig;
                 }
                 return "";
             }
@@ -745,7 +745,7 @@ namespace ElveZa
             {
                 if (IsServer130 || IsServer140(false))
                 {
-                    return ((IRemotePDA)iRemotePDA).PDAStatusXml;
+                    return iRemotePDA.PDAStatusXml;
                 }
                 return "";
             }
@@ -758,7 +758,7 @@ namespace ElveZa
         {
             if (IsServer130 || IsServer140(false))
             {
-                ((IRemotePDA)iRemotePDA).AbortPDA();
+                iRemotePDA.AbortPDA();
             }
         }
 
@@ -824,7 +824,7 @@ namespace ElveZa
                 //assign to the actual instrument also, so its XML includes it, if and when
                 if (iRemotePDA != null && !IsServer130 && !IsServer140(false))
                 {
-                    (iRemotePDA as IInstrumentBase).ProductName = value;
+                    iRemotePDA.ProductName = value;
                 }
                 // The local copy is always kept, so the getter works on every server version. The
                 // instrument itself is given the name only when iRemotePDA exists and the server

@@ -147,7 +147,7 @@ namespace ElveZa
 
         // If the remote object does not implement IInstrumentBase, the cast gives null and this
         // throws. The exception reaches update(), which logs it and sleeps an extra second.
-        bool avail = (iremote as IInstrumentBase).IsAvailable;
+        bool avail = iremote.IsAvailable;
         // These two fields are written without SyncRoot, unlike the status fields.
         cachedIsAvailable = avail;
         cachedRoleName = rn;
@@ -252,9 +252,9 @@ namespace ElveZa
         return;
       // All three values are read outside the lock, so slow remote calls never block UI readers.
       // Only the assignment of the cached values is locked.
-      string sxml = (RemoteInstance as IInstrumentBase).StatusXml;
-      bool online = (RemoteInstance as IInstrumentBase).IsOnLine;
-      bool excl = (RemoteInstance as IInstrumentBase).IsExclusive;
+      string sxml = RemoteInstance.StatusXml;
+      bool online = RemoteInstance.IsOnLine;
+      bool excl = RemoteInstance.IsExclusive;
 
       // The three values are published together, so readers never see status from one poll mixed
       // with online or exclusive values from another.
@@ -282,7 +282,7 @@ namespace ElveZa
           {
             if (_RemoteInstance != null)
             {
-              _ConfigID = (_RemoteInstance as IInstrumentBase).Name;
+              _ConfigID = _RemoteInstance.Name;
             }
           }
           catch (Exception ex)

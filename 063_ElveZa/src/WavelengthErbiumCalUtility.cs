@@ -72,7 +72,7 @@ namespace ElveZa
         public float ExposureTime
         {
             get { return exposureTime; }
-            set { exposureTime = (float)value; }
+            set { exposureTime = value; }
         }
                 
         /////////////////////////////////////////////////////////////////

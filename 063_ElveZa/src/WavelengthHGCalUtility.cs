@@ -343,11 +343,11 @@ namespace ElveZa
         {
             if (!rapidAcquisition)
             {
-                refTransportData.locationArray[0] = (float)PeakFinderPoly(lineData[0].Pixel, lineData[0].Width, ref gstemp, POLYFITSIZE.THREEPOINT, 100.0f);
+                refTransportData.locationArray[0] = PeakFinderPoly(lineData[0].Pixel, lineData[0].Width, ref gstemp, POLYFITSIZE.THREEPOINT, 100.0f);
 
                 for (int i = 1; i < numCalibrationLines; i++)
                 {
-                    refTransportData.locationArray[i] = (float)PeakFinderPoly(lineData[i].Pixel, lineData[i].Width, ref gltemp, POLYFITSIZE.THREEPOINT, 100.0f);
+                    refTransportData.locationArray[i] = PeakFinderPoly(lineData[i].Pixel, lineData[i].Width, ref gltemp, POLYFITSIZE.THREEPOINT, 100.0f);
                 }
 
                 refTransportData.widthArray[0] = (float)PeakSizer(refTransportData.locationArray[0], ref gstemp);
@@ -360,7 +360,7 @@ namespace ElveZa
             {
                 for (int i = 0; i < numCalibrationLines; i++)
                 {
-                    refTransportData.locationArray[i] = (float)PeakFinderPoly(lineData[i].Pixel, lineData[i].Width, ref grtemp, POLYFITSIZE.THREEPOINT, 100.0f);
+                    refTransportData.locationArray[i] = PeakFinderPoly(lineData[i].Pixel, lineData[i].Width, ref grtemp, POLYFITSIZE.THREEPOINT, 100.0f);
                 }
 
 
