@@ -330,7 +330,7 @@ namespace ElveZa
 				{
 					// The status is parsed but not used. A read or parse failure skips creation,
 					// and a null array is returned until a later call succeeds.
-					String statusxml = ((IInstrumentBase)iRemoteRI).StatusXml;
+					String statusxml = iRemoteRI.StatusXml;
 					XmlDocument doc = new XmlDocument();
 					doc.LoadXml(statusxml);
 					XmlNode status = doc.DocumentElement;
