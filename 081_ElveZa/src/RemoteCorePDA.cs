@@ -162,7 +162,7 @@ namespace ElveZa
 
                 try
                 {
-                    XmlNode pdaRootNode = (XmlNode)configXmlDoc.DocumentElement;
+                    XmlNode pdaRootNode = configXmlDoc.DocumentElement;
                     serNo = pdaRootNode["SerialNumber"].InnerText;
                 }
                 catch (Exception ex)
@@ -199,7 +199,7 @@ namespace ElveZa
 
                 try
                 {
-                    XmlNode pdaRootNode = (XmlNode)configXmlDoc.DocumentElement;
+                    XmlNode pdaRootNode = configXmlDoc.DocumentElement;
                     swVer = pdaRootNode["FirmwareVersion"].InnerText;
                 }
                 catch (Exception ex)
@@ -220,7 +220,7 @@ namespace ElveZa
             {
                 try
                 {
-                    XmlNode pdaRootNode = (XmlNode)configXmlDoc.DocumentElement;
+                    XmlNode pdaRootNode = configXmlDoc.DocumentElement;
 
                     // Any DetectorType text other than the three listed, or a missing element,
                     // maps to Unknown.
@@ -250,7 +250,7 @@ namespace ElveZa
             {
                 try
                 {
-                    XmlNode pdaRootNode = (XmlNode)configXmlDoc.DocumentElement;
+                    XmlNode pdaRootNode = configXmlDoc.DocumentElement;
 
                     // TUV and unknown types get 500 and DUV and PDA get 800. The same 500 is used
                     // when the configuration cannot be read.
@@ -284,7 +284,7 @@ namespace ElveZa
                 bool shutterIdleEnabled = true;
                 try
                 {
-                    XmlNode pdaRootNode = (XmlNode)configXmlDoc.DocumentElement;
+                    XmlNode pdaRootNode = configXmlDoc.DocumentElement;
                     shutterIdleEnabled = pdaRootNode["ShutterIdleEnabled"].InnerText == "true";
                 }
                 catch (Exception ex)
@@ -306,7 +306,7 @@ namespace ElveZa
                 bool supportsReducedIO = true;
                 try
                 {
-                    XmlNode pdaRootNode = (XmlNode)configXmlDoc.DocumentElement;
+                    XmlNode pdaRootNode = configXmlDoc.DocumentElement;
                     supportsReducedIO = pdaRootNode["SupportsReducedIO"].InnerText == "true";
                 }
                 catch (Exception ex)
@@ -329,7 +329,7 @@ namespace ElveZa
                 bool supportsTempControl = true;
                 try
                 {
-                    XmlNode pdaRootNode = (XmlNode)configXmlDoc.DocumentElement;
+                    XmlNode pdaRootNode = configXmlDoc.DocumentElement;
                     supportsTempControl = pdaRootNode["SupportsTempControl"].InnerText == "true";
                 }
                 catch (Exception ex)
@@ -352,7 +352,7 @@ namespace ElveZa
                 bool supportsLampMemDevice = true;
                 try
                 {
-                    XmlNode pdaRootNode = (XmlNode)configXmlDoc.DocumentElement;
+                    XmlNode pdaRootNode = configXmlDoc.DocumentElement;
                     supportsLampMemDevice = pdaRootNode["SupportsLampMemDevice"].InnerText == "true";
                 }
                 catch (Exception ex)
@@ -375,7 +375,7 @@ namespace ElveZa
                 bool supportsFlowCellMemDevice = true;
                 try
                 {
-                    XmlNode pdaRootNode = (XmlNode)configXmlDoc.DocumentElement;
+                    XmlNode pdaRootNode = configXmlDoc.DocumentElement;
                     supportsFlowCellMemDevice = pdaRootNode["SupportsFlowCellMemDevice"].InnerText == "true";
                 }
                 catch (Exception ex)
@@ -528,7 +528,7 @@ namespace ElveZa
                     string xmlContents = pdaStatusXml;
                     System.Xml.XmlDocument xmlContainer = new System.Xml.XmlDocument();
                     xmlContainer.LoadXml(xmlContents);
-                    System.Xml.XmlNode pdaRootNode = (XmlNode)xmlContainer.DocumentElement;
+                    System.Xml.XmlNode pdaRootNode = xmlContainer.DocumentElement;
 
                     // Without a valid identity, icsName is never set and the enumeration lookups
                     // cannot be made, so the busy flags keep their last values.
@@ -1512,7 +1512,7 @@ namespace ElveZa
         {
             System.Xml.XmlDocument commandContainer = new System.Xml.XmlDocument();
             commandContainer.LoadXml(commandXml);
-            System.Xml.XmlNode commandRootNode = (XmlNode)commandContainer.DocumentElement;
+            System.Xml.XmlNode commandRootNode = commandContainer.DocumentElement;
 
             // Now pass accepted commands along as direct calls to engines.  
             if (commandRootNode.Name == "SysPrep")
@@ -1595,7 +1595,7 @@ namespace ElveZa
             if (identityInfo != null && identityInfo.IsValid)
             {
                 if (identityInfo.HasLeakDetector)
-                    serverLib.IDiag.SetLeakDetectConfig(Convert.ToSByte(enable), (int)index);
+                    serverLib.IDiag.SetLeakDetectConfig(Convert.ToSByte(enable), index);
             }
         }
 
@@ -1609,7 +1609,7 @@ namespace ElveZa
         public void RequestExclusive(out sbyte granted)
         {
             // granted stays 0 when no instrument interface is set.
-            granted = (sbyte)0;
+            granted = 0;
             if (this.iPDAInstr != null)
                 this.iPDAInstr.RequestExclusive("Console", out granted);
         }
@@ -1821,7 +1821,7 @@ namespace ElveZa
             // Unlike SetShutterPosition2, this setter does not catch hardware exceptions.
             set
             {
-                ServerLibEnum.PDAShutterPosition pos = (ServerLibEnum.PDAShutterPosition)value;
+                ServerLibEnum.PDAShutterPosition pos = value;
                 serverLib.IDiag.SetShutterPosition((int)pos);
             }
         }
@@ -1880,7 +1880,7 @@ namespace ElveZa
             {
                 System.Xml.XmlDocument xmlContainer = new System.Xml.XmlDocument();
                 xmlContainer.LoadXml(statusDetail);
-                pdaRoot = (XmlNode)xmlContainer.DocumentElement;
+                pdaRoot = xmlContainer.DocumentElement;
 
                 if (identityInfo != null && identityInfo.IsValid)
                 {

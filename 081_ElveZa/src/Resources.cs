@@ -24,7 +24,7 @@ namespace ElveZa
                 rm = _Initialize( name, assy );
                 // Instrument-specific resources are added only when identity info exists and is
                 // valid; otherwise only the base set is loaded.
-                if ( ( (object)identityInfo != null ) && ( identityInfo.IsValid ) )
+                if ( ( identityInfo != null ) && ( identityInfo.IsValid ) )
                     AcquityResources.AddICSResources( identityInfo.InstrumentType,
                                                       identityInfo.FilenameRoot,
                                                       identityInfo.CoreResources,
