@@ -147,8 +147,8 @@ namespace ElveZa
 					setFlowCellTemp.OffIsZero = true;
 					setFlowCellTemp.Prompt = Resources.GetString("RIFlowCellTemperature");
 					setFlowCellTemp.Units = Resources.GetString("DegreeC");
-					setFlowCellTemp.Minimum = (float)FlowCellMinimum;
-					setFlowCellTemp.Maximum = (float)FlowCellMaximum;
+					setFlowCellTemp.Minimum = FlowCellMinimum;
+					setFlowCellTemp.Maximum = FlowCellMaximum;
 					setFlowCellTemp.Setting = setting;
 
 					if (setFlowCellTemp.ShowDialog() == DialogResult.OK)

@@ -84,10 +84,10 @@ namespace ElveZa
       try
       {
         String cmd = "";
-        cmd += String.Format("<FlowCellTemperature>{0:F2}</FlowCellTemperature>", (float)w2414StartupSettings.Parameters.GetFloat(W2414StartupParameters.flowCellTemperatureName));
+        cmd += String.Format("<FlowCellTemperature>{0:F2}</FlowCellTemperature>", w2414StartupSettings.Parameters.GetFloat(W2414StartupParameters.flowCellTemperatureName));
         // The external column target is sent only when the instrument reports the heater, so
         // absent hardware gets a one-element command.
-        if (iRemoteW2414.HasExternalColumnHeater) cmd += String.Format("<ExtColumnTemperature>{0:F2}</ExtColumnTemperature>", (float)w2414StartupSettings.Parameters.GetFloat(W2414StartupParameters.extColumnTemperatureName));
+        if (iRemoteW2414.HasExternalColumnHeater) cmd += String.Format("<ExtColumnTemperature>{0:F2}</ExtColumnTemperature>", w2414StartupSettings.Parameters.GetFloat(W2414StartupParameters.extColumnTemperatureName));
 
         if (cmd.Length > 0)
         {
