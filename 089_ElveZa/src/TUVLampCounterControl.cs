@@ -61,7 +61,7 @@ namespace ElveZa
                 goalDlg.Maximum = 50000.0f;
                 // Setting is truncated to a whole number before sending, e.g. 1234.7 becomes 1234.
                 if (goalDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                    iRemoteTUV.SetLampHoursThreshold((float)(int)goalDlg.Setting);
+                    iRemoteTUV.SetLampHoursThreshold((int)goalDlg.Setting);
             }
             catch (Exception ex)
             {
