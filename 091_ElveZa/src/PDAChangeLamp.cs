@@ -421,9 +421,9 @@ namespace ElveZa
 				DateTime now = DateTime.Now;
 				// The instrument takes the install date as three separate float fields (month,
 				// day, year).
-				float month = (float)now.Month;
-				float day = (float)now.Day;
-				float year = (float)now.Year;
+				float month = now.Month;
+				float day = now.Day;
+				float year = now.Year;
 				iRemotePDA.ChangeLamp(lampDialog.SerialNumberString, month, day, year);
 				
 				// Log change lamp event
@@ -474,7 +474,7 @@ namespace ElveZa
 			lock(this)
 			{
 				// Get status info and create XML document for XPath navigation
-				string statusXml = ((IInstrumentBase)iRemotePDA).StatusXml;
+				string statusXml = iRemotePDA.StatusXml;
 				XmlDocument xmlDoc = new XmlDocument();
 				xmlDoc.LoadXml(statusXml);
 				XmlNode statusRoot = xmlDoc.DocumentElement;
@@ -511,7 +511,7 @@ namespace ElveZa
 				if (ignitions == null) return;
 				for (int c = 0; c < ignitions.Length; c++)
 				{
-					string current = (string)ignitions[c];
+					string current = ignitions[c];
 					string[] splitStrings = null;
 					splitStrings = current.Split(delimiter.ToCharArray());
 					// Entries with fewer than four comma-separated fields are skipped rather than

@@ -54,7 +54,7 @@ namespace ElveZa
                 {
                     // The dialog's setting is truncated toward zero through int before sending, so
                     // a fractional entry such as 1234.9 reaches the instrument as 1234 hours.
-                    iRemotePDA.SetLampHoursThreshold((float)((int)sivf.Setting));
+                    iRemotePDA.SetLampHoursThreshold((int)sivf.Setting);
                 }
             }
             catch (Exception exc)

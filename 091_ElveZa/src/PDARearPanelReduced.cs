@@ -405,7 +405,7 @@ namespace ElveZa
           String booleanOptionOn                   = Resources.GetICSEnumeration("gBoolean","BooleanOn_1B");
           // A missing SwitchState1 element throws here; the catch logs it and leaves both images
           // unchanged for this update.
-          tempStr                              = (string)rootNode["SwitchState1"].InnerText;
+          tempStr                              = rootNode["SwitchState1"].InnerText;
           // Any text other than the localized "on" enumeration, including an empty element, counts
           // as off.
           this.switch1On                       = tempStr == booleanOptionOn;
@@ -413,7 +413,7 @@ namespace ElveZa
           // lists hold exactly two images.
           this.switch1Image.Image              = this.ContactClosureImages.Images[this.switch1On ? 1 : 0];
 
-          tempStr                              = (string)rootNode["RemoteInputState"].InnerText;
+          tempStr                              = rootNode["RemoteInputState"].InnerText;
           this.injectStartInput.Image          = this.inputImages.Images[tempStr == booleanOptionOn ? 1 : 0];
         }
       }
