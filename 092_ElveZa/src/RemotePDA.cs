@@ -248,7 +248,7 @@ namespace ElveZa
 			{
 				// Throws NullReferenceException on a null input, which the catch below turns into
 				// an empty result.
-				int expectedStringLen = (int)(compressedString.Length * 2);
+				int expectedStringLen = compressedString.Length * 2;
 				System.Text.Encoding theEncoder = System.Text.Encoding.Unicode;
 				byte[] rawByteArray = theEncoder.GetBytes(compressedString);
 				Exception byteCntMismatch = new Exception("Byte count mismatch");
