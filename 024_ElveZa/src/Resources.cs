@@ -67,8 +67,7 @@ namespace ElveZa
 			// Culture is set before the manager is created.
 			SetCulture();
 
-			ResourceManager rmngr = new ResourceManager( nm, a );
-			return rmngr;
+			return new ResourceManager( nm, a );
 		}
 
 		#endregion Methods
