@@ -175,8 +175,7 @@ namespace ElveZa
             if (string.IsNullOrEmpty(configID)) { return false; }
             PDAGlobals globals = InstrumentGlobals<Remote.IRemotePDA>.GetInstance(configID) as PDAGlobals;
             if (null == globals) { return false; }
-            bool trueIsAvailable = globals.cachedIsAvailable;
-            return trueIsAvailable;
+            return globals.cachedIsAvailable;
         }
 
         /// <summary>
