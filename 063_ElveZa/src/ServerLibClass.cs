@@ -28,8 +28,7 @@ namespace ElveZa
         {
             get
             {
-                INSTRUMENTIFCLib.IInstrument instrument = serverClass as INSTRUMENTIFCLib.IInstrument;
-                return instrument;
+                return serverClass as INSTRUMENTIFCLib.IInstrument;
             }
         }
 
@@ -37,8 +36,7 @@ namespace ElveZa
         {
             get
             {
-                INSTRUMENTIFCLib.IInstrument3 instrument = serverClass as INSTRUMENTIFCLib.IInstrument3;
-                return instrument;
+                return serverClass as INSTRUMENTIFCLib.IInstrument3;
             }
         }
 
@@ -46,8 +44,7 @@ namespace ElveZa
         {
             get
             {
-                INSTRUMENTIFCLib.IDetector instrument = serverClass as INSTRUMENTIFCLib.IDetector;
-                return instrument;
+                return serverClass as INSTRUMENTIFCLib.IDetector;
             }
         }
     }
