@@ -10,8 +10,7 @@ namespace ElveZa
         static ResourceManager _Initialize( String nm, Assembly a )
         {
             SetCulture( );
-            ResourceManager RM = new ResourceManager( nm, a );
-            return RM;
+            return new ResourceManager( nm, a );
         }
 
         public static void Initialize( Assembly a )
