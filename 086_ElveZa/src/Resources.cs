@@ -22,8 +22,7 @@ namespace ElveZa
 		private static ResourceManager _Initialize(string nm, Assembly a)
 		{
 			SetCulture();
-			ResourceManager mgr = new ResourceManager(nm, a);
-			return mgr;
+			return new ResourceManager(nm, a);
 		}
 		
 		/// <summary>
