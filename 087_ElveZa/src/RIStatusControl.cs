@@ -415,8 +415,7 @@ namespace ElveZa
 		{ 
 			get 
 			{
-				string strResult = string.Empty;
-				return strResult;
+				return string.Empty;
 			}
 		}
 

@@ -15,8 +15,7 @@ namespace ElveZa
     {
       // The culture is set before the manager is created so lookups use the chosen language.
       SetCulture();
-      System.Resources.ResourceManager rm = new ResourceManager(nm, a) ; 
-      return rm ; 
+      return new ResourceManager(nm, a);
     }
 
     public static void Initialize(Assembly a)
