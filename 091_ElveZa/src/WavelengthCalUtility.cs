@@ -721,13 +721,11 @@ namespace ElveZa
         /// </summary>
         private float[] vector(long nl, long nh)
         {
-            float[] v = new float[(nh - nl + 1) + NR_END];
-            return v;
+            return new float[(nh - nl + 1) + NR_END];
         }
         private int[] vectorInt(long nl, long nh)
         {
-            int[] v = new int[(nh - nl + 1) + NR_END];
-            return v;
+            return new int[(nh - nl + 1) + NR_END];
         }
         /// <summary>
         /// Only rows nrl..nrh are created; row 0 stays null when nrl = 1.
