@@ -483,8 +483,7 @@ namespace ElveZa
 
 		public bool CalibratePDALeakDetector()
 		{
-			bool bRetVal = true;
-			return bRetVal;
+			return true;
 		}
 
 		public bool GetPDALeakDetectorCalibResults(out string resultsXml)
