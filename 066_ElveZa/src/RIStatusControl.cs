@@ -417,9 +417,7 @@ namespace ElveZa
         {
             get
             {
-                string s = string.Empty;
-
-                return s;
+                return string.Empty;
             }
         }
 
