@@ -164,8 +164,8 @@ namespace ElveZa
         /// </summary>
         private bool ParseHeader()
         {
-            char c1 = '.';
-            char c2 = '.';
+            char unitChar = '.';
+            char skippedChar = '.';
             ushort headLenCount = 0;
             Queue unitQueue = new Queue();
             sbyte zsbyte = 0;
@@ -195,17 +195,17 @@ namespace ElveZa
                     xEnd = BitConverter.ToSingle(currentData, position);
                     position += System.Runtime.InteropServices.Marshal.SizeOf(xEnd);
                     unitQueue.Clear();
-                    c1 = '.';
+                    unitChar = '.';
                     // Marshal.SizeOf of a char is 1, so each read advances one byte: a unit is
                     // UTF-16 text (the second, overlapping char read is ignored) ending at a zero
                     // char, so "nm" occupies 6 bytes including the terminator.
-                    while (c1 != '\0')
+                    while (unitChar != '\0')
                     {
-                        c1 = BitConverter.ToChar(currentData, position);
-                        position += System.Runtime.InteropServices.Marshal.SizeOf(c1);
-                        c2 = BitConverter.ToChar(currentData, position);
-                        position += System.Runtime.InteropServices.Marshal.SizeOf(c2);
-                        if (c1 != '\0') unitQueue.Enqueue(c1);
+                        unitChar = BitConverter.ToChar(currentData, position);
+                        position += System.Runtime.InteropServices.Marshal.SizeOf(unitChar);
+                        skippedChar = BitConverter.ToChar(currentData, position);
+                        position += System.Runtime.InteropServices.Marshal.SizeOf(skippedChar);
+                        if (unitChar != '\0') unitQueue.Enqueue(unitChar);
                     }
                     xUnits = "";
                     while (unitQueue.Count > 0)
@@ -213,14 +213,14 @@ namespace ElveZa
                         xUnits += ((char)unitQueue.Dequeue()).ToString();
                     }
                     unitQueue.Clear();
-                    c1 = '.';
-                    while (c1 != '\0')
+                    unitChar = '.';
+                    while (unitChar != '\0')
                     {
-                        c1 = BitConverter.ToChar(currentData, position);
-                        position += System.Runtime.InteropServices.Marshal.SizeOf(c1);
-                        c2 = BitConverter.ToChar(currentData, position);
-                        position += System.Runtime.InteropServices.Marshal.SizeOf(c2);
-                        if (c1 != '\0') unitQueue.Enqueue(c1);
+                        unitChar = BitConverter.ToChar(currentData, position);
+                        position += System.Runtime.InteropServices.Marshal.SizeOf(unitChar);
+                        skippedChar = BitConverter.ToChar(currentData, position);
+                        position += System.Runtime.InteropServices.Marshal.SizeOf(skippedChar);
+                        if (unitChar != '\0') unitQueue.Enqueue(unitChar);
                     }
                     yUnits = "";
                     while (unitQueue.Count > 0)
@@ -238,14 +238,14 @@ namespace ElveZa
                     zEnd = BitConverter.ToSingle(currentData, position);
                     position += System.Runtime.InteropServices.Marshal.SizeOf(zEnd);
                     unitQueue.Clear();
-                    c1 = '.';
-                    while (c1 != '\0')
+                    unitChar = '.';
+                    while (unitChar != '\0')
                     {
-                        c1 = BitConverter.ToChar(currentData, position);
-                        position += System.Runtime.InteropServices.Marshal.SizeOf(c1);
-                        c2 = BitConverter.ToChar(currentData, position);
-                        position += System.Runtime.InteropServices.Marshal.SizeOf(c2);
-                        if (c1 != '\0') unitQueue.Enqueue(c1);
+                        unitChar = BitConverter.ToChar(currentData, position);
+                        position += System.Runtime.InteropServices.Marshal.SizeOf(unitChar);
+                        skippedChar = BitConverter.ToChar(currentData, position);
+                        position += System.Runtime.InteropServices.Marshal.SizeOf(skippedChar);
+                        if (unitChar != '\0') unitQueue.Enqueue(unitChar);
                     }
                     zUnits = "";
                     while (unitQueue.Count > 0)

@@ -247,10 +247,10 @@ namespace ElveZa
         /// </summary>
         private bool ParseHeader()
         {
-            char temp1 = Char.MinValue;
-            char temp2 = Char.MinValue;
+            char unitChar = Char.MinValue;
+            char skippedChar = Char.MinValue;
             ushort byteOfHeader = new ushort();
-            Queue tempQueue = new Queue();
+            Queue unitQueue = new Queue();
             sbyte singleByte = 0;
 
             #region Parse First Two Bytes First Part
@@ -302,42 +302,42 @@ namespace ElveZa
                     position += Marshal.SizeOf(xEnd);
 
                     //Bytes 9+, Null terminated unit name for x-axis.
-                    tempQueue.Clear();
+                    unitQueue.Clear();
                     // The seed is non-null so the loop runs at least once.
-                    temp1 = '.';
+                    unitChar = '.';
 
-                    while (temp1 != '\0')
+                    while (unitChar != '\0')
                     {
                         // Each step reads two 2-byte chars and keeps only the first, so every unit
                         // character takes 4 bytes. The terminator is recognised only in the first
                         // char of a pair.
-                        temp1 = BitConverter.ToChar(currentData, position);
-                        position += Marshal.SizeOf(temp1);
-                        temp2 = BitConverter.ToChar(currentData, position);
-                        position += Marshal.SizeOf(temp2);
-                        if (temp1 != '\0')
-                            tempQueue.Enqueue(temp1);
+                        unitChar = BitConverter.ToChar(currentData, position);
+                        position += Marshal.SizeOf(unitChar);
+                        skippedChar = BitConverter.ToChar(currentData, position);
+                        position += Marshal.SizeOf(skippedChar);
+                        if (unitChar != '\0')
+                            unitQueue.Enqueue(unitChar);
                     }
                     xUnits = "";
-                    while (tempQueue.Count > 0)
-                        xUnits += ((char)(tempQueue.Dequeue())).ToString();
+                    while (unitQueue.Count > 0)
+                        xUnits += ((char)(unitQueue.Dequeue())).ToString();
 
                     //next N+1 bytes is the Y-axis, again ending with null.
-                    tempQueue.Clear();
-                    temp1 = '.';
+                    unitQueue.Clear();
+                    unitChar = '.';
 
-                    while (temp1 != '\0')
+                    while (unitChar != '\0')
                     {
-                        temp1 = BitConverter.ToChar(currentData, position);
-                        position += Marshal.SizeOf(temp1);
-                        temp2 = BitConverter.ToChar(currentData, position);
-                        position += Marshal.SizeOf(temp2);
-                        if (temp1 != '\0')
-                            tempQueue.Enqueue(temp1);
+                        unitChar = BitConverter.ToChar(currentData, position);
+                        position += Marshal.SizeOf(unitChar);
+                        skippedChar = BitConverter.ToChar(currentData, position);
+                        position += Marshal.SizeOf(skippedChar);
+                        if (unitChar != '\0')
+                            unitQueue.Enqueue(unitChar);
                     }
                     yUnits = "";
-                    while (tempQueue.Count > 0)
-                        yUnits += ((char)(tempQueue.Dequeue())).ToString();
+                    while (unitQueue.Count > 0)
+                        yUnits += ((char)(unitQueue.Dequeue())).ToString();
 
                     //true or false flag as to whether all z-axis values follow this byte.
                     zActualValuesFollow = Convert.ToBoolean(currentData[position]);
@@ -361,21 +361,21 @@ namespace ElveZa
                     position += Marshal.SizeOf(zEnd);
 
                     //z-axis units
-                    tempQueue.Clear();
-                    temp1 = '.';
+                    unitQueue.Clear();
+                    unitChar = '.';
 
-                    while (temp1 != '\0')
+                    while (unitChar != '\0')
                     {
-                        temp1 = BitConverter.ToChar(currentData, position);
-                        position += Marshal.SizeOf(temp1);
-                        temp2 = BitConverter.ToChar(currentData, position);
-                        position += Marshal.SizeOf(temp2);
-                        if (temp1 != '\0')
-                            tempQueue.Enqueue(temp1);
+                        unitChar = BitConverter.ToChar(currentData, position);
+                        position += Marshal.SizeOf(unitChar);
+                        skippedChar = BitConverter.ToChar(currentData, position);
+                        position += Marshal.SizeOf(skippedChar);
+                        if (unitChar != '\0')
+                            unitQueue.Enqueue(unitChar);
                     }
                     zUnits = "";
-                    while (tempQueue.Count > 0)
-                        zUnits += ((char)(tempQueue.Dequeue())).ToString();
+                    while (unitQueue.Count > 0)
+                        zUnits += ((char)(unitQueue.Dequeue())).ToString();
 
 
                     //z-axis explicit values.
