@@ -132,18 +132,18 @@ namespace ElveZa
 
 			// QC's request to allow different hg cal limits for Reference detector.
 			Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine;
-			string s = "SOFTWARE\\Talrelor\\Instruments\\";
+			string subKey = "SOFTWARE\\Talrelor\\Instruments\\";
 			// The key is built from the instrument type, so a missing subkey simply leaves the
 			// default limits in place.
-			string s2 = iRemotePDA.InstrumentType; // Use InstrType instead of name to avoid "0: PDA0" becoming "0" only and thus this code not adding on to the lambda limits
-			s += s2;
-			rk = rk.OpenSubKey(s);
+			string instName = iRemotePDA.InstrumentType; // Use InstrType instead of name to avoid "0: PDA0" becoming "0" only and thus this code not adding on to the lambda limits
+			subKey += instName;
+			rk = rk.OpenSubKey(subKey);
 			if (rk != null)
 			{
-				string s3 = (string)rk.GetValue("Lambda1MaxLimitNm");
-				if (s3 != null)
+				string l1Value = (string)rk.GetValue("Lambda1MaxLimitNm");
+				if (l1Value != null)
 				{
-					float fLam1 = (float)System.Convert.ToDouble(s3);
+					float fLam1 = (float)System.Convert.ToDouble(l1Value);
 					// The registry value only ever tightens the limit: lambda1's may be lowered, never
 					// raised above the detector default.
 					if (fLam1 < lambda1Limit)
@@ -152,10 +152,10 @@ namespace ElveZa
 					}
 				}
 
-				string s4 = (string)rk.GetValue("Lambda512MinLimitNm");
-				if (s4 != null)
+				string l512Value = (string)rk.GetValue("Lambda512MinLimitNm");
+				if (l512Value != null)
 				{
-					float fLam512 = (float)System.Convert.ToDouble(s4);
+					float fLam512 = (float)System.Convert.ToDouble(l512Value);
 					// Likewise lambda512's may only be raised, never lowered below the detector
 					// default.
 					if (fLam512 > lambda512Limit)

@@ -140,10 +140,10 @@ namespace ElveZa
             }
 			//SDLCqci00004572
             RegistryKey key = Registry.LocalMachine;
-            string str = @"SOFTWARE\Talrelor\Instruments\";
-            str += iRemotePDA.InstrumentType;
+            string subKey = @"SOFTWARE\Talrelor\Instruments\";
+            subKey += iRemotePDA.InstrumentType;
 
-            key = key.OpenSubKey(str);
+            key = key.OpenSubKey(subKey);
 
             if (key != null)
             {
