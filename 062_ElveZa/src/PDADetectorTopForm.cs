@@ -1530,8 +1530,8 @@ namespace ElveZa
               return;
           // The page name is built from the alarm ID. For example, ID 42 gives "<alarm
           // page>/Alarm_Help_42.htm".
-          string temp = identityInfo.HelpSubFileAlarmPage + @"/Alarm_Help_" + Convert.ToString(alarmID) + ".htm" ;
-          F1HelpFilter.SetHelpID(this, helpSubFile, temp, helpFile);
+          string alarmPage = identityInfo.HelpSubFileAlarmPage + @"/Alarm_Help_" + Convert.ToString(alarmID) + ".htm" ;
+          F1HelpFilter.SetHelpID(this, helpSubFile, alarmPage, helpFile);
           F1HelpFilter.ShowContextHelp();
           // The panel's own help keyword is restored right after the alarm page is shown, so a
           // later F1 press still opens the control-panel topic.

@@ -207,8 +207,8 @@ namespace ElveZa
 							doc.LoadXml(configurationXml);
 							// A missing IcsVersion element throws here and is swallowed, which
 							// leaves versionInt at 0.
-							string str = doc.DocumentElement["IcsVersion"].InnerText;
-							versionInt = Globals.VersionStringToInt(str, 2);
+							string icsVersion = doc.DocumentElement["IcsVersion"].InnerText;
+							versionInt = Globals.VersionStringToInt(icsVersion, 2);
 						}
                     }
                     catch(Exception) { }

@@ -279,8 +279,8 @@ namespace ElveZa
 			{
 				if (iRemoteRI != null)
 				{
-					string s = iRemoteRI.RIStatusXml;
-					statusObject = s;  /*prepares status data for DisplayStatusData*/
+					string statusXml = iRemoteRI.RIStatusXml;
+					statusObject = statusXml;  /*prepares status data for DisplayStatusData*/
 				}
 			}
 			catch (Exception e)

@@ -152,12 +152,12 @@ namespace ElveZa
 			{
 				// The cast throws if the poll hands back something other than a string. The catch
 				// below logs it and this update is skipped.
-				string s = (string)statusObject;
+				string statusXml = (string)statusObject;
 				Offline = isOffline;
-				if (s == null) return;
+				if (statusXml == null) return;
 				// Load into a document and get a root node.
 				System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
-				doc.LoadXml(s);
+				doc.LoadXml(statusXml);
 				riRoot = doc.DocumentElement;
 
 			
@@ -447,9 +447,9 @@ namespace ElveZa
 			{
 				if (iRemoteRI != null)
 				{
-					string s = iRemoteRI.RIStatusXml;
+					string statusXml = iRemoteRI.RIStatusXml;
 					System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
-					doc.LoadXml(s);
+					doc.LoadXml(statusXml);
 					System.Xml.XmlNode riRoot = doc.DocumentElement;
 
 					bool igPositive = (riRoot["Polarity"].InnerText == Resources.GetICSEnumeration("tPolarity", "NegativePolarity_0") ? false : true);

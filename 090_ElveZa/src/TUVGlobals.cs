@@ -202,8 +202,8 @@ namespace ElveZa
                                 // otherwise the exception is logged and the existing instance is
                                 // kept.
                                 System.Reflection.ConstructorInfo ci = callingType.GetConstructor(new Type[] { typeof(IRemoteTUV) });
-                                object o = ci.Invoke(new object[] { instances[configID].RemoteInstance });
-                                instances[configID] = o as TUVGlobals;
+                                object derivedGlobals = ci.Invoke(new object[] { instances[configID].RemoteInstance });
+                                instances[configID] = derivedGlobals as TUVGlobals;
                             }
                             catch (Exception ex)
                             {
