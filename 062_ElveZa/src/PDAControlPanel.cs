@@ -290,7 +290,7 @@ namespace ElveZa
                 }
 
                 // initializing here to dump the deadly GetICSEnumeration dependency.  call at the class globals
-                // level kills the console, so keep it local. bug fix
+                // level kills the console, so keep it local.
                 string State_Initializing = ElveZa.Resources.GetICSEnumeration("tSystemState", "SystemStateInitializing_0");
                 string State_Idle = ElveZa.Resources.GetICSEnumeration("tSystemState", "SystemStateIdle_1");
                 string State_GettingReady = ElveZa.Resources.GetICSEnumeration("tSystemState", "SystemStateGettingReady_2");

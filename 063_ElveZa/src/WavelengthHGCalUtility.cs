@@ -1,9 +1,9 @@
 /*----------------------------------------------------------
 ' ' 'Purpose: Hg Calibration of the PDA
-'SDCch2633 updated the Hg calibration times
-'31/03/2015 SDLC00018430 LC-4d + CM: LCMS: Peak Width failing tests - lambda dependent peak width.
-'SDLCqci00004572	2016/09/23	User requirement changes - PS30668:M275 Need to decrease peak width criteria for UPLC LG PDAs
-'16/11/2018 API should throw an exception instead of just displaying a message box - USFDA - CDR 3443
+'Updated the Hg calibration times
+'31/03/2015 Peak width failing tests - lambda dependent peak width.
+'2016/09/23	User requirement change: decrease the peak width criteria for UPLC LG PDAs
+'16/11/2018 API should throw an exception instead of just displaying a message box
 '-----------------------------------------------------------*/
 using PdaDataTypes;
 using ElveZa.Remote;
@@ -138,7 +138,6 @@ namespace ElveZa
                     lambda512Limit = 501.25f;
                     break;
             }
-			//SDLCqci00004572
             RegistryKey key = Registry.LocalMachine;
             string subKey = @"SOFTWARE\Talrelor\Instruments\";
             subKey += iRemotePDA.InstrumentType;
@@ -372,7 +371,6 @@ namespace ElveZa
         }
         #endregion
 
-        //SDCch2633
         public void OptimizeExposureTime(out float rapidExpTime, out float shortExpTime, out float longExpTime)
         {
 
@@ -479,7 +477,7 @@ namespace ElveZa
 
 
                         }
-                        while (!EnergyTresholdReached(indexStart, indexStop, spectrum, MAX_ENERGY) && cycleTime < 1000.0); //SDCch2633 Max cycle Time is1000ms
+                        while (!EnergyTresholdReached(indexStart, indexStop, spectrum, MAX_ENERGY) && cycleTime < 1000.0); // Max cycle time is 1000 ms
                     }
                     else
                     {
@@ -495,7 +493,7 @@ namespace ElveZa
                             lock (iRemotePDA)
                                 PDAGlobals.Compat(iRemotePDA.Name).ReadEnergy(out spectrum, cycleTime, ServerLibEnum.PDAShutterPosition.OPEN);
                         }
-                        while (!EnergyTresholdReached(indexStart, indexStop, spectrum, MAX_ENERGY) && cycleTime < 1000.0); //SDCch2633 Max cycle Time is1000ms
+                        while (!EnergyTresholdReached(indexStart, indexStop, spectrum, MAX_ENERGY) && cycleTime < 1000.0); // Max cycle time is 1000 ms
                     }
                 }
 
@@ -555,7 +553,7 @@ namespace ElveZa
 
 
                         }
-                        while (!EnergyTresholdReached(indexStart, indexStop, spectrum, acceptableSampleSpot * 3) && cycleTime < 1000.0); //SDCch2633 Max cycle Time is1000ms
+                        while (!EnergyTresholdReached(indexStart, indexStop, spectrum, acceptableSampleSpot * 3) && cycleTime < 1000.0); // Max cycle time is 1000 ms
                     }
                     else
                     {
@@ -571,7 +569,7 @@ namespace ElveZa
 
 
                         }
-                        while (!EnergyTresholdReached(indexStart, indexStop, spectrum, acceptableSampleSpot * 3) && cycleTime < 1000.0); //SDCch2633 Max cycle Time is1000ms
+                        while (!EnergyTresholdReached(indexStart, indexStop, spectrum, acceptableSampleSpot * 3) && cycleTime < 1000.0); // Max cycle time is 1000 ms
                     }
                 }
 
