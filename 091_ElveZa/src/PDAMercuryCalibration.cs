@@ -1642,7 +1642,7 @@ namespace ElveZa
                 dataTransport = null;
             }
 
-            elapsed = (double)(DateTime.Now.Ticks - now.Ticks) / 10000000;
+            elapsed = (double)(DateTime.Now.Ticks - now.Ticks) / TimeSpan.TicksPerSecond;
 
             statusObject = dataTransport;
 
@@ -1966,7 +1966,7 @@ namespace ElveZa
                         cpArray[cnt++] = dataTransport;
                         // Seconds since Start: ticks are 100 ns, so 25,000,000 ticks becomes 2.500
                         // s.
-                        double time = (double)(dataTransport.time.Ticks - runStartTime.Ticks) / 10000000;
+                        double time = (double)(dataTransport.time.Ticks - runStartTime.Ticks) / TimeSpan.TicksPerSecond;
                     }
 
                     dataQueue.Clear();
@@ -1974,7 +1974,7 @@ namespace ElveZa
 
                     for (int i = 0; i < count; i++)
                     {
-                        double time = (double)(cpArray[i].time.Ticks - runStartTime.Ticks) / 10000000;
+                        double time = (double)(cpArray[i].time.Ticks - runStartTime.Ticks) / TimeSpan.TicksPerSecond;
                     }
 
 
@@ -1993,7 +1993,7 @@ namespace ElveZa
                     istring = Resources.GetString("Time");
                     for (int i = 0; i < count; i++)
                     {
-                        double time = (double)(cpArray[i].time.Ticks - runStartTime.Ticks) / 10000000;
+                        double time = (double)(cpArray[i].time.Ticks - runStartTime.Ticks) / TimeSpan.TicksPerSecond;
                         istring = istring + time.ToString("0.000") + Resources.GetString("COMMA");
                     }
                     file.WriteLine(istring);
