@@ -70,7 +70,7 @@ namespace ElveZa
 				case ServerLibEnum.PDADetType.PAMU:		// UPLC 800nm
 					lambda1Limit = 188.75F;
 					lambda512Limit = 801.25F;
-					numCalLines = 5;
+					numCalLines = NUM_ERBIUM_CAL_LINES_800NM;
 					nominalWavelengths = PDAConstants.lambdaNom_HPLC800NM;
 					lineData = new LineData[5] {new LineData(ErbiumAbs_DeuteriumPeaks[0], ErbiumCalSearchStart_800NM[0], ErbiumCalSearchWidth_800NM[0]),
 																			new LineData(ErbiumAbs_DeuteriumPeaks[1], ErbiumCalSearchStart_800NM[1], ErbiumCalSearchWidth_800NM[1]),
@@ -82,7 +82,7 @@ namespace ElveZa
 				case ServerLibEnum.PDADetType.PATLC:	// UPLC 500nm
 					lambda1Limit = 188.75F;
 					lambda512Limit = 501.25F;
-					numCalLines = 3;
+					numCalLines = NUM_ERBIUM_CAL_LINES_500NM;
 					nominalWavelengths = PDAConstants.lambdaNom_UPLC500NM;
 					lineData = new LineData[3] {new LineData(ErbiumAbs_DeuteriumPeaks[0], ErbiumCalSearchStart_500NM[0], ErbiumCalSearchWidth_500NM[0]),
 																			new LineData(ErbiumAbs_DeuteriumPeaks[1], ErbiumCalSearchStart_500NM[1], ErbiumCalSearchWidth_500NM[1]),
@@ -92,7 +92,7 @@ namespace ElveZa
 				case ServerLibEnum.PDADetType.PDA8:	// standard 800
 					lambda1Limit = 188.75F;
 					lambda512Limit = 801.25F;
-					numCalLines = 5;
+					numCalLines = NUM_ERBIUM_CAL_LINES_800NM;
 					nominalWavelengths = PDAConstants.lambdaNom_UPLC800NM;
 					lineData = new LineData[5] {new LineData(ErbiumAbs_DeuteriumPeaks[0], ErbiumCalSearchStart_800NM[0], ErbiumCalSearchWidth_800NM[0]),
 																			new LineData(ErbiumAbs_DeuteriumPeaks[1], ErbiumCalSearchStart_800NM[1], ErbiumCalSearchWidth_800NM[1]),
@@ -104,7 +104,7 @@ namespace ElveZa
 				default:				// unknown, 500
 					lambda1Limit = 188.75F;
 					lambda512Limit = 501.25F;
-					numCalLines = 3;
+					numCalLines = NUM_ERBIUM_CAL_LINES_500NM;
 					nominalWavelengths = PDAConstants.lambdaNom_UPLC500NM;
 					lineData = new LineData[3] {new LineData(ErbiumAbs_DeuteriumPeaks[0], ErbiumCalSearchStart_500NM[0], ErbiumCalSearchWidth_500NM[0]),
 																			new LineData(ErbiumAbs_DeuteriumPeaks[1], ErbiumCalSearchStart_500NM[1], ErbiumCalSearchWidth_500NM[1]),
