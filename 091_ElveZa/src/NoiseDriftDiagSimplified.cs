@@ -1676,8 +1676,7 @@ namespace ElveZa
             // complete segments.
             w.Write(String.Format("Number of Segments,{0},,", (totalNumberOfPoints - totalPointsToSkip) / segmentPoints));
             w.WriteLine(String.Format("Lambda 1 (nm),{0},", h.lambda1));
-            // This 30 s must stay equal to NUMBER_OF_SEGMENT_MINUTES * 60.
-            w.Write(String.Format("Segment Time (sec),{0},,", 0.5f * 60f));
+            w.Write(String.Format("Segment Time (sec),{0},,", NUMBER_OF_SEGMENT_MINUTES * 60f));
             w.WriteLine(String.Format("Lambda 512 (nm),{0},", h.lambda512));
             w.Write(String.Format("Resolution (nm), {0},,", targetResults.resolution));
             w.WriteLine(String.Format("Calibration Type,{0},", h.calType));
