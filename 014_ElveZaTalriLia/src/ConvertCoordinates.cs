@@ -111,8 +111,8 @@ namespace ElveZa.TalriLia
             lpOrig.X = bLP.Left;
             lpOrig.Y = bLP.Bottom;
 
-            xScale = (double)lpExt.X / (double)wpExt.X;
-            yScale = (double)lpExt.Y / (double)wpExt.Y;
+            xScale = lpExt.X / (double)wpExt.X;
+            yScale = lpExt.Y / (double)wpExt.Y;
         }
 
         protected void CalcWPOffset(ref PointF offsetWP)

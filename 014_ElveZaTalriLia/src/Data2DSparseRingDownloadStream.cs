@@ -76,7 +76,7 @@ namespace ElveZa.TalriLia
 
                 points[i].X = (float)xVal;
                 points[i].Y = float.NaN;
-                pointTimes[i] = (long)0;
+                pointTimes[i] = 0;
                 xVal += xInterval;
             }
             // Starting full makes the first AppendData take the shifting branch, so new readings
@@ -106,7 +106,7 @@ namespace ElveZa.TalriLia
             }
             else
             {
-                return (long)0;
+                return 0;
             }
         }
 
@@ -118,24 +118,24 @@ namespace ElveZa.TalriLia
         {
             for (int i = 0; i < pointTimes.Length; i++)
             {
-                if (pointTimes[i] != (long)0)
+                if (pointTimes[i] != 0)
                 {
                     return pointTimes[i];
                 }
             }
-            return (long)0;
+            return 0;
         }
 
         public long LatestPointTime()
         {
             for (int i = pointTimes.Length - 1; i >= 0; i--)
             {
-                if (pointTimes[i] != (long)0)
+                if (pointTimes[i] != 0)
                 {
                     return pointTimes[i];
                 }
             }
-            return (long)0;
+            return 0;
         }
 
 
@@ -305,7 +305,7 @@ namespace ElveZa.TalriLia
                             points[i].X = xVal;
                             if (i < offset)
                             {
-                                pointTimes[i] = (long)0;
+                                pointTimes[i] = 0;
                                 points[i].Y = float.NaN;
                             }
                             else
@@ -367,7 +367,7 @@ namespace ElveZa.TalriLia
             return (float)x * m + b;
         }
         public override float X(int x) { return points[x].X; }
-        public override float X(double y) { return (float)float.NaN; }
+        public override float X(double y) { return float.NaN; }
 
         // <summary>Returns minimum x cover the curve.</summary>
         // 

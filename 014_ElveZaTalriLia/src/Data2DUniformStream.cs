@@ -73,7 +73,7 @@ namespace ElveZa.TalriLia
                 MemoryStream stream = new MemoryStream();
                 BinaryWriter writer = new BinaryWriter(stream);
                 BinaryReader reader = new BinaryReader(streamOverflow);
-                BinaryReader reader2 = new BinaryReader((Stream)streamIn);
+                BinaryReader reader2 = new BinaryReader(streamIn);
                 byte[] bytes = streamOverflow.ToArray();
                 writer.Write(bytes);
 
@@ -125,7 +125,7 @@ namespace ElveZa.TalriLia
             xMin = this.xStart;
             // Uses numPts intervals, one step past the last point's X; AppendData later sets xMax
             // to the last point's X exactly.
-            xMax = (((float)(numPts))* xInterval) + xStart;
+            xMax = (numPts* xInterval) + xStart;
 
 
             BinaryReader reader = new BinaryReader(stream);

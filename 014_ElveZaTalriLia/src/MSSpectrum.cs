@@ -288,14 +288,14 @@ namespace ElveZa.TalriLia
         // 
         public override float X(double y)
         {
-            return (float)float.NaN;
+            return float.NaN;
         }
 
         // 
         // <summary>Returns value of y at x.detector.</summary>
         public override float Y(double x)
         {
-            return (float)float.NaN;
+            return float.NaN;
         }
 
         // <summary>Returns the Point at index.</summary>

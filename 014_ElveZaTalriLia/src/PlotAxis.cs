@@ -367,7 +367,7 @@ namespace ElveZa.TalriLia
 		  }
 
 		  // Push to multiple of two above range
-		  major  = (double)(j*Math.Pow( 10, (double)(exp) ));
+		  major  = (double)(j*Math.Pow( 10, exp ));
 		  // Steps the major tick down the 1-2-5 series until one major step fits inside the range,
 		  // so at least one major tick can fall within it.
 		  while( major > fRangeV )
@@ -385,7 +385,7 @@ namespace ElveZa.TalriLia
 				 {
 					i = 2; j = 1;
 				 }
-			major  = (double)(j*Math.Pow( 10, (double)(exp) ));
+			major  = (double)(j*Math.Pow( 10, exp ));
 		  }
 		// If iRangeP is zero or negative, the starting guess is minor 2e3 and major 1e4, and only
 		// the loop above sizes them.

@@ -235,14 +235,14 @@ namespace ElveZa.TalriLia
         // 
         public override float Y(double x)
         {
-            return (float)float.NaN;
+            return float.NaN;
         }
 
         // <summary>Returns value of x at y.</summary>
         // 
         public override float X(double y)
         {
-            return (float)float.NaN;
+            return float.NaN;
         }
 
         // <summary>Returns value of X at index.</summary>
