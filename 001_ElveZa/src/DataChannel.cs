@@ -256,7 +256,7 @@ namespace ElveZa
         /// </summary>
         private int InterpolateFirstPoint(Single[] wavelength, Single[] data, out Single[] wavelengthOut, out Single[] dataOut)
         {
-            int roundedMin = Convert.ToInt32(System.Math.Ceiling((double)wavelength[0]));
+            int roundedMin = Convert.ToInt32(System.Math.Ceiling(wavelength[0]));
             int firstIndex = 0;           
             while ((firstIndex < wavelength.Length) && (wavelength[firstIndex] <= roundedMin))
             {
@@ -321,7 +321,7 @@ namespace ElveZa
                 {
                     // Steps of 1 match aaoSpectralStep, which nothing in this class changes from
                     // 1.0. Example: start 191 with 5 points gives 191 to 195.
-                    aaoSignalDataWaveLengths[i] = (double)wavelength[0] + (double)i;
+                    aaoSignalDataWaveLengths[i] = (double)wavelength[0] + i;
                 }
                 // Replaces the stop taken from the header with the last resampled wavelength.
                 aaoSpectralStop = Convert.ToInt32(aaoSignalDataWaveLengths[aaoSignalDataWaveLengths.Length - 1]);

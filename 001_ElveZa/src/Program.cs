@@ -184,7 +184,7 @@ namespace ElveZa
                 {
                     String[] args = new String[2];
                      // WMI writes the out parameters back into args: user at 0, domain at 1.
-                     queryObj.InvokeMethod("GetOwner", (object[])args);
+                     queryObj.InvokeMethod("GetOwner", args);
                     tempName = (string)queryObj["Name"];
                     User = args[0];
                     if (User == null)
@@ -193,7 +193,7 @@ namespace ElveZa
                     if (Domain == null)
                         Domain = string.Empty;
                     args = new String[1];
-                    queryObj.InvokeMethod("GetOwnerSid", (object[])args);
+                    queryObj.InvokeMethod("GetOwnerSid", args);
                     sid = args[0];
                     // Only the first match is used.
                     break;
