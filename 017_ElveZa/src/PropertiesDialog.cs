@@ -1860,7 +1860,7 @@ namespace
 			this.timeRangeTab.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("timeRangeTab.Dock")));
 			this.timeRangeTab.Enabled = ((bool)(resources.GetObject("timeRangeTab.Enabled")));
 			this.timeRangeTab.Font = ((System.Drawing.Font)(resources.GetObject("timeRangeTab.Font")));
-			this.timeRangeTab.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(0)), ((System.Byte)(0)), ((System.Byte)(0)), ((System.Byte)(0)));
+			this.timeRangeTab.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0, 0);
 			this.timeRangeTab.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("timeRangeTab.ImeMode")));
 			this.timeRangeTab.InactiveBackColor = System.Drawing.Color.Empty;
 			this.timeRangeTab.InactiveTextBackColor = System.Drawing.Color.Empty;
