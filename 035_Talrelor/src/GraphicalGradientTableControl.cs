@@ -306,7 +306,7 @@ namespace Talrelor
 			// lines.
 			for (int i = 1; i <= 9; i++)
 			{
-				float x = plotRect.X + ((float)plotRect.Width / 10.0f) * i;
+				float x = plotRect.X + (plotRect.Width / 10.0f) * i;
 				xPosition[i - 1] = x;
 				e.Graphics.DrawLine(SystemPens.WindowText, x, plotRect.Y + plotRect.Height, x, plotRect.Y + plotRect.Height + 2);
 			}
@@ -317,7 +317,7 @@ namespace Talrelor
 
 			for (int i = 1; i <= 9; i++)
 			{
-				float y = plotRect.Y + ((float)plotRect.Height / 10.0f) * i;
+				float y = plotRect.Y + (plotRect.Height / 10.0f) * i;
 				yPosition[i - 1] = y;
 				e.Graphics.DrawLine(SystemPens.WindowText, plotRect.X - 2, y, plotRect.X, y);
 			}
@@ -526,7 +526,7 @@ namespace Talrelor
 				// With one row the loop never runs, so a zero run time never reaches the
 				// multiplications. Row i shades the segment from times[i - 1] to times[i]; the
 				// first sorted row has no segment and is never shaded.
-				float xPerSecond = (float)plotRect.Width / GetGradientTableRunTime();
+				float xPerSecond = plotRect.Width / GetGradientTableRunTime();
 				Rectangle highlightRect = new Rectangle();
 				SolidBrush highlightBrush = new System.Drawing.SolidBrush(Color.FromArgb(50, 0, 0, 0));
 				Pen highlightPen = new System.Drawing.Pen(Color.FromArgb(0, 0, 0));
@@ -962,7 +962,7 @@ namespace Talrelor
 			// Time per pixel. Example: a run time of 10 over a 200 px plot gives 0.05, so pixel
 			// 100 stands for time 5.
 			float mapTimeToX = runTime / plotRect.Width;
-			float factor = (float)plotRect.Height / (float)100.0;
+			float factor = plotRect.Height / (float)100.0;
 
 			for (int column = (int)PercentColumns.PercentColumnA; column < (int)PercentColumns.PercentColumnCount; column++)
 			{
