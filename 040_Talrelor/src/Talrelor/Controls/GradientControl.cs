@@ -664,12 +664,12 @@ namespace Talrelor.Controls
 						// The pointer is mapped against the full client length, not the inset bar,
 						// e.g. X=50 of width 200 gives A=25. Values past either end clamp to 0 or
 						// 100.
-						p = (double)e.X / (double)(length);
+						p = (double)e.X / length;
 					}
 					else
 					{
 						length = this.ClientRectangle.Height;
-						p = (double)e.Y / (double)(length);
+						p = (double)e.Y / length;
 					}
 
 					if (p < 0.0) 
