@@ -581,8 +581,8 @@ namespace ElveZa
                 curve.pen.Dispose();
                 curve.pen = new Pen(properties.lineColor);
             }
-            curve.yAxisIndividualScalingMinY = (float)properties.manualMinScale;
-            curve.yAxisIndividualScalingMaxY = (float)properties.manualMaxScale;
+            curve.yAxisIndividualScalingMinY = properties.manualMinScale;
+            curve.yAxisIndividualScalingMaxY = properties.manualMaxScale;
             curve.yAxisIndividualScaling = 
                 properties.autoscale ? 
                 GrCurve.ScalingType.AutoScaled : GrCurve.ScalingType.ManualScaled;

@@ -947,7 +947,7 @@ namespace ElveZa
             if (null != iRemote && instrument != "")
             {
                 // Get system configuration element for this collator
-                ElveZa.Remote.IInstrumentBase inst = (ElveZa.Remote.IInstrumentBase)iRemote.GetRemoteInterface(instrument);
+                ElveZa.Remote.IInstrumentBase inst = iRemote.GetRemoteInterface(instrument);
 
                 // See if the compatibility code wants to remap anything for us
                 ICompatibility compat = this.compatibilityTable[instrument] as ICompatibility;
@@ -975,7 +975,7 @@ namespace ElveZa
                         if( t.EndsWith( "AMT" ) )
                             t = t.Substring( 0, t.Length - 3);
 
-                        Type instIF = (Type) type.GetInterface("I"+t, true);
+                        Type instIF = type.GetInterface("I"+t, true);
                         if (null != instIF)
                         {
                             IdentityInfo info = new IdentityInfo(instIF.Assembly);
