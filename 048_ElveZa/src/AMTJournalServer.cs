@@ -483,7 +483,7 @@ namespace ElveZa
 
                         // Figure out the cutout and get the cutoff date (note kbytes is a mathematical float)
 
-                        int cut = (int)(((float)entries.Count * mBytes) / kbytes) - 1;
+                        int cut = (int)((entries.Count * mBytes) / kbytes) - 1;
                         // Drops the oldest entries from the front until only 'cut' are left; when
                         // cut is zero or less, every entry is removed.
                         for (int i = 0, j = entries.Count; j > cut; )

@@ -606,7 +606,7 @@ namespace ElveZa
                 return;
 
             foreach (IAutomationBase player in players.Values)
-				player.ChangeFlow((IFlowParameters2)null);
+				player.ChangeFlow(null);
 
 			if (this.IsThreadEnabled == false)
 				return;
@@ -1177,7 +1177,7 @@ namespace ElveZa
 				if (worker != null)
 				{
 					//Adding a journal log entry for the overlapped thread.
-					JournalAdd("Journal_Overlap", Journal.Group.Error, Journal.Detail((string[])null, new string[] { worker.Name, workItem.Name }));
+					JournalAdd("Journal_Overlap", Journal.Group.Error, Journal.Detail(null, new string[] { worker.Name, workItem.Name }));
 					this.StopWorking();
 				}
 
@@ -1214,7 +1214,7 @@ namespace ElveZa
 							worker.Name = "Run_WashColumn";
 							// Adds the current valve position to the wash method so the column
 							// manager stays on the present column.
-							workItem.Method.Add(((IInstrumentBase)((IInstrumentBase2)cm)).Name, new SetupMethodParameters(cm, 
+							workItem.Method.Add(((IInstrumentBase2)cm).Name, new SetupMethodParameters(cm, 
 								String.Format("<SetColumnParameters><ValvePosition>{0}</ValvePosition></SetColumnParameters>", ColumnPosition)));
 							((IRemoteAutomation)iRemote).KeepThread(worker);
 							worker.Start(workItem);
@@ -1689,7 +1689,7 @@ namespace ElveZa
 			isWashColumnRunning = true;
 			// Read before the try so the finally can clear the message; this throws if there is no
 			// column manager.
-			string cmName = ((IInstrumentBase)((IInstrumentBase2)ColumnManager)).Name;
+			string cmName = ((IInstrumentBase2)ColumnManager).Name;
 			try
 			{
 				AMTWorkItem work = o as AMTWorkItem;
@@ -1734,7 +1734,7 @@ namespace ElveZa
 						IInstrumentBase2 csv = soft as IInstrumentBase2;
 						if (csv != null)
 						{
-							SetupMethodParameters smParams = work.Method.MethodParams(((IInstrumentBase)csv).Name);
+							SetupMethodParameters smParams = work.Method.MethodParams(csv.Name);
 							if (smParams != null && soft.CSVChangeNeeded(smParams.MethodXML, out fromIndex, out toIndex))
 								break;
 						}
@@ -1758,7 +1758,7 @@ namespace ElveZa
 					IAutomationBase cm = ColumnManager;
 					if (cm != null && cm.AutoFunction == AutomationFunction.Idle)
 					{
-						SetupMethodParameters smParams = method.MethodParams(((IInstrumentBase)((IInstrumentBase2)cm)).Name);
+						SetupMethodParameters smParams = method.MethodParams(((IInstrumentBase2)cm).Name);
 						string methodXML = (smParams == null ? null : smParams.MethodXML);
 						if (GetFunctionEnabled(AutomationFunction.Prime) && (methodXML != null) && (pump != null))
 						{
@@ -1767,7 +1767,7 @@ namespace ElveZa
 							if (pumpXML != null)
 							{
 								AMTMethod pumpMethod = new AMTMethod(players);
-								pumpMethod.Add(((IInstrumentBase)((IInstrumentBase2)pump)).Name, new SetupMethodParameters(pump, pumpXML));
+								pumpMethod.Add(((IInstrumentBase2)pump).Name, new SetupMethodParameters(pump, pumpXML));
 								AMTWorkItem pumpWork = new AMTWorkItem(AMTWorkItem.WorkType.Equilibrate, pumpMethod);
 								Run_FlushSSV(pumpWork, false, AutomationFunction.WashColumn);
 							}
@@ -1921,7 +1921,7 @@ namespace ElveZa
 			int columnIndex = 0;
 			if (cm != null)
 			{
-				string id = ((IInstrumentBase)((IInstrumentBase2)cm)).Name;
+				string id = ((IInstrumentBase2)cm).Name;
 				SetupMethodParameters smParams = nextMethod.MethodParams(id);
 				work.Add(id, smParams);
 				// The position is taken from the method and then used directly as a 0-based index.
@@ -1930,7 +1930,7 @@ namespace ElveZa
 
 			if (pump != null && columnIndex >= 0 && columnIndex < Columns.Length)
 			{
-				string id = ((IInstrumentBase)((IInstrumentBase2)pump)).Name;
+				string id = ((IInstrumentBase2)pump).Name;
 				string methodXML = GetWashColumnMethodXML(columnIndex);
 				
 				if (!String.IsNullOrEmpty(methodXML))
@@ -1969,7 +1969,7 @@ namespace ElveZa
 				if (!String.IsNullOrEmpty(methodXML))
 				{
 					SetupMethodParameters smParams = new SetupMethodParameters(pump as IAutomationBase, methodXML);
-					work.Add(((IInstrumentBase)((IInstrumentBase2)pump)).Name, smParams);
+					work.Add(((IInstrumentBase2)pump).Name, smParams);
 				}
 			}
 							
@@ -2057,7 +2057,7 @@ namespace ElveZa
 					IAutomationBase cm = ColumnManager;
 					if (cm != null && cm.AutoFunction == AutomationFunction.Idle)
 					{
-						SetupMethodParameters smParams = method.MethodParams(((IInstrumentBase)((IInstrumentBase2)cm)).Name);
+						SetupMethodParameters smParams = method.MethodParams(((IInstrumentBase2)cm).Name);
 						string methodXML = (smParams == null ? null : smParams.MethodXML);
 						if (GetFunctionEnabled(AutomationFunction.Prime) && (methodXML != null) && (pump != null))
 						{
@@ -2065,16 +2065,16 @@ namespace ElveZa
 							if (pumpXML != null)
 							{
 								AMTMethod pumpMethod = new AMTMethod(players);
-								pumpMethod.Add(((IInstrumentBase)((IInstrumentBase2)pump)).Name, new SetupMethodParameters(pump, pumpXML));
+								pumpMethod.Add(((IInstrumentBase2)pump).Name, new SetupMethodParameters(pump, pumpXML));
 								AMTWorkItem pumpWork = new AMTWorkItem(AMTWorkItem.WorkType.Equilibrate, pumpMethod);
 								Run_FlushSSV(pumpWork, false, AutomationFunction.StoreColumn);
 							}
 						}
 
 						if(isStoreAllColumnsRunning)
-							SetControlPanelMessage(((IInstrumentBase)((IInstrumentBase2)cm)).Name, String.Format(Resources.GetString("CP_StoreAllColumns"), ColumnPosition));
+							SetControlPanelMessage(((IInstrumentBase2)cm).Name, String.Format(Resources.GetString("CP_StoreAllColumns"), ColumnPosition));
 						else
-							SetControlPanelMessage(((IInstrumentBase)((IInstrumentBase2)cm)).Name, String.Format(Resources.GetString("CP_StoreColumn"), ColumnPosition));
+							SetControlPanelMessage(((IInstrumentBase2)cm).Name, String.Format(Resources.GetString("CP_StoreColumn"), ColumnPosition));
 						cm.StoreColumn(methodXML, force);
 						// Once storing has begun for a shutdown, the timer is disarmed so it does
 						// not start a second shutdown.
@@ -2109,7 +2109,7 @@ namespace ElveZa
 
 					if (!isStoreAllColumnsRunning)
 					{
-						string instName = ((IInstrumentBase)((IInstrumentBase2)ColumnManager)).Name;
+						string instName = ((IInstrumentBase2)ColumnManager).Name;
 						SetControlPanelMessage(instName, null);
 					}
 
@@ -2606,9 +2606,9 @@ namespace ElveZa
 				foreach (IAutomationBase player in players.Values)
 				{
 					IInstrumentBase2 playerChild = player as IInstrumentBase2;
-					player.AppendMethodInfo(strList, null, collatedMethod.MethodParams(((IInstrumentBase)playerChild).Name).MethodXML);
+					player.AppendMethodInfo(strList, null, collatedMethod.MethodParams(playerChild.Name).MethodXML);
 				}
-				JournalAdd("Journal_PreTransition", Journal.Group.Success, Journal.Detail((string[])null, (string[])strList.ToArray(typeof(string))));
+				JournalAdd("Journal_PreTransition", Journal.Group.Success, Journal.Detail(null, (string[])strList.ToArray(typeof(string))));
 
 				int fromColumnIndex;
 				int toColumnIndex;
@@ -2744,7 +2744,7 @@ namespace ElveZa
 				isStoreAllColumnsRunning = false;
 				// Throws if there is no column manager, and may hide an exception raised in the
 				// try.
-				string instName = ((IInstrumentBase)((IInstrumentBase2)ColumnManager)).Name;
+				string instName = ((IInstrumentBase2)ColumnManager).Name;
 				SetControlPanelMessage(instName, null);
 			}
 		}
@@ -3746,7 +3746,7 @@ namespace ElveZa
 				if (equilSecondsRemaining == 0)
 					JournalAdd("Journal_EquilStopped", Journal.Group.Action, null);
 				else
-					JournalAdd("Journal_EquilTime", Journal.Group.Action, Journal.Detail(new string[] { minutes.ToString("F2", AcquityResources.NumericFormat) }, (string[])null));
+					JournalAdd("Journal_EquilTime", Journal.Group.Action, Journal.Detail(new string[] { minutes.ToString("F2", AcquityResources.NumericFormat) }, null));
 				return true;
 			}
 			

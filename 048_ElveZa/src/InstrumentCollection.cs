@@ -224,7 +224,7 @@ namespace ElveZa
 							param[1] = instrumentId;
 							// A duplicate instrument ID keeps the first instance; no second driver
 							// is created.
-							object instrVar = _instrumentList[instrumentId] as object;
+							object instrVar = _instrumentList[instrumentId];
 
 							if (instrVar == null)
 							{

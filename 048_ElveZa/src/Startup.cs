@@ -98,7 +98,7 @@ namespace ElveZa
             // so Run then only stores the parsed flags.
             if (journalTitle != null)
             {
-                IAutomationJournal journal = iAutomation as IAutomationJournal;
+                IAutomationJournal journal = iAutomation;
                 if (journal != null)
                 {
                     journal.JournalAdd(journalTitle, Journal.Group.Normal, Journal.Detail(null, journalList.ToArray(typeof(string)) as string[]));
@@ -570,7 +570,7 @@ namespace ElveZa
             // As in Run, any mode other than manual, timer or batch starts no shutdown thread.
             if (journalTitle != null)
             {
-                IAutomationJournal journal = iAutomation as IAutomationJournal;
+                IAutomationJournal journal = iAutomation;
                 if (journal != null)
                 {
                     journal.JournalAdd(journalTitle, Journal.Group.Normal, Journal.Detail(null, journalList.ToArray(typeof(string)) as string[]));
