@@ -496,7 +496,7 @@ namespace ElveZa
 													 if (TotalBytes == 0)
 														  percentage = 0f;
 													 else
-														  percentage = ((float)(BytesSent)) / (((float)TotalBytes));
+														  percentage = ((float)(BytesSent)) / TotalBytes;
 
 													 this._PercentComplete = 100 * percentage;
 												}
