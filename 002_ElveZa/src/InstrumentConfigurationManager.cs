@@ -212,8 +212,7 @@ namespace ElveZa
                     inst.AppendChild(id);
                 }
             }
-            string systemXml = document.OuterXml;
-            return systemXml;
+            return document.OuterXml;
         }
 
         private void UpdateConfigurationXml(string systemXml)

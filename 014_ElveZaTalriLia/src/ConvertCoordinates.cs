@@ -34,13 +34,11 @@ namespace ElveZa.TalriLia
         /// </summary>
         public int WPXtoLPX(double x)
         {
-            int lpX = (int)((x - wpOrig.X) * xScale) + lpOrig.X;
-            return lpX;
+            return (int)((x - wpOrig.X) * xScale) + lpOrig.X;
         }
         public int WPYtoLPY(double y)
         {
-            int lpY = (int)((y - wpOrig.Y) * yScale) + lpOrig.Y;
-            return lpY;
+            return (int)((y - wpOrig.Y) * yScale) + lpOrig.Y;
         }
 
         public Point WPtoLP(PointF wp)
@@ -60,8 +58,7 @@ namespace ElveZa.TalriLia
             if (lpY <= -2147000000)
                 lpY = -21470000;
 
-            Point lp = new Point(lpX, lpY);
-            return lp;
+            return new Point(lpX, lpY);
         }
 
         private static int ToIntSaturated(double v)

@@ -3650,8 +3650,7 @@ namespace ElveZa.TalriLia
       }
       else if (plotDrawable2D.grobs.Count == 1)
       {
-        GrCurve grob = plotDrawable2D.grobs[0] as GrCurve;
-        return grob;
+        return plotDrawable2D.grobs[0] as GrCurve;
       }
 
       return null;

@@ -80,8 +80,7 @@ namespace ElveZa
         {
             ConvertCoordinates converter = new ConvertCoordinates(viewport,grob.currentAxis);
             PointF point = converter.LPtoWP(pt);
-            string hover = String.Format("{0}\t{1}\tat {2}", point.Y, grob.leftLabel, point.X);
-            return hover;
+            return String.Format("{0}\t{1}\tat {2}", point.Y, grob.leftLabel, point.X);
         }
 
         #region Component Designer generated code

@@ -2764,8 +2764,7 @@ namespace ElveZa
 
             try
             {
-                bool found = (bool)functionEnabled[funcName];
-                return found;
+                return (bool)functionEnabled[funcName];
             }
             catch (Exception)
             {

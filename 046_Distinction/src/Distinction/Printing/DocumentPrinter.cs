@@ -345,8 +345,7 @@ namespace Distinction.Printing
         }
         public Table CreateTable()
         {
-            Table t = new Table(this);
-            return t;
+            return new Table(this);
         }
 
         public Paragraph CreateParagraph(string text)
