@@ -54,36 +54,36 @@ namespace ElveZa
 		/// </summary>
 		private bool DoSystemsMatch(RemoteObjectStruct existingStruct, string systemConfigXml)
 		{
-			XmlDocument doc1 = new XmlDocument();
-			doc1.LoadXml(existingStruct.systemXml);
+			XmlDocument docExist = new XmlDocument();
+			docExist.LoadXml(existingStruct.systemXml);
 
-			XmlDocument doc2 = new XmlDocument();
-			doc2.LoadXml(systemConfigXml);
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(systemConfigXml);
 
 			bool bAllOK = false;
 
-			if(doc1.DocumentElement.ChildNodes.Count == doc2.DocumentElement.ChildNodes.Count)
+			if(docExist.DocumentElement.ChildNodes.Count == doc.DocumentElement.ChildNodes.Count)
 			{
 				bAllOK = true;
 				int nCount = 0;
-				int nTotalCount = doc1.DocumentElement.ChildNodes.Count;
+				int nTotalCount = docExist.DocumentElement.ChildNodes.Count;
 
-				List<string> idList1 = new List<string>();
-				List<string> idList2 = new List<string>();
+				List<string> existIDs = new List<string>();
+				List<string> newIDs = new List<string>();
 
-				foreach(XmlNode node in doc1.DocumentElement.ChildNodes)
+				foreach(XmlNode node in docExist.DocumentElement.ChildNodes)
 				{
-					idList1.Add(node["ID"].InnerText);
+					existIDs.Add(node["ID"].InnerText);
 				}
 
-				foreach(XmlNode node in doc2.DocumentElement.ChildNodes)
+				foreach(XmlNode node in doc.DocumentElement.ChildNodes)
 				{
-					idList2.Add(node["ID"].InnerText);
+					newIDs.Add(node["ID"].InnerText);
 				}
 
-				foreach(string sId in idList1)
+				foreach(string sId in existIDs)
 				{
-					if(idList2.Contains(sId))
+					if(newIDs.Contains(sId))
 					{
 						nCount ++;
 					}
@@ -155,8 +155,8 @@ namespace ElveZa
 					if (remoteObjectTable.ContainsKey(systemName)) remoteObjectTable.Remove(systemName);
 					foreach (string key in remoteObjectTable.Keys)
 					{
-						RemoteObjectStruct tempObject = (RemoteObjectStruct)remoteObjectTable[key];
-						if (DoSystemsMatch(tempObject, systemConfigXml))
+						RemoteObjectStruct storedStruct = (RemoteObjectStruct)remoteObjectTable[key];
+						if (DoSystemsMatch(storedStruct, systemConfigXml))
 						{
 							systemName = key;
 							break;
@@ -177,11 +177,11 @@ namespace ElveZa
 					TraceLog.Write(System.Diagnostics.TraceLevel.Info, "Connect to existing System: " + systemName, "Broker.CreateRemoteSystem");
 
 					// recreate any instrument objects when asking for an alreayd existing system
-					RemoteObjectStruct tempObject = (RemoteObjectStruct)remoteObjectTable[systemName];
-					remoteSystem = tempObject.remoteInstr;
+					RemoteObjectStruct storedStruct = (RemoteObjectStruct)remoteObjectTable[systemName];
+					remoteSystem = storedStruct.remoteInstr;
 					// A cached system is reused only when its instrument IDs still match.
 					// Otherwise it is dropped and rebuilt below.
-					bool bAllOK = DoSystemsMatch(tempObject, systemConfigXml);
+					bool bAllOK = DoSystemsMatch(storedStruct, systemConfigXml);
 					if(bAllOK)
 					{
 						bCreateNew = false;
@@ -225,19 +225,19 @@ namespace ElveZa
 					foreach (string key in remoteObjectTable.Keys)
 					{
 
-						RemoteObjectStruct tempObject = (RemoteObjectStruct)remoteObjectTable[key];
+						RemoteObjectStruct storedStruct = (RemoteObjectStruct)remoteObjectTable[key];
 
-						XmlDocument doc1 = new XmlDocument();
-						doc1.LoadXml(tempObject.systemXml);
+						XmlDocument existDoc = new XmlDocument();
+						existDoc.LoadXml(storedStruct.systemXml);
 
 						foreach (XmlNode instrNode in doc.DocumentElement.ChildNodes)
 						{
 							bool bBreak = false;
-							string temp1 = instrNode["ID"].InnerText;
-							foreach (XmlNode node in doc1.DocumentElement.ChildNodes)
+							string id = instrNode["ID"].InnerText;
+							foreach (XmlNode node in existDoc.DocumentElement.ChildNodes)
 							{
-								string temp2 = node["ID"].InnerText;
-								if (temp1 == temp2)
+								string existID = node["ID"].InnerText;
+								if (id == existID)
 								{
 									removeList.Add(key);
 									bBreak = true;
