@@ -2098,8 +2098,8 @@ namespace ElveZa.TalriLia
 				  {
 					  for( int n = 0; n < numTicks; ++ n )
 					  {
-						bool temp = false;
-						if( GetTickAt( n, ref iter, ref temp, ref bLab_NotTicks ) )
+						bool isMajor = false;
+						if( GetTickAt( n, ref iter, ref isMajor, ref bLab_NotTicks ) )
 						{
 						  if( bLab_NotTicks )
 						  {
@@ -2186,8 +2186,8 @@ namespace ElveZa.TalriLia
 				double iter = 0.0;
 				for( int n = 0; n < numTicks; ++ n )
 				  {
-					bool temp=false;
-					if( GetTickAt( n, ref iter, ref temp, ref bLab_NotTicks ) )
+					bool isMajor=false;
+					if( GetTickAt( n, ref iter, ref isMajor, ref bLab_NotTicks ) )
 					  {
 						if( bLab_NotTicks )
 						  {

@@ -1597,10 +1597,10 @@ namespace ElveZa.TalriLia
                 ArrangeStack();
             }
 
-            int i0;
-            for (i0 = 0; i0 < grobs.Count; i0++)
+            int grobIndex;
+            for (grobIndex = 0; grobIndex < grobs.Count; grobIndex++)
             {
-                GrCurve grob = (GrCurve)(grobs)[i0];
+                GrCurve grob = (GrCurve)(grobs)[grobIndex];
                 if (grob == null)
                 {
                     return;
