@@ -22,7 +22,7 @@ namespace ElveZa
 			statusCollator = StatusCollator.StatusCollator.TheCollator ;
 		}
 
-		//#7754 Added for A2 because has multiple syringes is necessary to return correct ids and names for each syringe
+		//Added for A2 because has multiple syringes is necessary to return correct ids and names for each syringe
 		public RemoteStatusCollator(IRemote r)
 		{
 			iRemote = r;
@@ -59,7 +59,7 @@ namespace ElveZa
 		// from the collator's names.
 		string[] channelNames = statusCollator.GetChannelNames(instrName) ;
         IInstrumentBase2 iInstrBase = null;
-		//#7754 for A2 multiple syringes is necessary to return corrects ids and names 
+		//for A2 multiple syringes is necessary to return corrects ids and names 
 		IInstrumentBase[] systemInstruments = (iRemote == null) ? Globals.Remote.RemoteInterfaces : iRemote.RemoteInterfaces;	
 		// The first instrument whose name matches wins; duplicate names after it are ignored.
 		foreach(IInstrumentBase iInstr in systemInstruments)

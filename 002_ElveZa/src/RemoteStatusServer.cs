@@ -47,7 +47,7 @@ namespace ElveZa
 			try
 			{			
 				//Improvement for pump enhancement. We need to have an specific instrument defined from the broker
-				//using the id sent from AMT (needed for the servicepump calibration from A1 to MPX (#8751))
+				//using the id sent from AMT (needed for the servicepump calibration from A1 to MPX)
 				if( Globals.Broker != null )
 					amt = ((IBroker2)Globals.Broker).GetAutomationInstrumentById( instrumentID ) as IRemoteAMT;
 			}

@@ -2449,7 +2449,7 @@ namespace ElveZa.TalriLia
       // matches the screen render.
       gBmp.PageUnit = GraphicsUnit.Pixel;
 
-      // DS1 defect #27940 when trying to draw to an EMF or WMF format the
+      // When trying to draw to an EMF or WMF format the
       // graphic is always rendered with a white background. In order to
       // improve usability, manually set the entire background to white to
       // match all other formats.
