@@ -148,8 +148,8 @@ namespace ElveZa.TalriLia
         {
             // Each record is an 8-byte time plus a 4-byte float signal, 12 bytes; any trailing
             // partial record is dropped.
-            double hackCount = stream.Length / ((4 + 8)); // time, signal value (so far)
-            int countChanged = Convert.ToInt32(Math.Floor(hackCount));
+            double recordCount = stream.Length / ((4 + 8)); // time, signal value (so far)
+            int countChanged = Convert.ToInt32(Math.Floor(recordCount));
             RectangleF rectBounds = new RectangleF(0, 0, 0, 0);
 
             int stopNdx = countChanged;
@@ -283,8 +283,8 @@ namespace ElveZa.TalriLia
                         BinaryReader reader = new BinaryReader(stream);
                         // Counts only the bytes after the current position, so a header already
                         // consumed by the caller is excluded.
-                        double hackCount = (stream.Length - stream.Position) / (4 + 8); // time, signal value (so far)
-                        long countP = Convert.ToInt64(Math.Floor(hackCount));
+                        double recordCount = (stream.Length - stream.Position) / (4 + 8); // time, signal value (so far)
+                        long countP = Convert.ToInt64(Math.Floor(recordCount));
 
                         points = new PointF[countSpan];
                         pointTimes = new long[countSpan];

@@ -1395,7 +1395,7 @@ namespace ElveZa.TalriLia
 		 double gap = (end-start)/nMajorSteps;      // Ideal gap in data observation
 		 int eg     = (int)Math.Floor( Math.Log10( gap ) );
 		 double mj  = (double)Math.Floor( gap/System.Math.Pow( 10, eg ) );
-		 int eddee  = aiMajorPrecision[0];        // Precision
+		 int precision  = aiMajorPrecision[0];        // Precision
 		 double stp = gap;                      // Candidate step
 
 		 double tempMajorStep = double.NaN;    // Best step found so far
@@ -1418,7 +1418,7 @@ namespace ElveZa.TalriLia
 		 double tempMinorFirst = start;
 		 double tempMajorLast  = end;
 		 double tempMinorLast  = end;
-		 int    tempFormat     = eddee;
+		 int    tempFormat     = precision;
 		 int    tempMinorSteps = int.MinValue;
 		 int    deltaMinorIndexFirst = int.MinValue;
 		 int    deltaMinorIndexLast  = int.MinValue;
@@ -1435,9 +1435,9 @@ namespace ElveZa.TalriLia
 				// afMajorDecimal, times 10^eg. The last table entry is never tried because the
 				// loop stops one short of the end.
 				stp   = (double)((mj + nrepeats + afMajorDecimal[i])*System.Math.Pow(10,eg));
-				eddee = aiMajorPrecision[i];
+				precision = aiMajorPrecision[i];
 				if( mj + nrepeats + afMajorDecimal[i] > 10 )
-					eddee++;
+					precision++;
 
 				// Only steps at least as large as the ideal gap are tried, so the requested count
 				// of steps always fits in the range.
@@ -1470,7 +1470,7 @@ namespace ElveZa.TalriLia
 				        bUseShifted    = bM1;
 				        tempMinorSteps = temp_nMinorSteps;
 				        fMaxDiff       = orient;
-				        tempFormat     = eddee;
+				        tempFormat     = precision;
 				        bMatchFound = true;
 				      }
 				      else if( orient < fMaxDiff )
@@ -1484,7 +1484,7 @@ namespace ElveZa.TalriLia
 				        bUseShifted    = bM1;
 				        tempMinorSteps = temp_nMinorSteps;
 				        fMaxDiff       = orient;
-				        tempFormat     = eddee;
+				        tempFormat     = precision;
 				      }
 				   }
 
@@ -1503,7 +1503,7 @@ namespace ElveZa.TalriLia
 				        deltaMinorIndexFirst = temp_iMinorFirst;
 				        bUseShifted    = bM1;
 				        tempMinorSteps = temp_nMinorSteps;
-				        tempFormat     = eddee;
+				        tempFormat     = precision;
 				        bMF = true;
 				      }
 				      if( !bMF )
@@ -1524,7 +1524,7 @@ namespace ElveZa.TalriLia
 				            deltaMinorIndexFirst = temp_iMinorFirst;
 				            bUseShifted    = bM1;
 				            tempMinorSteps = temp_nMinorSteps;
-				            tempFormat     = eddee;
+				            tempFormat     = precision;
 				            fMaxDiff       = orient;
 				          }
 				          else if( orient < fMaxDiff )
@@ -1538,7 +1538,7 @@ namespace ElveZa.TalriLia
 				            bUseShifted    = bM1;
 				            tempMinorSteps = temp_nMinorSteps;
 				            fMaxDiff       = orient;
-				            tempFormat     = eddee;
+				            tempFormat     = precision;
 				          }
 				        }
 				      }
@@ -1624,8 +1624,8 @@ namespace ElveZa.TalriLia
 		 // first is the decimal exponent of the leading digit, last the exponent of the lowest
 		 // nonzero digit within max digits. Example: 1.25 with max 3 gives 0 and -2, and ivalue
 		 // 125.
-		 int foo = (int)Math.Floor(Math.Log10(value));
-		 first  =  foo;
+		 int leadingExponent = (int)Math.Floor(Math.Log10(value));
+		 first  =  leadingExponent;
 
 		int stx;
 		if( max >= 1 ) stx = first-(max-1);

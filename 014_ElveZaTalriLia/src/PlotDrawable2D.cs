@@ -597,7 +597,7 @@ namespace ElveZa.TalriLia
         /// </summary>
         public Color ConvertDrawDefColor(String hexColorXmlField)
         {
-            Color foo = Color.Black;
+            Color color = Color.Black;
             if (xmlDrawDefPlot2D != null)
             {
                 string strColor = "";
@@ -606,10 +606,10 @@ namespace ElveZa.TalriLia
                 {
                     strColor = field.InnerText;
                     ColorConverter cConverter = new ColorConverter();
-                    foo = (Color)cConverter.ConvertFromString(strColor);
+                    color = (Color)cConverter.ConvertFromString(strColor);
                 }
             }
-            return foo;
+            return color;
         }
 
         /// <summary>

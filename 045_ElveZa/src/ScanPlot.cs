@@ -682,9 +682,9 @@ namespace ElveZa
             {
                 if (plotDrawable2D.xmlDrawDefPlot2D != null)
                 {
-                    XmlElement gltft = plotDrawable2D.xmlDrawDefPlot2D["gridLinesPerMinorTick"];
-                    if (gltft != null)
-                        return (String.Compare(gltft.InnerText, "FALSE", true) != 0);
+                    XmlElement gridLinesPerMinorTick = plotDrawable2D.xmlDrawDefPlot2D["gridLinesPerMinorTick"];
+                    if (gridLinesPerMinorTick != null)
+                        return (String.Compare(gridLinesPerMinorTick.InnerText, "FALSE", true) != 0);
                 }
                 // default
                 return false;
@@ -693,10 +693,10 @@ namespace ElveZa
             {
                 if (plotDrawable2D.xmlDrawDefPlot2D != null)
                 {
-                    XmlElement gltft = plotDrawable2D.xmlDrawDefPlot2D["gridLinesPerMinorTick"];
-                    if (gltft != null)
+                    XmlElement gridLinesPerMinorTick = plotDrawable2D.xmlDrawDefPlot2D["gridLinesPerMinorTick"];
+                    if (gridLinesPerMinorTick != null)
                     {
-                        gltft.InnerText = value ? "true" : "false";
+                        gridLinesPerMinorTick.InnerText = value ? "true" : "false";
                     }
                 }
             }
