@@ -1134,22 +1134,22 @@ SciexAnalystDetailedStatus.xsd""><version_1><Category><Title>For ACQUITY UPLC Sy
 
             if (this.isLoggedOn || AcquityAAOConnection.isConnected)
             {
-                XmlDocument method2 = new XmlDocument();
+                XmlDocument methodDoc = new XmlDocument();
                 if (methodFilename == System.String.Empty)
                 {
                     this.currentMethodXML = Encoding.ASCII.GetString((byte[])hiddenMethodData);
-                    method2.LoadXml(currentMethodXML);
+                    methodDoc.LoadXml(currentMethodXML);
                 }
                 else
                 {
                     if (System.IO.File.Exists(methodFilename))
                     {
-                        method2.Load(methodFilename);
-                        this.currentMethodXML = method2.OuterXml;
+                        methodDoc.Load(methodFilename);
+                        this.currentMethodXML = methodDoc.OuterXml;
                         this.ChangeDataRates(ref this.currentMethodXML, this.nonAAODataRates, this.AAODataRates);
                     }
                 }
-                XmlElement root = method2.DocumentElement;
+                XmlElement root = methodDoc.DocumentElement;
                 // The method's root element must have a RunTime child holding a number, which
                 // becomes the run time in the data channels.
                 if (root != null) this.currentRuntime = System.Convert.ToSingle(root["RunTime"].InnerText);
