@@ -546,20 +546,20 @@ namespace ElveZa
 				XmlNodeList instrumentsInConfigFile = doc.DocumentElement.ChildNodes;
 				foreach (XmlNode node in instrumentsInConfigFile)
 				{
-					XmlElement e1 = instrumentDocument.CreateElement(node.Name);
-					XmlNode e0 = instrumentDocument.DocumentElement.AppendChild(e1);
-					XmlElement e2 = instrumentDocument.CreateElement("LocalizedName");
+					XmlElement newInst = instrumentDocument.CreateElement(node.Name);
+					XmlNode newInstNode = instrumentDocument.DocumentElement.AppendChild(newInst);
+					XmlElement localizedElement = instrumentDocument.CreateElement("LocalizedName");
 					if (this.localizedNames.ContainsKey(node.Name))
-						e2.InnerText = this.localizedNames[node.Name];
+						localizedElement.InnerText = this.localizedNames[node.Name];
 					else
-						e2.InnerText = node.Name;
-					e0.AppendChild(e2);
+						localizedElement.InnerText = node.Name;
+					newInstNode.AppendChild(localizedElement);
 					XmlElement e = instrumentDocument.CreateElement("Use");
 					e.InnerText = node.Attributes["Use"].InnerText;
-					e0.AppendChild(e);
+					newInstNode.AppendChild(e);
 					e = instrumentDocument.CreateElement("ReadOnly");
 					e.InnerText = node.Attributes["ReadOnly"].InnerText;
-					e0.AppendChild(e);
+					newInstNode.AppendChild(e);
 				}
 				return instrumentDocument.OuterXml;
 			}
