@@ -413,18 +413,18 @@ namespace ElveZa
         {
             get
             {
-                InstrumentInformation[] tmp = new InstrumentInformation[this.instruments.Count];
+                InstrumentInformation[] flagged = new InstrumentInformation[this.instruments.Count];
                 int i = 0;
                 foreach (InstrumentInformation s in this.instruments)
                 {
-                    if (s.update)  tmp[i++] = s;
+                    if (s.update)  flagged[i++] = s;
                 }
-                InstrumentInformation[] its = new InstrumentInformation[i];
+                InstrumentInformation[] toUpdate = new InstrumentInformation[i];
                 for (int j = 0; j < i; j++)
                 {
-                    its[j] = tmp[j];
+                    toUpdate[j] = flagged[j];
                 }
-                return its;
+                return toUpdate;
             }
         }
         /// <summary>
