@@ -211,12 +211,12 @@ namespace ElveZa
         /// </summary>
         private string GetString(string resourceName)
         {
-            Type t1 = typeof(ElveZa.Utilities);
-            string name = t1.Assembly.FullName.ToString();
-            Assembly ass = t1.Assembly;
+            Type utilitiesType = typeof(ElveZa.Utilities);
+            string name = utilitiesType.Assembly.FullName.ToString();
+            Assembly assembly = utilitiesType.Assembly;
 
 
-            Type t = ass.GetType("ElveZa.Utilities");
+            Type t = assembly.GetType("ElveZa.Utilities");
             object o = t.InvokeMember("GetString", BindingFlags.InvokeMethod, null, null, new object[] { resourceName });
 
             return o as string;
