@@ -444,14 +444,14 @@ namespace ElveZa
 												try
 												{
 													 string status = FirmwareLoader.GetHeaderXML(this.IPAddress);
-													 XmlDocument statusXML2 = new XmlDocument();
-													 statusXML2.LoadXml(status);
+													 XmlDocument headerXML = new XmlDocument();
+													 headerXML.LoadXml(status);
 
 													 // Names containing both "Boot" and "Loader", or
 													 // CPU2000 or CPU3000, are treated as having more
 													 // chained firmware to come, so their Completed is
 													 // not final.
-													 string productName = statusXML2.GetElementsByTagName("ProductName")[0].InnerText;
+													 string productName = headerXML.GetElementsByTagName("ProductName")[0].InnerText;
 
 													 // If this product is a loader...
 													 if ((productName.Contains("Boot") && productName.Contains("Loader"))
