@@ -1887,7 +1887,7 @@ namespace ElveZa
                 FormKeyCompare compare = new FormKeyCompare();
                 if (String.IsNullOrEmpty(SystemConfigXml))
                 {
-                    instrumentFormList = new System.Collections.SortedList((System.Collections.IComparer)compare, 0);
+                    instrumentFormList = new System.Collections.SortedList(compare, 0);
                     Brand.Set("Acquity");
                     return;
                 }
@@ -1897,7 +1897,7 @@ namespace ElveZa
                 // Delay-load overall system config into XML document from remote call
                 // The instrument config still needs to be loaded from the remote interface
                 var xmlNodeList = systemConfigDoc.DocumentElement.ChildNodes;
-                instrumentFormList = new System.Collections.SortedList((System.Collections.IComparer)compare, xmlNodeList.Count);
+                instrumentFormList = new System.Collections.SortedList(compare, xmlNodeList.Count);
 
                 var instrumentConfigDoc = new XmlDocument { XmlResolver = null };
                 string filePath = AcquitySettings.AcquityComponentsFile;
