@@ -1036,6 +1036,10 @@ namespace ElveZa
 			}
 			else
 				path=file;
+			// Only the files of the server's temp folder (where it writes its service profile) are handed out.
+			path=Path.GetFullPath(path);
+			if (!path.StartsWith(Path.GetFullPath(Path.GetTempPath()),StringComparison.OrdinalIgnoreCase))
+				throw new UnauthorizedAccessException(path);
 			if (fs==null || fs.Name.CompareTo(path)!=0)
 				namesMatch=true;
 			if (fs==null || namesMatch)

@@ -128,5 +128,14 @@ namespace ElveZa.ServerTests
 			Assert.That(System.Text.Encoding.ASCII.GetString(second, 0, count), Is.EqualTo("6789"));
 			Assert.That(offset, Is.EqualTo(10));
 		}
+
+		[Test]
+		public void GetFileHandsOutNoFileOutsideTheServersTempFolder()
+		{
+			RemoteInstr system = new RemoteInstr("GetFileSystem", TwoInstruments);
+
+			int offset = 0, count = 6;
+			Assert.Throws<System.UnauthorizedAccessException>(() => system.GetFile(null, typeof(ServerTests).Assembly.Location, ref offset, ref count));
+		}
 	}
 }
