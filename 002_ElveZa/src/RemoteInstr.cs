@@ -1108,6 +1108,10 @@ namespace ElveZa
             }
             else
                 fileName = file;
+            // Only the files of the server's temp folder (where it writes its service profile) are handed out.
+            fileName = Path.GetFullPath(fileName);
+            if (!fileName.StartsWith(Path.GetFullPath(Path.GetTempPath()), StringComparison.OrdinalIgnoreCase))
+                throw new UnauthorizedAccessException(fileName);
 
             if (fs != null && fs.Name.CompareTo(fileName) != 0)
                 reset = true;
