@@ -358,7 +358,7 @@ namespace IxleNia
           int service,
           [MarshalAs(UnmanagedType.Struct)] ref QueryServiceConfig serviceConfig,
           int bufSize,
-          int bytesNeeded
+          out int bytesNeeded
           );
     }
 }
