@@ -143,14 +143,15 @@ namespace ElveZa
                 concentrationTextBox.Visible = showConcentration;
                 concentrationUnitsLabel.Visible = showConcentration;
 
-                // Modifier is a percentage from 0 to 100 with one decimal. The other types range
-                // from 0 to 10000 with no decimals.
+                // Modifier is a percentage from 0 to 100 with one decimal, a new one starting at
+                // 100. The other types range from 0 to 10000 with no decimals.
                 if (solvent.Type == "Modifier")
                 {
                     concentrationUnitsLabel.Text = Resources.GetString("BufferSystem_Units_Organic");
                     concentrationTextBox.Minimum = 0f;
                     concentrationTextBox.Maximum = 100f;
-                    concentrationTextBox.Text = "100";
+                    if (solvent.Name == Resources.GetString("NewOrganicName"))
+                        concentrationTextBox.Text = "100";
                     concentrationTextBox.DecimalPlaces = 1;
                 }
                 else

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using ElveZa;
 using NUnit.Framework;
 
@@ -65,6 +66,27 @@ namespace Tests.Middle
             Assert.AreEqual(factory + 1, solvents.Count);
             Assert.AreEqual(water.Id, again.GetSolventByName("Water").Id);
             Assert.AreEqual(SolventCatalog.SolventType_Acid, again.GetSolventByName("Test Acid").Type);
+        }
+
+        [Test]
+        public void DetailsKeepAModifiersConcentrationAndStartANewOneAtAHundred()
+        {
+            Solvent modifier = new Solvent();
+            modifier.Name = "Test Modifier";
+            modifier.Type = SolventCatalog.SolventType_Modifier;
+            modifier.Concentration = 40;
+            Solvent added = new Solvent();
+            added.Name = "New Organic";
+            added.Type = SolventCatalog.SolventType_Modifier;
+            using (SolventDetailsForm form = new SolventDetailsForm())
+            using (SolventDetailsForm newForm = new SolventDetailsForm())
+            {
+                form.SetSolvent(modifier);
+                Assert.AreEqual(40, form.Controls.OfType<SolventDetailsControl>().Single().GetSolvent().Concentration);
+
+                newForm.SetSolvent(added);
+                Assert.AreEqual("100.0", newForm.Controls.OfType<SolventDetailsControl>().Single().Controls.Find("concentrationTextBox", true)[0].Text);
+            }
         }
     }
 }
