@@ -29,15 +29,12 @@ namespace ElveZa
 
 		public void AddListViewTool(ColumnListViewTool t)
 		{
+			// The tool, created here or passed in, gets the close handler that copies its choice back.
 			if (t == null)
-			{
-				// Only a tool created here gets the close handler. A tool passed in by the caller
-				// must be wired up separately, or its choice will not be copied back.
 				clv = new ColumnListViewTool();
-				clv.VisibleChanged += new EventHandler(clv_VisibleChanged);
-			}
 			else
 				clv = t;
+			clv.VisibleChanged += new EventHandler(clv_VisibleChanged);
 		}
 
 		public void ShowListView(string columnName)

@@ -45,15 +45,12 @@ namespace ElveZa
 
         public void AddListViewTool(ColumnListViewTool t)
         {
-            // Only a tool created here is subscribed to VisibleChanged. A tool passed in does not
-            // copy its selection back into this dropdown.
+            // The tool, created here or passed in, copies its selection back through VisibleChanged.
             if (t == null)
-            {
                 this.clv = new ColumnListViewTool();
-                this.clv.VisibleChanged += new EventHandler(this.clv_VisibleChanged);
-            }
             else
                 this.clv = t;
+            this.clv.VisibleChanged += new EventHandler(this.clv_VisibleChanged);
         }
 
         public void ShowListView(string columnName)

@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using ElveZa;
 using NUnit.Framework;
 
@@ -46,6 +49,29 @@ namespace Tests.Middle
             new ColumnCatalog().Dispose();
 
             Assert.AreEqual("C18 Column", new ColumnCatalog().GetColumnById("{c1}").Name);
+        }
+
+        [Test]
+        public void ADropdownGivenAToolTakesTheColumnChosenThere()
+        {
+            File.WriteAllText(string.Format("{0}\\ColumnLibrary.xml", AcquitySettings.SettingsDirectory), Library);
+            using (Form host = new Form())
+            {
+                ColumnListViewDropdown dropdown = new ColumnListViewDropdown();
+                host.Controls.Add(dropdown);
+                ColumnListViewTool tool = new ColumnListViewTool();
+                dropdown.AddListViewTool(tool);
+                bool closed = false;
+                dropdown.DropDownClosed += delegate { closed = true; };
+                host.Show();
+
+                dropdown.ShowListView("C18 Column");
+                typeof(ColumnListViewTool).GetMethod("okButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, new object[] { null, EventArgs.Empty });
+
+                Assert.IsTrue(closed);
+                Assert.AreEqual("C18 Column", dropdown.SelectedItem);
+                tool.Dispose();
+            }
         }
     }
 }
