@@ -68,7 +68,7 @@ namespace ElveZa
 			Guid id = Guid.NewGuid();
 			string idString = id.ToString();
             solventElement["Id"].InnerText = idString;
-			var solvents = cat.Xml.SelectSingleNode("//Solvents");
+			var solvents = cat.Xml.SelectSingleNode("//SolventLibrary");
 			// Inserted ahead of the first existing solvent so new entries appear at the top of the
 			// list; with no solvents, before is null and InsertBefore appends.
 			var before = solventElement.SelectSingleNode("(//SolventLibrary/Solvent)[1]");
