@@ -532,6 +532,10 @@ namespace ElveZa.Collections
 			/// The error string to display when invalid modife operation is attempted
 			/// </summary>
 			private string m_error;
+			/// <summary>
+			/// True for the read-only view, false for the fixed-size view.
+			/// </summary>
+			private bool m_bIsRO;
 			#endregion
 
 			#region Constructors
@@ -541,8 +545,8 @@ namespace ElveZa.Collections
 			/// <param name="list">Container</param>
 			public ROLinkedList(LinkedList list, bool bIsRO)
 			{
-				// The flag only selects the message; the set of allowed operations is the same for
-				// both views.
+				// The flag selects the message; only the fixed-size view lets an element be replaced.
+				m_bIsRO = bIsRO;
 				if (bIsRO)
 					m_error = "List is read-only";
 				else
@@ -688,15 +692,23 @@ namespace ElveZa.Collections
 			#region IList Members
 
 			/// <summary>
+			/// Tells if read-only (true for the read-only view).
+			/// </summary>
+			public override bool IsReadOnly
+			{
+				get { return m_bIsRO; }
+			}
+
+			/// <summary>
 			/// Indexes into the LinkedList
 			/// </summary>
 			/// <exception cref="ArgumentOutOfRangeException">Thrown if invalid index</exception>
 			public override object this[int index]
 			{
-				// Element replacement is delegated rather than rejected, so existing slots can be
-				// overwritten through this wrapper without changing the count.
+				// Element replacement is delegated on the fixed-size view, so existing slots can be
+				// overwritten through it without changing the count; the read-only view rejects it.
 				get { lock (m_list) return m_list[index]; }
-				set { lock (m_list) m_list[index] = value; }
+				set { if (m_bIsRO) throw new NotSupportedException(m_error); lock (m_list) m_list[index] = value; }
 			}
 
 
