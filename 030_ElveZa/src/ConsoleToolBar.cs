@@ -90,9 +90,14 @@ namespace ElveZa
     private static Bitmap printBm = null;
 
     /// <summary>
-    /// This array contains references to the standard toolbar buttons.
+    /// This array contains references to the standard toolbar buttons; AddButton rebuilds it from
+    /// the static bitmaps after each add, as they may have been loaded by another toolbar.
     /// </summary>
-    private Bitmap[,] bm =
+    private Bitmap[,] bm = BitmapTable();
+
+    private static Bitmap[,] BitmapTable()
+    {
+      return new Bitmap[,]
 			{
 				{ stopFlowDisabledBm, stopFlowBm, null },								// StopFlow
 				{ changeFlowOffBm, changeFlowOnBm, null },								// ChangeFlow
@@ -108,6 +113,7 @@ namespace ElveZa
 				{ refreshBm, refreshBm, null },
 				{ printBm, printBm, null }
 			};
+    }
 
     /// <summary>
     /// User-defined image arrays keyed by button tag, read by SetButtonImage(tag, index, instID).
@@ -222,8 +228,8 @@ namespace ElveZa
           this.Commands.Add(new SeparatorCommand());
           break;
         case ToolButton.StopFlow:
-          // Each bitmap is loaded once and kept in a static shared by all toolbars; the bm cell is
-          // written only on that first load.
+          // Each bitmap is loaded once and kept in a static shared by all toolbars; bm is rebuilt
+          // from the statics after the switch.
           if (stopFlowBm == null)
           {
             stopFlowBm = this.LoadBitmap("ElveZa.Images.StopFlowTool_large.gif");
@@ -462,6 +468,7 @@ namespace ElveZa
           bc = new ButtonCommand(null, "", null, new EventHandler(OnToolClick));
 					break;
 			}
+      this.bm = BitmapTable();
 
       // Separators get no ButtonItem, so the lookup, enable and image methods never see them.
       if (button != ToolButton.Separator)
