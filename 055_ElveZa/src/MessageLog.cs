@@ -20,13 +20,14 @@ namespace ElveZa
 
         private void PostText(String text)
         {
-            // Calls from other threads are re-run on the UI thread, and Invoke waits until the
-            // item is added. A log never shown has no window to invoke on (Mono's InvokeRequired
-            // does not check it), so the item is added directly.
+            // Calls from other threads are re-run on the UI thread; BeginInvoke does not wait for
+            // it, as Post holds its lock here and the UI thread may be waiting for that lock. A log
+            // never shown has no window to invoke on (Mono's InvokeRequired does not check it), so
+            // the item is added directly.
             if (list.InvokeRequired && list.IsHandleCreated)
             {
                 PostTextCallback callback = new PostTextCallback(PostText);
-                Invoke(callback, new object[] { text });
+                BeginInvoke(callback, new object[] { text });
             }
             else
             {
