@@ -144,12 +144,12 @@ namespace ElveZa
 		private delegate void PostTextCallback(string text);
 		private void PostText(string text) 
 		{
-			// Calls from other threads are marshalled to the UI thread and wait until the item is
-			// added.
+			// Calls from other threads are marshalled to the UI thread without waiting for it, as
+			// Post holds its lock here and the UI thread may be waiting for that lock.
 			if (this.list.InvokeRequired) 
 			{
 				PostTextCallback d = new PostTextCallback(this.PostText);
-				this.Invoke(d, new object[]{text});
+				this.BeginInvoke(d, new object[]{text});
 			}
 			else 
 			{
