@@ -305,9 +305,9 @@ namespace ElveZa
 			if (field == null)
 				throw new System.NullReferenceException("The local field name " + localFieldName + " does not exist");
  
-			// The wait comes before the field is read, so a value is never returned until a first
-			// fetch or set has finished. Once the event is set it stays set, so later reads return
-			// straight away.
+			// The wait comes before the field is read, so a value is not returned until a first
+			// fetch or set has finished or one update interval has passed. Once the event is set it
+			// stays set, so later reads return straight away.
 			this.PropertyWaitAndLog(localFieldName);
  
 			return (T)field.GetValue(this);
@@ -335,10 +335,10 @@ namespace ElveZa
 				TraceLog.Write(TraceLevel.Verbose, string.Format("Time to get the reset event for {0}.{1}: {2} ", GetType().FullName, propertyName, sw.ElapsedMilliseconds/1000.0), Process.GetCurrentProcess().ProcessName + " CachedRemoteAdapter.PropertyWait");
 			}
 			long swCompareTime = sw.ElapsedMilliseconds;
-			// This waits with no timeout until the property's event has been set by a finished
-			// update, a failed update or a local set. A property that has never been queued blocks
-			// the caller forever.
-			resetSignaled = resetEvent.WaitOne(-1);
+			// This waits up to one update interval for the property's event to be set by a finished
+			// update, a failed update or a local set; a property not updated in that time reads its
+			// cached (or default) value and the caller logs a warning.
+			resetSignaled = resetEvent.WaitOne(this.updateInterval);
 			sw.Stop();
 			// Only the blocking wait is timed here, from swCompareTime onward, so the time spent
 			// getting the event is not counted again.
@@ -607,7 +607,7 @@ namespace ElveZa
 		protected void TriggerRegularUpdate(string propertyName, string localFieldName)
 		{
 			// No event is set by this path, so GetValue on this property waits until another
-			// update or a set signals it.
+			// update or a set signals it, or for one update interval.
 			this.ScheduleRegularCacheUpdate(state => UpdateFieldReflection(propertyName, localFieldName), this.updateInterval, getErrorMessage(propertyName));
 		}
  
@@ -997,7 +997,7 @@ namespace ElveZa
 		public void Stop()
 		{
 			// Stopping the queue ends both single and scheduled updates; getters that have not yet
-			// been signalled then wait with no limit.
+			// been signalled then wait one update interval.
 			this.backgroundTaskQueue.Stop();
 		}
  
@@ -1096,7 +1096,7 @@ namespace ElveZa
 		protected void ScheduleRegularCacheUpdate(System.Action<object> task, System.Action<object, System.Exception> errorTask, int interval)
 		{
 			// No success handler sets an event here, so getters on properties updated only through
-			// this path block until some other path sets their event.
+			// this path wait one update interval unless some other path sets their event.
 			BackgroundUpdate update = BackgroundUpdate.CreateBackgroundUpdate(task).OnError(errorTask);
 			RegularCacheUpdate scheduledUpdate = new RegularCacheUpdate(update, interval);
 
@@ -1225,7 +1225,7 @@ namespace ElveZa
 		{
 			get
 			{
-				// These getters block until the batch update has filled the matching field.
+				// These getters wait up to one update interval for the batch update to fill the field.
 				return this.GetValue<bool>("IsAvailable");
 			}
 		}

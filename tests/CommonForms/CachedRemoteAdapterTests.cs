@@ -17,6 +17,7 @@ namespace ElveZa.CommonFormsTests
 		{
 			private int pressure;
 			private string firmware;
+			private int temperature;
 
 			public PumpAdapter() { updateInterval = 100; }
 
@@ -27,6 +28,12 @@ namespace ElveZa.CommonFormsTests
 
 			[SingleUpdate]
 			public string Firmware { get { return GetValue<string>("Firmware"); } }
+
+			/// <summary>
+			/// A value the test instrument doesn't report.
+			/// </summary>
+			[RegularUpdate]
+			public int Temperature { get { return GetValue<int>("Temperature"); } }
 		}
 
 		private static bool WaitFor(System.Func<bool> condition)
@@ -60,6 +67,26 @@ namespace ElveZa.CommonFormsTests
 				Assert.IsTrue(WaitFor(() => adapter.StatusXml == "<Status>Running</Status>" && !adapter.IsOnLine), "the base's [RegularUpdate] properties are refreshed");
 				Thread.Sleep(300);
 				Assert.AreEqual("1.20", adapter.Firmware, "a [SingleUpdate] property keeps the value read at initialisation");
+			}
+			finally
+			{
+				adapter.Stop();
+			}
+		}
+
+		[Test]
+		public void AValueTheInstrumentDoesNotReportIsReadAfterAnUpdateIntervalInsteadOfHoldingTheReader()
+		{
+			TestInstrument pump = new TestInstrument { Name = "PUMP1", StatusXml = "<Status>Idle</Status>", Pressure = 100, Firmware = "1.20", IsOnLine = true };
+			PumpAdapter adapter = new PumpAdapter();
+			adapter.Initialize(pump, XElement.Parse("<Instrument name=\"PUMP1\" role=\"Pump\" type=\"ACQ-BSM\" rank=\"2\" serialNumber=\"SN1\" />"));
+			try
+			{
+				int temperature = -1;
+				Thread reader = new Thread(() => temperature = adapter.Temperature) { IsBackground = true };
+				reader.Start();
+				Assert.IsTrue(reader.Join(5000), "the reader waits for an update that never comes");
+				Assert.AreEqual(0, temperature);
 			}
 			finally
 			{
