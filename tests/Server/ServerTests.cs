@@ -135,7 +135,7 @@ namespace ElveZa.ServerTests
 			RemoteInstr system = new RemoteInstr("GetFileSystem", TwoInstruments);
 
 			int offset = 0, count = 6;
-			Assert.Throws<System.UnauthorizedAccessException>(() => system.GetFile(null, typeof(ServerTests).Assembly.Location, ref offset, ref count));
+			Assert.Throws<System.UnauthorizedAccessException>(() => system.GetFile(null, typeof(object).Assembly.Location, ref offset, ref count));
 		}
 	}
 }
