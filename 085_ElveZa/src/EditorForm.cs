@@ -326,7 +326,6 @@ namespace ElveZa
                 // get file name
                 string element = fileName.Substring(fileName.LastIndexOf("\\") + 1);
                 element = element.Substring(0, element.LastIndexOf("."));
-                SetFormCaption(element);
 
                 // read the file
                 string method;
@@ -337,14 +336,16 @@ namespace ElveZa
                     instrConfigStr = SamplesGlobals.instrumentSystemClient.Configuration;
                 }
                 axInstrumentEditorControlEditMgr1.SetMethodWithConfig(method, instrConfigStr);
+                SetFormCaption(element);
 
                 mruManager.Add(fileName);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // A file that cannot be read or loaded is dropped from the recent list. The
-                // caption has already been changed by this point.
+                // A file that cannot be read or loaded is dropped from the recent list and the
+                // error is shown. The caption still names the method the editor holds.
                 mruManager.Remove(fileName);
+                AcquityMessageBox.Show(ex.Message, Properties.Resources.Caption_Editor, MessageBoxButtons.OK, AcquityMessageBox.MessageType.Error);
             }
         }
 
@@ -548,8 +549,9 @@ namespace ElveZa
         private void OnSetupMethod(object sender, EventArgs e)
         {
             // This is reachable only through the Setup button, which timer1_Tick enables for a
-            // saved, named method.
-            SamplesGlobals.instrumentSystemClient.SetupMethod(axInstrumentEditorControlEditMgr1.Method);
+            // saved, named method, whether or not an instrument system client is connected.
+            if (SamplesGlobals.instrumentSystemClient != null)
+                SamplesGlobals.instrumentSystemClient.SetupMethod(axInstrumentEditorControlEditMgr1.Method);
         }
         #region IMRUClient Members
 
