@@ -48,6 +48,7 @@ namespace ElveZa
         public ConsoleToolBar toolbar = null;
         private string fileFilter = string.Empty;
         private string currentFile = string.Empty;
+        private string currentPath = string.Empty;
         private IContainer components = null;
         private Timer timer1;
 
@@ -297,6 +298,7 @@ namespace ElveZa
             // Setting the Untitled caption afterwards clears the modified indicator.
             axInstrumentEditorControlEditMgr1.NewMethodWithConfig(instrConfigStr);
             this.SetFormCaption(Properties.Resources.Method_Untitled);
+            currentPath = string.Empty;
         }
 
         public void OnFileOpen(Object sender, EventArgs e)
@@ -337,6 +339,7 @@ namespace ElveZa
                 }
                 axInstrumentEditorControlEditMgr1.SetMethodWithConfig(method, instrConfigStr);
                 SetFormCaption(element);
+                currentPath = fileName;
 
                 mruManager.Add(fileName);
             }
@@ -360,9 +363,12 @@ namespace ElveZa
             }
             else
             {
-                // The path is rebuilt from the project directory and the caption, not from the
-                // folder the method was opened from.
-                SaveXml(SamplesForm.ProjectDirectory + "\\" + currentFile + MethodsExtension);
+                // The method goes back to the file it was opened from or last saved to; only a
+                // path-less method is rebuilt from the project directory and the caption.
+                if (currentPath != string.Empty)
+                    SaveXml(currentPath);
+                else
+                    SaveXml(SamplesForm.ProjectDirectory + "\\" + currentFile + MethodsExtension);
             }
         }
 
@@ -401,6 +407,7 @@ namespace ElveZa
                 StreamWriter fs = File.CreateText(fileName);
                 fs.WriteLine(xml);
                 fs.Close();
+                currentPath = fileName;
             }
         }
 
