@@ -298,7 +298,7 @@ namespace ElveZa
 					}
 					else
 					{
-						var solvents = xml.SelectSingleNode("//Solvents") as XmlElement;
+						var solvents = xml.SelectSingleNode("//SolventLibrary") as XmlElement;
 						if (solvents != null)
 						{
 							var insertFragment = xml.CreateDocumentFragment();
