@@ -809,6 +809,11 @@ SciexAnalystDetailedStatus.xsd""><version_1><Category><Title>For ACQUITY UPLC Sy
                                 TraceLog.Write(TraceLevel.Info, "Post LogSampleInfo", "AnalystServer");
 
 
+                                // The abort flag is cleared before the run is started and the data
+                                // thread starts, because that thread stops as soon as it sees the
+                                // flag set; a start that throws or cannot take the lock sets it
+                                // again, as the instrument then never reaches Running.
+                                this.isAborted = false;
                                 try
                                 {
                                     if (AcquityAAO.Simulate)
@@ -857,6 +862,7 @@ SciexAnalystDetailedStatus.xsd""><version_1><Category><Title>For ACQUITY UPLC Sy
                                                 AcquityAAOConnection.SystemLock.ReleaseMutex();
                                             }
                                         }
+                                        else this.isAborted = true;
                                     }
                                     // Cleared only when starting the run did not throw, so a
                                     // failed start keeps the flag for the next INJECT.
@@ -865,12 +871,10 @@ SciexAnalystDetailedStatus.xsd""><version_1><Category><Title>For ACQUITY UPLC Sy
                                 catch (Exception ex)
                                 {
                                     TraceLog.WriteException(ex, "Error Run Method: ");
+                                    this.isAborted = true;
                                 }
 
 
-                                // The abort flag is cleared before the data thread starts, because
-                                // that thread stops as soon as it sees the flag set.
-                                this.isAborted = false;
                                 // Channel layout must be built before the data thread starts,
                                 // since collectData reads it without a lock.
                                 this.setupDataThread(currentMethodXML, currentRuntime);

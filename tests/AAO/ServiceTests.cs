@@ -253,6 +253,34 @@ namespace ElveZa.AAOTests
 		}
 
 		[Test]
+		public void InjectWhoseStartCannotTakeTheInstrumentLockReportsIdleAgain()
+		{
+			system.Channels = "<Channels>" + Channel("A", "InstrData_2D_Uniform", 1, "") + "</Channels>";
+			LogOn();
+			AcquityAAOConnection.AAOObject.Raise("METHODXML " + Method);
+			// Another caller holds the instrument lock longer than the start waits for it, so the run is never started.
+			Mutex systemLock = (Mutex)typeof(AcquityAAOConnection).GetField("SystemLock", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			ManualResetEvent held = new ManualResetEvent(false), release = new ManualResetEvent(false);
+			Thread holder = new Thread(() => { systemLock.WaitOne(); held.Set(); release.WaitOne(); systemLock.ReleaseMutex(); });
+			holder.Start();
+			held.WaitOne();
+			AcquityAAOConnection.AAOObject.Raise("SYNC INJECT");
+			release.Set();
+			holder.Join();
+			lock (AnalystAccessObjectClass.Calls)
+				AnalystAccessObjectClass.Calls.Clear();
+
+			try
+			{
+				Assert.That(() => AccessObjectCalls(), Does.Contain("SendBriefStatus(AAO1, AAO_DEVST_QUEUED, AAO_METST_PRERUN)").After(6000, 100));
+			}
+			finally
+			{
+				AcquityAAOConnection.AAOObject.Raise("SYNC ABORT");
+			}
+		}
+
+		[Test]
 		public void AbortEndsTheSampleListAndStopsTheSystem()
 		{
 			LogOn();
