@@ -65,9 +65,9 @@ namespace IxleNia
         /// <param name="e">Event arguments</param>
         private void serviceInstaller_AfterInstall(object sender, InstallEventArgs e)
         {
-            int serviceControlManager   = 0;
-            int lockedServiceManager     = 0;
-            int service                 = 0;
+            IntPtr serviceControlManager   = IntPtr.Zero;
+            IntPtr lockedServiceManager     = IntPtr.Zero;
+            IntPtr service                 = IntPtr.Zero;
             ServiceConfig.ServiceDescription serviceDescription;
             ServiceConfig.ServiceFailureActions serviceActions;
             ServiceConfig.ServiceControlAction[] serviceControlActions = null;
@@ -77,19 +77,19 @@ namespace IxleNia
             {
                 // Get the service control manager.
                 serviceControlManager = ServiceConfig.OpenSCManagerA(null, null, ServiceConfig.ServiceControlManagerAccessType.AllAccess);
-                if (serviceControlManager < 1)
+                if (serviceControlManager == IntPtr.Zero)
                 {
                     throw new Exception("Unable to open the service control manager.");
                 }
                 lockedServiceManager = ServiceConfig.LockServiceDatabase(serviceControlManager);
-                if (lockedServiceManager < 1)
+                if (lockedServiceManager == IntPtr.Zero)
                 {
                     throw new Exception("Unable to lock the service control manager.");
                 }
 
                 // Get the service.
                 service = ServiceConfig.OpenServiceA(serviceControlManager, "IxleNia", ServiceConfig.ServiceAccessType.AllAccess);
-                if (service < 1)
+                if (service == IntPtr.Zero)
                 {
                     throw new Exception("Unable to open the service for modification.");
                 }
@@ -136,10 +136,10 @@ namespace IxleNia
                 serviceActions.RebootMsg = "Fabrikam File Service failed. Restarting computer.";
                 serviceActions.Command = null;
                 serviceActions.ResetPeriod = 86400;                 // Reset the failure count after 1 day in seconds.
-                serviceActions.Actions = serviceControlActions.Length;
+                serviceActions.NumActions = serviceControlActions.Length;
                 tempBuffer = Marshal.AllocHGlobal(Marshal.SizeOf(new ServiceConfig.ServiceControlAction()) * 3);
                 ServiceConfig.CopyMemory(tempBuffer, serviceControlActions, Marshal.SizeOf(new ServiceConfig.ServiceControlAction()) * 3);
-                serviceActions.Actions = tempBuffer.ToInt32();
+                serviceActions.Actions = tempBuffer;
                 serviceActions.NumActions = 3;
                 result = ServiceConfig.ChangeServiceConfig2A(service, ServiceConfig.InfoLevel.ServiceConfigFailureActions, ref serviceActions);
                 if (!result)
@@ -154,15 +154,15 @@ namespace IxleNia
             finally 
             {
                 Marshal.FreeHGlobal(tempBuffer);
-                if (service > 0) 
+                if (service != IntPtr.Zero) 
                 {
                     ServiceConfig.CloseServiceHandle(service);
                 }
-                if (serviceControlManager > 0) 
+                if (serviceControlManager != IntPtr.Zero) 
                 {
                     ServiceConfig.UnlockServiceDatabase(lockedServiceManager);
                 }
-                if (serviceControlManager != 0) 
+                if (serviceControlManager != IntPtr.Zero) 
                 {
                     ServiceConfig.CloseServiceHandle(serviceControlManager);
                 }

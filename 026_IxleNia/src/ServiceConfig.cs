@@ -127,7 +127,7 @@ namespace IxleNia
             public string RebootMsg;
             public string Command;
             public int NumActions;
-            public int Actions;
+            public IntPtr Actions;
         }
 
         /// <summary>Service start type enum.</summary>
@@ -211,7 +211,7 @@ namespace IxleNia
         /// <param name="desiredAccess"> Access level required for connection. (default: service_config.ServiceControlManagerAccessType.AllAccess)</param>
         /// <returns>Instance of the service control manager database.</returns>
         [DllImport("advapi32.dll")]
-        public static extern int OpenSCManagerA(
+        public static extern IntPtr OpenSCManagerA(
           string machineName,
           string databaseName,
           ServiceControlManagerAccessType desiredAccess
@@ -226,8 +226,8 @@ namespace IxleNia
         /// <param name="serviceControlManager">Instance of the service database.</param>
         /// <returns>An instance of the lock.</returns>
         [DllImport("advapi32.dll")]
-        public static extern int LockServiceDatabase(
-          int serviceControlManager
+        public static extern IntPtr LockServiceDatabase(
+          IntPtr serviceControlManager
           );
 
 
@@ -239,7 +239,7 @@ namespace IxleNia
         /// <returns>True if success, false if error.</returns>
         [DllImport("advapi32.dll")]
         public static extern bool UnlockServiceDatabase(
-          int lockedServiceControlManager
+          IntPtr lockedServiceControlManager
           );
 		
 		
@@ -251,8 +251,8 @@ namespace IxleNia
         /// <param name="desiredAccess">Access level required for service. (default: service_config.ServiceControlAccessType.AllAccess)</param>
         /// <returns>An instance of the service specified.</returns>
         [DllImport("advapi32.dll")]
-        public static extern int OpenServiceA(
-          int serviceControlManager, 
+        public static extern IntPtr OpenServiceA(
+          IntPtr serviceControlManager, 
           string serviceName, 
           ServiceAccessType desiredAccess
           );
@@ -265,7 +265,7 @@ namespace IxleNia
         /// <returns>True if success, false if error.</returns>
         [DllImport("advapi32.dll")]
         public static extern bool CloseServiceHandle(
-          int service
+          IntPtr service
           );
 
 
@@ -301,7 +301,7 @@ namespace IxleNia
         /// <returns>True if success, false if error</returns>
         [DllImport("advapi32.dll")]
         public static extern bool ChangeServiceConfigA(
-          int service,
+          IntPtr service,
           ServiceType serviceType,
           int startType,
           int errorControl,
@@ -324,7 +324,7 @@ namespace IxleNia
         /// <returns>True if success, false if error.</returns>
         [DllImport("advapi32.dll", EntryPoint = "ChangeServiceConfig2A")]
         public static extern bool ChangeServiceConfig2A(
-          int service,
+          IntPtr service,
           InfoLevel infoLevel,
           [MarshalAs(UnmanagedType.Struct)] ref ServiceDescription info
           );
@@ -339,7 +339,7 @@ namespace IxleNia
         /// <returns>True if success, false if error</returns>
         [DllImport("advapi32.dll", EntryPoint = "ChangeServiceConfig2A")]
         public static extern bool ChangeServiceConfig2A(
-          int service,
+          IntPtr service,
           InfoLevel infoLevel,
           [MarshalAs(UnmanagedType.Struct)] ref ServiceFailureActions info
           );
@@ -355,7 +355,7 @@ namespace IxleNia
         /// <returns>True if success, false if error.</returns>
         [DllImport("advapi32.dll")]
         public static extern bool QueryServiceConfigA(
-          int service,
+          IntPtr service,
           [MarshalAs(UnmanagedType.Struct)] ref QueryServiceConfig serviceConfig,
           int bufSize,
           out int bytesNeeded
