@@ -100,8 +100,8 @@ namespace ElveZa
                     // can arrive while setup is still running.
                     cmBuffer.DetailedStatusArrived +=new ChannelBuffer.DetailedStatusEventHandler(cmServer_OnStatusDetail);
 
-                    GetConfigurationAndLoadXML();
                     columnMap = new int[8];
+                    GetConfigurationAndLoadXML();
                     isCMInitialized = true;
 
                     leakDetectorLeak =              AcquityResources.GetICSEnumeration("AcquityCM", "tLeakDetectorState", "LeakDetectorState_1");

@@ -210,6 +210,14 @@ namespace ElveZa.ColumnManagerTests
 		}
 
 		[Test]
+		public void TheColumnMapIsTakenFromTheConfigurationAtStart()
+		{
+			// The stand-in's module has column 1 in the third slot of its map.
+			RemoteCMAMT cm = Driver();
+			Assert.AreEqual(1, cm.GetMapValue(2));
+		}
+
+		[Test]
 		public void RoleIdsCountFromTwo()
 		{
 			RemoteCMAMT cm = Driver();
