@@ -1004,9 +1004,8 @@ namespace ElveZa
                 float temp = (float)flow.TemperatureSetting;
                 int column = flow.ColumnPosition;
 
-                // The position is passed on as position + 1, so the value given to
-                // TransitionTemperature is one higher.
-                TransitionTemperature(temp, column+1);
+                // The position is 1-based, as TransitionTemperature takes it.
+                TransitionTemperature(temp, column);
                 return true;
             }
             return false;

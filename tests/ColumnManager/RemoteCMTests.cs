@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Xml;
 using ElveZa.Remote;
@@ -65,6 +67,74 @@ namespace ElveZa.ColumnManagerTests
 			for (int i = 0; i < 100 && Status(cm, element) != value; i++)
 				Thread.Sleep(100);
 			Assert.AreEqual(value, Status(cm, element), element);
+		}
+
+		static string Zone(RemoteCoreCM cm, int zone, string element)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(cm.ColumnManagerStatusXml);
+			return doc.DocumentElement.SelectSingleNode(string.Format("TemperatureZones/Zone[{0}]/{1}", zone, element)).InnerText;
+		}
+
+		/// <summary>
+		/// The automation server as a temperature change for a column reaches it: its threads run (for 20 s, then it
+		/// asks them to stop, as a stop does), the activities and journal entries the driver reports are taken; in
+		/// simulation mode no temperature is waited for.
+		/// </summary>
+		class TestAutomation : RealProxy
+		{
+			readonly bool simulation;
+			readonly DateTime stop = DateTime.Now.AddSeconds(20);
+
+			public TestAutomation(bool simulation) : base(typeof(IAutomationServer2))
+			{
+				this.simulation = simulation;
+			}
+
+			public override IMessage Invoke(IMessage msg)
+			{
+				IMethodCallMessage call = (IMethodCallMessage)msg;
+				switch (call.MethodName)
+				{
+					case "get_IsThreadEnabled": return new ReturnMessage(DateTime.Now < stop, null, 0, call.LogicalCallContext, call);
+					case "get_SimulationMode": return new ReturnMessage(simulation, null, 0, call.LogicalCallContext, call);
+					case "SetActivity":
+					case "JournalAdd": return new ReturnMessage(null, null, 0, call.LogicalCallContext, call);
+					default: return new ReturnMessage(new NotSupportedException(call.MethodName), call);
+				}
+			}
+		}
+
+		class TestBroker : IBroker2
+		{
+			public IAutomationServer Automation;
+			public IRemote CreateRemoteSystem(string systemName, string systemConfigXml) { throw new NotSupportedException(); }
+			public IConfigurationManager ConfigurationManager { get { throw new NotSupportedException(); } }
+			public string GetEthernetInstrumentXml() { throw new NotSupportedException(); }
+			public IRemoteAMT GetAutomationInstrumentById(string id) { throw new NotSupportedException(); }
+			public IAutomationServer GetAutomationServerById(string id) { return Automation; }
+		}
+
+		/// <summary>
+		/// The automation server's flow change for the column at the 1-based position, with the column heated to the
+		/// temperature, handed to the driver as the server does.
+		/// </summary>
+		static void ChangeFlow(RemoteCMAMT cm, bool simulation, int position, float temperature)
+		{
+			FlowParameters flow = new FlowParameters(4);
+			flow.SetTemperature = true;
+			flow.Temperature = temperature;
+			flow.ColumnPosition = position;
+			IBroker saved = Globals.Broker;
+			Globals.Broker = new TestBroker { Automation = (IAutomationServer)new TestAutomation(simulation).GetTransparentProxy() };
+			try
+			{
+				Assert.IsTrue(cm.ChangeFlow(flow));
+			}
+			finally
+			{
+				Globals.Broker = saved;
+			}
 		}
 
 		[Test]
@@ -215,6 +285,19 @@ namespace ElveZa.ColumnManagerTests
 			// The stand-in's module has column 1 in the third slot of its map.
 			RemoteCMAMT cm = Driver();
 			Assert.AreEqual(1, cm.GetMapValue(2));
+		}
+
+		[Test]
+		public void AFlowChangeHeatsTheZoneOfTheColumnAtItsPosition()
+		{
+			RemoteCMAMT cm = Driver();
+			cm.SetColumnsMap(new int[] { 1, 2, 0, 0, 0, 0, 0, 0 });
+			Assert.IsNotNull(cm.ConfigurationXml);
+			ChangeFlow(cm, true, 1, 40.0f);
+			for (int i = 0; i < 100 && Zone(cm, 1, "ZoneTemperatureSetPoint") != "40.0"; i++)
+				Thread.Sleep(100);
+			Assert.AreEqual("40.0", Zone(cm, 1, "ZoneTemperatureSetPoint"), "column 1's zone");
+			Assert.AreEqual("0.0", Zone(cm, 2, "ZoneTemperatureSetPoint"), "column 2's zone");
 		}
 
 		[Test]
