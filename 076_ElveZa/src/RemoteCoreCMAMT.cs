@@ -874,9 +874,16 @@ namespace ElveZa
         private bool TransitionTemperature(float setpoint, int column)
         {
             IAutomationServer2 ias2 = this.AutomationServer as IAutomationServer2;
+            // the zonemap for this instrument is physical in nature, but
+            // here we've got a method that is working in terms of the static map.
+            // so, first determine which of the 6 (9 lutB) positions we currently have
+            int[] lut = new int[]{ 0, 1, 2, 4, 6, 7 };
+            // The temperature is read from the zone the setpoint goes to below. The original CM
+            // has a single temperature, so there the column is passed on as it is.
+            int zone = (setpoint > 0.0f && !this.IsOriginalCM) ? GetMapValue(lut[column - 1]) : column;
             // The reading is taken before the setpoint is applied, so the direction of change is
             // judged from the current temperature.
-            float currTemp = GetTemperature(this.StatusXml, column);
+            float currTemp = GetTemperature(this.StatusXml, zone);
 
             if (setpoint <= 0.0f)
                 serverLib.IDiag.SetColumnTemp(Convert.ToSByte(false), 0.0f);
@@ -905,10 +912,6 @@ namespace ElveZa
                 }
                 else
                 {
-                    // the zonemap for this instrument is physical in nature, but
-                    // here we've got a method that is working in terms of the static map.
-                    // so, first determine which of the 6 (9 lutB) positions we currently have
-                    int[] lut = new int[]{ 0, 1, 2, 4, 6, 7 };
                     // column is 1-based and must be 1..6. Column 1 maps to slot 0 and column 4 to
                     // slot 4, for example. A value outside that range throws IndexOutOfRange.
                     int idx = lut[column - 1];
@@ -945,7 +948,7 @@ namespace ElveZa
                         return false;
                     }
 
-                    currTemp = GetTemperature(this.StatusXml, column);
+                    currTemp = GetTemperature(this.StatusXml, zone);
                     // Ready means within ±band of the setpoint. With setpoint 40 and band 0.5, any
                     // reading from 39.5 to 40.5 counts.
                     ready = (currTemp >= (setpoint - defaultDeadBand)) && (currTemp <= (setpoint + defaultDeadBand));

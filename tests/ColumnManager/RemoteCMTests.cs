@@ -301,6 +301,22 @@ namespace ElveZa.ColumnManagerTests
 		}
 
 		[Test]
+		public void AFlowChangeWaitsForTheZoneItHeats()
+		{
+			// Column 1 sits in zone 2; zone 1 is already at the temperature.
+			RemoteCMAMT cm = Driver();
+			cm.SetColumnsMap(new int[] { 2, 1, 0, 0, 0, 0, 0, 0 });
+			Assert.IsNotNull(cm.ConfigurationXml);
+			cm.SetTempZone(1, 40.0f);
+			for (int i = 0; i < 100 && Zone(cm, 1, "ZoneTemperature") != "40.0"; i++)
+				Thread.Sleep(100);
+			Assert.AreEqual("40.0", Zone(cm, 1, "ZoneTemperature"));
+			ChangeFlow(cm, false, 1, 40.0f);
+			Assert.AreEqual(40.0f, float.Parse(Zone(cm, 2, "ZoneTemperature"), System.Globalization.CultureInfo.InvariantCulture), 0.5f,
+				"the change returns once the column's zone is at the temperature");
+		}
+
+		[Test]
 		public void RoleIdsCountFromTwo()
 		{
 			RemoteCMAMT cm = Driver();
