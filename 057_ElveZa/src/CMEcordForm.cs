@@ -1090,7 +1090,7 @@ namespace ElveZa
         /// <param name="statusObject">The status XML from the column manager.</param>
         private void realtimeThread_DisplayStatusDataEvent(object statusObject)
         {
-            if (!Visible && (!columnqcDocumentForm.Visible || !batchqcDocumentForm.Visible))
+            if (!Visible && !columnqcDocumentForm.Visible && !batchqcDocumentForm.Visible)
                 EnableThread(false);
 
             try

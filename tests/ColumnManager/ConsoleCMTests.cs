@@ -18,6 +18,7 @@ using ColumnManagerTopFormOriginal = ConsoleCM::ElveZa.ColumnManagerTopFormOrigi
 using TemperatureControlForm = ConsoleCM::ElveZa.TemperatureControlForm;
 using CMValvePositionForm = ConsoleCM::ElveZa.CMValvePositionForm;
 using CMEcordForm = ConsoleCM::ElveZa.CMEcordForm;
+using CMDocumentForm = ConsoleCM::ElveZa.CMDocumentForm;
 using CMConfigPreheater = ConsoleCM::ElveZa.CMConfigPreheater;
 using CMModuleConfiguration = ConsoleCM::ElveZa.CMModuleConfiguration;
 using CMGlobals = ConsoleCM::ElveZa.CMGlobals;
@@ -347,6 +348,25 @@ namespace ElveZa.PlugInTests.ColumnManager
 			Assert.That(FormTesting.PumpUntil(() => Text(page, "columnName") == "Column 1"), Is.True, "the page shows the column the eCord names");
 		}
 	
+
+		[Test]
+		public void TheColumnQCPageFollowsTheECordWhileTheECordPageIsHidden()
+		{
+			// Troubleshoot > Column QC; the eCord page is then hidden while the Column QC page stays shown (the Batch QC
+			// page is not): the Column QC page's eCord state still follows the device's (idle: no text).
+			CMEcordForm page = Choose<CMEcordForm>("eCord 1");
+			bool updated = false;
+			WhenShown<CMDocumentForm>(qc =>
+			{
+				page.Visible = false;
+				FormTesting.PumpUntil(() => false, 2500);
+				qc.eCordStateText.Text = "stale";
+				updated = FormTesting.PumpUntil(() => qc.eCordStateText.Text == "", 3000);
+			});
+			page.MenuClickShowColumnQCForm(null, EventArgs.Empty);
+			page.Visible = true;
+			Assert.That(updated, Is.True);
+		}
 
 		[Test]
 		public void SystemStartupsEquilibrateTabListsTheModulesColumns()
