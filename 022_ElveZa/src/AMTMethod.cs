@@ -350,9 +350,9 @@ namespace ElveZa
 				{
                     if (columnType.Permanent)
                     {
-                        // Permanent columns show the localized resource looked up by Name. An
-                        // empty or missing resource gives an empty name, not the raw Name.
-                        string localizedColumnName = Resources.GetString(columnType.Name);
+                        // Permanent columns show the localized resource their LocalName looks up.
+                        // An empty resource gives an empty name.
+                        string localizedColumnName = columnType.LocalName;
                         if (!string.IsNullOrEmpty(localizedColumnName))
                             columnNameText = localizedColumnName;
                     }

@@ -76,9 +76,9 @@ namespace ElveZa
 				{
 					if (columnType.Permanent)
 					{
-						// A permanent column takes its name from resources. If the lookup is
-						// empty, the name stays empty rather than falling back to the raw name.
-						string resString = Resources.GetString(columnType.Name);
+						// A permanent column takes its name from resources, under the key its
+						// LocalName looks up. If that is empty, the name stays empty.
+						string resString = columnType.LocalName;
 						if (!string.IsNullOrEmpty(resString))
 							value = resString;
 					}

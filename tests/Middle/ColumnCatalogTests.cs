@@ -42,6 +42,22 @@ namespace Tests.Middle
         }
 
         [Test]
+        public void APermanentColumnsParametersCarryItsLocalizedName()
+        {
+            File.WriteAllText(string.Format("{0}\\ColumnLibrary.xml", AcquitySettings.SettingsDirectory),
+                "<ColumnLibrary><Columns><Column version=\"1\" permanent=\"true\"><ID>{p1}</ID><HasEcord>false</HasEcord>" +
+                "<Name>BEH C18 1p7</Name><Type>Normal</Type><Enabled>true</Enabled><Vendor>Other</Vendor><PartNumber>P1</PartNumber>" +
+                "<Comment /></Column></Columns></ColumnLibrary>");
+            // The library's strings, initialized as the automation screens do on loading it.
+            foreach (Type t in typeof(ColumnCatalog).Assembly.GetTypes())
+                if (t.IsDefined(typeof(InitializeResourcesAttribute), false))
+                    t.InvokeMember("Initialize", BindingFlags.InvokeMethod, null, null, new object[] { t.Assembly });
+
+            ColumnType column = new ColumnCatalog().GetColumnById("{p1}");
+            Assert.AreEqual("BEH C18 1.7", new ColumnParameters(ColumnParameters.ColumnParameterType.Storage, column, 1).ColumnName);
+        }
+
+        [Test]
         public void DisposingAnUnloadedCatalogKeepsTheUserLibrary()
         {
             File.WriteAllText(string.Format("{0}\\ColumnLibrary.xml", AcquitySettings.SettingsDirectory), Library);
