@@ -109,7 +109,7 @@ namespace ElveZa.TalriLia
     {
       get
       {
-        return true;
+        return false;
       }
       set
       {
@@ -495,8 +495,8 @@ namespace ElveZa.TalriLia
 
       protected void OnHovering(System.Object obj, System.EventArgs args)
       {
-        // The base EnableUpdates always returns true, so nothing runs past this point unless a
-        // subclass overrides the property to return false.
+        // A plot that overrides EnableUpdates shows no tooltip while its live updates run; the
+        // base returns false, so plain plots always show it.
         if (ctrl.EnableUpdates == true)
         {
           return;
