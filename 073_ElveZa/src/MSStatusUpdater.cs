@@ -314,11 +314,11 @@ namespace ElveZa
 
     private void statusTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
     {
-      // Both buffers must exist before any status is read. A tick with either one missing does
-      // nothing and is tried again a second later.
-      IRemoteBuffer plotBuffer = this.GetPlotBuffer();
+      // The TIC buffer, and the plot buffer once msPlots exists, must exist before any status is
+      // read. A tick with one missing does nothing and is tried again a second later.
+      IRemoteBuffer plotBuffer = (this.msPlots == null) ? null : this.GetPlotBuffer();
       IRemoteBuffer ticPlotBuffer = this.GetTicPlotBuffer();
-      if (plotBuffer == null || ticPlotBuffer == null)
+      if ((plotBuffer == null && this.msPlots != null) || ticPlotBuffer == null)
         return;
 
       try

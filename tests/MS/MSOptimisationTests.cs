@@ -176,6 +176,33 @@ namespace ElveZa.ServerTests.MS
 			Assert.That(tics.Data, Is.Not.Null);
 		}
 
+		/// <summary>
+		/// Before an id of type and serial ("type#serial") has chosen the instrument's plots, the bridge's status tick
+		/// still reads the instrument's status and its TIC buffers.
+		/// </summary>
+		[Test]
+		public void BeforeTheInstrumentsPlotsAreChosenTheBridgesStatusTickReadsTheTICBuffers()
+		{
+			Manager();
+			MS::ElveZa.MSStatusUpdater bridge = MS::ElveZa.MSStatusUpdater.Instance;
+			System.Reflection.FieldInfo msPlots = bridge.GetType().GetField("msPlots",
+				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			object plots = msPlots.GetValue(bridge);
+			Recorder tics = new Recorder();
+			Buffer(bridge, "ticPlots", "curSetTICType", "curSetTICID", "TICplots", "iTicRemoteBuffer", tics);
+			msPlots.SetValue(bridge, null);
+			try
+			{
+				for (int i = 0; i < 100 && tics.Data == null; i++)
+					Thread.Sleep(50);
+				Assert.That(tics.Data, Is.Not.Null);
+			}
+			finally
+			{
+				msPlots.SetValue(bridge, plots);
+			}
+		}
+
 		class Recorder : MarshalByRefObject, ElveZa.RemoteStatus.IRemoteBuffer
 		{
 			public volatile object[] Data;
