@@ -185,6 +185,8 @@ namespace ElveZa
                 desolvationGasLabel.Text = Resources.GetString("ManualOpt_CtrlAuxillaryGas");
                 desolvationTempLabel.Enabled = true;
                 desolvationTempTextBox.Enabled = true;
+                desolvationTempLabel.Visible = true;
+                desolvationTempTextBox.Visible = true;
                 desolvationTempUnitLabel.Visible = true;
                 desolvationGasLabel.Visible = true;
                 desolvationGasTextBox.Visible = true;

@@ -203,6 +203,32 @@ namespace ElveZa.ServerTests.MS
 			}
 		}
 
+		/// <summary>
+		/// The source changing from nanoflow (which hides the desolvation temperature) to APGC shows the probe
+		/// temperature's caption, box and units again, as the screen's status path sets its ion mode. (Named to run
+		/// while the screen is open, before the test that closes it.)
+		/// </summary>
+		[Test]
+		public void ManualOptimisationAfterANanoflowSourceShowsTheAPGCProbeTemperature()
+		{
+			MS::ElveZa.ManualOptimisationForm form = (MS::ElveZa.ManualOptimisationForm)ShowManualOptimisation();
+			string before = form.InstrumentIonMode;
+			// Shown as far as the control itself goes (the console's window is not shown here).
+			System.Reflection.FieldInfo shown = typeof(Control).GetField("is_visible",
+				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			try
+			{
+				form.InstrumentIonMode = "NanoFlow+";
+				form.InstrumentIonMode = "APGC+";
+				foreach (string name in new[] { "desolvationTempLabel", "desolvationTempTextBox", "desolvationTempUnitLabel" })
+					Assert.That(shown.GetValue(form.Controls.Find(name, true)[0]), Is.True, name);
+			}
+			finally
+			{
+				form.InstrumentIonMode = before;
+			}
+		}
+
 		class Recorder : MarshalByRefObject, ElveZa.RemoteStatus.IRemoteBuffer
 		{
 			public volatile object[] Data;
