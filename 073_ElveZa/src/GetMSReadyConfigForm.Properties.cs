@@ -30,8 +30,8 @@ namespace ElveZa
             {
                 if (DataSystemCheck.IsEmpower()) // Empower configuration
                 {
-                    // When not logged in, the Empower branch adds nothing but still sets the flag,
-                    // so the list stays empty even after a later login.
+                    // When not logged in, the Empower branch adds nothing and leaves the flag
+                    // unset, so the list is filled on a call after a later login.
                     if (loggedIn)
                     {
                         int count = 0;
@@ -41,6 +41,8 @@ namespace ElveZa
                         foreach (string method in refs)
                             referenceFile.Items.Add(method);
                     }
+                    else
+                        return;
                 }
                 else // Masslynx configuration
                 {
