@@ -879,7 +879,10 @@ namespace ElveZa
             // so, first determine which of the 6 (9 lutB) positions we currently have
             int[] lut = new int[]{ 0, 1, 2, 4, 6, 7 };
             // The temperature is read from the zone the setpoint goes to below. The original CM
-            // has a single temperature, so there the column is passed on as it is.
+            // has a single temperature, so there the column is passed on as it is. Otherwise
+            // column is 1-based and must be 1..6: column 1 maps to slot 0 and column 4 to slot 4,
+            // for example, and that slot indexes the zonemap. A value outside that range throws
+            // IndexOutOfRange.
             int zone = (setpoint > 0.0f && !this.IsOriginalCM) ? GetMapValue(lut[column - 1]) : column;
             // The reading is taken before the setpoint is applied, so the direction of change is
             // judged from the current temperature.
@@ -912,15 +915,8 @@ namespace ElveZa
                 }
                 else
                 {
-                    // column is 1-based and must be 1..6. Column 1 maps to slot 0 and column 4 to
-                    // slot 4, for example. A value outside that range throws IndexOutOfRange.
-                    int idx = lut[column - 1];
-                    
-                    // then use that to index the zonemap
-                    int physIdx = GetMapValue(idx);
-                    
-                    // then request that zone to be at the given temperature
-                    this.SetTempZone(physIdx, setpoint);
+                    // request the column's zone to be at the given temperature
+                    this.SetTempZone(zone, setpoint);
                 }
 
                 if (!this.AutomationServer.IsThreadEnabled)  // if stopping, get out asap

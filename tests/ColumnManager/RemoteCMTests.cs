@@ -77,6 +77,16 @@ namespace ElveZa.ColumnManagerTests
 		}
 
 		/// <summary>
+		/// Waits (up to 10 s) for the status the device sends to show the value in the zone.
+		/// </summary>
+		static void WaitForZone(RemoteCoreCM cm, int zone, string element, string value)
+		{
+			for (int i = 0; i < 100 && Zone(cm, zone, element) != value; i++)
+				Thread.Sleep(100);
+			Assert.AreEqual(value, Zone(cm, zone, element), element);
+		}
+
+		/// <summary>
 		/// The automation server as a temperature change for a column reaches it: its threads run (for 20 s, then it
 		/// asks them to stop, as a stop does), the activities and journal entries the driver reports are taken; in
 		/// simulation mode no temperature is waited for.
@@ -294,9 +304,7 @@ namespace ElveZa.ColumnManagerTests
 			cm.SetColumnsMap(new int[] { 1, 2, 0, 0, 0, 0, 0, 0 });
 			Assert.IsNotNull(cm.ConfigurationXml);
 			ChangeFlow(cm, true, 1, 40.0f);
-			for (int i = 0; i < 100 && Zone(cm, 1, "ZoneTemperatureSetPoint") != "40.0"; i++)
-				Thread.Sleep(100);
-			Assert.AreEqual("40.0", Zone(cm, 1, "ZoneTemperatureSetPoint"), "column 1's zone");
+			WaitForZone(cm, 1, "ZoneTemperatureSetPoint", "40.0");
 			Assert.AreEqual("0.0", Zone(cm, 2, "ZoneTemperatureSetPoint"), "column 2's zone");
 		}
 
@@ -308,9 +316,7 @@ namespace ElveZa.ColumnManagerTests
 			cm.SetColumnsMap(new int[] { 2, 1, 0, 0, 0, 0, 0, 0 });
 			Assert.IsNotNull(cm.ConfigurationXml);
 			cm.SetTempZone(1, 40.0f);
-			for (int i = 0; i < 100 && Zone(cm, 1, "ZoneTemperature") != "40.0"; i++)
-				Thread.Sleep(100);
-			Assert.AreEqual("40.0", Zone(cm, 1, "ZoneTemperature"));
+			WaitForZone(cm, 1, "ZoneTemperature", "40.0");
 			ChangeFlow(cm, false, 1, 40.0f);
 			Assert.AreEqual(40.0f, float.Parse(Zone(cm, 2, "ZoneTemperature"), System.Globalization.CultureInfo.InvariantCulture), 0.5f,
 				"the change returns once the column's zone is at the temperature");
