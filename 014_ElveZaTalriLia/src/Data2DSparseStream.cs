@@ -298,7 +298,7 @@ namespace ElveZa.TalriLia
             for (int i = 0; i < Count; i++)
             {
                 if (X(i) > x)
-                    return i-1;
+                    return Math.Max(i - 1, 0);
             }
             return Count - 1;
         }
