@@ -260,9 +260,18 @@ namespace ElveZa.TalriLia
             }
             catch (Exception e)
             {
-                // If we end up here it is unclear what we should do.  In theory
-                // we could end up with a waiting server side process.  To clear
-                // up the server may depend on whether its client is still connected.
+                // Before the end of the stream, a failed read or a failing handler ends the fetch:
+                // the response is closed and the final event fires with an empty chunk and fetched
+                // false, as when the response fails.
+                if (!requestChunksLast)
+                {
+                    requestChunksLast = true;
+                    fetched = false;
+                    plotData.SetLength(0);
+                    webResponse.Close();
+                    if (EventDataRecieved != null)
+                        EventDataRecieved(this);
+                }
             }
         }
 
