@@ -331,9 +331,9 @@ namespace IxleNia
         /// <param name="handler">Handler executing the protocol.</param>
         private void ProcessGetCurrentDateTimeCommand(string command, Socket handler)
         {
-            // Calculate the seconds elapsed since 1970-01-01.
-            DateTime currentTime = System.DateTime.Now;
-            DateTime unixTime = new System.DateTime(1970, 1, 1);
+            // Calculate the seconds elapsed since 1970-01-01 UTC.
+            DateTime currentTime = System.DateTime.UtcNow;
+            DateTime unixTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             TimeSpan timeDiff = currentTime - unixTime;
             double secondsElapsed = timeDiff.TotalSeconds;
             string currentTimeText = Convert.ToInt32(secondsElapsed).ToString();

@@ -96,6 +96,25 @@ namespace Tests.IxleNia
             Assert.That(Payload(Ask("getchksum,firmware.bin")), Is.EqualTo(md5));
         }
 
+        [Test]
+        public void CurrentDateTimeIsUnixSecondsInAnyTimeZone()
+        {
+            // The server runs in this process: give it a zone nine hours ahead of UTC.
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                long seconds = long.Parse(Payload(Ask("getcurrentdatetime,")));
+                Assert.That(seconds, Is.EqualTo(DateTimeOffset.UtcNow.ToUnixTimeSeconds()).Within(5));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
+        }
+
         [TestCase("getfile,../vxworks/firmware.bin")]
         [TestCase("getchksum,sub/firmware.bin")]
         [TestCase("getfile,missing.bin")]
