@@ -43,7 +43,7 @@ namespace ElveZa
         /// <summary>
         /// lParam
         /// </summary>
-        public int lParam; 
+        public IntPtr lParam; 
 
         /// <summary>
         /// iImage
