@@ -319,9 +319,9 @@ namespace ElveZa
             // Set each control's background color to the idle image's pixel at its location
             foreach (Control control in Controls)
             {
-                // Location must fall inside the idle image, or GetPixel throws; idleBmp must be
-                // loaded.
-                control.BackColor = idleBmp.GetPixel(control.Location.X, control.Location.Y);
+                // Controls outside the idle image, or all while it is not loaded, keep their color.
+                if (idleBmp != null && new Rectangle(Point.Empty, idleBmp.Size).Contains(control.Location))
+                    control.BackColor = idleBmp.GetPixel(control.Location.X, control.Location.Y);
             }
         }
 
