@@ -517,8 +517,8 @@ namespace ElveZa
                 {
                     // The threshold is zeroed first and sent again last, after capacity and
                     // volume. The instrument therefore never holds the old threshold against the
-                    // new capacity and volume. If no remote is set, this first call throws and
-                    // nothing below runs.
+                    // new capacity and volume. If no remote is set, this first call throws,
+                    // nothing below runs and the failure is shown.
                     iRemoteSolventTracking.SetSolventTrackingThreshold(index, 0);
                     iRemoteSolventTracking.SetSolventTrackingVolumeCapacity(index, (float)setSolventVolumeForm.StartVolume);
                     // Capacity is applied before the volume. The comparison in OnThresholdChanged
@@ -532,8 +532,9 @@ namespace ElveZa
                     SetEnableWaringinPoint(setSolventVolumeForm.LevelEnabled);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                AcquityMessageBox.Show(ex.Message, Resources.GetString("ErrorCaption"), MessageBoxButtons.OK, AcquityMessageBox.MessageType.Error);
             }
         }
 
