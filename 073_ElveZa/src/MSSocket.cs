@@ -260,7 +260,8 @@ public class MSSocket
             this.SetSocketOptions();
 
             // In blocking mode with a positive timeout, the connect is bounded by waiting on the
-            // async handle. Otherwise Connect blocks for the system default time.
+            // async handle. Otherwise Connect blocks for the system default time, or, in
+            // non-blocking mode, only starts the connect and is given up to the timeout to finish.
             if (!this.nonBlocking && this.timeout > 0)
             {
                 var asyncResult = this.socket.BeginConnect(ep, null, null);
@@ -275,7 +276,14 @@ public class MSSocket
             }
             else
             {
-                this.socket.Connect(ep);
+                try
+                {
+                    this.socket.Connect(ep);
+                }
+                catch (SocketException e) when (this.nonBlocking && (e.SocketErrorCode == SocketError.WouldBlock || e.SocketErrorCode == SocketError.InProgress))
+                {
+                    this.socket.Poll(this.timeout * 1000, SelectMode.SelectWrite);
+                }
             }
         }
 
