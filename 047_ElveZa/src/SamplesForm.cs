@@ -169,7 +169,7 @@ namespace ElveZa
 		public SamplesForm(Form parent)
         {
 
-            // Any failure during setup is swallowed, and the form opens with whatever was set up
+            // Any failure during setup is shown, and the form opens with whatever was set up
             // before the failure.
             try
             {
@@ -318,8 +318,9 @@ namespace ElveZa
                 // recomputed.
                 dataGridView1.Sorted += new System.EventHandler(dataGridView1_Sorted);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                AcquityMessageBox.Show(ex.Message, Properties.Resources.Caption_Samples, MessageBoxButtons.OK, AcquityMessageBox.MessageType.Error);
             }
         }
         #endregion

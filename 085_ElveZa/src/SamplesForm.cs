@@ -187,6 +187,7 @@ namespace ElveZa
             }
             catch (Exception ex)
             {
+                AcquityMessageBox.Show(ex.Message, Properties.Resources.Caption_Samples, MessageBoxButtons.OK, AcquityMessageBox.MessageType.Error);
             }
         }
 

@@ -102,6 +102,25 @@ namespace ElveZa.SamplesTests
 			Show(new SamplesForm(parentForm));
 		}
 
+		/// <summary>A sample list page made (not shown) as SamplesFormManager.LoadForms makes it; the texts of the message boxes shown meanwhile, each closed.</summary>
+		public string[] MakeSamplesPageClosingMessages()
+		{
+			List<string> shown = new List<string>();
+			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
+			answer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+				{
+					FieldInfo text = open.GetType().GetField("msgbox_text", Any);
+					if (text != null) { shown.Add((string)text.GetValue(open)); open.Close(); }
+				}
+			};
+			answer.Start();
+			try { new SamplesForm(parentForm).Dispose(); }
+			finally { answer.Stop(); }
+			return shown.ToArray();
+		}
+
 		/// <summary>The method editor page, as EditorFormManager.LoadForms makes it.</summary>
 		public void OpenMethodPage()
 		{

@@ -149,6 +149,27 @@ namespace ElveZa.SamplesTests
 		}
 
 		[Test]
+		public void APageThatCannotBeSetUpSaysWhy()
+		{
+			// The method folder the settings name is a file, so the page cannot make the folder.
+			string notAFolder = Path.Combine(folder, "NotAFolder.txt");
+			File.WriteAllText(notAFolder, "");
+			using (XmlSettings settings = new XmlSettings(AcquitySettings.SettingsFilePath))
+				settings.SetSetting("/Settings/Samples/MethodDirectory", notAFolder);
+			try
+			{
+				string[] shown = console.MakeSamplesPageClosingMessages();
+				Assert.AreEqual(1, shown.Length, "one message box");
+				StringAssert.Contains("NotAFolder.txt", shown[0]);
+			}
+			finally
+			{
+				using (XmlSettings settings = new XmlSettings(AcquitySettings.SettingsFilePath))
+					settings.SetSetting("/Settings/Samples/MethodDirectory", folder);
+			}
+		}
+
+		[Test]
 		public void ASampleListIsEditedInTheGridAndSaved()
 		{
 			string file = WriteSampleList("Edited", WriteMethod("EditedMethod", "254"), "Sample 1");
