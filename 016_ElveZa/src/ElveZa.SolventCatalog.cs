@@ -342,13 +342,13 @@ namespace ElveZa
             // Finally we insert the fragment as a child of the target node we want
             container.AppendChild(fragment);
             Save();
+            return true;
           }
         }
 			}
 			catch ( Exception )
 			{ 
 			}
-			// The add path also lands here, so false is returned even after a successful append.
 			return false;
 		}
 

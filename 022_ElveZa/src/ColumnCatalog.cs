@@ -403,7 +403,7 @@ namespace ElveZa
 		/// </summary>
 		/// <param name="guid">ID of column to update or null to find it in the xml block</param>
 		/// <param name="ColumnXml">Column xml to update or add to columns list.</param>
-		/// <returns>True if an existing column has been updated in the column catalog.</returns>
+		/// <returns>True if the column has been updated in or added to the column catalog, false on failure.</returns>
 		public bool SetColumnXMLById(string guid, string ColumnXml)
 		{
 			try
@@ -444,6 +444,7 @@ namespace ElveZa
 							c.InnerXml = doc.DocumentElement.OuterXml;
 							cols.AppendChild(c);
 							Save();
+							return true;
 						}
 					}
 				}

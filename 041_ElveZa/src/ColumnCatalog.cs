@@ -408,12 +408,13 @@ namespace ElveZa
 					} else {
 						XmlElement columns = xml.SelectSingleNode("//Columns") as XmlElement;
 						if (columns != null) {
-							// An unknown ID appends the column as given, ID included. This path
-							// still returns false even though it saved.
+							// An unknown ID appends the column as given, ID included, and
+							// reports true once it is saved.
 							XmlDocumentFragment frag = xml.CreateDocumentFragment();
 							frag.InnerXml = xdoc.DocumentElement.OuterXml;
 							columns.AppendChild(frag);
 							Save();
+							return true;
 						}
 					}
 				}

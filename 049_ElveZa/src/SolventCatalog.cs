@@ -303,9 +303,9 @@ namespace ElveZa
 						{
 							var insertFragment = xml.CreateDocumentFragment();
 							insertFragment.InnerXml = sourceXmlDoc.DocumentElement.OuterXml;
-							// A newly appended solvent still reports false even after it is saved.
 							solvents.AppendChild(insertFragment);
 							Save();
+							return true;
 						}
 					}
 				}

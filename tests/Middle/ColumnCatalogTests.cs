@@ -42,6 +42,16 @@ namespace Tests.Middle
         }
 
         [Test]
+        public void AColumnGivenAsXmlUnderANewIdIsAddedAndReportedSet()
+        {
+            File.WriteAllText(string.Format("{0}\\ColumnLibrary.xml", AcquitySettings.SettingsDirectory), Library);
+
+            ColumnCatalog catalog = new ColumnCatalog();
+            Assert.IsTrue(catalog.SetColumnXMLById(null, catalog.GetColumnXMLById("{c1}").Replace("{c1}", "{c3}").Replace(">C18 Column<", ">C8 Column<")));
+            Assert.AreEqual("C8 Column", new ColumnCatalog().GetColumnById("{c3}").Name);
+        }
+
+        [Test]
         public void APermanentColumnsParametersCarryItsLocalizedName()
         {
             File.WriteAllText(string.Format("{0}\\ColumnLibrary.xml", AcquitySettings.SettingsDirectory),

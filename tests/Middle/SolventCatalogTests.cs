@@ -33,7 +33,7 @@ namespace Tests.Middle
             Assert.IsNull(catalog.GetSolventByName("Test Base", false));
 
             // A solvent given as XML under an unknown id is added whole.
-            catalog.SetSolventXMLById(null, catalog.GetSolventXMLById(water.ID).Replace(water.ID, "new-id").Replace(">Water<", ">Pure Water<"));
+            Assert.IsTrue(catalog.SetSolventXMLById(null, catalog.GetSolventXMLById(water.ID).Replace(water.ID, "new-id").Replace(">Water<", ">Pure Water<")));
             Assert.AreEqual("Pure Water", catalog.GetSolventById("new-id").Name);
 
             // An alias added to a solvent is found by name, as the one it had is.
