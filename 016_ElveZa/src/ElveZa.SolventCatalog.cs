@@ -368,14 +368,14 @@ namespace ElveZa
       if ( solventName != null && solventName.Length > 0 )
       {
         SolventType solvent = GetSolventByName( solventName, false );
-        // At most 4 aliases are allowed; Aliases is null when there are none, so a solvent with no
-        // aliases cannot get a first one here.
-        if ( solvent != null && solvent.Aliases != null && solvent.Aliases.Length < 4 )
+        // At most 4 aliases are allowed; Aliases is null when there are none, which counts as an
+        // empty list, so a solvent with no aliases gets its first one here.
+        if ( solvent != null && ( solvent.Aliases == null || solvent.Aliases.Length < 4 ) )
         {
           string[] AliasList;
           int i;
 
-          string[] a = solvent.Aliases;
+          string[] a = solvent.Aliases ?? new string[0];
           AliasList = new string[a.Length+1];
           for( i = 0; i < a.Length; i++ ) AliasList[i] = a[i];
           AliasList[a.Length] = aliasName;

@@ -326,11 +326,11 @@ namespace ElveZa
 			if (!string.IsNullOrEmpty(solventName))
 			{
 				SolventType solvent = GetSolventByName(solventName, false);
-				// A solvent with no aliases yet has Aliases null and cannot get its first one
-				// here; at most four aliases are kept.
-				if (solvent != null && solvent.Aliases != null && solvent.Aliases.Length < 4)
+				// A solvent with no aliases yet has Aliases null, taken as an empty list, so it
+				// gets its first one here; at most four aliases are kept.
+				if (solvent != null && (solvent.Aliases == null || solvent.Aliases.Length < 4))
 				{
-					string[] oldAliases = solvent.Aliases;
+					string[] oldAliases = solvent.Aliases ?? new string[0];
 					string[] newAliases = new string[oldAliases.Length + 1];
 					for (int i = 0; i < oldAliases.Length; i++) newAliases[i] = oldAliases[i];
 					newAliases[oldAliases.Length] = aliasName;

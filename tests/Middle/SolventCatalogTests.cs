@@ -45,6 +45,17 @@ namespace Tests.Middle
         }
 
         [Test]
+        public void ASolventWithoutAliasesTakesAFirstOne()
+        {
+            SolventCatalog catalog = new SolventCatalog();
+            catalog.Load(true);
+
+            string id = catalog.AddSolvent("Test Solvent", SolventCatalog.SolventType_Aqueous);
+            Assert.IsTrue(catalog.SetSolventAlias(id, "First"));
+            Assert.AreEqual(new[] { "First" }, catalog.GetSolventById(id).Aliases);
+        }
+
+        [Test]
         public void ManagerKeepsAddedSolventAndTopsUpPermanentOnes()
         {
             SolventManager manager = new SolventManager();
