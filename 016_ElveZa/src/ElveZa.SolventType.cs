@@ -289,9 +289,9 @@ namespace ElveZa
     {
       get
       {
-        // The getter returns InnerText while the setter writes InnerXml, so markup does not
-        // survive a round trip through this property.
-        return GetMember("Detail");
+        // The getter reads InnerXml as the setter writes it, so markup survives a round trip
+        // through this property; a missing Detail gives "".
+        return (xml["Detail"] == null) ? "" : xml["Detail"].InnerXml;
       }
       set
       {

@@ -229,7 +229,7 @@ namespace ElveZa
 			// the current culture's format.
 			set { xml["pH"].InnerText = value.ToString("F1"); }
 		}
-		public string DetailXml { get { return GetMember("Detail"); } set { if (xml["Detail"] == null) xml.AppendChild(catalog.Xml.CreateElement("Detail")); xml["Detail"].InnerXml = value; } }
+		public string DetailXml { get { return (xml["Detail"] == null) ? "" : xml["Detail"].InnerXml; } set { if (xml["Detail"] == null) xml.AppendChild(catalog.Xml.CreateElement("Detail")); xml["Detail"].InnerXml = value; } }
 		public bool IsSolventSet
 		{
 			get { return Type == SolventCatalog.SolventType_Buffer; }

@@ -56,6 +56,17 @@ namespace Tests.Middle
         }
 
         [Test]
+        public void ABufferSystemsDetailIsReadBackAsXml()
+        {
+            SolventCatalog catalog = new SolventCatalog();
+            catalog.Load(true);
+
+            string id = catalog.AddSolvent("Test Buffer", SolventCatalog.SolventType_Buffer);
+            catalog.GetSolventById(id).DetailXml = "<BufferSystem><Acid>Formic Acid</Acid><Base>Ammonia</Base></BufferSystem>";
+            Assert.AreEqual(new[] { "Formic Acid", "Ammonia" }, catalog.GetConstituentSolventNames("Test Buffer"));
+        }
+
+        [Test]
         public void ManagerKeepsAddedSolventAndTopsUpPermanentOnes()
         {
             SolventManager manager = new SolventManager();
