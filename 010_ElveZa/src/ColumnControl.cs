@@ -518,11 +518,11 @@ namespace ElveZa
 
             if (checkExists)
             {
-                SolventManager manager = new SolventManager();
-                Solvent sol = manager.GetSolventByName(s);
-                if (sol != null)
+                ColumnCatalog catalog = new ColumnCatalog();
+                ColumnType col = catalog.GetColumnByName(s, false);
+                if (col != null)
                 {
-                    AcquityMessageBox.Show(1, Resources.GetString("Error_NameExists"), Resources.GetString("SolventDetails"), MessageBoxButtons.OK, AcquityMessageBox.MessageType.Information);
+                    AcquityMessageBox.Show(1, Resources.GetString("Error_NameExists"), Resources.GetString("ColumnDetails"), MessageBoxButtons.OK, AcquityMessageBox.MessageType.Information);
                     return false;
                 }
             }
