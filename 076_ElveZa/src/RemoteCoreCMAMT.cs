@@ -1131,9 +1131,9 @@ namespace ElveZa
                     for (int i = 0; i < flow.Solvent.GetLength(0); i++)
                     {
                         string zcol = ((char)(65 + i)).ToString();
-                        // Percent is written with two decimals, using the current culture's
-                        // separator.
-                        flowXml += String.Format("<Composition{0}>{1:F2}</Composition{0}>", zcol, flow.Solvent[i].Percent);
+                        // Percent is written with two decimals and a decimal point, as the flow
+                        // rate is.
+                        flowXml += String.Format(System.Globalization.NumberFormatInfo.InvariantInfo, "<Composition{0}>{1:F2}</Composition{0}>", zcol, flow.Solvent[i].Percent);
                         flowXml += String.Format("<Solvent{0}>{1}</Solvent{0}>", zcol, flow.Solvent[i].Position);
                     }
                     flowXml += "</SetFlowParameters>";
@@ -1173,7 +1173,7 @@ namespace ElveZa
                     for (int i = 0; i < flow.Solvent.GetLength(0); i++)
                     {
                         string zcol = ((char)(65 + i)).ToString();
-                        flowXml += String.Format("<Composition{0}>{1:F2}</Composition{0}>", zcol, flow.Solvent[i].Percent);
+                        flowXml += String.Format(System.Globalization.NumberFormatInfo.InvariantInfo, "<Composition{0}>{1:F2}</Composition{0}>", zcol, flow.Solvent[i].Percent);
                         flowXml += String.Format("<Solvent{0}>{1}</Solvent{0}>", zcol, flow.Solvent[i].Position);
                     }
                     flowXml += "</SetFlowParameters>";

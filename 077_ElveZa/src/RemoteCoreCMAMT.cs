@@ -874,9 +874,9 @@ namespace ElveZa
           for (int i = 0; i < flowOut.Solvent.GetLength(0); i++)
           {
             string s = ((char)('A' + i)).ToString();
-            // Elements are named by solvent letter, for example CompositionA with two decimals and
-            // SolventA, for every entry in the flow's solvent array.
-            pumpXml += string.Format("<Composition{0}>{1:F2}</Composition{0}>", s, flowOut.Solvent[i].Percent);
+            // Elements are named by solvent letter, for example CompositionA with two decimals after
+            // a decimal point, and SolventA, for every entry in the flow's solvent array.
+            pumpXml += string.Format(System.Globalization.NumberFormatInfo.InvariantInfo, "<Composition{0}>{1:F2}</Composition{0}>", s, flowOut.Solvent[i].Percent);
             pumpXml += string.Format("<Solvent{0}>{1}</Solvent{0}>", s, flowOut.Solvent[i].Position);
           }
           pumpXml += "</SetFlowParameters>";
@@ -909,7 +909,7 @@ namespace ElveZa
           for (int i = 0; i < flowIn.Solvent.GetLength(0); i++)
           {
             string s = ((char)('A' + i)).ToString();
-            pumpXml += string.Format("<Composition{0}>{1:F2}</Composition{0}>", s, flowIn.Solvent[i].Percent);
+            pumpXml += string.Format(System.Globalization.NumberFormatInfo.InvariantInfo, "<Composition{0}>{1:F2}</Composition{0}>", s, flowIn.Solvent[i].Percent);
             pumpXml += string.Format("<Solvent{0}>{1}</Solvent{0}>", s, flowIn.Solvent[i].Position);
           }
           pumpXml += "</SetFlowParameters>";

@@ -323,6 +323,34 @@ namespace ElveZa.ColumnManagerTests
 		}
 
 		[Test]
+		public void PumpXmlWritesTheCompositionWithAPointUnderADecimalCommaCulture()
+		{
+			RemoteCMAMT cm = Driver();
+			cm.SetValvePosition(3, 1);
+			WaitForStatus(cm, "ValveCurrentPosition", "Column 1");
+			string name = "Comma " + DateTime.Now.Ticks, before = AutomationSettings.LoadSystemSetting("Columns", "Column1");
+			// The globals the driver reads are set up first, as in the server: setting them up sets the thread's
+			// culture to the installation's.
+			GC.KeepAlive(Globals.s_IRemote);
+			System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				// A column added to the library (100 % A for storing and flushing), set up at position 1.
+				AutomationSettings.StoreSystemSetting("Columns", "Column1", new ColumnCatalog().AddColumn(name, "P1", "Normal"));
+				string method = "<SetColumnParameters><ValvePosition>1</ValvePosition></SetColumnParameters>";
+				StringAssert.Contains("<CompositionA>100.00</CompositionA>", cm.GetStoreColumnPumpXml(method, true));
+				StringAssert.Contains("<CompositionA>100.00</CompositionA>", cm.GetWashColumnPumpXml(method, true));
+			}
+			finally
+			{
+				new ColumnCatalog().RemoveColumn(name);
+				Thread.CurrentThread.CurrentCulture = culture;
+				AutomationSettings.StoreSystemSetting("Columns", "Column1", before);
+			}
+		}
+
+		[Test]
 		public void RoleIdsCountFromTwo()
 		{
 			RemoteCMAMT cm = Driver();
