@@ -1106,8 +1106,8 @@ namespace ElveZa
 
         /// <summary>
         /// Builds the pump XML for storing the current column. Null unless a change is needed or
-        /// forced and the column type is known. Its parameters use nextIndex + 1, while the type
-        /// comes from currentIndex.
+        /// forced and the column type is known. Its type and its parameters' position both come
+        /// from currentIndex.
         /// </summary>
         public string GetStoreColumnPumpXml(string xml, bool force)
         {
@@ -1122,7 +1122,7 @@ namespace ElveZa
                 ColumnType columnType = GetColumnType(currentIndex);
                 if(columnType != null)
                 {
-                    ColumnParameters columnParameters = new ColumnParameters(ColumnParameters.ColumnParameterType.Storage, columnType, nextIndex + 1);
+                    ColumnParameters columnParameters = new ColumnParameters(ColumnParameters.ColumnParameterType.Storage, columnType, currentIndex + 1);
 
                     //redundant logic to maintain delphi 
                     FlowParameters flow = columnParameters.Flow;
