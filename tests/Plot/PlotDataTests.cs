@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using ElveZa.TalriLia;
 using NUnit.Framework;
@@ -29,10 +28,7 @@ namespace ElveZa.PlotTests
 		[Test]
 		public void AFetchWhoseChunkHandlerFailsEndsWithTheFinalEvent()
 		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
+			int port = ElveZa.ConsoleTests.ConsoleProcess.FreePort();
 			using (HttpListener server = new HttpListener())
 			{
 				server.Prefixes.Add("http://127.0.0.1:" + port + "/");
